@@ -1,0 +1,18 @@
+using Shark;
+using GameFramework;
+using UnityEngine;
+public class GCAddFriendHandler
+{
+    /// <summary>
+    /// Adds the friend unit the server returned.
+    /// </summary>
+    public static void Execute(object msg, Lidgren.Network.NetConnection conn)
+    {
+		GC_DispatchEventList.GC_AddFriend _msg = msg as GC_DispatchEventList.GC_AddFriend;
+		if (_msg == null)
+		{
+			return;
+		}
+		GameManager.gameManager.FriendManager.AddFriendResponse(_msg.FriendUnit);
+    }
+}

@@ -1,0 +1,12 @@
+using Lidgren.Network;
+using Shark;
+
+/// <summary>
+/// Receives this reply and takes no action on it.
+/// </summary>
+public class GC_EquipExAttrSop_RetHandler
+{
+	public static void Execute(object msg, NetConnection conn)
+	{
+	}
+}

@@ -1,0 +1,21 @@
+using Lidgren.Network;
+using Shark;
+using Framework.EventSystem;
+
+/// <summary>
+/// Stores the announcement whatever the result, then tells listeners.
+/// </summary>
+public class GC_GetGuildAnnouncement_RetHandler
+{
+	public static void Execute(object msg, NetConnection conn)
+	{
+		GC_DispatchEventList.GC_GetGuildAnnouncement_Ret gC_GetGuildAnnouncement_Ret = msg as GC_DispatchEventList.GC_GetGuildAnnouncement_Ret;
+		bool flag = gC_GetGuildAnnouncement_Ret == null;
+		if (!flag)
+		{
+			// No result check here, so a failed reply still overwrites the stored announcement.
+			GameManager.gameManager.GuildManager.SetGuildAnnouncement(gC_GetGuildAnnouncement_Ret.Announcement);
+			CEventManager.Instance.FireEvent<int>(EEventType.ON_GC_GetGuildAnnouncement_Ret, gC_GetGuildAnnouncement_Ret.Result);
+		}
+	}
+}

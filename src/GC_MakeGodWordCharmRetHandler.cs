@@ -1,0 +1,19 @@
+using Lidgren.Network;
+using Shark;
+using Framework.EventSystem;
+
+/// <summary>
+/// Signals that a charm make reply arrived; the message carries nothing else that is used.
+/// </summary>
+public class GC_MakeGodWordCharmRetHandler
+{
+	public static void Execute(object msg, NetConnection conn)
+	{
+		GC_DispatchEventList.GC_SearchFriend_Ret.GC_MakeGodWordCharmRet gC_MakeGodWordCharmRet = msg as GC_DispatchEventList.GC_SearchFriend_Ret.GC_MakeGodWordCharmRet;
+		bool flag = gC_MakeGodWordCharmRet == null;
+		if (!flag)
+		{
+			CEventManager.Instance.FireEvent(EEventType.GC_MakeGodWordCharmRET);
+		}
+	}
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+using Lidgren.Network;
+using Shark;
+using Shark.Net;
+using Shark.Data;
+using GF_CS_Protocol;
+using GF_CS_MessageStruct;
+
+public class GC_RequestChampionRewardHandler
+{
+    static public void Execute(object msg, NetConnection conn)
+    {
+        GC_DispatchEventList.GC_SearchFriend_Ret.GC_RequestChampionReward pGCMsg = msg as GC_DispatchEventList.GC_SearchFriend_Ret.GC_RequestChampionReward;
+        if (null == pGCMsg)
+        {
+            return;
+        }
+
+        // The message body is not read; only the refresh event is raised.
+        CEventManager.Instance.FireEvent(EEventType.GuildBattle_NewReward);
+    }
+}

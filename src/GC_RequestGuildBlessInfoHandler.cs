@@ -1,0 +1,22 @@
+using UnityEngine;
+using Lidgren.Network;
+using Shark;
+using Shark.Net;
+using Shark.Data;
+using GF_CS_Protocol;
+using GF_CS_MessageStruct;
+
+public class GC_RequestGuildBlessInfoHandler
+{
+    static public void Execute(object msg, NetConnection conn)
+    {
+        GC_DispatchEventList.GC_SearchFriend_Ret.GC_RequestGuildBlessInfo pGCMsg = msg as GC_DispatchEventList.GC_SearchFriend_Ret.GC_RequestGuildBlessInfo;
+        if (null == pGCMsg)
+        {
+            return;
+        }
+        // Stores the champion data before the red point check, which may depend on it.
+        GameManager.gameManager.GuildManager.GuildBattle.SetChampion(pGCMsg.ChampionInfo);
+        GameManager.gameManager.UpAndRedPointManager.CheckUpAndRedPointData();
+    }
+}

@@ -1,0 +1,20 @@
+using Lidgren.Network;
+using Shark;
+using Framework.EventSystem;
+
+/// <summary>
+/// Stores the auto-accept flag whatever the result, then tells listeners.
+/// </summary>
+public class GC_SetGuildAutoAccept_RetHandler
+{
+	public static void Execute(object msg, NetConnection conn)
+	{
+		GC_DispatchEventList.GC_SetGuildAutoAccept_Ret gC_SetGuildAutoAccept_Ret = msg as GC_DispatchEventList.GC_SetGuildAutoAccept_Ret;
+		bool flag = gC_SetGuildAutoAccept_Ret == null;
+		if (!flag)
+		{
+			GameManager.gameManager.GuildManager.SetGuildAutoAccept(gC_SetGuildAutoAccept_Ret.IsAutoAccept);
+			CEventManager.Instance.FireEvent<int>(EEventType.ON_GC_SetGuildAutoAccept_Ret, gC_SetGuildAutoAccept_Ret.Result);
+		}
+	}
+}

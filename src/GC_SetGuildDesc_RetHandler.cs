@@ -1,0 +1,19 @@
+using Lidgren.Network;
+using Shark;
+using Framework.EventSystem;
+
+/// <summary>
+/// Passes the result of setting the guild description on to listeners.
+/// </summary>
+public class GC_SetGuildDesc_RetHandler
+{
+	public static void Execute(object msg, NetConnection conn)
+	{
+		GC_DispatchEventList.GC_SetGuildDesc_Ret gC_SetGuildDesc_Ret = msg as GC_DispatchEventList.GC_SetGuildDesc_Ret;
+		bool flag = gC_SetGuildDesc_Ret == null;
+		if (!flag)
+		{
+			CEventManager.Instance.FireEvent<int>(EEventType.ON_GC_SetGuildDesc_Ret, gC_SetGuildDesc_Ret.Result);
+		}
+	}
+}

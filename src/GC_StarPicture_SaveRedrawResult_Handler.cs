@@ -1,0 +1,15 @@
+using System;
+using Lidgren.Network;
+using Shark;
+using System.Resources.Hotfix;
+
+public class GC_StarPicture_SaveRedrawResult_Handler
+{
+	/// <summary>
+	/// Accepts the message and does nothing with it.
+	/// </summary>
+	public static void Execute(System.Object msg, NetConnection conn)
+	{
+        
+	}
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+using Lidgren.Network;
+using Shark;
+using Shark.Net;
+using Shark.Data;
+using GF_CS_Protocol;
+using GF_CS_MessageStruct;
+
+public class GC_SyncCollectActivityInfoHandler
+{
+    static public void Execute(object msg, NetConnection conn)
+    {
+        GC_DispatchEventList.GC_SearchFriend_Ret.GC_SyncCollectActivityInfo pGCMsg = msg as GC_DispatchEventList.GC_SearchFriend_Ret.GC_SyncCollectActivityInfo;
+        if (null == pGCMsg)
+        {
+            return;
+        }
+        // Only stores the end time; no event is raised.
+        GameManager.gameManager.PlayerDataPool.CollectActivityEnd = pGCMsg.CollectActivityEndTime;
+    }
+}

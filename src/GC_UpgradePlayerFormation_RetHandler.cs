@@ -1,0 +1,57 @@
+using Lidgren.Network;
+using Shark;
+using Framework.EventSystem;
+
+/// <summary>
+/// Shows a tip for each known formation upgrade result, and raises the level on success.
+/// </summary>
+public class GC_UpgradePlayerFormation_RetHandler
+{
+	public static void Execute(object msg, NetConnection conn)
+	{
+		GC_DispatchEventList.GC_UpgradePlayerFormation_Ret gC_UpgradePlayerFormation_Ret = msg as GC_DispatchEventList.GC_UpgradePlayerFormation_Ret;
+		bool flag = gC_UpgradePlayerFormation_Ret == null;
+		if (!flag)
+		{
+			// Codes 1, 60, 63 and 56 each show a fixed tip; other failure codes show nothing.
+			bool flag2 = gC_UpgradePlayerFormation_Ret.Result == 1;
+			if (flag2)
+			{
+				CEventManager.Instance.FireEvent<string>(EEventType.ON_MESSAGETIPS, StrDictionary.GetClientDictionaryString("#{3539}", new object[0]));
+			}
+			bool flag3 = gC_UpgradePlayerFormation_Ret.Result == 60;
+			if (flag3)
+			{
+				CEventManager.Instance.FireEvent<string>(EEventType.ON_MESSAGETIPS, StrDictionary.GetClientDictionaryString("#{3536}", new object[0]));
+			}
+			bool flag4 = gC_UpgradePlayerFormation_Ret.Result == 63;
+			if (flag4)
+			{
+				CEventManager.Instance.FireEvent<string>(EEventType.ON_MESSAGETIPS, StrDictionary.GetClientDictionaryString("#{3537}", new object[0]));
+			}
+			bool flag5 = gC_UpgradePlayerFormation_Ret.Result == 56;
+			if (flag5)
+			{
+				// Code 56 fills the tip with the name of the currency given by MoneyType.
+				CEventManager.Instance.FireEvent<string>(EEventType.ON_MESSAGETIPS, StrDictionary.GetClientDictionaryString("#{3535}", new object[]
+				{
+					ixlavo.hotfix.Utils.GetMoneyName((MONEYTYPE)gC_UpgradePlayerFormation_Ret.MoneyType)
+				}));
+			}
+			// Result 0 shows success, plays the sound and raises that formation's level by one.
+			bool flag6 = gC_UpgradePlayerFormation_Ret.Result == 0;
+			if (flag6)
+			{
+				CEventManager.Instance.FireEvent<string>(EEventType.ON_MESSAGETIPS, StrDictionary.GetClientDictionaryString("#{85010}", new object[0]));
+				GameManager.gameManager.SoundManager.PlaySoundEffect(21038, 1f);
+				// FormationIndex is used as the list index, so it must be inside
+				// GuildFormationList or this throws.
+				GameManager.gameManager.PlayerDataPool.GuildFormationList[gC_UpgradePlayerFormation_Ret.FormationIndex]++;
+				// Fired after the level is raised so listeners read the new value.
+				CEventManager.Instance.FireEvent<int>(EEventType.ON_GUILD_FORMATION_LVUP, gC_UpgradePlayerFormation_Ret.FormationIndex);
+				// Red points for formations are checked again after the level change.
+				GameManager.gameManager.UpAndRedPointManager.CheckZhanZhen();
+			}
+		}
+	}
+}

@@ -1,0 +1,5 @@
+/// <summary>
+/// Empty component with no members.
+/// </summary>
+public class GuildDinnerUI : ComponentBase {
+}

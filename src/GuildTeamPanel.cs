@@ -1,0 +1,11 @@
+using Shark;
+using UnityEngine;
+
+public class GuildTeamPanel : ComponentBase
+{
+	#region Variable declaration
+	#endregion
+
+	#region Mono
+    #endregion
+}

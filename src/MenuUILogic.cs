@@ -1,0 +1,9 @@
+using UnityEngine;
+using GameFramework;
+using Shark;
+/// <summary>
+/// Carries no members beyond those of ComponentBase.
+/// </summary>
+public class MenuUILogic : ComponentBase
+{
+}

@@ -1,0 +1,23 @@
+using Common;
+using GameFramework;
+using Games.GlobeDefine;
+using Games.LogicObj;
+using Games.GameModes;
+using Games.Scene;
+using ProtobufMsg;
+using Games.Item;
+using Lidgren.Network;
+namespace Shark
+{ 
+    public class GC_RechargeOrderId_RetHandler
+    {
+        public static void Execute(object msg, NetConnection conn)
+        {
+            GC_DispatchEventList.GC_SearchFriend_Ret.GC_RechargeOrderId_Ret _msg = msg as GC_DispatchEventList.GC_SearchFriend_Ret.GC_RechargeOrderId_Ret;
+            if (_msg == null) return;
+
+            Singleton<BillingManager>.Instance.SetOrderId(_msg.OrderId);
+
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using Engine.Utility;
+using Protocol;
+using UnityEngine;
+
+/// <summary>
+/// Football event hot game screen; holds no members yet.
+/// </summary>
+public class WorldCupHotGameUI : ComponentBase
+{
+}

@@ -1,0 +1,10 @@
+using Engine.Utility;
+using Protocol;
+using UnityEngine;
+
+/// <summary>
+/// Football event last round screen; holds no members yet.
+/// </summary>
+public class WorldCupLastRoundUI : ComponentBase
+{
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using Protocol;
+using Engine.Utility;
+
+/// <summary>
+/// Football event reward screen; holds no members yet.
+/// </summary>
+public class WorldCupRewardUI : ComponentBase
+{
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using Engine.Utility;
+using Protocol;
+
+/// <summary>
+/// Football event single reward entry; holds no members yet.
+/// </summary>
+public class WorldCupRewardUnit : ComponentBase
+{
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+using Engine.Utility;
+
+/// <summary>
+/// Football event shop item entry; holds no members yet.
+/// </summary>
+public class WorldCupShopItem : ComponentBase
+{
+}
