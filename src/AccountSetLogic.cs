@@ -1,5 +1,3 @@
-using Games.GameModes;
-using GameFramework;
 using Games.LogicObj;
 using Shark;
 using System.Collections.Generic;

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Text;
 using UnityEngine;
 using Shark;
-using Shark.GC_DispatchEventList;
+using static Shark.GC_DispatchEventList;
 using SMDAchievementUnitData = Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDAchievementUnitData;
 
 public class AchievementPanel : ComponentBase

@@ -1,5 +1,4 @@
 using Shark;
-using Stateless;
 using System;
 using UnityEngine;
 

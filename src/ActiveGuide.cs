@@ -1,5 +1,4 @@
 using Shark;
-using GameFramework;
 
 /// <summary>
 /// 活动引导系统表数据
@@ -46,6 +45,7 @@ public class ActiveGuide
         /// 活动完成
         /// </summary>
         State_Completed = 2,
+        State_WaitLoad = 3,
     }
 
     /// <summary>

@@ -1,13 +1,8 @@
 using System;
 using System.Collections.Generic;
-using GameFramework;
 using UnityEngine;
-using Games.GlobalDefine;
 using Games.LogicObj;
-using Games.Network;
 using Shark;
-using LZ4s;
-using DataTable;
 
 public class ActivityAllPeopleLogic : ComponentBase
 {

@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
-using GameFramework;
 using UnityEngine;
-using Games.GlobalDefine;
 using Games.LogicObj;
-using Games.Network;
 using Shark;
-using DataTable;
 using Games.Item;
 
 public class ActivityAllPeopleMisItem : ComponentBase

@@ -1,5 +1,4 @@
 using Shark;
-using GameFramework;
 
 /// <summary>
 /// Activity avatar level and experience; level 0 means not yet unlocked.

@@ -1,18 +1,16 @@
 using Shark;
-using Games.MissionData;
 using Games.Item;
 using Games.LogicObj;
 using UnityEngine;
 using System.Collections.Generic;
-using Games.GameModulu.AI;
 using System;
 using ixlavo.hotfix;
-using Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
-using Shark.GC_DispatchEventList;
+using static Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
+using static Shark.GC_DispatchEventList;
 
 
 
-public class ActivityItem : ComponentBase
+public partial class ActivityItem : ComponentBase
 {
     UIItemCtrl m_ItemCtrl;
     UILabel m_ActivityName;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Games.GlobeDefine;
 using Games.LogicObj;
 using Games.Mission;
-using GamePlay;
 using Shark;
 using ixlavo.hotfix;
 using UnityEngine;

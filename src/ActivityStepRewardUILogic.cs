@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Shark;
 using UnityEngine;
 using Games.Item;
-using UI.Item;
 using Games.LogicObj;
 
 /// <summary>

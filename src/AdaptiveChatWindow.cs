@@ -1,7 +1,5 @@
 using Shark;
 using UnityEngine;
-using GF.ClientNetwork;
-using Games.ChatHandler;
 
 /// <summary>
 /// Stretches the chat window to the UIRoot's active height. The talk area takes the full height

@@ -1,8 +1,6 @@
 using ixlavo.hotfix;
 using Shark;
-using GameFramework;
-using Common.DataMgr;
-using Shark.GC_DispatchEventList;
+using static Shark.GC_DispatchEventList;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -156,7 +154,7 @@ public class AddFriendPanelLogic : ComponentBase
     {
         // An empty label, or text equal to the dictionary string for that key, sends no search
         // request.
-        if (string.IsNullOrEmpty(m_SearchCondition.text) || m_SearchCondition.text.Equals(Shark.StrDictionary.GetClientDictionaryString("#{1669159}")))
+        if (string.IsNullOrEmpty(m_SearchCondition.text) || m_SearchCondition.text.Equals(StrDictionary.GetClientDictionaryString("#{1669159}")))
         {
             return;
         }

@@ -1,7 +1,5 @@
 using ixlavo.hotfix;
 using Shark;
-using GameFramework;
-using Common.DataMgr;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,5 +1,3 @@
-using MsgPackForUnity;
-using some;
 using UnityEngine;
 
 public class AnalyzeItem : ComponentBase

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using Shark;
-using Games.SkillModle;
 
 /// <summary>
 /// Analysis entry for skills flagged IsShenTong: progress is how many such skills the player owns,

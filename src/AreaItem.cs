@@ -2,7 +2,7 @@ using UnityEngine;
 using Games.GlobeDefine;
 using Games.LogicObj;
 using Shark;
-using Shark.GC_DispatchEventList;
+using static Shark.GC_DispatchEventList;
 
 /// <summary>
 /// 任务区域

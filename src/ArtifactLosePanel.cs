@@ -1,6 +1,4 @@
 using Games.LogicObj;
-using GCGame;
-using GCGame.Table;
 using Shark;
 using UnityEngine;
 /// <summary>

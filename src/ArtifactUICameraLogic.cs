@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using GCGame;
 
 /// <summary>
 /// Builds one off-screen showcase: a row of relic models per class, stacked vertically, with its

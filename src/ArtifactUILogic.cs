@@ -3,8 +3,6 @@ using Games.GlobeDefine;
 using Games.LogicObj;
 using Shark;
 using UnityEngine;
-using UnityEngine.EventSystems;
-using GameFramework;
 using ixlavo;
 
 internal class ArtifactUILogic : ComponentBase

@@ -1,15 +1,9 @@
 using System.Collections.Generic;
-using GameFramework;
 using Shark;
-using Games.ChannelDefine;
 using UnityEngine;
-using GrpcProto;
 using Games.Item;
-using Games.AuctionDefine;
-using Games.ItemAuctionDefine;
 using Games.GlobeDefine;
 using Games;
-using Games.RoleShowDefine;
 using System.Collections.Generic;
 using Games.LogicObj;
 

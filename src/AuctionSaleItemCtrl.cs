@@ -1,14 +1,9 @@
 using System;
 using System.Collections.Generic;
 using Games.Item;
-using GameFramework;
-using Games.ItemAuctionDefine;
 using Shark;
 using UnityEngine;
-using Games.Mall;
 using Games.GlobeDefine;
-using Games.ChannelDefine;
-using GrpcProto;
 
 /// <summary>
 /// Parameters for one auction action. Which fields are used depends on Type.

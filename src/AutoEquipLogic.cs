@@ -3,8 +3,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Games.Item;
-using Games.Item.Script;
-using Workshop;
 using Shark;
 
 /// <summary>

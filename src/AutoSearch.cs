@@ -6,7 +6,6 @@ using UnityEngine;
 using Games.LogicObj;
 using Games.Scene;
 using Games.GlobeDefine;
-using Module.Log;
 using Shark;
 
 //go to next point,mainplayer sel;ect next point

@@ -1,9 +1,6 @@
 using UnityEngine;
 using Shark;
 using System.Collections.Generic;
-using Module.Log;
-using GameFramework;
-using DataModel;
 
 class AutoSkillTag : ComponentBase
 {

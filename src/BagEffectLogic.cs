@@ -4,9 +4,7 @@ using System.Collections.Generic;
 using Games.GlobeDefine;
 using Shark;
 using Games;
-using Games.SaveDataDefine;
 using Games.LogicObj;
-using Games.TabNpc;
 /// <summary>
 /// 背包装备飞动特效
 /// </summary>

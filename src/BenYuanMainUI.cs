@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Shark;
-using Shark.GC_DispatchEventList;
+using static Shark.GC_DispatchEventList;
 
 public class BenYuanMainUI : ComponentBase {
     /// <summary>

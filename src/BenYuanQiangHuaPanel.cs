@@ -1,4 +1,3 @@
-using GameFramework;
 using Shark;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,4 @@
-using Tianxiawulei.XmlData;
 using UnityEngine;
-using YXFramework;
-using PetCommon;
 
 public class BigGiftItem : ComponentBase
 {

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Shark;
-using Games.RoleData;
-using Games.NUserData;
 using Games.GlobeDefine;
 using Games.FakeObject;
 using Games.Item;

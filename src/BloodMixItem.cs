@@ -2,10 +2,8 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using Shark;
-using World;
 using ixlavo;
 using Games;
-using GCGame;
 
 /// <summary>
 /// One fusion slot in the bloodline-fusion screen; the three effect holders (Select, Activity,

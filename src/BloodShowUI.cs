@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using GCGame;
 using Shark;
 using UnityEngine;
 using ixlavo;

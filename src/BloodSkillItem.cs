@@ -3,9 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Shark;
 using ixlavo;
-using GCGame;
 using Games;
-using World;
 
 public class BloodSkillItem : ComponentBase
 {

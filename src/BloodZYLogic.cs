@@ -1,11 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
-using DataTable;
 using Shark;
 using Games.GlobeDefine;
 using Games.Mission;
-using Games.GenericForm;
-using GCGame.Table;
 using System.Collections;
 
 /// <summary>

@@ -4,7 +4,6 @@ using Shark;
 using System.Collections.Generic;
 using Games.GlobeDefine;
 using Games;
-using Games.DesignPattern.AbstractFactory;
 
 /// <summary>
 /// Shows one banner at a time (boss, system, Zhu Que or guild battle) and closes UI 175 once that

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-using GCGame;
 using Shark;
 using UnityEngine;
-using World;
 
 public class BrawlCSUI : ComponentBase
 {

@@ -3,8 +3,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Text;
 using Shark;
-using Games.ImpactModle;
-using Games.Global;
 
 /// <summary>
 /// Panel that lists the local player's buffs, one row per buff that has a Tab_Impact entry, reusing

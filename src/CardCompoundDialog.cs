@@ -4,9 +4,6 @@ using System.Collections.Generic;
 using Games.GlobeDefine;
 using UnityEngine;
 using Shark;
-using GCGame;
-using GCGame.Table;
-using Shark.Table;
 
 public class CardCompoundDialog : ComponentBase
 {

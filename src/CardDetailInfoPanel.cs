@@ -1,7 +1,6 @@
 using Shark;
 using UnityEngine;
 using Games.GlobeDefine;
-using GCGame.Table;
 
 
 public class CardDetailInfoPanel : ComponentBase {

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using GameFramework;
 
 /// <summary>
 /// Name row built inside the shortage dialog; the label is taken from slot 0 of the attribute list,

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using Shark;
-using GameFramework;
 
 public class CardShortageMessageBox : ComponentBase
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Shark;
-using GameFramework;
 
 public class ChangeJobLogic : ComponentBase
 {

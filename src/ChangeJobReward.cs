@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using Games.GlobeDefine;
-using Role;
 using Shark;
 using DataCenter;
 using ixlavo.hotfix;

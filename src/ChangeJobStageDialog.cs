@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Games.GlobeDefine;
-using Role;
 using Shark;
 using Games.Item;
 using ixlavo.hotfix;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using Shark;
-using Role;
 
 public class ChangeJobStageItem : ComponentBase
 {

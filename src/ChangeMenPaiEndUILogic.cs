@@ -1,4 +1,3 @@
-using PDatRes;
 using Shark;
 using System.Collections;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Games.Item;
-using Games.Mall;
 using Shark;
 using UnityEngine;
 

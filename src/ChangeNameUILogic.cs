@@ -1,7 +1,5 @@
 using UnityEngine;
 using Shark;
-using Component_SafeData;
-using GameFramework;
 using Games.Item;
 using ixlavo.hotfix;
 

@@ -3,15 +3,8 @@ using UnityEngine;
 using Games.LogicObj;
 using Games.GlobeDefine;
 using Games.Events;
-using Games.ModeLogic;
-using Games.EpicLogic;
-using Games.SkillLogic;
 using Shark;
 using Games.FakeObject;
-using Games.TestEvent;
-using Games.General;
-using Framework.ObjectPool;
-using Sole;
 
 /// <summary>
 /// 角色模型加载任务（包括上层方法回调）

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Shark;
+using static Shark.GC_DispatchEventList;
 using UnityEngine;
-using GameFramework;
 using Games.GlobeDefine;
 using Games.LogicObj;
 using Games.Item;

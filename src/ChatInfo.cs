@@ -871,7 +871,7 @@ public class ShowItem
 /// Builds the colour tags used in interface text. Each one is the colour string from the client
 /// dictionary wrapped in square brackets.
 /// </summary>
-public class ColorManager
+public partial class ColorManager
 {
     /// <summary>
     /// Must run before any of the static colour strings are read. Until it runs, the arrays hold

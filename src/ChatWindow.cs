@@ -387,36 +387,36 @@ public class ChatWindow : ComponentBase
     {
         UpdateShoutItemNum();
 
-        CEventManager.Instance.RegisterEvent(Games.GlobeDefine.EEventType.RefreshShoutItemNum, UpdateShoutItemNum);
-        CEventManager.Instance.RegisterEvent<long, string>(Games.GlobeDefine.EEventType.ReceiveTooltipEquip, OnEquipTipsDisplay);
-        CEventManager.Instance.RegisterEvent<int, string>(Games.GlobeDefine.EEventType.ReceiveTooltipItem, OnItemTipsDisplay);
-        CEventManager.Instance.RegisterEvent(Games.GlobeDefine.EEventType.ReceiveTooltipItemHoutai, SetSpeechStateInvalid);
-        CEventManager.Instance.RegisterEvent(Games.GlobeDefine.EEventType.JoinGuildEvent, OnJoinGuild);
-        CEventManager.Instance.RegisterEvent(Games.GlobeDefine.EEventType.ReceiveGuildDinner, OnRefreshGuildDinnerQuestion);
-        CEventManager.Instance.RegisterEvent<string>(Games.GlobeDefine.EEventType.RecvAnswerGuildDinner, AnswerGuildDinnerQuestion);
-        CEventManager.Instance.RegisterEvent(Games.GlobeDefine.EEventType.TeamChange, OnTeamChange);
-        CEventManager.Instance.RegisterEvent<EChannalType>(Games.GlobeDefine.EEventType.OpenChatWindow, OnOpenChatWindow);
-        CEventManager.Instance.RegisterEvent<int>(Games.GlobeDefine.EEventType.OpenChatPanel, OpenMissionPanel);
-        CEventManager.Instance.RegisterEvent(Games.GlobeDefine.EEventType.ReRefreshRedPoint, ResetRedPoint);
-        CEventManager.Instance.RegisterEvent(Games.GlobeDefine.EEventType.ReceiveCleanChatMsg, OnCleanChat);
-        CEventManager.Instance.RegisterEvent(Games.GlobeDefine.EEventType.UpdateUserName, UpdateLevelLabel);
+        CEventManager.Instance.RegisterEvent(EEventType.RefreshShoutItemNum, UpdateShoutItemNum);
+        CEventManager.Instance.RegisterEvent<long, string>(EEventType.ReceiveTooltipEquip, OnEquipTipsDisplay);
+        CEventManager.Instance.RegisterEvent<int, string>(EEventType.ReceiveTooltipItem, OnItemTipsDisplay);
+        CEventManager.Instance.RegisterEvent(EEventType.ReceiveTooltipItemHoutai, SetSpeechStateInvalid);
+        CEventManager.Instance.RegisterEvent(EEventType.JoinGuildEvent, OnJoinGuild);
+        CEventManager.Instance.RegisterEvent(EEventType.ReceiveGuildDinner, OnRefreshGuildDinnerQuestion);
+        CEventManager.Instance.RegisterEvent<string>(EEventType.RecvAnswerGuildDinner, AnswerGuildDinnerQuestion);
+        CEventManager.Instance.RegisterEvent(EEventType.TeamChange, OnTeamChange);
+        CEventManager.Instance.RegisterEvent<EChannalType>(EEventType.OpenChatWindow, OnOpenChatWindow);
+        CEventManager.Instance.RegisterEvent<int>(EEventType.OpenChatPanel, OpenMissionPanel);
+        CEventManager.Instance.RegisterEvent(EEventType.ReRefreshRedPoint, ResetRedPoint);
+        CEventManager.Instance.RegisterEvent(EEventType.ReceiveCleanChatMsg, OnCleanChat);
+        CEventManager.Instance.RegisterEvent(EEventType.UpdateUserName, UpdateLevelLabel);
     }
 
     void OnDisable()
     {
-        CEventManager.Instance.UnRegisterEvent(Games.GlobeDefine.EEventType.RefreshShoutItemNum, UpdateShoutItemNum);
-        CEventManager.Instance.UnRegisterEvent<long, string>(Games.GlobeDefine.EEventType.ReceiveTooltipEquip, OnEquipTipsDisplay);
-        CEventManager.Instance.UnRegisterEvent<int, string>(Games.GlobeDefine.EEventType.ReceiveTooltipItem, OnItemTipsDisplay);
-        CEventManager.Instance.UnRegisterEvent(Games.GlobeDefine.EEventType.ReceiveTooltipItemHoutai, SetSpeechStateInvalid);
-        CEventManager.Instance.UnRegisterEvent(Games.GlobeDefine.EEventType.JoinGuildEvent, OnJoinGuild);
-        CEventManager.Instance.UnRegisterEvent(Games.GlobeDefine.EEventType.ReceiveGuildDinner, OnRefreshGuildDinnerQuestion);
-        CEventManager.Instance.UnRegisterEvent<string>(Games.GlobeDefine.EEventType.RecvAnswerGuildDinner, AnswerGuildDinnerQuestion);
-        CEventManager.Instance.UnRegisterEvent(Games.GlobeDefine.EEventType.TeamChange, OnTeamChange);
-        CEventManager.Instance.UnRegisterEvent<EChannalType>(Games.GlobeDefine.EEventType.OpenChatWindow, OnOpenChatWindow);
-        CEventManager.Instance.UnRegisterEvent<int>(Games.GlobeDefine.EEventType.OpenChatPanel, OpenMissionPanel);
-        CEventManager.Instance.UnRegisterEvent(Games.GlobeDefine.EEventType.ReRefreshRedPoint, ResetRedPoint);
-        CEventManager.Instance.UnRegisterEvent(Games.GlobeDefine.EEventType.ReceiveCleanChatMsg, OnCleanChat);
-        CEventManager.Instance.UnRegisterEvent(Games.GlobeDefine.EEventType.UpdateUserName, UpdateLevelLabel);
+        CEventManager.Instance.UnRegisterEvent(EEventType.RefreshShoutItemNum, UpdateShoutItemNum);
+        CEventManager.Instance.UnRegisterEvent<long, string>(EEventType.ReceiveTooltipEquip, OnEquipTipsDisplay);
+        CEventManager.Instance.UnRegisterEvent<int, string>(EEventType.ReceiveTooltipItem, OnItemTipsDisplay);
+        CEventManager.Instance.UnRegisterEvent(EEventType.ReceiveTooltipItemHoutai, SetSpeechStateInvalid);
+        CEventManager.Instance.UnRegisterEvent(EEventType.JoinGuildEvent, OnJoinGuild);
+        CEventManager.Instance.UnRegisterEvent(EEventType.ReceiveGuildDinner, OnRefreshGuildDinnerQuestion);
+        CEventManager.Instance.UnRegisterEvent<string>(EEventType.RecvAnswerGuildDinner, AnswerGuildDinnerQuestion);
+        CEventManager.Instance.UnRegisterEvent(EEventType.TeamChange, OnTeamChange);
+        CEventManager.Instance.UnRegisterEvent<EChannalType>(EEventType.OpenChatWindow, OnOpenChatWindow);
+        CEventManager.Instance.UnRegisterEvent<int>(EEventType.OpenChatPanel, OpenMissionPanel);
+        CEventManager.Instance.UnRegisterEvent(EEventType.ReRefreshRedPoint, ResetRedPoint);
+        CEventManager.Instance.UnRegisterEvent(EEventType.ReceiveCleanChatMsg, OnCleanChat);
+        CEventManager.Instance.UnRegisterEvent(EEventType.UpdateUserName, UpdateLevelLabel);
     }
 
     //update
@@ -557,7 +557,7 @@ public class ChatWindow : ComponentBase
         // Voice is not available in the cross-server channel.
         AudioBtn.gameObject.SetActive(CurrentChannel != EChannalType.EChannalType_CrossBattle); // 跨服不开放声音
 
-        CEventManager.Instance.FireEvent(Games.GlobeDefine.EEventType.ReRefreshRedPoint);
+        CEventManager.Instance.FireEvent(EEventType.ReRefreshRedPoint);
     }
 
     public void OnShowChatUIBtnOnClick()
@@ -572,7 +572,7 @@ public class ChatWindow : ComponentBase
 
         isUIOpen = true;
         SetSpeechState(SpeechState.Invalid);
-        CEventManager.Instance.FireEvent<bool>(Games.GlobeDefine.EEventType.RefreshChatEntry, false);
+        CEventManager.Instance.FireEvent<bool>(EEventType.RefreshChatEntry, false);
 
 
   
@@ -1174,7 +1174,7 @@ public class ChatWindow : ComponentBase
     {
         isUIOpen = false;
 
-        CEventManager.Instance.FireEvent<bool>(Games.GlobeDefine.EEventType.RefreshChatEntry, true);
+        CEventManager.Instance.FireEvent<bool>(EEventType.RefreshChatEntry, true);
     }
 
     private void SetLockChat(bool nLock)
@@ -1695,7 +1695,7 @@ public class ChatWindow : ComponentBase
     {
         if (ChatManager.playPcmAudioWithData(guid))
         {
-            CEventManager.Instance.FireEvent<ulong>(Games.GlobeDefine.EEventType.SoundItemPlay, guid);
+            CEventManager.Instance.FireEvent<ulong>(EEventType.SoundItemPlay, guid);
         }
     }
 

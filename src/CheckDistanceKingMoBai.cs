@@ -1,9 +1,7 @@
 using UnityEngine;
 using Games.LogicObj;
-using GameFramework;
 using Shark;
 using Games.GlobeDefine;
-using GameFramework.Event;
 
 /// <summary>
 /// Watches the main player's distance to this king object, entering the worship area within 15

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using Shark;
 using UnityEngine;
-using NGUI.Pro.UsefulWidget;
-using NGUI.Pro.Widget;
 using ixlavo.hotfix;
 
 //吃鸡结束界面

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using Shark;
 using UnityEngine;
-using NGUI.Pro.UsefulWidget;
-using NGUI.Pro.Widget;
 
 //吃鸡主界面
 public class ChiJiMainUI : ComponentBase

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Games.LogicObj;
-using GCGame;
 
 /// <summary>
 /// Ranking screen for the match. Rows are rebuilt from the pool's ChiJiPlayerList on each Awake;

@@ -3,7 +3,6 @@ using Games.Item;
 using UnityEngine;
 using Shark;
 using Games.LogicObj;
-using GCGame;
 
 /// <summary>
 /// Reward screen. Shows up to four reward tiers from Tab_ChiJiRewardBase and highlights the tier

@@ -2,10 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using Games.GlobeDefine;
 using System;
-using DataTable;
 using Shark;
 using Games.LogicObj;
-using GCGame.Table;
 using Games.Mission;
 using Games;
 

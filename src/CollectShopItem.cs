@@ -1,10 +1,8 @@
 using System;
 using UnityEngine;
 using Games.GlobeDefine;
-using DataTable;
 using Shark;
 using Games.Item;
-using GCGame.Table;
 using Games;
 using Games.Mission;
 

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using DataTable;
 using System.Collections.Generic;
-using some;
 
 /// <summary>
 /// 战斗力提升动画

@@ -1,4 +1,3 @@
-using some;
 using UnityEngine;
 
 public class CombatUpItem : ComponentBase

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Games.GlobeDefine;
-using GameFramework;
 
 /// <summary>
 /// Begin and End are stored as given. End is never checked against Begin.

@@ -1,18 +1,15 @@
 using System;
 using ProtoBuf;
-using com.wan.ixlavo.logic.data;
 using UnityEngine;
 using System.Collections.Generic;
-using bbproto;
 using System.Collections;
-using com.wan.xinghun.protos;
 
 
 /// <summary>
 /// A pooled, hand-driven UI component bound to one scene object. It owns its child components,
 /// timers and coroutines, and ProcessDispose releases them.
 /// </summary>
-public abstract class ComponentBase : IDisposable
+public abstract partial class ComponentBase : IDisposable
 {
     /// <summary>
     /// Starts true so that a fresh component can be disposed fully.

@@ -1,5 +1,4 @@
 using Games.GlobeDefine;
-using GameFramework;
 using Shark;
 using System;
 using System.Collections;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Games.GlobeDefine;
 using Shark;
-using DataTable;
 using Games;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using GameFramework;
 using Games.GlobeDefine;
 using Games.LogicObj;
 using Shark;

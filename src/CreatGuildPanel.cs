@@ -1,5 +1,3 @@
-using Games.GlobleData;
-using Games.NetWork;
 using Shark;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,11 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
-using tsf4g_tdr_csharp;
-using GCloud;
 using Games.GlobeDefine;
-using Games.Seal;
 using Shark;
-using manager;
 
 /// <summary>
 /// Shop panel for challenge-coin equipment. The list is either every tier for the player's class,

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using GameFramework;
 using UnityEngine;
 using Games.Item;
 using Shark;
-using XEngineActor.Capability.Mission;
 
 /// <summary>
 /// Screen for daily top-up tier rewards: three tiers (left, mid, right), each with its own claim

@@ -1,8 +1,6 @@
 using Games.GlobeDefine;
 using Games.Item;
 using Games.LogicObj;
-using GCGame;
-using GCGame.Table;
 using Shark;
 using UnityEngine;
 

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using Games.GlobeDefine;
-using GCGame;
-using GCGame.Table;
 using Shark;
 using UnityEngine;
 

@@ -1,7 +1,5 @@
 using Games.GlobeDefine;
 using Games.Item;
-using GCGame;
-using GCGame.Table;
 using Shark;
 using UnityEngine;
 

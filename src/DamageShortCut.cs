@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using Shark;
-using GameFramework;
 using Games.LogicObj;
 using ixlavo.hotfix;
 

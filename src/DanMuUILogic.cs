@@ -66,10 +66,10 @@ public class DanMuUILogic : ComponentBase
 		// This runs once by hand because the UI_OPEN for this screen may already have fired before
 		// the handlers are registered.
 		this.HandleOnEnable(this.rootObj.name);
-		CEventManager.Instance.RegisterEvent<string>(EEventType.UI_OPEN, new CEvent<string>.MyEventHandler(this.HandleOnEnable));
+		CEventManager.Instance.RegisterEvent<string>(EEventType.UI_OPEN, new MyEventHandler<string>(this.HandleOnEnable));
 		// UI_CLOSE is routed to HandleOnEnable, not HandleOnDisable, so closing re-adds the mask
 		// and registers the message events again. HandleOnDisable only runs from Dispose.
-		CEventManager.Instance.RegisterEvent<string>(EEventType.UI_CLOSE, new CEvent<string>.MyEventHandler(this.HandleOnEnable));
+		CEventManager.Instance.RegisterEvent<string>(EEventType.UI_CLOSE, new MyEventHandler<string>(this.HandleOnEnable));
 	}
 
 	/// <summary>
@@ -83,8 +83,8 @@ public class DanMuUILogic : ComponentBase
 			return;
 		}
 		UIManager.AddMask(UIPathData.GetUIPathData(300));
-		CEventManager.Instance.RegisterEvent(EEventType.KingMsg, new CEvent.MyEventHandler(this.GetAllDanMu));
-		CEventManager.Instance.RegisterEvent<long, string>(EEventType.UpdateKingMsg, new CEvent<long, string>.MyEventHandler(this.UpdateDanMu));
+		CEventManager.Instance.RegisterEvent(EEventType.KingMsg, new MyEventHandler(this.GetAllDanMu));
+		CEventManager.Instance.RegisterEvent<long, string>(EEventType.UpdateKingMsg, new MyEventHandler<long, string>(this.UpdateDanMu));
 	}
 
 	private void HandleOnDisable(string str)
@@ -94,8 +94,8 @@ public class DanMuUILogic : ComponentBase
 			return;
 		}
 		UIManager.RemoveMask(UIPathData.GetUIPathData(300));
-		CEventManager.Instance.UnRegisterEvent(EEventType.KingMsg, new CEvent.MyEventHandler(this.GetAllDanMu));
-		CEventManager.Instance.UnRegisterEvent<long, string>(EEventType.UpdateKingMsg, new CEvent<long, string>.MyEventHandler(this.UpdateDanMu));
+		CEventManager.Instance.UnRegisterEvent(EEventType.KingMsg, new MyEventHandler(this.GetAllDanMu));
+		CEventManager.Instance.UnRegisterEvent<long, string>(EEventType.UpdateKingMsg, new MyEventHandler<long, string>(this.UpdateDanMu));
 	}
 
 	/// <summary>
@@ -105,8 +105,8 @@ public class DanMuUILogic : ComponentBase
 	public override void Dispose()
 	{
 		this.HandleOnDisable(this.rootObj.name);
-		CEventManager.Instance.UnRegisterEvent<string>(EEventType.UI_OPEN, new CEvent<string>.MyEventHandler(this.HandleOnEnable));
-		CEventManager.Instance.UnRegisterEvent<string>(EEventType.UI_CLOSE, new CEvent<string>.MyEventHandler(this.HandleOnEnable));
+		CEventManager.Instance.UnRegisterEvent<string>(EEventType.UI_OPEN, new MyEventHandler<string>(this.HandleOnEnable));
+		CEventManager.Instance.UnRegisterEvent<string>(EEventType.UI_CLOSE, new MyEventHandler<string>(this.HandleOnEnable));
 		this.m_King1Root = null;
 		this.m_King2Root = null;
 		this.m_King3Root = null;

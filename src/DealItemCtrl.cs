@@ -1,19 +1,12 @@
 using System;
 using System.Collections.Generic;
 using Games.Item;
-using GameFramework;
-using Games.ItemAuctionDefine;
 using Games.LogicObj;
 using Shark;
 using UnityEngine;
-using Games.Mall;
 using Games.GlobeDefine;
-using Games.ChannelDefine;
 using Vector3 = UnityEngine.Vector3;
 using Time = UnityEngine.Time;
-using GrpcProto;
-using Games.EquipItem;
-using Games.Mall.MallDefine;
 
 /// <summary>
 /// Trade record cell: an item icon that depends on the item class, plus name, price, count and a

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
 
-using Framework;
-using Module.Log;
 using Games.LogicObj;
 using Games.Mission;
 using Shark;
@@ -101,7 +99,7 @@ public class DialogCore : Singleton<DialogCore>
             return false;
         }
         // The dialog is held back while BattleUI is active or while windows are still loading.
-        UIManager.UI_Define mDesactiveUI = UIInfo.BattleUI;
+        int mDesactiveUI = UIInfo.BattleUI;
         GameObject go = UIManager.GetUIByUIInfo(mDesactiveUI);
 
         if (go != null && go.activeInHierarchy)

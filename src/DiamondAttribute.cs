@@ -1,12 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GameFramework;
 using ProtoBuf;
-using DataTable;
-using Module.Log;
-using Module;
 using Shark;
-using GameClient;
 
 public class DiamondAttribute : ComponentBase
 {

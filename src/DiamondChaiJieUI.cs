@@ -2,7 +2,6 @@ using System.Linq;
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Events;
 using Games.LogicObj;
 using Games.Item;
 using Shark;

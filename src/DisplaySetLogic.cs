@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
-using Module.Log;
 using UnityEngine;
 using Shark;
 using Games.GlobeDefine;
-using Common.States.Param;
-using Module.Misc;
 using Games.LogicObj;
 
 public class DisplaySetLogic : ComponentBase

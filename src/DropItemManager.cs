@@ -4,7 +4,6 @@ using UnityEngine;
 using Shark;
 using Games.LogicObj;
 using Games.GlobeDefine;
-using GameFramework;
 /// <summary>
 /// Keeps every pickable drop in the scene and walks the main player to their sub-items one at a
 /// time, nearest drop first.

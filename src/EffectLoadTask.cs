@@ -1,13 +1,7 @@
-using Framework.ObjectPool;
 using Games;
-using Games.EffectCamera;
-using Games.EpicLogic;
 using Games.GlobeDefine;
 using Games.LogicObj;
-using Games.SkillLogic;
 using UnityEngine;
-using Sole;
-using UnityEngine.Rendering;
 
 class EffectLoadTask : LoadTask
 {

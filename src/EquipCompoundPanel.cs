@@ -3,9 +3,7 @@ using System;
 using System.Collections.Generic;
 using Games.Item;
 using Shark;
-using ProtoTable;
 using System.Text;
-using GCGame;
 using CG_NewCompound_Ask = Shark.GC_DispatchEventList.GC_SearchFriend_Ret.CG_NewCompound_Ask;
 using GC_NewCompound_Ret = Shark.GC_DispatchEventList.GC_SearchFriend_Ret.GC_NewCompound_Ret;
 

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Common;
 
 /// <summary>
 /// Panel that breaks one equipment piece into a material and star rewards; the premium mode costs

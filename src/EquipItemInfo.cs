@@ -1,5 +1,4 @@
 using UnityEngine;
-using Common;
 
 /// <summary>
 /// One compound slot that is empty, locked or holds an item. Changes here notify the parent panel.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Common;
 
 /// <summary>
 /// Equipment-slot list entry whose highlight shows only while it is held down.

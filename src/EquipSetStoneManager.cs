@@ -1,6 +1,6 @@
 using Games.Item;
 using Shark;
-using Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
+using static Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Common;
 
 /// <summary>
 /// Sub-category list entry. Its selected state is visual only, and the panel fills its fields and

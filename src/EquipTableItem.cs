@@ -1,5 +1,4 @@
 using UnityEngine;
-using Common;
 
 /// <summary>
 /// Equipment list entry that shows the item icon, its name, and a press highlight.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Common;
 
 /// <summary>
 /// Category header. A single entry toggles its backgrounds; a group entry keeps the unselected look

@@ -4,9 +4,6 @@ using System.Collections.Generic;
 using Games.Item;
 using UnityEngine;
 using Shark;
-using GCGame;
-using GCGame.Table;
-using DataTable;
 
 public class EquipXiLianPanel : ComponentBase
 {

@@ -1,9 +1,7 @@
-using game;
 using UnityEngine;
 using System;
 using Shark;
 using System.Collections.Generic;
-using NGUI;
 using Games.Item;
 using ixlavo.hotfix;
 public class EquipZhuHunUILogic : ComponentBase

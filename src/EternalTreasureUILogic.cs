@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Common.Utils;
 using Games.GlobeDefine;
 using Games.Mission;
 using Games.Scene;

@@ -1,10 +1,6 @@
 using System;
-using NetWork;
 using Games.GlobeDefine;
-using Games.ExchangeGift;
 using System.Collections.Generic;
-using GCGame;
-using Games.PvpChallenge;
 using Games.LogicObj;
 using Shark;
 using UnityEngine;

@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Shark;
-using DataTable;
-using ixlavo.skill;
 using Games.GlobeDefine;
 using Games.LogicObj;
 

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using GameFramework;
 using UnityEngine;
 using Games.Item;
 using Shark;
-using XEngineActor.Capability.Mission;
 
 /// <summary>
 /// Experience bonus event screen: countdown, event date range, and a join button gated by the

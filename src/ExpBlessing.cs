@@ -1,5 +1,4 @@
 using Games.Item;
-using Games.UI;
 using Shark;
 using System;
 using System.Collections;

@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using Shark;
-using GCGame;
-using GCGame.Table;
 
 /// <summary>
 /// Panel for the event's group-point part: dates, countdown to the end, daily attempts, and the

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Games.GlobeDefine;
 using Games.Item;
-using SPERMISSIONSETPRO;
 
 //// 模块描述：节日盛惠投资图标选择
 public class FesInvestLogic : ComponentBase

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using GameFramework;
 using UnityEngine;
 using Games.Mission;
 using Shark;
-using XEngineActor.Capability.Mission;
 
 /// <summary>
 /// Festival carnival screen: score bar and reward tiers on top, and below the task list for the

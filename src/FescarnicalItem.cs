@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using GCGame;
-using GCGame.Table;
 using Games.Item;
 using Shark;
 

@@ -176,7 +176,7 @@ public class FestivalShopItem : ComponentBase
         }
         else
         {
-            long Cost = (long)GameManager.gameManager.PlayerDataPool.Money.GetMoneyByType((GC_DispatchEventList.GC_SearchFriend_Ret.EMoneyType)vInfo.ConsumMoney);
+            long Cost = (long)GameManager.gameManager.PlayerDataPool.Money.GetMoneyByType((int)vInfo.ConsumMoney);
             int m_Rest = vInfo.CanBuyNum - GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.EMDI_FESTIVAL_SHOP_1 + vInfo.ItemIndex - 1); ;
             if (m_Rest < 0)
             {

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Games.Item;
 using Games.LogicObj;
-using GF.Localization;
-using Performance;
 using Shark;
 using System;
 
@@ -535,7 +533,7 @@ public class FindReward : ComponentBase
         // 1. Any other total opens the follow-up window instead.
         if (RealTimes + VipTime == 1)
         {
-            GameManager.gameManager.SoundManager.PlaySoundEffect(Engine.Utility.EUISoundId.Button);
+            GameManager.gameManager.SoundManager.PlaySoundEffect(EUISoundId.Button);
             var msg = new GC_DispatchEventList.GC_SearchFriend_Ret.CG_RewardType();
             msg.Type = (int)GC_DispatchEventList.GC_SearchFriend_Ret.ECG_RewardType.DailyMissionCount;
             msg.nParam1 = nStage;
@@ -545,7 +543,7 @@ public class FindReward : ComponentBase
         }
         else
         {
-            GameManager.gameManager.SoundManager.PlaySoundEffect(Engine.Utility.EUISoundId.Close);
+            GameManager.gameManager.SoundManager.PlaySoundEffect(EUISoundId.Close);
             UIManager.ShowUI((int)EUIWindowId.FindRewardTwice, InitFindTwicePanel);
         }
     }

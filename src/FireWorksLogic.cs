@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Games.GlobeDefine;
 using Games.Item;
-using SPERMISSIONSETPRO;
 
 public class FireWorksLogic : ComponentBase
 {

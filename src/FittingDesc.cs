@@ -1,4 +1,3 @@
-using Client.Const;
 using Games.Item;
 using Shark;
 using System;

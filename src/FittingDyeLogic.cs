@@ -2,13 +2,9 @@ using UnityEngine;
 using System;
 using Games.Item;
 using Games.GlobeDefine;
-using GF;
 using Games.LogicObj;
-using GCGame;
-using GCGame.Table;
 using Shark;
-using Shark.GC_DispatchEventList;
-using GCGame.TableData;
+using static Shark.GC_DispatchEventList;
 using ixlavo.hotfix;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using Games.Item;
 using Games.LogicObj;
-using Games.LogicObj.SceneEffect;
 using Shark;
 using UnityEngine;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using Games.LogicObj;
 using Shark;
-using GameFramework.DataLogic;
 using GC_SearchFriend_Ret = Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using GameFramework;
 using Games.GlobeDefine;
 using Shark;
 

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using Games.LogicObj;
 using Games.GlobeDefine;
 using Games;
-using Assets.Scripts.CloudConnector;
-using P142;
 using Shark;
 
 /// <summary>

@@ -2,15 +2,8 @@ using System;
 using System.Collections.Generic;
 using Shark;
 using Games.GlobeDefine;
-using GameFramework;
 using Games.Item;
-using MobileCircular;
-using DataTable;
 using Games.Mission;
-using Module.Log;
-using Games.Charactor;
-using Games.EliteActivity;
-using Games.Battles;
 
 public class EventUnit
 {

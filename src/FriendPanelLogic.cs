@@ -442,7 +442,7 @@ public class FriendPanelLogic : ComponentBase
 
             // A row is filled only when the unit's type matches the list. A row whose unit has
             // another type keeps whatever it showed before.
-            if (friend.Type == (int)FriendManager.FriendType.OnlyBlackName)
+            if (friend.Type == (int)FriendType.OnlyBlackName)
             {
                 FriendItem friendItem = CheckAndAddComp<FriendItem>(gameObj);
                 friendItem.SetFriendItem(friend);
@@ -557,7 +557,7 @@ public class FriendPanelLogic : ComponentBase
         if (friendList.Count > 0)
         {
             var friend = friendList[idx];
-            if (friend.Type == (int)FriendManager.FriendType.OnlyFriend)
+            if (friend.Type == (int)FriendType.OnlyFriend)
             {
                 FriendItem friendItem = CheckAndAddComp<FriendItem>(gameObj);
                 friendItem.SetFriendItem(friend);

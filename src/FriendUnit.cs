@@ -3,7 +3,6 @@ using LitJson;
 using Shark;
 using Games.GlobeDefine;
 using System.Linq;
-using GameFramework;
 
 /// <summary>
 /// Friend record built either from a server search/dispatch message or from saved JSON; equality is

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using Games.Item;
-using GCGame;
-using GCGame.Table;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameFramework;
 using System.Collections.Generic;
 using Shark;
 

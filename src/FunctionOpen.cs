@@ -6,7 +6,7 @@ using UnityEngine;
 /// Locks or hides interface buttons based on the player's FunctionOpen bit array, checked once in
 /// Awake or again on demand.
 /// </summary>
-public class FunctionOpen : ComponentBase
+public partial class FunctionOpen : ComponentBase
 {
     public List<GameObject> m_LockObjList;
     public List<GameObject> m_HideObjList;

@@ -1,5 +1,4 @@
 using Shark;
-using GameFramework;
 using UnityEngine;
 public class GCAddFriendHandler
 {

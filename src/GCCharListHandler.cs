@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Lidgren.Network;
 using Shark;
 using Games.Item;
-using Newbie;
 using ixlavo.hotfix;
 using UnityEngine;
 

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using Shark;
 using Lidgren.Network;
 using Games.LogicObj;
-using Games.MiniMap;
 using Games.GlobeDefine;
-using Common;
 using Games;
 public class GCCreateMonster
 {

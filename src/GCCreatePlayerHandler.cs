@@ -2,13 +2,9 @@ using System;
 using System.Collections.Generic;
 using Shark;
 using Lidgren.Network;
-using GameFramework;
 using Games.GlobeDefine;
 using UnityEngine;
 using Games.LogicObj;
-using Common;
-using Games.Hangup;
-using Client;
 
 public class GCCreatePlayerHandler
 {

@@ -1,8 +1,6 @@
 using System;
 using Shark;
-using GameFramework;
 using UnityEngine;
-using GameFramework.DebugUtility;
 using Log = GameFramework.DebugUtility;
 public class GCDelFriendHandler
 {

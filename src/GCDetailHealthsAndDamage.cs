@@ -2,7 +2,6 @@ using System;
 using Lidgren.Network;
 using Games.LogicObj;
 using Games.GlobeDefine;
-using Games.ImpactModle;
 using Shark;
 
 // 治疗与伤害广播包

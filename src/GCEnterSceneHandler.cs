@@ -1,15 +1,10 @@
 using System.Collections.Generic;
 using Shark;
 using Lidgren.Network;
-using GameFramework;
 using Games.GlobeDefine;
 using Games.LogicObj;
-using ScriptFramework;
-using Common;
 using Games.Events;
 using UnityEngine;
-using Games.MiniMap;
-using Client;
 
 public class GCEnterSceneHandler
 {

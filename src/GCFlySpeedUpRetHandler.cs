@@ -1,5 +1,4 @@
 using Shark;
-using GameFramework;
 using Games.LogicObj;
 public class GCFlySpeedUpRetHandler
 {

@@ -1,6 +1,5 @@
 using System;
 using Shark;
-using GameFramework;
 using UnityEngine;
 using Games.LogicObj;
 using Games.GlobeDefine;

@@ -1,5 +1,4 @@
 using Shark;
-using GameFramework;
 using UnityEngine;
 using Games.LogicObj;
 using Games.GlobeDefine;

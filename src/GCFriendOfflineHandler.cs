@@ -1,6 +1,5 @@
 using System;
 using Shark;
-using GameFramework;
 using UnityEngine;
 public class GCFriendOfflineHandler
 {

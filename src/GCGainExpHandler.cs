@@ -1,8 +1,4 @@
-using Com.Games.Mucang;
-using com.game.module.Centershow;
-using DataTable;
 using Lidgren.Network;
-using Newbie;
 using Shark;
 using UnityEngine;
 

@@ -1,8 +1,6 @@
 using System;
 using Lidgren.Network;
 using Shark;
-using FunctionOpenControl;
-using Newbie;
 using ixlavo.hotfix;
 
 public class GCRetCreateCharHandler

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Gamefsm;
-using Games.Operation;
 using Lidgren.Network;
 using Shark;
 using UnityEngine;

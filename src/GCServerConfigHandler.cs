@@ -1,7 +1,6 @@
 using System;
 using Lidgren.Network;
 using Shark;
-using GCGame.Table;
 using GC_SearchFriend_Ret = Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 
 /// <summary>

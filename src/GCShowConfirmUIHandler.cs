@@ -1,7 +1,5 @@
 using UnityEngine;
-using DataTable;
 using Shark;
-using GameFramework;
 using Games.GlobeDefine;
 using Lidgren.Network;
 using Games.Item;

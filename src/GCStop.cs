@@ -1,11 +1,8 @@
 using System;
 using Games.GlobeDefine;
-using GCGame.Table;
 using Lidgren.Network;
 using Games.Events;
-using System.Resources.Hotfix;
 using Shark;
-using GameFramework;
 using Games.LogicObj;
 using UnityEngine;
 

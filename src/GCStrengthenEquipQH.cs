@@ -1,6 +1,5 @@
 using UnityEngine;
 using Shark;
-using GameFramework;
 using Lidgren.Network;
  
     using Games.Item;

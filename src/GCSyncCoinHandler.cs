@@ -1,20 +1,10 @@
 using Shark;
-using PlayerData;
+using static PlayerData;
 using ProtoBuf;
-using ScorpionNetLib;
-using Games.Event;
 using Games.GlobeDefine;
-using Games.GlobeData;
-using Common;
-using Net;
-using Removed.NetWork.Handler;
 using Games.LogicObj;
 using UnityEngine;
 using Games.Item;
-using main;
-using StarMessage;
-using User;
-using MessageTipManagerDefine;
 using Utils = ixlavo.hotfix.Utils;
 
 

@@ -2,15 +2,9 @@ using System;
 using System.Collections.Generic;
 using Shark;
 using Lidgren.Network;
-using GameFramework;
-using Client;
-using ScriptFramework;
 using Games.LogicObj;
 using UnityEngine;
-using Pathfinding;
 using Games.Scene;
-using Games.UseItem;
-using Games.MiniMap;
 using System.Collections;
 using Games.GlobeDefine;
 

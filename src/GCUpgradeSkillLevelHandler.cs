@@ -1,8 +1,6 @@
 using UnityEngine;
 using Lidgren.Network;
 using ManagerDef;
-using Games.SkillModle;
-using DataTable;
 using Shark;
 
 /// <summary>
@@ -50,7 +48,7 @@ public class GC_UpgradeSkillLevel_RetHandler
         // success event.
         foreach (int keyId in Shark.DataInstance<Tab_StarSkySkillBase>.Instance.GetData().Keys)
         {
-            Tab_StarSkySkillBase tmpTab = Shark.DataInstance<Tab_StarSkySkillBase>.Instance[keyId];
+            Tab_StarSkySkillBase tmpTab = Shark.DataInstance<Tab_StarSkySkillBase>.Instance.GetDataById(keyId);
             if (Msg.SkillId == tmpTab.SkllExId)
             {
                 CEventManager.Instance.FireEvent(EEventType.STAR_SKILL_UP_SUCCESS, keyId);

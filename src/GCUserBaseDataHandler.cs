@@ -2,11 +2,8 @@ using System;
 using Lidgren.Network;
 using Shark;
 using GameStatics = ixlavo.hotfix.GameStatics;
-using GameFramework;
-using System.Resources.Hotfix;
 using Games.Events;
 
-using Games.Seal;
 using Games.LogicObj;
 using UnityEngine;
 

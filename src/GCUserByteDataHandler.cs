@@ -1,7 +1,6 @@
 using System;
 using Lidgren.Network;
 using Shark;
-using System.Resources.Hotfix;
 
 /// <summary>
 /// Replaces the card minigame's cards with the ones in this message.

@@ -20,7 +20,7 @@ public class GCUserLevelUpHandler
            return;
         }
 
-		Games.LogicObj.Obj_Character user = Games.LogicObj.ObjManager.GetInstance().FindObjCharacterInScene(Msg.ObjId);
+		Games.LogicObj.Obj_Character user = ObjManager.GetInstance().FindObjCharacterInScene(Msg.ObjId);
         if (user == null)
         {
             return;

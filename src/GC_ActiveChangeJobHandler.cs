@@ -1,7 +1,6 @@
 using UnityEngine;
 using Games.LogicObj;
 using Games.GlobeDefine;
-using GameFramework;
 using Games;
 using Shark;
 using Lidgren.Network;

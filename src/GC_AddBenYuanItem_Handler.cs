@@ -1,7 +1,5 @@
-using Games.Equip;
 using Lidgren.Network;
 using Games;
-using GameFramework;
 using Shark;
 
 /// <summary>

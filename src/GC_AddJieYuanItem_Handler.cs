@@ -2,7 +2,6 @@ using Lidgren.Network;
 using Shark;
 using UnityEngine;
 using Games.Item;
-using Gamefsm;
 using Games.GlobeDefine;
 
         public class GC_AddJieYuanItem_Handler

@@ -3,8 +3,6 @@ using Shark;
 using UnityEngine;
 using System.Collections.Generic;
 using Games.Item;
-using Shark.Asset;
-using Games.Operation;
 
 public class GC_AddWarehouseItemHandler
 {
@@ -54,7 +52,7 @@ public class GC_AddWarehouseItemHandler
         }
         //提示
         MessageTipManager.ShowTips(82003);
-        Obj_MainPlayer player = ObjManager.Instance.MainPlayer;
+        Games.LogicObj.Obj_MainPlayer player = ObjManager.Instance.MainPlayer;
         if (player != null)
         {
             // The player refresh is skipped when no main player exists, such as during a scene

@@ -1,5 +1,4 @@
 using Shark;
-using GameFramework;
 using Lidgren.Network;
 public class GC_AddWeddingMaxNum_RetHandler
 {

@@ -1,5 +1,3 @@
-using GameFramework.Event;
-using GameFramework;
 using Shark;
 using Lidgren.Network;
 

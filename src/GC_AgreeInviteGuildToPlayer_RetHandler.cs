@@ -1,10 +1,6 @@
 using UnityEngine;
 using Lidgren.Network;
 using Shark;
-using Shark.Net;
-using Shark.Data;
-using GF_CS_Protocol;
-using GF_CS_MessageStruct;
 
 /// <summary>
 /// The tip text inserts the invited player's name, whether that player accepted or refused.

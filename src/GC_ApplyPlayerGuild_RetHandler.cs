@@ -1,6 +1,5 @@
 using Lidgren.Network;
 using Shark;
-using Framework.EventSystem;
 
 /// <summary>
 /// Shows a notice for each known apply result; several codes may be checked but only one matches.

@@ -2,10 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using Lidgren.Network;
 using Shark;
-using Shark.Net;
-using Shark.Data;
-using GF_CS_Protocol;
-using GF_CS_MessageStruct;
 
 public class GC_AssignGuildBattleReward_RetHandler
 {

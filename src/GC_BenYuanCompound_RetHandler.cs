@@ -1,7 +1,6 @@
 using Lidgren.Network;
 using Shark;
 using Games;
-using GameFramework;
 
 /// <summary>
 /// Applies the compound result, then fires an event to clear the compound equipment slots.

@@ -1,8 +1,6 @@
 using Lidgren.Network;
-using Games.Equip;
 using Games;
 using Shark;
-using GameFramework;
 
 /// <summary>
 /// Unlike level-up, this refreshes the item but leaves the selection panels open.

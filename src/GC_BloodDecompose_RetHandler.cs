@@ -1,7 +1,6 @@
 using UnityEngine;
 using Lidgren.Network;
 using Games.LogicObj;
-using GameFramework;
 using Games;
 
 using Games.GlobeDefine;

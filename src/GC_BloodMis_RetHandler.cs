@@ -2,7 +2,6 @@ using UnityEngine;
 using Lidgren.Network;
 
 using Games.Blood;
-using GameFramework;
 using Games;
 
 using Shark;

@@ -3,8 +3,6 @@ using ixlavo.hotfix;
 using Games.GlobeDefine;
 using Lidgren.Network;
 using Shark;
-using GameFramework;
-using System.Resources.Hotfix;
 using Games.Events;
 
 /// <summary>

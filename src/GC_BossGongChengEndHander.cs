@@ -1,8 +1,5 @@
-using GameFramework;
-using Shark.Net;
 using Lidgren.Network;
 using Shark;
-using Shark.Tab;
 using Games.GlobeDefine;
 
 public class GC_BossGongChengEndHander

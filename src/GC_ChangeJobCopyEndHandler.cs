@@ -1,6 +1,5 @@
 using Lidgren.Network;
 using Shark;
-using GCGame.UI;
 using GC_SearchFriend_Ret = Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 
 /// <summary>

@@ -1,7 +1,5 @@
 using Lidgren.Network;
 
-using Games.Script;
-using GameFramework;
 using Shark;
 using UnityEngine;
 using Games.GlobeDefine;

@@ -1,6 +1,5 @@
 using Lidgren.Network;
 using Shark;
-using Framework.EventSystem;
 
 /// <summary>
 /// Handles a guild position change between two players.

@@ -1,6 +1,5 @@
 using Lidgren.Network;
 using Shark;
-using Framework.EventSystem;
 
 /// <summary>
 /// Clears proposers on success only.

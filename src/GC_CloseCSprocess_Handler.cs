@@ -2,9 +2,7 @@ using System;
 using Games.GlobeDefine;
 using Lidgren.Network;
 using Games.Events;
-using System.Resources.Hotfix;
 using Shark;
-using GameFramework;
 using Games.LogicObj;
 
 public class GC_CloseCSprocess_Handler

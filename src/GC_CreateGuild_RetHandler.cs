@@ -1,6 +1,5 @@
 using Lidgren.Network;
 using Shark;
-using Framework.EventSystem;
 
 /// <summary>
 /// Handles a create-guild reply.

@@ -1,7 +1,7 @@
 using System;
 using Lidgren.Network;
 using Shark;
-using Shark.GC_DispatchEventList;
+using static Shark.GC_DispatchEventList;
 
 /// <summary>
 /// Handles the server's reply to decomposing JieYuan units. The message is dropped unless it is

@@ -1,5 +1,4 @@
 using Lidgren.Network;
-using GameFramework;
 using Games;
 using Shark;
 

@@ -1,6 +1,5 @@
 using Lidgren.Network;
 using Shark;
-using Framework.EventSystem;
 
 /// <summary>
 /// On success, stores the new member data after a player is removed and closes the leader choice

@@ -3,8 +3,6 @@ using Shark;
 using UnityEngine;
 using System.Collections.Generic;
 using Games.Item;
-using Shark.Asset;
-using Games.Operation;
 using Games.GlobeDefine;
 public class GC_DeleteWarehouseItemHandler
 {
@@ -33,7 +31,7 @@ public class GC_DeleteWarehouseItemHandler
         CEventManager.Instance.FireEvent<List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipItem>, List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDComItem>>( EEventType.UIEvent_BagItemAdd, re.AddEquipList, re.AddItemList );
         //提示
         MessageTipManager.ShowTips(82004);
-        Obj_MainPlayer player = ObjManager.Instance.MainPlayer;
+        Games.LogicObj.Obj_MainPlayer player = ObjManager.Instance.MainPlayer;
         if (player != null)
         {
             player.OnItemChange();

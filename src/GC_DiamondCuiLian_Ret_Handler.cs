@@ -1,12 +1,9 @@
 using UnityEngine;
 using Lidgren.Network;
 using Shark;
-using GameFramework;
 using Games;
 using Games.LogicObj;
-using Games.Team;
 using Games.GlobeDefine;
-using Games.AllIDSpace;
 using Games.Item;
 
 class GC_DiamondCuiLian_Ret_Handler

@@ -4,20 +4,9 @@ using Lidgren.Network;
 using Shark;
 using Games.LogicObj;
 using Games.Scene;
-using Games.Define;
-using Games.Relation;
-using Games.Team;
-using Games.AllIDSpace;
 using Games.GlobeDefine;
-using tsproject.component;
-using Common;
-using Games.Opposition;
-using Games.Arena;
 using Object = UnityEngine.Object;
-using Games.Behavior;
 using Games;
-using GCGame;
-using GCGame.Table;
 using Thread = System.Threading.Thread;
 
 class GC_EnemyChanged_Handler

@@ -2,7 +2,6 @@ using System;
 using Lidgren.Network;
 using Games;
 using Shark;
-using GameFramework;
 
 /// <summary>
 /// After an equip reply, refreshes the core data and red points, updates the views, then closes

@@ -1,8 +1,6 @@
-using GCGame.Table;
 using Shark;
 using Lidgren.Network;
 using UnityEngine;
-using GCGame.UI;
 using GC_SearchFriend_Ret = Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 
 /// <summary>

@@ -1,7 +1,5 @@
 using Lidgren.Network;
 using Shark;
-using GameFramework.Event;
-using GameFramework;
 
 /// <summary>
 /// 装备成功

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Lidgren.Network;
 using Shark;
-using UnityEngine.UI;
 using Games.LogicObj;
 
 public class GC_Firework_Ret_Handler

@@ -1,5 +1,4 @@
 using Shark;
-using GameFramework;
 using UnityEngine;
 using Games.LogicObj;
 public class GC_FlyStateResultHandler

@@ -1,10 +1,8 @@
 using Shark;
 using Lidgren.Network;
-using DataTable;
 using Games;
 using Games.GlobeDefine;
 using Games.LogicObj;
-using GameFramework;
 public class GC_FunctionPerpare_Ret_Handler
 {
     public static void Execute(object msg, NetConnection conn)

@@ -1,10 +1,7 @@
-using Syscomponent;
 using Lidgren.Network;
 using Shark;
 using System;
 using System.Collections.Generic;
-using Framework.EventSystem;
-using Scripts.UI;
 
 /// <summary>
 /// Handles the full guild member data reply, whose result code picks one of two update paths.

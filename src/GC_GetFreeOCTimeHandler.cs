@@ -1,10 +1,6 @@
 using UnityEngine;
 using Lidgren.Network;
 using Shark;
-using Shark.Net;
-using Shark.Data;
-using GF_CS_Protocol;
-using GF_CS_MessageStruct;
 
 public class GC_GetFreeOCTimeHandler
 {

@@ -1,10 +1,6 @@
 using UnityEngine;
 using Lidgren.Network;
 using Shark;
-using Shark.Net;
-using Shark.Data;
-using GF_CS_Protocol;
-using GF_CS_MessageStruct;
 
 /// <summary>
 /// Overwrites all boss state from the server before the panel opens, so the panel always shows

@@ -1,4 +1,3 @@
-using GameFramework.Localization;
 using Games.GlobeDefine;
 using Games.LogicObj;
 using Shark;

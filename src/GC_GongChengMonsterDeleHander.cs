@@ -1,13 +1,7 @@
-using Shark.Net;
-using GameFramework;
 using Shark;
-using GameFramework.Event;
-using Games.ActBoard;
-using Shark.Log;
 using Games.LogicObj;
 using Games.GlobeDefine;
 using Lidgren.Network;
-using Shark.Tab;
 
 public class GC_GongChengMonsterDeleHander
 {

@@ -1,14 +1,8 @@
 using System.Collections.Generic;
-using Shark.Net;
-using GameFramework;
 using Shark;
-using GameFramework.Event;
-using Games.ActBoard;
-using Shark.Log;
 using Games.LogicObj;
 using Games.GlobeDefine;
 using Lidgren.Network;
-using Shark.Tab;
 
 public class GC_GroupPointOwnerChangeHandler
 {

@@ -1,11 +1,6 @@
 using UnityEngine;
 using Lidgren.Network;
 using Shark;
-using Shark.Net;
-using Shark.Data;
-using GF_CS_Protocol;
-using GF_CS_MessageStruct;
-using Module.Log;
 
 /// <summary>
 /// Stores the result message first, because the settlement panel opened next reads from it.

@@ -1,11 +1,6 @@
 using UnityEngine;
 using Lidgren.Network;
 using Shark;
-using Shark.Net;
-using Shark.Data;
-using GF_CS_Protocol;
-using GF_CS_MessageStruct;
-using Module.Log;
 
 /// <summary>
 /// Queues the end message as copy scene end data before the defence state is closed.

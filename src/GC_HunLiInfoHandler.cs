@@ -1,5 +1,4 @@
 using Shark;
-using GameFramework;
 using Lidgren.Network;
 using Games.GlobeDefine;
 public class GC_HunLiInfoHandler

@@ -1,7 +1,7 @@
 using Shark;
 using System;
 using System.Collections.Generic;
-using Shark.GC_DispatchEventList;
+using static Shark.GC_DispatchEventList;
 using Lidgren.Network;
 using Games.LogicObj;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using Shark;
-using GameFramework;
 using Games.GlobeDefine;
 using System.Collections.Generic;
 using Lidgren.Network;

@@ -1,10 +1,6 @@
 using UnityEngine;
 using Lidgren.Network;
 using Shark;
-using Shark.Net;
-using Shark.Data;
-using GF_CS_Protocol;
-using GF_CS_MessageStruct;
 
 /// <summary>
 /// Either updates the guild list notice that is already showing, or queues the message until that

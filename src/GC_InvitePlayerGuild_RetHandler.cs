@@ -1,10 +1,6 @@
 using UnityEngine;
 using Lidgren.Network;
 using Shark;
-using Shark.Net;
-using Shark.Data;
-using GF_CS_Protocol;
-using GF_CS_MessageStruct;
 
 /// <summary>
 /// Each result code shows its own tip. Codes not listed here show nothing; result 0 means the

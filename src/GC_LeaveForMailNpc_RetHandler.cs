@@ -1,7 +1,7 @@
 using System;
 using Lidgren.Network;
 using Shark;
-using Shark.GC_DispatchEventList;
+using static Shark.GC_DispatchEventList;
 using Games.LogicObj;
 using UnityEngine;
 

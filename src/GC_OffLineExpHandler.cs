@@ -1,5 +1,5 @@
 using Lidgren.Network;
-using Shark.GC_DispatchEventList;
+using static Shark.GC_DispatchEventList;
 using UnityEngine;
 using ManagerDef;
 using Shark;

@@ -2,11 +2,7 @@ using Shark;
 using Lidgren.Network;
 
 using UnityEngine;
-using Binocle;
-using Games.AllIDSpace;
 using Games.LogicObj;
-using Games.Behavior;
-using Games.Task;
 
 public class GC_OpenServerBox_RetHandler
 {

@@ -1,5 +1,4 @@
 using Shark;
-using GameFramework;
 using Games.GlobeDefine;
 using Lidgren.Network;
 /// <summary>

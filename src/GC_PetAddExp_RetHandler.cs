@@ -3,7 +3,7 @@ using Lidgren.Network;
 using Games.Pet;
 using Games.GlobeDefine;
 using Shark;
-using Shark.GC_DispatchEventList;
+using static Shark.GC_DispatchEventList;
 using UnityEngine;
 
 

@@ -1,9 +1,7 @@
-using Com.Games.Quest;
-using DataTable;
 using Lidgren.Network;
 using ManagerDef;
 using Shark;
-using Shark.GC_DispatchEventList;
+using static Shark.GC_DispatchEventList;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 
@@ -21,7 +19,7 @@ public class GC_PlayDropEffHandler
            return;
         }
 
-        Games.LogicObj.Obj_Character Monster = Games.LogicObj.ObjManager.GetInstance().FindObjCharacterInScene(Msg.MonObjId);
+        Games.LogicObj.Obj_Character Monster = ObjManager.GetInstance().FindObjCharacterInScene(Msg.MonObjId);
         // The monster may be out of the client's scene; the message is then dropped quietly.
         if (Monster == null)
         {

@@ -1,11 +1,8 @@
-using GameFramework;
 using Lidgren.Network;
 using UnityEngine;
 using Games.GlobeDefine;
 using Games.LogicObj;
 using Games;
-using Resource;
-using Common;
 using Shark;
 
 /// <summary>

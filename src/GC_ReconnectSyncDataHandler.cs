@@ -1,13 +1,8 @@
 using Shark;
 using Lidgren.Network;
-using DataTable;
 using Games;
 using Games.GlobeDefine;
 using Games.LogicObj;
-using GameFramework;
-using Games.MissionManager;
-using Games.WebPetSkill;
-using Games.AI;
 using UnityEngine;
 using ixlavo.hotfix;
 

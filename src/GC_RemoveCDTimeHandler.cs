@@ -1,10 +1,8 @@
 using UnityEngine;
 using Games.LogicObj;
 using Games.GlobeDefine;
-using GameFramework;
 using Games;
 
-using Games.FunctionOpen;
 using Shark;
 using Lidgren.Network;
 

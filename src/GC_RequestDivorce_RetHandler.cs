@@ -1,5 +1,4 @@
 using Shark;
-using GameFramework;
 using Games.Item;
 using Games.GlobeDefine;
 using Lidgren.Network;

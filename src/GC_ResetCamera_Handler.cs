@@ -1,8 +1,6 @@
 using UnityEngine;
 using Shark;
-using GCGame;
 using Lidgren.Network;
-using GCGame.Table;
 using GC_SearchFriend_Ret = Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using Shark;
 using Lidgren.Network;
-using GCGame.Table;
 using GC_SearchFriend_Ret = Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 
 class GC_SelectStarSkyIndex_RetHandler

@@ -3,7 +3,6 @@ using Lidgren.Network;
 using Games.LogicObj;
 using Games.GlobeDefine;
 using Games.Events;
-using Games.ImpactModle;
 using Shark;
 
 public class GC_SelectTarget_RetHandler

@@ -1,6 +1,5 @@
 using Shark;
 using UnityEngine;
-using GameFramework;
 using ixlavo.hotfix;
 class GC_SendSoundDataHandler
 {

@@ -1,4 +1,3 @@
-using Gamefsm;
 using Lidgren.Network;
 using Shark;
 using UnityEngine;

@@ -3,9 +3,6 @@ using Shark;
 using UnityEngine;
 using Games.LogicObj;
 using Games.GlobeDefine;
-using Games.SceneObj;
-using Gamefsm.state;
-using Gamefsm;
 public class GC_ShowShouHuHandler
 {
     /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using Lidgren.Network;
 using Shark;
-using System.Resources.Hotfix;
 
 /// <summary>
 /// Applies a card challenge result; missing or empty card id or amount lists cause the message to

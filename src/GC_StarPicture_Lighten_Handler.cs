@@ -1,7 +1,6 @@
 using System;
 using Lidgren.Network;
 using Shark;
-using System.Resources.Hotfix;
 
 /// <summary>
 /// Applies a lighten result with no checks on its card lists.

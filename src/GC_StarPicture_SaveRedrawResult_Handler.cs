@@ -1,7 +1,6 @@
 using System;
 using Lidgren.Network;
 using Shark;
-using System.Resources.Hotfix;
 
 public class GC_StarPicture_SaveRedrawResult_Handler
 {

@@ -7,7 +7,6 @@ using Games.GlobeDefine;
 using Shark;
 using Games.LogicObj;
 using Games;
-using GameFramework;
 
 
 /// <summary>

@@ -1,6 +1,5 @@
 using Lidgren.Network;
 using Games.LogicObj;
-using Games.ImpactModle;
 using Games.GlobeDefine;
 using Games.Events;
 using Shark;

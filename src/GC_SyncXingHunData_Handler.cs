@@ -1,4 +1,3 @@
-using GCGame.UI;
 using Lidgren.Network;
 using Shark;
 

@@ -1,4 +1,3 @@
-using GCGame.UI;
 using Lidgren.Network;
 using Shark;
 using GC_SearchFriend_Ret = Shark.GC_DispatchEventList.GC_SearchFriend_Ret;

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using Lidgren.Network;
 using Shark;
-using Shark.GC_DispatchEventList;
-using Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
+using static Shark.GC_DispatchEventList;
+using static Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 using Games.GlobeDefine;
 
 public class GC_Sync_MailDataHandler

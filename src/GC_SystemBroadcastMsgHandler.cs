@@ -1,10 +1,8 @@
 using System;
 using UnityEngine;
-using Games.Weather;
 using System.Collections.Generic;
 using Shark;
 using Role = Games.Role;
-using GameFramework.DebugUtility;
 using Log = GameFramework.DebugUtility;
 using ixlavo.hotfix;
 class GC_SystemBroadcastMsgHandler

@@ -1,7 +1,6 @@
 using Lidgren.Network;
 using Shark;
 using System;
-using GCGame;
 using GC_SearchFriend_Ret = Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 
 public class GC_TeZhiOpt_Ret_Handler

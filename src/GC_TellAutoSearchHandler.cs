@@ -1,10 +1,8 @@
 using Shark;
 using Lidgren.Network;
 using UnityEngine;
-using Games.Behavior;
 using Games.Scene;
 using Games.GlobeDefine;
-using Shark.Net;
 using Games.LogicObj;
 
 public class GC_TellAutoSearchHandler

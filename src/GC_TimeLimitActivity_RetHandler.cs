@@ -1,8 +1,6 @@
 using System;
 using Lidgren.Network;
 using Shark;
-using GameFramework;
-using System.Resources.Hotfix;
 using Games.Events;
 using System.Collections.Generic;
 

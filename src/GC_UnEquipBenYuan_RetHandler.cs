@@ -2,7 +2,6 @@ using System;
 using Lidgren.Network;
 using Shark;
 using Games;
-using GameFramework;
 
 /// <summary>
 /// This mirrors the equip handler but fires the unload view event for the removed GUID.

@@ -1,8 +1,8 @@
 using System;
 using Lidgren.Network;
 using Shark;
-using Shark.GC_DispatchEventList;
-using Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
+using static Shark.GC_DispatchEventList;
+using static Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 
 /// <summary>
 /// Handles the reply to unequipping the JuHun unit identified by Guid.

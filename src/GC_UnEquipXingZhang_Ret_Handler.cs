@@ -1,7 +1,5 @@
 using Lidgren.Network;
 using Shark;
-using GameFramework.Event;
-using GameFramework;
 
 /// <summary>
 /// 卸下星阵刻印

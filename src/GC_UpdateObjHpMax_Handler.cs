@@ -1,6 +1,5 @@
 using Lidgren.Network;
 using Games.LogicObj;
-using GameFramework;
 using Games;
 using Shark;
 /// <summary>

@@ -1,5 +1,4 @@
 using Shark;
-using GameFramework;
 using System.Collections.Generic;
 using Lidgren.Network;
 using Games.GlobeDefine;

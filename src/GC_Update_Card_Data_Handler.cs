@@ -1,7 +1,6 @@
 using System;
 using Lidgren.Network;
 using Shark;
-using System.Resources.Hotfix;
 using Games.Events;
 
 /// <summary>

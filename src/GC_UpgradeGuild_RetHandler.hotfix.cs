@@ -1,6 +1,5 @@
 using Lidgren.Network;
 using Shark;
-using Framework.EventSystem;
 
 /// <summary>
 /// Shows a tip for each known guild upgrade result, and stores the new level and capital on

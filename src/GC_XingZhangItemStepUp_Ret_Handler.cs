@@ -1,7 +1,5 @@
 using Lidgren.Network;
 using Shark;
-using GameFramework.Event;
-using GameFramework;
 
 /// <summary>
 /// 星阵刻印升阶成功

@@ -1,5 +1,3 @@
-using GameFramework;
-using GameFramework.Event;
 using Lidgren.Network;
 using Shark;
 

@@ -1,5 +1,4 @@
 using Games.Item;
-using ResScripts;
 using Shark;
 using System;
 using System.Collections.Generic;

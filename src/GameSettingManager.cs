@@ -4,7 +4,6 @@ using Shark;
 using Games.LogicObj;
 using System.Collections.Generic;
 using Games;
-using GameFramework;
 using Games.GlobeDefine;
 
 /// <summary>

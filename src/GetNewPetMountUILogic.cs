@@ -1,21 +1,7 @@
 using UnityEngine;
 using ixlavo.hotfix;
-using FrameWork;
-using GameData;
-using Games.Env;
 using Shark;
-using Games.AnimationModule;
-using UnityEngine.UI;
-using Games.Global;
-using Games.InterestsPoint;
 using Games.GlobeDefine;
-using Net;
-using GameFramework;
-using ProtoCmd;
-using Games.InterestsPoint.Effect;
-using Games.VersionModule;
-using Games.InterestsPoint.Logic;
-using SdkLib;
 
 /// <summary>
 /// Screen that shows a newly obtained pet mount and runs the caller's callback when it is closed.

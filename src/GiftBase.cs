@@ -1,13 +1,8 @@
 using UnityEngine;
-using UMVitalCore;
 using Games;
 using Games.GlobeDefine;
 using Games.Item;
-using Games.HotAni;
-using Games.Profession;
 using Shark;
-using Game;
-using Games.ItemExtComp;
 using DataCenter;
 
 /// <summary>

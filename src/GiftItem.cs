@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UMVitalCore;
 using Games;
 using Games.GlobeDefine;
 using Games.Item;
 using Shark;
-using GCGame;
 
 /// <summary>
 /// View for one gift slot: the owned total and a chosen Count that the minus button lowers. The

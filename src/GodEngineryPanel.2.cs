@@ -2,19 +2,12 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using GCGame;
 using UnityEngine;
-using UnityEngine.Assertions;
 using Shark;
-using DataTable;
-using GCGame.Manager;
 using Games.Item;
 using Games.FakeObject;
 using Games.GlobeDefine;
-using Games.SceneManage;
 using Games.LogicObj;
-using GCGame.Table;
-using GCGame.Table.ModularTableScript;
 using Games;
 
 public partial class GodEngineryPanel : ComponentBase

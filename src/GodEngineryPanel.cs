@@ -1,9 +1,5 @@
-using GCGame;
 using UnityEngine;
-using UnityEngine.Assertions;
 using Shark;
-using DataTable;
-using GCGame.Manager;
 
 public partial class GodEngineryPanel : ComponentBase
 {

@@ -1,8 +1,8 @@
 using UnityEngine;
 using Games;
 using Games.LogicObj;
-using Games.SceneLogic;
 using ixlavo.hotfix;
+using ixlavo.main;
 
 /// <summary>
 /// Routes drag, pinch and game-event callbacks from the hotfix bridge into this class and polls the

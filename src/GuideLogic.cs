@@ -1,15 +1,12 @@
 using Games;
 using Games.GlobeDefine;
 using Games.Item;
-using Games.Missions;
-using Games.Royal;
 using Shark;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using GameFramework;
 
 public class GuideLogic : ComponentBase
 {

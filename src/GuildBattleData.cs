@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using Shark;
-using Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
+using static Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 using Games.GlobeDefine;
 
 /// <summary>

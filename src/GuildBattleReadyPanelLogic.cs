@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GF.ProtoDefine;
 using Shark;
-using GF.Process;
 using System;
 
 /// <summary>

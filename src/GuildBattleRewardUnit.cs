@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using GF.Data;
 using Games.Item;
 using UnityEngine;
 

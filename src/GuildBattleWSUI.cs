@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using GF.ProtoDefine;
 using UnityEngine;
 using Games.Item;
 using Shark;

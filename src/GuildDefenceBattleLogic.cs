@@ -1,8 +1,5 @@
 using Shark;
 using Games.GlobeDefine;
-using GCGame.Table;
-using U3D_Render.EffectSystem;
-using DataTable;
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using Module.Log;
 using Shark;
 using System;
 using UnityEngine;

@@ -1,7 +1,4 @@
-using DataTable;
-using DG.Tweening;
 using Games.Item;
-using Module;
 using Shark;
 using System.Collections.Generic;
 using UnityEngine;

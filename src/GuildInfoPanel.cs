@@ -1,9 +1,5 @@
 using Games.FakeObject;
 using Games.GlobeDefine;
-using GsmCommon;
-using GsmErrorCode;
-using HeroAttrEnum;
-using Protocols;
 using Shark;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using Shark;
 using UnityEngine;
-using GF.ShareData;
 using System;
 using System.Collections.Generic;
 

@@ -1,5 +1,3 @@
-using ClientDataModel;
-using GF.ShareData;
 using Shark;
 using UnityEngine;
 

@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using Games.Item;
-using Games.ImpactModle;
-using Games.Sound;
 using Games.Mission;
 using Shark;
 using GC_SearchFriend_Ret = Shark.GC_DispatchEventList.GC_SearchFriend_Ret;

@@ -2,7 +2,6 @@ using UnityEngine;
 using Games.GlobeDefine;
 using Shark;
 using System;
-using GCGame;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,7 +1,4 @@
-using GameFramework;
-using GameFramework.Event;
 using UnityEngine;
-using Defines;
 
 public class HelpTipsUI : UIControllerBase<HelpTipsUI>
 {

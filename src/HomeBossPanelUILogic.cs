@@ -1,10 +1,7 @@
-using GameFramework;
 using System.Collections.Generic;
 using UnityEngine;
 using System;
 using Games.LogicObj;
-using Games.ResourceLib;
-using DataTable;
 using Games.FakeObject;
 using Shark;
 using Games.GlobeDefine;

@@ -4,15 +4,8 @@ using UnityEngine;
 using Shark;
 using System.Text;
 using System.IO;
-using Module.Log;
-using FSM;
 using System.Security.Cryptography;
-using Module;
-using Games.ObjCamp;
 using Games.GlobeDefine;
-using Games.MapData;
-using Games.WorldBoss;
-using Games.HeroesTrial;
 public class HotUtils
     {
         /// <summary>

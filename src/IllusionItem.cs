@@ -156,7 +156,7 @@ public class IllusionItem : ComponentBase
 	{
 		// Other entries learn of the new selection only through this event; this item marks itself
 		// selected directly.
-		CEventManager.Instance.FireEvent<int>(EEventType.SelectNewStarSoulItem, new int[1]
+		CEventManager.Instance.FireEvent<int[]>(EEventType.SelectNewStarSoulItem, new int[1]
 		{
 			this.vBase.ID
 		});

@@ -1,4 +1,3 @@
-using Games.ImpactModle;
 using UnityEngine;
 
 /// <summary>

@@ -2,12 +2,11 @@ using UnityEngine;
 using System.Collections.Generic;
 using Games.GlobeDefine;
 using Games.LogicObj;
-using Games.NewPlayer;
 using Shark;
 using System.Text;
 using Games.Item;
 using System;
-using Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
+using static Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 using System.Linq;
 using ixlavo.hotfix;
 

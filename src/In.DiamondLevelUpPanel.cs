@@ -2,10 +2,9 @@ using UnityEngine;
 using Games.GlobeDefine;
 using Games.LogicObj;
 using Games.Item;
-using Games.NewPlayer;
 using Shark;
 using System.Text;
-using Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
+using static Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 
 /// <summary>
 /// Upgrade panel for one gem: the current level is on the left and the next level on the right,

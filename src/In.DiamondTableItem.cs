@@ -1,6 +1,5 @@
 using UnityEngine;
 using Games.Item;
-using Games.NewPlayer;
 using Games.LogicObj;
 using Games.GlobeDefine;
 using Shark;

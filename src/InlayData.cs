@@ -1,12 +1,7 @@
-using Foundation.Singleton;
 using UnityEngine;
 using System.Collections.Generic;
-using Foundation;
-using Foundation.ObjectPool;
 using System;
 using Shark;
-using GCGame.Table;
-using GCGame;
 using Games.Item;
 using System.Text;
 

@@ -1,8 +1,4 @@
 using Games.GlobeDefine;
-using GCGame;
-using GCGame.Table;
-using GCGame.Table.ConfigLoader;
-using Module.Log;
 using Shark;
 using System;
 using System.Collections;
@@ -10,7 +6,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using UnityEngine;
-using UnityEngine.UI;
 using Games.Item;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 using Shark;
 using System.Collections.Generic;
 using Games.Item;

@@ -1,11 +1,9 @@
-using app;
 using Games.Item;
 using Games.LogicObj;
 using Shark;
 using System;
 using ixlavo.hotfix;
 using UnityEngine;
-using Games.MainPlayerAutoFindWay;
 
 
 public partial class ItemButtonLogic : ComponentBase

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Shark;
+using static Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 using Games.Item;
 using Games.GlobeDefine;
 

@@ -1,15 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Common.ClientLibrary.StateChecker;
-using Framework.Manager;
-using Framework.State;
 using Games.Item;
 using Games.LogicObj;
-using Games.PetChapter;
-using Games.Skill;
-using GameFramework;
-using GameFramework.Data;
-using GameFramework.Event;
 using Shark;
 using UnityEngine;
 

@@ -1,14 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Shark;
-using Attr;
 using Games.Item;
-using ItemTable;
-using Shark.CommonData;
-using GameFramework;
 using Games.GlobeDefine;
-using Games.SkillAndBuff;
-using DataForm;
 
 /// <summary>
 /// 公用操作面板的控制逻辑（物品的操作在此控制）:包括 右键 出面板，按【C】出面板

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using DataTable;
 using Games.Item;
 using Shark;
-using TableName;
 using UnityEngine;
 
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Common;
 using Games.Item;
 using UnityEngine;
 using Shark;

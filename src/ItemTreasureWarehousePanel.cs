@@ -4,12 +4,9 @@ using UnityEngine;
 using Shark;
 using Games.GlobeDefine;
 using Games.LogicObj;
-using GameFramework;
-using DataTable;
-using Games.AI;
 using System.Runtime.InteropServices;
 using Games.Item;
-using Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
+using static Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 
 /// <summary>
 /// Panel for the treasure warehouse: an item grid, a clickable deposit and withdrawal history, sort

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Shark;
 using Games.Item;
-using GlobeDefine;
 
 /// <summary>
 /// 解魂石UI逻辑

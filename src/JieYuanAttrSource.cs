@@ -4,7 +4,6 @@ using UnityEngine;
 
 using Shark;
 
-using GameFramework;
 
 /// <summary>
 /// Screen that totals the stat bonuses from equipped pieces, set bonuses, slot resonance and soul

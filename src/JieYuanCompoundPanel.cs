@@ -1,20 +1,10 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Shark;
-using GCGame.Table;
-using GCGame;
-using GCGame.Ini;
 using System;
 using Games.GlobeDefine;
 using Games.LogicObj;
 using Games.Item;
-using Module.Log;
-using Games.GlobeDefine.ErrorCode; 
-using ArkCrossEngine;
-using Games.ActScene;
-using Games.GuidBlog;
-using Games.PKSys;
-using Games.GameModes;
 
 public class JieYuanCompoundPanel : ComponentBase
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using System;
 using UnityEngine;
 
-using GameFramework;
 
 using Shark;
 /// <summary>

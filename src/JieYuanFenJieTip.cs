@@ -1,8 +1,5 @@
 using UnityEngine;
-using Module.Log;
 using Games.LogicObj;
-using GCGame.Table;
-using GCGame;
 using System.Collections.Generic;
 using Games.GlobeDefine;
 using Shark;

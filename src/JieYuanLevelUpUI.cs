@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using Shark;
-using GameFramework;
+using static Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 
 public class JieYuanLevelUpUI : ComponentBase
 {

@@ -2,10 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using Shark;
-using GCGame;
-using GCGame.Table;
-using Module.Log;
-using GCGame.Manager;
 
 public class JieYuanLevelUpUnit : ComponentBase
 {

@@ -2,11 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using Shark;
-using GCGame;
-using GCGame.Table;
-using Module.Log;
-using GCGame.Manager;
-using Module.EventSystem;
 
 public class JieYuanMainUI : ComponentBase
 {

@@ -2,8 +2,8 @@ using UnityEngine;
 
 using Games;
 using Games.LogicObj;
-using Games.SceneLogic;
 using ixlavo.hotfix;
+using ixlavo.main;
 
 /// <summary>
 /// Runs the on-screen joystick: picks up a touch on the stick, turns drag offset into

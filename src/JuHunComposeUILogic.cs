@@ -1,10 +1,7 @@
 using UnityEngine;
 using Shark;
 using Games.Item;
-using GameFramework;
-using DataTable;
 using Games.GlobeDefine;
-using Games.SkillStudy;
 
 internal class JuHunComposeUILogic : ComponentBase
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Games.Item;
-using GameFramework;
 using Shark;
 using UnityEngine;
 

@@ -1,11 +1,10 @@
-using GameFramework;
 using System;
 using System.Collections.Generic;
 using Games.GlobeDefine;
 using Games.Item;
 using UnityEngine;
-using Games.ExpScene.ArenaTrial;
 using Shark;
+using static Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 using ixlavo.hotfix;
 //巨灵塔界面
 public class JuLingCopySceneEnterPanel : ComponentBase

@@ -4,10 +4,8 @@ using System.Text;
 using Games.GlobeDefine;
 using Games.Item;
 using Games.LogicObj;
-using GameFramework;
 using Shark;
 using ixlavo.hotfix;
-using ixlavo.sound;
 using UnityEngine;
 
 /// <summary>

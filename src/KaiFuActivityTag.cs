@@ -1,7 +1,7 @@
 using Shark;
 using UnityEngine;
 using System.Collections.Generic;
-using Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
+using static Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 /// <summary>
 /// Row for one new-server ranking reward tier: fills the reward grid and shows one claim-state
 /// marker. Init must run before OnClickOpen, which reads nIndex.

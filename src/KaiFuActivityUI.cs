@@ -1,7 +1,6 @@
 using Shark;
 using System.Collections.Generic;
 using UnityEngine;
-using GameFramework;
 using System;
 
 /// <summary>

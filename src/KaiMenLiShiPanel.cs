@@ -4,8 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Games.GlobeDefine;
 using Games.Item;
-using Games.MissionManager;
-using GameFramework;
 using ixlavo.hotfix;
 using UnityEngine;
 

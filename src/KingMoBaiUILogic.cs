@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Games.FakeObject;
 using Games.GlobeDefine;
 using Games.LogicObj;
-using GameFramework;
 using Shark;
 using UnityEngine;
 
@@ -130,12 +129,12 @@ public class KingMoBaiUILogic : ComponentBase
 	private void OnEnable()
 	{
 		this.UpdateKingMessage();
-		CEventManager.Instance.RegisterEvent(EEventType.KingMsg, new CEvent.MyEventHandler(this.UpdateKingMessage));
+		CEventManager.Instance.RegisterEvent(EEventType.KingMsg, new MyEventHandler(this.UpdateKingMessage));
 	}
 
 	private void OnDisable()
 	{
-		CEventManager.Instance.UnRegisterEvent(EEventType.KingMsg, new CEvent.MyEventHandler(this.UpdateKingMessage));
+		CEventManager.Instance.UnRegisterEvent(EEventType.KingMsg, new MyEventHandler(this.UpdateKingMessage));
 		if (this.m_FakeObject != null)
 		{
 			this.m_FakeObject.HideFakeObj(false);

@@ -1,15 +1,9 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using BehaviorOpts;
 using Games.GlobeDefine;
-using Games.GameModes;
 using Games.LogicObj;
 using Games.Events;
-using Games.SkillModle;
-using GCGame;
-using GCGame.Table;
-using GCGame.Table.ArrayData;
 using Shark;
 
 public class KuaFuActivityUILogic : ComponentBase

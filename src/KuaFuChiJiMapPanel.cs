@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Text;
 using Shark;
 using System.Linq;
-using GameFramework;
 using Games.GlobeDefine;
 using Games.LogicObj;
 using DataCenter;

@@ -53,6 +53,6 @@ public class LadderLosePanel : CopyEndBasePanel
 
     public override void UpdateReturnBtnCountDownTxt(int counter)
     {
-        UIManager.SetLabel(m_ExitTime, Shark.StrDictionary.GetClientDictionaryString("#{50403}", counter));
+        UIManager.SetLabel(m_ExitTime, StrDictionary.GetClientDictionaryString("#{50403}", counter));
     }
 }

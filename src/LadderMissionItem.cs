@@ -1,9 +1,7 @@
 using Games.Item;
-using Games.Items;
 using System.Collections.Generic;
 using UnityEngine;
 using Shark;
-using GameFramework;
 using ixlavo.hotfix;
 
 /// <summary>

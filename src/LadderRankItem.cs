@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Shark;
-using GameFramework;
 using Games.Item;
-using Games.Items;
 using ixlavo.hotfix;
 
 /// <summary>

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Games.BonusUsed;
 using Games.GlobeDefine;
 using Shark;
-using GameFramework;
 using Games.LogicObj;
 
 /// <summary>

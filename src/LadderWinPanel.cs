@@ -24,7 +24,7 @@ public class LadderWinPanel : CopyEndBasePanel
         if (CurrentLadderLianSheng > 0)
         {
             // The prefix string is expected to open the bracket that is closed here.
-            m_WinJiFen.text = Shark.StrDictionary.GetSimpleString(1662376) + CurrentLadderLianSheng + "）";
+            m_WinJiFen.text = StrDictionary.GetSimpleString(1662376) + CurrentLadderLianSheng + "）";
         }
         else
         {
@@ -49,6 +49,6 @@ public class LadderWinPanel : CopyEndBasePanel
 
     public override void UpdateReturnBtnCountDownTxt(int counter)
     {
-        UIManager.SetLabel(m_ExitTime, Shark.StrDictionary.GetClientDictionaryString("#{50403}", counter));
+        UIManager.SetLabel(m_ExitTime, StrDictionary.GetClientDictionaryString("#{50403}", counter));
     }
 }

@@ -2,14 +2,10 @@ using UnityEngine;
 using System.Collections.Generic;
 using Games.Item;
 using Shark;
-using GameFramework;
 using Games.GlobeDefine;
 using Games.LogicObj;
-using GCGame;
-using GCGame.Table;
 using Games.Events;
-using GCGame.Manager;
-using Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
+using static Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 
 
 /// <summary>
@@ -317,7 +313,7 @@ public class LiTianHuanJingEnterPanelLogic : EnterModelPanelLogic
 			{
 				UIManager.ShowUI(228, (bSync, param) =>
 				{
-					CEventManager.Instance.FireEvent<Tab_CopySceneLimit>(Games.Events.EEventType.CopySceneCanEnterNumTip, m_CopySceneData);
+					CEventManager.Instance.FireEvent<Tab_CopySceneLimit>(EEventType.CopySceneCanEnterNumTip, m_CopySceneData);
 				});
 				return;
 			}

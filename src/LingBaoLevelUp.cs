@@ -133,15 +133,15 @@ public class LingBaoLevelUp : ComponentBase
   private void HandleOnEnable(string str)
   {
     if (!IsEqualObjName(str)) return;
-    CEventManager.Instance.RegisterEvent<int>(Shark.EEventType.EET_LingBaoInitShow, InitShow);
-    CEventManager.Instance.RegisterEvent<int>(Shark.EEventType.EET_LingBaoLevelUpSuccess, OnLevelUpSuccess);
+    CEventManager.Instance.RegisterEvent<int>(EEventType.EET_LingBaoInitShow, InitShow);
+    CEventManager.Instance.RegisterEvent<int>(EEventType.EET_LingBaoLevelUpSuccess, OnLevelUpSuccess);
   }
 
   private void HandleOnDisable(string str)
   {
     if (!IsEqualObjName(str)) return;
-    CEventManager.Instance.UnRegisterEvent<int>(Shark.EEventType.EET_LingBaoInitShow, InitShow);
-    CEventManager.Instance.UnRegisterEvent<int>(Shark.EEventType.EET_LingBaoLevelUpSuccess, OnLevelUpSuccess);
+    CEventManager.Instance.UnRegisterEvent<int>(EEventType.EET_LingBaoInitShow, InitShow);
+    CEventManager.Instance.UnRegisterEvent<int>(EEventType.EET_LingBaoLevelUpSuccess, OnLevelUpSuccess);
   }
 
   public override void Dispose()

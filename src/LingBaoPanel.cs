@@ -6,7 +6,6 @@ using Games.GlobeDefine;
 using Shark;
 using Games;
 using Games.FakeObject;
-using GError;
 using ixlavo.hotfix;
 
 public class LingBaoPanel : ComponentBase

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Games.Item;
-using Games.GlobalDefine;
 using Shark;
 using Games.Events;
 using Games.LogicObj;

@@ -1,4 +1,3 @@
-using Module.Log;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Shark;
@@ -7,7 +6,6 @@ using System.Collections.Generic;
 using System.IO;
 
 using Games.GlobeDefine;
-using GameFramework;
 
 public class LoadingWindow : ComponentBase
 {

@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
-using Common;
 using LitJson;
-using GF.Base;
 using System.Collections.Generic;
 using Shark;
 

@@ -5,7 +5,6 @@ using System.Text;
 using UnityEngine;
 using Shark;
 using LitJson;
-using Effect;
 using Games.LogicObj;
 using ixlavo.hotfix;
 

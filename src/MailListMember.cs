@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using GameFramework;
 using Shark;
 using Games;
 
@@ -136,7 +135,7 @@ public class MailListMember : ComponentBase
 	//	鼠标点击Select
 	public	void OnClickSelectBtn()
 	{
-		GameManager.gameManager.SoundManager.PlaySoundEffect( (int)Shark.Tab_UIInfo.Sound.ChooseNormal);
+		GameManager.gameManager.SoundManager.PlaySoundEffect( (int)Sound.ChooseNormal);
 		// Toggles the local check mark before notifying, so listeners see the mail as already
 		// toggled.
 		m_Select.SetActive( !m_Select.activeSelf );

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Shark;
-using Shark.GC_DispatchEventList;
+using static Shark.GC_DispatchEventList;
 
 /// <summary>
 /// The two containers are never assigned here, so both properties throw until they are set.

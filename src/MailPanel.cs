@@ -1,10 +1,8 @@
 using Shark;
 using System;
 using System.Collections.Generic;
-using Zaldara;
 using ixlavo.hotfix;
 using UnityEngine;
-using Zaldara.UI;
 
 /// <summary>
 /// Panel that lists up to fifty mails from the player data pool, shows the chosen mail's text and

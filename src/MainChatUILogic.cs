@@ -377,12 +377,12 @@ public class MainChatUILogic : ComponentBase
 
     public void OnGuildBtnClick()
     {
-        CEventManager.Instance.FireEvent(Games.GlobeDefine.EEventType.SelectMainChatChannel, EChannalType.Guild);
+        CEventManager.Instance.FireEvent(EEventType.SelectMainChatChannel, EChannalType.Guild);
     }
 
     public void OnTeamBtnClick()
     {
-        CEventManager.Instance.FireEvent<EChannalType>(Games.GlobeDefine.EEventType.SelectMainChatChannel, EChannalType.Team);
+        CEventManager.Instance.FireEvent<EChannalType>(EEventType.SelectMainChatChannel, EChannalType.Team);
     }
 
     /// <summary>
@@ -1196,7 +1196,7 @@ public class MainChatUILogic : ComponentBase
         GC_DispatchEventList.UrlData urlData = new GC_DispatchEventList.UrlData();
         urlData.ShowStr = StrDictionary.GetClientDictionaryString("#{1124}", (scene.Name + (GameManager.gameManager.PlayerDataPool.CurSceneInstId + 1)));
         urlData.StartPos = 4;
-        urlData.UrlType = (byte)StrDictionary.URLType.ZhaoJi;
+        urlData.UrlType = (byte)EChatUrlType.EChatUrlType_ScenePoint;
         urlData.Params.Add(GameManager.gameManager.PlayerDataPool.CurSceneClassId.ToString());
         urlData.Params.Add(GameManager.gameManager.PlayerDataPool.CurSceneInstId.ToString());
         // The link carries the player's x and z so the call can point to this position.

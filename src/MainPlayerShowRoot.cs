@@ -4,7 +4,6 @@ using Games.FakeObject;
 using Games.GlobeDefine;
 using Games.Item;
 using Games.LogicObj;
-using Games.Particle_Editor;
 using Shark;
 using UnityEngine;
 

@@ -13,7 +13,6 @@ using Games.Item;
 
 using Games.LogicObj;
 
-using GameFramework;
 
 using Games.GlobeDefine;
 
@@ -629,8 +628,8 @@ public class ManMoDaoUILogic : ComponentBase{
         // A count above 0 shows green and 0 or less shows red.
         int nCount = BossData.GetWorldBossData(CurSelectId);
         UIManager.SetLabel(MonsterCount, nCount.ToString());
-        UIManager.SetLabelColor(MonsterCount, (nCount > 0) ? ColorManager.ItemQualityColor[(int)ColorManager.EItemQuality.Green] :
-            ColorManager.ItemQualityColor[(int)ColorManager.EItemQuality.Red]);
+        UIManager.SetLabelColor(MonsterCount, (nCount > 0) ? ColorManager.ItemQualityColor[(int)EItemQuality.Green] :
+            ColorManager.ItemQualityColor[(int)EItemQuality.Red]);
     }
 
     void InitWorldBossPanel()

@@ -3,7 +3,6 @@ using System.Collections;
 using Shark;
 using System.Collections.Generic;
 using System.Linq;
-using DataInfoOpt;
 
 public class MarryYaoQingPanel : ComponentBase
 {

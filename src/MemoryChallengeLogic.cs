@@ -685,7 +685,7 @@ public class MemoryChallengeLogic : ComponentBase
         }
         // The cards are reordered by this index list so that layout position does not reveal
         // pairs.
-        int[] randomNum = RandomHelper.Instance.RandomArray(0, vTempCardUnitList.Count - 1, vTempCardUnitList.Count);
+        int[] randomNum = PuzzleLogic.RandomArray(0, vTempCardUnitList.Count - 1, vTempCardUnitList.Count);
         for (int i = 0; i < randomNum.Length; i++)
         {
             vCardUnitList.Add(vTempCardUnitList[randomNum[i]]);

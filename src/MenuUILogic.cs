@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameFramework;
 using Shark;
 /// <summary>
 /// Carries no members beyond those of ComponentBase.

@@ -1,6 +1,6 @@
 using Games.GlobeDefine;
 using Shark;
-using Shark.GC_DispatchEventList;
+using static Shark.GC_DispatchEventList;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,10 +1,8 @@
 using UnityEngine;
-using UnityEngine.UI;
 using System.Collections.Generic;
 using System;
 
 using Games.GlobeDefine;
-using GameFramework;
 using Games.Item;
 using Games.Mission;
 using Shark;

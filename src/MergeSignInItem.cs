@@ -1,13 +1,10 @@
 using UnityEngine;
-using UnityEngine.UI;
 using System.Collections.Generic;
 using System;
 
 using Games.GlobeDefine;
-using GameFramework;
 using Games.LogicObj;
 using Games.Item;
-using Games.ShopMall;
 using Games.Mission;
 using Shark;
 using ixlavo.hotfix;

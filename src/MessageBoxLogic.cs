@@ -1,13 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using GameFramework;
 using Games.GlobeDefine;
-using Games.LogicManager;
-using Games.ActiveSys;
-using Games.Wrestle;
 using Games.Item;
-using Games.DictionaryData;
 
 using ixlavo.hotfix;
 

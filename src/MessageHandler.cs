@@ -1,21 +1,11 @@
 using System.Collections.Generic;
 using System;
-using GameFramework;
 using Lidgren.Network;
 using Shark;
 using UnityEngine;
 using Games.GlobeDefine;
 using Games.LogicObj;
 using Games.Item;
-using TableName;
-using GameFramework.Event;
-using Games.FNShop;
-using solravik.ClientMessage;
-using UI;
-using Games.GoldTask;
-using solravik.protobuf.message;
-using Games.HideZhuaGui;
-using TabTreasure;
 
 /// <summary>
 /// Copies the server's quiz progress into the question manager and reports how many points were

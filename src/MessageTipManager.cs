@@ -75,7 +75,7 @@ public struct CacheTipInfo
     }
 }
 
-public class MessageTipManager
+public partial class MessageTipManager
 {
     private Queue<CacheTipInfo> m_lstCachedTips = new Queue<CacheTipInfo>();
     private Queue<CItem> m_CacheItemFlyList = new Queue<CItem>();

@@ -4,7 +4,6 @@ using System.Linq;
 using UnityEngine;
 using Object = UnityEngine.Object;
 using Games.GlobeDefine;
-using GameFramework;
 using Games;
 
 public class MessageTips : ComponentBase

@@ -24,6 +24,7 @@ public class MiniMapData
         ZTT_NPC = 0,
         ZTT_MONSTER,
         ZTT_TRANSFER,
+        ZTT_MONSTER_MAP,
     };
 
     /// <summary>

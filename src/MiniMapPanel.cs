@@ -4,9 +4,7 @@ using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 using Games.LogicObj;
-using Games.Effect;
 using Shark;
-using Games.AutoSearch;
 using ixlavo.hotfix;
 
 public class MiniMapPanel : ComponentBase

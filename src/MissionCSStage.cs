@@ -3,8 +3,6 @@ using UnityEngine;
 using Games.LogicObj;
 using DataCenter;
 using Shark;
-using GameFramework;
-using Games.ObjEvent;
 using Games.GlobeDefine;
 
 

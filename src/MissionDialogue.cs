@@ -1,12 +1,9 @@
 using System;
 using UnityEngine;
 using Games.LogicObj;
-using GameFramework;
 using Shark;
 using DataCenter;
-using AppDefine;
 using Games.GlobeDefine;
-using Games.ObjEvent;
 using Games.FakeObject;
 using ixlavo.hotfix;
 

@@ -1,6 +1,5 @@
 using DataCenter;
 using Games.GlobeDefine;
-using Games.ObjEvent;
 using UnityEngine;
 using ixlavo.hotfix;
 

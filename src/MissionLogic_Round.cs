@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEditor;
 using Shark;
-using DataTable;
 
 //每日任务
 public class MissionLogic_Daily : MissionLogic_Round

@@ -1,11 +1,9 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Shark;
-using GameFramework;
-using Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
+using static Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 using Games.LogicObj;
 using Games.GlobeDefine;
-using Games.SkillLogic;
 
 /// <summary>
 /// Starts main or daily quest pathing after 10 s of no input, and opens a cached NPC dialog after a

@@ -4,9 +4,6 @@ using ProtoBuf;
 using Games.GlobeDefine;
 using Games.LogicObj;
 using Games.Mission;
-using Games.Items;
-using Games.MISSION;
-using Games.Region;
 
 public class MissionRoundManager
 {

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Common.ResourceManagement;
 using UnityEngine;
 
 public class MissionShortCut : ComponentBase

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using Games.LogicObj;
-using Games.RoleData;
 using Games.Item;
 using Shark;
 using Games.GlobeDefine;

@@ -1,6 +1,5 @@
 using Games.Item;
 using Games.LogicObj;
-using GameFramework;
 using Shark;
 using System.Collections;
 using System.Collections.Generic;

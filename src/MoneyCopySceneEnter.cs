@@ -1,15 +1,11 @@
 using UnityEngine;
 using Games.Item;
 using Shark;
-using GameFramework;
 using Games.GlobeDefine;
 using Games.LogicObj;
-using GCGame.Table;
-using GCGame;
 using System.Collections.Generic;
 using Games.Events;
-using GCGame.Manager;
-using Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
+using static Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 
 /// <summary>
 /// Entry panel for the money dungeon. It has a solo button only, with no attempt count or cooldown

@@ -2,8 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using Shark;
-using GF_Plugin;
-using Games.GlobalDefine;
 using Games.Item;
 
 /// <summary>
@@ -51,7 +49,7 @@ public class MopUpUILogic : ComponentBase
             return;
         }
 
-        CEventManager.Instance.RegisterEvent<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.GC_MopUpCopyScene_Ret>(Games.GlobalDefine.EEventType.MopUpCopyScene, InitAfterMopUpUI);
+        CEventManager.Instance.RegisterEvent<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.GC_MopUpCopyScene_Ret>(EEventType.MopUpCopyScene, InitAfterMopUpUI);
     }
 
     private void HandleOnDisable(string str) 
@@ -61,7 +59,7 @@ public class MopUpUILogic : ComponentBase
             return;
         }
 
-        CEventManager.Instance.UnRegisterEvent<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.GC_MopUpCopyScene_Ret>(Games.GlobalDefine.EEventType.MopUpCopyScene, InitAfterMopUpUI);
+        CEventManager.Instance.UnRegisterEvent<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.GC_MopUpCopyScene_Ret>(EEventType.MopUpCopyScene, InitAfterMopUpUI);
     }
 
     public override void Awake()

@@ -1,8 +1,6 @@
 using Shark;
 using Lidgren.Network;
-using GameFramework;
 using Games.Events;
-using Client;
 
 
 public class MsgPongHandler
@@ -23,6 +21,6 @@ public class MsgPongHandler
 
         NetworkSystem.Instance.OnPong(rsp.send_ping_time, rsp.send_pong_time);
         int ping_time = ServerTimeHelper.GetPingTime(rsp.send_ping_time);
-        CEventManager.Instance.FireEvent<int>(EEventType.ET_PlayerPing, ping_time);
+        CEventManager.Instance.FireEvent<int>(EEventType.EET_OnPingInfoChange, ping_time);
     }
 }

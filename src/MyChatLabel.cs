@@ -363,7 +363,7 @@ public class MyChatLabel : ComponentBase
             }
 
             //如果找到主界面
-            UIWindow mWindow = UIManager.GetUIByUIInfo(UIInfo.PlayerWindow);
+            GameObject mWindow = UIManager.GetUIByUIInfo(UIInfo.PlayerWindow);
             if (mWindow != null)
             {
                 // IsRight also writes PlayerDataPool.FriendTip as a side effect.

@@ -4,12 +4,9 @@ using System.Linq;
 using UnityEngine;
 using Shark;
 using Games.LogicObj;
-using Games.Global;
 using Games.GlobeDefine;
 using Games.FakeObject;
 using Games.Events;
-using Games.GameFreeTradeFormula;
-using Games.Table;
 using Games.Item;
 
 using ixlavo.hotfix;

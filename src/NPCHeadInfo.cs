@@ -1,5 +1,4 @@
 using Games.LogicObj;
-using GameFramework;
 using Shark;
 using UnityEngine;
 

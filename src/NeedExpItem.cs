@@ -1,5 +1,4 @@
 using Games.Item;
-using Logic;
 using Shark;
 using System.Collections.Generic;
 using UnityEngine;

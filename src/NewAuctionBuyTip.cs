@@ -1,15 +1,9 @@
 using UnityEngine;
-using GameFramework;
 using Games.GlobeDefine;
 using System.Collections.Generic;
 using SPCmd = Shark.GC_DispatchEventList;
-using Game.UI;
 using Shark;
-using USpeedUI.UEffect;
-using USpeedUI.UWidgets;
 using Games.Item;
-using USpeedUI.Language;
-using UnityEngine.UI;
 using ixlavo.hotfix;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameFramework;
 using Games.Item;
 using Shark;
 using LabelHelper = Games.LabelHelper;

@@ -5,8 +5,6 @@ using Games.GlobeDefine;
 using Games.LogicObj;
 using Games.Mission;
 using Games.Item;
-using Games.Team;
-using GCGame;
 
 public class NewMianUIControlLogic : ComponentBase
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using Shark;
 using System.Collections.Generic;
 using ixlavo.hotfix;
-using Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
+using static Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 using Games.Item;
 
 /// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using Shark;
 using Games.GlobeDefine;
-using Common;
 
 /// <summary>
 /// Tooltip listing trait attribute bonuses; the rows and the line come from the AttributeList on

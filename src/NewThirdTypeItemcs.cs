@@ -1,6 +1,6 @@
 using Games.Item;
 using Shark;
-using Shark.GC_DispatchEventList;
+using static Shark.GC_DispatchEventList;
 using System;
 using UnityEngine;
 

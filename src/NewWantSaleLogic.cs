@@ -1,10 +1,9 @@
 using System.Collections;
 using System.Collections.Generic;
-using GF;
 using Shark;
 using UnityEngine;
 using Games.Item;
-using Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
+using static Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 
 /// <summary>
 /// Auction sale panel. It lists the sellable items from one of three bags (normal, BenYuan,

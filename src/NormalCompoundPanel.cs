@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Text;
 using Games;
 using Games.Item;
-using MapDatabase;
 using Shark;
 using UnityEngine;
 using Utils = ixlavo.hotfix.Utils;

@@ -1,4 +1,3 @@
-using General;
 using UnityEngine;
 using Games.GlobeDefine;
 using Shark;

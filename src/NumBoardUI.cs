@@ -1,4 +1,3 @@
-using GF;
 using Shark;
 using UnityEngine;
 

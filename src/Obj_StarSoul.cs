@@ -5,7 +5,6 @@ using Shark;
 using Games.GlobeDefine;
 using Games.LogicObj;
 using Games.Animation_Modle;
-using Games.Bubble;
 using System.Linq;
 using System.Collections.Generic;
 

@@ -4,7 +4,6 @@ using Games.Item;
 using Games.LogicObj;
 using Shark;
 using UnityEngine;
-using Games.WaitingDungeonSys;
 
 /// <summary>
 /// 单个掉落物品（用于显示）

@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GameFramework;
 using Games.Animation_Modle;
 using Games.Item;
 using Games.LogicObj;
-using Games.Network.PacketProcess;
 using Shark;
-using Define;
 using UnityEngine;
 using Games;
 using UnityEngine.AI;

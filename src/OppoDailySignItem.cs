@@ -1,4 +1,3 @@
-using GCGame;
 using Games.Item;
 using Games.LogicObj;
 using Shark;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Shark;
 using Games.GlobeDefine;
-using Games.ImpactModle;
 using UnityEngine;
 
 /// <summary>

@@ -5,7 +5,6 @@ using Shark;
 using Games.LogicObj;
 using Games.Item;
 using Games.GlobeDefine;
-using Games.RoleData;
 using Games.FakeObject;
 
 /// <summary>

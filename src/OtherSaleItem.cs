@@ -1,8 +1,6 @@
 using UnityEngine;
 using Shark;
-using Module.Log;
 using Games.Item;
-using GCGame;
 using Games.GlobeDefine;
 
 /// <summary>

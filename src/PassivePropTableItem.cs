@@ -1,5 +1,4 @@
 using UnityEngine;
-using Games.LogicState;
 using Games.FakeObject;
 
 /// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using Shark;
-using GF;
 
 /// <summary>
 /// Screen listing one row per Tab_SkillList entry; selecting a row shows its details on the right

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameUI;
 
 /// <summary>
 /// Category header row: a name label and an arrow that points down when expanded and up when

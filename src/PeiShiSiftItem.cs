@@ -1,15 +1,11 @@
 using System;
 using System.Collections.Generic;
-using GCGame;
-using GCGame.Table;
 using Games.GlobeDefine;
 using Shark;
 using UnityEngine;
 
 using Games.Item;
-using Games.ItemBag;
 using Games.Mission;
-using Shark.SkyBox;
 
 using Object = UnityEngine.Object;
 

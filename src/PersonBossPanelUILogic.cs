@@ -3,11 +3,8 @@ using UnityEngine;
 using Games.GlobeDefine;
 using Shark;
 using Games.FakeObject;
-using Games.MapMask;
 using Games.Animation_Modle;
-using Shark.RandomManager;
 using Games.Item;
-using Games.ActivityLogic;
 
 /// <summary>
 /// Boss selection panel. The left list holds bosses of one class group. The right side shows drops,

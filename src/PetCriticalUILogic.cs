@@ -1,18 +1,8 @@
 using Shark;
 using UnityEngine;
 using ixlavo.hotfix;
-using Role;
-using GameData;
-using Net;
-using FrameWork;
-using Games.Event;
-using GameFramework;
-using ProtoCmd;
 using Games.GlobeDefine;
-using Games.Noun;
-using Games.Role;
 using Games.FakeObject;
-using Games.Env;
 /// <summary>
 /// Pet introduction screen that renders a fake object through the scene's fake-object camera.
 /// </summary>

@@ -1,4 +1,3 @@
-using GameFramework;
 using Games.Item;
 using Shark;
 using System;

@@ -1,4 +1,3 @@
-using GameFramework;
 using Games.Item;
 using UnityEngine;
 using Shark;

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
-using GF;
 using Shark;
-using Games.GlobeData;
 using Games.LogicObj;
 using Games.Item;
 using ixlavo.hotfix;

@@ -1,11 +1,8 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using GF;
 using Shark;
-using Games.GlobeData;
 using Games.LogicObj;
-using Games.ArenaSystem;
 using Games.Item;
 using Games.Pet;
 using ixlavo.hotfix;

@@ -1,6 +1,6 @@
 using Shark;
 using UnityEngine;
-using Shark.GC_DispatchEventList;
+using static Shark.GC_DispatchEventList;
 using System.Collections.Generic;
 
 public class PkModeChangeUI:ComponentBase

@@ -2,9 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using Games.GlobeDefine;
-using GameFramework;
-using Games.GameModule.Radar;
-using ClientServiceSys;
 using Shark;
 using Games;
 
@@ -170,7 +167,7 @@ public class PlacardUI : ComponentBase
 
     void ClosePlacard()
     {
-		GameManager.gameManager.SoundManager.PlaySoundEffect( (int)Shark.Tab_UIInfo.Sound.EntranceGongGao);
+		GameManager.gameManager.SoundManager.PlaySoundEffect( (int)Sound.EntranceGongGao);
 
 		TweenAlpha vTA = rootObj.GetComponent<TweenAlpha>();
 		if( vTA != null )
@@ -205,7 +202,7 @@ public class PlacardUI : ComponentBase
 	
 	public void ShowPlacardPanel()
 	{
-        UIManager.ShowUI(Shark.UIInfo.Placard);
+        UIManager.ShowUI(UIInfo.Placard);
 	}
 	
 	private void FillPlacardInfo()

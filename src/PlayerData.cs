@@ -1,26 +1,16 @@
 using System;
 using System.Collections.Generic;
-using Common;
 using UnityEngine;
 using Games.Item;
 using Games.LogicObj;
-using Games.ImpactModle;
 using Games.Mission;
-using Games.SkillModle;
 using Games.Fellow;
-using Games.SectionSelect;
 using Shark;
-using Shark.Asset;
 using Games.Pet;
-using Games.HandMadeItemGroup;
-using Games.KungFu;
-using Games.Jingxiyoudi;
-using Shark.GC_DispatchEventList;
+using static Shark.GC_DispatchEventList;
 using Games.Scene;
 using Games.Blood;
-using Common.Command;
-using Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
-using Games.Shop;
+using static Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 using Games.Chat;
 
 /// <summary>

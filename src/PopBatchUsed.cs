@@ -1,7 +1,5 @@
 using Games.GlobeDefine;
 using Games.Item;
-using GameFramework;
-using UI.DrawProbability;
 using UnityEngine;
 using UnityEngine.Events;
 

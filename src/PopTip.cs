@@ -4,9 +4,7 @@ using Games.Item;
 using Shark;
 using Games.GlobeDefine;
 using Games.LogicObj;
-using Games.Guide;
 using Games;
-using GameFramework;
 using System;
 using GC_SearchFriend_Ret = Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Shark;
-using Games.GlobalDefine;
 
 /// <summary>
 /// Activity detail popup. It reads the activity that was selected earlier through PlayerDataPool

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Shark;
-using Games.ImpactModle;
 using UnityEngine;
 
 /// <summary>

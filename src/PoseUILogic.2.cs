@@ -4,8 +4,6 @@ using System.Linq;
 using Shark;
 using UnityEngine;
 using Object = UnityEngine.Object;
-using NGUI.Pro.UsefulWidget;
-using NGUI.Pro.Widget;
 using ixlavo.hotfix;
 
 /// <summary>

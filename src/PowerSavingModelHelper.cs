@@ -1,12 +1,9 @@
-using Framework;
 using Games;
 using Games.GlobeDefine;
 using Games.LogicObj;
-using Games.Mode;
-using Games.UI;
 using Shark;
-using Sole;
 using UnityEngine;
+using ixlavo.main;
 
 
 public class PowerSavingModelHelper : ComponentBase

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Games.GlobeDefine;
 using Games.LogicObj;
-using GameFramework;
 using Shark;
 
 /// <summary>

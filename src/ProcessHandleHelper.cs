@@ -1,14 +1,9 @@
 using UnityEngine;
-using Common;
 using Shark;
 using System;
 using Games.GlobeDefine;
-using GameFramework;
-using SGDefine;
-using Games.GlobeDefine.NodeListHelper;
 using Games.LogicObj;
-using Games.RankList;
-using Client;
+using ixlavo.main;
 
 
 /// <summary>

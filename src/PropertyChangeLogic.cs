@@ -1,6 +1,5 @@
 using Games.GlobeDefine;
 using Games.LogicObj;
-using GameFramework;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Holds the ranked-match state for the client; CleanUp returns every field to its starting value.
 /// </summary>
-public class PvPContestData
+public partial class PvPContestData
 {
     public static int PVP_ACTIVITY_BASE_ID = 8;
 

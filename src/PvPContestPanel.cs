@@ -3,7 +3,6 @@ using Games.Item;
 using Shark;
 using UnityEngine;
 using Games.GlobeDefine;
-using Games.Utties;
 
 public class PvPContestPanel : ComponentBase
 {
@@ -529,7 +528,7 @@ public class PvPContestPanel : ComponentBase
         // match request is sent from this click.
         if (mainPlayer != null && mainPlayer.IsInTeam())
         {
-            MessageBoxLogic.OpenOKCancelBox(Shark.StrDictionary.GetClientDictionaryString("#{1062}"), null,
+            MessageBoxLogic.OpenOKCancelBox(StrDictionary.GetClientDictionaryString("#{1062}"), null,
                 new MessageBoxLogic.OnOKClickParam(GameManager.gameManager.TeamManager.RequestQuitTeam), null);
             return;
         }

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Shark;
 using UnityEngine;
-using Games.Global;
 
 /// <summary>
 /// Row of the PvP ranking table; fields are filled from the prefab's AttributeList when the row

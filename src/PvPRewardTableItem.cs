@@ -1,6 +1,5 @@
 using Shark;
 using UnityEngine;
-using Games.Global;
 using Games.Item;
 
 /// <summary>

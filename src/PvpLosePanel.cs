@@ -1,19 +1,7 @@
 using Shark;
-using GameFramework;
 using UnityEngine;
-using DataTable;
-using USpeedUI;
-using GCGame.Table;
-using Common;
-using USpeedUI.TooltipAndDialog;
-using USpeedUI.UWidgets;
 using Games.Item;
-using Games.MarketData;
-using tsw.LogicInterface;
-using GCGame;
-using GCGame.Manager;
 using Games.GlobeDefine;
-using GCGame.Ctrl;
 
 /// <summary>
 /// Lose screen for a one-on-one duel. The button closes the panel and leaves the instance; clicking

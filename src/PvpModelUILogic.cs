@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Games.GlobeDefine;
-using GameFramework;
 using Shark;
 using UnityEngine;
 /// <summary>
@@ -177,7 +176,7 @@ public class PvpModelUILogic : ComponentBase
 
     public void ChangePkModeBtn()
     {
-        Games.GlobeDefine.GameManager.gameManager.SoundManager.PlaySoundEffect(22003);
+        GameManager.gameManager.SoundManager.PlaySoundEffect(22003);
         UIManager.ShowUI(EUIType.PvpModelItemUI);
     }
 

@@ -2,8 +2,6 @@ using Shark;
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using GameFramework;
-using Network;
 using Games.GlobeDefine;
 using Games;
 

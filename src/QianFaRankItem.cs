@@ -4,8 +4,6 @@ using Games.GlobeDefine;
 using Games.LogicObj;
 using Shark;
 using DataCenter;
-using GameFramework;
-using StG.Event;
 using Games.Item;
 using Games.FakeObject;
 

@@ -5,8 +5,6 @@ using Games.GlobeDefine;
 using Games.LogicObj;
 using Shark;
 using DataCenter;
-using GameFramework;
-using StG.Event;
 using Games.Item;
 using Games.FakeObject;
 using ixlavo.hotfix;

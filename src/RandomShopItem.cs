@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Games;
-using Games.HeroData;
 using Games.Item;
 using Shark;
 using ixlavo.hotfix;

@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Games.GlobeDefine;
-using GCGame;
-using GCGame.Manager;
-using GCGame.Table; 
-using GCGame.UI;
 using Games.Item;
 using Shark;
 

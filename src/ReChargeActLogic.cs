@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Games.GlobeDefine;
-using GCGame;
-using GCGame.Manager;
-using GCGame.Table;
-using GCGame.UI;
 using Games.LogicObj;
 using Shark;
 using UnityEngine;

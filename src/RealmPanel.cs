@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using Games.Data;
 using Games.Events;
 using Games.FakeObject;
 using Games.Item;
 using Games.LogicObj;
 using Games.GlobeDefine;
-using Games.ShopRelated;
-using GameFramework;
 using Shark;
 using UnityEngine;
 

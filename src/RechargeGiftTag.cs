@@ -151,7 +151,7 @@ public class RechargeGiftTag : ComponentBase
     {
         // If the first-recharge form is closed, it is opened and told to switch to tag 3 once
         // loaded; if it is already open, an event is fired instead.
-        UIForm charUI = UIManager.GetUIByUIInfo(EUIID.UI_FirstRecharge);
+        GameObject charUI = UIManager.GetUIByUIInfo(EUIID.UI_FirstRecharge);
         if(charUI == null)
         {
             UIManager.OnOpenUIDelegate openEvent = delegate(bool bSync, object[] vParam)

@@ -3,13 +3,9 @@ using System.Collections.Generic;
 
 using Games.LogicObj;
 using Games.GlobeDefine;
-using Games.RegionState;
 using Games.Item;
 using Games.Chat;
-using Games.Asset;
 using Shark;
-using GameFramework;
-using DataTable;
 using ixlavo.hotfix;
 using UnityEngine;
 

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Shark;
 using UnityEngine;
-using Games.ImpactModle;
 using ixlavo.hotfix;
 
 public class RelifeUILogic : ComponentBase

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Games.ResouceManager;
 
 /// <summary>
 /// Turns a preview model shown through a render texture while the player drags a finger on it, or

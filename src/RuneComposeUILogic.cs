@@ -2,11 +2,10 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using Shark;
-using GameFramework;
+using static Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 using Games.LogicObj;
 using Games.Item;
 using Games.Mission;
-using Games.Rune;
 
 
 /// <summary>

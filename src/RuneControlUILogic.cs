@@ -1,13 +1,9 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GameFramework;
 using Shark;
 using Games;
-using Games.Globle;
 using Games.Item;
-using Wraper;
 using Games.GlobeDefine;
-using Games.PlayerRole;
 using Games.LogicObj;
 
 

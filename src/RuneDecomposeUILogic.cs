@@ -1,7 +1,7 @@
 using UnityEngine;
 using Shark;
 using System.Collections.Generic;
-using Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
+using static Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 using System.Linq;
 
 internal class RuneDecomposeUILogic : ComponentBase

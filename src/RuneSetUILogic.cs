@@ -1,7 +1,5 @@
 using Games.GlobeDefine;
 using Games.Item;
-using GameFramework;
-using GameMain;
 using Shark;
 using System.Collections;
 using System.Collections.Generic;

@@ -667,7 +667,7 @@ public class RunesTreasurePanel : ComponentBase
     public void OnClickAllRunes(GameObject vObj)
     {
         GameManager.gameManager.SoundManager.PlaySoundEffect(22003);
-        UIAnimationUtil.AddPopUIAnimation(UIAnimationType.UIAnimationSimple, m_RunesAllPanel);
+        UIAnimationUtil.AddPopUIAnimation(UIAnimationUtil.UIAnimationType.UIAnimationSimple, m_RunesAllPanel);
 
         // Grids inside inactive objects may not have laid out, so each section grid and then the
         // table are repositioned after the panel is shown.

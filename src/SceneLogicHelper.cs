@@ -1,13 +1,10 @@
 using Games.Item;
 using Games.Mission;
-using Module.Log;
 using UnityEngine;
 using Shark;
 using Games.LogicObj;
 using Games.Scene;
 using Games.GlobeDefine;
-using Games.UI;
-using Common.Utils;
 
 /// <summary>
 /// Per-scene logic root: readies the game manager, camera, music and map helpers, and paces NPC
@@ -122,7 +119,7 @@ public class SceneLogicHelper : ComponentBase
             Tab_SceneClass sceneClass = DataInstance<Tab_SceneClass>.Instance.GetDataById(GameManager.gameManager.RunningScene);
             if (sceneClass != null && sceneClass.RecoverCamera == true)
             {
-                CameraLogicHelper.Instance.FastRecoverCamera(90, null);
+                CameraLogicHelper.Instance.FastRecoverCamera(90);
             }
         }
 

@@ -1,5 +1,4 @@
 using Games.GlobeDefine;
-using GameFramework;
 using Shark;
 using System.Collections;
 using System.Collections.Generic;

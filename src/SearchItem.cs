@@ -1,14 +1,9 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UMVitalCore;
 using Games;
 using Games.GlobeDefine;
 using Games.Item;
-using Games.HotAni;
-using Games.Profession;
 using Shark;
-using GCGame;
-using Games.ItemExtComp;
 using DataCenter;
 
 /// <summary>

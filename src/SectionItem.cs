@@ -1,7 +1,7 @@
 /// <summary>
 /// Plain data holder; every field is public and nothing here sets or checks them.
 /// </summary>
-public class SectionItem
+public partial class SectionItem
 {
 	public int index;
 	public int scriptId;

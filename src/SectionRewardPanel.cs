@@ -1,6 +1,4 @@
 using Games.Item;
-using GCGame;
-using GCGame.Table;
 using Shark;
 using System;
 using System.Collections;

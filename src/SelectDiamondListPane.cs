@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Shark;
-using Shark.GC_DispatchEventList;
+using static Shark.GC_DispatchEventList;
 using UnityEngine;
 
 using Games.GlobeDefine;

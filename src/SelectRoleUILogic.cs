@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using Shark;
 using ixlavo.hotfix;
-using Utils;
 
 /// <summary>
 /// Drives the character selection screen: four fixed list slots, the chosen character's model, its

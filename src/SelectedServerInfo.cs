@@ -1,14 +1,7 @@
 using UnityEngine;
-using GameFramework;
-using Net;
 using Shark;
 using Games.GlobeDefine;
 using Games;
-using ClientServiceSys;
-using AppTalk;
-using digiCode.Core;
-using Games.Actor;
-using GameFramework.Data;
 
 /// <summary>
 /// Server entry that holds a name, address and list index; setting the name also updates its label.

@@ -3,7 +3,6 @@ using System.Collections;
 using Shark;
 using Games.GlobeDefine;
 using Games.LogicObj;
-using GCGame.Table;
 using UnityEngine;
     public class SendGiftPanelLogic : ComponentBase
     {

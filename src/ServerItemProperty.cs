@@ -1,8 +1,6 @@
 using UnityEngine;
 using Shark;
 using Games;
-using digiCode.Core;
-using Games.GameModule.ResoureLoad;
 
 /// <summary>
 /// Server list row that shows the pressed state while held, plus an optional opening time.

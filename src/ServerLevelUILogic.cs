@@ -1,5 +1,4 @@
 using UnityEngine;
-using Games.Res;
 using ixlavo.hotfix;
 
 /// <summary>

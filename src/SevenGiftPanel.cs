@@ -302,7 +302,7 @@ class SevenGiftPanel : ComponentBase
             m_BigIcon = new FakeObject();
         }
         int nFakeId = nTagId + 8000;
-        m_BigIcon.initFakeObject(nFakeId, GameManager.gameManager.ActiveScene.FakeObjTrans, EFakeObjType.PLAYER);
+        m_BigIcon.initFakeObject(nFakeId, GameManager.gameManager.ActiveScene.FakeObjTrans, GameDefine_Globe.EFakeObjType.PLAYER);
         m_BigIcon.HideWeapons();
         m_TexFakeObj.mainTexture = GameManager.gameManager.ActiveScene.FakeObjRoot.GetComponent<Camera>().targetTexture;
         m_FakeObjNameLabel.text = StrDictionary.GetClientDictionaryString("#{" + (63001 + nTagId) + "}");

@@ -1,21 +1,9 @@
 using System;
 using System.Collections.Generic;
 using Shark;
-using GameFramework;
 using UnityEngine;
-using DataTable;
-using USpeedUI;
-using GCGame.Table;
-using Common;
-using USpeedUI.TooltipAndDialog;
-using USpeedUI.UWidgets;
 using Games.Item;
-using Games.MarketData;
-using tsw.LogicInterface;
-using GCGame;
-using GCGame.Manager;
 using Games.GlobeDefine;
-using GCGame.Ctrl;
 
 /// <summary>
 /// Win screen for this instance. It shows time used and counts the experience and money totals up

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Shark;
-using GameFramework;
 using Games.LogicObj;
 using Games.Item;
 using System;

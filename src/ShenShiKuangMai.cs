@@ -3,13 +3,10 @@ using Games.Animation_Modle;
 using Games.FakeObject;
 using Games.GlobeDefine;
 using Games.Item;
-using Games.RoleData;
 using Shark;
 using UnityEngine;
 using System;
 using System.Linq;
-using GameFramework;
-using ScriptRuntime;
 using ixlavo.hotfix;
 
 internal class ShenShiKuangMai : ComponentBase

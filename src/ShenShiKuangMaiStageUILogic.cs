@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using GCGame;
 
 /// <summary>
 /// Shows the two totem stages (indexes 0 and 3), their countdowns, the scene point bar and the

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Shark;
 using System.Collections.Generic;
-using GameFramework;
 using ixlavo.hotfix;
 
 

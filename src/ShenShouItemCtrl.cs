@@ -1,4 +1,3 @@
-using Common_Sln;
 using Shark;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Assets.Scripts.UIs.UILogics;
-using Common_Sln;
 using Shark;
 using ixlavo;
 using ixlavo.hotfix;

@@ -7,7 +7,6 @@ using Games.GlobeDefine;
 using Games.Item;
 using Games.LogicObj;
 using Shark;
-using Games.LogicObj.Condition;
 
 public class ShenShouUnitUILogic : ComponentBase
 {

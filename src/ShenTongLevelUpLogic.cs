@@ -1,6 +1,4 @@
 using Games.Item;
-using Games.SkillModle;
-using GameClient;
 using System;
 using System.Collections.Generic;
 using System.Linq;

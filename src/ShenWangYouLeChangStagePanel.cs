@@ -1,7 +1,6 @@
 using Shark;
 using Games;
 using Games.LogicObj;
-using GCGame;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Games.PetAttr;
 
 /// <summary>
 /// Drop tile on the boss screen; an item id of -1 means an empty slot, shown locked.

@@ -4,7 +4,6 @@
 /// </summary>
 using UnityEngine;
 using Games.GlobeDefine;
-using Games.PetAttr;
 using System.Collections.Generic;
 using Shark;
 

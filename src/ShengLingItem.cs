@@ -5,7 +5,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using ProtocolMsg;
 using Games.GlobeDefine;
 using Shark;
 

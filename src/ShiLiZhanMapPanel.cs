@@ -5,7 +5,6 @@ using System.Linq;
 using System.Collections.Generic;
 using Games.LogicObj;
 using System;
-using GameClient;
 
 /// <summary>
 /// Battle map panel: places flags, teleport and crystal points, follows the hero with an arrow and

@@ -1,8 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
-using tsf4g_tdr_csharp;
-using GCloud;
 using Games.LogicObj;
+using Shark;
 
 /// <summary>
 /// Countdown panel for the challenge. It runs a move countdown and an idle countdown, and a
@@ -97,7 +96,7 @@ public class ShiLianBoxTips : ComponentBase
 
     public override void Update()
     {
-        PlayerDataPool pdp = GameManager.gameManager.PlayerDataPool;
+        PlayerData pdp = GameManager.gameManager.PlayerDataPool;
 
         float nLeftTime = pdp.SLBossAllTime;
         if (LastCountDontTime != 0 && nLeftTime > 0)
@@ -193,7 +192,7 @@ public class ShiLianBoxTips : ComponentBase
 
 
 
-        PlayerDataPool pdp = GameManager.gameManager.PlayerDataPool;
+        PlayerData pdp = GameManager.gameManager.PlayerDataPool;
         float nLeftTime = pdp.SLBossAllTime;
 
         // The effects are created only once. Later calls reuse the child already attached.

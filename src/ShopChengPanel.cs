@@ -1,12 +1,9 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Shark;
-using GCGame.Table;
 using System;
 
-using Games.Mail;
 using Games.Item;
-using Games.Skill;
 using Games.GlobeDefine;
 using UnityEngine.Events;
 

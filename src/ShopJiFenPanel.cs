@@ -2,14 +2,9 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Shark;
-using GCGame;
-using GCGame.Table;
 using Games.LogicObj;
 using Games.GlobeDefine;
 using Games.Item;
-using Module.Log;
-using DataTable;
-using CamKit;
 
 public class ShopJiFenPanel : ComponentBase
 {

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using Games.GlobeDefine;
-using Games.GlobeDefine.DataPool;
-using Games.DataPool;
 
 /// <summary>
 /// Offers the two guardian items the player lacks or whose time has run out; closes itself once

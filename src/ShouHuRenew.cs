@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using Shark;
 using Games.Item;
-using GameFramework;
 using Games.GlobeDefine;
 
 /// <summary>

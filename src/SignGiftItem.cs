@@ -1,10 +1,8 @@
 using System;
 using UnityEngine;
 using Games.GlobeDefine;
-using GCGame;
 using Shark;
 using Games.Item;
-using GCGame.Table;
 
 
 /// <summary>

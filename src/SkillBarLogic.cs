@@ -1,13 +1,10 @@
 using Games.GlobeDefine;
 using Games.LogicObj;
 using Games.Events;
-using GCGame.Table;
-using GameClient;
 using Shark;
 using System.Collections;
 using System.Collections.Generic;
 using Games.Item;
-using GCGame;
 using UnityEngine;
 
 public class SkillBarLogic : ComponentBase

@@ -3,10 +3,8 @@ using UnityEngine;
 using System.Collections.Generic;
 using Shark;
 using Games.Item;
-using Games.SkillModle;
 using System;
 using Games;
-using GameFramework;
 
 
 public class SkillLevelUpItemLogic : MonoBehaviour

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using GameFramework;
 using Games.Item;
 using Shark;
 using UnityEngine;

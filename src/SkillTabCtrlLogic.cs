@@ -1,4 +1,3 @@
-using GameFramework;
 using System.Collections.Generic;
 using Shark;
 using UnityEngine;

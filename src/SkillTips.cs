@@ -1,6 +1,5 @@
 using UnityEngine;
 using Shark;
-using GameFramework;
 
 /// <summary>
 /// Tooltip for one skill; it only listens for SkillTips_Init while its root object is enabled.

@@ -2,10 +2,6 @@ using System;
 using Games.GlobeDefine;
 using Shark;
 using UnityEngine;
-using GCGame;
-using GCGame.Manager;
-using GCGame.UI;
-using GCGame.Table;
 using Games.Item;
 
 /// <summary>

@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Shark;
-using GF.ProtoBuf;
-using GCGame;
-using GCGame.Table;
-using Cross;
 using ixlavo.hotfix;
 /// <summary>
 /// Chat bubble for a voice message: fills sender details, sizes the sound bar to clip length and

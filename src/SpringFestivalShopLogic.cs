@@ -104,9 +104,9 @@ public class SpringFestivalShopLogic : ComponentBase
             return;
 
         // 设置绑定元宝数量
-        m_BindYuanBaoNum.text = GameManager.gameManager.PlayerDataPool.Money.GetMoneyByType((int)Money.EMoneyType.BindYuanBao).ToString();
+        m_BindYuanBaoNum.text = GameManager.gameManager.PlayerDataPool.Money.GetMoneyByType((int)EMoneyType.BindYuanBao).ToString();
         // 设置云宝数量
-        m_YunBaoNum.text = GameManager.gameManager.PlayerDataPool.Money.GetMoneyByType((int)Money.EMoneyType.Yunbao).ToString();
+        m_YunBaoNum.text = GameManager.gameManager.PlayerDataPool.Money.GetMoneyByType((int)EMoneyType.Yunbao).ToString();
 
         // Existing rows are only refreshed in place. The row set is rebuilt solely in InitShop.
         for (int i = 0; i < m_ShopGrid.GetChildList().Count; i++)
@@ -221,9 +221,9 @@ public class SpringFestivalShopLogic : ComponentBase
             return;
 
         // 设置绑定元宝数量
-        m_BindYuanBaoNum.text = GameManager.gameManager.PlayerDataPool.Money.GetMoneyByType((int)Money.EMoneyType.BindYuanBao).ToString();
+        m_BindYuanBaoNum.text = GameManager.gameManager.PlayerDataPool.Money.GetMoneyByType((int)EMoneyType.BindYuanBao).ToString();
         // 设置云宝数量
-        m_YunBaoNum.text = GameManager.gameManager.PlayerDataPool.Money.GetMoneyByType((int)Money.EMoneyType.Yunbao).ToString();
+        m_YunBaoNum.text = GameManager.gameManager.PlayerDataPool.Money.GetMoneyByType((int)EMoneyType.Yunbao).ToString();
 
         // 先清空下格子
         NGUITools.DestroyChildren(m_ShopGrid.transform);

@@ -6,7 +6,7 @@ using Shark;
 /// Star-sky progress (Yin and Yang levels, skills, skill bag) and its hint-dot checks. A value of
 /// -1 means not yet synced.
 /// </summary>
-public class StarSkyData
+public partial class StarSkyData
 {
     private int m_YinLevel;
     private int m_YangLevel;

@@ -1,7 +1,5 @@
 using UnityEngine;
-using Games.GameLogic;
 using Shark;
-using ObjCS;
 
 /// <summary>
 /// Shows the attribute bonus of the current ten-level tier next to the bonus of the next tier.

@@ -1,12 +1,8 @@
 using UnityEngine;
 using Games.GlobeDefine;
-using Games.GameLogic;
 using Games.LogicObj;
 using Games.Item;
 using Shark;
-using GameFramework;
-using DataTable;
-using ObjCS;
 using ixlavo.hotfix;
 
 /// <summary>

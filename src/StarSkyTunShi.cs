@@ -2,13 +2,9 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Games.GlobeDefine;
-using Games.GameLogic;
 using Games.LogicObj;
 using Games.Item;
 using Shark;
-using GameFramework;
-using DataTable;
-using ObjCS;
 using ixlavo.hotfix;
 
 /// <summary>

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Shark;
 using Games.Item;
-using Games.Role;
-using Games.MoneyInfo;
 using ixlavo.hotfix;
 
 /// <summary>

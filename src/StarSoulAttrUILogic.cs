@@ -1,5 +1,4 @@
 using Games.GlobeDefine;
-using GameFramework;
 using ProtoBuf;
 using Shark;
 using System;

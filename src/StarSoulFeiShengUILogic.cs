@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class StarSoulFeiShengUILogic:ComponentBase
 {
-	StarSoulData StarSoulData{ get {return GameFramework.GameManager.gameManager.PlayerDataPool.StarSoulData;} }
+	StarSoulData StarSoulData{ get {return GameManager.gameManager.PlayerDataPool.StarSoulData;} }
 	private AttributeList m_attrlist;	
 
 	private UISprite m_Name;

@@ -5,10 +5,8 @@ using UnityEngine;
 using Games;
 using Games.GlobeDefine;
 using Games.FakeObject;
-using GCGame;
 using Games.Item;
 using System.Threading;
-using OtherMsg;
 using ixlavo.hotfix;
 
 /// <summary>

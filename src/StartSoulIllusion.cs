@@ -4,14 +4,8 @@ using Shark;
 
 using Games.GlobeDefine;
 
-using ProtoObject.Item;
-using Games.CurrenyType;
-using Games.Mall;
 using Games.FakeObject;
-using MiniJSON;
-using Common;
 using System;
-using ScrollView2;
 
 /// <summary>
 /// Panel for picking, unlocking and equipping a spirit form: the list, 3D preview, attributes,

@@ -1,9 +1,5 @@
-using Framework.ObjectPool;
 using Games;
 using Games.Events;
-using Games.TestEvent;
-using GameFramework;
-using General;
 using Shark;
 using UnityEngine;
 

@@ -3,8 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Shark;
-using GameFramework;
-using WellFired;
 using Games.GlobeDefine;
 using Games.LogicObj;
 

@@ -125,20 +125,20 @@ public class StrengthenEquipPanel : ComponentBase
 
         // These two events fire for every panel; HandleOnEnable and HandleOnDisable act only when
         // the name matches this one.
-        CEventManager.Instance.RegisterEvent<string>(Shark.EEventType.PanleAnimCompleted, HandleOnEnable);
-        CEventManager.Instance.RegisterEvent<string>(Shark.EEventType.PanleAnimDisCompleted, HandleOnDisable);
+        CEventManager.Instance.RegisterEvent<string>(EEventType.PanleAnimCompleted, HandleOnEnable);
+        CEventManager.Instance.RegisterEvent<string>(EEventType.PanleAnimDisCompleted, HandleOnDisable);
     }
 
     public void HandleOnEnable(string str)
     {
         if(!IsEqualObjName(str)) return;
-        CEventManager.Instance.RegisterEvent<bool>(Shark.EEventType.StrengthenEquipList, UpdateEquipListQH);
-        CEventManager.Instance.RegisterEvent<int, int>(Shark.EEventType.UpgradeEquipQH, UpdateEquipInfoQH);
-        CEventManager.Instance.RegisterEvent<int>(Shark.EEventType.ChangeEquipToStrengthenQH, SetLeftTag);
-        CEventManager.Instance.RegisterEvent<CItem>(Shark.EEventType.StrengthenEquipQH, UpdateEquipItemQH);
-        CEventManager.Instance.RegisterEvent<int, bool>(Shark.EEventType.EquipStrengthenUpEffect, AllSetEffect);
-        CEventManager.Instance.RegisterEvent(Shark.EEventType.CanleStrengthen, OnClickCanleStrengthen);
-        CEventManager.Instance.RegisterEvent(Shark.EEventType.HideCurSceneUI, HideEffectPanel);
+        CEventManager.Instance.RegisterEvent<bool>(EEventType.StrengthenEquipList, UpdateEquipListQH);
+        CEventManager.Instance.RegisterEvent<int, int>(EEventType.UpgradeEquipQH, UpdateEquipInfoQH);
+        CEventManager.Instance.RegisterEvent<int>(EEventType.ChangeEquipToStrengthenQH, SetLeftTag);
+        CEventManager.Instance.RegisterEvent<CItem>(EEventType.StrengthenEquipQH, UpdateEquipItemQH);
+        CEventManager.Instance.RegisterEvent<int, bool>(EEventType.EquipStrengthenUpEffect, AllSetEffect);
+        CEventManager.Instance.RegisterEvent(EEventType.CanleStrengthen, OnClickCanleStrengthen);
+        CEventManager.Instance.RegisterEvent(EEventType.HideCurSceneUI, HideEffectPanel);
     }
 
     public void Start()
@@ -153,13 +153,13 @@ public class StrengthenEquipPanel : ComponentBase
     public void HandleOnDisable(string str)
     {
         if(!IsEqualObjName(str)) return;
-        CEventManager.Instance.UnRegisterEvent<bool>(Shark.EEventType.StrengthenEquipList, UpdateEquipListQH);
-        CEventManager.Instance.UnRegisterEvent<int, int>(Shark.EEventType.UpgradeEquipQH, UpdateEquipInfoQH);
-        CEventManager.Instance.UnRegisterEvent<int>(Shark.EEventType.ChangeEquipToStrengthenQH, SetLeftTag);
-        CEventManager.Instance.UnRegisterEvent<CItem>(Shark.EEventType.StrengthenEquipQH, UpdateEquipItemQH);
-        CEventManager.Instance.UnRegisterEvent<int, bool>(Shark.EEventType.EquipStrengthenUpEffect, AllSetEffect);
-        CEventManager.Instance.UnRegisterEvent(Shark.EEventType.CanleStrengthen, OnClickCanleStrengthen);
-        CEventManager.Instance.UnRegisterEvent(Shark.EEventType.HideCurSceneUI, HideEffectPanel);
+        CEventManager.Instance.UnRegisterEvent<bool>(EEventType.StrengthenEquipList, UpdateEquipListQH);
+        CEventManager.Instance.UnRegisterEvent<int, int>(EEventType.UpgradeEquipQH, UpdateEquipInfoQH);
+        CEventManager.Instance.UnRegisterEvent<int>(EEventType.ChangeEquipToStrengthenQH, SetLeftTag);
+        CEventManager.Instance.UnRegisterEvent<CItem>(EEventType.StrengthenEquipQH, UpdateEquipItemQH);
+        CEventManager.Instance.UnRegisterEvent<int, bool>(EEventType.EquipStrengthenUpEffect, AllSetEffect);
+        CEventManager.Instance.UnRegisterEvent(EEventType.CanleStrengthen, OnClickCanleStrengthen);
+        CEventManager.Instance.UnRegisterEvent(EEventType.HideCurSceneUI, HideEffectPanel);
 
         // Closing stops any auto timer and removes every created effect. It resets the remembered
         // slot to -1, so the next list build selects the first tag.

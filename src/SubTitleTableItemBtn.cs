@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using Shark;
-using GameFramework;
 
 /// <summary>
 /// Row button for one title in a category list. Init must run before Selected is set, since

@@ -1,9 +1,6 @@
 using Games.LogicObj;
 using UnityEngine;
-using Games.MainPlayerSys;
 using Games.GlobeDefine;
-using GameFramework;
-using UnitySteer;
 using Games.Mission;
 
 public class SwitchMissionTeamUILogic : ComponentBase

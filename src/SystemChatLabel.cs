@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using Shark;
-using GF.ProtoBuf;
-using GCGame;
 using ixlavo.hotfix;
 
 /// <summary>

@@ -1,8 +1,5 @@
 using UnityEngine;
 using Shark;
-using GF.ProtoBuf;
-using GCGame;
-using GCGame.Table;
 
 /// <summary>
 /// Shows queued system notices one at a time, each for SystemNoticeDuration seconds.

@@ -1,9 +1,6 @@
 using System;
 using UnityEngine;
-using GNET;
 using Games.GlobeDefine;
-using Define;
-using DataEventSpace;
 
 /// <summary>
 /// Scrolls one cached system shout at a time from right to left across the panel and hides it once

@@ -1,7 +1,6 @@
 using Games;
 using UnityEngine;
 using Shark;
-using GameFramework;
 using System.IO;
 using System.Collections.Generic;
 

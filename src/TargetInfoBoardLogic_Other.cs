@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using Shark;
-using GCGame;
 using ixlavo.hotfix;
 using Games.LogicObj;
 using Games.GlobeDefine;

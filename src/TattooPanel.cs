@@ -2,12 +2,8 @@
 /// 刺青面板
 /// </summary>
 
-using Games.Colume;
 using Games.GlobeDefine;
-using Games.NpcShop;
 using Games.Pet;
-using GameFramework;
-using GameFramework.Event;
 using Shark;
 using System.Collections.Generic;
 using System.Linq;

@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Shark;
-using GameFramework;
-using Module.Log;
 using ProtoBuf;
-using DataTable;
 
 using Region = Shark.SceneManager.Region;
 using GcGang = ProtoMessage.GcGang;

@@ -1,10 +1,7 @@
 using System;
 using UnityEngine;
 using Games.FakeObject;
-using GCGame;
 using Shark;
-using GCGame.Table;
-using GCGame.Manager;
 
 /// <summary>
 /// Applicant panel of the team screen: lists up to three applicants with 3D previews, and lets the

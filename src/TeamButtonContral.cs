@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using GCGame;
-using GCGame.Manager;
-using GCGame.Table;
 using Shark;
 
 /// <summary>

@@ -3,9 +3,7 @@ using System;
 using System.Collections.Generic;
 using Games.LogicObj;
 using Games.GlobeDefine;
-using Games.GlobeDefine.TargetPage;
 using Shark;
-using GameFramework;
 using Games.Item;
 
 // 先简单点，只维护一个组队状态，因为一次只能加入一个队伍

@@ -1,6 +1,4 @@
-using Framework.ObjectPool;
 using Games;
-using GameFramework;
 using System.Collections.Generic;
 using UnityEngine;
 

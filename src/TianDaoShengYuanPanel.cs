@@ -1,8 +1,7 @@
 using System;
 using Games.Item;
-using Games.QiFu;
 using Shark;
-using Shark.NetworkMessage;
+using static Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 using UnityEngine;
 using Object = UnityEngine.Object;
 

@@ -3,16 +3,10 @@ using System.Collections.Generic;
 using UnityEngine;
 using System;
 using Games.GlobeDefine;
-using GameFramework;
 using Games.LogicObj;
 using Games.Mission;
-using Games.GoodsBag;
-using Skill;
 using Games.Item;
-using MissionEventOptions;
 using Shark;
-using Module.Log;
-using DataContract;
 /// <summary>
 /// Result panel for the TianDaoShengYuan end message: shows the S or A mark, clear time, a counting
 /// experience figure and the reward items one at a time.

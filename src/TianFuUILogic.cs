@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using Shark;
 using Games.GlobeDefine;
 using Games.LogicObj;
-using GameFramework;
-using TelneTro.Data.GameMiscCfg;
 
 /// <summary>
 /// Talent screen: three categories on the left, that category's talent grid in the centre, and the

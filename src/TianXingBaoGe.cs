@@ -1,25 +1,9 @@
-using GameFramework;
-using GameFramework.Event;
-using GameFramework.Network;
 using Games.Item;
-using Games.Mail;
 using Shark;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Collections;
-using GameFramework.Localization;
-using GameFramework.Resource;
-using GameFramework.Sound;
-using GameFramework.UI;
-using GameFramework.FSM;
-using GameFramework.Procedure;
-using Common;
-using GameFramework.Skill;
-using Common.ResourceManager;
-using Common.ExportCopy;
-using Common.FileSerializer;
-using Common.DataBinding;
 
 public class TianXingBaoGe : ComponentBase
 {

@@ -1,10 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Shark;
-using GF.ProtoTable;
 using Games.Item;
-using Games.Item.Script;
-using GF.Asset;
 using Games.LogicObj;
 
 /// <summary>

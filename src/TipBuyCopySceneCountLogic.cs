@@ -1,8 +1,6 @@
 using UnityEngine;
-using GameFramework;
 using Shark;
 using ixlavo.hotfix;
-using Protocol.Protocols;
 
 /// <summary>
 /// Dialog showing how many extra attempts the player's VIP rank allows for a dungeon, and sending

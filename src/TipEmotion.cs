@@ -1,8 +1,5 @@
-using Foundation;
 using UnityEngine;
 using Shark;
-using GNET;
-using DataEventSpace;
 using Games.Item;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Shark;
-using GameFramework;
 using Games.LogicObj;
 using Games.GlobeDefine;
 using System;

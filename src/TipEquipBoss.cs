@@ -1,4 +1,3 @@
-using Common;
 using Games.Item;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using Common.Utils;
 using Games.Mission;
 using Shark;
 using System;

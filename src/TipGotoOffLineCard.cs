@@ -1,7 +1,6 @@
 using UnityEngine;
 using ixlavo.hotfix;
 using Games.Item;
-using Games.PlayerData.Package;
 using Shark;
 
 /// <summary>

@@ -1,10 +1,7 @@
 using UnityEngine;
 using Games.Item;
-using Games.Task;
 using Shark;
 using Games.Mission;
-using GCGame;
-using GCGame.Table;
 
 /// <summary>
 /// Dialog that shows what entering a world boss fight costs and then travels there. It is opened

@@ -1,17 +1,11 @@
 using Games.GlobeDefine;
 using Games.Item;
-using GameFramework;
 using Games.LogicObj;
 using UnityEngine;
 using System.Collections.Generic;
-using DataTable;
 using ProtoBuf;
-using Hotfix_CS.UI;
 using Shark;
-using Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
-using KodGames;
-using Games.Relation;
-using Games.UI.TipETC;
+using static Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 
 /// <summary>
 /// Tip for a single item of this kind: shows name, description and break-down info, and closes

@@ -1,5 +1,4 @@
 using Games.GlobeDefine;
-using GCGame;
 using Shark;
 using UnityEngine;
 

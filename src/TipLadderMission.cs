@@ -1,14 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Shark;
-using obratia.UI;
-using StaticData;
-using tg.GameLogic;
-using NetworkSystem;
+using static Shark.NetworkSystem;
 using GameLogic;
-using GameData;
-using GUIData;
-using StaticDataType;
 using ixlavo.hotfix;
 
 #region TipLadderMission
@@ -25,7 +19,7 @@ public class TipLadderMission : ComponentBase
     {
         get
         {
-            return Shark.GameManager.gameManager.PlayerDataPool.LadderData;
+            return GameManager.gameManager.PlayerDataPool.LadderData;
         }
     }
     void InitInspector()

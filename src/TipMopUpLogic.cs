@@ -1,11 +1,8 @@
 using UnityEngine;
-using GameFramework;
 using Shark;
 using System.Collections.Generic;
 using Games.Item;
-using Games.PlayerData;
 using ixlavo.hotfix;
-using Protocol.Protocols;
 
 /// <summary>
 /// Dialog that shows and checks the items needed to auto-clear a dungeon, and sends the request.

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using Games.Item;
 using Shark;
-using Shark.GC_DispatchEventList;
+using static Shark.GC_DispatchEventList;
 
 /// <summary>
 /// Tooltip for a rune item. Reads the item from PlayerDataPool.TipItem when InitItem runs and

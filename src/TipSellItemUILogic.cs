@@ -4,7 +4,7 @@ using Shark;
 using Games.Item;
 using System;
 using System.Collections.Generic;
-using Shark.GC_DispatchEventList;
+using static Shark.GC_DispatchEventList;
 
 /// <summary>
 /// Bulk-sell confirmation. Shows the chosen items in a fixed grid of TOTAL_COUNT cells and lets the

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Games.Item;
-using Shark.GC_DispatchEventList;
+using static Shark.GC_DispatchEventList;
 using Shark;
 
 /// <summary>

@@ -1,10 +1,7 @@
-using UnityEngines.GameEvent;
 using Shark;
 using Games.GlobeDefine;
 using Games.Item;
 using Games.LogicObj;
-using GCGame.Table;
-using Newbie;
 using UnityEngine;
 
 

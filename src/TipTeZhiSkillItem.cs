@@ -1,10 +1,6 @@
 using Games.Item;
-using Newbie;
 using Shark;
-using Shark.Protocols;
 using UnityEngine;
-using GCGame.Table;
-using GCGame;
 
 /// <summary>
 /// Passive skill tooltip. It opens on the skill-button click event, shows icon, name, description

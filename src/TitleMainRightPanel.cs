@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text;
 
 using Shark;
-using GameFramework;
 
 /// <summary>
 /// Right panel of the overview tab. It shows the worn title, its remaining time, the owned/total

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using Shark;
 using System.Text;
-using GameFramework;
 //穿戴称号面板
 
 public class TitleWarePanel : ComponentBase

@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
-using UnityEngine.UI.Extensions;
 using Shark;
-using Msg.ClientMessage;
 
 /// <summary>
 /// Drives the top-right activity buttons. The run-time list holds what is shown, ordered by

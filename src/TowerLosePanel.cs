@@ -1,4 +1,3 @@
-using GameFramework;
 using Games.GlobeDefine;
 using Games.LogicObj;
 using Shark;

@@ -3,17 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using UnityEngine;
-using GameFramework;
 using Games.GlobeDefine;
 using Games.Mission;
-using Module.Log;
 using Shark;
-using Share;
 using Games.LogicObj;
-using Skill.ASlip;
 using Games.Item;
-using cs;
-using DataContract;
 
 /// <summary>
 /// Panel shown after clearing a tower floor: the experience counts up, then reward icons appear,

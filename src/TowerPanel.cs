@@ -2,17 +2,13 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
-using Games.Agent;
-using Games.Avatar;
 using Games.FakeObject;
 using Games.GlobeDefine;
 using Games.Item;
-using Games.Item.ExcelConfigs;
 using Games.LogicObj;
 using Games.Mission;
-using Games.Role;
 using Shark;
-using Shark.GC_DispatchEventList;
+using static Shark.GC_DispatchEventList;
 using UnityEngine;
 
 public class TowerPanel : ComponentBase

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Games.GlobalDefine;
 using Shark;
-using GameFramework;
 using Games.LogicObj;
 using Games.Item;
 

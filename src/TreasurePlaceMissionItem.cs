@@ -2,13 +2,10 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Shark;
-using U3D_Render.EntityComponent;
 using Games.GlobeDefine;
 using Games.Mission;
 using Games.LogicObj;
 using Games.Item;
-using DataTable;
-using Games.Friend;
 
 /// <summary>
 /// One row in the treasure-hunt task list. It shows progress against the limit for the current

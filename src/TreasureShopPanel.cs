@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Games.Item;
 using UnityEngine;
 using Shark;
-using Shark.GC_DispatchEventList;
+using static Shark.GC_DispatchEventList;
 
 /// <summary>
 /// Shop panel for one shop class with three tabs; each tab requests its goods from the server and

@@ -3,7 +3,7 @@ using Games.Item;
 using UnityEngine;
 
 using Shark;
-using Shark.GC_DispatchEventList;
+using static Shark.GC_DispatchEventList;
 
 /// <summary>
 /// One goods slot in the shop grid, filled from a shop item id and buying one unit on click.

@@ -1,8 +1,6 @@
-using Network;
 using System.Collections.Generic;
 using System;
 using Games.GlobeDefine;
-using GameFramework.Network;
 using Games.Item;
 using Games.FakeObject;
 using Shark;
@@ -911,7 +909,7 @@ public class MarryMainUI : ComponentBase
             // The gift event is fired from the show callback, after the gift panel has opened.
             UIManager.ShowUI(UIInfo.GiveHunLi, delegate(bool bSync, object[] vParam)
             {
-                CEventManager.Instance.FireEvent(Games.GlobeDefine.EEventType.ET_GiveMarryGift, 1);
+                CEventManager.Instance.FireEvent(EEventType.ET_GiveMarryGift, 1);
             });
         }
         else

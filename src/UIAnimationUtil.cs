@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class UIAnimationUtil {
+public partial class UIAnimationUtil {
 
     /// <summary>
     /// 界面弹出动画

@@ -1,4 +1,3 @@
-using GameFramework;
 using Shark;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using Framework.ObjectPool;
 using Games;
 using UnityEngine;
 

@@ -2,14 +2,13 @@ using UnityEngine;
 using System.Collections.Generic;
 using Games.Item;
 using Games.GlobeDefine;
-using Module.Log;
 using System;
 using System.Collections;
 using System.Linq;
 using ixlavo.hotfix;
-using Game;
+using ixlavo.main;
 
-public class UIManager : ComponentBase
+public partial class UIManager : ComponentBase
 {
 	public delegate void OnLoadUIItemDelegate(GameObject resItem, object param1);
 

@@ -1,4 +1,3 @@
-using Games.GlobalDefine;
 using UnityEngine;
 using System.Collections.Generic;
 

@@ -1,20 +1,16 @@
 using System;
 using UnityEngine;
 using ProtoBuf;
-using com.wan.protos;
-using com.wan.xinghun.protos;
-using com.wan.xinghun.logic;
-using com.wan.xinghun.common;
-using com.wan.ixlavo.logic.data;
-using framework.Pools.Bundles;
 
 // 统一定义与url相关的资源路径和显示信息等
 public class URLConfig
 {
     private static readonly URLConfig m_sInstance = new URLConfig();
     public static URLConfig Instance { get { return m_sInstance; } }
-    private const string m_CDNURL_1 = "https://ixlavo.cdn.example/";
-    private const string m_CDNURL_2 = "https://ixlavo2.cdn.example/";
+    // Both CDN addresses come from the setting GAME_CDN_URL, by default the stand-in CDN on this
+    // machine.
+    private static readonly string m_CDNURL_1 = Environment.GetEnvironmentVariable("GAME_CDN_URL") ?? "http://127.0.0.1:17080/";
+    private static readonly string m_CDNURL_2 = m_CDNURL_1;
     private string m_ServerListURL = "/ServerList.txt";
     public string SvrLstURL { get { return m_ServerListURL; } }
     private string m_NoticesURL = "/PlacardInfo.txt";

@@ -116,7 +116,7 @@ public class UpAndRedPointManager
         CheckBlessingRed();
         CheckDiamondCuiLianRedPoint();
 
-        CEventManager.Instance.FireEvent(Games.GlobeDefine.EEventType.ET_CheckAllTopLevelRedPoint);
+        CEventManager.Instance.FireEvent(EEventType.ET_CheckAllTopLevelRedPoint);
     }
 
     void CheckRole()

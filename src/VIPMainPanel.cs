@@ -1,5 +1,4 @@
 using Games.GlobeDefine;
-using Games.GlobeData;
 using Shark;
 using UnityEngine;
 using EVIPPanelTag = Games.GlobeDefine.GameDefine_Globe.EVIPPanelTag;

@@ -5,7 +5,6 @@ using Shark;
 using UnityEngine;
 using GF = Games.GlobeDefine.GlobeVar;
 using System;
-using Module.Log;
 
 /// <summary>
 /// Panel listing trial-membership perks from a contiguous range of dictionary strings, with a

@@ -3,7 +3,6 @@ using Games.Item;
 using Shark;
 using UnityEngine;
 using GF = Games.GlobeDefine.GlobeVar;
-using Module.Log;
 
 /// <summary>
 /// Renewal panel with three fixed slots; slot i shows item ComItemList[i] and buys shop entry

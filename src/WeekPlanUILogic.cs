@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using GameFramework;
-using Games.GlobalDefine;
 using Games.LogicObj;
-using Games.Network;
 using Shark;
 using UnityEngine;
 

@@ -1,7 +1,4 @@
 using UnityEngine;
-using Engine;
-using Protocol;
-using Engine.Utility;
 
 /// <summary>
 /// Football event keyboard component; holds no members yet.

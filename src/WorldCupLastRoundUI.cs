@@ -1,5 +1,3 @@
-using Engine.Utility;
-using Protocol;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Protocol;
-using Engine.Utility;
 
 /// <summary>
 /// Football event reward screen; holds no members yet.

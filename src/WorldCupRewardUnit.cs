@@ -1,6 +1,4 @@
 using UnityEngine;
-using Engine.Utility;
-using Protocol;
 
 /// <summary>
 /// Football event single reward entry; holds no members yet.

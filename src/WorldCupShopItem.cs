@@ -1,5 +1,4 @@
 using UnityEngine;
-using Engine.Utility;
 
 /// <summary>
 /// Football event shop item entry; holds no members yet.

@@ -1,16 +1,11 @@
 using UnityEngine;
 using Lidgren.Network;
-using NetworkSystem;
+using static Shark.NetworkSystem;
 using System;
-using GUIData;
-using obratia.UI;
-using StaticData;
 using Shark;
 using System.Collections.Generic;
 using GameLogic;
 using ixlavo.hotfix;
-using tg.GameLogic;
-using StaticDataType;
 /// <summary>
 /// 排行榜
 /// </summary>
@@ -206,7 +201,7 @@ public class WorldRankUILogic : ComponentBase
             // When the player is not in the list, the score shown comes from MySeasonRankData for
             // the season before the cached one, and falls back to "0".
             bool isFindPreSeason = false;
-            Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDLadderData _rLadderData = Shark.GameManager.gameManager.PlayerDataPool.LadderData;
+            Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDLadderData _rLadderData = GameManager.gameManager.PlayerDataPool.LadderData;
             for(int i = 0; i < _rLadderData.MySeasonRankData.Count; i++)
             {
                 if(_rLadderData.MySeasonRankData[i].SeasonId == m_CacheSeason - 1)
@@ -271,7 +266,7 @@ public class WorldRankUILogic : ComponentBase
     }
     public void SeasionBtnOnClick(UnityEngine.GameObject vObj)
     {
-        Shark.GameManager.gameManager.SoundManager.PlaySoundEffect(22003, 1);
+        GameManager.gameManager.SoundManager.PlaySoundEffect(22003, 1);
         int nSeason = 0;
         // A child whose name is not a number sends no request but still closes the panel below.
         if (int.TryParse(vObj.name, out nSeason))
@@ -298,7 +293,7 @@ public class WorldRankUILogic : ComponentBase
 
     public void ShowSasionPanel()
     {
-        Shark.GameManager.gameManager.SoundManager.PlaySoundEffect(22003, 1);
+        GameManager.gameManager.SoundManager.PlaySoundEffect(22003, 1);
         m_SeasionArrow.transform.localRotation = Quaternion.Euler(Vector3.zero);
         m_SeasionPanel.SetActive(true);
         // The grid is repositioned on every open because InitLadderSeasionPanel may have added

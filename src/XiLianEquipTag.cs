@@ -1,6 +1,5 @@
 using UnityEngine;
 using Games.Item;
-using GCGame;
 using Shark;
 using System.Collections.Generic;
 using Games.GlobeDefine;

@@ -5,7 +5,6 @@ using Games.GlobeDefine;
 using Games.Mission;
 using Games.Events;
 using Games.Item;
-using GCGame;
 
 /// <summary>
 /// Result panel after a lost training-dungeon run: shows the time taken and the experience gained,

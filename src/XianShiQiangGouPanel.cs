@@ -2,7 +2,6 @@ using Games.GlobeDefine;
 using Games.Item;
 using Games.LogicObj;
 using Games.Mission;
-using GameFramework;
 using Shark;
 using System;
 using System.Collections.Generic;
@@ -51,15 +50,15 @@ public class XianShiQiangGouPanel : ComponentBase
         // These enable and disable events are broadcast to every panel, so only the event carrying
         // this panel's root name is handled.
         if (!IsEqualObjName(vStr)) return;
-        CEventManager.Instance.RegisterEvent<List<int>, List<int>>(Games.GlobeDefine.EEventType.UpdateItemNtf, UpdateItem);
-        CEventManager.Instance.RegisterEvent<int>(Games.GlobeDefine.EEventType.XianShiQiangGouBuy, UpdateBtn);
+        CEventManager.Instance.RegisterEvent<List<int>, List<int>>(EEventType.UpdateItemNtf, UpdateItem);
+        CEventManager.Instance.RegisterEvent<int>(EEventType.XianShiQiangGouBuy, UpdateBtn);
         UpdateTagList();
     }
     public void HandleOnDisable(string vStr)
     {
         if (!IsEqualObjName(vStr)) return;
-        CEventManager.Instance.UnRegisterEvent<List<int>, List<int>>(Games.GlobeDefine.EEventType.UpdateItemNtf, UpdateItem);
-        CEventManager.Instance.UnRegisterEvent<int>(Games.GlobeDefine.EEventType.XianShiQiangGouBuy, UpdateBtn);
+        CEventManager.Instance.UnRegisterEvent<List<int>, List<int>>(EEventType.UpdateItemNtf, UpdateItem);
+        CEventManager.Instance.UnRegisterEvent<int>(EEventType.XianShiQiangGouBuy, UpdateBtn);
     }
     public override void Dispose()
     {

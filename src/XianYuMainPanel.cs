@@ -4,11 +4,7 @@ using Shark;
 using System;
 using Lidgren.Network;
 using Games.Events;
-using Games.Fashion;
-using DataTable;
 using Games.Mission;
-using libx;
-using Shark.Helper;
 using EXianYuPanelTag = Games.GlobeDefine.GameDefine_Globe.EXianYuPanelTag;
 
 public partial class XianYuMainPanel : ComponentBase

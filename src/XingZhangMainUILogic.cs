@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Shark;
-using Tianxiawulei.Game;
 
 public class XingZhangMainUILogic : ComponentBase
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Shark;
 using UnityEngine;
 using Games.Item;
-using Games.ActiveSys.MoneyTree;
 
 
 /// <summary>

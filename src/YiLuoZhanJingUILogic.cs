@@ -4,8 +4,6 @@ using Games.Animation_Modle;
 using Games.FakeObject;
 using System;
 using Games.Mission;
-using Games.Role;
-using Games.Hotkey;
 using Games.GlobeDefine;
 
 /// <summary>

@@ -831,7 +831,7 @@ public class YingYanUILogic : ComponentBase
 
             // Picks nQuestCount distinct quest keys. A NumberList entry of -1 or a missing entry
             // skips that quest, so a level can end up with fewer quests than QuestCount.
-            int[] vArray = RandomHelper.Instance.RandomArray(0, vList.Count - 1, nQuestCount);
+            int[] vArray = PuzzleLogic.RandomArray(0, vList.Count - 1, nQuestCount);
             if (vArray != null)
             {
                 for (int i = 0; i < vArray.Length; i++)
@@ -975,7 +975,7 @@ public class YingYanUILogic : ComponentBase
             {
                 // Picks vList.Count distinct slot indices; vList[i] pairs with vArray[i], so both
                 // arrays must keep the same length.
-                vArray = RandomHelper.Instance.RandomArray(0, vObjList.Count - 1, vList.Count);
+                vArray = PuzzleLogic.RandomArray(0, vObjList.Count - 1, vList.Count);
                 if (vArray != null)
                 {
                     for (int i = 0; i < vArray.Length; i++)

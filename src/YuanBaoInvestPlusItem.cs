@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using GameFramework;
 using Games.GlobeDefine;
 using Games.Item;
-using DataTable;
-using GCGame.Table;
 using Shark;
-using GCGame;
 
 /// <summary>
 /// One reward row of the investment plan; Index packs the tier and the row slot as tier*100 + slot,

@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using GameFramework;
 using Games.GlobeDefine;
 using Games.Item;
-using DataTable;
-using GCGame.Table;
 using Shark;
-using GCGame;
 
 /// <summary>
 /// Main panel of the plan: tier picker, open or upgrade buttons, and the list of reward rows for

@@ -1,7 +1,5 @@
 using UnityEngine;
-using GCGame;
 using Shark;
-using GCGame.Table;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,10 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Games.Item;
-using DataTable;
-using GCGame.Table;
 using Shark;
-using GCGame;
 using Games.GlobeDefine;
 
 /// <summary>

@@ -7,7 +7,7 @@ using System.Collections;
 
 using Games.Item;
 
-using Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
+using static Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 
 using ixlavo.hotfix;
 

@@ -5,8 +5,6 @@ using UnityEngine;
 using Shark;
 using Games.Item;
 using Games.GlobeDefine;
-using GCGame.Table;
-using GCGame;
 
 
 /// <summary>

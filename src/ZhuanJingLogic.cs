@@ -1,11 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Shark;
-using GameFramework;
-using DataTable;
-using Module.Log;
-using GameFramework.Event;
-using Module.HotFix;
 using ixlavo.hotfix;
 
 public class ZhuanJingLogic : ComponentBase
@@ -115,8 +110,8 @@ public class ZhuanJingLogic : ComponentBase
         // hide event.
         HandleOnDisable(rootObj.name);
 
-        CEventManager.Instance.UnRegisterEvent<string>(Shark.EEventType.UIEvent_OnPageShow, HandleOnEnable);
-        CEventManager.Instance.UnRegisterEvent<string>(Shark.EEventType.UIEvent_OnPageHide, HandleOnDisable);
+        CEventManager.Instance.UnRegisterEvent<string>(EEventType.UIEvent_OnPageShow, HandleOnEnable);
+        CEventManager.Instance.UnRegisterEvent<string>(EEventType.UIEvent_OnPageHide, HandleOnDisable);
 
         m_ZhuanJingRoot.Clear();
         m_MaxScrollView = null;

@@ -205,7 +205,7 @@ public class baoxiang : ComponentBase
             m_LingQubtn.text = StrDictionary.GetClientDictionaryString("#{1663016}");
         }
 
-        EItemBoxType vType = vMsg.TypeSpecified ? vMsg.Type : EItemBoxType.AwardItemList;
+        EItemBoxType vType = vMsg.TypeSpecified ? (EItemBoxType)vMsg.Type : EItemBoxType.AwardItemList;
         if (vType == EItemBoxType.EquipList || vType == EItemBoxType.ShenShouList)
         {
             // Equipment and ShenShou rewards are indexed by AwardItemGuid, so vAwardCount here

@@ -1,7 +1,4 @@
-using Games.BillBoard;
 using Games.Item;
-using Games.MissionManager;
-using Games.RelationData;
 using Shark;
 using UnityEngine;
 

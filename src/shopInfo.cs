@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using Games.Item;
-using GameFramework;
 using Shark;
 using ixlavo.hotfix;
 using UnityEngine;
-using WellFired;
 
 /// <summary>
 /// One entry in the token exchange shop. It shows the reward item, its cost and how its score

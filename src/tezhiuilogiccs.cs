@@ -3,10 +3,6 @@
 using System.Collections.Generic;
 using Games.FakeObject;
 using Games.GlobeDefine;
-using Games.ResourcesPath;
-using Games.UI;
-using GCGame;
-using GCGame.Manager;
 using Shark;
 using UnityEngine;
 

@@ -2,7 +2,6 @@
 
 using System.Collections.Generic;
 using Games.Item;
-using GCGame;
 using Shark;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 #region
 
 using Games.Item;
-using GCGame;
 using Shark;
 using UnityEngine;
 

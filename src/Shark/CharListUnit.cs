@@ -42,7 +42,7 @@ namespace Shark
         }
 
         /// [装备信息]
-        [ProtoMember(5, TypeName = "Shark.SMDEquipItem")]
+        [ProtoMember(5)]
         public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipItem> Equip = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipItem>();
 
         [ProtoMember(6, IsRequired = true)]
@@ -59,7 +59,7 @@ namespace Shark
             get { return this.AvatarWeapon != null; }
         }
 
-        [ProtoMember(8, TypeName = "Shark.AvatarColorInfo")]
+        [ProtoMember(8)]
         public List<GC_DispatchEventList.GC_SearchFriend_Ret.AvatarColorInfo> AvatarColorInfos = new List<GC_DispatchEventList.GC_SearchFriend_Ret.AvatarColorInfo>();
 
         [ProtoMember(9, IsRequired = true)]

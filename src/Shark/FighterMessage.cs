@@ -76,7 +76,7 @@ namespace Shark
         /// initializer means the list is never null after construction, so callers can add to it
         /// directly.
         /// </summary>
-        [ProtoMember(17, TypeName = "Shark.int")]
+        [ProtoMember(17)]
         public List<int> bindchildren = new List<int> { };
 
         [ProtoMember(18, IsRequired = false)]
@@ -116,7 +116,7 @@ namespace Shark
         /// This list starts empty for the same reason. Decoding appends to whatever list is already
         /// present rather than replacing it.
         /// </summary>
-        [ProtoMember(29, TypeName = "Shark.int")]
+        [ProtoMember(29)]
         public List<int> ImpactId = new List<int>();
 
         [ProtoMember(30, IsRequired = false)]
@@ -154,7 +154,7 @@ namespace Shark
         /// DamageList has no Specified property. It is sent whenever it has elements and left out
         /// when it is empty.
         /// </summary>
-        [ProtoMember(39, TypeName = "Shark.WorldBossDamageUnit")]
+        [ProtoMember(39)]
         public List<GC_DispatchEventList.GC_SearchFriend_Ret.WorldBossDamageUnit> DamageList = new List<GC_DispatchEventList.GC_SearchFriend_Ret.WorldBossDamageUnit>();
 
         /// <summary>
@@ -328,10 +328,10 @@ namespace Shark
         /// posx and posz are parallel lists: the entry at index i in each forms one waypoint.
         /// Adding to one without the other shifts every later point.
         /// </summary>
-        [ProtoMember(2, TypeName = "Shark.float")]
+        [ProtoMember(2)]
         public List<float> posx = new List<float>();
 
-        [ProtoMember(3, TypeName = "Shark.float")]
+        [ProtoMember(3)]
         public List<float> posz = new List<float>();
 
         [ProtoMember(4, IsRequired = true)]

@@ -4,7 +4,6 @@ using Lidgren.Network;
 using Shark;
 using Games.LogicObj;
 using Games.Events;
-using GameFramework;
 
 namespace Shark
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Games.LogicObj;
 using Games.Events;
-using Games.Event;
 using Games.GlobeDefine;
 using Games;
 using Games.Item;

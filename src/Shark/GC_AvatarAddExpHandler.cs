@@ -1,13 +1,8 @@
-using Common;
-using GameFramework;
 using Games.GlobeDefine;
 using Games.LogicObj;
-using Games.GameModes;
 using Games.Scene;
-using ProtobufMsg;
 using Games.Item;
 using Lidgren.Network;
-using Games.Fitting;
 namespace Shark
 { 
     public class GC_AvatarAddExpHandler

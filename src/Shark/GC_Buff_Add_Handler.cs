@@ -1,13 +1,8 @@
 using System.Collections.Generic;
-using Common;
-using GameFramework;
 using Games.GlobeDefine;
 using Games.LogicObj;
-using Games.GameModes;
 using Games.Scene;
-using ProtobufMsg;
 using Games.Item;
-using Games.ImpactModle;
 using Lidgren.Network;
 namespace Shark
 { 

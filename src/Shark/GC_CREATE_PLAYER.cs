@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Common.Packet;
 using ProtoBuf;
 namespace Shark
 {
@@ -64,7 +63,7 @@ namespace Shark
 		/// GC_DispatchEventList.GC_SearchFriend_Ret, so changes to that type change this packet
 		/// too. The list starts empty rather than null.
 		/// </summary>
-		[ProtoMember(16, TypeName = "Shark.AvatarColorInfo")]
+		[ProtoMember(16)]
 		public List<GC_DispatchEventList.GC_SearchFriend_Ret.AvatarColorInfo> AvatarColorInfo = new List<GC_DispatchEventList.GC_SearchFriend_Ret.AvatarColorInfo>();
 
 		[ProtoMember(17, IsRequired = true)]
@@ -85,7 +84,7 @@ namespace Shark
 		/// <summary>
 		/// The list starts empty, so an absent field leaves it empty rather than null.
 		/// </summary>
-		[ProtoMember(22, TypeName = "Shark.int")]
+		[ProtoMember(22)]
 		public List<int> bindchildren = new List<int>();
 
 		[ProtoMember(23, IsRequired = true)]
@@ -178,7 +177,7 @@ namespace Shark
 		/// <summary>
 		/// Starts empty, so readers can iterate it without a null check even when no ids are sent.
 		/// </summary>
-		[ProtoMember(51, IsRequired = false, TypeName = "Shark.int")]
+		[ProtoMember(51, IsRequired = false)]
 		public List<int> ImpactId = new List<int>();
 
 		[ProtoMember(52, IsRequired = false)]

@@ -20,7 +20,7 @@ namespace Shark
         /// <summary>
         /// A repeated field; it is never null after construction, and an absent list arrives empty.
         /// </summary>
-        [ProtoMember(2, TypeName = "Shark.CharListUnit")]
+        [ProtoMember(2)]
         public List<CharListUnit> CharLst = new List<CharListUnit>();
 
         [ProtoMember(3, IsRequired = true)]

@@ -20,11 +20,9 @@ namespace Shark
 				get { return this.Name != null; }
 			}
 		}
-		[global::Message((ushort)355)]
-		[global::ProtoBuf.ProtoContract]
 		public partial class GC_SearchFriend_Ret
 		{
-			[global::ProtoBuf.ProtoMember(1, TypeName = "Shark.SearchUnit")]
+			[global::ProtoBuf.ProtoMember(1)]
 			public System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SearchUnit> SearchUnits = new System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SearchUnit>();
 			[global::ProtoBuf.ProtoMember(2, IsRequired = true)]
 			public int SearchType;
@@ -110,9 +108,9 @@ namespace Shark
 				public long RecGuid;
 				[global::ProtoBuf.ProtoMember(5, IsRequired = false)]
 				public string Message;
-				[global::ProtoBuf.ProtoMember(3, TypeName = "Shark.int")]
+				[global::ProtoBuf.ProtoMember(3)]
 				public System.Collections.Generic.List<int> ItemIdList = new System.Collections.Generic.List<int>();
-				[global::ProtoBuf.ProtoMember(4, TypeName = "Shark.int")]
+				[global::ProtoBuf.ProtoMember(4)]
 				public System.Collections.Generic.List<int> ItemCountList = new System.Collections.Generic.List<int>();
 				public bool TypeSpecified
 				{
@@ -246,7 +244,7 @@ namespace Shark
 			[global::ProtoBuf.ProtoContract]
 			public partial class GC_AuctionStall_Ret
 			{
-				[global::ProtoBuf.ProtoMember(1, TypeName = "Shark.SMDAuctionItem")]
+				[global::ProtoBuf.ProtoMember(1)]
 				public System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDAuctionItem> AuctionList = new System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDAuctionItem>();
 				[global::ProtoBuf.ProtoMember(2, IsRequired = true)]
 				public int ReviewCount;
@@ -262,7 +260,7 @@ namespace Shark
 			[global::ProtoBuf.ProtoContract]
 			public partial class GC_AuctionDealRecord_Ret
 			{
-				[global::ProtoBuf.ProtoMember(1, TypeName = "Shark.SMDAuctionDealRecord")]
+				[global::ProtoBuf.ProtoMember(1)]
 				public System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDAuctionDealRecord> DealRecord = new System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDAuctionDealRecord>();
 			}
 			/// <summary>
@@ -330,7 +328,7 @@ namespace Shark
 			[global::ProtoBuf.ProtoContract]
 			public partial class GC_AuctionCaredItemGuids
 			{
-				[global::ProtoBuf.ProtoMember(1, TypeName = "Shark.long")]
+				[global::ProtoBuf.ProtoMember(1)]
 				public System.Collections.Generic.List<long> CaredItemGuids = new System.Collections.Generic.List<long>();
 			}
 			/// <summary>
@@ -348,7 +346,7 @@ namespace Shark
 			[global::ProtoBuf.ProtoContract]
 			public partial class GC_GetAuctionCaredItems_Ret
 			{
-				[global::ProtoBuf.ProtoMember(1, TypeName = "Shark.SMDAuctionItem")]
+				[global::ProtoBuf.ProtoMember(1)]
 				public System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDAuctionItem> AuctionList = new System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDAuctionItem>();
 			}
 			/// <summary>
@@ -495,7 +493,7 @@ namespace Shark
 			[global::ProtoBuf.ProtoContract]
 			public partial class GC_SearchAuctionItem_Ret
 			{
-				[global::ProtoBuf.ProtoMember(1, TypeName = "Shark.SMDAuctionItem")]
+				[global::ProtoBuf.ProtoMember(1)]
 				public System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDAuctionItem> AuctionList = new System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDAuctionItem>();
 				[global::ProtoBuf.ProtoMember(2, IsRequired = true)]
 				public int TotalPage;
@@ -531,7 +529,7 @@ namespace Shark
 			[global::ProtoBuf.ProtoContract]
 			public partial class GC_GetAuctionItemPrice_Ret
 			{
-				[global::ProtoBuf.ProtoMember(1, TypeName = "Shark.SMDAuctionItem")]
+				[global::ProtoBuf.ProtoMember(1)]
 				public System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDAuctionItem> AuctionList = new System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDAuctionItem>();
 				[global::ProtoBuf.ProtoMember(2, IsRequired = true)]
 				public int Price;
@@ -630,7 +628,7 @@ namespace Shark
 				public long CombatPower;
 				[global::ProtoBuf.ProtoMember(15, IsRequired = false)]
 				public int FriendPoint;
-				[global::ProtoBuf.ProtoMember(16, TypeName = "Shark.AvatarColorInfo")]
+				[global::ProtoBuf.ProtoMember(16)]
 				public System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.AvatarColorInfo> AvatarColorInfo = new System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.AvatarColorInfo>();
 				[global::ProtoBuf.ProtoMember(17, IsRequired = false)]
 				public bool AvatarColorChange;
@@ -749,7 +747,7 @@ namespace Shark
 				public bool AutoMatch;
 				[global::ProtoBuf.ProtoMember(7, IsRequired = true)]
 				public int TeamShipId;
-				[global::ProtoBuf.ProtoMember(8, TypeName = "Shark.TeamMemberInfo")]
+				[global::ProtoBuf.ProtoMember(8)]
 				public System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.TeamMemberInfo> TeamMemData = new System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.TeamMemberInfo>();
 				[global::ProtoBuf.ProtoMember(9, IsRequired = false)]
 				public float MoveSpeed;
@@ -847,7 +845,7 @@ namespace Shark
 				public long UserGuid;
 				[global::ProtoBuf.ProtoMember(2, IsRequired = true)]
 				public bool SelfLeave;
-				[global::ProtoBuf.ProtoMember(3, TypeName = "Shark.long")]
+				[global::ProtoBuf.ProtoMember(3)]
 				public System.Collections.Generic.List<long> TeamMemData = new System.Collections.Generic.List<long>();
 				public bool UserGuidSpecified
 				{

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BehaviorDesigner.Runtime;
 using ProtoBuf;
 using Shark;
 
@@ -29,7 +28,7 @@ namespace Shark
 					/// Field numbers 1 to 3 are not declared in this part of the class; tag 4 must
 					/// stay as it is to match the peer's schema.
 					/// </summary>
-					[ProtoMember(4 , TypeName = "Shark.TeamMemberInfo")]
+					[ProtoMember(4 )]
 					public System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.TeamMemberInfo> RequestList = new System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.TeamMemberInfo>();
 				}
 				
@@ -187,11 +186,11 @@ namespace Shark
 						get{ return true; }
 					}
 					/// <summary>
-					/// TypeName only labels the schema type; the list is serialized as repeated
+					/// The list is serialized as repeated
 					/// 64-bit integers, and an empty list writes nothing, so the receiver gets an
 					/// empty list.
 					/// </summary>
-					[ProtoMember(2 , TypeName = "Shark.long")]
+					[ProtoMember(2 )]
 					public System.Collections.Generic.List<System.Int64> MemberList = new System.Collections.Generic.List<System.Int64>();
 				}
 				
@@ -299,7 +298,7 @@ namespace Shark
 					/// Repeated nested messages; an empty list is sent as no entries at all, which
 					/// the receiver cannot tell apart from a field that was never set.
 					/// </summary>
-					[ProtoMember(6 , TypeName = "Shark.AvatarColorInfo")]
+					[ProtoMember(6 )]
 					public System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.AvatarColorInfo> AvatarColorInfo = new System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.AvatarColorInfo>();
 					[ProtoMember(7 , IsRequired = false)]
 					public long CurHp;
@@ -432,7 +431,7 @@ namespace Shark
 					/// The field name ClearApplicent is part of the wire contract only through its
 					/// tag; renaming the C# member is safe, but changing tag 5 is not.
 					/// </summary>
-					[ProtoMember(5 , TypeName = "Shark.long")]
+					[ProtoMember(5 )]
 					public System.Collections.Generic.List<System.Int64> ClearApplicent = new System.Collections.Generic.List<System.Int64>();
 				}
 				
@@ -484,9 +483,9 @@ namespace Shark
 					/// MemPaiList and LevelList are parallel lists that hold one entry per member,
 					/// so readers pair them by index and must handle lists of different lengths.
 					/// </summary>
-					[ProtoMember(6 , TypeName = "Shark.int")]
+					[ProtoMember(6 )]
 					public System.Collections.Generic.List<System.Int32> MemPaiList = new System.Collections.Generic.List<System.Int32>();
-					[ProtoMember(7 , TypeName = "Shark.int")]
+					[ProtoMember(7 )]
 					public System.Collections.Generic.List<System.Int32> LevelList = new System.Collections.Generic.List<System.Int32>();
 					[ProtoMember(8 , IsRequired = true)]
 					public int MinLimit;
@@ -515,7 +514,7 @@ namespace Shark
 					/// The server answers for the TargetId it echoes in tag 1, so a reply can be
 					/// matched to its request even when several requests are in flight.
 					/// </summary>
-					[ProtoMember(2 , TypeName = "Shark.TeamInfo")]
+					[ProtoMember(2 )]
 					public System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.TeamInfo> TeamData = new System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.TeamInfo>();
 				}
 				
@@ -873,9 +872,9 @@ namespace Shark
 					/// gives the quantity of the item at index i in ItemGuid, so both must have the
 					/// same length.
 					/// </summary>
-					[ProtoMember(2 , TypeName = "Shark.long")]
+					[ProtoMember(2 )]
 					public System.Collections.Generic.List<System.Int64> ItemGuid = new System.Collections.Generic.List<System.Int64>();
-					[ProtoMember(3 , TypeName = "Shark.int")]
+					[ProtoMember(3 )]
 					public System.Collections.Generic.List<System.Int32> ItemCount = new System.Collections.Generic.List<System.Int32>();
 				}
 				

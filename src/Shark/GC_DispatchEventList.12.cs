@@ -113,9 +113,9 @@ namespace Shark
              /// list rather than null. protobuf-net adds decoded items to the list that is already
              /// there, so reusing an instance for a second decode appends to the old contents.
              /// </summary>
-             [ProtoMember(3, IsRequired = false, TypeName = "Shark.int")]
+             [ProtoMember(3, IsRequired = false)]
              public List<int> RewardItemId = new List<int>();
-             [ProtoMember(4, IsRequired = false, TypeName = "Shark.int")]
+             [ProtoMember(4, IsRequired = false)]
              public List<int> RewardItemCount = new List<int>();
              [ProtoMember(2, IsRequired = false)]
              public int CurTimeCost;
@@ -129,7 +129,7 @@ namespace Shark
              /// RewardItemBind uses tag 15 even though it is declared among the lower tags. That
              /// tag must stay the same on both client and server.
              /// </summary>
-             [ProtoMember(15, IsRequired = false, TypeName = "Shark.bool")]
+             [ProtoMember(15, IsRequired = false)]
              public List<bool> RewardItemBind = new List<bool>();
              [ProtoMember(8, IsRequired = true)]
              public int CopySceneId;
@@ -241,9 +241,9 @@ namespace Shark
              /// These lists have no IsRequired setting. If the server sends no entries, each list
              /// stays empty and is never null.
              /// </summary>
-             [ProtoMember(1, TypeName = "Shark.int")]
+             [ProtoMember(1)]
              public List<int> TowerData = new List<int>();
-             [ProtoMember(2, TypeName = "Shark.int")]
+             [ProtoMember(2)]
              public List<int> TowerReward = new List<int>();
          }
 
@@ -293,12 +293,7 @@ namespace Shark
          [ProtoContract]
          public class GC_RetAchievement
          {
-             /// <summary>
-             /// The element type is a nested class of GC_SearchFriend_Ret, and TypeName gives the
-             /// name used for it in the schema. Moving the class to another namespace would leave
-             /// this TypeName out of step with it.
-             /// </summary>
-             [ProtoMember(1, TypeName = "Shark.SMDAchievementUnitData")]
+             [ProtoMember(1)]
              public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDAchievementUnitData> Data = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDAchievementUnitData>();
          }
          [Message(451)]
@@ -369,7 +364,7 @@ namespace Shark
              /// Attrs is repeated, so the empty list it starts with is what the client sees when no
              /// attributes are sent.
              /// </summary>
-             [ProtoMember(2, TypeName = "Shark.int")]
+             [ProtoMember(2)]
              public List<int> Attrs = new List<int>();
              [ProtoMember(3, IsRequired = true)]
              public long StartTime;
@@ -393,7 +388,7 @@ namespace Shark
          {
              [ProtoMember(1, IsRequired = true)]
              public int CurTitle;
-             [ProtoMember(2, TypeName = "Shark.SMDTitleUnitData")]
+             [ProtoMember(2)]
              public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDTitleUnitData> Data = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDTitleUnitData>();
              public bool CurTitleSpecified { get { return this.CurTitle != null; } }
          }
@@ -425,7 +420,7 @@ namespace Shark
              /// The ids of the items to decompose travel as a repeated long. An empty list encodes
              /// to no field at all.
              /// </summary>
-             [ProtoMember(1, TypeName = "Shark.long")]
+             [ProtoMember(1)]
              public List<long> List = new List<long>();
          }
 
@@ -437,7 +432,7 @@ namespace Shark
              /// The list is declared first but uses tag 3, after the two scalar fields with tags 1
              /// and 2. The wire layout follows the tags.
              /// </summary>
-             [ProtoMember(3, TypeName = "Shark.SMDPeiShiUnitData")]
+             [ProtoMember(3)]
              public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDPeiShiUnitData> PeiShiList = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDPeiShiUnitData>();
              [ProtoMember(1, IsRequired = true)]
              public int CurHeadPeiShiId;
@@ -488,7 +483,7 @@ namespace Shark
          [ProtoContract]
          public class GC_RefreshSkillAddtion
          {
-             [ProtoMember(1, TypeName = "Shark.SkillAddtion")]
+             [ProtoMember(1)]
              public List<GC_DispatchEventList.GC_SearchFriend_Ret.SkillAddtion> SkillAddtions = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SkillAddtion>();
          }
          /// <summary>

@@ -4,12 +4,8 @@ using System.ComponentModel;
 using System.Collections.Generic;
 namespace Shark
 {
-    [Message(87)]
-    [global::ProtoBuf.ProtoContract]
     public partial class GC_DispatchEventList
     {
-        [Message(355)]
-        [global::ProtoBuf.ProtoContract]
         public partial class GC_SearchFriend_Ret
         {
             /// <summary>
@@ -73,7 +69,7 @@ namespace Shark
                 /// Repeated field: each TeamerPosits is written as its own entry under tag 1, and
                 /// the order of the list is the order on the wire.
                 /// </summary>
-                [global::ProtoBuf.ProtoMember(1, TypeName = "Shark.TeamerPosits")]
+                [global::ProtoBuf.ProtoMember(1)]
                 public List<TeamerPosits> Data = new List<TeamerPosits>();
             }
 
@@ -216,7 +212,7 @@ namespace Shark
                 /// Tag 3 follows the scalar fields; the entries arrive in list order and an empty
                 /// board yields an empty list.
                 /// </summary>
-                [global::ProtoBuf.ProtoMember(3, TypeName = "Shark.SMDRankUnit")]
+                [global::ProtoBuf.ProtoMember(3)]
                 public List<SMDRankUnit> RankList = new List<SMDRankUnit>();
             }
 
@@ -525,7 +521,7 @@ namespace Shark
                 /// Members are appended under tag 2; with no members the list stays empty rather
                 /// than null.
                 /// </summary>
-                [global::ProtoBuf.ProtoMember(2, TypeName = "Shark.TeamMemberInfo")]
+                [global::ProtoBuf.ProtoMember(2)]
                 public List<TeamMemberInfo> TeamMemDataList = new List<TeamMemberInfo>();
                 public bool LeaderGuidSpecified
                 {
@@ -564,7 +560,7 @@ namespace Shark
             /// </summary>
             [Message(505)]
             [global::ProtoBuf.ProtoContract]
-            public class CG_RewardType
+            public partial class CG_RewardType
             {
                 [global::ProtoBuf.ProtoMember(1, IsRequired = true, DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
                 public Int32 Type;
@@ -748,9 +744,9 @@ namespace Shark
                 /// Repeated integers under tag 7; the list starts empty, and decoded values are
                 /// appended to it.
                 /// </summary>
-                [global::ProtoBuf.ProtoMember(7, TypeName = "Shark.int")]
+                [global::ProtoBuf.ProtoMember(7)]
                 public List<int> XiLianAttrList = new List<int>();
-                [global::ProtoBuf.ProtoMember(8, TypeName = "Shark.SMDSuitData")]
+                [global::ProtoBuf.ProtoMember(8)]
                 public List<SMDSuitData> EquipSuitDataList = new List<SMDSuitData>();
                 [global::ProtoBuf.ProtoMember(9, IsRequired = false, DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
                 public int Component;
@@ -779,11 +775,11 @@ namespace Shark
                 public int Id;
                 [global::ProtoBuf.ProtoMember(18, IsRequired = false, DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
                 public int XingHunLevel;
-                [global::ProtoBuf.ProtoMember(19, TypeName = "Shark.SMDTeZhiItem")]
+                [global::ProtoBuf.ProtoMember(19)]
                 public List<SMDTeZhiItem> TeZhiItemList = new List<SMDTeZhiItem>();
                 [global::ProtoBuf.ProtoMember(20, IsRequired = false, DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
                 public int AllTeZhiStrengthLvl;
-                [global::ProtoBuf.ProtoMember(21, TypeName = "Shark.SMDTeZhiStrengthenData")]
+                [global::ProtoBuf.ProtoMember(21)]
                 public List<SMDTeZhiStrengthenData> TeZhiStrengthList = new List<SMDTeZhiStrengthenData>();
 
                 public bool EquipSpecified
@@ -972,7 +968,7 @@ namespace Shark
                 /// <summary>
                 /// Repeated integers under tag 2; an empty list sends nothing for this tag.
                 /// </summary>
-                [global::ProtoBuf.ProtoMember(2, TypeName = "Shark.int")]
+                [global::ProtoBuf.ProtoMember(2)]
                 public List<int> FunctionIdList = new List<int>();
                 [global::ProtoBuf.ProtoMember(3, IsRequired = false, DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
                 public int SpecialFuncId;

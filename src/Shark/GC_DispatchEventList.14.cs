@@ -3,13 +3,9 @@ using System;
 using System.Collections.Generic;
 namespace Shark
 {
-	[Message(87)]
-	[ProtoContract]
 	public partial class GC_DispatchEventList
 		{
 
-			[Message(355)]
-			[ProtoContract]
 			public partial class GC_SearchFriend_Ret
 				{
                   
@@ -145,7 +141,7 @@ namespace Shark
                         /// Types starts as an empty list, so a reply with no entries reads as an
                         /// empty list, never null.
                         /// </summary>
-                        [ProtoMember(1, TypeName = "Shark.int")]
+                        [ProtoMember(1)]
                         public List<int> Types = new List<int>();
                     }
 
@@ -165,7 +161,7 @@ namespace Shark
                         /// Part is a repeated field: each entry pairs a PartId with a Color, and
                         /// order on the wire follows list order.
                         /// </summary>
-                        [ProtoMember(2, TypeName = "Shark.AvatarPart")]
+                        [ProtoMember(2)]
                         public List<GC_DispatchEventList.GC_SearchFriend_Ret.AvatarPart> Part = new List<GC_DispatchEventList.GC_SearchFriend_Ret.AvatarPart>();
                     }
 
@@ -206,7 +202,7 @@ namespace Shark
                         /// The list holds long ids; an empty list still serializes as a valid
                         /// message with no entries.
                         /// </summary>
-                        [ProtoMember(1, TypeName = "Shark.long")]
+                        [ProtoMember(1)]
                         public List<long> List = new List<long>();
                     }
 
@@ -226,7 +222,7 @@ namespace Shark
                         [ProtoMember(1, IsRequired = true)]
                         public int Result;
                         public bool ResultSpecified { get { var _x = this.Result; return true; } }
-                        [ProtoMember(2, TypeName = "Shark.SMDOpenTemporaryIncantationUI")]
+                        [ProtoMember(2)]
                         public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDOpenTemporaryIncantationUI> TemporaryIncantationUnit = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDOpenTemporaryIncantationUI>();
                     }
 
@@ -270,7 +266,7 @@ namespace Shark
                         /// Field 2 sits after fields 3 and 4 in source; this is fine since protobuf
                         /// matches by number, not position.
                         /// </summary>
-                        [ProtoMember(2, TypeName = "Shark.SMDOpenTemporaryIncantationUI")]
+                        [ProtoMember(2)]
                         public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDOpenTemporaryIncantationUI> TemporaryIncantationUnit = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDOpenTemporaryIncantationUI>();
                     }
                     
@@ -278,7 +274,7 @@ namespace Shark
                     [ProtoContract]
                     public class CG_TemporaryIncantation_Ask
                     {
-                        [ProtoMember(1, TypeName = "Shark.int")]
+                        [ProtoMember(1)]
                         public List<int> ItemId = new List<int>();
                     }
 
@@ -307,7 +303,7 @@ namespace Shark
                         [ProtoMember(1, IsRequired = true)]
                         public int Result;
                         public bool ResultSpecified { get { var _x = this.Result; return true; } }
-                        [ProtoMember(2, TypeName = "Shark.SMDGuildMember")]
+                        [ProtoMember(2)]
                         public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDGuildMember> GuildMemberList = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDGuildMember>();
                     }
                     
@@ -348,7 +344,7 @@ namespace Shark
                         /// GroupList is the only repeated field in this message; when it is empty,
                         /// nothing is written for it.
                         /// </summary>
-                        [ProtoMember(8, TypeName = "Shark.int")]
+                        [ProtoMember(8)]
                         public List<int> GroupList = new List<int>();
                         [ProtoMember(9, IsRequired = false)]
                         public int RedBaseHp;
@@ -397,7 +393,7 @@ namespace Shark
                         /// RankData is field 2, declared between the required fields 1 and 3; the
                         /// field numbers, not the order of declaration, fix the layout.
                         /// </summary>
-                        [ProtoMember(2, TypeName = "Shark.SMDRankUnit")]
+                        [ProtoMember(2)]
                         public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDRankUnit> RankData = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDRankUnit>();
                         [ProtoMember(3, IsRequired = true)]
                         public int WinGuildMoney;
@@ -426,11 +422,11 @@ namespace Shark
                         /// GuildList and GuildName are separate repeated fields. The shown code
                         /// does not tie them together by index or keep their lengths equal.
                         /// </summary>
-                        [ProtoMember(2, TypeName = "Shark.long")]
+                        [ProtoMember(2)]
                         public List<long> GuildList = new List<long>();
-                        [ProtoMember(3, TypeName = "Shark.string")]
+                        [ProtoMember(3)]
                         public List<string> GuildName = new List<string>();
-                        [ProtoMember(4, TypeName = "Shark.SMDGuildBattleRound")]
+                        [ProtoMember(4)]
                         public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDGuildBattleRound> RoundList = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDGuildBattleRound>();
                         public bool StateSpecified {get{var _x = State; return true;}}		
                     }
@@ -572,9 +568,9 @@ namespace Shark
 						/// ItemId and ItemCount are separate repeated fields. The shown code does
 						/// not require them to have the same length.
 						/// </summary>
-						[ProtoMember(5, TypeName = "Shark.int")]
+						[ProtoMember(5)]
 						public List<int> ItemId = new List<int>();
-						[ProtoMember(6, TypeName = "Shark.int")]
+						[ProtoMember(6)]
 						public List<int> ItemCount = new List<int>();
                         public bool PointSpecified {get{var _x = Point; return true;}}		
                         public bool AddExpSpecified {get{var _x = AddExp; return true;}}		
@@ -706,7 +702,7 @@ namespace Shark
 						/// RankData starts as an empty list, so an empty ranking reads back as zero
 						/// entries, not null.
 						/// </summary>
-						[ProtoMember(1, TypeName = "Shark.SMDRankUnit")]
+						[ProtoMember(1)]
 						public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDRankUnit> RankData = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDRankUnit>();
 					}
 				}

@@ -5,18 +5,14 @@ namespace Shark
 	/// <summary>
 	/// 派遣事件列表
 	/// </summary>
-	[Message(87)]
-	[ProtoBuf.ProtoContract]
-	public class GC_DispatchEventList 
+	public partial class GC_DispatchEventList 
 	{
 		/// <summary>
 		/// This type is nested inside GC_DispatchEventList, and GC_ServerConfig is nested inside
 		/// it. Each class carries its own Message number, so nesting only affects the qualified
 		/// type name, not the wire identity of either message.
 		/// </summary>
-		[Message(355)]
-		[ProtoBuf.ProtoContract]
-		public class GC_SearchFriend_Ret
+		public partial class GC_SearchFriend_Ret
 		{
 			/// <summary>
 			/// The Message number and every ProtoMember tag below are the wire contract with the
@@ -25,7 +21,7 @@ namespace Shark
 			/// </summary>
 			[Message(599)]
 			[ProtoBuf.ProtoContract]
-			public class GC_ServerConfig
+			public partial class GC_ServerConfig
 			{
 				/// <summary>
 				/// Each field is paired with a property named after it plus "Specified".

@@ -7,11 +7,7 @@ namespace Shark
 #pragma warning disable CS1591
 #pragma warning disable CS1573
 #pragma warning disable CS0101
-	[global::MessageAttribute(87)]
-	[global::ProtoBuf.ProtoContractAttribute()]
 	public partial class GC_DispatchEventList { 
-		[global::MessageAttribute(355)]
-		[global::ProtoBuf.ProtoContractAttribute()]
 		public partial class GC_SearchFriend_Ret {
 			/// <summary>
 			/// Each message class carries a MessageAttribute id, and that id is distinct across
@@ -436,7 +432,7 @@ namespace Shark
 
 			[global::MessageAttribute(695)]
 			[global::ProtoBuf.ProtoContractAttribute()]
-			public class CG_GuaJiOperation_Ask {
+			public partial class CG_GuaJiOperation_Ask {
 				[global::ProtoBuf.ProtoMemberAttribute(1, IsRequired = true)]
 				public int Type;
 
@@ -486,7 +482,7 @@ namespace Shark
 				/// identifies a field, so source order does not matter, and the tag numbers must
 				/// stay as they are for the server to match them.
 				/// </summary>
-				[global::ProtoBuf.ProtoMemberAttribute(4, TypeName = "Shark.long")]
+				[global::ProtoBuf.ProtoMemberAttribute(4)]
 				public List<long> MaterialEquip = new List<long>();
 
 				[global::ProtoBuf.ProtoMemberAttribute(2, IsRequired = false)]
@@ -562,16 +558,13 @@ namespace Shark
 				/// ItemId and ItemCount are separate repeated lists; this class does not enforce
 				/// that they have the same length or that their entries line up by index.
 				/// </summary>
-				[global::ProtoBuf.ProtoMemberAttribute(1, TypeName = "Shark.int")]
+				[global::ProtoBuf.ProtoMemberAttribute(1)]
 				public List<int> ItemId = new List<int>();
 
 				[global::ProtoBuf.ProtoMemberAttribute(2, IsRequired = true)]
 				public int RetType;
 
-				/// <summary>
-				/// The element type is nested in GC_SearchFriend_Ret, and TypeName names that type.
-				/// </summary>
-				[global::ProtoBuf.ProtoMemberAttribute(3, TypeName = "Shark.SMDEquipItem")]
+				[global::ProtoBuf.ProtoMemberAttribute(3)]
 				public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipItem> EquipItem = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipItem>();
 
 				[global::ProtoBuf.ProtoMemberAttribute(4, IsRequired = true)]
@@ -584,7 +577,7 @@ namespace Shark
 				/// A reader that pairs ItemCount with ItemId by index should check both lengths
 				/// first.
 				/// </summary>
-				[global::ProtoBuf.ProtoMemberAttribute(6, TypeName = "Shark.int")]
+				[global::ProtoBuf.ProtoMemberAttribute(6)]
 				public List<int> ItemCount = new List<int>();
 				public bool RetTypeSpecified
 				{
@@ -613,10 +606,10 @@ namespace Shark
 				/// Both lists start empty rather than null, so a reply that carries none of either
 				/// field still yields empty lists.
 				/// </summary>
-				[global::ProtoBuf.ProtoMemberAttribute(1, TypeName = "Shark.SMDTreasureWarehouse")]
+				[global::ProtoBuf.ProtoMemberAttribute(1)]
 				public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDTreasureWarehouse> Item = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDTreasureWarehouse>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(2, TypeName = "Shark.SMDTreasureRecord")]
+				[global::ProtoBuf.ProtoMemberAttribute(2)]
 				public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDTreasureRecord> Record = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDTreasureRecord>();}
 
 			[global::MessageAttribute(704)]
@@ -748,7 +741,7 @@ namespace Shark
 				/// The rune guids are sent as a repeated long field. An empty list sends no
 				/// entries, and duplicate guids are not filtered here.
 				/// </summary>
-				[global::ProtoBuf.ProtoMemberAttribute(1, TypeName = "Shark.long")]
+				[global::ProtoBuf.ProtoMemberAttribute(1)]
 				public List<long> RuneList = new List<long>();}
 
 			[global::MessageAttribute(716)]
@@ -758,7 +751,7 @@ namespace Shark
 				/// The reply echoes a rune list alongside the experience gained; this class does
 				/// not require it to match the request.
 				/// </summary>
-				[global::ProtoBuf.ProtoMemberAttribute(1, TypeName = "Shark.long")]
+				[global::ProtoBuf.ProtoMemberAttribute(1)]
 				public List<long> RuneList = new List<long>();
 
 				[global::ProtoBuf.ProtoMemberAttribute(2, IsRequired = true)]
@@ -802,7 +795,7 @@ namespace Shark
 				/// A member named List shadows the generic type name inside this class, so any
 				/// List&lt;T&gt; written inside it would need a qualified name.
 				/// </summary>
-				[global::ProtoBuf.ProtoMemberAttribute(1, TypeName = "Shark.SMDRuneDataUnit")]
+				[global::ProtoBuf.ProtoMemberAttribute(1)]
 				public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDRuneDataUnit> List = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDRuneDataUnit>();
 
 				[global::ProtoBuf.ProtoMemberAttribute(2, IsRequired = true)]
@@ -832,7 +825,7 @@ namespace Shark
 				/// <summary>
 				/// RemoveList starts empty, and an empty list writes nothing to the wire.
 				/// </summary>
-				[global::ProtoBuf.ProtoMemberAttribute(2, TypeName = "Shark.long")]
+				[global::ProtoBuf.ProtoMemberAttribute(2)]
 				public List<long> RemoveList = new List<long>();
 
 				[global::ProtoBuf.ProtoMemberAttribute(3, IsRequired = true)]
@@ -853,7 +846,7 @@ namespace Shark
 			[global::MessageAttribute(722)]
 			[global::ProtoBuf.ProtoContractAttribute()]
 			public class GC_AddNewJuHun {
-				[global::ProtoBuf.ProtoMemberAttribute(1, TypeName = "Shark.SMDJuHunDataUnit")]
+				[global::ProtoBuf.ProtoMemberAttribute(1)]
 				public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDJuHunDataUnit> List = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDJuHunDataUnit>();}
 
 			[global::MessageAttribute(723)]

@@ -71,11 +71,7 @@ namespace Shark
             [ProtoContract()]
             public class CG_DecomposeJuHun_Ask
             {
-                /// <summary>
-                /// TypeName is a schema-level name string, not a C# type reference. Changing it
-                /// does not change the element type that is serialized.
-                /// </summary>
-                [ProtoMember(1, TypeName = "Shark.long")]
+                [ProtoMember(1)]
                 public System.Collections.Generic.List<long> List = new System.Collections.Generic.List<long>();
                 public CG_DecomposeJuHun_Ask() {}
             }
@@ -84,7 +80,7 @@ namespace Shark
             [ProtoContract()]
             public class GC_DecomposeJuHun_Ret
             {
-                [ProtoMember(1, TypeName = "Shark.long")]
+                [ProtoMember(1)]
                 public System.Collections.Generic.List<long> List = new System.Collections.Generic.List<long>();
                 public GC_DecomposeJuHun_Ret() {}
             }
@@ -110,9 +106,9 @@ namespace Shark
                 /// DeleteList and EquipedDeleteList are separate repeated fields, and nothing here
                 /// requires their contents to differ or overlap.
                 /// </summary>
-                [ProtoMember(1, TypeName = "Shark.long")]
+                [ProtoMember(1)]
                 public System.Collections.Generic.List<long> DeleteList = new System.Collections.Generic.List<long>();
-                [ProtoMember(2, TypeName = "Shark.long")]
+                [ProtoMember(2)]
                 public System.Collections.Generic.List<long> EquipedDeleteList = new System.Collections.Generic.List<long>();
                 /// <summary>
                 /// Unit has tag 3 though it is declared after the two lists. Tags, not declaration
@@ -148,7 +144,7 @@ namespace Shark
                 /// The element type name string must stay consistent with the SMDShenShouItem
                 /// contract used by the list's element type.
                 /// </summary>
-                [ProtoMember(1, TypeName = "Shark.SMDShenShouItem")]
+                [ProtoMember(1)]
                 public System.Collections.Generic.List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDShenShouItem> List = new System.Collections.Generic.List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDShenShouItem>();
                 public GC_AddShenShouItem() {}
             }
@@ -303,7 +299,7 @@ namespace Shark
                 /// List has tag 2 and is declared before Guid with tag 1. The wire uses the tags,
                 /// so reordering these declarations changes nothing.
                 /// </summary>
-                [ProtoMember(2, TypeName = "Shark.long")]
+                [ProtoMember(2)]
                 public System.Collections.Generic.List<long> List = new System.Collections.Generic.List<long>();
                 [ProtoMember(1, IsRequired = true)]
                 public long Guid;
@@ -328,7 +324,7 @@ namespace Shark
             [ProtoContract()]
             public class GC_StrengthenShenShouItem_Ret
             {
-                [ProtoMember(2, TypeName = "Shark.long")]
+                [ProtoMember(2)]
                 public System.Collections.Generic.List<long> DeleteList = new System.Collections.Generic.List<long>();
                 /// <summary>
                 /// Item is a reference type. Its Specified property goes false when Item is null,
@@ -360,7 +356,7 @@ namespace Shark
             [ProtoContract()]
             public class GC_DeleteShenShouItem
             {
-                [ProtoMember(1, TypeName = "Shark.long")]
+                [ProtoMember(1)]
                 public System.Collections.Generic.List<long> ItemList = new System.Collections.Generic.List<long>();
                 public GC_DeleteShenShouItem() {}
             }
@@ -386,9 +382,9 @@ namespace Shark
                 /// RewardItemId and RewardItemCount are two independent repeated fields (tags 2 and
                 /// 3). Nothing in this class keeps their lengths equal.
                 /// </summary>
-                [ProtoMember(2, TypeName = "Shark.int")]
+                [ProtoMember(2)]
                 public System.Collections.Generic.List<int> RewardItemId = new System.Collections.Generic.List<int>();
-                [ProtoMember(3, TypeName = "Shark.int")]
+                [ProtoMember(3)]
                 public System.Collections.Generic.List<int> RewardItemCount = new System.Collections.Generic.List<int>();
                 /// <summary>
                 /// IsSuccess is tag 1 although it is declared after the tag 2 and 3 lists.
@@ -687,7 +683,7 @@ namespace Shark
                 /// LevelLimit is a plain repeated int with no bounds or order enforced in this
                 /// class.
                 /// </summary>
-                [ProtoMember(1, TypeName = "Shark.int")]
+                [ProtoMember(1)]
                 public System.Collections.Generic.List<int> LevelLimit = new System.Collections.Generic.List<int>();
                 public GC_OpenLevelGiftPanel_Ret() {}
             }
@@ -715,7 +711,7 @@ namespace Shark
                 /// <summary>
                 /// ItemList is a repeated int field, and an empty list puts nothing on the wire.
                 /// </summary>
-                [ProtoMember(3, TypeName = "Shark.int")]
+                [ProtoMember(3)]
                 public System.Collections.Generic.List<int> ItemList = new System.Collections.Generic.List<int>();
                 [ProtoMember(4, IsRequired = true)]
                 public int AddTreasureMoney;
@@ -741,7 +737,7 @@ namespace Shark
                 /// separate repeated fields. No code here aligns them by index or checks that their
                 /// lengths match.
                 /// </summary>
-                [ProtoMember(1, TypeName = "Shark.int")]
+                [ProtoMember(1)]
                 public System.Collections.Generic.List<int> AwardItemId = new System.Collections.Generic.List<int>();
                 [ProtoMember(2, IsRequired = true)]
                 public int BoxId;
@@ -759,7 +755,7 @@ namespace Shark
                 {
                     get { return MoneyNum==null ? true : true; }
                 }
-                [ProtoMember(4, TypeName = "Shark.int")]
+                [ProtoMember(4)]
                 public System.Collections.Generic.List<int> AwardItemCount = new System.Collections.Generic.List<int>();
                 [ProtoMember(5, IsRequired = false)]
                 public int Type;
@@ -767,7 +763,7 @@ namespace Shark
                 {
                     get { return Type==null ? true : true; }
                 }
-                [ProtoMember(6, TypeName = "Shark.long")]
+                [ProtoMember(6)]
                 public System.Collections.Generic.List<long> AwardItemGuid = new System.Collections.Generic.List<long>();
                 public GC_OpenBoxInfo() {}
             }
@@ -915,8 +911,7 @@ namespace Shark
             }
             
             /// <summary>
-            /// DropItemNotice is the element type of both lists in GC_DropNotice_Ret. The TypeName
-            /// "Shark.DropItemNotice" used there must keep matching this contract.
+            /// DropItemNotice is the element type of both lists in GC_DropNotice_Ret.
             /// </summary>
             [Message(775)]
             [ProtoContract()]
@@ -1017,9 +1012,9 @@ namespace Shark
                 /// TopList (tag 1) and CommonList (tag 2) are independent repeated fields. Either
                 /// may be empty, and both start out empty rather than null.
                 /// </summary>
-                [ProtoMember(1, TypeName = "Shark.DropItemNotice")]
+                [ProtoMember(1)]
                 public System.Collections.Generic.List<GC_DispatchEventList.GC_SearchFriend_Ret.DropItemNotice> TopList = new System.Collections.Generic.List<GC_DispatchEventList.GC_SearchFriend_Ret.DropItemNotice>();
-                [ProtoMember(2, TypeName = "Shark.DropItemNotice")]
+                [ProtoMember(2)]
                 public System.Collections.Generic.List<GC_DispatchEventList.GC_SearchFriend_Ret.DropItemNotice> CommonList = new System.Collections.Generic.List<GC_DispatchEventList.GC_SearchFriend_Ret.DropItemNotice>();
                 public GC_DropNotice_Ret() {}
             }

@@ -84,9 +84,9 @@ namespace Shark
 				/// Repeated fields start as empty lists, so code that reads them never meets null.
 				/// An empty list writes nothing, and on decode it arrives as an empty list.
 				/// </summary>
-				[ProtoMember(1, TypeName = "Shark.DropItemNotice")]
+				[ProtoMember(1)]
 				public List<DropItemNotice> TopList = new List<DropItemNotice>();
-				[ProtoMember(2, TypeName = "Shark.DropItemNotice")]
+				[ProtoMember(2)]
 				public List<DropItemNotice> CommonList = new List<DropItemNotice>();
 			}
 			[Message(781)]
@@ -167,11 +167,7 @@ namespace Shark
 					}
 				}
 
-				/// <summary>
-				/// TypeName is a name hint for protobuf-net. The element type that actually goes on
-				/// the wire is the C# List&lt;int&gt;.
-				/// </summary>
-				[ProtoMember(4, TypeName = "Shark.int")]
+				[ProtoMember(4)]
 				public List<int> CommonTags = new List<int>();
 				/// <summary>
 				/// Field 5 follows the repeated field 4. Order in the class does not matter,
@@ -230,7 +226,7 @@ namespace Shark
 					}
 				}
 
-				[ProtoMember(4, TypeName = "Shark.int")]
+				[ProtoMember(4)]
 				public List<int> CommonTags = new List<int>();
 			}
 			/// <summary>
@@ -374,9 +370,9 @@ namespace Shark
 				/// ItemId and ItemCount are separate repeated fields. Nothing in this class keeps
 				/// their lengths equal or pairs their entries.
 				/// </summary>
-				[ProtoMember(4, TypeName = "Shark.int")]
+				[ProtoMember(4)]
 				public List<int> ItemId = new List<int>();
-				[ProtoMember(5, TypeName = "Shark.int")]
+				[ProtoMember(5)]
 				public List<int> ItemCount = new List<int>();
 			}
 			[Message(792)]
@@ -554,7 +550,7 @@ namespace Shark
 				/// Defaults to an empty list, so an empty reply decodes with KingMsgList set to an
 				/// empty list rather than null.
 				/// </summary>
-				[ProtoMember(1, TypeName = "Shark.SMDKingMsgData")]
+				[ProtoMember(1)]
 				public List<SMDKingMsgData> KingMsgList = new List<SMDKingMsgData>();
 			}
 			[Message(797)]
@@ -1117,7 +1113,7 @@ namespace Shark
 				/// <summary>
 				/// RankList defaults to empty, so it is never null after construction or decode.
 				/// </summary>
-				[ProtoMember(1, TypeName = "Shark.SMDKaiFuPaiHangRankData")]
+				[ProtoMember(1)]
 				public List<SMDKaiFuPaiHangRankData> RankList = new List<SMDKaiFuPaiHangRankData>();
 				[ProtoMember(2, IsRequired = true)]
 				public int MyRank;
@@ -1228,9 +1224,9 @@ namespace Shark
 				/// NameList is a repeated string field. A null element cannot be encoded in a
 				/// protobuf repeated field.
 				/// </summary>
-				[ProtoMember(4, TypeName = "Shark.string")]
+				[ProtoMember(4)]
 				public List<string> NameList = new List<string>();
-				[ProtoMember(5, TypeName = "Shark.SMDYunGouPlayerData")]
+				[ProtoMember(5)]
 				public List<SMDYunGouPlayerData> BigGiftWinners = new List<SMDYunGouPlayerData>();
 				/// <summary>
 				/// MySelfGiftData is sent only when non-null. BigGiftWinners is never null, because

@@ -334,7 +334,7 @@ namespace Shark
 				/// <summary>
 				/// 所有的变化术
 				/// </summary>
-				[ProtoMember(2, TypeName = "Shark.SMDChangeShenTongInfo")]
+				[ProtoMember(2)]
 				public System.Collections.Generic.List<SMDChangeShenTongInfo> ChangeShenTongInfo = new System.Collections.Generic.List<SMDChangeShenTongInfo>();
 			}
 
@@ -348,7 +348,7 @@ namespace Shark
 				/// <summary>
 				/// 所有的变化术
 				/// </summary>
-				[ProtoMember(1, TypeName = "Shark.SMDChangeShenTongInfo")]
+				[ProtoMember(1)]
 				public System.Collections.Generic.List<SMDChangeShenTongInfo> ChangeShenTongInfo = new System.Collections.Generic.List<SMDChangeShenTongInfo>();
 			}
        

@@ -212,7 +212,7 @@ namespace Shark {
         /// The list is created up front so that it is never null. Deserialization adds received
         /// items to it, and an empty list writes nothing, so the receiver also gets an empty list.
         /// </summary>
-        [global::ProtoBuf.ProtoMember(1, TypeName = "Shark.int")]
+        [global::ProtoBuf.ProtoMember(1)]
         public System.Collections.Generic.List<int> EffectIds = new System.Collections.Generic.List<int>();
       }
       
@@ -237,9 +237,9 @@ namespace Shark {
         /// keeps them the same length, so any code that pairs them by index has to check their
         /// lengths itself.
         /// </summary>
-        [global::ProtoBuf.ProtoMember(1, TypeName = "Shark.int")]
+        [global::ProtoBuf.ProtoMember(1)]
         public System.Collections.Generic.List<int> ItemIdList = new System.Collections.Generic.List<int>();
-        [global::ProtoBuf.ProtoMember(2, TypeName = "Shark.int")]
+        [global::ProtoBuf.ProtoMember(2)]
         public System.Collections.Generic.List<int> ItemCountList = new System.Collections.Generic.List<int>();
       }
       
@@ -281,21 +281,21 @@ namespace Shark {
         [global::ProtoBuf.ProtoMember(2, IsRequired = false)]
         public int SubType;
         // 排行榜数据
-        [global::ProtoBuf.ProtoMember(3, TypeName = "Shark.SMDRankActPlayerData")]
+        [global::ProtoBuf.ProtoMember(3)]
         public System.Collections.Generic.List<SMDRankActPlayerData> m_RankActData = new System.Collections.Generic.List<SMDRankActPlayerData>();
         /// <summary>
         /// m_ShopInfo, m_PurInfo and m_LimitItem share one element type but use different tags. The
         /// tag, not the type, decides which list a received entry lands in.
         /// </summary>
-        [global::ProtoBuf.ProtoMember(4, TypeName = "Shark.SMDRandomShopData")]
+        [global::ProtoBuf.ProtoMember(4)]
         public System.Collections.Generic.List<SMDRandomShopData> m_ShopInfo = new System.Collections.Generic.List<SMDRandomShopData>();
-        [global::ProtoBuf.ProtoMember(5, TypeName = "Shark.SMDRandomShopData")]
+        [global::ProtoBuf.ProtoMember(5)]
         public System.Collections.Generic.List<SMDRandomShopData> m_PurInfo = new System.Collections.Generic.List<SMDRandomShopData>();
-        [global::ProtoBuf.ProtoMember(6, TypeName = "Shark.SMDRandomShopData")]
+        [global::ProtoBuf.ProtoMember(6)]
         public System.Collections.Generic.List<SMDRandomShopData> m_LimitItem = new System.Collections.Generic.List<SMDRandomShopData>();
-        [global::ProtoBuf.ProtoMember(7, TypeName = "Shark.int")]
+        [global::ProtoBuf.ProtoMember(7)]
         public System.Collections.Generic.List<int> m_CurLimit = new System.Collections.Generic.List<int>();
-        [global::ProtoBuf.ProtoMember(8, TypeName = "Shark.LuckyRollItem")]
+        [global::ProtoBuf.ProtoMember(8)]
         public System.Collections.Generic.List<LuckyRollItem> m_RollItem = new System.Collections.Generic.List<LuckyRollItem>();
         /// <summary>
         /// This SelectIndex uses tag 9 in this message and is unrelated to tag 2 in
@@ -398,7 +398,7 @@ namespace Shark {
       [global::ProtoBuf.ProtoContract()]
       public class GC_OpenTianXingBaoGe_Ret {
         // 天行宝阁记录
-        [global::ProtoBuf.ProtoMember(1, TypeName = "Shark.SMDTianXingBaoGeRecord")]
+        [global::ProtoBuf.ProtoMember(1)]
         public System.Collections.Generic.List<SMDTianXingBaoGeRecord> Record = new System.Collections.Generic.List<SMDTianXingBaoGeRecord>();
       }
       
@@ -449,14 +449,14 @@ namespace Shark {
         /// The list starts empty rather than null. A sync that contains no bosses leaves it empty
         /// after deserialization.
         /// </summary>
-        [global::ProtoBuf.ProtoMember(1, TypeName = "Shark.SMDSceneBossInfo")]
+        [global::ProtoBuf.ProtoMember(1)]
         public System.Collections.Generic.List<SMDSceneBossInfo> BossData = new System.Collections.Generic.List<SMDSceneBossInfo>();
       }
       
       [global::MessageAttribute(885)]
       [global::ProtoBuf.ProtoContract()]
       public class GC_SyncFestivalGroupPointData {
-        [global::ProtoBuf.ProtoMember(1, TypeName = "Shark.SMDFesGroupPointInfo")]
+        [global::ProtoBuf.ProtoMember(1)]
         public System.Collections.Generic.List<SMDFesGroupPointInfo> FesGroupPointData = new System.Collections.Generic.List<SMDFesGroupPointInfo>();
       }
       

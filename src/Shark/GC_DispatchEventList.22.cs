@@ -230,7 +230,7 @@ namespace Shark
 				/// an empty list writes nothing. The initializer keeps Rank non-null when no
 				/// entries arrive.
 				/// </summary>
-				[global::ProtoBuf.ProtoMemberAttribute(2, IsRequired = false, TypeName = "Shark.LadderPlayerUnit", DataFormat = global::ProtoBuf.DataFormat.Default)]
+				[global::ProtoBuf.ProtoMemberAttribute(2, IsRequired = false, DataFormat = global::ProtoBuf.DataFormat.Default)]
 				public List<GC_DispatchEventList.GC_SearchFriend_Ret.LadderPlayerUnit> Rank = new List<GC_DispatchEventList.GC_SearchFriend_Ret.LadderPlayerUnit>();
 
 				[global::ProtoBuf.ProtoMemberAttribute(3, IsRequired = false)]
@@ -827,14 +827,14 @@ namespace Shark
 				/// Repeated field of GCWorldCupShopData, one entry per field-1 occurrence; an empty
 				/// list writes nothing.
 				/// </summary>
-				[global::ProtoBuf.ProtoMemberAttribute(1, IsRequired = false, TypeName = "Shark.GCWorldCupShopData", DataFormat = global::ProtoBuf.DataFormat.Default)]
+				[global::ProtoBuf.ProtoMemberAttribute(1, IsRequired = false, DataFormat = global::ProtoBuf.DataFormat.Default)]
 				public List<GC_DispatchEventList.GC_SearchFriend_Ret.GCWorldCupShopData> WorldCupShopData = new List<GC_DispatchEventList.GC_SearchFriend_Ret.GCWorldCupShopData>();
 
 				/// <summary>
 				/// Carries GCWorldCupRankReward entries even though the member is named
 				/// WorldCupItemUseList; the type comes from the declaration, not the name.
 				/// </summary>
-				[global::ProtoBuf.ProtoMemberAttribute(2, IsRequired = false, TypeName = "Shark.GCWorldCupRankReward", DataFormat = global::ProtoBuf.DataFormat.Default)]
+				[global::ProtoBuf.ProtoMemberAttribute(2, IsRequired = false, DataFormat = global::ProtoBuf.DataFormat.Default)]
 				public List<GC_DispatchEventList.GC_SearchFriend_Ret.GCWorldCupRankReward> WorldCupItemUseList = new List<GC_DispatchEventList.GC_SearchFriend_Ret.GCWorldCupRankReward>();
 			}
 
@@ -926,13 +926,13 @@ namespace Shark
 				/// <summary>
 				/// 排名玩家数据
 				/// </summary>
-				[global::ProtoBuf.ProtoMemberAttribute(1, IsRequired = false, TypeName = "Shark.SMDWorldCupRankUnit", DataFormat = global::ProtoBuf.DataFormat.Default)]
+				[global::ProtoBuf.ProtoMemberAttribute(1, IsRequired = false, DataFormat = global::ProtoBuf.DataFormat.Default)]
 				public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDWorldCupRankUnit> RankList = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDWorldCupRankUnit>();
 
 				/// <summary>
 				/// Repeated GCWorldCupRankReward entries; order is kept as written.
 				/// </summary>
-				[global::ProtoBuf.ProtoMemberAttribute(2, IsRequired = false, TypeName = "Shark.GCWorldCupRankReward", DataFormat = global::ProtoBuf.DataFormat.Default)]
+				[global::ProtoBuf.ProtoMemberAttribute(2, IsRequired = false, DataFormat = global::ProtoBuf.DataFormat.Default)]
 				public List<GC_DispatchEventList.GC_SearchFriend_Ret.GCWorldCupRankReward> RankRewardList = new List<GC_DispatchEventList.GC_SearchFriend_Ret.GCWorldCupRankReward>();
 
 				/// <summary>
@@ -976,13 +976,13 @@ namespace Shark
 				/// <summary>
 				/// 道具ID
 				/// </summary>
-				[global::ProtoBuf.ProtoMemberAttribute(1, IsRequired = false, TypeName = "Shark.int", DataFormat = global::ProtoBuf.DataFormat.Default)]
+				[global::ProtoBuf.ProtoMemberAttribute(1, IsRequired = false, DataFormat = global::ProtoBuf.DataFormat.Default)]
 				public List<int> RewardItemList = new List<int>();
 
 				/// <summary>
 				/// 数量
 				/// </summary>
-				[global::ProtoBuf.ProtoMemberAttribute(2, IsRequired = false, TypeName = "Shark.int", DataFormat = global::ProtoBuf.DataFormat.Default)]
+				[global::ProtoBuf.ProtoMemberAttribute(2, IsRequired = false, DataFormat = global::ProtoBuf.DataFormat.Default)]
 				public List<int> RewardItemCount = new List<int>();
 			}
 
@@ -1258,7 +1258,7 @@ namespace Shark
 				/// Repeated field; an empty GhostList writes nothing. The initializer keeps it
 				/// non-null after reading.
 				/// </summary>
-				[global::ProtoBuf.ProtoMemberAttribute(2, IsRequired = false, TypeName = "Shark.SMDEquipFuLingUnit", DataFormat = global::ProtoBuf.DataFormat.Default)]
+				[global::ProtoBuf.ProtoMemberAttribute(2, IsRequired = false, DataFormat = global::ProtoBuf.DataFormat.Default)]
 				public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipFuLingUnit> GhostList = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipFuLingUnit>();
 
 				/// <summary>
@@ -1345,13 +1345,13 @@ namespace Shark
 				/// <summary>
 				/// 高级道具id
 				/// </summary>
-				[global::ProtoBuf.ProtoMemberAttribute(3, IsRequired = false, TypeName = "Shark.int", DataFormat = global::ProtoBuf.DataFormat.Default)]
+				[global::ProtoBuf.ProtoMemberAttribute(3, IsRequired = false, DataFormat = global::ProtoBuf.DataFormat.Default)]
 				public List<int> ItemIdList_1 = new List<int>();
 
 				/// <summary>
 				/// 高级道具数量
 				/// </summary>
-				[global::ProtoBuf.ProtoMemberAttribute(4, IsRequired = false, TypeName = "Shark.int", DataFormat = global::ProtoBuf.DataFormat.Default)]
+				[global::ProtoBuf.ProtoMemberAttribute(4, IsRequired = false, DataFormat = global::ProtoBuf.DataFormat.Default)]
 				public List<int> ItemNumList_1 = new List<int>();
 
 				/// <summary>
@@ -1370,13 +1370,13 @@ namespace Shark
 				/// ItemIdList_2 and ItemNumList_2 are separate repeated int fields; nothing here
 				/// ties their lengths together.
 				/// </summary>
-				[global::ProtoBuf.ProtoMemberAttribute(7, IsRequired = false, TypeName = "Shark.int", DataFormat = global::ProtoBuf.DataFormat.Default)]
+				[global::ProtoBuf.ProtoMemberAttribute(7, IsRequired = false, DataFormat = global::ProtoBuf.DataFormat.Default)]
 				public List<int> ItemIdList_2 = new List<int>();
 
 				/// <summary>
 				/// Paired by name with ItemIdList_2 but serialized independently.
 				/// </summary>
-				[global::ProtoBuf.ProtoMemberAttribute(8, IsRequired = false, TypeName = "Shark.int", DataFormat = global::ProtoBuf.DataFormat.Default)]
+				[global::ProtoBuf.ProtoMemberAttribute(8, IsRequired = false, DataFormat = global::ProtoBuf.DataFormat.Default)]
 				public List<int> ItemNumList_2 = new List<int>();
 
 				/// <summary>
@@ -1388,13 +1388,13 @@ namespace Shark
 				/// <summary>
 				/// Repeated SMDBenYuanItemUnit entries; an empty list writes nothing.
 				/// </summary>
-				[global::ProtoBuf.ProtoMemberAttribute(10, IsRequired = false, TypeName = "Shark.SMDBenYuanItemUnit", DataFormat = global::ProtoBuf.DataFormat.Default)]
+				[global::ProtoBuf.ProtoMemberAttribute(10, IsRequired = false, DataFormat = global::ProtoBuf.DataFormat.Default)]
 				public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDBenYuanItemUnit> BenYuanList1 = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDBenYuanItemUnit>();
 
 				/// <summary>
 				/// Second independent repeated list on field 11; empty lists write nothing.
 				/// </summary>
-				[global::ProtoBuf.ProtoMemberAttribute(11, IsRequired = false, TypeName = "Shark.SMDBenYuanItemUnit", DataFormat = global::ProtoBuf.DataFormat.Default)]
+				[global::ProtoBuf.ProtoMemberAttribute(11, IsRequired = false, DataFormat = global::ProtoBuf.DataFormat.Default)]
 				public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDBenYuanItemUnit> BenYuanList2 = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDBenYuanItemUnit>();
 
 				/// <summary>
@@ -1471,14 +1471,14 @@ namespace Shark
 				/// <summary>
 				/// 结算显示用
 				/// </summary>
-				[global::ProtoBuf.ProtoMemberAttribute(3, IsRequired = false, TypeName = "Shark.int", DataFormat = global::ProtoBuf.DataFormat.Default)]
+				[global::ProtoBuf.ProtoMemberAttribute(3, IsRequired = false, DataFormat = global::ProtoBuf.DataFormat.Default)]
 				public List<int> ItemIdList = new List<int>();
 
 				/// <summary>
 				/// Separate repeated field from ItemIdList; the shown code does not check that
 				/// their lengths match.
 				/// </summary>
-				[global::ProtoBuf.ProtoMemberAttribute(4, IsRequired = false, TypeName = "Shark.int", DataFormat = global::ProtoBuf.DataFormat.Default)]
+				[global::ProtoBuf.ProtoMemberAttribute(4, IsRequired = false, DataFormat = global::ProtoBuf.DataFormat.Default)]
 				public List<int> ItemNumList = new List<int>();
 
 				/// <summary>

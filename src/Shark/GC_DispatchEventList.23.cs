@@ -7,14 +7,10 @@ namespace Shark
 {
 	#region Message Define
 
-	[MessageAttribute(87)]
-	[ProtoContract]
 	public partial class GC_DispatchEventList
 	{
 		#region Message Define
 
-		[MessageAttribute(355)]
-		[ProtoContract]
 		public partial class GC_SearchFriend_Ret
 		{
 
@@ -361,7 +357,7 @@ namespace Shark
                 /// reader then gets an empty list from the initializer. The first tag used here is
                 /// 2, not 1, and that number must match the peer.
                 /// </summary>
-                [ProtoMember(2, TypeName = "Shark.SMDMarryInfo")]
+                [ProtoMember(2)]
                 public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDMarryInfo> vInfo = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDMarryInfo>();
             }
 
@@ -442,7 +438,7 @@ namespace Shark
                     get { return HunLiId != null; }
                 }
 
-                [ProtoMember(2, TypeName = "Shark.SMDMarryPlayerInfo")]
+                [ProtoMember(2)]
                 public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDMarryPlayerInfo> ApplyList = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDMarryPlayerInfo>();
 
                 [ProtoMember(3, IsRequired = true)]
@@ -452,7 +448,7 @@ namespace Shark
                     get { return MaxNum != null; }
                 }
 
-                [ProtoMember(4, TypeName = "Shark.SMDMarryPlayerInfo")]
+                [ProtoMember(4)]
                 public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDMarryPlayerInfo> BinKeList = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDMarryPlayerInfo>();
             }
 
@@ -873,7 +869,7 @@ namespace Shark
             #region 神王试炼协议
             [MessageAttribute(1029)]
             [ProtoContract]
-            public class CG_OpenShenWangShiLian
+            public partial class CG_OpenShenWangShiLian
             {
                 /// <summary>
                 /// Index is marked optional, but IndexSpecified is always true, so it is sent with
@@ -961,7 +957,7 @@ namespace Shark
                 /// <summary>
                 /// Adds carry whole item units, while deletes (1036) carry only guids.
                 /// </summary>
-                [ProtoMember(1, TypeName = "Shark.SMDJieYuanItemUnit")]
+                [ProtoMember(1)]
                 public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDJieYuanItemUnit> ItemList = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDJieYuanItemUnit>();
             }
             [MessageAttribute(1036)]
@@ -972,7 +968,7 @@ namespace Shark
                 /// List&lt;long&gt; and List&lt;Int64&gt; are the same type, so the field and its
                 /// initializer agree.
                 /// </summary>
-                [ProtoMember(1, TypeName = "Shark.long")]
+                [ProtoMember(1)]
                 public List<long> ItemGuid = new List<Int64>();
             }
             [MessageAttribute(1037)]

@@ -38,7 +38,7 @@ namespace Shark
                 /// created here so the deserializer fills an existing list instead of leaving it
                 /// null.
                 /// </summary>
-                [ProtoMember(1, TypeName = "Shark.long")]
+                [ProtoMember(1)]
                 public List<long> List = new List<long>();
             }
 
@@ -46,7 +46,7 @@ namespace Shark
             [Message(1042)]
             public class GC_DecomposeJieYuan_Ret
             {
-                [ProtoMember(1, TypeName = "Shark.long")]
+                [ProtoMember(1)]
                 public List<long> List = new List<long>();
             }
 
@@ -105,7 +105,7 @@ namespace Shark
                 /// BossList can be empty. It is initialised here so handlers can iterate it without
                 /// a null check after deserialisation.
                 /// </summary>
-                [ProtoMember( 2, TypeName = "Shark.int" )]
+                [ProtoMember( 2 )]
                 public List<int> BossList = new List<int>();
             }
 
@@ -134,7 +134,7 @@ namespace Shark
                 /// This is the full list of SMDShengLingUnit entries. Each is a nested message, and
                 /// an empty list is sent as no entries at all.
                 /// </summary>
-                [ProtoMember( 1, TypeName = "Shark.SMDShengLingUnit" )]
+                [ProtoMember( 1 )]
                 public List<SMDShengLingUnit> ShengLingDataList = new List<SMDShengLingUnit>();
             }
 
@@ -172,7 +172,7 @@ namespace Shark
                 /// GuidList holds the item GUIDs used as material for TargetId. The reply
                 /// GC_JieYuanCompound_Ret returns a GuidList of the same type.
                 /// </summary>
-                [ProtoMember(2, TypeName = "Shark.long")]
+                [ProtoMember(2)]
                 public List<long> GuidList = new List<long>();
             }
 
@@ -184,7 +184,7 @@ namespace Shark
                 public SMDJieYuanItemUnit Item;
                 public bool ItemSpecified { get { return Item != null; } }
 
-                [ProtoMember( 2, TypeName = "Shark.long")]
+                [ProtoMember( 2)]
                 public List<long> GuidList = new List<long>();
             }
 
@@ -334,7 +334,7 @@ namespace Shark
                 /// <summary>
                 /// OwnerList can be empty, which is sent as no entries.
                 /// </summary>
-                [ProtoMember(2, TypeName = "Shark.int")]
+                [ProtoMember(2)]
                 public List<int> OwnerList = new List<int>();
             }
             
@@ -358,7 +358,7 @@ namespace Shark
                 public int XingHunExp;
                 public bool XingHunExpSpecified { get { return XingHunExp != null && true; } }
                 // 已激活的星魂
-                [ProtoMember(3, TypeName = "Shark.int")]
+                [ProtoMember(3)]
                 public List<int> XingHunUnitList = new List<int>();
                 /// <summary>
                 /// Field numbers 1 to 10 fix the wire layout of this message. Renumbering any field
@@ -368,20 +368,20 @@ namespace Shark
                 public int XingHunSelectId;
                 public bool XingHunSelectIdSpecified { get { return XingHunSelectId != null && true; } }
                 // 术符
-                [ProtoMember(5, TypeName = "Shark.SMDZhuanJingUnitData")]
+                [ProtoMember(5)]
                 public List<SMDZhuanJingUnitData> ZhuanJingList = new List<SMDZhuanJingUnitData>();
                 // 术符积分
                 [ProtoMember(6, IsRequired = true)]
                 public int ZhuanJingPoint;
                 public bool ZhuanJingPointSpecified { get { return ZhuanJingPoint != null && true; } }
                 // 铭文背包
-                [ProtoMember(7, TypeName = "Shark.SMDTeZhiItem")]
+                [ProtoMember(7)]
                 public List<SMDTeZhiItem> TeZhiBagList = new List<SMDTeZhiItem>();
                 // 已穿戴铭文
-                [ProtoMember(8, TypeName = "Shark.SMDTeZhiItem")]
+                [ProtoMember(8)]
                 public List<SMDTeZhiItem> TeZhiEquipList = new List<SMDTeZhiItem>();
                 // 铭文强化数据
-                [ProtoMember(9, TypeName = "Shark.SMDTeZhiStrengthenData")]
+                [ProtoMember(9)]
                 public List<SMDTeZhiStrengthenData> StrengthenData = new List<SMDTeZhiStrengthenData>();
                 // 铭文总积分
                 [ProtoMember(10, IsRequired = true)]
@@ -393,7 +393,7 @@ namespace Shark
             [Message(1065)]
             public class GC_Add_TeZhi
             {
-                [ProtoMember(1, TypeName = "Shark.SMDTeZhiItem")]
+                [ProtoMember(1)]
                 public List<SMDTeZhiItem> TeZhiList = new List<SMDTeZhiItem>();
             }
             [ProtoContract]
@@ -404,7 +404,7 @@ namespace Shark
                 /// DelList holds item GUIDs as longs, unlike the int ids used by most other fields
                 /// in this block.
                 /// </summary>
-                [ProtoMember(1, TypeName = "Shark.long")]
+                [ProtoMember(1)]
                 public List<long> DelList = new List<long>();
             }
 
@@ -451,14 +451,14 @@ namespace Shark
                 /// Both break-down requests take a list of GUIDs. An empty list is a request with
                 /// no items in it.
                 /// </summary>
-                [ProtoMember(1, TypeName = "Shark.long")]
+                [ProtoMember(1)]
                 public List<long> ItemGuids = new List<long>();
             }
             [ProtoContract]
             [Message(1070)]
             public class CG_ZhuanJingFenJie
             {
-                [ProtoMember(1, TypeName = "Shark.long")]
+                [ProtoMember(1)]
                 public List<long> ItemGuids = new List<long>();
             }
 
@@ -602,7 +602,7 @@ namespace Shark
                 [ProtoMember(3)]
                 public int ImpactCount;
                 public bool ImpactCountSpecified { get { return ImpactCount != null && true; } }
-                [ProtoMember(4, TypeName = "Shark.SMDRankUnit")]
+                [ProtoMember(4)]
                 public List<SMDRankUnit> RankList = new List<SMDRankUnit>();
 
                 //最高BOSS伤害排行信息
@@ -633,9 +633,9 @@ namespace Shark
                 /// <summary>
                 /// ItemId and ItemCount are two separate int lists. Either one can be empty.
                 /// </summary>
-                [ProtoMember(1, TypeName = "Shark.int")]
+                [ProtoMember(1)]
                 public List<int> ItemId = new List<int>();
-                [ProtoMember(2, TypeName = "Shark.int")]
+                [ProtoMember(2)]
                 public List<int> ItemCount= new List<int>();
 
                 //最高BOSS伤害排行信息

@@ -69,29 +69,29 @@ namespace Shark
 				/// seven lists to have equal counts, so any index pairing across them is kept by
 				/// the sender. An empty list writes no bytes.
 				/// </summary>
-				[ProtoMember(1, TypeName = "Shark.long")]
+				[ProtoMember(1)]
 				public List<long> PlayerGuid = new List<long>();
 
-				[ProtoMember(2, TypeName = "Shark.string")]
+				[ProtoMember(2)]
 				public List<string> PlayerName = new List<string>();
 
-				[ProtoMember(3, TypeName = "Shark.long")]
+				[ProtoMember(3)]
 				public List<long> PlayerCombatPower = new List<long>();
 
-				[ProtoMember(4, TypeName = "Shark.string")]
+				[ProtoMember(4)]
 				public List<string> PlayerWorldName = new List<string>();
 
-				[ProtoMember(5, TypeName = "Shark.int")]
+				[ProtoMember(5)]
 				public List<int> PlayerKillNum = new List<int>();
 
-				[ProtoMember(6, TypeName = "Shark.bool")]
+				[ProtoMember(6)]
 				public List<bool> PlayerIsDie = new List<bool>();
 
 				/// <summary>
 				/// When a value is false it is still written as an element. Every entry sent is
 				/// kept, so the counts in the bool lists are exact.
 				/// </summary>
-				[ProtoMember(7, TypeName = "Shark.bool")]
+				[ProtoMember(7)]
 				public List<bool> PlayerIsRuMo = new List<bool>();
 
 			}
@@ -239,7 +239,7 @@ namespace Shark
 				/// An empty SellList writes no bytes. It decodes as an empty list, not null,
 				/// because of the initializer.
 				/// </summary>
-				[ProtoMember(1, TypeName = "Shark.long")]
+				[ProtoMember(1)]
 				public List<long> SellList = new List<long>();
 
 			}

@@ -59,10 +59,9 @@ namespace Shark
                 /// <summary>
                 /// This is a repeated field. It is initialized so that deserialization appends into
                 /// it and it is never null, even when nothing arrives; an empty list puts no bytes
-                /// on the wire. The TypeName value is schema metadata only and does not change the
-                /// encoding.
+                /// on the wire.
                 /// </summary>
-                [ProtoMember(2, TypeName = "Shark.int")]
+                [ProtoMember(2)]
                 public List<int> ItemId = new List<int>();
 
                 /// <summary>
@@ -70,7 +69,7 @@ namespace Shark
                 /// lists to keep the same length, so any pairing by index has to be checked by the
                 /// reader.
                 /// </summary>
-                [ProtoMember(3, TypeName = "Shark.int")]
+                [ProtoMember(3)]
                 public List<int> ItemCount = new List<int>();
 
                 [ProtoMember(4, IsRequired = true)]
@@ -93,7 +92,7 @@ namespace Shark
                 /// Equipment rewards travel apart from the ItemId and ItemCount pairs, and this
                 /// list may be empty.
                 /// </summary>
-                [ProtoMember(6, TypeName = "Shark.SMDEquipItem")]
+                [ProtoMember(6)]
                 public List<SMDEquipItem> EquipItem = new List<SMDEquipItem>();
             }
 
@@ -120,10 +119,10 @@ namespace Shark
                 /// ItemIdList and ItemNumList are independent repeated fields. Pairing them by
                 /// index depends on both sides sending equal lengths.
                 /// </summary>
-                [ProtoMember(1, TypeName = "Shark.int")]
+                [ProtoMember(1)]
                 public List<int> ItemIdList = new List<int>();
 
-                [ProtoMember(2, TypeName = "Shark.int")]
+                [ProtoMember(2)]
                 public List<int> ItemNumList = new List<int>();
 
                 /// <summary>
@@ -231,7 +230,7 @@ namespace Shark
                 /// Each added item travels as a full SMDXingZhangItemUnit. An empty list adds
                 /// nothing.
                 /// </summary>
-                [ProtoMember(1, TypeName = "Shark.SMDXingZhangItemUnit")]
+                [ProtoMember(1)]
                 public List<SMDXingZhangItemUnit> ItemList = new List<SMDXingZhangItemUnit>();
             }
 
@@ -243,7 +242,7 @@ namespace Shark
                 /// <summary>
                 /// Only identifiers are sent here, and an empty list serializes to no bytes.
                 /// </summary>
-                [ProtoMember(1, TypeName = "Shark.long")]
+                [ProtoMember(1)]
                 public List<Int64> ItemGuid = new List<Int64>();
             }
 
@@ -281,7 +280,7 @@ namespace Shark
                 /// <summary>
                 /// This list holds 64-bit identifiers sent along with Guid, and it may be empty.
                 /// </summary>
-                [ProtoMember(2, TypeName = "Shark.long")]
+                [ProtoMember(2)]
                 public List<long> List = new List<long>();
             }
 
@@ -489,7 +488,7 @@ namespace Shark
                 /// <summary>
                 /// The whole batch goes in one message, and an empty list sends an empty body.
                 /// </summary>
-                [ProtoMember(1, TypeName = "Shark.long")]
+                [ProtoMember(1)]
                 public List<Int64> SellList = new List<Int64>();
             }
 
@@ -596,7 +595,7 @@ namespace Shark
                 /// These are identifiers to process in one request. An empty list gives an empty
                 /// body.
                 /// </summary>
-                [ProtoMember(1, TypeName = "Shark.long")]
+                [ProtoMember(1)]
                 public List<Int64> ItemGuids = new List<Int64>();
             }
 
@@ -660,7 +659,7 @@ namespace Shark
                 /// <summary>
                 /// This list of 64-bit identifiers comes back in one reply and may be empty.
                 /// </summary>
-                [ProtoMember(1, TypeName = "Shark.long")]
+                [ProtoMember(1)]
                 public List<Int64> ItemGuids = new List<Int64>();
             }
 

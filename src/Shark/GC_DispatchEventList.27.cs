@@ -156,9 +156,9 @@ namespace Shark
                 /// the existing list, so deserializing into a reused instance adds to what it
                 /// already holds.
                 /// </summary>
-                [ProtoMember(2, TypeName = "Shark.SMDCoolDownUnit")]
+                [ProtoMember(2)]
                 public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDCoolDownUnit> m_CdData = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDCoolDownUnit>();
-                [ProtoMember(3, TypeName = "Shark.SMDSkill")]
+                [ProtoMember(3)]
                 public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDSkill> m_SkillList = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDSkill>();
             }
             [Message(1172)]
@@ -245,24 +245,24 @@ namespace Shark
                 /// Each tag keeps its own list, so the same item type is held apart by tag. Moving
                 /// items between lists changes which list they land in on the other side.
                 /// </summary>
-                [ProtoMember(1, TypeName = "Shark.SMDComItem")]
+                [ProtoMember(1)]
                 public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDComItem> m_lstComItemInBag = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDComItem>();
-                [ProtoMember(2, TypeName = "Shark.SMDComItem")]
+                [ProtoMember(2)]
                 public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDComItem> m_lstComItemInTmpBag = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDComItem>();
                 /// <summary>
                 /// The equipment lists use SMDEquipItem, and the common-item lists use SMDComItem.
                 /// A list's element type must stay matched to its tag, or decoding fails or gives
                 /// wrong values.
                 /// </summary>
-                [ProtoMember(3, TypeName = "Shark.SMDEquipItem")]
+                [ProtoMember(3)]
                 public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipItem> m_lstEquipItemInBag = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipItem>();
-                [ProtoMember(4, TypeName = "Shark.SMDEquipItem")]
+                [ProtoMember(4)]
                 public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipItem> m_lstEquipItemEquiped = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipItem>();
-                [ProtoMember(5, TypeName = "Shark.SMDEquipItem")]
+                [ProtoMember(5)]
                 public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipItem> m_lstEquipItemInTmpBag = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipItem>();
-                [ProtoMember(6, TypeName = "Shark.SMDComItem")]
+                [ProtoMember(6)]
                 public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDComItem> m_lstWarehouseComItem = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDComItem>();
-                [ProtoMember(7, TypeName = "Shark.SMDEquipItem")]
+                [ProtoMember(7)]
                 public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipItem> m_lstWarehouseEquipItem = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipItem>();
             }
             [Message(1175)]
@@ -348,7 +348,7 @@ namespace Shark
                 /// MissionUnits is declared after the Specified flags, but its place on the wire
                 /// comes from tag 5, not from its order in the source.
                 /// </summary>
-                [ProtoMember(5, TypeName = "Shark.SMDMissionUnit")]
+                [ProtoMember(5)]
                 public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDMissionUnit> MissionUnits = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDMissionUnit>();
             }
             [Message(1177)]
@@ -368,7 +368,7 @@ namespace Shark
                 /// Param starts empty and is never null. A unit with no parameters writes no
                 /// entries for tag 4.
                 /// </summary>
-                [ProtoMember(4, TypeName = "Shark.int")]
+                [ProtoMember(4)]
                 public List<int> Param = new List<int>();
             }
             [Message(1178)]
@@ -448,9 +448,9 @@ namespace Shark
                 /// SlotArray and CuiLianArray are independent lists. Nothing here requires them to
                 /// be the same length.
                 /// </summary>
-                [ProtoMember(1, TypeName = "Shark.int")]
+                [ProtoMember(1)]
                 public List<int> SlotArray = new List<int>();
-                [ProtoMember(2, TypeName = "Shark.int")]
+                [ProtoMember(2)]
                 public List<int> CuiLianArray = new List<int>();
                 /// <summary>
                 /// StrengthenLvl is optional in the contract but always written, because
@@ -479,7 +479,7 @@ namespace Shark
                 /// This list holds the same SMDSkill type as SMDBytesData.m_SkillList. Its tag is
                 /// 1, not 3.
                 /// </summary>
-                [ProtoMember(1, TypeName = "Shark.SMDSkill")]
+                [ProtoMember(1)]
                 public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDSkill> m_SkillList = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDSkill>();
             }
             [Message(1185)]

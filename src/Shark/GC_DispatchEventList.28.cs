@@ -4,12 +4,8 @@ using UnityEngine;
 using ProtoBuf;
 namespace Shark
 {
-	[global::MessageAttribute((ushort)87)]
-	[ProtoBuf.ProtoContractAttribute()]
 	public partial class GC_DispatchEventList
 	{
-		[global::MessageAttribute((ushort)355)]
-		[ProtoBuf.ProtoContractAttribute()]
 		public partial class GC_SearchFriend_Ret
 		{
 			/// <summary>
@@ -27,10 +23,10 @@ namespace Shark
 				/// so a message with no shop entries deserializes to empty lists rather than null.
 				/// Callers can iterate without null checks.
 				/// </summary>
-				[global::ProtoBuf.ProtoMemberAttribute(1, TypeName = "Shark.SMDRandomShopData")]
+				[global::ProtoBuf.ProtoMemberAttribute(1)]
 				public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDRandomShopData> PurchaseInfo = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDRandomShopData>();
 				
-				[global::ProtoBuf.ProtoMemberAttribute(2, TypeName = "Shark.SMDRandomShopData")]
+				[global::ProtoBuf.ProtoMemberAttribute(2)]
 				public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDRandomShopData> RandomShopInfo = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDRandomShopData>();
 				
 				/// <summary>
@@ -38,10 +34,10 @@ namespace Shark
 				/// are not tied to a shop id by type. The three record lists use the same element
 				/// class, SMDRandomShopData, as one another.
 				/// </summary>
-				[global::ProtoBuf.ProtoMemberAttribute(3, TypeName = "Shark.int")]
+				[global::ProtoBuf.ProtoMemberAttribute(3)]
 				public List<int> CurRandomPurchaseInfo = new List<int>();
 				
-				[global::ProtoBuf.ProtoMemberAttribute(4, TypeName = "Shark.SMDRandomShopData")]
+				[global::ProtoBuf.ProtoMemberAttribute(4)]
 				public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDRandomShopData> LimitItemInfo = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDRandomShopData>();
 			}
 			

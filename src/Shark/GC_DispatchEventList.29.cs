@@ -12,35 +12,35 @@ namespace Shark
 				/// appends into the list already present. An empty list writes nothing, so an empty
 				/// list and an absent field read back the same.
 				/// </summary>
-				[global::ProtoBuf.ProtoMemberAttribute(2, TypeName = "Shark.SMDStarSoulDataUnit")]
+				[global::ProtoBuf.ProtoMemberAttribute(2)]
 				public global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDStarSoulDataUnit> StarSoulData = new global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDStarSoulDataUnit>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(3, TypeName = "Shark.SMDSmeltBody")]
+				[global::ProtoBuf.ProtoMemberAttribute(3)]
 				public global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDSmeltBody> SmeltBodyData = new global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDSmeltBody>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(4, TypeName = "Shark.SMDSmeltBodyElement")]
+				[global::ProtoBuf.ProtoMemberAttribute(4)]
 				public global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDSmeltBodyElement> SmeltBodyElemetData = new global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDSmeltBodyElement>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(5, TypeName = "Shark.SMDGodEquipStr")]
+				[global::ProtoBuf.ProtoMemberAttribute(5)]
 				public global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDGodEquipStr> GodEquipsStrengthen = new global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDGodEquipStr>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(6, TypeName = "Shark.SMDEquipInlayUnit")]
+				[global::ProtoBuf.ProtoMemberAttribute(6)]
 				public global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipInlayUnit> EquipInlayData = new global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipInlayUnit>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(7, TypeName = "Shark.long")]
+				[global::ProtoBuf.ProtoMemberAttribute(7)]
 				public global::System.Collections.Generic.List<long> ApplyGuildId = new global::System.Collections.Generic.List<long>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(8, TypeName = "Shark.long")]
+				[global::ProtoBuf.ProtoMemberAttribute(8)]
 				public global::System.Collections.Generic.List<long> InviteGuildId = new global::System.Collections.Generic.List<long>();
 
 				/// <summary>
 				/// Repeated ints are not marked packed, so each element is written with its own
 				/// key. For example, three ids cost three keys plus three varint values.
 				/// </summary>
-				[global::ProtoBuf.ProtoMemberAttribute(9, TypeName = "Shark.int")]
+				[global::ProtoBuf.ProtoMemberAttribute(9)]
 				public global::System.Collections.Generic.List<int> LifeSkillIds = new global::System.Collections.Generic.List<int>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(18, TypeName = "Shark.SMDPetSoulStoneUnit")]
+				[global::ProtoBuf.ProtoMemberAttribute(18)]
 				public global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDPetSoulStoneUnit> PetSoulStone = new global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDPetSoulStoneUnit>();
 
 				/// <summary>
@@ -48,94 +48,94 @@ namespace Shark
 				/// the field number keeps them apart on the wire, so swapping the two numbers swaps
 				/// the lists' contents.
 				/// </summary>
-				[global::ProtoBuf.ProtoMemberAttribute(19, TypeName = "Shark.SMDGoodInfo")]
+				[global::ProtoBuf.ProtoMemberAttribute(19)]
 				public global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDGoodInfo> RandomGoods = new global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDGoodInfo>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(20, TypeName = "Shark.SMDZhenFa")]
+				[global::ProtoBuf.ProtoMemberAttribute(20)]
 				public global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDZhenFa> ZhenFaData = new global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDZhenFa>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(21, TypeName = "Shark.NineStarUnit")]
+				[global::ProtoBuf.ProtoMemberAttribute(21)]
 				public global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.NineStarUnit> NineStarData = new global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.NineStarUnit>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(22, TypeName = "Shark.int")]
+				[global::ProtoBuf.ProtoMemberAttribute(22)]
 				public global::System.Collections.Generic.List<int> WuMingLevelList = new global::System.Collections.Generic.List<int>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(25, TypeName = "Shark.int")]
+				[global::ProtoBuf.ProtoMemberAttribute(25)]
 				public global::System.Collections.Generic.List<int> TowerData = new global::System.Collections.Generic.List<int>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(26, TypeName = "Shark.SMDAchievementUnitData")]
+				[global::ProtoBuf.ProtoMemberAttribute(26)]
 				public global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDAchievementUnitData> Achievements = new global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDAchievementUnitData>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(27, TypeName = "Shark.SMDMailData")]
+				[global::ProtoBuf.ProtoMemberAttribute(27)]
 				public global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDMailData> MailData = new global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDMailData>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(28, TypeName = "Shark.StarSoulIllusionUnit")]
+				[global::ProtoBuf.ProtoMemberAttribute(28)]
 				public global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.StarSoulIllusionUnit> StarSoulIllusionData = new global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.StarSoulIllusionUnit>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(29, TypeName = "Shark.SMDTitleUnitData")]
+				[global::ProtoBuf.ProtoMemberAttribute(29)]
 				public global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDTitleUnitData> Titles = new global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDTitleUnitData>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(30, TypeName = "Shark.SMDTeamShipUnit")]
+				[global::ProtoBuf.ProtoMemberAttribute(30)]
 				public global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeamShipUnit> TeamShipData = new global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeamShipUnit>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(41, TypeName = "Shark.int")]
+				[global::ProtoBuf.ProtoMemberAttribute(41)]
 				public global::System.Collections.Generic.List<int> Formation = new global::System.Collections.Generic.List<int>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(42, TypeName = "Shark.SMDImpactData")]
+				[global::ProtoBuf.ProtoMemberAttribute(42)]
 				public global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDImpactData> ImpactData = new global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDImpactData>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(45, TypeName = "Shark.SMDWingUnit")]
+				[global::ProtoBuf.ProtoMemberAttribute(45)]
 				public global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDWingUnit> WingUnits = new global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDWingUnit>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(52, TypeName = "Shark.int")]
+				[global::ProtoBuf.ProtoMemberAttribute(52)]
 				public global::System.Collections.Generic.List<int> EquipStrengthenLvl = new global::System.Collections.Generic.List<int>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(59, TypeName = "Shark.int")]
+				[global::ProtoBuf.ProtoMemberAttribute(59)]
 				public global::System.Collections.Generic.List<int> EquipStrengthenExp = new global::System.Collections.Generic.List<int>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(61, TypeName = "Shark.int")]
+				[global::ProtoBuf.ProtoMemberAttribute(61)]
 				public global::System.Collections.Generic.List<int> XiLianAttrAndValue = new global::System.Collections.Generic.List<int>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(64, TypeName = "Shark.int")]
+				[global::ProtoBuf.ProtoMemberAttribute(64)]
 				public global::System.Collections.Generic.List<int> GodEngineryLvl = new global::System.Collections.Generic.List<int>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(65, TypeName = "Shark.int")]
+				[global::ProtoBuf.ProtoMemberAttribute(65)]
 				public global::System.Collections.Generic.List<int> GodEngineryExp = new global::System.Collections.Generic.List<int>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(68, TypeName = "Shark.SMDTreasureRecord")]
+				[global::ProtoBuf.ProtoMemberAttribute(68)]
 				public global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDTreasureRecord> TreasureRecord = new global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDTreasureRecord>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(69, TypeName = "Shark.SMDTreasureWarehouse")]
+				[global::ProtoBuf.ProtoMemberAttribute(69)]
 				public global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDTreasureWarehouse> TreasureWarehouse = new global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDTreasureWarehouse>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(73, TypeName = "Shark.SMDSuitData")]
+				[global::ProtoBuf.ProtoMemberAttribute(73)]
 				public global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDSuitData> EquipSuitDataList = new global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDSuitData>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(87, TypeName = "Shark.int")]
+				[global::ProtoBuf.ProtoMemberAttribute(87)]
 				public global::System.Collections.Generic.List<int> ActiveShenTongList = new global::System.Collections.Generic.List<int>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(94, TypeName = "Shark.SMDChangeShenTongInfo")]
+				[global::ProtoBuf.ProtoMemberAttribute(94)]
 				public global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDChangeShenTongInfo> ChangeShenTongInfo = new global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDChangeShenTongInfo>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(99, TypeName = "Shark.SMDGoodInfo")]
+				[global::ProtoBuf.ProtoMemberAttribute(99)]
 				public global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDGoodInfo> XianGouGoods = new global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDGoodInfo>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(103, TypeName = "Shark.SMDJingXiXianGouUnit")]
+				[global::ProtoBuf.ProtoMemberAttribute(103)]
 				public global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDJingXiXianGouUnit> JingXiXianGouData = new global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDJingXiXianGouUnit>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(110, TypeName = "Shark.int")]
+				[global::ProtoBuf.ProtoMemberAttribute(110)]
 				public global::System.Collections.Generic.List<int> FuLiDaTingData = new global::System.Collections.Generic.List<int>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(118, TypeName = "Shark.SMDJieSoulStoneUnit")]
+				[global::ProtoBuf.ProtoMemberAttribute(118)]
 				public global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDJieSoulStoneUnit> JieSoulStone = new global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDJieSoulStoneUnit>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(119, TypeName = "Shark.SMDShengLingUnit")]
+				[global::ProtoBuf.ProtoMemberAttribute(119)]
 				public global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDShengLingUnit> ShengLingData = new global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDShengLingUnit>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(129, TypeName = "Shark.SMDLotteryGrnt")]
+				[global::ProtoBuf.ProtoMemberAttribute(129)]
 				public global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDLotteryGrnt> LotteryGrntData = new global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDLotteryGrnt>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(130, TypeName = "Shark.SMDDropBoxRefix")]
+				[global::ProtoBuf.ProtoMemberAttribute(130)]
 				public global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDDropBoxRefix> DropBoxRefixData = new global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDDropBoxRefix>();
 
 				/// <summary>
@@ -144,7 +144,7 @@ namespace Shark
 				/// values. A new member needs a number no other member of SMDUserBinaryData uses,
 				/// and an existing number must never be changed or reused.
 				/// </summary>
-				[global::ProtoBuf.ProtoMemberAttribute(133, TypeName = "Shark.int")]
+				[global::ProtoBuf.ProtoMemberAttribute(133)]
 				public global::System.Collections.Generic.List<int> StoneLevel = new global::System.Collections.Generic.List<int>();
 			}
 
@@ -228,7 +228,7 @@ namespace Shark
 				/// Field 5 is not used in this message. Field numbers only need to be unique within
 				/// a class, not contiguous.
 				/// </summary>
-				[global::ProtoBuf.ProtoMemberAttribute(6, TypeName = "Shark.SMDOfflineItem")]
+				[global::ProtoBuf.ProtoMemberAttribute(6)]
 				public global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDOfflineItem> RewardItem = new global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDOfflineItem>();
 
 				[global::ProtoBuf.ProtoMemberAttribute(7, IsRequired = true)]
@@ -275,7 +275,7 @@ namespace Shark
 				/// moving a declaration changes nothing on the wire, but renumbering one makes
 				/// older data land in the wrong member.
 				/// </summary>
-				[global::ProtoBuf.ProtoMemberAttribute(2, TypeName = "Shark.SMDGuildData")]
+				[global::ProtoBuf.ProtoMemberAttribute(2)]
 				public global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDGuildData> GuildList = new global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDGuildData>();
 
 				[global::ProtoBuf.ProtoMemberAttribute(1, IsRequired = true)]
@@ -290,7 +290,7 @@ namespace Shark
 				/// own PlayerId, so one player may appear in several entries unless the sender
 				/// prevents it.
 				/// </summary>
-				[global::ProtoBuf.ProtoMemberAttribute(4, TypeName = "Shark.GuildOfflineTemItems")]
+				[global::ProtoBuf.ProtoMemberAttribute(4)]
 				public global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.GuildOfflineTemItems> OfflineTemItems = new global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.GuildOfflineTemItems>();
 
 				/// <summary>
@@ -390,7 +390,7 @@ namespace Shark
 				/// ItemId holds the int ids belonging to the PlayerId above. When it is empty, only
 				/// field 1 is written for this entry.
 				/// </summary>
-				[global::ProtoBuf.ProtoMemberAttribute(2, TypeName = "Shark.int")]
+				[global::ProtoBuf.ProtoMemberAttribute(2)]
 				public global::System.Collections.Generic.List<int> ItemId = new global::System.Collections.Generic.List<int>();
 			}
 
@@ -605,10 +605,10 @@ namespace Shark
 					get { return true; }
 				}
 
-				[global::ProtoBuf.ProtoMemberAttribute(5, TypeName = "Shark.SMDGuildMember")]
+				[global::ProtoBuf.ProtoMemberAttribute(5)]
 				public global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDGuildMember> GroupMembers = new global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDGuildMember>();
 
-				[global::ProtoBuf.ProtoMemberAttribute(6, TypeName = "Shark.SMDGuildProposer")]
+				[global::ProtoBuf.ProtoMemberAttribute(6)]
 				public global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDGuildProposer> GroupProposers = new global::System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDGuildProposer>();
 
 				[global::ProtoBuf.ProtoMemberAttribute(2, IsRequired = true)]

@@ -6,8 +6,6 @@ namespace Shark
   using global::System.Text;
   using global::Lidgren.Network;
 
-  [global::MessageAttribute((ushort)87)]
-  [global::ProtoBuf.ProtoContract()]
   public partial class GC_DispatchEventList
    
   {
@@ -52,11 +50,11 @@ namespace Shark
             /// appends the incoming elements to this list. With no elements sent, the list stays
             /// empty, so readers need no null check.
             /// </summary>
-            [global::ProtoBuf.ProtoMember(5, TypeName = "Shark.SMDStarSoulDataUnit")]
+            [global::ProtoBuf.ProtoMember(5)]
           public global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDStarSoulDataUnit> StarSoulData = new global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDStarSoulDataUnit>();
-            [global::ProtoBuf.ProtoMember(11, TypeName = "Shark.SMDSmeltBody")]
+            [global::ProtoBuf.ProtoMember(11)]
           public global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDSmeltBody> SmeltBody = new global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDSmeltBody>();
-            [global::ProtoBuf.ProtoMember(12, TypeName = "Shark.SMDSmeltBodyElement")]
+            [global::ProtoBuf.ProtoMember(12)]
           public global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDSmeltBodyElement> SmeltBodyElement = new global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDSmeltBodyElement>();
             [global::ProtoBuf.ProtoMember(13, IsRequired = true)]
           public int WingBigLvl;
@@ -70,9 +68,9 @@ namespace Shark
           public int DefaultTargetDiamondLevel;
             [global::ProtoBuf.ProtoMember(18, IsRequired = true)]
           public int MinTargetDiamondLevel;
-            [global::ProtoBuf.ProtoMember(19, TypeName = "Shark.SMDGodEquipStr")]
+            [global::ProtoBuf.ProtoMember(19)]
           public global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDGodEquipStr> GodEquipStrengthen = new global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDGodEquipStr>();
-            [global::ProtoBuf.ProtoMember(20, TypeName = "Shark.SMDEquipInlayUnit")]
+            [global::ProtoBuf.ProtoMember(20)]
           public global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDEquipInlayUnit> EquipInlayData = new global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDEquipInlayUnit>();
             [global::ProtoBuf.ProtoMember(21, IsRequired = true)]
           public int TattoolLvl;
@@ -94,12 +92,12 @@ namespace Shark
             /// </summary>
             [global::ProtoBuf.ProtoMember(28, IsRequired = true)]
           public GC_SearchFriend_Ret.SMDPetData PetData;
-            [global::ProtoBuf.ProtoMember(29, TypeName = "Shark.SMDPetSoulStoneUnit")]
+            [global::ProtoBuf.ProtoMember(29)]
           public global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDPetSoulStoneUnit> PetSoulStone = new global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDPetSoulStoneUnit>();
             /// <summary>
-            /// The element type is int. The TypeName string is passed to protobuf-net as given.
+            /// The element type is int.
             /// </summary>
-            [global::ProtoBuf.ProtoMember(30, TypeName = "Shark.int")]
+            [global::ProtoBuf.ProtoMember(30)]
           public global::System.Collections.Generic.List<int> LifeSkillIds = new global::System.Collections.Generic.List<int>();
             [global::ProtoBuf.ProtoMember(31, IsRequired = true)]
           public int Vitality;
@@ -113,31 +111,31 @@ namespace Shark
           public int CurContribute;
             [global::ProtoBuf.ProtoMember(36, IsRequired = true)]
           public int FrozenContribute;
-            [global::ProtoBuf.ProtoMember(37, TypeName = "Shark.long")]
+            [global::ProtoBuf.ProtoMember(37)]
           public global::System.Collections.Generic.List<long> ApplyGuildId = new global::System.Collections.Generic.List<long>();
-            [global::ProtoBuf.ProtoMember(38, TypeName = "Shark.long")]
+            [global::ProtoBuf.ProtoMember(38)]
           public global::System.Collections.Generic.List<long> InviteGuildId = new global::System.Collections.Generic.List<long>();
             [global::ProtoBuf.ProtoMember(39, IsRequired = true)]
           public long CurHp;
-            [global::ProtoBuf.ProtoMember(40, TypeName = "Shark.NineStarUnit")]
+            [global::ProtoBuf.ProtoMember(40)]
           public global::System.Collections.Generic.List<GC_SearchFriend_Ret.NineStarUnit> NineStarData = new global::System.Collections.Generic.List<GC_SearchFriend_Ret.NineStarUnit>();
-            [global::ProtoBuf.ProtoMember(41, TypeName = "Shark.int")]
+            [global::ProtoBuf.ProtoMember(41)]
           public global::System.Collections.Generic.List<int> WuMingSkillLevel = new global::System.Collections.Generic.List<int>();
             [global::ProtoBuf.ProtoMember(42, IsRequired = true)]
           public int FuTiLevel;
             [global::ProtoBuf.ProtoMember(43, IsRequired = true)]
           public int FuTiExp;
-            [global::ProtoBuf.ProtoMember(44, TypeName = "Shark.SMDMailData")]
+            [global::ProtoBuf.ProtoMember(44)]
           public global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDMailData> Mails = new global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDMailData>();
-            [global::ProtoBuf.ProtoMember(45, TypeName = "Shark.StarSoulIllusionUnit")]
+            [global::ProtoBuf.ProtoMember(45)]
           public global::System.Collections.Generic.List<GC_SearchFriend_Ret.StarSoulIllusionUnit> StarSoulIllusionData = new global::System.Collections.Generic.List<GC_SearchFriend_Ret.StarSoulIllusionUnit>();
-            [global::ProtoBuf.ProtoMember(46, TypeName = "Shark.SMDZhenFa")]
+            [global::ProtoBuf.ProtoMember(46)]
           public global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDZhenFa> ZhenFaData = new global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDZhenFa>();
             [global::ProtoBuf.ProtoMember(47, IsRequired = true)]
           public int SelfZhenFaId;
             [global::ProtoBuf.ProtoMember(48, IsRequired = true)]
           public long Poses;
-            [global::ProtoBuf.ProtoMember(49, TypeName = "Shark.SMDTeamShipUnit")]
+            [global::ProtoBuf.ProtoMember(49)]
           public global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDTeamShipUnit> TeamShipData = new global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDTeamShipUnit>();
             [global::ProtoBuf.ProtoMember(50, IsRequired = true)]
           public int SelectTeamShipId;
@@ -151,47 +149,47 @@ namespace Shark
           public int SelStarSkyIndex;
             [global::ProtoBuf.ProtoMember(55, IsRequired = true)]
           public GC_SearchFriend_Ret.SMDAvatarData AvatarData;
-            [global::ProtoBuf.ProtoMember(56, TypeName = "Shark.int")]
+            [global::ProtoBuf.ProtoMember(56)]
           public global::System.Collections.Generic.List<int> Formation = new global::System.Collections.Generic.List<int>();
-            [global::ProtoBuf.ProtoMember(57, TypeName = "Shark.SMDWingUnit")]
+            [global::ProtoBuf.ProtoMember(57)]
           public global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDWingUnit> WingUnits = new global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDWingUnit>();
             [global::ProtoBuf.ProtoMember(58, IsRequired = true)]
           public long LastDeathTime;
-            [global::ProtoBuf.ProtoMember(59, TypeName = "Shark.SMDImpactData")]
+            [global::ProtoBuf.ProtoMember(59)]
           public global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDImpactData> ImpactData = new global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDImpactData>();
             [global::ProtoBuf.ProtoMember(60, IsRequired = true)]
           public GC_SearchFriend_Ret.SMDWarehouseData WarehouseData;
             [global::ProtoBuf.ProtoMember(61, IsRequired = true)]
           public long SilenceTime;
-            [global::ProtoBuf.ProtoMember(62, TypeName = "Shark.int")]
+            [global::ProtoBuf.ProtoMember(62)]
           public global::System.Collections.Generic.List<int> EquipStrengthenLvl = new global::System.Collections.Generic.List<int>();
             [global::ProtoBuf.ProtoMember(63, IsRequired = true)]
           public long Guid;
-            [global::ProtoBuf.ProtoMember(64, TypeName = "Shark.int")]
+            [global::ProtoBuf.ProtoMember(64)]
           public global::System.Collections.Generic.List<int> EquipStrengthenExp = new global::System.Collections.Generic.List<int>();
-            [global::ProtoBuf.ProtoMember(65, TypeName = "Shark.int")]
+            [global::ProtoBuf.ProtoMember(65)]
           public global::System.Collections.Generic.List<int> PassiveSkillList = new global::System.Collections.Generic.List<int>();
             [global::ProtoBuf.ProtoMember(66, IsRequired = true)]
           public long NextFreeWishTick;
-            [global::ProtoBuf.ProtoMember(67, TypeName = "Shark.int")]
+            [global::ProtoBuf.ProtoMember(67)]
           public global::System.Collections.Generic.List<int> EquipXiLianAttrAndValue = new global::System.Collections.Generic.List<int>();
             [global::ProtoBuf.ProtoMember(68, IsRequired = true)]
           public int StarSoulLevel;
             [global::ProtoBuf.ProtoMember(69, IsRequired = true)]
           public long StarSoulCurExp;
-            [global::ProtoBuf.ProtoMember(70, TypeName = "Shark.int")]
+            [global::ProtoBuf.ProtoMember(70)]
           public global::System.Collections.Generic.List<int> GodEngineryLvl = new global::System.Collections.Generic.List<int>();
-            [global::ProtoBuf.ProtoMember(71, TypeName = "Shark.int")]
+            [global::ProtoBuf.ProtoMember(71)]
           public global::System.Collections.Generic.List<int> GodEngineryExp = new global::System.Collections.Generic.List<int>();
             [global::ProtoBuf.ProtoMember(72, IsRequired = true)]
           public int ProcessingChangeJobLevel;
             [global::ProtoBuf.ProtoMember(73, IsRequired = true)]
           public int ProcessingChangeJobStage;
-            [global::ProtoBuf.ProtoMember(74, TypeName = "Shark.SMDSuitData")]
+            [global::ProtoBuf.ProtoMember(74)]
           public global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDSuitData> EquipSuitStoneDat = new global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDSuitData>();
             [global::ProtoBuf.ProtoMember(75, IsRequired = true)]
           public GC_SearchFriend_Ret.SMDRuneData RuneData;
-            [global::ProtoBuf.ProtoMember(76, TypeName = "Shark.int")]
+            [global::ProtoBuf.ProtoMember(76)]
           public global::System.Collections.Generic.List<int> LvlGiftLimit = new global::System.Collections.Generic.List<int>();
             [global::ProtoBuf.ProtoMember(77, IsRequired = true)]
           public long FreeRunesTreasureTime;
@@ -199,7 +197,7 @@ namespace Shark
           public GC_SearchFriend_Ret.SMDVIPInfo VipInfo;
             [global::ProtoBuf.ProtoMember(79, IsRequired = true)]
           public int ScenePoint;
-            [global::ProtoBuf.ProtoMember(80, TypeName = "Shark.int")]
+            [global::ProtoBuf.ProtoMember(80)]
           public global::System.Collections.Generic.List<int> ActiveShenTongId = new global::System.Collections.Generic.List<int>();
             [global::ProtoBuf.ProtoMember(81, IsRequired = true)]
           public long YueKaStage;
@@ -213,7 +211,7 @@ namespace Shark
           public long RechargeGiftTime;
             [global::ProtoBuf.ProtoMember(86, IsRequired = true)]
           public long ClearPkValueTime;
-            [global::ProtoBuf.ProtoMember(87, TypeName = "Shark.SMDChangeShenTongInfo")]
+            [global::ProtoBuf.ProtoMember(87)]
           public global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDChangeShenTongInfo> ChangeShenTongInfo = new global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDChangeShenTongInfo>();
             [global::ProtoBuf.ProtoMember(88, IsRequired = true)]
           public int ActiveChangeShenTongId;
@@ -223,13 +221,13 @@ namespace Shark
           public GC_SearchFriend_Ret.SMDOfflineReward OffLineData;
             [global::ProtoBuf.ProtoMember(91, IsRequired = true)]
           public GC_SearchFriend_Ret.SMDShenShouData ShenShouData;
-            [global::ProtoBuf.ProtoMember(92, TypeName = "Shark.SMDRankActPlayerData")]
+            [global::ProtoBuf.ProtoMember(92)]
           public global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDRankActPlayerData> ActRankData = new global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDRankActPlayerData>();
             [global::ProtoBuf.ProtoMember(93, IsRequired = true)]
           public GC_SearchFriend_Ret.SMDArtifactData ArtifactData;
             [global::ProtoBuf.ProtoMember(94, IsRequired = true)]
           public int OldVipLvl;
-            [global::ProtoBuf.ProtoMember(95, TypeName = "Shark.SMDJingXiXianGouUnit")]
+            [global::ProtoBuf.ProtoMember(95)]
           public global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDJingXiXianGouUnit> JingXiXianGouData = new global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDJingXiXianGouUnit>();
             [global::ProtoBuf.ProtoMember(96, IsRequired = true)]
           public long ExpCSBestRecord;
@@ -249,17 +247,17 @@ namespace Shark
           public string RemoteVersion;
             [global::ProtoBuf.ProtoMember(100, IsRequired = false)]
           public GC_SearchFriend_Ret.SMDJieYuanData JieYuanData = null;
-            [global::ProtoBuf.ProtoMember(101, TypeName = "Shark.SMDJieSoulStoneUnit")]
+            [global::ProtoBuf.ProtoMember(101)]
           public global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDJieSoulStoneUnit> JieSoulStone = new global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDJieSoulStoneUnit>();
-            [global::ProtoBuf.ProtoMember(102, TypeName = "Shark.SMDShengLingUnit")]
+            [global::ProtoBuf.ProtoMember(102)]
           public global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDShengLingUnit> ShengLingDataList = new global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDShengLingUnit>();
-            [global::ProtoBuf.ProtoMember(103, TypeName = "Shark.SMDRandomShopData")]
+            [global::ProtoBuf.ProtoMember(103)]
           public global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDRandomShopData> RandomShopInfo = new global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDRandomShopData>();
-            [global::ProtoBuf.ProtoMember(104, TypeName = "Shark.SMDRandomShopData")]
+            [global::ProtoBuf.ProtoMember(104)]
           public global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDRandomShopData> PurchaseInfo = new global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDRandomShopData>();
-            [global::ProtoBuf.ProtoMember(105, TypeName = "Shark.SMDRandomShopData")]
+            [global::ProtoBuf.ProtoMember(105)]
           public global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDRandomShopData> LimitItemInfo = new global::System.Collections.Generic.List<GC_SearchFriend_Ret.SMDRandomShopData>();
-            [global::ProtoBuf.ProtoMember(106, TypeName = "Shark.int")]
+            [global::ProtoBuf.ProtoMember(106)]
           public global::System.Collections.Generic.List<int> CurRandomPurchaseInfo = new global::System.Collections.Generic.List<int>();
             [global::ProtoBuf.ProtoMember(107, IsRequired = false)]
           public GC_SearchFriend_Ret.SMDLevelSealData LevelSealdata = null;

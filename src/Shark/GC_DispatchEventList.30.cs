@@ -46,21 +46,21 @@ namespace Shark
                 /// <summary>
                 /// Repeated fields have no Specified property; an empty list stands for no entries.
                 /// </summary>
-                [global::ProtoBuf.ProtoMemberAttribute(12, TypeName="Shark.SMDGuildMember")]
+                [global::ProtoBuf.ProtoMemberAttribute(12)]
                 public global::System.Collections.Generic.List<SMDGuildMember> Members = new global::System.Collections.Generic.List<SMDGuildMember>();
                 [global::ProtoBuf.ProtoMemberAttribute(13, IsRequired = true)]
                 public int Contribute = default;
                 [global::ProtoBuf.ProtoMemberAttribute(14, IsRequired = true)]
                 public int CityId = default;
-                [global::ProtoBuf.ProtoMemberAttribute(15, TypeName="Shark.SMDGuildProposer")]
+                [global::ProtoBuf.ProtoMemberAttribute(15)]
                 public global::System.Collections.Generic.List<SMDGuildProposer> Proposers = new global::System.Collections.Generic.List<SMDGuildProposer>();
-                [global::ProtoBuf.ProtoMemberAttribute(16, TypeName="Shark.SMDGuildGroup")]
+                [global::ProtoBuf.ProtoMemberAttribute(16)]
                 public global::System.Collections.Generic.List<SMDGuildGroup> Groups = new global::System.Collections.Generic.List<SMDGuildGroup>();
                 [global::ProtoBuf.ProtoMemberAttribute(17, IsRequired = true)]
                 public bool IsAutoAccept = default;
                 [global::ProtoBuf.ProtoMemberAttribute(18, IsRequired = true)]
                 public int OnlineMemberCount = default;
-                [global::ProtoBuf.ProtoMemberAttribute(19, TypeName="Shark.SMDGuildAnnouncement")]
+                [global::ProtoBuf.ProtoMemberAttribute(19)]
                 public global::System.Collections.Generic.List<SMDGuildAnnouncement> Announcement = new global::System.Collections.Generic.List<SMDGuildAnnouncement>();
                 [global::ProtoBuf.ProtoMemberAttribute(20, IsRequired = true)]
                 public string Weixing = default;
@@ -86,9 +86,9 @@ namespace Shark
                 /// The list starts out empty rather than null, so code reading a message that
                 /// carried no entries for this field can iterate it without a null check.
                 /// </summary>
-                [global::ProtoBuf.ProtoMemberAttribute(30, TypeName="Shark.int")]
+                [global::ProtoBuf.ProtoMemberAttribute(30)]
                 public global::System.Collections.Generic.List<int> SMDGuildDonate = new global::System.Collections.Generic.List<int>();
-                [global::ProtoBuf.ProtoMemberAttribute(31, TypeName="Shark.SMDOpenTemporaryIncantationUI")]
+                [global::ProtoBuf.ProtoMemberAttribute(31)]
                 public global::System.Collections.Generic.List<SMDOpenTemporaryIncantationUI> TemporaryIncantationList = new global::System.Collections.Generic.List<SMDOpenTemporaryIncantationUI>();
                 [global::ProtoBuf.ProtoMemberAttribute(32, IsRequired = true)]
                 public SMDGuildWarehouse GuildWarehouse = default;
@@ -104,7 +104,7 @@ namespace Shark
                 public int GuildBossState = default;
                 [global::ProtoBuf.ProtoMemberAttribute(38, IsRequired = true)]
                 public long CombatValue = default;
-                [global::ProtoBuf.ProtoMemberAttribute(39, TypeName="Shark.SMDGuildLuckyPacket")]
+                [global::ProtoBuf.ProtoMemberAttribute(39)]
                 public global::System.Collections.Generic.List<SMDGuildLuckyPacket> GuildLuckyPackets = new global::System.Collections.Generic.List<SMDGuildLuckyPacket>();
                 [global::ProtoBuf.ProtoMemberAttribute(40, IsRequired = true)]
                 public long GuildBattleShowCharGuid = default;
@@ -313,13 +313,13 @@ namespace Shark
                 /// CopyReceiverMenPai by index must handle lists of unequal length, since nothing
                 /// here keeps them the same size.
                 /// </summary>
-                [global::ProtoBuf.ProtoMemberAttribute(10, TypeName="Shark.int")]
+                [global::ProtoBuf.ProtoMemberAttribute(10)]
                 public global::System.Collections.Generic.List<int> CopyMoneyNum = new global::System.Collections.Generic.List<int>();
-                [global::ProtoBuf.ProtoMemberAttribute(11, TypeName="Shark.long")]
+                [global::ProtoBuf.ProtoMemberAttribute(11)]
                 public global::System.Collections.Generic.List<long> CopyReceiverGuid = new global::System.Collections.Generic.List<long>();
-                [global::ProtoBuf.ProtoMemberAttribute(12, TypeName="Shark.string")]
+                [global::ProtoBuf.ProtoMemberAttribute(12)]
                 public global::System.Collections.Generic.List<string> CopyReceiverName = new global::System.Collections.Generic.List<string>();
-                [global::ProtoBuf.ProtoMemberAttribute(13, TypeName="Shark.int")]
+                [global::ProtoBuf.ProtoMemberAttribute(13)]
                 public global::System.Collections.Generic.List<int> CopyReceiverMenPai = new global::System.Collections.Generic.List<int>();
                 [global::ProtoBuf.ProtoMemberAttribute(14, IsRequired = true)]
                 public long SenderGuid = default;
@@ -415,11 +415,11 @@ namespace Shark
             [global::ProtoBuf.ProtoContractAttribute()]
             public class SMDGuildWarehouse
             {
-                [global::ProtoBuf.ProtoMemberAttribute(1, TypeName="Shark.long")]
+                [global::ProtoBuf.ProtoMemberAttribute(1)]
                 public global::System.Collections.Generic.List<long> DonationPlayerGuid = new global::System.Collections.Generic.List<long>();
-                [global::ProtoBuf.ProtoMemberAttribute(2, TypeName="Shark.SMDEquipItem")]
+                [global::ProtoBuf.ProtoMemberAttribute(2)]
                 public global::System.Collections.Generic.List<SMDEquipItem> EquipItem = new global::System.Collections.Generic.List<SMDEquipItem>();
-                [global::ProtoBuf.ProtoMemberAttribute(3, TypeName="Shark.SMDGuildDonationRecord")]
+                [global::ProtoBuf.ProtoMemberAttribute(3)]
                 public global::System.Collections.Generic.List<SMDGuildDonationRecord> GuildDonationRecord = new global::System.Collections.Generic.List<SMDGuildDonationRecord>();
             }
 
@@ -715,7 +715,7 @@ namespace Shark
                 public bool MemberAlert = default;
                 [global::ProtoBuf.ProtoMemberAttribute(2, IsRequired = true)]
                 public bool GroupAlert = default;
-                [global::ProtoBuf.ProtoMemberAttribute(3, TypeName="Shark.int")]
+                [global::ProtoBuf.ProtoMemberAttribute(3)]
                 public global::System.Collections.Generic.List<int> GroupList = new global::System.Collections.Generic.List<int>();
                 [global::ProtoBuf.ProtoMemberAttribute(4, IsRequired = false)]
                 public bool WelfareAlert = default;
@@ -845,7 +845,7 @@ namespace Shark
                 {
                     get { return true ? true : MailSerial == default;}
                 }
-                [global::ProtoBuf.ProtoMemberAttribute(2, TypeName="Shark.SMDMailData")]
+                [global::ProtoBuf.ProtoMemberAttribute(2)]
                 public global::System.Collections.Generic.List<SMDMailData> MailList = new global::System.Collections.Generic.List<SMDMailData>();
             }
 
@@ -871,7 +871,7 @@ namespace Shark
                 /// </summary>
                 [global::ProtoBuf.ProtoMemberAttribute(7, IsRequired = true)]
                 public int AttachmentNum = default;
-                [global::ProtoBuf.ProtoMemberAttribute(8, TypeName="Shark.SMDMailAttachment")]
+                [global::ProtoBuf.ProtoMemberAttribute(8)]
                 public global::System.Collections.Generic.List<SMDMailAttachment> Attachments = new global::System.Collections.Generic.List<SMDMailAttachment>();
                 [global::ProtoBuf.ProtoMemberAttribute(9, IsRequired = true)]
                 public int MailState = default;

@@ -84,10 +84,10 @@ namespace Shark
 			[ProtoContract]
 			public class SMDGuideGrowUpData
 			{
-	    		[ProtoMember(1, TypeName="Shark.SMDGuideGrowUpUnitData")]
+	    		[ProtoMember(1)]
 	    		public List<SMDGuideGrowUpUnitData> GuideGrowUpUnits = new List<SMDGuideGrowUpUnitData>();
 
-	    		[ProtoMember(2, TypeName="Shark.SMDGuideGrowUpChapterUnitData")]
+	    		[ProtoMember(2)]
 	    		public List<SMDGuideGrowUpChapterUnitData> GuideGrowUpChapterUnits = new List<SMDGuideGrowUpChapterUnitData>();
 
 			}
@@ -151,7 +151,7 @@ namespace Shark
 	    		[ProtoMember(2, IsRequired = true)]
 	    		public int CurChatPeiShiId;
 			    public bool CurChatPeiShiIdSpecified { get { return this.CurChatPeiShiId != null; }}
-	    		[ProtoMember(3, TypeName="Shark.SMDPeiShiUnitData")]
+	    		[ProtoMember(3)]
 	    		public List<SMDPeiShiUnitData> PeiShiList = new List<SMDPeiShiUnitData>();
 
 			}
@@ -172,10 +172,10 @@ namespace Shark
 			[ProtoContract]
 			public class SMDAuctionItems
 			{
-	    		[ProtoMember(1, TypeName="Shark.SMDAuctionItem")]
+	    		[ProtoMember(1)]
 	    		public List<SMDAuctionItem> Items = new List<SMDAuctionItem>();
 
-	    		[ProtoMember(2, TypeName="Shark.SMDAuctionItemRecord")]
+	    		[ProtoMember(2)]
 	    		public List<SMDAuctionItemRecord> Records = new List<SMDAuctionItemRecord>();
 
 			}
@@ -243,7 +243,7 @@ namespace Shark
 			[ProtoContract]
 			public class SMDRank
 			{
-	    		[ProtoMember(1, TypeName="Shark.SMDRankConatiner")]
+	    		[ProtoMember(1)]
 	    		public List<SMDRankConatiner> RankContainer = new List<SMDRankConatiner>();
 
 			}
@@ -256,11 +256,7 @@ namespace Shark
 			[ProtoContract]
 			public class SMDRankConatiner
 			{
-	    		/// <summary>
-	    		/// TypeName gives the namespace-qualified name of the element type. Moving or
-	    		/// renaming SMDRankGroup means this string has to change with it.
-	    		/// </summary>
-	    		[ProtoMember(2, TypeName="Shark.SMDRankGroup")]
+	    		[ProtoMember(2)]
 	    		public List<SMDRankGroup> RankGroup = new List<SMDRankGroup>();
 
 			}
@@ -276,7 +272,7 @@ namespace Shark
 	    		[ProtoMember(1, IsRequired = true)]
 	    		public int GroupId;
 			    public bool GroupIdSpecified { get { return this.GroupId != null; }}
-	    		[ProtoMember(2, TypeName="Shark.SMDRankUnit")]
+	    		[ProtoMember(2)]
 	    		public List<SMDRankUnit> RankList = new List<SMDRankUnit>();
 
 			}
@@ -326,7 +322,7 @@ namespace Shark
 	    		[ProtoMember(4, IsRequired = true)]
 	    		public int SelMountId;
 			    public bool SelMountIdSpecified { get { return this.SelMountId != null; }}
-	    		[ProtoMember(5, TypeName="Shark.SMDPetSkillData")]
+	    		[ProtoMember(5)]
 	    		public List<SMDPetSkillData> MountSkill = new List<SMDPetSkillData>();
 
 			}
@@ -367,10 +363,10 @@ namespace Shark
 	    		/// SceneList and RewardList are repeated fields. Decoding appends to them, so they
 	    		/// arrive empty when the server sends no entries.
 	    		/// </summary>
-	    		[ProtoMember(5, TypeName="Shark.PetTreasureSceneData")]
+	    		[ProtoMember(5)]
 	    		public List<PetTreasureSceneData> SceneList = new List<PetTreasureSceneData>();
 
-	    		[ProtoMember(6, TypeName="Shark.PetTreasureRewardData")]
+	    		[ProtoMember(6)]
 	    		public List<PetTreasureRewardData> RewardList = new List<PetTreasureRewardData>();
 
 			}
@@ -425,7 +421,7 @@ namespace Shark
 	    		[ProtoMember(4, IsRequired = true)]
 	    		public int OverLayCount;
 			    public bool OverLayCountSpecified { get { return this.OverLayCount != null; }}
-	    		[ProtoMember(5, TypeName="Shark.int")]
+	    		[ProtoMember(5)]
 	    		public List<int> Attrs = new List<int>();
 
 			}
@@ -440,7 +436,7 @@ namespace Shark
 	    		[ProtoMember(2, IsRequired = true)]
 	    		public int Exp;
 			    public bool ExpSpecified { get { return this.Exp != null; }}
-	    		[ProtoMember(3, TypeName="Shark.SMDBloodMixUnit")]
+	    		[ProtoMember(3)]
 	    		public List<SMDBloodMixUnit> BloodMixList = new List<SMDBloodMixUnit>();
 
 			}
@@ -465,7 +461,7 @@ namespace Shark
 	    		/// PushTags is a repeated string field and arrives empty when no tags are sent. A
 	    		/// null element cannot be written as a protobuf string.
 	    		/// </summary>
-	    		[ProtoMember(1, TypeName="Shark.string")]
+	    		[ProtoMember(1)]
 	    		public List<string> PushTags = new List<string>();
 
 	    		/// <summary>
@@ -560,19 +556,19 @@ namespace Shark
 			[ProtoContract]
 			public class SMDJPushData
 			{
-	    		[ProtoMember(1, TypeName="Shark.GuidJPushPair")]
+	    		[ProtoMember(1)]
 	    		public List<GuidJPushPair> DataList = new List<GuidJPushPair>();
 
-	    		[ProtoMember(2, TypeName="Shark.IntPushPair")]
+	    		[ProtoMember(2)]
 	    		public List<IntPushPair> WorldBossNoPush = new List<IntPushPair>();
 
-	    		[ProtoMember(3, TypeName="Shark.IntPushPair")]
+	    		[ProtoMember(3)]
 	    		public List<IntPushPair> OtherNoPush = new List<IntPushPair>();
 
-	    		[ProtoMember(4, TypeName="Shark.FriendPushPair")]
+	    		[ProtoMember(4)]
 	    		public List<FriendPushPair> FriendNoPush = new List<FriendPushPair>();
 
-	    		[ProtoMember(5, TypeName="Shark.NoPushTimeChar")]
+	    		[ProtoMember(5)]
 	    		public List<NoPushTimeChar> NoPushChars = new List<NoPushTimeChar>();
 
 			}
@@ -585,7 +581,7 @@ namespace Shark
 			[ProtoContract]
 			public class SMDAvatarData
 			{
-	    		[ProtoMember(1, TypeName="Shark.SMDAvatarUnit")]
+	    		[ProtoMember(1)]
 	    		public List<SMDAvatarUnit> AvatarUnits = new List<SMDAvatarUnit>();
 
 	    		[ProtoMember(2, IsRequired = true)]
@@ -619,7 +615,7 @@ namespace Shark
 	    		/// The element type named here must match the name the serializer uses for
 	    		/// SMDAvatarPartUnit.
 	    		/// </summary>
-	    		[ProtoMember(3, TypeName="Shark.SMDAvatarPartUnit")]
+	    		[ProtoMember(3)]
 	    		public List<SMDAvatarPartUnit> AvatarPartUnit = new List<SMDAvatarPartUnit>();
 
 			}

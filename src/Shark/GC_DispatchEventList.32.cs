@@ -41,15 +41,15 @@ namespace Shark
                 /// Tags 3, 4 and 5 are the wire numbers. The field names can change freely, but
                 /// renumbering a tag breaks decoding against data written with the old number.
                 /// </summary>
-                [ProtoBuf.ProtoMember(3, TypeName = "Shark.int")]
+                [ProtoBuf.ProtoMember(3)]
                 public System.Collections.Generic.List<int> BuyIndex = new System.Collections.Generic.List<int>();
                 /// <summary>
                 /// CurItemId and CurItemCount are separate repeated fields. Nothing here ties their
                 /// lengths together, so code that pairs them by index has to check both counts.
                 /// </summary>
-                [ProtoBuf.ProtoMember(4, TypeName = "Shark.int")]
+                [ProtoBuf.ProtoMember(4)]
                 public System.Collections.Generic.List<int> CurItemId = new System.Collections.Generic.List<int>();
-                [ProtoBuf.ProtoMember(5, TypeName = "Shark.int")]
+                [ProtoBuf.ProtoMember(5)]
                 public System.Collections.Generic.List<int> CurItemCount = new System.Collections.Generic.List<int>();
             }
             
@@ -134,7 +134,7 @@ namespace Shark
                         return true;
                     }
                 }
-                [ProtoBuf.ProtoMember(4, TypeName = "Shark.SMDBossKillInfo")]
+                [ProtoBuf.ProtoMember(4)]
                 public System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDBossKillInfo> KillInfo = new System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDBossKillInfo>();
                 [ProtoBuf.ProtoMember(5, IsRequired = true)]
                 public Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDBossAttention AttentionInfo = default(Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDBossAttention);
@@ -163,7 +163,7 @@ namespace Shark
                         return true;
                     }
                 }
-                [ProtoBuf.ProtoMember(2, TypeName = "Shark.SMDBossAttentionUser")]
+                [ProtoBuf.ProtoMember(2)]
                 public System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDBossAttentionUser> AttentionUser = new System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDBossAttentionUser>();
             }
             
@@ -240,7 +240,7 @@ namespace Shark
                 /// ItemId and EquipItem are independent repeated fields. Either one can be empty
                 /// when the other is not.
                 /// </summary>
-                [ProtoBuf.ProtoMember(2, TypeName = "Shark.int")]
+                [ProtoBuf.ProtoMember(2)]
                 public System.Collections.Generic.List<int> ItemId = new System.Collections.Generic.List<int>();
                 [ProtoBuf.ProtoMember(3, IsRequired = true)]
                 public long OptTime = default(long);
@@ -252,7 +252,7 @@ namespace Shark
                         return true;
                     }
                 }
-                [ProtoBuf.ProtoMember(4, TypeName = "Shark.SMDEquipItem")]
+                [ProtoBuf.ProtoMember(4)]
                 public System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipItem> EquipItem = new System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipItem>();
             }
             
@@ -288,9 +288,9 @@ namespace Shark
             public class SMDRuneData
             {
                 public SMDRuneData() { }
-                [ProtoBuf.ProtoMember(1, TypeName = "Shark.SMDRuneDataUnit")]
+                [ProtoBuf.ProtoMember(1)]
                 public System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDRuneDataUnit> EquipedRuneList = new System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDRuneDataUnit>();
-                [ProtoBuf.ProtoMember(2, TypeName = "Shark.SMDRuneDataUnit")]
+                [ProtoBuf.ProtoMember(2)]
                 public System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDRuneDataUnit> RuneBagList = new System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDRuneDataUnit>();
                 [ProtoBuf.ProtoMember(3, IsRequired = true)]
                 public int RuneExp = default(int);
@@ -369,7 +369,7 @@ namespace Shark
             public class SMDJuHunData
             {
                 public SMDJuHunData() { }
-                [ProtoBuf.ProtoMember(1, TypeName = "Shark.SMDJuHunDataUnit")]
+                [ProtoBuf.ProtoMember(1)]
                 public System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDJuHunDataUnit> EquipList = new System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDJuHunDataUnit>();
                 /// <summary>
                 /// EquipCore is a single nested unit that may be null. It is skipped on write when
@@ -385,7 +385,7 @@ namespace Shark
                         return obj!=null;
                     }
                 }
-                [ProtoBuf.ProtoMember(3, TypeName = "Shark.SMDJuHunDataUnit")]
+                [ProtoBuf.ProtoMember(3)]
                 public System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDJuHunDataUnit> JuHunBagList = new System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDJuHunDataUnit>();
                 /// <summary>
                 /// The three int counters and the JuHunGuid long are always written, including zero
@@ -475,9 +475,9 @@ namespace Shark
             public class SMDArtifactData
             {
                 public SMDArtifactData() { }
-                [ProtoBuf.ProtoMember(1, TypeName = "Shark.SMDArtifactUnit")]
+                [ProtoBuf.ProtoMember(1)]
                 public System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDArtifactUnit> ArtifactList = new System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDArtifactUnit>();
-                [ProtoBuf.ProtoMember(2, TypeName = "Shark.int")]
+                [ProtoBuf.ProtoMember(2)]
                 public System.Collections.Generic.List<int> SelectList = new System.Collections.Generic.List<int>();
             }
             
@@ -550,7 +550,7 @@ namespace Shark
             public class SMDSuitData
             {
                 public SMDSuitData() { }
-                [ProtoBuf.ProtoMember(1, TypeName = "Shark.SMDSuitStone")]
+                [ProtoBuf.ProtoMember(1)]
                 public System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDSuitStone> SuitStoneList = new System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDSuitStone>();
             }
             
@@ -681,9 +681,9 @@ namespace Shark
             public class SMDKingData
             {
                 public SMDKingData() { }
-                [ProtoBuf.ProtoMember(1, TypeName = "Shark.SMDKingAvatarData")]
+                [ProtoBuf.ProtoMember(1)]
                 public System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDKingAvatarData> KingAvatars = new System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDKingAvatarData>();
-                [ProtoBuf.ProtoMember(2, TypeName = "Shark.SMDKingMsgData")]
+                [ProtoBuf.ProtoMember(2)]
                 public System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDKingMsgData> Msgs = new System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDKingMsgData>();
             }
             
@@ -841,7 +841,7 @@ namespace Shark
                         return obj!=null;
                     }
                 }
-                [ProtoBuf.ProtoMember(3, TypeName = "Shark.SMDKingMsgUnit")]
+                [ProtoBuf.ProtoMember(3)]
                 public System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDKingMsgUnit> KingMsgs = new System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDKingMsgUnit>();
             }
             
@@ -953,7 +953,7 @@ namespace Shark
                 /// This list holds long guids. Duplicates are kept as they arrive, because a List
                 /// does no de-duplication.
                 /// </summary>
-                [ProtoBuf.ProtoMember(3, TypeName = "Shark.long")]
+                [ProtoBuf.ProtoMember(3)]
                 public System.Collections.Generic.List<long> MoBaiGuidList = new System.Collections.Generic.List<long>();
                 [ProtoBuf.ProtoMember(4, IsRequired = true)]
                 public string KingName = default(string);
@@ -992,7 +992,7 @@ namespace Shark
                         return true;
                     }
                 }
-                [ProtoBuf.ProtoMember(3, TypeName = "Shark.SMDTianFuUnit")]
+                [ProtoBuf.ProtoMember(3)]
                 public System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDTianFuUnit> TianFuUnitList = new System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDTianFuUnit>();
             }
             
@@ -1028,7 +1028,7 @@ namespace Shark
             public class SMDKaiFuPaiHangRankData
             {
                 public SMDKaiFuPaiHangRankData() { }
-                [ProtoBuf.ProtoMember(1, TypeName = "Shark.SMDRankUnit")]
+                [ProtoBuf.ProtoMember(1)]
                 public System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDRankUnit> RankList = new System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDRankUnit>();
                 /// <summary>
                 /// MyRank is always written, so a zero rank is sent explicitly rather than being
@@ -1064,7 +1064,7 @@ namespace Shark
                 /// <summary>
                 /// An empty ActiveSkill list decodes as an empty list, not null.
                 /// </summary>
-                [ProtoBuf.ProtoMember(2, TypeName = "Shark.int")]
+                [ProtoBuf.ProtoMember(2)]
                 public System.Collections.Generic.List<int> ActiveSkill = new System.Collections.Generic.List<int>();
             }
             
@@ -1124,9 +1124,9 @@ namespace Shark
             public class SMDShenShouData
             {
                 public SMDShenShouData() { }
-                [ProtoBuf.ProtoMember(1, TypeName = "Shark.SMDShenShouItem")]
+                [ProtoBuf.ProtoMember(1)]
                 public System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDShenShouItem> BagList = new System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDShenShouItem>();
-                [ProtoBuf.ProtoMember(2, TypeName = "Shark.SMDShenShouUnit")]
+                [ProtoBuf.ProtoMember(2)]
                 public System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDShenShouUnit> EquipedList = new System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDShenShouUnit>();
                 /// <summary>
                 /// MaxSelectCount is an int sent alongside SelectList. The list length is not
@@ -1142,7 +1142,7 @@ namespace Shark
                         return true;
                     }
                 }
-                [ProtoBuf.ProtoMember(4, TypeName = "Shark.int")]
+                [ProtoBuf.ProtoMember(4)]
                 public System.Collections.Generic.List<int> SelectList = new System.Collections.Generic.List<int>();
                 [ProtoBuf.ProtoMember(5, IsRequired = true)]
                 public long ShenShouGuid = default(long);
@@ -1175,7 +1175,7 @@ namespace Shark
                 /// Each equipped unit carries its own item list. An empty list is an empty
                 /// collection, not null.
                 /// </summary>
-                [ProtoBuf.ProtoMember(2, TypeName = "Shark.SMDShenShouItem")]
+                [ProtoBuf.ProtoMember(2)]
                 public System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDShenShouItem> Equipment = new System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDShenShouItem>();
             }
             

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ProtoBuf;
-using ProtocolsEnum;
 namespace Shark
 {
     public partial class GC_DispatchEventList
@@ -29,7 +28,7 @@ namespace Shark
         get{return true;}
     }
 
-    [global::ProtoBuf.ProtoMember(6,TypeName="Shark.int")]
+    [global::ProtoBuf.ProtoMember(6)]
     public System.Collections.Generic.List<int> AttrAndValue = new System.Collections.Generic.List<int>();
     
 
@@ -84,7 +83,7 @@ namespace Shark
     /// LadderMission and MySeasonRankData are lists initialized at construction, so after decoding
     /// they are empty rather than null when the sender includes no entries.
     /// </summary>
-    [global::ProtoBuf.ProtoMember(6,TypeName="Shark.SMDLadderMissionUnit")]
+    [global::ProtoBuf.ProtoMember(6)]
     public System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDLadderMissionUnit> LadderMission = new System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDLadderMissionUnit>();
 
     [global::ProtoBuf.ProtoMember(7,IsRequired = true)]
@@ -93,7 +92,7 @@ namespace Shark
     [global::ProtoBuf.ProtoMember(8,IsRequired = true)]
     public int CombatWinCount;
 
-    [global::ProtoBuf.ProtoMember(9,TypeName="Shark.SMDMySeasonRankData")]
+    [global::ProtoBuf.ProtoMember(9)]
     public System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDMySeasonRankData> MySeasonRankData = new System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDMySeasonRankData>();
     /// <summary>
     /// All value-type Specified getters in this record return true, so every counter is written
@@ -221,7 +220,7 @@ namespace Shark
     /// MonitorList uses tag 1 while Time and Level use tags 2 and 3. Declaration order is
     /// irrelevant; only the tag numbers must stay as they are.
     /// </summary>
-    [global::ProtoBuf.ProtoMember(1,TypeName="Shark.SMDMonitorUnit")]
+    [global::ProtoBuf.ProtoMember(1)]
     public System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDMonitorUnit> MonitorList = new System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDMonitorUnit>();
     public bool TimeSpecified
     {
@@ -302,7 +301,7 @@ namespace Shark
     /// RankList has tag 3 but sits between tags 1 and 2; wire order follows the tags, not this
     /// layout.
     /// </summary>
-    [global::ProtoBuf.ProtoMember(3,TypeName="Shark.SMDWorldCupRankUnit")]
+    [global::ProtoBuf.ProtoMember(3)]
     public System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDWorldCupRankUnit> RankList = new System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDWorldCupRankUnit>();
 
     [global::ProtoBuf.ProtoMember(2,IsRequired = true)]
@@ -322,14 +321,14 @@ namespace Shark
     /// here ties entry i of one to entry i of the other or forces equal lengths, so readers should
     /// check both counts before indexing.
     /// </summary>
-    [global::ProtoBuf.ProtoMember(1,TypeName="Shark.long")]
+    [global::ProtoBuf.ProtoMember(1)]
     public System.Collections.Generic.List<long> PlayerGuid = new System.Collections.Generic.List<long>();
 
     /// <summary>
     /// Strings inside a repeated field cannot be null on the wire, so a null added here fails at
     /// serialization; use an empty string instead.
     /// </summary>
-    [global::ProtoBuf.ProtoMember(2,TypeName="Shark.string")]
+    [global::ProtoBuf.ProtoMember(2)]
     public System.Collections.Generic.List<string> PlayerName = new System.Collections.Generic.List<string>();
     }
     [MessageAttribute((ushort)1318)]
@@ -344,13 +343,13 @@ namespace Shark
     /// The three bet lists use separate tags 2, 3 and 4. A unit placed in the wrong list decodes
     /// fine but lands in a different outcome bucket.
     /// </summary>
-    [global::ProtoBuf.ProtoMember(2,TypeName="Shark.SMDWorldCupBetUnit")]
+    [global::ProtoBuf.ProtoMember(2)]
     public System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDWorldCupBetUnit> Team1WinList = new System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDWorldCupBetUnit>();
 
-    [global::ProtoBuf.ProtoMember(3,TypeName="Shark.SMDWorldCupBetUnit")]
+    [global::ProtoBuf.ProtoMember(3)]
     public System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDWorldCupBetUnit> Team2WinList = new System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDWorldCupBetUnit>();
 
-    [global::ProtoBuf.ProtoMember(4,TypeName="Shark.SMDWorldCupBetUnit")]
+    [global::ProtoBuf.ProtoMember(4)]
     public System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDWorldCupBetUnit> DrawList = new System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDWorldCupBetUnit>();
     public bool MatchIdSpecified
     {
@@ -369,7 +368,7 @@ namespace Shark
     /// ResultData reuses the CharGuid and WorldCupPoint shape under a distinct message id, 1321, so
     /// it stays a separate type from SMDWorldCupBetUnit even though the fields match.
     /// </summary>
-    [global::ProtoBuf.ProtoMember(2,TypeName="Shark.SMDWorldCupBetLastUnit")]
+    [global::ProtoBuf.ProtoMember(2)]
     public System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDWorldCupBetLastUnit> ResultData = new System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDWorldCupBetLastUnit>();
     public bool MatchIdSpecified
     {
@@ -466,7 +465,7 @@ namespace Shark
     /// ShopList is tag 4 and CheckTime tag 3; keep the numbers, not the declaration order, in step
     /// with the sender.
     /// </summary>
-    [global::ProtoBuf.ProtoMember(4,TypeName="Shark.SMDWorldCupShopUnit")]
+    [global::ProtoBuf.ProtoMember(4)]
     public System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDWorldCupShopUnit> ShopList = new System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDWorldCupShopUnit>();
 
     [global::ProtoBuf.ProtoMember(3,IsRequired = true)]
@@ -552,7 +551,7 @@ namespace Shark
     /// UnitList is tag 1; the levels and points follow as tags 2 to 5. The point fields are long,
     /// so their tags must stay paired with a 64-bit type on the sender.
     /// </summary>
-    [global::ProtoBuf.ProtoMember(1,TypeName="Shark.SMDEquipFuLingUnit")]
+    [global::ProtoBuf.ProtoMember(1)]
     public System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipFuLingUnit> UnitList = new System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipFuLingUnit>();
 
     [global::ProtoBuf.ProtoMember(2,IsRequired = true)]
@@ -634,7 +633,7 @@ namespace Shark
     /// protobuf-net; the tag number alone identifies the field on the wire, so renumbering breaks
     /// compatibility while reordering does not.
     /// </summary>
-    [global::ProtoBuf.ProtoMember(6,TypeName="Shark.int")]
+    [global::ProtoBuf.ProtoMember(6)]
     public System.Collections.Generic.List<int> AttrAndValue = new System.Collections.Generic.List<int>();
     public bool IdSpecified
     {
@@ -670,10 +669,10 @@ namespace Shark
     /// BagList and EquipList hold the same unit type and are told apart only by tag, 1 or 2, so
     /// moving an item between them changes only which list it is sent in.
     /// </summary>
-    [global::ProtoBuf.ProtoMember(1,TypeName="Shark.SMDBenYuanItemUnit")]
+    [global::ProtoBuf.ProtoMember(1)]
     public System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDBenYuanItemUnit> BagList = new System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDBenYuanItemUnit>();
 
-    [global::ProtoBuf.ProtoMember(2,TypeName="Shark.SMDBenYuanItemUnit")]
+    [global::ProtoBuf.ProtoMember(2)]
     public System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDBenYuanItemUnit> EquipList = new System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDBenYuanItemUnit>();
     }
     [MessageAttribute((ushort)1330)]
@@ -685,7 +684,7 @@ namespace Shark
     /// GiftId is tag 2 and Time tag 1. An empty GiftId list writes nothing and decodes back as an
     /// empty list, not null, because the initializer creates it.
     /// </summary>
-    [global::ProtoBuf.ProtoMember(2,TypeName="Shark.int")]
+    [global::ProtoBuf.ProtoMember(2)]
     public System.Collections.Generic.List<int> GiftId = new System.Collections.Generic.List<int>();
 
     [global::ProtoBuf.ProtoMember(1,IsRequired = true)]
@@ -715,7 +714,7 @@ namespace Shark
     /// <summary>
     /// LingBaoList is tag 1 while the four point counters take tags 2 to 5.
     /// </summary>
-    [global::ProtoBuf.ProtoMember(1,TypeName="Shark.SMDLingBaoUnit")]
+    [global::ProtoBuf.ProtoMember(1)]
     public System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDLingBaoUnit> LingBaoList = new System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDLingBaoUnit>();
     public bool LingBaoPointPurpleSpecified
     {
@@ -745,7 +744,7 @@ namespace Shark
     [global::ProtoBuf.ProtoMember(2,IsRequired = true)]
     public int Level;
 
-    [global::ProtoBuf.ProtoMember(3,TypeName="Shark.SMDLingBaoAttrUnit")]
+    [global::ProtoBuf.ProtoMember(3)]
     public System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDLingBaoAttrUnit> AttrList = new System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDLingBaoAttrUnit>();
     public bool IdSpecified
     {
@@ -788,10 +787,10 @@ namespace Shark
     /// BinKeList and ApplyList share the SMDMarryPlayerInfo element type; only the tag, 1 or 2,
     /// tells them apart.
     /// </summary>
-    [global::ProtoBuf.ProtoMember(1,TypeName="Shark.SMDMarryPlayerInfo")]
+    [global::ProtoBuf.ProtoMember(1)]
     public System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDMarryPlayerInfo> BinKeList = new System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDMarryPlayerInfo>();
 
-    [global::ProtoBuf.ProtoMember(2,TypeName="Shark.SMDMarryPlayerInfo")]
+    [global::ProtoBuf.ProtoMember(2)]
     public System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDMarryPlayerInfo> ApplyList = new System.Collections.Generic.List<global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDMarryPlayerInfo>();
 
     /// <summary>

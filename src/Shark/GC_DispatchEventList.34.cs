@@ -7,37 +7,37 @@ namespace Shark {
         public partial class GC_SearchFriend_Ret {
             
             /// <summary>
-            /// protobuf-net maps each member to the wire number in its ProtoEnumAttribute, not to
+            /// protobuf-net maps each member to its numeric value on the wire, not to
             /// its position. Numbering here starts at 1, so a received 0 matches no member of this
             /// enum.
             /// </summary>
             [global::ProtoBuf.ProtoContractAttribute()]
             public enum LOGINRESULT {            
-                [global::ProtoBuf.ProtoEnumAttribute(Value=1)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 SUCCESS = 1,
                             
-                [global::ProtoBuf.ProtoEnumAttribute(Value=2)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 ACCOUNTVERIFYFAIL = 2,
                             
-                [global::ProtoBuf.ProtoEnumAttribute(Value=3)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 READROLELISTFAIL = 3,
                             
-                [global::ProtoBuf.ProtoEnumAttribute(Value=4)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 ALREADYLOGIN = 4,
                             
-                [global::ProtoBuf.ProtoEnumAttribute(Value=5)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 QUEUEFULL = 5,
                             
-                [global::ProtoBuf.ProtoEnumAttribute(Value=6)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 NEEDFORCEENTER = 6,
                             
-                [global::ProtoBuf.ProtoEnumAttribute(Value=7)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 PACKETNOTMATCH = 7,
                             
-                [global::ProtoBuf.ProtoEnumAttribute(Value=8)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 VERSIONNOTMATCH = 8,
                             
-                [global::ProtoBuf.ProtoEnumAttribute(Value=9)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 QUEUEING = 9,
             }
             
@@ -47,19 +47,19 @@ namespace Shark {
                 /// Numbering starts at 0, so a message that omits this field reads back as
                 /// TELEPORT. Keep 0 bound to TELEPORT, or old payloads will change meaning.
                 /// </summary>
-                [global::ProtoBuf.ProtoEnumAttribute(Value=0)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 TELEPORT = 0,
                             
-                [global::ProtoBuf.ProtoEnumAttribute(Value=1)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 WORLDMAP = 1,
                             
-                [global::ProtoBuf.ProtoEnumAttribute(Value=2)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 TRAIL = 2,
                             
-                [global::ProtoBuf.ProtoEnumAttribute(Value=3)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 POINT = 3,
                             
-                [global::ProtoBuf.ProtoEnumAttribute(Value=4)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 TEAMFOLLOW = 4,
             }
             
@@ -68,13 +68,13 @@ namespace Shark {
                 /// <summary>
                 /// BEGINQUEUE is 0, so it is also the value an unset field reads back as.
                 /// </summary>
-                [global::ProtoBuf.ProtoEnumAttribute(Value=0)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 BEGINQUEUE = 0,
                             
-                [global::ProtoBuf.ProtoEnumAttribute(Value=1)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 QUEUING = 1,
                             
-                [global::ProtoBuf.ProtoEnumAttribute(Value=2)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 ENDQUEUE = 2,
             }
             
@@ -84,31 +84,31 @@ namespace Shark {
                 /// OK is 0, so a field that was never set reads back as success. Any new failure
                 /// code needs a new, unused number.
                 /// </summary>
-                [global::ProtoBuf.ProtoEnumAttribute(Value=0)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 OK = 0,
                             
-                [global::ProtoBuf.ProtoEnumAttribute(Value=1)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 FAIL_VALIDATETYPEERROR = 1,
                             
-                [global::ProtoBuf.ProtoEnumAttribute(Value=2)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 FAIL_PERFORM = 2,
                             
-                [global::ProtoBuf.ProtoEnumAttribute(Value=3)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 FAIL_OPCODE = 3,
                             
-                [global::ProtoBuf.ProtoEnumAttribute(Value=4)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 FAIL_TAG = 4,
                             
-                [global::ProtoBuf.ProtoEnumAttribute(Value=5)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 FAIL_STATE = 5,
                             
-                [global::ProtoBuf.ProtoEnumAttribute(Value=6)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 FAIL_DATA_STATUS = 6,
                             
-                [global::ProtoBuf.ProtoEnumAttribute(Value=7)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 FAIL_CHANNELID = 7,
                             
-                [global::ProtoBuf.ProtoEnumAttribute(Value=8)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 FAIL_BLOCKED = 8,
             }
             
@@ -118,28 +118,28 @@ namespace Shark {
                 /// SUCCESS is 0 and UNKNOW_ERROR is 7. Add new codes after 7 and never renumber the
                 /// existing ones, since both ends compare these raw numbers.
                 /// </summary>
-                [global::ProtoBuf.ProtoEnumAttribute(Value=0)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 SUCCESS = 0,
                             
-                [global::ProtoBuf.ProtoEnumAttribute(Value=1)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 MONEY_SHORTAGE = 1,
                             
-                [global::ProtoBuf.ProtoEnumAttribute(Value=2)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 PROMOTE_PROP_SHORTAGE = 2,
                             
-                [global::ProtoBuf.ProtoEnumAttribute(Value=3)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 EXP_NOT_FULL = 3,
                             
-                [global::ProtoBuf.ProtoEnumAttribute(Value=4)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 LEVEL_NOT_ENOUGH = 4,
                             
-                [global::ProtoBuf.ProtoEnumAttribute(Value=5)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 ALL_MAX_LEVEL = 5,
                             
-                [global::ProtoBuf.ProtoEnumAttribute(Value=6)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 BREAK_PROP_SHORTAGE = 6,
                             
-                [global::ProtoBuf.ProtoEnumAttribute(Value=7)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 UNKNOW_ERROR = 7,
             }
             
@@ -148,19 +148,19 @@ namespace Shark {
                 /// <summary>
                 /// SUCCESS is 0, so an omitted result field reads as success.
                 /// </summary>
-                [global::ProtoBuf.ProtoEnumAttribute(Value=0)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 SUCCESS = 0,
                             
-                [global::ProtoBuf.ProtoEnumAttribute(Value=1)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 INVALID_STAR_PICTURE_ID = 1,
                             
-                [global::ProtoBuf.ProtoEnumAttribute(Value=2)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 SOME_CARD_NOT_ENOUGH = 2,
                             
-                [global::ProtoBuf.ProtoEnumAttribute(Value=3)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 CHALLENGE_COUNT_USE_UP = 3,
                             
-                [global::ProtoBuf.ProtoEnumAttribute(Value=4)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 ALREADY_LIGHTENED = 4,
             }
             
@@ -168,21 +168,21 @@ namespace Shark {
             public enum OprType {            
                 /// <summary>
                 /// The numeric values are what travel on the wire. Reordering members is harmless
-                /// as long as each ProtoEnumAttribute value stays the same.
+                /// as long as each numeric value stays the same.
                 /// </summary>
-                [global::ProtoBuf.ProtoEnumAttribute(Value=0)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 ONCE_PRATISE = 0,
                             
-                [global::ProtoBuf.ProtoEnumAttribute(Value=1)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 TEN_TIMES_PRATISE = 1,
                             
-                [global::ProtoBuf.ProtoEnumAttribute(Value=2)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 USE_PROP = 2,
                             
-                [global::ProtoBuf.ProtoEnumAttribute(Value=3)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 BREAK = 3,
                             
-                [global::ProtoBuf.ProtoEnumAttribute(Value=4)]
+                [global::ProtoBuf.ProtoEnumAttribute()]
                 ACTIVATE = 4,
             }
             
@@ -191,24 +191,24 @@ namespace Shark {
                 /// The list starts empty, so readers never see null. An empty list writes nothing
                 /// to the stream and reads back as empty.
                 /// </summary>
-                [global::ProtoBuf.ProtoMemberAttribute(1, TypeName="Shark.SMDJieYuanItemUnit")]
+                [global::ProtoBuf.ProtoMemberAttribute(1)]
                 public global::System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDJieYuanItemUnit> BagList = new global::System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDJieYuanItemUnit>();
                 
-                [global::ProtoBuf.ProtoMemberAttribute(2, TypeName="Shark.SMDJieYuanItemUnit")]
+                [global::ProtoBuf.ProtoMemberAttribute(2)]
                 public global::System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDJieYuanItemUnit> EquipList = new global::System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDJieYuanItemUnit>();
                 
                 /// <summary>
                 /// Field number 3 is skipped here. Do not reuse it for a new member, because older
                 /// payloads that carry tag 3 would then be read into that member.
                 /// </summary>
-                [global::ProtoBuf.ProtoMemberAttribute(4, TypeName="Shark.int")]
+                [global::ProtoBuf.ProtoMemberAttribute(4)]
                 public global::System.Collections.Generic.List<int> JieYuanStrengthenLevel = new global::System.Collections.Generic.List<int>();
                 
                 /// <summary>
                 /// Nothing in this type links this list to JieYuanStrengthenLevel. Pairing them by
                 /// index relies only on the sender writing both in the same order.
                 /// </summary>
-                [global::ProtoBuf.ProtoMemberAttribute(5, TypeName="Shark.int")]
+                [global::ProtoBuf.ProtoMemberAttribute(5)]
                 public global::System.Collections.Generic.List<int> JieYuanStrengthenExp = new global::System.Collections.Generic.List<int>();
             }
             
@@ -295,7 +295,7 @@ namespace Shark {
                 /// The list is initialized inline, so deserializing a message with no tag 5 leaves
                 /// it empty rather than null.
                 /// </summary>
-                [global::ProtoBuf.ProtoMemberAttribute(5, TypeName="Shark.SMDDuoMaoMaoInfo")]
+                [global::ProtoBuf.ProtoMemberAttribute(5)]
                 public global::System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDDuoMaoMaoInfo> GroupPointList = new global::System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDDuoMaoMaoInfo>();
                 
                 [global::ProtoBuf.ProtoMemberAttribute(3, IsRequired=true)]
@@ -442,7 +442,7 @@ namespace Shark {
                 /// This is a plain list of ints. Duplicates and ordering are kept exactly as they
                 /// arrive.
                 /// </summary>
-                [global::ProtoBuf.ProtoMemberAttribute(3, TypeName="Shark.int")]
+                [global::ProtoBuf.ProtoMemberAttribute(3)]
                 public global::System.Collections.Generic.List<int> XingHunUnitList = new global::System.Collections.Generic.List<int>();
                 
                 [global::ProtoBuf.ProtoMemberAttribute(4, IsRequired=true)]
@@ -460,7 +460,7 @@ namespace Shark {
                 /// <summary>
                 /// An empty UnitList is valid and reads back as an empty list, not null.
                 /// </summary>
-                [global::ProtoBuf.ProtoMemberAttribute(1, TypeName="Shark.SMDZhuanJingUnitData")]
+                [global::ProtoBuf.ProtoMemberAttribute(1)]
                 public global::System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDZhuanJingUnitData> UnitList = new global::System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDZhuanJingUnitData>();
                 
                 [global::ProtoBuf.ProtoMemberAttribute(2, IsRequired=true)]
@@ -499,17 +499,17 @@ namespace Shark {
                 /// The bag and equip lists hold the same item type, so an item is told apart only
                 /// by which list carries it.
                 /// </summary>
-                [global::ProtoBuf.ProtoMemberAttribute(1, TypeName="Shark.SMDTeZhiItem")]
+                [global::ProtoBuf.ProtoMemberAttribute(1)]
                 public global::System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiItem> TeZhiBagList = new global::System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiItem>();
                 
-                [global::ProtoBuf.ProtoMemberAttribute(2, TypeName="Shark.SMDTeZhiItem")]
+                [global::ProtoBuf.ProtoMemberAttribute(2)]
                 public global::System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiItem> TeZhiEquipList = new global::System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiItem>();
                 
                 /// <summary>
                 /// Each entry pairs a Component with a Level. Nothing here prevents duplicate
                 /// Component values.
                 /// </summary>
-                [global::ProtoBuf.ProtoMemberAttribute(3, TypeName="Shark.SMDTeZhiStrengthenData")]
+                [global::ProtoBuf.ProtoMemberAttribute(3)]
                 public global::System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiStrengthenData> StrengthenData = new global::System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiStrengthenData>();
                 
                 [global::ProtoBuf.ProtoMemberAttribute(4, IsRequired=true)]
@@ -679,7 +679,7 @@ namespace Shark {
                 /// <summary>
                 /// An empty list and an absent field look the same once deserialized.
                 /// </summary>
-                [global::ProtoBuf.ProtoMemberAttribute(1, TypeName="Shark.int")]
+                [global::ProtoBuf.ProtoMemberAttribute(1)]
                 public global::System.Collections.Generic.List<int> EmotionList = new global::System.Collections.Generic.List<int>();
             }
             
@@ -738,14 +738,14 @@ namespace Shark {
                     }
                 }
                 
-                [global::ProtoBuf.ProtoMemberAttribute(5, TypeName="Shark.int")]
+                [global::ProtoBuf.ProtoMemberAttribute(5)]
                 public global::System.Collections.Generic.List<int> YangSkillList = new global::System.Collections.Generic.List<int>();
                 
                 /// <summary>
                 /// YinSkillList holds id/level pairs, while YangSkillList above holds only ints.
                 /// YinSkillCount is sent separately and is not derived from the list's length here.
                 /// </summary>
-                [global::ProtoBuf.ProtoMemberAttribute(6, TypeName="Shark.SMDStarSkyYinSkillData")]
+                [global::ProtoBuf.ProtoMemberAttribute(6)]
                 public global::System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDStarSkyYinSkillData> YinSkillList = new global::System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDStarSkyYinSkillData>();
                 
                 [global::ProtoBuf.ProtoMemberAttribute(7, IsRequired=true)]
@@ -760,7 +760,7 @@ namespace Shark {
                 /// EquipedYinSkillList is an independent list of ints. This type does not check
                 /// that its entries appear in YinSkillList.
                 /// </summary>
-                [global::ProtoBuf.ProtoMemberAttribute(8, TypeName="Shark.int")]
+                [global::ProtoBuf.ProtoMemberAttribute(8)]
                 public global::System.Collections.Generic.List<int> EquipedYinSkillList = new global::System.Collections.Generic.List<int>();
                 
                 [global::ProtoBuf.ProtoMemberAttribute(9, IsRequired=true)]
@@ -879,7 +879,7 @@ namespace Shark {
                 /// This list reuses SMDXingZhangItemUnit, the same element type as the bag and
                 /// equip lists in SMDXingZhangData.
                 /// </summary>
-                [global::ProtoBuf.ProtoMemberAttribute(3, TypeName="Shark.SMDXingZhangItemUnit")]
+                [global::ProtoBuf.ProtoMemberAttribute(3)]
                 public global::System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDXingZhangItemUnit> EquipList = new global::System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDXingZhangItemUnit>();
                 
                 [global::ProtoBuf.ProtoMemberAttribute(2, IsRequired=true)]
@@ -894,17 +894,17 @@ namespace Shark {
             [global::MessageAttribute(1360)]
             [global::ProtoBuf.ProtoContractAttribute()]
             public class SMDXingZhangData {
-                [global::ProtoBuf.ProtoMemberAttribute(1, TypeName="Shark.SMDXingZhangItemUnit")]
+                [global::ProtoBuf.ProtoMemberAttribute(1)]
                 public global::System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDXingZhangItemUnit> BagList = new global::System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDXingZhangItemUnit>();
                 
-                [global::ProtoBuf.ProtoMemberAttribute(2, TypeName="Shark.SMDXingZhangItemUnit")]
+                [global::ProtoBuf.ProtoMemberAttribute(2)]
                 public global::System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDXingZhangItemUnit> EquipList = new global::System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDXingZhangItemUnit>();
                 
                 /// <summary>
                 /// Each entry carries its own SeasonId. This class does not enforce one entry per
                 /// season.
                 /// </summary>
-                [global::ProtoBuf.ProtoMemberAttribute(3, TypeName="Shark.SMDXingZhangSeasonEquipData")]
+                [global::ProtoBuf.ProtoMemberAttribute(3)]
                 public global::System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDXingZhangSeasonEquipData> SeasonEquipData = new global::System.Collections.Generic.List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDXingZhangSeasonEquipData>();
             }
         }

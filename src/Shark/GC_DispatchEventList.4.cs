@@ -16,14 +16,14 @@ namespace Shark
             /// Both lists start out empty and are never null after construction. An empty list
             /// writes no entries for its tag.
             /// </summary>
-            [ProtoMember(2, TypeName = "Shark.SMDRandomShopData")]
+            [ProtoMember(2)]
             public List<GC_SearchFriend_Ret.SMDRandomShopData> SMDRandomShopData = new System.Collections.Generic.List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDRandomShopData>();
 
             /// <summary>
             /// This uses the same element type as tag 2 but is a separate field. Entries go into
             /// PurchaseInfo, not SMDRandomShopData.
             /// </summary>
-            [ProtoMember(3, TypeName = "Shark.SMDRandomShopData")]
+            [ProtoMember(3)]
             public List<GC_SearchFriend_Ret.SMDRandomShopData> PurchaseInfo = new System.Collections.Generic.List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDRandomShopData>();
 
         }
@@ -210,7 +210,7 @@ namespace Shark
             /// For example, cardsId {1001, 1002} with cardsAmount {3, 1} names three of the first
             /// card and one of the second.
             /// </summary>
-            [ProtoMember(1, TypeName = "Shark.int")]
+            [ProtoMember(1)]
             public List<int> cardsId = new System.Collections.Generic.List<int>();
 
             /// <summary>
@@ -258,7 +258,7 @@ namespace Shark
             /// <summary>
             /// 更新的卡牌id；
             /// </summary>
-            [ProtoMember(1, TypeName = "Shark.int")]
+            [ProtoMember(1)]
             public List<int> cardsId = new System.Collections.Generic.List<int>();
 
             /// <summary>
@@ -426,7 +426,7 @@ namespace Shark
             [ProtoMember(3, IsRequired = true)]
             public int challengeCount;
 
-            [ProtoMember(4, TypeName = "Shark.int")]
+            [ProtoMember(4)]
             public List<int> cardsId = new System.Collections.Generic.List<int>();
 
             /// <summary>
@@ -513,7 +513,7 @@ namespace Shark
             [ProtoMember(2, IsRequired = true)]
             public int starPictureId;
 
-            [ProtoMember(3, TypeName = "Shark.int")]
+            [ProtoMember(3)]
             public List<int> cardsId = new System.Collections.Generic.List<int>();
 
             /// <summary>
@@ -578,7 +578,7 @@ namespace Shark
             [ProtoMember(4, IsRequired = true)]
             public byte[] extraPropertyGearIdArr;
 
-            [ProtoMember(5, TypeName = "Shark.int")]
+            [ProtoMember(5)]
             public List<int> cardsId = new System.Collections.Generic.List<int>();
 
             /// <summary>
@@ -1272,7 +1272,7 @@ namespace Shark
             /// The list starts empty and is never null after construction, so adding to it needs no
             /// null check.
             /// </summary>
-            [ProtoMember(1, TypeName = "Shark.long")]
+            [ProtoMember(1)]
             public List<long> List = new System.Collections.Generic.List<long>();
         }
 
@@ -1328,7 +1328,7 @@ namespace Shark
             /// <summary>
             /// 拥有者ID
             /// </summary>
-            [ProtoMember(8, TypeName = "Shark.int")]
+            [ProtoMember(8)]
             public List<int> OwnerList = new System.Collections.Generic.List<int>();
             /// <summary>
             /// 持续时间 默认是0

@@ -205,7 +205,7 @@ namespace Shark
 		/// The list is created up front so that a reply with no goods deserializes to an empty list
 		/// instead of null. Callers can iterate it without a null check.
 		/// </summary>
-		[global::ProtoBuf.ProtoMember(1, TypeName="Shark.ShopGoodsInfo")]
+		[global::ProtoBuf.ProtoMember(1)]
 		public List<GC_DispatchEventList.ShopGoodsInfo> GoodsList = new List<GC_DispatchEventList.ShopGoodsInfo>();
 		[global::ProtoBuf.ProtoMember(2, IsRequired = true)]
 		public int RefreshTimeType;
@@ -326,9 +326,9 @@ namespace Shark
 		/// ItemGuids and ItemNums are two separate repeated fields. The wire does not tie their
 		/// lengths together, so a reader must not assume that both hold the same number of entries.
 		/// </summary>
-		[global::ProtoBuf.ProtoMember(2, TypeName="Shark.long")]
+		[global::ProtoBuf.ProtoMember(2)]
 		public List<long> ItemGuids = new List<long>();
-		[global::ProtoBuf.ProtoMember(3, TypeName="Shark.int")]
+		[global::ProtoBuf.ProtoMember(3)]
 		public List<int> ItemNums = new List<int>();
 
 		public CG_ShopSell_Ask () { 
@@ -391,7 +391,7 @@ namespace Shark
 		/// The element type is SMDSkill, nested in GC_SearchFriend_Ret. Moving that type would
 		/// change this field's declared type.
 		/// </summary>
-		[global::ProtoBuf.ProtoMember(1, TypeName="Shark.SMDSkill")]
+		[global::ProtoBuf.ProtoMember(1)]
 		public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDSkill> OwnSkills = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDSkill>();
 		[global::ProtoBuf.ProtoMember(2, IsRequired = true)]
 		public int MenPaiId;
@@ -776,9 +776,9 @@ namespace Shark
 		/// shopDiamodIds and shopDiamodAmounts form another. Within each pair the lengths are
 		/// independent on the wire, and empty lists are sent as no elements at all.
 		/// </summary>
-		[global::ProtoBuf.ProtoMember(3, TypeName="Shark.int")]
+		[global::ProtoBuf.ProtoMember(3)]
 		public List<int> sourceDiamodIds = new List<int>();
-		[global::ProtoBuf.ProtoMember(4, TypeName="Shark.int")]
+		[global::ProtoBuf.ProtoMember(4)]
 		public List<int> sourceDiamodAmounts = new List<int>();
 		/// <summary>
 		/// posit, equipPoint and slotIndex are echoed at tags 4 to 6 of the reply at id 183. The
@@ -789,9 +789,9 @@ namespace Shark
 
 		public bool positSpecified { get { return posit != null; } }
 
-		[global::ProtoBuf.ProtoMember(6, TypeName="Shark.int")]
+		[global::ProtoBuf.ProtoMember(6)]
 		public List<int> shopDiamodIds = new List<int>();
-		[global::ProtoBuf.ProtoMember(7, TypeName="Shark.int")]
+		[global::ProtoBuf.ProtoMember(7)]
 		public List<int> shopDiamodAmounts = new List<int>();
 		[global::ProtoBuf.ProtoMember(8, IsRequired = true)]
 		public int equipPoint;

@@ -232,7 +232,7 @@ namespace Shark
 			/// <summary>
 			/// 发来的其他信息
 			/// </summary>
-			[ProtoMember(3, TypeName = "Shark.UrlData")]
+			[ProtoMember(3)]
 			public List<GC_DispatchEventList.UrlData> UrlData = new List<UrlData>();
 			/// <summary>
 			/// 私聊时的接收者Id
@@ -293,7 +293,7 @@ namespace Shark
 			/// <summary>
 			/// 发来的其他信息
 			/// </summary>
-			[ProtoMember(2, TypeName = "Shark.UrlData")]
+			[ProtoMember(2)]
 			public List<GC_DispatchEventList.UrlData> UrlData = new List<UrlData>();
 		}
 		#endregion
@@ -326,7 +326,7 @@ namespace Shark
 			/// <summary>
 			/// 发来的其他信息
 			/// </summary>
-			[ProtoMember(7, TypeName = "Shark.UrlData")]
+			[ProtoMember(7)]
 			public List<GC_DispatchEventList.UrlData> url = new List<UrlData>();
 			/// <summary>
 			/// 类型
@@ -607,7 +607,7 @@ namespace Shark
 			/// <summary>
 			/// 数据包参数
 			/// </summary>
-			[ProtoMember(4, TypeName = "Shark.string")]
+			[ProtoMember(4)]
 			public List<string> Params = new List<string>();
 			/// <summary>
 			/// 文本起始位置
@@ -841,12 +841,12 @@ namespace Shark
 			/// <summary>
 			/// 系统参数
 			/// </summary>
-			[ProtoMember(5, TypeName = "Shark.string")]
+			[ProtoMember(5)]
 			public List<string> ParamList = new List<string>();
 			/// <summary>
 			/// 带有链接的数据包
 			/// </summary>
-			[ProtoMember(6, TypeName = "Shark.UrlData")]
+			[ProtoMember(6)]
 			public List<GC_DispatchEventList.UrlData> url = new List<UrlData>();
 			/// <summary>
 			/// 玩家名称
@@ -1380,32 +1380,32 @@ namespace Shark
 			/// <summary>
 			/// 违规的位置坐标列表
 			/// </summary>
-			[ProtoMember(1, TypeName = "Shark.long")]
+			[ProtoMember(1)]
 			public List<long> UserViolatePos = new List<long>();
 			/// <summary>
 			/// 违规的地图等级列表
 			/// </summary>
-			[ProtoMember(2, TypeName = "Shark.long")]
+			[ProtoMember(2)]
 			public List<long> UserViolateLvl = new List<long>();
 			/// <summary>
 			/// 违规的地图次数列表
 			/// </summary>
-			[ProtoMember(3, TypeName = "Shark.long")]
+			[ProtoMember(3)]
 			public List<long> UserViolateTimes = new List<long>();
 			/// <summary>
 			/// 违规的地图境界列表
 			/// </summary>
-			[ProtoMember(4, TypeName = "Shark.long")]
+			[ProtoMember(4)]
 			public List<long> UserViolateJQ = new List<long>();
 			/// <summary>
 			/// 违规的地图境界大阶列表
 			/// </summary>
-			[ProtoMember(5, TypeName = "Shark.long")]
+			[ProtoMember(5)]
 			public List<long> UserViolateJingJie = new List<long>();
 			/// <summary>
 			/// 违规的角色死亡列表
 			/// </summary>
-			[ProtoMember(6, TypeName = "Shark.long")]
+			[ProtoMember(6)]
 			public List<long> UserDead = new List<long>();
 			/// <summary>
 			/// 猎灵脚本ID
@@ -1436,12 +1436,12 @@ namespace Shark
 			/// <summary>
 			/// 剧情副本违规列表
 			/// </summary>
-			[ProtoMember(9, TypeName = "Shark.long")]
+			[ProtoMember(9)]
 			public List<long> UserViolateStory = new List<long>();
 			/// <summary>
 			/// 实施飞行次数列表
 			/// </summary>
-			[ProtoMember(10, TypeName = "Shark.long")]
+			[ProtoMember(10)]
 			public List<long> UserViolateFly = new List<long>();
 			/// <summary>
 			/// 副本任务信息读取
@@ -1568,7 +1568,7 @@ namespace Shark
 			/// <summary>
 			/// 洗练属性
 			/// </summary>
-			[ProtoMember(2, TypeName = "Shark.SMDEquipExAttr")]
+			[ProtoMember(2)]
 			public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipExAttr> EquipExAttrList = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipExAttr>();
 			/// <summary>
 			/// true:成功  false失败

@@ -241,7 +241,7 @@ namespace Shark
 			/// iterate without a null check. Replacing the list with null before deserialising
 			/// would change that.
 			/// </summary>
-			[global::ProtoBuf.ProtoMemberAttribute(2, TypeName = "Shark.SMDGuildLuckyPacket")]
+			[global::ProtoBuf.ProtoMemberAttribute(2)]
 			public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDGuildLuckyPacket> GuildLuckyPacketList = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDGuildLuckyPacket>();
 
 			public bool ResultSpecified { get { return true; } }
@@ -284,7 +284,7 @@ namespace Shark
 			[global::ProtoBuf.ProtoMemberAttribute(1, IsRequired = true)]
 			public int Result;
 
-			[global::ProtoBuf.ProtoMemberAttribute(2, TypeName = "Shark.SMDGuildLuckyPacket")]
+			[global::ProtoBuf.ProtoMemberAttribute(2)]
 			public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDGuildLuckyPacket> GuildLuckyPacketList = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDGuildLuckyPacket>();
 
 			public bool ResultSpecified { get { return true; } }
@@ -312,7 +312,7 @@ namespace Shark
 			[global::ProtoBuf.ProtoMemberAttribute(1, IsRequired = true)]
 			public int Result;
 
-			[global::ProtoBuf.ProtoMemberAttribute(2, TypeName = "Shark.SMDGuildLuckyPacket")]
+			[global::ProtoBuf.ProtoMemberAttribute(2)]
 			public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDGuildLuckyPacket> GuildLuckyPacketList = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDGuildLuckyPacket>();
 
 			public bool ResultSpecified { get { return true; } }
@@ -354,7 +354,7 @@ namespace Shark
 			/// This reply carries both a single packet (field 3, omitted when null) and the full
 			/// list (field 4). The list has no Specified guard; an empty list writes nothing.
 			/// </summary>
-			[global::ProtoBuf.ProtoMemberAttribute(4, TypeName = "Shark.SMDGuildLuckyPacket")]
+			[global::ProtoBuf.ProtoMemberAttribute(4)]
 			public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDGuildLuckyPacket> GuildLuckyPacketList = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDGuildLuckyPacket>();
 
 			public bool OpSpecified { get { return true; } }
@@ -547,14 +547,14 @@ namespace Shark
 			/// ItemId and ItemCount to have the same length, so any pairing by index rests on the
 			/// sender filling both lists together.
 			/// </summary>
-			[global::ProtoBuf.ProtoMemberAttribute(1, TypeName = "Shark.int")]
+			[global::ProtoBuf.ProtoMemberAttribute(1)]
 			public List<int> ItemId = new List<int>();
 
 			/// <summary>
 			/// Like ItemId, this list starts empty. A message with no entries decodes to an empty
 			/// list, not null.
 			/// </summary>
-			[global::ProtoBuf.ProtoMemberAttribute(2, TypeName = "Shark.int")]
+			[global::ProtoBuf.ProtoMemberAttribute(2)]
 			public List<int> ItemCount = new List<int>();
 		}
 

@@ -95,7 +95,7 @@ namespace Shark
             public System.Int64 RefusedPlayerId;
             public bool RefusedPlayerIdSpecified { get { return this.RefusedPlayerId != null; } }
             //宗门申请列表
-            [ProtoMember(3, TypeName = "Shark.SMDGuildProposer")]
+            [ProtoMember(3)]
             public System.Collections.Generic.List<GC_SearchFriend_Ret.SMDGuildProposer> Proposers = new System.Collections.Generic.List<GC_SearchFriend_Ret.SMDGuildProposer>();
         };
         [Message((UInt16)Shark.EnumEventId.CG_DELETEPLAYERGUILD)]
@@ -234,7 +234,7 @@ namespace Shark
             public System.Int32 Result;
             public bool ResultSpecified { get { return this.Result != null; } }
             //宗门ID
-            [ProtoMember(2, TypeName = "Shark.long")]
+            [ProtoMember(2)]
             public System.Collections.Generic.List<System.Int64> GuildId = new System.Collections.Generic.List<System.Int64>();
         };
         [Message((UInt16)Shark.EnumEventId.CG_QUICKAPPLYGUILD)]
@@ -257,7 +257,7 @@ namespace Shark
             public System.Int32 Result;
             public bool ResultSpecified { get { return this.Result != null; } }
             //宗门ID其中一个
-            [ProtoMember(2, TypeName = "Shark.long")]
+            [ProtoMember(2)]
             public System.Collections.Generic.List<System.Int64> GuildId = new System.Collections.Generic.List<System.Int64>();
             //宗门名字
             [ProtoMember(3, IsRequired = false)]
@@ -330,7 +330,7 @@ namespace Shark
             public System.Int32 Result;
             public bool ResultSpecified { get { return this.Result != null; } }
             //宗门详细数据
-            [ProtoMember(2, TypeName = "Shark.SMDGuildData")]
+            [ProtoMember(2)]
             public System.Collections.Generic.List<GC_SearchFriend_Ret.SMDGuildData> GuildData = new System.Collections.Generic.List<GC_SearchFriend_Ret.SMDGuildData>();
         };
         [Message((UInt16)Shark.EnumEventId.CG_GETALLGUILDMEMBERSDATA)]
@@ -379,7 +379,7 @@ namespace Shark
             /// This field is a list rather than a single string, so a guild can have several
             /// announcements. An empty list is valid.
             /// </summary>
-            [ProtoMember(2, TypeName = "Shark.SMDGuildAnnouncement")]
+            [ProtoMember(2)]
             public System.Collections.Generic.List<GC_SearchFriend_Ret.SMDGuildAnnouncement> Announcement = new System.Collections.Generic.List<GC_SearchFriend_Ret.SMDGuildAnnouncement>();
         };
         //列表   开始1
@@ -401,7 +401,7 @@ namespace Shark
             public System.Int32 Result;
             public bool ResultSpecified { get { return this.Result != null; } }
             //宗门申请列表
-            [ProtoMember(2, TypeName = "Shark.SMDGuildProposer")]
+            [ProtoMember(2)]
             public System.Collections.Generic.List<GC_SearchFriend_Ret.SMDGuildProposer> Proposers = new System.Collections.Generic.List<GC_SearchFriend_Ret.SMDGuildProposer>();
         };
         /// <summary>
@@ -642,7 +642,7 @@ namespace Shark
             /// Mails that changed. How to apply them depends on Type: 0 means delete, 1 means
             /// update, 2 means refresh only.
             /// </summary>
-            [ProtoMember(1, TypeName = "Shark.SMDMailData")]
+            [ProtoMember(1)]
             public System.Collections.Generic.List<GC_SearchFriend_Ret.SMDMailData> Mails = new System.Collections.Generic.List<GC_SearchFriend_Ret.SMDMailData>();
             //类型0是删除1是更新2是纯纯刷新
             [ProtoMember(2, IsRequired = false)]
@@ -686,7 +686,7 @@ namespace Shark
             /// Attachments from several mails can be claimed in one request. An empty list sends no
             /// ids.
             /// </summary>
-            [ProtoMember(1, TypeName = "Shark.long")]
+            [ProtoMember(1)]
             public System.Collections.Generic.List<System.Int64> MailGuid = new System.Collections.Generic.List<System.Int64>();
         };
         [Message((UInt16)Shark.EnumEventId.GC_GETMAILATTACHMENT_RET)]
@@ -701,7 +701,7 @@ namespace Shark
             public GC_SearchFriend_Ret.SMDMailData MailData;
             public bool MailDataSpecified { get { return this.MailData != null; } }
             // 取出附件列表
-            [ProtoMember(3, TypeName = "Shark.SMDMailAttachment")]
+            [ProtoMember(3)]
             public System.Collections.Generic.List<GC_SearchFriend_Ret.SMDMailAttachment> MailAttachments = new System.Collections.Generic.List<GC_SearchFriend_Ret.SMDMailAttachment>();
         };
         [Message((UInt16)Shark.EnumEventId.CG_DELETEMAIL)]
@@ -712,7 +712,7 @@ namespace Shark
             /// A batch delete. Removed mails are expected to be reported back through the mail sync
             /// message with Type 0.
             /// </summary>
-            [ProtoMember(1, TypeName = "Shark.long")]
+            [ProtoMember(1)]
             public System.Collections.Generic.List<System.Int64> MailGuid = new System.Collections.Generic.List<System.Int64>();
         };
         /// <summary>

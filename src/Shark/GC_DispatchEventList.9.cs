@@ -5,8 +5,6 @@ namespace Shark
 {
     //protobuf-net
     
-    [Message(87)]
-    [ProtoContract()]
     public partial class GC_DispatchEventList
     {
         [Message(310)]
@@ -45,7 +43,7 @@ namespace Shark
 			/// nothing. Initialising the list means readers never see null after deserialising a
 			/// message that has no entries.
 			/// </summary>
-			[global::ProtoBuf.ProtoMemberAttribute(2, TypeName = "Shark.SMDPvpFailureReason")]
+			[global::ProtoBuf.ProtoMemberAttribute(2)]
 			public System.Collections.Generic.List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDPvpFailureReason> Reasons = new System.Collections.Generic.List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDPvpFailureReason>();
 			
 			[global::ProtoBuf.ProtoMemberAttribute(3, IsRequired = true)]
@@ -91,10 +89,10 @@ namespace Shark
 			/// lengths together, so code that reads them by the same index should check both
 			/// counts.
 			/// </summary>
-			[global::ProtoBuf.ProtoMemberAttribute(3, TypeName = "Shark.int")]
+			[global::ProtoBuf.ProtoMemberAttribute(3)]
 			public System.Collections.Generic.List<int> SelfModelId = new System.Collections.Generic.List<int>();
 			
-			[global::ProtoBuf.ProtoMemberAttribute(4, TypeName = "Shark.string")]
+			[global::ProtoBuf.ProtoMemberAttribute(4)]
 			public System.Collections.Generic.List<string> SelfName = new System.Collections.Generic.List<string>();
 			
 			[global::ProtoBuf.ProtoMemberAttribute(5, IsRequired = true)]
@@ -105,10 +103,10 @@ namespace Shark
 			/// OpponentModelId and OpponentName are independent lists, like the Self pair above,
 			/// with no length check between them.
 			/// </summary>
-			[global::ProtoBuf.ProtoMemberAttribute(6, TypeName = "Shark.int")]
+			[global::ProtoBuf.ProtoMemberAttribute(6)]
 			public System.Collections.Generic.List<int> OpponentModelId = new System.Collections.Generic.List<int>();
 			
-			[global::ProtoBuf.ProtoMemberAttribute(7, TypeName = "Shark.string")]
+			[global::ProtoBuf.ProtoMemberAttribute(7)]
 			public System.Collections.Generic.List<string> OpponentName = new System.Collections.Generic.List<string>();
 			
 		}
@@ -173,10 +171,10 @@ namespace Shark
 			/// <summary>
 			/// Both ranking lists start empty and stay empty when the server sends no entries.
 			/// </summary>
-			[global::ProtoBuf.ProtoMemberAttribute(3, TypeName = "Shark.SMDPvpTopPlayer")]
+			[global::ProtoBuf.ProtoMemberAttribute(3)]
 			public System.Collections.Generic.List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDPvpTopPlayer> PvpTopPlayers = new System.Collections.Generic.List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDPvpTopPlayer>();
 			
-			[global::ProtoBuf.ProtoMemberAttribute(4, TypeName = "Shark.SMDPvpWinningStreak")]
+			[global::ProtoBuf.ProtoMemberAttribute(4)]
 			public System.Collections.Generic.List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDPvpWinningStreak> PvpWinningStreak = new System.Collections.Generic.List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDPvpWinningStreak>();
 			
 			[global::ProtoBuf.ProtoMemberAttribute(5, IsRequired = true)]
@@ -237,10 +235,10 @@ namespace Shark
 			/// RewardItemId and RewardItemCount are two separate repeated fields. Any pairing by
 			/// position is a convention between sender and reader and is not enforced here.
 			/// </summary>
-			[global::ProtoBuf.ProtoMemberAttribute(7, TypeName = "Shark.int")]
+			[global::ProtoBuf.ProtoMemberAttribute(7)]
 			public System.Collections.Generic.List<int> RewardItemId = new System.Collections.Generic.List<int>();
 			
-			[global::ProtoBuf.ProtoMemberAttribute(8, TypeName = "Shark.int")]
+			[global::ProtoBuf.ProtoMemberAttribute(8)]
 			public System.Collections.Generic.List<int> RewardItemCount = new System.Collections.Generic.List<int>();
 			
 		}
@@ -483,7 +481,7 @@ namespace Shark
 			/// <summary>
 			/// The Guid list may be empty; it then contributes no bytes and only type is sent.
 			/// </summary>
-			[global::ProtoBuf.ProtoMemberAttribute(1, TypeName = "Shark.long")]
+			[global::ProtoBuf.ProtoMemberAttribute(1)]
 			public System.Collections.Generic.List<long> Guid = new System.Collections.Generic.List<long>();
 			
 			[global::ProtoBuf.ProtoMemberAttribute(2, IsRequired = true)]
@@ -497,7 +495,7 @@ namespace Shark
 		public partial class GC_UpdateFriendList 
 		{
 			
-			[global::ProtoBuf.ProtoMemberAttribute(1, TypeName = "Shark.SMDFriendUnit")]
+			[global::ProtoBuf.ProtoMemberAttribute(1)]
 			public System.Collections.Generic.List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDFriendUnit> FriendUnits = new System.Collections.Generic.List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDFriendUnit>();
 			
 			[global::ProtoBuf.ProtoMemberAttribute(2, IsRequired = true)]
@@ -542,7 +540,7 @@ namespace Shark
 			/// CriticalCount is repeated and starts empty; a reply without it deserialises to an
 			/// empty list, never to null.
 			/// </summary>
-			[global::ProtoBuf.ProtoMemberAttribute(3, TypeName = "Shark.int")]
+			[global::ProtoBuf.ProtoMemberAttribute(3)]
 			public System.Collections.Generic.List<int> CriticalCount = new System.Collections.Generic.List<int>();
 			
 			[global::ProtoBuf.ProtoMemberAttribute(4, IsRequired = false)]
@@ -682,7 +680,7 @@ namespace Shark
 			/// <summary>
 			/// SkillList starts empty, so an empty message yields zero skills rather than null.
 			/// </summary>
-			[global::ProtoBuf.ProtoMemberAttribute(1, TypeName = "Shark.int")]
+			[global::ProtoBuf.ProtoMemberAttribute(1)]
 			public System.Collections.Generic.List<int> SkillList = new System.Collections.Generic.List<int>();
 			
 		}

@@ -15,15 +15,14 @@ namespace Shark
             /// starts empty rather than null, so handlers can iterate it even when the message
             /// carries no entries. protobuf-net appends decoded items to the existing list.
             /// </summary>
-            [ProtoBuf.ProtoMemberAttribute(25, TypeName = @"Shark.ChatShowEquip")]
+            [ProtoBuf.ProtoMemberAttribute(25)]
             public System.Collections.Generic.List<GC_DispatchEventList.GC_SearchFriend_Ret.ChatShowEquip> OtherEquipList = new System.Collections.Generic.List<GC_DispatchEventList.GC_SearchFriend_Ret.ChatShowEquip>();
 
             /// <summary>
             /// Tag 28 follows the same rules as OtherEquipList: the tag stays fixed and the list
-            /// starts empty. TypeName only sets the message name used in a generated .proto schema
-            /// and has no effect on the wire bytes.
+            /// starts empty.
             /// </summary>
-            [ProtoBuf.ProtoMemberAttribute(28, TypeName = @"Shark.AvatarColorInfo")]
+            [ProtoBuf.ProtoMemberAttribute(28)]
             public List<GC_DispatchEventList.GC_SearchFriend_Ret.AvatarColorInfo> AvatarColorInfo = new List<GC_DispatchEventList.GC_SearchFriend_Ret.AvatarColorInfo>();
         
             #endregion
@@ -1611,7 +1610,7 @@ namespace Shark
             /// m_CdData starts as an empty list, so a message with no cooldown entries decodes to
             /// an empty list, never null.
             /// </summary>
-            [ProtoBuf.ProtoMemberAttribute(1, TypeName = @"Shark.SMDCoolDownUnit")]
+            [ProtoBuf.ProtoMemberAttribute(1)]
             public System.Collections.Generic.List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDCoolDownUnit> m_CdData = new System.Collections.Generic.List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDCoolDownUnit>();
         
             #endregion

@@ -93,11 +93,11 @@ namespace Shark
 		/// than null, and an absent field leaves them empty. Deserialising into an existing
 		/// instance appends to whatever the list already holds.
 		/// </summary>
-		[global::ProtoBuf.ProtoMember(5, TypeName="Shark.long")]
+		[global::ProtoBuf.ProtoMember(5)]
 		public List<long> PlayerGuidList = new List<long>();
-		[global::ProtoBuf.ProtoMember(6, TypeName="Shark.int")]
+		[global::ProtoBuf.ProtoMember(6)]
 		public List<int> PlayerLevelList = new List<int>();
-		[global::ProtoBuf.ProtoMember(7, TypeName="Shark.int")]
+		[global::ProtoBuf.ProtoMember(7)]
 		public List<int> PlayerRealmList = new List<int>();
 			[global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"TeamId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 			public int TeamId = default(int);
@@ -180,15 +180,15 @@ namespace Shark
 			/// </summary>
 			[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"PlayerNameWin")]
 			public string PlayerNameWin = default(string);
-		[global::ProtoBuf.ProtoMember(2, TypeName="Shark.long")]
+		[global::ProtoBuf.ProtoMember(2)]
 		public List<long> PlayerGuidWin = new List<long>();
 			[global::ProtoBuf.ProtoMember(3, IsRequired = true, Name=@"PlayerNameLose")]
 			public string PlayerNameLose = default(string);
-		[global::ProtoBuf.ProtoMember(4, TypeName="Shark.long")]
+		[global::ProtoBuf.ProtoMember(4)]
 		public List<long> PlayerGuidLose = new List<long>();
-		[global::ProtoBuf.ProtoMember(5, TypeName="Shark.int")]
+		[global::ProtoBuf.ProtoMember(5)]
 		public List<int> PlayerMatchNumWin = new List<int>();
-		[global::ProtoBuf.ProtoMember(6, TypeName="Shark.int")]
+		[global::ProtoBuf.ProtoMember(6)]
 		public List<int> PlayerMatchNumLose = new List<int>();
 			[global::ProtoBuf.ProtoMember(7, IsRequired = true, Name=@"WinningStreak", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 			public int WinningStreak = default(int);
@@ -225,7 +225,7 @@ namespace Shark
 		/// empty list puts nothing on the wire, so a receiver cannot tell an empty list from one
 		/// that was never sent.
 		/// </summary>
-		[global::ProtoBuf.ProtoMember(1, TypeName="Shark.SMDFriendUnit")]
+		[global::ProtoBuf.ProtoMember(1)]
 		public List<SMDFriendUnit> Friends = new List<SMDFriendUnit>();
 			/// <summary>
 			/// FriendCount is a byte array, not a number. It is written as a length-prefixed blob,
@@ -233,11 +233,11 @@ namespace Shark
 			/// </summary>
 			[global::ProtoBuf.ProtoMember(2, IsRequired = true, Name=@"FriendCount")]
 			public byte[] FriendCount = default(byte[]);
-		[global::ProtoBuf.ProtoMember(3, TypeName="Shark.SMDOtherFriendUnit")]
+		[global::ProtoBuf.ProtoMember(3)]
 		public List<SMDOtherFriendUnit> OtherFirendGuid = new List<SMDOtherFriendUnit>();
-		[global::ProtoBuf.ProtoMember(4, TypeName="Shark.SMDFriendSendItemRecord")]
+		[global::ProtoBuf.ProtoMember(4)]
 		public List<SMDFriendSendItemRecord> SendItemRecord = new List<SMDFriendSendItemRecord>();
-		[global::ProtoBuf.ProtoMember(5, TypeName="Shark.SMDFriendMember")]
+		[global::ProtoBuf.ProtoMember(5)]
 		public List<SMDFriendMember> Recents = new List<SMDFriendMember>();
 			[global::ProtoBuf.ProtoMember(6, IsRequired = true, Name=@"WeekReceiveCount", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 			public int WeekReceiveCount = default(int);
@@ -378,11 +378,11 @@ namespace Shark
 		/// These list members carry tags 8 to 10 even though they are declared first. Their
 		/// position in the class has no effect on encoding.
 		/// </summary>
-		[global::ProtoBuf.ProtoMember(8, TypeName="Shark.UrlData")]
+		[global::ProtoBuf.ProtoMember(8)]
 		public List<UrlData> UrlData = new List<UrlData>();
-		[global::ProtoBuf.ProtoMember(9, TypeName="Shark.int")]
+		[global::ProtoBuf.ProtoMember(9)]
 		public List<int> ItemIdList = new List<int>();
-		[global::ProtoBuf.ProtoMember(10, TypeName="Shark.int")]
+		[global::ProtoBuf.ProtoMember(10)]
 		public List<int> ItemCountList = new List<int>();
 			[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"SenderGuid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 			public long SenderGuid = default(long);
@@ -470,7 +470,7 @@ namespace Shark
 		/// <summary>
 		/// This type only wraps a list, so with no units it encodes to zero bytes.
 		/// </summary>
-		[global::ProtoBuf.ProtoMember(1, TypeName="Shark.SMDFriendOfflineMsgUnit")]
+		[global::ProtoBuf.ProtoMember(1)]
 		public List<SMDFriendOfflineMsgUnit> OfflineMsgUnits = new List<SMDFriendOfflineMsgUnit>();
 		}
     
@@ -542,9 +542,9 @@ namespace Shark
 		/// <summary>
 		/// CaredItemGuids sends each long as its own unpacked varint, with one tag per element.
 		/// </summary>
-		[global::ProtoBuf.ProtoMember(1, TypeName="Shark.long")]
+		[global::ProtoBuf.ProtoMember(1)]
 		public List<long> CaredItemGuids = new List<long>();
-		[global::ProtoBuf.ProtoMember(2, TypeName="Shark.SMDAuctionDealRecord")]
+		[global::ProtoBuf.ProtoMember(2)]
 		public List<SMDAuctionDealRecord> DealRecord = new List<SMDAuctionDealRecord>();
 		}
     
@@ -592,7 +592,7 @@ namespace Shark
 		/// The list uses tag 4 and the item id uses tag 1; tags 2 and 3 are not assigned in this
 		/// type.
 		/// </summary>
-		[global::ProtoBuf.ProtoMember(4, TypeName="Shark.SMDTimeIntervalRecord")]
+		[global::ProtoBuf.ProtoMember(4)]
 		public List<SMDTimeIntervalRecord> TimeIntervalRecord = new List<SMDTimeIntervalRecord>();
 			[global::ProtoBuf.ProtoMember(1, IsRequired = true, Name=@"ItemId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
 			public int ItemId = default(int);

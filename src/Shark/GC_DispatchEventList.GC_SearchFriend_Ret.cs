@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using ProtocolBuffer;
 using Shark;
 using Games.Item;
 using Lidgren.Network;

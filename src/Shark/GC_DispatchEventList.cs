@@ -10,7 +10,7 @@ namespace Shark
     /// </summary>
     [Message(87)]
     [ProtoContract]
-    public class GC_DispatchEventList
+    public partial class GC_DispatchEventList
     {
         /// <summary>
         /// One scripted event for the NPC in npcId. Tags 1 to 5 are required, so a received item
@@ -109,7 +109,7 @@ namespace Shark
         /// The repeated field for tag 2. It is initialised so that a message with no items
         /// deserializes as an empty list, not null. Received items are appended to this list.
         /// </summary>
-        [ProtoMember(2, TypeName = "Shark.Struct_ScriptEventItem")]
+        [ProtoMember(2)]
         public List<Struct_ScriptEventItem> itemList = new List<Struct_ScriptEventItem>();
         /// <summary>
         /// Nested inside GC_DispatchEventList for scoping only. It is a separate message with its
@@ -164,7 +164,7 @@ namespace Shark
             /// Repeated ints under tag 6. The list starts empty, so the property is never null
             /// after construction and an absent tag leaves it empty.
             /// </summary>
-            [ProtoMember(6, TypeName = "Shark.int")]
+            [ProtoMember(6)]
             public List<int> Attrs = new List<int>();
         }
         /// <summary>

@@ -4,8 +4,6 @@ using ProtoBuf;
 
 namespace Shark
 {
-	[Message(87)]
-	[ProtoContract()]
 	public partial class GC_DispatchEventList
 	{
 		/// <summary>
@@ -70,7 +68,7 @@ namespace Shark
 					}
 				}
 				// 已收集颜色列表
-				[ProtoMember(4, TypeName = "Shark.SMDAvatarPartColor")]
+				[ProtoMember(4)]
 				public List<SMDAvatarPartColor> Colors = new List<SMDAvatarPartColor>();
 			}
 				/// <summary>
@@ -241,7 +239,7 @@ namespace Shark
 				/// after reading, a missing list shows up as the empty list created here and never
 				/// as null.
 				/// </summary>
-				[ProtoMember(1, TypeName = "Shark.SMDGuildBattleLeague")]
+				[ProtoMember(1)]
 				public List<SMDGuildBattleLeague> LeagueList = new List<SMDGuildBattleLeague>();
 				// 活动状态
 				[ProtoMember(2, IsRequired = true)]
@@ -294,7 +292,7 @@ namespace Shark
 				/// Each entry in this list is written as its own element, and the list keeps the
 				/// order in which the server sent them.
 				/// </summary>
-				[ProtoMember(2, TypeName = "Shark.long")]
+				[ProtoMember(2)]
 				public List<long> GuildGuid = new List<long>();
 			}
 				/// <summary>
@@ -313,7 +311,7 @@ namespace Shark
 				/// earlier, so moving declarations around does not change the wire format. Changing
 				/// a tag number does.
 				/// </summary>
-				[ProtoMember(11, TypeName = "Shark.int")]
+				[ProtoMember(11)]
 				public List<int> ItemIdList = new List<int>();
 				// 连续获胜次数
 				[ProtoMember(9, IsRequired = true)]
@@ -496,7 +494,7 @@ namespace Shark
 				/// A null entry in this list cannot be serialized as a string element, so callers
 				/// should keep the entries non-null.
 				/// </summary>
-				[ProtoMember(1, TypeName = "Shark.string")]
+				[ProtoMember(1)]
 				public List<string> Name = new List<string>();
 			}
 				/// <summary>
@@ -509,7 +507,7 @@ namespace Shark
 				/// <summary>
 				/// Tag 8 is declared first but is written between tags 7 and 9.
 				/// </summary>
-				[ProtoMember(8, TypeName = "Shark.int")]
+				[ProtoMember(8)]
 				public List<int> AnswerNum = new List<int>();
 				// 回答结构
 				[ProtoMember(1, IsRequired = true)]
@@ -615,43 +613,43 @@ namespace Shark
 				[ProtoMember(1, IsRequired = true)]
 				public int CouplesCount;
 				// Boss关注
-				[ProtoMember(2, TypeName = "Shark.SMDBossAttention")]
+				[ProtoMember(2)]
 				public List<SMDBossAttention> BossAttentionInfo = new List<SMDBossAttention>();
 				// 世界boss击杀名单
-				[ProtoMember(3, TypeName = "Shark.DropItemNotice")]
+				[ProtoMember(3)]
 				public List<DropItemNotice> TopList = new List<DropItemNotice>();
 				// 世界boss普通名单
-				[ProtoMember(4, TypeName = "Shark.DropItemNotice")]
+				[ProtoMember(4)]
 				public List<DropItemNotice> CommonList = new List<DropItemNotice>();
 				// 世界boss展示的装备列表
-				[ProtoMember(5, TypeName = "Shark.ChatShowEquip")]
+				[ProtoMember(5)]
 				public List<ChatShowEquip> EquipList = new List<ChatShowEquip>();
 				// 玩家禁言记录
-				[ProtoMember(6, TypeName = "Shark.SMDClearPushData")]
+				[ProtoMember(6)]
 				public List<SMDClearPushData> ClearPushList = new List<SMDClearPushData>();
 				// 王者争霸数据
 				[ProtoMember(7, IsRequired = true)]
 				public SMDKingData KingData;
 				// 领取礼包数量
-				[ProtoMember(8, TypeName = "Shark.int")]
+				[ProtoMember(8)]
 				public List<int> m_LevelGiftsNum = new List<int>();
 				// 充值的真云购次数
 				[ProtoMember(9, IsRequired = true)]
 				public SMDYunGouData YunGouData;
 				// 未完成的领取充值任务
-				[ProtoMember(10, TypeName = "Shark.SMDRechargeTask")]
+				[ProtoMember(10)]
 				public List<SMDRechargeTask> UncompletedRechargeList = new List<SMDRechargeTask>();
 				// 排行活动
 				[ProtoMember(11, IsRequired = true)]
 				public SMDRankActData m_RankActData;
 				// 夺宝记录
-				[ProtoMember(12, TypeName = "Shark.SMDTianXingBaoGeRecord")]
+				[ProtoMember(12)]
 				public List<SMDTianXingBaoGeRecord> m_TianXingBaoGeRecord = new List<SMDTianXingBaoGeRecord>();
 				// 场景Boss信息
-				[ProtoMember(13, TypeName = "Shark.SMDSceneBossInfo")]
+				[ProtoMember(13)]
 				public List<SMDSceneBossInfo> SceneBoss = new List<SMDSceneBossInfo>();
 				// 天道竞技记录
-				[ProtoMember(14, TypeName = "Shark.SMDUserLadderRecord")]
+				[ProtoMember(14)]
 				public List<SMDUserLadderRecord> LadderRecored1v1 = new List<SMDUserLadderRecord>();
 				// 世界杯活动参与玩家信息
 				[ProtoMember(15, IsRequired = true)]
@@ -662,7 +660,7 @@ namespace Shark
 				// 旧活跃玩家数量
 				[ProtoMember(17, IsRequired = false)]
 				public int OldActivePlayerCount;
-				[ProtoMember(18, TypeName = "Shark.SMDTianDaoShengYuanRank")]
+				[ProtoMember(18)]
 				public List<SMDTianDaoShengYuanRank> m_TianDaoShengYuanRank = new List<SMDTianDaoShengYuanRank>();
 				[ProtoMember(19, IsRequired = false)]
 				public int TianXingBaoGeActivityId;
@@ -671,16 +669,16 @@ namespace Shark
 				[ProtoMember(21, IsRequired = false)]
 				public int RandomBossCount;
 				// 世界boss击杀名单
-				[ProtoMember(22, TypeName = "Shark.DropItemNotice")]
+				[ProtoMember(22)]
 				public List<DropItemNotice> WorldTopList = new List<DropItemNotice>();
 				// 世界boss普通名单
-				[ProtoMember(23, TypeName = "Shark.DropItemNotice")]
+				[ProtoMember(23)]
 				public List<DropItemNotice> WorldCommontList = new List<DropItemNotice>();
 				// 世界boss展示的装备列表
-				[ProtoMember(24, TypeName = "Shark.ChatShowEquip")]
+				[ProtoMember(24)]
 				public List<ChatShowEquip> WorldEquipList = new List<ChatShowEquip>();
 				// 情侣婚礼
-				[ProtoMember(25, TypeName = "Shark.SMDMarryInfo")]
+				[ProtoMember(25)]
 				public List<SMDMarryInfo> m_MarryInfo = new List<SMDMarryInfo>();
 				// 其他服务器人数
 				[ProtoMember(26, IsRequired = false)]
@@ -698,13 +696,13 @@ namespace Shark
 				[ProtoMember(30, IsRequired = false)]
 				public int GongChengBossLevel;
 				// 战场数据
-				[ProtoMember(31, TypeName = "Shark.SMDChiJiRankData")]
+				[ProtoMember(31)]
 				public List<SMDChiJiRankData> ChiJiRankData = new List<SMDChiJiRankData>();
 				// 玩法数据
-				[ProtoMember(32, TypeName = "Shark.SMDFesGroupPointInfo")]
+				[ProtoMember(32)]
 				public List<SMDFesGroupPointInfo> FesGroupPoint = new List<SMDFesGroupPointInfo>();
 				// 跨服玩法数据
-				[ProtoMember(33, TypeName = "Shark.SMDKuaFuActivityData")]
+				[ProtoMember(33)]
 				public List<SMDKuaFuActivityData> KuaFuActivityData = new List<SMDKuaFuActivityData>();
 				/// <summary>
 				/// Always true, so a CouplesCount of 0 is still written.
@@ -854,7 +852,7 @@ namespace Shark
 				/// An empty list writes nothing, and on read it stays as the empty list created
 				/// here.
 				/// </summary>
-				[ProtoMember(1, TypeName = "Shark.SMDLastActivity")]
+				[ProtoMember(1)]
 				public List<SMDLastActivity> LastActivityList = new List<SMDLastActivity>();
 			}
 				/// <summary>
@@ -972,7 +970,7 @@ namespace Shark
 				/// <summary>
 				/// Repeated member, so entries keep the order the server sent them in.
 				/// </summary>
-				[ProtoMember(1, TypeName = "Shark.SMDRankActPlayerData")]
+				[ProtoMember(1)]
 				public List<SMDRankActPlayerData> ActivityData = new List<SMDRankActPlayerData>();
 				// 当前排行活动ID
 				[ProtoMember(2, IsRequired = false)]
@@ -1112,7 +1110,7 @@ namespace Shark
 				/// <summary>
 				/// Tag 2 is declared before tag 1; the wire order goes by tag number.
 				/// </summary>
-				[ProtoMember(2, TypeName = "Shark.SMDYunGouPlayerData")]
+				[ProtoMember(2)]
 				public List<SMDYunGouPlayerData> YunGouPlayerData = new List<SMDYunGouPlayerData>();
 				// 玩家已充值真云购总数
 				[ProtoMember(1, IsRequired = true)]
@@ -1120,13 +1118,13 @@ namespace Shark
 				// 上次检查时间
 				[ProtoMember(3, IsRequired = true)]
 				public int CheckTime;
-				[ProtoMember(4, TypeName = "Shark.SMDYunGouPlayerData")]
+				[ProtoMember(4)]
 				public List<SMDYunGouPlayerData> LastYunGouPlayerData = new List<SMDYunGouPlayerData>();
-				[ProtoMember(5, TypeName = "Shark.SMDYunGouPlayerData")]
+				[ProtoMember(5)]
 				public List<SMDYunGouPlayerData> BigGiftWinner = new List<SMDYunGouPlayerData>();
 				[ProtoMember(6, IsRequired = true)]
 				public bool IsSuccess;
-				[ProtoMember(7, TypeName = "Shark.SMDYunGouPlayerData")]
+				[ProtoMember(7)]
 				public List<SMDYunGouPlayerData> LastBigGiftWinner = new List<SMDYunGouPlayerData>();
 				[ProtoMember(8, IsRequired = true)]
 				public int LastTotalCount;

@@ -5,14 +5,10 @@
 namespace Shark {
     using scg = global::System.Collections.Generic;
 
-    [global::MessageAttribute((ushort)87)]
-    [global::ProtoBuf.ProtoContract()]
     public partial class GC_DispatchEventList  {
 
 
        
-        [global::MessageAttribute((ushort)355)]
-        [global::ProtoBuf.ProtoContract()]
         public partial class GC_SearchFriend_Ret  {
         
 

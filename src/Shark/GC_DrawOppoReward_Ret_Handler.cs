@@ -2,7 +2,6 @@ using Lidgren.Network;
 using Games.Item;
 using Games.LogicObj;
 using Games.Events;
-using Games.Event;
 using Games;
 
 namespace Shark

@@ -1,10 +1,6 @@
-using Common;
-using GameFramework;
 using Games.GlobeDefine;
 using Games.LogicObj;
-using Games.GameModes;
 using Games.Scene;
-using ProtobufMsg;
 using Games.Item;
 using Lidgren.Network;
 namespace Shark

@@ -2,7 +2,7 @@ namespace Shark
 {
     using global::Games;
     using global::Games.LadderModle;
-    using GC_DispatchEventList.GC_SearchFriend_Ret;
+    using static Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
     using Lidgren.Network;
     using UnityEngine;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Common.Packet;
 using ProtoBuf;
 namespace Shark
 {
@@ -24,7 +23,7 @@ namespace Shark
 		/// Reuses SMDImpactData from GC_DispatchEventList.GC_SearchFriend_Ret; starts empty, so an
 		/// absent field gives an empty list, never null.
 		/// </summary>
-		[ProtoMember(3, IsRequired = false, TypeName = "Shark.SMDImpactData")]
+		[ProtoMember(3, IsRequired = false)]
 		public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDImpactData> ImpactInfo = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDImpactData>();
 
 		[ProtoMember(4, IsRequired = false)]

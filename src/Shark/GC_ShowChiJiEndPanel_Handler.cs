@@ -1,6 +1,6 @@
 using System;
 using Lidgren.Network;
-using GC_DispatchEventList.GC_SearchFriend_Ret;
+using static Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 
 namespace Shark
 {

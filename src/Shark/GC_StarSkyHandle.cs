@@ -1,8 +1,6 @@
 using UnityEngine;
-using Common;
 using Lidgren.Network;
 using Games.GlobeDefine;
-using Games.SkillModle;
 using Games;
 
 namespace Shark

@@ -1,4 +1,3 @@
-using Common.Packet;
 using ProtoBuf;
 namespace Shark
 {

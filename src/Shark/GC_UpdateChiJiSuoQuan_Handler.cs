@@ -1,5 +1,5 @@
 using Lidgren.Network;
-using GC_DispatchEventList.GC_SearchFriend_Ret;
+using static Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 
 namespace Shark
 {

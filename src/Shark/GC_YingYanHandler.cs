@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using Lidgren.Network;
-using DataTable;
-using GameFramework;
 
 namespace Shark
 {

@@ -2,10 +2,8 @@ using Games.LogicObj;
 using Games;
 using Games.Item;
 using Games.Events;
-using Games.Event;
 using Lidgren.Network;
 using Games.GlobeDefine;
-using Common;
 namespace Shark
 {
     public class GC_YuanBaoInvest_Ret_Handler

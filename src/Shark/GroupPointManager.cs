@@ -1,7 +1,5 @@
 using Games.GlobeDefine;
 using Games.LogicObj;
-using Games.SceneModule;
-using GameFramework;
 using System;
 using System.Collections;
 using System.Collections.Generic;

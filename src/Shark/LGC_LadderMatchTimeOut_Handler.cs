@@ -1,6 +1,6 @@
 namespace Shark
 {
-    using GC_DispatchEventList.GC_SearchFriend_Ret;
+    using static Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
     using Lidgren.Network;
 
     /// <summary>

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System;
 using Games.LogicObj;
-using Games.AccountInfo;
-using RS;
 
 namespace Shark
 {

@@ -7,7 +7,7 @@ namespace Shark
     /// <summary>
     ///     任务容器
     /// </summary>
-    public class MissionContainer
+    public partial class MissionContainer
     {
         #region
 

@@ -5,8 +5,6 @@ using System.Text.RegularExpressions;
 using Games.GlobeDefine;
 using Games.Item;
 using Games.LogicObj;
-using Games.Missions;
-using GameData;
 using UnityEngine;
 
 namespace Shark
@@ -1818,7 +1816,7 @@ namespace Shark
                     {
                         // UIParam is read as a screen id and queued to open after the gain-source
                         // screen.
-                        UIManager.AddCacheUIInfo((EUIID)vMissionBase.UIParam);
+                        UIManager.AddCacheUIInfo(vMissionBase.UIParam);
                     });
                 }
                 else if (nOpenUIId == (int)EUIID.UI_Guild3)
@@ -1833,7 +1831,7 @@ namespace Shark
 
                 else
                 {
-                    UIManager.ShowUI((EUIID)nOpenUIId);
+                    UIManager.ShowUI(nOpenUIId);
                 }
                 return;
             }

@@ -75,7 +75,7 @@ namespace Shark
 			[ProtoContract]
 			public class CG_CleanUpGuildWarehouse_Ask
 			{
-					[ProtoMember(1, TypeName = "Shark.long")]
+					[ProtoMember(1)]
 					public System.Collections.Generic.List<long> ItemList = new System.Collections.Generic.List<long>();
 					
 			}
@@ -304,7 +304,7 @@ namespace Shark
 				/// This list starts out empty, so a refresh that carries no bosses gives Count 0
 				/// rather than null.
 				/// </summary>
-				[ProtoMember(1, TypeName = "Shark.SMDBossData")]
+				[ProtoMember(1)]
 					public System.Collections.Generic.List<SMDBossData> BossDataList = new System.Collections.Generic.List<SMDBossData>();
 					
 				/// <summary>
@@ -312,10 +312,10 @@ namespace Shark
 				/// is ShenShiTuTengTime and tag 5 is ShenShiBossTime as int, so handlers must not
 				/// share one layout between the two messages.
 				/// </summary>
-				[ProtoMember(4, TypeName = "Shark.long")]
+				[ProtoMember(4)]
 					public System.Collections.Generic.List<long> ShenShiBossTime = new System.Collections.Generic.List<long>();
 					
-				[ProtoMember(5, TypeName = "Shark.long")]
+				[ProtoMember(5)]
 					public System.Collections.Generic.List<long> ShenShiTuTengTime = new System.Collections.Generic.List<long>();
 					
 			}
@@ -428,17 +428,17 @@ namespace Shark
 				/// <summary>
 				/// As above, an empty boss list arrives as an empty list, not null.
 				/// </summary>
-				[ProtoMember(1, TypeName = "Shark.SMDBossData")]
+				[ProtoMember(1)]
 					public System.Collections.Generic.List<SMDBossData> List = new System.Collections.Generic.List<SMDBossData>();
 					
 				/// <summary>
 				/// These tags swap meaning compared with GC_WanMoDaoBossRefresh: 4 is TuTeng and 5
 				/// is boss time. The element type also differs, int here and long there.
 				/// </summary>
-				[ProtoMember(4, TypeName = "Shark.long")]
+				[ProtoMember(4)]
 					public System.Collections.Generic.List<long> ShenShiTuTengTime = new System.Collections.Generic.List<long>();
 					
-				[ProtoMember(5, TypeName = "Shark.int")]
+				[ProtoMember(5)]
 					public System.Collections.Generic.List<int> ShenShiBossTime = new System.Collections.Generic.List<int>();
 					
 			}
@@ -457,7 +457,7 @@ namespace Shark
 				/// Each entry is a nested WorldBossDamageUnit. An empty list means no damage
 				/// entries were sent.
 				/// </summary>
-				[ProtoMember(2, TypeName = "Shark.WorldBossDamageUnit")]
+				[ProtoMember(2)]
 					public System.Collections.Generic.List<WorldBossDamageUnit> List = new System.Collections.Generic.List<WorldBossDamageUnit>();
 					
 			}
@@ -540,10 +540,10 @@ namespace Shark
 				/// This is a repeated int list with no fixed length. Nothing in this message ties
 				/// its count to IndexList, so a reader must check both counts itself.
 				/// </summary>
-				[ProtoMember(3, TypeName = "Shark.int")]
+				[ProtoMember(3)]
 					public System.Collections.Generic.List<int> AttrAndValueList = new System.Collections.Generic.List<int>();
 					
-				[ProtoMember(4, TypeName = "Shark.int")]
+				[ProtoMember(4)]
 					public System.Collections.Generic.List<int> IndexList = new System.Collections.Generic.List<int>();
 					
 			}
@@ -567,7 +567,7 @@ namespace Shark
 				/// Tag 2 sits between the required tags 1 and 3 but is declared last. An empty list
 				/// writes nothing for tag 2.
 				/// </summary>
-				[ProtoMember(2, TypeName = "Shark.int")]
+				[ProtoMember(2)]
 					public System.Collections.Generic.List<int> nIndex = new System.Collections.Generic.List<int>();
 					
 			}
@@ -636,7 +636,7 @@ namespace Shark
 					/// Several item guids may be sent in one request. An empty list still sends a
 					/// valid message, with no entries for tag 1.
 					/// </summary>
-					[ProtoMember(1, TypeName = "Shark.long")]
+					[ProtoMember(1)]
 					public System.Collections.Generic.List<long> ItemGuid = new System.Collections.Generic.List<long>();
 					
 			}
@@ -727,7 +727,7 @@ namespace Shark
 				/// <summary>
 				/// CopySceneParam has tag 3, which is why the scalar tags above jump from 2 to 4.
 				/// </summary>
-				[ProtoMember(3, TypeName = "Shark.int")]
+				[ProtoMember(3)]
 					public System.Collections.Generic.List<int> CopySceneParam = new System.Collections.Generic.List<int>();
 					
 			}
@@ -837,10 +837,10 @@ namespace Shark
 				/// ItemId and ItemCount are two separate repeated fields. The message itself does
 				/// not keep their lengths equal.
 				/// </summary>
-				[ProtoMember(5, TypeName = "Shark.int")]
+				[ProtoMember(5)]
 					public System.Collections.Generic.List<int> ItemId = new System.Collections.Generic.List<int>();
 					
-				[ProtoMember(6, TypeName = "Shark.int")]
+				[ProtoMember(6)]
 					public System.Collections.Generic.List<int> ItemCount = new System.Collections.Generic.List<int>();
 					
 			}

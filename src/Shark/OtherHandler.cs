@@ -3,11 +3,8 @@ using Lidgren.Network;
 using Shark;
 using UnityEngine;
 using Games.LogicObj;
-using Protocol;
 using Games;
 using Games.GlobeDefine;
-using Games.SkillModle;
-using GameFramework;
 using Games.Events;
 namespace Shark
 {

@@ -84,9 +84,9 @@ namespace Shark
         /// Either list may be empty. An empty repeated field is written as nothing and comes back
         /// as an empty list, not null, because of the initializer.
         /// </summary>
-        [ProtoMember(1, TypeName = "Shark.long", IsRequired = false)]
+        [ProtoMember(1, IsRequired = false)]
         public List<long> ItemGuid = new List<long>();
-        [ProtoMember(2, TypeName = "Shark.int", IsRequired = false)]
+        [ProtoMember(2, IsRequired = false)]
         public List<int> ItemCount = new List<int>();
     }
 
@@ -141,7 +141,7 @@ namespace Shark
         /// The sorted contents of one warehouse or bag, tagged with the WarehouseIndex from the
         /// request it answers.
         /// </summary>
-        [ProtoMember(1, TypeName = "Shark.SMDComItem", IsRequired = false)]
+        [ProtoMember(1, IsRequired = false)]
         public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDComItem> SortResult = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDComItem>();
         [ProtoMember(2, IsRequired = true)]
         public int WarehouseIndex = new int();
@@ -240,9 +240,9 @@ namespace Shark
         /// Common and equip items travel in separate lists because they use different record types.
         /// Both may be empty.
         /// </summary>
-        [ProtoMember(1, TypeName = "Shark.SMDComItem", IsRequired = false)]
+        [ProtoMember(1, IsRequired = false)]
         public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDComItem> ComTmpBagItemList = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDComItem>();
-        [ProtoMember(2, TypeName = "Shark.SMDEquipItem", IsRequired = false)]
+        [ProtoMember(2, IsRequired = false)]
         public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipItem> EquipTmpBagItemList = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipItem>();
         /// <summary>
         /// IsNoTip is optional. With its specified flag always true, false is still written
@@ -275,19 +275,19 @@ namespace Shark
     [ProtoContract]
     public class GC_ItemList
     {
-        [ProtoMember(1, TypeName = "Shark.SMDComItem", IsRequired = false)]
+        [ProtoMember(1, IsRequired = false)]
         public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDComItem> m_lstComItemInBag = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDComItem>();
-        [ProtoMember(2, TypeName = "Shark.SMDEquipItem", IsRequired = false)]
+        [ProtoMember(2, IsRequired = false)]
         public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipItem> m_lstEquipItemInBag = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipItem>();
-        [ProtoMember(3, TypeName = "Shark.SMDEquipItem", IsRequired = false)]
+        [ProtoMember(3, IsRequired = false)]
         public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipItem> m_lstEquipItemEquiped = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipItem>();
-        [ProtoMember(4, TypeName = "Shark.SMDComItem", IsRequired = false)]
+        [ProtoMember(4, IsRequired = false)]
         public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDComItem> m_lstComItemInTmpBag = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDComItem>();
-        [ProtoMember(5, TypeName = "Shark.SMDEquipItem", IsRequired = false)]
+        [ProtoMember(5, IsRequired = false)]
         public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipItem> m_lstEquipItemInTmpBag = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipItem>();
-        [ProtoMember(6, TypeName = "Shark.SMDComItem", IsRequired = false)]
+        [ProtoMember(6, IsRequired = false)]
         public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDComItem> m_lstWarehouseComItem = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDComItem>();
-        [ProtoMember(7, TypeName = "Shark.SMDEquipItem", IsRequired = false)]
+        [ProtoMember(7, IsRequired = false)]
         public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipItem> m_lstWarehouseEquip = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipItem>();
     }
 
@@ -295,7 +295,7 @@ namespace Shark
     [ProtoContract]
     public class GC_EquipSopList
     {
-        [ProtoMember(1, TypeName = "Shark.SMDEquipExAttr", IsRequired = false)]
+        [ProtoMember(1, IsRequired = false)]
         public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipExAttr> EquipExAttrSopList = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipExAttr>();
         [ProtoMember(2, IsRequired = true)]
         public long EquipGuidId = new long();
@@ -317,9 +317,9 @@ namespace Shark
         /// ownerGuid and dropItemIds are independent repeated fields. This type does not enforce
         /// matching lengths.
         /// </summary>
-        [ProtoMember(2, TypeName = "Shark.long", IsRequired = false)]
+        [ProtoMember(2, IsRequired = false)]
         public List<long> ownerGuid = new List<long>();
-        [ProtoMember(3, TypeName = "Shark.int", IsRequired = false)]
+        [ProtoMember(3, IsRequired = false)]
         public List<int> dropItemIds = new List<int>();
         [ProtoMember(4, IsRequired = true)]
         public float pos_x = new float();
@@ -347,13 +347,13 @@ namespace Shark
     {
         [ProtoMember(1, IsRequired = true)]
         public int objId = new int();
-        [ProtoMember(2, TypeName = "Shark.long", IsRequired = false)]
+        [ProtoMember(2, IsRequired = false)]
         public List<long> ownerList = new List<long>();
         /// <summary>
         /// If the receiver removes entries one by one, indexes shift after each removal, so the
         /// order of processing matters there.
         /// </summary>
-        [ProtoMember(3, TypeName = "Shark.int", IsRequired = false)]
+        [ProtoMember(3, IsRequired = false)]
         public List<int> delIndexs = new List<int>();
         [ProtoMember(4, IsRequired = false)]
         public long pickupGuid = new long();
@@ -385,9 +385,9 @@ namespace Shark
     [ProtoContract]
     public class GC_Add_ITEM
     {
-        [ProtoMember(1, TypeName = "Shark.SMDComItem", IsRequired = false)]
+        [ProtoMember(1, IsRequired = false)]
         public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDComItem> m_lstComItem = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDComItem>();
-        [ProtoMember(2, TypeName = "Shark.SMDEquipItem", IsRequired = false)]
+        [ProtoMember(2, IsRequired = false)]
         public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipItem> m_lstEquip = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipItem>();
         [ProtoMember(3, IsRequired = false)]
         public bool IsNoTip = new bool();
@@ -399,7 +399,7 @@ namespace Shark
     [ProtoContract]
     public class GC_Equiped_Equip
     {
-        [ProtoMember(1, TypeName = "Shark.SMDEquipItem", IsRequired = false)]
+        [ProtoMember(1, IsRequired = false)]
         public List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipItem> m_lstEquip = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipItem>();
     }
 
@@ -505,7 +505,7 @@ namespace Shark
         /// CopySceneParam may be empty. It is a plain repeated int with no fixed length defined
         /// here.
         /// </summary>
-        [ProtoMember(10, TypeName = "Shark.int", IsRequired = false)]
+        [ProtoMember(10, IsRequired = false)]
         public List<int> CopySceneParam = new List<int>();
         [ProtoMember(11, IsRequired = true)]
         public int sceneeffecttype = new int();
@@ -552,19 +552,19 @@ namespace Shark
     [ProtoContract]
     public class GC_MISSION_SYNC_MISSIONLIST
     {
-        [ProtoMember(1, TypeName = "Shark.int", IsRequired = false)]
+        [ProtoMember(1, IsRequired = false)]
         public List<int> missionID = new List<int>();
-        [ProtoMember(2, TypeName = "Shark.int", IsRequired = false)]
+        [ProtoMember(2, IsRequired = false)]
         public List<int> state = new List<int>();
-        [ProtoMember(3, TypeName = "Shark.int", IsRequired = false)]
+        [ProtoMember(3, IsRequired = false)]
         public List<int> nParam = new List<int>();
         /// <summary>
         /// havedoneFlag uses uint, so it is encoded as an unsigned varint. Changing the element
         /// type changes how the values decode.
         /// </summary>
-        [ProtoMember(4, TypeName = "Shark.uint", IsRequired = false)]
+        [ProtoMember(4, IsRequired = false)]
         public List<uint> havedoneFlag = new List<uint>();
-        [ProtoMember(5, TypeName = "Shark.int", IsRequired = false)]
+        [ProtoMember(5, IsRequired = false)]
         public List<int> qualitytype = new List<int>();
     }
 

@@ -104,7 +104,7 @@ namespace Shark
                 /// Tag 2 is shared with every other part of this partial class, so no other part
                 /// may use tag 2 for a different field.
                 /// </summary>
-                [global::ProtoBuf.ProtoMember(2, TypeName = "Shark.SMDTianDaoShengYuanRank")]
+                [global::ProtoBuf.ProtoMember(2)]
                 public List<SMDTianDaoShengYuanRank> vRank = new List<SMDTianDaoShengYuanRank>();
             }
 
@@ -159,7 +159,7 @@ namespace Shark
                 /// Protobuf tags, not declaration order, define the wire layout. Here List uses tag
                 /// 2 while Guid, declared after it, uses tag 1.
                 /// </summary>
-                [global::ProtoBuf.ProtoMemberAttribute(2, TypeName = "Shark.long")]
+                [global::ProtoBuf.ProtoMemberAttribute(2)]
                 public List<long> List = new List<long>();
                 [global::ProtoBuf.ProtoMemberAttribute(1, IsRequired = true)]
                 public long Guid;
@@ -232,7 +232,7 @@ namespace Shark
                 /// <summary>
                 /// Carries a batch of items, so one message can add several at once.
                 /// </summary>
-                [global::ProtoBuf.ProtoMemberAttribute(1, TypeName = "Shark.SMDBenYuanItemUnit")]
+                [global::ProtoBuf.ProtoMemberAttribute(1)]
                 public List<SMDBenYuanItemUnit> EquipList = new List<SMDBenYuanItemUnit>();
             }
 
@@ -244,7 +244,7 @@ namespace Shark
                 /// Identifies the items to delete by guid only, so the receiver must already hold
                 /// matching entries.
                 /// </summary>
-                [global::ProtoBuf.ProtoMemberAttribute(1, TypeName = "Shark.long")]
+                [global::ProtoBuf.ProtoMemberAttribute(1)]
                 public List<long> ItemGuid = new List<long>();
             }
 
@@ -434,7 +434,7 @@ namespace Shark
                 /// The list may hold several ids, so one request can decompose several items. An
                 /// empty list reaches the server as an empty request.
                 /// </summary>
-                [global::ProtoBuf.ProtoMemberAttribute(1, TypeName = "Shark.long")]
+                [global::ProtoBuf.ProtoMemberAttribute(1)]
                 public List<long> DecomposeList = new List<long>();
             }
 
@@ -541,7 +541,7 @@ namespace Shark
                 /// <summary>
                 /// An empty boss list writes nothing and arrives as an empty list.
                 /// </summary>
-                [global::ProtoBuf.ProtoMemberAttribute(1, TypeName = "Shark.SMDBossData")]
+                [global::ProtoBuf.ProtoMemberAttribute(1)]
                 public List<SMDBossData> BossDataList = new List<SMDBossData>();
                 /// <summary>
                 /// IsRequired = false means a value of 0 is not written. The receiver then sees 0
@@ -557,9 +557,9 @@ namespace Shark
                 /// These two time lists are independent repeated fields and are not paired by index
                 /// on the wire.
                 /// </summary>
-                [global::ProtoBuf.ProtoMemberAttribute(4, TypeName = "Shark.long")]
+                [global::ProtoBuf.ProtoMemberAttribute(4)]
                 public List<long> ShenShiTuTengTime = new List<long>();
-                [global::ProtoBuf.ProtoMemberAttribute(5, TypeName = "Shark.long")]
+                [global::ProtoBuf.ProtoMemberAttribute(5)]
                 public List<long> ShenShiBossTime = new List<long>();
             }
 
@@ -582,7 +582,7 @@ namespace Shark
             [global::MessageAttribute((ushort)DispatchEventListMsgType.GC_FuLiDaTingData), global::ProtoBuf.ProtoContract]
             public class GC_FuLiDaTingData
             {
-                [global::ProtoBuf.ProtoMemberAttribute(1, TypeName = "Shark.int")]
+                [global::ProtoBuf.ProtoMemberAttribute(1)]
                 public List<int> List = new List<int>();
             }
 
@@ -684,7 +684,7 @@ namespace Shark
                 /// A list of embedded WorldServerInfo messages. Each element is serialized as a
                 /// nested message without its message id.
                 /// </summary>
-                [global::ProtoBuf.ProtoMemberAttribute(1, TypeName = "Shark.WorldServerInfo")]
+                [global::ProtoBuf.ProtoMemberAttribute(1)]
                 public List<WorldServerInfo> WorldServerList = new List<WorldServerInfo>();
             }
 
@@ -702,7 +702,7 @@ namespace Shark
             [global::MessageAttribute((ushort)DispatchEventListMsgType.SS_SyncWorldInfo), global::ProtoBuf.ProtoContract]
             public class SS_SyncWorldInfo
             {
-                [global::ProtoBuf.ProtoMemberAttribute(1, TypeName = "Shark.WorldServerInfo")]
+                [global::ProtoBuf.ProtoMemberAttribute(1)]
                 public List<WorldServerInfo> WorldServerList = new List<WorldServerInfo>();
             }
 

@@ -129,13 +129,13 @@ namespace Shark
 		[global::ProtoBuf.ProtoMemberAttribute(45, IsRequired = false)]
 		public int StarSoulStepLevel;
 
-		[global::ProtoBuf.ProtoMemberAttribute(16, TypeName = "Shark.int")]
+		[global::ProtoBuf.ProtoMemberAttribute(16)]
 		public global::System.Collections.Generic.List<int> AddBindChildren = new global::System.Collections.Generic.List<int>();
 
-		[global::ProtoBuf.ProtoMemberAttribute(17, TypeName = "Shark.int")]
+		[global::ProtoBuf.ProtoMemberAttribute(17)]
 		public global::System.Collections.Generic.List<int> DeleteBindChildrean = new global::System.Collections.Generic.List<int>();
 
-		[global::ProtoBuf.ProtoMemberAttribute(24, TypeName = "Shark.AvatarColorInfo")]
+		[global::ProtoBuf.ProtoMemberAttribute(24)]
 		public global::System.Collections.Generic.List<GC_DispatchEventList.GC_SearchFriend_Ret.AvatarColorInfo> AvatarColorInfo = new global::System.Collections.Generic.List<GC_DispatchEventList.GC_SearchFriend_Ret.AvatarColorInfo>();
 	}
 }

@@ -8,7 +8,6 @@ namespace Files.UI
 	using Games.LogicObj;
     using ixlavo.hotfix;
     using Shark;
-	using UILogicUtil;
 	using Get = Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 
     /// <summary>

@@ -4,7 +4,6 @@ using Get = Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 using ixlavo.hotfix;
 using Games;
 using Games.LogicObj;
-using UILogicUtil;
 
 namespace Files.UI
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Attribute = Shark.Attribute;
 using Shark;
-using USpeedUI;
 
 namespace Games.Blood
 {

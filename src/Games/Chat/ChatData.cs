@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using Attribute = Shark.Attribute;
 using Shark;
-using USpeedUI;
-using USpeedUI.WindowsEx;
 using UnityEngine;
 using Games.Chat;
 using Games.Fellow;

@@ -1,13 +1,7 @@
 using System.Collections.Generic;
 using Attribute = Shark.Attribute;
 using Shark;
-using Packet;
-using MessageCenter;
-using USpeedUI;
-using USpeedUI.UIEffect;
-using GameUI.Chat;
 using Games.Chat;
-using GameUI;
 
 namespace Games.Chat
 {

@@ -1,6 +1,5 @@
 using Attribute = Shark.Attribute;
 using Shark;
-using USpeedUI;
 
 namespace Games.Fellow
 {

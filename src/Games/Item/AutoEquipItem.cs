@@ -1,12 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GameFramework;
 using Shark;
-using Games.BackPack;
 using Games.GlobeDefine;
-using Games.Global;
-using Module.Log;
-using Games.UI;
 
 namespace Games.Item
 {
@@ -156,7 +151,7 @@ namespace Games.Item
                 return;
             }
 
-            Tab_EquipAttribute tabEquip = vItem.GetEquipAttrTab;
+            Tab_EquipAttr tabEquip = vItem.GetEquipAttrTab;
             if (tabEquip == null)
             {
                 return;

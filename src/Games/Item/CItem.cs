@@ -3,9 +3,7 @@ using Games.GlobeDefine;
 using Shark;
 using UnityEngine;
 using System;
-using Games.Mall;
 using Games.GlobeDefine;
-using GF;
 
 namespace Games.Item
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Shark;
-using GameFramework;
-using GF.Localization;
 using Games.GlobeDefine;
 
 namespace Games.Item

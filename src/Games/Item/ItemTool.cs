@@ -1,11 +1,5 @@
 using System.Collections.Generic;
 using Shark;
-using GF.Localization;
-using GameFramework;
-using GameFramework.Misc;
-using GF.Unity.UI;
-using ND.Command;
-using Games.Comm;
 using Games.GlobeDefine;
 
 namespace Games.Item

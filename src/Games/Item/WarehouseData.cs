@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Shark;
 using Games.GlobeDefine;
-using GameFramework;
 using UnityEngine;
 
 namespace Games.Item

@@ -1,11 +1,7 @@
 using System.Collections.Generic;
-using GameFramework.Event;
 using Games;
 using Games.GlobeDefine;
-using Module;
-using Module.Log;
 using Shark;
-using Sunny;
 using UnityEngine;
 
 namespace Games.LogicObj

@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Games.GlobeDefine;
 using Shark;
-using Module.Log;
 using Games.Animation_Modle;
-using GameFramework.Event;
-using Module;
 
 namespace Games.LogicObj
 {
@@ -440,7 +437,7 @@ namespace Games.LogicObj
             {
                 int nMissionId = enumerator.Current.Key;
                 MissionUnit vMission = enumerator.Current.Value;
-                if (vMission.State == (int)(Tab_RandomMission_State.MISSION_STATE_ING))
+                if (vMission.State == (int)(MissionState.MissionState_Doing))
                 {
                     if (GameManager.gameManager.MissionManager.GetGroupPointId(nMissionId) == GroupPointId)
                     {

@@ -6,15 +6,9 @@ using UnityEngine;
 using UnityEngine.AI;
 using Shark;
 using DataCenter;
-using Module.Log;
 using ixlavo.hotfix;
 using Games.GlobeDefine;
-using Games.UI;
-using Games.Attribute;
-using Games.SkillModle;
-using Games.ImpactModle;
 using Games.Item;
-using Games.GameLogicSys;
 using GC_SearchFriend_Ret = Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 
 namespace Games.LogicObj

@@ -1,14 +1,11 @@
 using System;
 using UnityEngine;
-using Games.Main;
 using Games.Scene;
 using Games.Animation_Modle;
 using Shark;
 using System.Collections.Generic;
 using System.Collections;
 using Games.GlobeDefine;
-using Shark.DataCenter;
-using Games.AutoSearch;
 using ixlavo.hotfix;
 
 namespace Games.LogicObj
@@ -386,14 +383,14 @@ namespace Games.LogicObj
                 // job's default model and cached.
                 if (m_nBloodAwakenId >= 0)
                 {
-                    Tab_BloodPossessed table = DataInstance<Shark.DataCenter.Tab_BloodPossessed>.Instance.GetDataById(m_nBloodAwakenId);
+                    Tab_BloodPossessed table = DataInstance<Tab_BloodPossessed>.Instance.GetDataById(m_nBloodAwakenId);
                     if (null != table)
                     {
                         // Converts MenPai to a zero-based index into per-job lists: MenPai divided
                         // by the EMenPai_10 value, minus one. A MenPai equal to EMenPai_10 maps to
                         // 0, and twice that value maps to 1.
                         int nMenPai = MenPai / (int)GameDefine_Globe.EMenPaiType.EMenPai_10 - 1;
-                        Tab_BloodPossessedModel modelTable = DataInstance<Shark.DataCenter.Tab_BloodPossessedModel>.Instance.GetDataById(table.JobModelIDList[nMenPai]);
+                        Tab_BloodPossessedModel modelTable = DataInstance<Tab_BloodPossessedModel>.Instance.GetDataById(table.JobModelIDList[nMenPai]);
                         if (null != modelTable)
                         {
                             return modelTable.CharModelID;
@@ -413,7 +410,7 @@ namespace Games.LogicObj
 
                 if (ModelID < 0)
                 {
-                    Tab_OccupationBase occupationTable = DataInstance<Shark.DataCenter.Tab_OccupationBase>.Instance.GetDataById(MenPai);
+                    Tab_OccupationBase occupationTable = DataInstance<Tab_OccupationBase>.Instance.GetDataById(MenPai);
                     if (null != occupationTable)
                     {
                         ModelID = occupationTable.DefaultModel;
@@ -428,7 +425,7 @@ namespace Games.LogicObj
             {
                 if (CurWeaponModelID < 0)
                 {
-                    Tab_OccupationBase occupationTable = DataInstance<Shark.DataCenter.Tab_OccupationBase>.Instance.GetDataById(MenPai);
+                    Tab_OccupationBase occupationTable = DataInstance<Tab_OccupationBase>.Instance.GetDataById(MenPai);
                     if (null != occupationTable)
                     {
                         CurWeaponModelID = occupationTable.DefaultWeapon;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Games.Skill;
 using Shark;
 
 namespace Games.LogicObj
@@ -46,7 +45,7 @@ namespace Games.LogicObj
                 collider.center = new Vector3(0f, collider.height / 2, 0f);
 
                 //特效
-                ObjEffectLogic = CheckAndAddComp<Games.Animation_Modle.EffectLogic>(rootObj);
+                ObjEffectLogic = CheckAndAddComp<EffectLogic>(rootObj);
                 // Effects are set up only when both a collider and a model row exist. Otherwise
                 // ObjEffectLogic can stay null.
                 InitEffect();

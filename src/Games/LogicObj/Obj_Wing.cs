@@ -2,7 +2,6 @@ using Games.Animation_Modle;
 using Shark;
 using Games.GlobeDefine;
 using UnityEngine;
-using Games.Skill;
 
 namespace Games.LogicObj
 {

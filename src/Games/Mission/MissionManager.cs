@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Shark;
-using USpeedUI;
 
 namespace Games.Mission
 {
@@ -57,11 +56,11 @@ namespace Games.Mission
             // When states are equal, main missions go first, and any other pair compares equal.
             if (leftState == rightState)
             {
-                if (leftType == (int)MissionManager.EMissionType.EMT_MainMission && rightType != (int)MissionManager.EMissionType.EMT_MainMission)
+                if (leftType == (int)EMissionType.EMT_MainMission && rightType != (int)EMissionType.EMT_MainMission)
                 {
                     return -1;
                 }
-                else if (leftType != (int)MissionManager.EMissionType.EMT_MainMission && rightType == (int)MissionManager.EMissionType.EMT_MainMission)
+                else if (leftType != (int)EMissionType.EMT_MainMission && rightType == (int)EMissionType.EMT_MainMission)
                 {
                     return 1;
                 }
@@ -71,11 +70,11 @@ namespace Games.Mission
 
             // When states differ, finished missions go first; other differing states compare
             // equal.
-            if (leftState == (int)MissionManager.MissionState.MS_Finished)
+            if (leftState == (int)MissionState.MS_Finished)
             {
                 return -1;
             }
-            else if (rightState == (int)MissionManager.MissionState.MS_Finished)
+            else if (rightState == (int)MissionState.MS_Finished)
             {
                 return 1;
             }

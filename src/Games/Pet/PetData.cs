@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Shark;
 using UnityEngine;
-using Common;
 
 namespace Games.Pet
 {

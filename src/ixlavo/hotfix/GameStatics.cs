@@ -1,7 +1,5 @@
 namespace ixlavo.hotfix
 {
-    using Common;
-    using Punk;
     using System;
     using System.Net;
     using System.Text;

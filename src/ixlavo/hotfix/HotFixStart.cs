@@ -1,10 +1,8 @@
-using GameFramework;
 using Shark;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Networking;
 using UnityEngine.Video;
 using ixlavo.main;
 using ixlavo;
@@ -158,6 +156,7 @@ public void OnSkipVedio(){
             bool bSvrLstSucc = false;
             bool bNoticeSucc = false;
             WWW www1 = null;
+            string strSvrLst = null;
             SetUpdateTargetPorgress(0f, 0.5f);
             // Post-decrement allows exactly three passes: 3, 2 and 1 enter the loop, 0 stops it.
             while (nTryCount3-- > 0)
@@ -171,6 +170,7 @@ public void OnSkipVedio(){
                 if (string.IsNullOrEmpty(www1.error))
                 {
                     bSvrLstSucc = true;
+                    strSvrLst = www1.text;
                     break;
                 }
                 else
@@ -234,6 +234,8 @@ public void OnSkipVedio(){
             else
             {
                 BeginLoadResource();
+                GameManager.Instance.LoginInfo.TxtServerList = strSvrLst;
+                GameManager.Instance.LoginInfo.TxtNoticeList = www1.text;
             }
         }
         #endregion
@@ -306,13 +308,13 @@ public void OnSkipVedio(){
                 // This only yields one frame; the while loop below still reads ABManager.
                 yield return null;
             }
-            while (GameManager.gameManager.ABManager.isCurrentLoading ||
+            while (GameManager.gameManager.ABManager.IsCurrentLoading ||
                 !GameManager.gameManager.IsFinishReadTables)
             {
                 yield return new WaitForEndOfFrame();
 
             }
-            gameManager.PreLoadMgr.PreLoadRes();
+            GameManager.gameManager.PreLoadMgr.PreLoadRes();
             SetUpdateTargetPorgress(0.6f, 0.9f);
             while (GameManager.gameManager.ABManager.IsCurrentLoading)
             {
@@ -440,7 +442,8 @@ public void OnSkipVedio(){
             var instance = new HotFixStart1();
             instance.Awake();
 
-            new MessageInit().Awake();
+            NetworkSystem.Instance.Messages = new MessageInit();
+            NetworkSystem.Instance.Messages.Awake();
             #region
             Game.Hotfix.Update = () =>
             {

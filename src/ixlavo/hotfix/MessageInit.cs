@@ -5,6 +5,7 @@ using System.Reflection;
 using ProtoBuf;
 using Shark;
 using ixlavo;
+using ixlavo.main;
 
 namespace ixlavo.hotfix
 {

@@ -1,7 +1,6 @@
 using Games;
 using Games.GlobeDefine;
 using Games.LogicObj;
-using Module.Log;
 using Shark;
 using System;
 using System.Collections.Generic;

@@ -1,0 +1,60 @@
+using UnityEngine;
+using UnityEngine.Video;
+using ixlavo.main;
+
+namespace GameHost
+{
+    /// <summary>
+    /// The objects the game's first scene holds, as the player would load them: the UI root with
+    /// its layer roots and the update screen, the game-manager object with the asset loader, and
+    /// the launcher that starts the hot-update layer on the first frame.
+    /// </summary>
+    public static class FirstScene
+    {
+        // the UI layer
+        private const int UILayer = 5;
+
+        private static readonly string[] UILayerRoots =
+        {
+            "BaseUIRoot", "PopUIRoot", "StoryUIRoot", "TipUIRoot", "MenuPopUIRoot", "MessageUIRoot", "DeathUIRoot",
+        };
+
+        public static void Load()
+        {
+            GameObject uiRoot = new GameObject("UI Root");
+            uiRoot.layer = UILayer;
+            uiRoot.AddComponent<UIRoot>();
+            foreach (string name in UILayerRoots)
+            {
+                AddChild(uiRoot, name);
+            }
+
+            GameObject gameManager = new GameObject("GameManager");
+            gameManager.AddComponent<ABManagerConvert>();
+
+            GameObject updateUI = AddChild(uiRoot, "UpdateUI");
+            VideoPlayer video = updateUI.AddComponent<VideoPlayer>();
+            UILabel tips = AddChild(updateUI, "Tips").AddComponent<UILabel>();
+            UILabel progress = AddChild(updateUI, "Progress").AddComponent<UILabel>();
+            GameObject hide = AddChild(updateUI, "Hide");
+            hide.SetActive(false);
+            UpdateUILogic updateLogic = updateUI.AddComponent<UpdateUILogic>();
+            updateLogic.mPlayer = video;
+            updateLogic.m_LblTips = tips;
+            updateLogic.m_LblProgress = progress;
+            updateLogic.m_HideGo = hide;
+            updateLogic.m_GameManagerObj = gameManager;
+
+            GameObject launcher = new GameObject("Launcher");
+            launcher.AddComponent<GameLauncher>();
+        }
+
+        private static GameObject AddChild(GameObject parent, string name)
+        {
+            GameObject go = new GameObject(name);
+            go.layer = parent.layer;
+            go.transform.SetParent(parent.transform, false);
+            return go;
+        }
+    }
+}

@@ -1,0 +1,4 @@
+public enum ChangeSenceType
+{
+    GuildActiveTransmit = 0,
+}

@@ -1,0 +1,7 @@
+public static class CommerceUI
+{
+    public enum DialogIdx
+    {
+        Dialog_CityExchange = 0,
+    }
+}

@@ -1,0 +1,4 @@
+public static class EActivityKey
+{
+    public const int GameActivityType = 0;
+}

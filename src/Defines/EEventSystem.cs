@@ -1,0 +1,4 @@
+public enum EEventSystem
+{
+    E_TIPS_CEVENT_MSGBOX = 0,
+}

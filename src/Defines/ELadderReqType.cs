@@ -1,0 +1,4 @@
+public enum ELadderReqType
+{
+    ReqTop10 = 10,
+}

@@ -1,0 +1,5 @@
+public enum EMemoryCardStateType
+{
+    CARDSTATE_NOTUP = 0,
+    CARDSTATE_UP = 1,
+}

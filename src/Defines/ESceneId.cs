@@ -1,0 +1,4 @@
+public enum ESceneId
+{
+    EQianFaMoKu = 0,
+}

@@ -1,0 +1,4 @@
+public enum ESoundIndex
+{
+    ESound_Button = 0,
+}

@@ -1,0 +1,15 @@
+public enum EStarSoulLabels
+{
+    GS_NUMBER_LABEL = 0,
+    GS_TITLE_LABEL = 1,
+    GS_SKILL_TITLE_LABEL = 2,
+    GS_LEVEL_VALUE = 3,
+    GS_NEXT_LEVEL = 4,
+    GS_ATTACK_VALUE = 5,
+    GS_NEXT_ATTACK = 6,
+    GS_COST = 7,
+    GS_TIPS = 8,
+    GS_DESC_TITLE = 9,
+    GS_DESCPANEL_TITLE = 10,
+    GS_DESCPANEL_LABEL = 11,
+}

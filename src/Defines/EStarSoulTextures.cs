@@ -1,0 +1,4 @@
+public enum EStarSoulTextures
+{
+    GT_SHOW_TEXTURE = 0,
+}

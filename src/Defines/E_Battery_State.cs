@@ -1,0 +1,4 @@
+public enum E_Battery_State
+{
+    BatteryStatusCharging = 0,
+}

@@ -1,0 +1,6 @@
+public enum EffectMode
+{
+    High = 0,
+    Mid = 1,
+    Low = 2,
+}

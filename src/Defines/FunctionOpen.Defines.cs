@@ -1,0 +1,13 @@
+public partial class FunctionOpen
+{
+    /// <summary>
+    /// Function-open bits of the inlay screen's tabs.
+    /// </summary>
+    public const int CUI_LIAN = 0;
+    public const int HE_CHENG = 1;
+
+    public enum FUNCTION_TYPE
+    {
+        FUNCTION_TYPE_GUILD = 0,
+    }
+}

@@ -1,0 +1,13 @@
+namespace GameCmd
+{
+    public enum enumTouchPropActivityType
+    {
+        FestivalCarnival = 0,
+    }
+
+    public enum EnumFestivalCarnivalGetRewardType
+    {
+        RewardReward = 0,
+        RewardScore = 1,
+    }
+}

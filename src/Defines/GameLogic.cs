@@ -1,0 +1,7 @@
+namespace GameLogic
+{
+    public enum SceneChangeType
+    {
+        MapChangeToGuildMap = 0,
+    }
+}

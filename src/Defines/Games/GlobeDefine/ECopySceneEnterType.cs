@@ -1,0 +1,36 @@
+namespace Games.GlobeDefine
+{
+    public enum ECopySceneEnterType
+    {
+        ECopySceneEnterType_InvestCommerceExp = 0,
+        ECopySceneEnterType_DrawBarExp = 1,
+        ECopySceneEnterType_TemporaryExp = 2,
+        ECopySceneEnterType_TianJiangMsg = 3,
+        ECopySceneEnterType_JuLongGuidance = 4,
+        ECopySceneEnterType_ConsequentialActivity = 5,
+        ECopySceneEnterType_TheWarActivity = 6,
+        ECOPYSCENEENTERTYPE_TEAM_CHALLENGE = 7,
+        ECOPYSCENEENTERTYPE_TEAM_DEVIL = 8,
+        ECOPYSCENEENTERTYPE_COPYSCENE = 9,
+        ECOPYSCENEENTERTYPE_WORLDBOSS = 10,
+        ECSET_ExpEnter = 11,
+        ECSET_TaiGuJiTanEnter = 12,
+        ECSET_LiTianHuanJingEnter = 13,
+        ECSET_XueShiBaoKuEnter = 14,
+        ECSET_JuHunChang = 15,
+        ECSET_HuanTianShenDianEnter = 16,
+        ECSET_TongTianMiShiEnter = 17,
+        ECSET_GuDiMiJingEnter = 18,
+        ECSET_FaBaoMiJingEnter = 19,
+        ECSET_ShenWangYouLeChangEnter = 20,
+        ECopySceneEnterType_RebornCoin = 21,
+        ECopySceneEnterType_VipHall = 22,
+        ECopySceneEnterType_RepairCoin = 23,
+        ECopySceneEnterType_CrystalMine = 24,
+        ECopySceneEnterType_ShenYong = 25,
+        ECopySceneEnterType_WuDao = 26,
+        ECopySceneEnterType_EXP = 27,
+        ECopySceneEnterType_Level = 28,
+        OnceTime = 29,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Games.GlobeDefine
+{
+    public enum EPlayerPkType
+    {
+        Peace = 0,
+    }
+}

@@ -1,0 +1,33 @@
+namespace Games.GlobeDefine
+{
+    public enum EUpAndRedPointType
+    {
+        RED_POINT_REALM = 0,
+        RED_POINT_LOOK = 1,
+        RED_POINT_XILIAN = 2,
+        RED_POINT_CHANGE = 3,
+        RED_POINT_INLAY = 4,
+        RED_POINT_EQUIP = 5,
+        RED_POINT_LEVELUP = 6,
+        RED_POINT_YINGSHIBIAOYANG = 7,
+        RED_POINT_SHENBINGLVLUP = 8,
+        RED_POINT_ACTIVITY = 9,
+        RED_POINT_EXCHANGE = 10,
+        RED_POINT_PET = 11,
+        RED_POINT_SHOUHUN = 12,
+        RED_POINT_SHENWEN = 13,
+        RED_POINT_ZHANZHEN = 14,
+        RED_POINT_SHENQIQIANGHUA = 15,
+        RED_POINT_WING_LEVEL = 16,
+        RED_POINT_ZHANSHOU = 17,
+        RED_POINT_ZHANSHOUQIANGHUA = 18,
+        RED_POINT_FULING = 19,
+        RED_POINT_BENYUAN_EQUIP = 20,
+        RED_POINT_BENYUAN_LEVELUP = 21,
+        RED_POINT_BENYUAN_STEPUP = 22,
+        RED_POINT_LINGBAO_LEVELUP = 23,
+        RED_POINT_LINGBAO_QILING = 24,
+        RED_POINT_JIEYUAN_EQUIP = 25,
+        RED_POINT_JIEYUAN_LEVELUP = 26,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Games.GlobeDefine
+{
+    public enum GameDefine_Result
+    {
+        WORLD_BOSS_CLASS_FLOOR = 0,
+        WORLD_BOSS_CLASS_PEACE = 1,
+    }
+}

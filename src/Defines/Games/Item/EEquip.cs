@@ -1,0 +1,7 @@
+namespace Games.Item
+{
+    public enum EEquip
+    {
+        Equip = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Games.Item
+{
+    public enum EEquipPanelType
+    {
+        EPT_Reset = 0,
+    }
+}

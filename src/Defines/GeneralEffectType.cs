@@ -1,0 +1,4 @@
+public static class GeneralEffectType
+{
+    public const int IntegralStrong = 0;
+}

@@ -1,0 +1,4 @@
+public enum ItemQulityColor
+{
+    None = 0,
+}

@@ -1,0 +1,7 @@
+public partial class MessageTipManager
+{
+    public enum TipType
+    {
+        EquipTip = 0,
+    }
+}

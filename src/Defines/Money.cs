@@ -1,0 +1,7 @@
+public static class Money
+{
+    public enum ECoinType
+    {
+        ECT_UnbindDiamond = 0,
+    }
+}

@@ -1,0 +1,4 @@
+public static class OutLogType
+{
+    public const int TouchEvent = 0;
+}

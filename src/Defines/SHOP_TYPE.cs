@@ -1,0 +1,4 @@
+public enum SHOP_TYPE
+{
+    SHOP_TYPE_MONEY = 0,
+}

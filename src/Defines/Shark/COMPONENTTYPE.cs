@@ -1,0 +1,17 @@
+namespace Shark
+{
+    public enum COMPONENTTYPE
+    {
+        COMPONENTTYPE_AMULET = 0,
+        COMPONENTTYPE_NECK = 1,
+        COMPONENTTYPE_FINGER = 2,
+        COMPONENTTYPE_CHEST = 3,
+        COMPONENTTYPE_FEET = 4,
+        COMPONENTTYPE_WAIST = 5,
+        COMPONENTTYPE_WRISTS = 6,
+        COMPONENTTYPE_ARMS = 7,
+        COMPONENTTYPE_LEGS = 8,
+        COMPONENTTYPE_PANTS = 9,
+        COMPONENTTYPE_HEAD = 10,
+    }
+}

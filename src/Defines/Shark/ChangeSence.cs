@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public static class ChangeSence
+    {
+        public const int ChangeServerSocket = 0;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum ClientConfigDef
+    {
+        GetItem = 0,
+    }
+}

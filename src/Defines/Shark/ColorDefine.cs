@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum ColorDefine
+    {
+        TEXT_NORMAL = 0,
+    }
+}

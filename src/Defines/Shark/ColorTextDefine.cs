@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum ColorTextDefine
+    {
+        White = 0,
+    }
+}

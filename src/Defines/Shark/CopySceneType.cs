@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum CopySceneType
+    {
+        BrawlCopyScene = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum DealItemState
+    {
+        Ready = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum DiamondShopUI
+    {
+        RechargeTab = 0,
+    }
+}

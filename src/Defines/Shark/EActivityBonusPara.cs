@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EActivityBonusPara
+    {
+        EABP_WISH_EXP = 0,
+    }
+}

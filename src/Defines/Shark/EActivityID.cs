@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EActivityID
+    {
+        OnLineTimeGift = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EAddItemType
+    {
+        EAIT_MoneyTree = 0,
+    }
+}

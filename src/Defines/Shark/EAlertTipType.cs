@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EAlertTipType
+    {
+        EAT_TooPurple = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EAuctionBuyType
+    {
+        eAuction_BuyNmeber = 0,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Shark
+{
+    public enum EAuctionChannel
+    {
+        Normal = 0,
+        EAC_Normal = Normal,
+    }
+}

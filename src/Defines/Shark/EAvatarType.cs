@@ -1,0 +1,8 @@
+namespace Shark
+{
+    public enum EAvatarType
+    {
+        Weapon = 0,
+        Cloth = 1,
+    }
+}

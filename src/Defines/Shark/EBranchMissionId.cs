@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EBranchMissionId
+    {
+        DigUpVilgYingHan = 0,
+    }
+}

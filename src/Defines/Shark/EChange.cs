@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EChange
+    {
+        ShenShouEquip = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum ECheckFunctionOpen
+    {
+        ECFO_VIP_MopUpFunction = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public static class EClientSoundConst
+    {
+        public const int COMMONCLICK = 0;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum ECurrencyUIActiveType
+    {
+        UPDATE_TAG = 0,
+    }
+}

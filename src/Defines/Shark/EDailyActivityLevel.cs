@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EDailyActivityLevel
+    {
+        Big = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EDisplaySceneId
+    {
+        Edmr_VillageInKarma = 0,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Shark
+{
+    public enum EDonationToGuildWarehouseRetType
+    {
+        RetTypeEquipToLowQuality = 0,
+        RetTypeSucceed = 1,
+    }
+}

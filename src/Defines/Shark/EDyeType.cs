@@ -1,0 +1,8 @@
+namespace Shark
+{
+    public enum EDyeType
+    {
+        Cloth = 0,
+        Hair = 1,
+    }
+}

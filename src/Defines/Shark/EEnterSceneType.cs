@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EEnterSceneType
+    {
+        ESCT_FlyMove = 0,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Shark
+{
+    public enum EEquipTongBaoMainTab
+    {
+        equipSrengthen = 0,
+        equipRefine = 1,
+    }
+}

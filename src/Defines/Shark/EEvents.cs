@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EEvents
+    {
+        EEvent_SystemGuide = 0,
+    }
+}

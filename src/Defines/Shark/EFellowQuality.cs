@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EFellowQuality
+    {
+        EFQ_White = 0,
+    }
+}

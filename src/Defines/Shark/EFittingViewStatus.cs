@@ -1,0 +1,8 @@
+namespace Shark
+{
+    public enum EFittingViewStatus
+    {
+        Fitting = 0,
+        Dye = 1,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EFriendMenuType
+    {
+        EFMT_ContestAsk = 0,
+    }
+}

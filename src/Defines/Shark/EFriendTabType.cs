@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EFriendTabType
+    {
+        FT_Friend = 0,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Shark
+{
+    public enum EFriendType
+    {
+        Friend = 0,
+        BlackName = 1,
+    }
+}

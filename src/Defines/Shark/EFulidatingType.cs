@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EFulidatingType
+    {
+        EFUlidating_Block = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EFunID
+    {
+        EFUNCTION_ENTERGUILDSCENE = 0,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Shark
+{
+    public enum EFunction
+    {
+        SwithLine = 0,
+        FunctionBenyuanEquip = 1,
+    }
+}

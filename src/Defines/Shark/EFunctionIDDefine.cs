@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public static class EFunctionIDDefine
+    {
+        public const int BianJiuQiMa = 0;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EFunctionNoticeType
+    {
+        EFNT_GuildList = 0,
+    }
+}

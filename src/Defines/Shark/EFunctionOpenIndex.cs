@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EFunctionOpenIndex
+    {
+        FOI_TEAM_UNLOCK = 0,
+    }
+}

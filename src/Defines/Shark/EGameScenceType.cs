@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EGameScenceType
+    {
+        Arena = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public static class EGameUiCacheType
+    {
+        public const int UICACHETYPE_NO_RUNTIMECACHE = 0;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EGatewayFunctionFlags
+    {
+        EGFT_NOHUSBANDOPENFLAG = 0,
+    }
+}

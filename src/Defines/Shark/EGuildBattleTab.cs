@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EGuildBattleTab
+    {
+        GuildBattle = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EGuildDefeceBattlePoint
+    {
+        Defence = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EHyperActivityType
+    {
+        LevelUpGift = 0,
+    }
+}

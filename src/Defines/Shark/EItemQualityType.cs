@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EItemQualityType
+    {
+        GOLD = 0,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Shark
+{
+    public enum EJuHunCopySceneAskType
+    {
+        DingShenScene = 0,
+        AddToBossScene = 1,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum ELargeRechargeType
+    {
+        SuperReward = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum ELuckyRollItemButton
+    {
+        Echarge = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EMHuodongType
+    {
+        EMH_EveryDayShop = 0,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Shark
+{
+    public enum EM_EquipEffectValueRange
+    {
+        EffectMaxRange = 0,
+        EffectLegendMin = 1,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EM_EquipSkillNum
+    {
+        SkillMaxNum = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EM_GuildPosition
+    {
+        GP_ELDER = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EM_YuanBaoInvestType
+    {
+        YBIT_Main = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EM_YueKa
+    {
+        EMYueKa_NoMonth = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EMainMissionId
+    {
+        Role6LvUpMissionIndex = 0,
+    }
+}

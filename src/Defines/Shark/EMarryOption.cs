@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EMarryOption
+    {
+        EMO_TimeOutCanale = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EMingGeCount
+    {
+        Ming_Count = 0,
+    }
+}

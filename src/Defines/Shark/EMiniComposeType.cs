@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EMiniComposeType
+    {
+        EMCT_ITEM = 0,
+    }
+}

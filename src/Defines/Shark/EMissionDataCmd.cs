@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EMissionDataCmd
+    {
+        MD_Max = 0,
+    }
+}

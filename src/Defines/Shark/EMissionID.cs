@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EMissionID
+    {
+        EMissionID_Getneiji = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EMissionLimit
+    {
+        LIMIT_CHANGE_JOB_LVL = 0,
+    }
+}

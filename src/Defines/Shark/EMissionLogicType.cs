@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EMissionLogicType
+    {
+        LogicType_Regional = 0,
+    }
+}

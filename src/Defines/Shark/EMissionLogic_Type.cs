@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EMissionLogic_Type
+    {
+        MissionLogic_NumQustion = 0,
+    }
+}

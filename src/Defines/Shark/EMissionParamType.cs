@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EMissionParamType
+    {
+        ParamType_EquipUpgrade = 0,
+    }
+}

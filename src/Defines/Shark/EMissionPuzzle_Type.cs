@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EMissionPuzzle_Type
+    {
+        Pt_GuaJi = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EMissionSceneEffectOpt
+    {
+        EMSEO_ISShow = 0,
+    }
+}

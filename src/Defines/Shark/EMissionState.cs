@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EMissionState
+    {
+        MissionState_Complete = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EMountEquipType
+    {
+        EquipType_GanLan = 0,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Shark
+{
+    public enum EOCTimeOpType
+    {
+        ROT_GetFreeOCTimeSucceed = 0,
+        ROT_GetFreeOCTimeTimeNotOut = 1,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EOperationActivityGiftType
+    {
+        EOAGT_LEVEL = 0,
+    }
+}

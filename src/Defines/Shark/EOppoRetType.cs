@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EOppoRetType
+    {
+        success = 0,
+    }
+}

@@ -1,0 +1,9 @@
+namespace Shark
+{
+    public enum EOppoRewardType
+    {
+        LoginDaily = 0,
+        WeekFromVip = 1,
+        LaunchDaily = 2,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Shark
+{
+    public enum EOptOnCSEnd
+    {
+        CancelAll = 0,
+        CancelTrust = 1,
+    }
+}

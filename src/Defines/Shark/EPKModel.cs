@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EPKModel
+    {
+        PK_MODEL_STATE = 0,
+    }
+}

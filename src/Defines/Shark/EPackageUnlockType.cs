@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EPackageUnlockType
+    {
+        EPUT_YunaBao = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EPk_PvpCamp
+    {
+        EPPC_None = 0,
+    }
+}

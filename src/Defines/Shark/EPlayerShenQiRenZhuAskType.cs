@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EPlayerShenQiRenZhuAskType
+    {
+        EPSQRZAT_DaKai = 0,
+    }
+}

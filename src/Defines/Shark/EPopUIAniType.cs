@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EPopUIAniType
+    {
+        EPUAT_UpToCenterScale = 2,
+    }
+}

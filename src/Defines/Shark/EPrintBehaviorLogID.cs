@@ -1,0 +1,8 @@
+namespace Shark
+{
+    public enum EPrintBehaviorLogID
+    {
+        eStopStory = 0,
+        eNormalEnd = 1,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EProductionQuality
+    {
+        Blue = 0,
+    }
+}

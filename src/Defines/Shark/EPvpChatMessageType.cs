@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EPvpChatMessageType
+    {
+        EPT_PvP = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EPvpRewardState
+    {
+        Taked = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EQUIP_COMPONENT_TYPE
+    {
+        EQUIP_TIANCE = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public static class ERROR_INFO
+    {
+        public const int SCENE_LOG = 635;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EResId
+    {
+        EffectReliveEnemy = 0,
+    }
+}

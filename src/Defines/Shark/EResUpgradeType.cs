@@ -1,0 +1,8 @@
+namespace Shark
+{
+    public enum EResUpgradeType
+    {
+        ELevelType = 0,
+        ELeQuanCeType = 1,
+    }
+}

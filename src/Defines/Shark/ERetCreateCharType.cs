@@ -1,0 +1,8 @@
+namespace Shark
+{
+    public enum ERetCreateCharType
+    {
+        InvalidRoleName = 0,
+        Success = 1,
+    }
+}

@@ -1,0 +1,15 @@
+namespace Shark
+{
+    public enum ESceneType
+    {
+        ESceneType_PkScene = 0,
+        EST_CROSS_MAIN_CITY = 1,
+        EST_PVP = 2,
+        CopyMap = 3,
+        eSceneType_MainCity = 4,
+        EST_Mopup = 5,
+        EST_City = 6,
+        SCENETYPE_COPY = 7,
+        Arena_Simple = 8,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum ESecretUnlockLevel
+    {
+        ESUT_QIANDAMOKU = 0,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Shark
+{
+    public enum ESendItemType
+    {
+        Send = 0,
+        Gift = 1,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Shark
+{
+    public enum EShopTabType
+    {
+        EShopTabType_Activity = 0,
+        EShopTabType_Recharge = 1,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EShujuType
+    {
+        ESubtitle = 15,
+    }
+}

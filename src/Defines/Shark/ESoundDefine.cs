@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum ESoundDefine
+    {
+        ESD_COMMON_BUTTON_CLICK = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum ESoundEffectID
+    {
+        EID_SellItem = 0,
+    }
+}

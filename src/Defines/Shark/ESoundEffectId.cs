@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum ESoundEffectId
+    {
+        ButtonClick = 0,
+    }
+}

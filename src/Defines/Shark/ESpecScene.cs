@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum ESpecScene
+    {
+        MarryScene = 0,
+    }
+}

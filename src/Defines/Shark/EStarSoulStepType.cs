@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EStarSoulStepType
+    {
+        ESS_21 = 21,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum ETextColorTp
+    {
+        ETCS_MainUIContent = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum ETextColorType
+    {
+        TCT_Attrorange = 0,
+    }
+}

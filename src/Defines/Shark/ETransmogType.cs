@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum ETransmogType
+    {
+        ETransmogType_Wing = 0,
+    }
+}

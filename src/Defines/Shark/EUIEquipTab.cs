@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EUIEquipTab
+    {
+        Equip_JuHun = 0,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Shark
+{
+    public enum EUIHotfixID
+    {
+        GuideTips_UI = 644,
+        TaskUI = 645,
+    }
+}

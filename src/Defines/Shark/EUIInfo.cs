@@ -1,0 +1,14 @@
+namespace Shark
+{
+    public enum EUIInfo
+    {
+        ResetBoxPanel = 607,
+        RewardBackPanel = 608,
+        EquipPanel = 609,
+        ActivityPanel = UIInfo.ActivityPanel,
+        TongTianTaPanel = UIInfo.TongTianTaPanel,
+        RunesTreasurePanel = UIInfo.RunesTreasurePanel,
+        PvpShowPanel = 610,
+        XueJiPanel = UIInfo.XueJiPanel,
+    }
+}

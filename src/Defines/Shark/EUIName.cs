@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public static class EUIName
+    {
+        public const int RuneUI = 0;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public static class EUIPanelLayer
+    {
+        public const int DiablogUI = 0;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public static class EUISoundDefine
+    {
+        public const int MenuClose = 0;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EUITextColor
+    {
+        EWhiteWord1 = 1,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EUIWindowId
+    {
+        FindRewardTwice = 587,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EU_ItemComponent
+    {
+        USE_GATES = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EUniversalExchangeTab
+    {
+        BlessingExchange = 0,
+    }
+}

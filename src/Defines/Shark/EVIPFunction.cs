@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EVIPFunction
+    {
+        EVIPFunction_ChatLink = 0,
+    }
+}

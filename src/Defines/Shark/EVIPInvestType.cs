@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EVIPInvestType
+    {
+        EVIT_Lv1 = 1,
+    }
+}

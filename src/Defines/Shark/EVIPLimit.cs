@@ -1,0 +1,9 @@
+namespace Shark
+{
+    public enum EVIPLimit
+    {
+        Face = 0,
+        Wish = 1,
+        XHWish = 2,
+    }
+}

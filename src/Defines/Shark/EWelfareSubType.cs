@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EWelfareSubType
+    {
+        ActivityCenter = 0,
+    }
+}

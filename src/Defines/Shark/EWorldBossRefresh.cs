@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EWorldBossRefresh
+    {
+        MaxCount = 0,
+    }
+}

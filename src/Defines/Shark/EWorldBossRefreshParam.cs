@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EWorldBossRefreshParam
+    {
+        EveryHour = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EXianYuActivity
+    {
+        ID_AER_9 = 9,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EXingHunOptType
+    {
+        EXOP_ROLL = 0,
+    }
+}

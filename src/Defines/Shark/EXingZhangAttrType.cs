@@ -1,0 +1,8 @@
+namespace Shark
+{
+    public enum EXingZhangAttrType
+    {
+        Base = 0,
+        Legend = 1,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EXingZhangSeason
+    {
+        XINGZHANGSEASON_NORMAL = 0,
+    }
+}

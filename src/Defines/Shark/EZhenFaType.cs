@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EZhenFaType
+    {
+        ZFT_NONE = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EZhenQiType
+    {
+        EZQType_Xh_Sel = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum E_ExpType
+    {
+        Character = 0,
+    }
+}

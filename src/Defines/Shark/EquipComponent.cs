@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EquipComponent
+    {
+        EquipComponentRing = 0,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Shark
+{
+    public enum EquipComponentType
+    {
+        WeaponDriver = 0,
+        WeaponBody = 1,
+    }
+}

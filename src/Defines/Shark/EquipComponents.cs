@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EquipComponents
+    {
+        RING = 0,
+    }
+}

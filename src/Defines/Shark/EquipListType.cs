@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EquipListType
+    {
+        ET_GODLY1 = 1,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EquipQuality
+    {
+        EquipQuality_Max = 0,
+    }
+}

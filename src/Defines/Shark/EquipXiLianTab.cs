@@ -1,0 +1,8 @@
+namespace Shark
+{
+    public enum EquipXiLianTab
+    {
+        EquipQianHua = 0,
+        EquipXiLianXiangQian = 1,
+    }
+}

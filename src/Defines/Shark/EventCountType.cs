@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EventCountType
+    {
+        OTHER = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum EventIDDefine
+    {
+        GameTeamSameSceneUserListUpdate = 0,
+    }
+}

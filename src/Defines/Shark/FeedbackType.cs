@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum FeedbackType
+    {
+        FTYPE_AP = 0,
+    }
+}

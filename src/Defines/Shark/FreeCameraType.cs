@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum FreeCameraType
+    {
+        FIXED_CAMERA = 0,
+    }
+}

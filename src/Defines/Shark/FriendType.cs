@@ -1,0 +1,9 @@
+namespace Shark
+{
+    public enum FriendType
+    {
+        OnlyBlackName = 0,
+        OnlyFriend = 1,
+        InBlackName = 2,
+    }
+}

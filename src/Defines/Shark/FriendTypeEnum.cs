@@ -1,0 +1,8 @@
+namespace Shark
+{
+    public enum FriendTypeEnum
+    {
+        Add = 0,
+        HighIntimacy = 1,
+    }
+}

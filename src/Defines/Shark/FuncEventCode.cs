@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public static class FuncEventCode
+    {
+        public const int NewItemItemGot = 0;
+    }
+}

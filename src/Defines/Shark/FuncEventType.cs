@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum FuncEventType
+    {
+        PKState = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum GodEngineryType
+    {
+        EngineryType_GodEnergy = 0,
+    }
+}

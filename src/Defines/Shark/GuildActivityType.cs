@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum GuildActivityType
+    {
+        gatTotem = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum GuildControlCmd
+    {
+        EEditDecl = 0,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Shark
+{
+    public enum GuildLuckyPacketAnnouncement
+    {
+        Create = 0,
+        Share = 1,
+    }
+}

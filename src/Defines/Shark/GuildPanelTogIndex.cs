@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum GuildPanelTogIndex
+    {
+        TSD_DAILY_WORK = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum HeadBoardType
+    {
+        DROP_ITEM_HEADINFO = 0,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Shark
+{
+    public enum ItemQualityDefine
+    {
+        Green = 0,
+        Red = 1,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Shark
+{
+    public enum LifeBarDefine
+    {
+        MaxPercent = 0,
+        FlagPointMaxCount = 1,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum MailState
+    {
+        UnPackedAndReaded = 0,
+    }
+}

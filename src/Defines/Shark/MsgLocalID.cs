@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum MsgLocalID
+    {
+        DROPITEM_OVER = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public static class OpenType
+    {
+        public const int CenterClose = 2;
+    }
+}

@@ -1,0 +1,8 @@
+namespace Shark
+{
+    public enum OperatType
+    {
+        OT_GetLuckyPacket = 0,
+        OT_DeleteLuckyPacket = 1,
+    }
+}

@@ -1,0 +1,36 @@
+namespace Shark
+{
+    public enum OperateResult
+    {
+        OR_OK = 0,
+        OR_IN_OTHER_COUNTRY = 1,
+        OR_INLAY_EQUIP_RESULT = 2,
+        OR_EQUIP_ITEM_EQUIP = 3,
+        OTR_EquipGod = 4,
+        OR_SUCCEEDED = 5,
+        OR_PVP_NO_MATCH_BEGIN = 6,
+        OR_KickOut = 7,
+        OR_CreateExistTeamFail = 8,
+        OR_CreateSceneFail = 9,
+        OR_RealmLimit = 10,
+        OR_GiveLeader = 11,
+        OR_GiveLeaderSuccess = 12,
+        OR_BecomeLeader = 13,
+        OR_InTeamShip = 14,
+        OR_RobberInJoinTeam = 15,
+        OR_InJoinTeam = 16,
+        OR_AlreadyIn = 17,
+        OR_NeedOther = 18,
+        OR_Cancel = 19,
+        OR_WaitLeaderKick = 20,
+        OR_PlayerOffline = 21,
+        OR_GotoCopyScene = 22,
+        OR_GotoCopySceneNotify = 23,
+        OR_GiveConfirm = 24,
+        OR_CanntNoLeaveTeam = 25,
+        OR_CanntNoLeaveTeam2 = 26,
+        OR_GotoCopySceneSuccess = 27,
+        OR_GotoCopySceneRefuse = 28,
+        OR_FindPathFailed = 29,
+    }
+}

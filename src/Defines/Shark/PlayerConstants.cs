@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public static class PlayerConstants
+    {
+        public const int MINUTE_SECOND = 60;
+    }
+}

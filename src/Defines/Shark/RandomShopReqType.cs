@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum RandomShopReqType
+    {
+        RandomShopBuy = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum RechargeTabType
+    {
+        ShouChong_Common = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum RoleActionType
+    {
+        Defualt = 0,
+    }
+}

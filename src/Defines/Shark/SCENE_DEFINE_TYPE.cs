@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum SCENE_DEFINE_TYPE
+    {
+        SDT_SHILIANDUIHUAN = 0,
+    }
+}

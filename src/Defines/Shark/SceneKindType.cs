@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum SceneKindType
+    {
+        SKT_WORLD_ALKSITONE = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum SceneLogicType
+    {
+        eSLT_WORLD_BOSS = 0,
+    }
+}

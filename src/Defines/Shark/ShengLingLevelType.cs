@@ -1,0 +1,8 @@
+namespace Shark
+{
+    public enum ShengLingLevelType
+    {
+        PetShengLing = 0,
+        PetMountShengLing = 1,
+    }
+}

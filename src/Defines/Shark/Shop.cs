@@ -1,0 +1,10 @@
+namespace Shark
+{
+    public static class Shop
+    {
+        public enum eShopType
+        {
+            AvatarExpItem = 0,
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public static class SoundConst
+    {
+        public const int SOUND_UIGETSKILL = 0;
+    }
+}

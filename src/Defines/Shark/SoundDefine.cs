@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public static class SoundDefine
+    {
+        public const int SECTOR_SKYDRAGEN_CAMERA_SHAKE = 0;
+    }
+}

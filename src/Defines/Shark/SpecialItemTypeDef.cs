@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum SpecialItemTypeDef
+    {
+        Money = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum StronghanTaskSubID
+    {
+        PrentiesTask_ID = 0,
+    }
+}

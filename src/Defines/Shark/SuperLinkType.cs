@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum SuperLinkType
+    {
+        MasterShifu1 = 1,
+    }
+}

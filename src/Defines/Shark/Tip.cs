@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum Tip
+    {
+        Tip_Guild_26 = 26,
+    }
+}

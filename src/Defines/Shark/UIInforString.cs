@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public static class UIInforString
+    {
+        public const int GetNewSQName = 611;
+    }
+}

@@ -1,0 +1,8 @@
+namespace Shark
+{
+    public enum ZhenQiType
+    {
+        ToughExp = 0,
+        HealthExp = 1,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public static class eActivityType
+    {
+        public const int Guild_War = 0;
+    }
+}

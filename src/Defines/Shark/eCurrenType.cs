@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum eCurrenType
+    {
+        EctInvest = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum eDiamondLockType
+    {
+        LOCK = 0,
+    }
+}

@@ -1,0 +1,6 @@
+namespace Shark
+{
+    public enum eDiamondSetType
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum eEngineryType
+    {
+        Artifact = 0,
+    }
+}

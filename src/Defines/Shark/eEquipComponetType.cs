@@ -1,0 +1,8 @@
+namespace Shark
+{
+    public enum eEquipComponetType
+    {
+        Head = 0,
+        Hand = 1,
+    }
+}

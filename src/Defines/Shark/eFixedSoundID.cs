@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum eFixedSoundID
+    {
+        GETNEW_STARSOUL = 0,
+    }
+}

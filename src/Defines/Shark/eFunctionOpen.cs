@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum eFunctionOpen
+    {
+        FUNCTIONOPEN_CUILIAN = 0,
+    }
+}

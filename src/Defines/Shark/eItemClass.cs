@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum eItemClass
+    {
+        EIC_OTHER = 0,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Shark
+{
+    public enum eMallType
+    {
+        Guild = 0,
+        ActiveShop = 1,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum eNpcTitleType
+    {
+        eNT_Label = 0,
+    }
+}

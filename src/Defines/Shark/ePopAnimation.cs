@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public static class ePopAnimation
+    {
+        public const int FadeIn = 0;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum eSceneType
+    {
+        eST_NONE = 0,
+    }
+}

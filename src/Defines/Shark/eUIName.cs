@@ -1,0 +1,8 @@
+namespace Shark
+{
+    public enum eUIName
+    {
+        ZhuanJingResetUI = 749,
+        ZhuanJingFenJieUI = 750,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum eWingBigLevel
+    {
+        eWT_Eclosion = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum enGuildWarehouseDonationRecord_ItemType
+    {
+        ItemType_Equip = 0,
+    }
+}

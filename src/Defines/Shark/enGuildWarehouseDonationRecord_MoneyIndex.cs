@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum enGuildWarehouseDonationRecord_MoneyIndex
+    {
+        MoneyIndex_Common = 0,
+    }
+}

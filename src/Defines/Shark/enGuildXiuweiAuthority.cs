@@ -1,0 +1,8 @@
+namespace Shark
+{
+    public enum enGuildXiuweiAuthority
+    {
+        AddStuff = 0,
+        DelStuff = 1,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum enItemOpType
+    {
+        IS_Stall = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shark
+{
+    public enum enumClass_ID
+    {
+        CLASS_EQUIP = 0,
+    }
+}

@@ -1,0 +1,4 @@
+public enum SkillOpenReason
+{
+    Normal = 0,
+}

@@ -1,0 +1,5 @@
+public enum TimerType
+{
+    Timer = 0,
+    FRAME = 1,
+}

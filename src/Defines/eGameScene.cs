@@ -1,0 +1,4 @@
+public enum eGameScene
+{
+    XinshouScene = 0,
+}

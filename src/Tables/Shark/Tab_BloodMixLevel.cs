@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+
+namespace Shark
+{
+    public class Tab_BloodMixLevel : TableRow<Tab_BloodMixLevel>
+    {
+        public List<int> AttrIdList { get; private set; }
+        public List<int> AttrValueList { get; private set; }
+
+        protected override void ReadColumns(TableLine line)
+        {
+            AttrIdList = line.ReadList(line.ReadInt);
+            AttrValueList = line.ReadList(line.ReadInt);
+        }
+    }
+}

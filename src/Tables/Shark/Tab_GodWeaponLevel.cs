@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+
+namespace Shark
+{
+    public class Tab_GodWeaponLevel : TableRow<Tab_GodWeaponLevel>
+    {
+        public int ID
+        {
+            get { return GetId(); }
+        }
+
+        public List<int> AttrIDList { get; private set; }
+        public List<int> AttrValueList { get; private set; }
+        public int Exp { get; private set; }
+
+        protected override void ReadColumns(TableLine line)
+        {
+            AttrIDList = line.ReadList(line.ReadInt);
+            AttrValueList = line.ReadList(line.ReadInt);
+            Exp = line.ReadInt();
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+
+namespace Shark
+{
+    public class Tab_JuHunLevelUp : TableRow<Tab_JuHunLevelUp>
+    {
+        public List<int> QualityList { get; private set; }
+
+        protected override void ReadColumns(TableLine line)
+        {
+            QualityList = line.ReadList(line.ReadInt);
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using System.Collections.Generic;
+
+namespace Shark
+{
+    public class Tab_TianFuBase : TableRow<Tab_TianFuBase>
+    {
+        public int ID
+        {
+            get { return GetId(); }
+        }
+
+        public List<float> DescParamList { get; private set; }
+        public string Icon { get; private set; }
+        public int MaxLevel { get; private set; }
+        public int MenPai { get; private set; }
+        public string Name { get; private set; }
+        public int Position { get; private set; }
+        public int StrDescId { get; private set; }
+        public int Type { get; private set; }
+        public List<int> UnLockIdList { get; private set; }
+        public List<int> UnLockTypeList { get; private set; }
+        public List<int> UnLockValueList { get; private set; }
+
+        protected override void ReadColumns(TableLine line)
+        {
+            DescParamList = line.ReadList(line.ReadFloat);
+            Icon = line.ReadString();
+            MaxLevel = line.ReadInt();
+            MenPai = line.ReadInt();
+            Name = line.ReadString();
+            Position = line.ReadInt();
+            StrDescId = line.ReadInt();
+            Type = line.ReadInt();
+            UnLockIdList = line.ReadList(line.ReadInt);
+            UnLockTypeList = line.ReadList(line.ReadInt);
+            UnLockValueList = line.ReadList(line.ReadInt);
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using UnityEngine;
+using ixlavo.hotfix;
+
+namespace ixlavo.main
+{
+    /// <summary>
+    /// The component the first scene holds: it starts the hot-update layer once every object of
+    /// the scene is awake, and hands it the engine's frames and the quit.
+    /// </summary>
+    public class GameLauncher : MonoBehaviour
+    {
+        void Start()
+        {
+            RunHotFix.Start(this);
+        }
+
+        void Update()
+        {
+            if (Game.Hotfix.Update != null)
+            {
+                Game.Hotfix.Update();
+            }
+            if (Game.Hotfix.Joystick_Update != null)
+            {
+                Game.Hotfix.Joystick_Update();
+            }
+        }
+
+        void LateUpdate()
+        {
+            if (Game.Hotfix.LateUpdate != null)
+            {
+                Game.Hotfix.LateUpdate();
+            }
+        }
+
+        void OnApplicationQuit()
+        {
+            if (Game.Hotfix.OnApplicationQuit != null)
+            {
+                Game.Hotfix.OnApplicationQuit();
+            }
+        }
+    }
+}

@@ -1,0 +1,17 @@
+// Stands in for the Unity engine's video player: no video ships with the project, so nothing plays.
+namespace UnityEngine.Video
+{
+    public sealed class VideoPlayer : Behaviour
+    {
+        public bool isPlaying { get; private set; }
+
+        public void Play()
+        {
+        }
+
+        public void Stop()
+        {
+            isPlaying = false;
+        }
+    }
+}

@@ -1,0 +1,69 @@
+using System.Linq;
+using Shark;
+using UnityEngine;
+using Xunit;
+
+public class EventTests
+{
+    private class Listener
+    {
+        public int Calls;
+        public int Value;
+        public string Text;
+
+        public void OnEvent(int nValue, string strText)
+        {
+            Calls++;
+            Value = nValue;
+            Text = strText;
+        }
+    }
+
+    // Registered and unregistered as the screens do: each time with a new handler of the same method.
+    [Fact]
+    public void FiredValuesReachRegisteredListenersButNotOneThatLeft()
+    {
+        Listener stays = new Listener();
+        Listener leaves = new Listener();
+        CEventManager.Instance.RegisterEvent<int, string>(EEventType.ET_SHENYI, new MyEventHandler<int, string>(stays.OnEvent));
+        CEventManager.Instance.RegisterEvent<int, string>(EEventType.ET_SHENYI, new MyEventHandler<int, string>(leaves.OnEvent));
+        CEventManager.Instance.UnRegisterEvent<int, string>(EEventType.ET_SHENYI, new MyEventHandler<int, string>(leaves.OnEvent));
+
+        CEventManager.Instance.FireEvent(EEventType.ET_SHENYI, 7, "seven");
+
+        Assert.Equal(1, stays.Calls);
+        Assert.Equal(7, stays.Value);
+        Assert.Equal("seven", stays.Text);
+        Assert.Equal(0, leaves.Calls);
+        CEventManager.Instance.UnRegisterEvent<int, string>(EEventType.ET_SHENYI, new MyEventHandler<int, string>(stays.OnEvent));
+    }
+
+    // A UI id opens the window its catalogue row names, with the logic class that UIManager
+    // registered under that window's name (UIInfo.HelpMessageBox: HelpTipsUI).
+    [Fact]
+    public void UIEntryOpensItsRegisteredLogicClass()
+    {
+        GameObject gameManagerObj = new GameObject("GameManager");
+        gameManagerObj.AddComponent<ABManagerConvert>();
+        GameManager.gameManager = ComponetFactory.Inst.CheckAndCreateComponent<GameManager>(gameManagerObj).ProcessInit(gameManagerObj) as GameManager;
+        GameManager.gameManager.Awake();
+        GameManager.gameManager.ABManager = gameManagerObj.GetComponent<ABManagerConvert>();
+        GameObject uiRootObj = new GameObject("UI Root");
+        UIManager.SetInstance(ComponetFactory.Inst.CheckAndCreateComponent<UIManager>(uiRootObj).ProcessInit(uiRootObj) as UIManager);
+        DataInstance<Tab_UIInfo>.Instance.Load("id\tAnimationType\tBlurBg\tIsShowJuHua\tLayer\tPath\tType\n"
+            + UIInfo.HelpMessageBox + "\t-1\t0\t0\t-1\tHelpTipsUI\t" + (int)UIPathData.UIType.TYPE_TIP + "\n");
+        PlayerLoop.Paced = false;
+
+        Assert.True(UIManager.ShowUI(UIInfo.HelpMessageBox));
+        GameObject window = null;
+        for (int i = 0; i < 30 && window == null; i++)
+        {
+            PlayerLoop.RunFrame();
+            window = UIManager.GetUIByUIInfo(UIInfo.HelpMessageBox);
+        }
+
+        Assert.NotNull(window);
+        Assert.Equal("HelpTipsUI", window.name);
+        Assert.Contains(ComponetFactory.allShowComponents.Values.SelectMany(d => d.Values), c => c is HelpTipsUI && c.rootObj == window);
+    }
+}

@@ -1,0 +1,153 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using ixlavo.hotfix;
+using Shark;
+using Xunit;
+
+/// <summary>
+/// NetworkSystem against the stand-in game server (stubs/servers/GameServer), run as a process on
+/// a free loopback port with its log in a temporary file.
+/// </summary>
+public class NetworkTests : IDisposable
+{
+    private Process m_Server;
+    private string m_Dir = Path.Combine(Path.GetTempPath(), "nettest-" + Guid.NewGuid().ToString("N"));
+    private string m_Log;
+    private int m_Port;
+
+    public NetworkTests()
+    {
+        Directory.CreateDirectory(m_Dir);
+        m_Log = Path.Combine(m_Dir, "server.log");
+        if (NetworkSystem.Instance.Messages == null)
+        {
+            NetworkSystem.Instance.Messages = new MessageInit();
+            NetworkSystem.Instance.Messages.Awake();
+        }
+        NetworkSystem.Instance.Reset();
+    }
+
+    public void Dispose()
+    {
+        NetworkSystem.Instance.Reset();
+        if (m_Server != null && !m_Server.HasExited)
+        {
+            m_Server.Kill();
+            m_Server.WaitForExit();
+        }
+        Directory.Delete(m_Dir, true);
+    }
+
+    private void StartServer(string script)
+    {
+        // The server's build sits beside this one: <root>/stubs/servers/GameServer/bin/<config>/<tfm>/.
+        DirectoryInfo bin = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd('/', '\\'));
+        DirectoryInfo root = bin;
+        while (!File.Exists(Path.Combine(root.FullName, "Game.sln")))
+        {
+            root = root.Parent;
+        }
+        string dll = Path.Combine(root.FullName, "stubs/servers/GameServer/bin", bin.Parent.Name, bin.Name, "GameServer.dll");
+        string scriptFile = Path.Combine(m_Dir, "script.txt");
+        File.WriteAllText(scriptFile, script);
+        TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        m_Port = ((IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
+        m_Server = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\" --port " + m_Port + " --script \"" + scriptFile + "\" --log \"" + m_Log + "\"")
+        {
+            UseShellExecute = false,
+        });
+        Assert.True(Until(() => ReadLog().Contains("listening")), "server did not start: " + dll);
+    }
+
+    private string ReadLog()
+    {
+        try
+        {
+            using (FileStream stream = new FileStream(m_Log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            {
+                return new StreamReader(stream).ReadToEnd();
+            }
+        }
+        catch (IOException)
+        {
+            return "";
+        }
+    }
+
+    /// <summary>
+    /// Runs the client's frames until the condition holds (or 10 s pass).
+    /// </summary>
+    private static bool Until(Func<bool> done)
+    {
+        for (int i = 0; i < 500; i++)
+        {
+            NetworkSystem.Instance.Update();
+            if (done())
+            {
+                return true;
+            }
+            Thread.Sleep(20);
+        }
+        return false;
+    }
+
+    private void ConnectAndLogin()
+    {
+        NetworkSystem.Instance.ConnectServer("127.0.0.1", m_Port);
+        Assert.True(Until(() => NetworkSystem.Instance.IsConnected));
+        Msg_CS_Ask_Login login = new Msg_CS_Ask_Login();
+        login.strAccount = "tester";
+        login.channelId = 7;
+        NetworkSystem.Instance.SendMessage(login);
+    }
+
+    [Fact]
+    public void ClientMessagesArriveAtTheServerAsTheirTypeWithTheirFields()
+    {
+        StartServer("");
+        ConnectAndLogin();
+        NetworkSystem.Instance.SelectRole("Li", 4200000000L, 3);
+
+        Assert.True(Until(() => ReadLog().Contains("type=Shark.CG_SelectChar")), ReadLog());
+        string log = ReadLog();
+        Assert.Contains("opcode=3 type=Shark.Msg_CS_Ask_Login strAccount=\"tester\" sessionId=null channelId=7 ", log);
+        Assert.Contains("opcode=11 type=Shark.CG_SelectChar SelectCharGuid=4200000000", log);
+    }
+
+    [Fact]
+    public void ServerMessageReachesItsHandler()
+    {
+        StartServer("wait Msg_CS_Ask_Login\nGC_LOGIN_RET result=0 session=\"S-1\"\n");
+        ConnectAndLogin();
+
+        // GCLoginRetHandler keeps the session and marks the client logged in.
+        Assert.True(Until(() => NetworkSystem.Instance.IsLogin), ReadLog());
+        Assert.Equal("S-1", NetworkSystem.Instance.Session);
+    }
+
+    [Fact]
+    public void MessagesWaitWhileProcessingIsPaused()
+    {
+        StartServer("wait Msg_CS_Ask_Login\nGC_LOGIN_RET result=0 session=S-2\n");
+        ConnectAndLogin();
+        NetworkSystem.Instance.CanProcessMsg = false;
+
+        Assert.True(Until(() => ReadLog().Contains("type=Shark.GC_LOGIN_RET")));
+        for (int i = 0; i < 25; i++)
+        {
+            NetworkSystem.Instance.Update();
+            Thread.Sleep(20);
+        }
+        Assert.False(NetworkSystem.Instance.IsLogin);
+
+        NetworkSystem.Instance.CanProcessMsg = true;
+        Assert.True(Until(() => NetworkSystem.Instance.IsLogin));
+        Assert.Equal("S-2", NetworkSystem.Instance.Session);
+    }
+}
