@@ -19,7 +19,7 @@ public class ActivityAllPeopleLogic : ComponentBase
     {
         var inspector = rootTransform.GetComponent<AttributeList>();
         List<GameObject> liGo = inspector.m_lstGameObj;
-        List<Sprite> liSprite = inspector.m_lstSprite;
+        List<UISprite> liSprite = inspector.m_lstSprite;
         List<UILabel> liLabel = inspector.m_lstLabel;
         List<UIButton> liButton = inspector.m_lstUIButton;
         m_TargetList = liGo[0].GetComponent<UIScrollView>();

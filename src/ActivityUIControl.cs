@@ -1,4 +1,5 @@
 using Shark;
+using alleren;
 using UnityEngine;
 
 /// <summary>

@@ -502,7 +502,7 @@ public class ActivityUtils
 	/// </summary>
 	public static void ActivityOnClick(Tab_ActivityBase m_Data)
 	{
-		GameManager.gameManager.SoundManager.PlaySoundEffect(22002u, 1f);
+		GameManager.gameManager.SoundManager.PlaySoundEffect(22002, 1f);
 		// Rows not flagged for the other world do nothing while the player is in it.
 		if (!m_Data.IsSupportOtherWorld && Utils.IsInOtherWorld(true, 0))
 		{

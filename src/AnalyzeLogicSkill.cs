@@ -124,7 +124,7 @@ public class AnalyzeLogicSkill : AnalyzeLogic
         for (int i = 0; i < tabSkillList.Count; ++i)
         {
             OwnSkillData pSkillNode = tabSkillList[i];
-            if (pSkillNode != null)
+            if (pSkillNode.SkillId != -1)
             {
                 Tab_SkillEx tabSkillEx = DataInstance<Tab_SkillEx>.Instance.GetDataById(pSkillNode.SkillId);
                 if (tabSkillEx != null)

@@ -2,6 +2,7 @@ using System.Collections;
 using Games.GlobeDefine;
 using Games.LogicObj;
 using Shark;
+using ixlavo.hotfix;
 using UnityEngine;
 using ixlavo;
 

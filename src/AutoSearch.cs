@@ -518,7 +518,7 @@ public class AutoSearch : ComponentBase
     }
 
     //角色寻路
-    public bool BuildPath(AutoSearchPoint endPoint, bool isUseMount, bool isUseFlyPath, float stopRange = 0, PathSearchDelegate pathSearchDelegate = null, params object[] delParam)
+    public bool BuildPath(AutoSearchPoint endPoint, bool isUseMount = true, bool isUseFlyPath = true, float stopRange = 0, PathSearchDelegate pathSearchDelegate = null, params object[] delParam)
     {
         Obj_MainPlayer vMainPlayer = Singleton<ObjManager>.GetInstance().MainPlayer;
         if (vMainPlayer == null)

@@ -3,6 +3,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Text;
 using Shark;
+using Games.ImpactModle;
 
 /// <summary>
 /// Panel that lists the local player's buffs, one row per buff that has a Tab_Impact entry, reusing

@@ -142,7 +142,7 @@ public class CardCopySceneWinPanel : CopyEndBasePanel
         }
 
         m_cardTipsPanel.gameObject.SetActive(true);
-        UIAnimationUtil.AddPopUIAnimation(AnimationPlayMode.PopUIAnim_Show, m_cardTipsPanel.gameObject);
+        UIAnimationUtil.AddPopUIAnimation(UIAnimationUtil.UIAnimationType.PopUIFacadeAnimation, m_cardTipsPanel.gameObject);
 
         (CheckAndAddComp<CardTipsPanel>(m_cardTipsPanel)).Init(nCardId, -1);
     }

@@ -4,11 +4,9 @@ using System.Text;
 using UnityEngine;
 using System.Linq;
 
-using GError = Shark.MessageBox;
 using Shark;
 using Games.LogicObj;
 using ixlavo.hotfix;
-using PER = Games.GlobeDefine.PER;
 
 public class CardGameData
 {

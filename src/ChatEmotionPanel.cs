@@ -760,7 +760,7 @@ public class ChatEmotionPanel : ComponentBase
 		// so picking it from the history sends it again.
 		sendInfo.Init(ChatRoom.CurrentChannel, csmsg.Message, csmsg.UrlData, mMainPlayer.ServerID,
 			mMainPlayer.BaseAttr.RoleName, GameManager.gameManager.PlayerDataPool.VipLvl, mMainPlayer.MenPai,
-			mMainPlayer.BaseAttr.Level, true, true, emotionId: nEmotionId);
+			mMainPlayer.BaseAttr.Level, true, true, nEmotionId: nEmotionId);
 		ChatManager.AddSendHistoryMessage(sendInfo);
 
 		OnCloseEmotionUIBtnClick();

@@ -115,7 +115,7 @@ public class ChatInfo : IPoolAllocatedObject<ChatInfo> {
 
     public void Init(EChannalType type, string contents, List<GC_DispatchEventList.UrlData> urlData,
                      long lGuid, string name, int vip, int menPai,int nLevel,
-                     bool isMainPlayerSend, bool autoSend,
+                     bool isMainPlayerSend, bool autoSend = false,
                      long lRecGuid = -1, long lSendTime = -1,
                      int nWorldId = -1, string strServerName = null,
                      int nHeadId = -1, int nChatId = -1, int nEmotionId = -1)

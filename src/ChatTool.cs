@@ -901,7 +901,7 @@ internal class ChatTool
         else if (chatUrlType == EChatUrlType.AddFriend || chatUrlType == EChatUrlType.PersonBoard)
         {
             // The param order is guid at 1, name at 2, then 4 and 3 passed in that order.
-            GameManager.gameManager.FriendManager.PreAddOrDelFriend(param[2], int.Parse(param[4]), int.Parse(param[3]), long.Parse(param[1]));
+            GameManager.gameManager.FriendManager.PreAddOrDelFriend(param[2], int.Parse(param[4]), int.Parse(param[3]), long.Parse(param[1]), true);
         }
         else if (chatUrlType == EChatUrlType.GuildDinner)
         {

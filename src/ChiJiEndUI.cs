@@ -48,7 +48,7 @@ public class ChiJiEndUI : ComponentBase
         List<GameObject> lstGo = attrList.m_lstGameObj;
         List<UILabel> lstLabel = attrList.m_lstLabel;
         List<UISprite> lstSprite = attrList.m_lstSprite;
-        List<Texture> lstTexture = attrList.m_lstTexture;
+        List<UITexture> lstTexture = attrList.m_lstTexture;
         List<UIButton> lstBtn = attrList.m_lstUIButton;
 
         m_RankLabel = lstLabel[0];

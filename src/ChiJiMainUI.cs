@@ -19,7 +19,7 @@ public class ChiJiMainUI : ComponentBase
         List<GameObject> lstGo = attrList.m_lstGameObj;
         List<UILabel> lstLable = attrList.m_lstLabel;
         List<UISprite> lstSprite = attrList.m_lstSprite;
-        List<Texture> lstTexture = attrList.m_lstTexture;
+        List<UITexture> lstTexture = attrList.m_lstTexture;
         List<UIButton> lstBtn = attrList.m_lstUIButton;
 
         m_MatchPanel = lstGo[0];

@@ -31,7 +31,7 @@ public class ChiJiMatchUI : ComponentBase
         List<GameObject> lstGo = attrList.m_lstGameObj;
         List<UILabel> lstlabel = attrList.m_lstLabel;
         List<UISprite> lstSprite = attrList.m_lstSprite;
-        List<Texture> lstTexture = attrList.m_lstTexture;
+        List<UITexture> lstTexture = attrList.m_lstTexture;
         List<UIButton> lstBtn = attrList.m_lstUIButton;
 
         m_TimeLabel = lstlabel[0];

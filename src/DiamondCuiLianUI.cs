@@ -686,21 +686,21 @@ public class DiamondCuiLianUI : ComponentBase
                     UIManager.SetLabel(m_NextLevel, string.Format("{0}", StrDictionary.GetSimpleString(1663361)));
                     UIManager.SetLabel(m_NextAttr, string.Format("[455B6DFF]{0}[-]", StrDictionary.GetSimpleString(1663362)));
 
-                    CItem targetTtem = new CItem();
-                    targetTtem.ItemId = nId;
-                    targetTtem.CuiLianLevel = nLevel;
-                    m_TargetItem.ChangeItem(targetTtem);
+                    CItem topTargetTtem = new CItem();
+                    topTargetTtem.ItemId = nId;
+                    topTargetTtem.CuiLianLevel = nLevel;
+                    m_TargetItem.ChangeItem(topTargetTtem);
                     m_TargetItem.SetShowGetWay(false);
 
-                    CItem sourceTtem = new CItem();
-                    sourceTtem.ItemId = nId;
-                    sourceTtem.CuiLianLevel = nLevel;
-                    m_SourceItem.ChangeItem(sourceTtem);
+                    CItem topSourceTtem = new CItem();
+                    topSourceTtem.ItemId = nId;
+                    topSourceTtem.CuiLianLevel = nLevel;
+                    m_SourceItem.ChangeItem(topSourceTtem);
                     m_SourceItem.SetShowGetWay(false);
 
-                    CItem materialItem = new CItem();
-                    materialItem.ItemId = currentLevelData.ItemID;
-                    m_MaterialItem.ChangeItem(materialItem);
+                    CItem topMaterialItem = new CItem();
+                    topMaterialItem.ItemId = currentLevelData.ItemID;
+                    m_MaterialItem.ChangeItem(topMaterialItem);
 
                     m_CuiLianBtn.isEnabled = false;
                     m_NumLabel.gameObject.SetActive(false);

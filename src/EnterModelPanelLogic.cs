@@ -54,7 +54,7 @@ public class EnterModelPanelLogic : ComponentBase
 
 	protected Tab_CopySceneLimit m_CopySceneData;
 
-	public virtual void InitEnterPanel(Tab_ActivityBase vData, bool bIsCanBuyCount, bool bIsNeedMenPiao)
+	public virtual void InitEnterPanel(Tab_ActivityBase vData, bool bIsCanBuyCount = false, bool bIsNeedMenPiao = false)
 	{
 		this.m_Data = vData;
 		this.m_CopySceneData = DataInstance<Tab_CopySceneLimit>.Instance.GetDataById(vData.CopySceneID);

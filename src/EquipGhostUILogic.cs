@@ -117,7 +117,7 @@ public class EquipGhostUILogic : ComponentBase
         m_HuLingRedPoint = childList[(int)EquipGhostEANode.HuLingRedPoint];
         m_LevelUpRedPoint = childList[(int)EquipGhostEANode.LevelUpRedPoint];
 
-        UIButton[] buttons = container.m_lstUIButton;
+        List<UIButton> buttons = container.m_lstUIButton;
         // Button order in the AttributeList is fixed. Indices 2 and 3 both lead to the same
         // level-up handler.
         buttons[0].onClick.Add(new EventDelegate(HelpBtnOnClcik));

@@ -117,8 +117,7 @@ public class ExpAddActLogic : ComponentBase
                     //有等级限制
                     if (GameManager.gameManager.PlayerDataPool.AttrData.Level < vData.JoinLimit)
                     {
-                        MessageTipManager.ShowTips(vData.JoinLimit + StrDictionary.GetClientDictionaryString("#{1671023}"),
-                            new object[0]);
+                        MessageTipManager.ShowTips(vData.JoinLimit + StrDictionary.GetClientDictionaryString("#{1671023}"));
                         return false;
                     }
 
@@ -133,8 +132,7 @@ public class ExpAddActLogic : ComponentBase
                     Tab_AdvancedBase realmData = DataInstance<Tab_AdvancedBase>.Instance.GetDataById(vData.JoinLimit);
                     if (!isLimit)
                     {
-                        MessageTipManager.ShowTips(realmData.Name + StrDictionary.GetClientDictionaryString("#{1671025}"),
-                            new object[0]);
+                        MessageTipManager.ShowTips(realmData.Name + StrDictionary.GetClientDictionaryString("#{1671025}"));
                         return false;
                     }
 
@@ -145,8 +143,7 @@ public class ExpAddActLogic : ComponentBase
                     //转职限制
                     if (GameManager.gameManager.PlayerDataPool.ProcessingChangeJobLevel < vData.JoinLimit)
                     {
-                        MessageTipManager.ShowTips(vData.JoinLimit + StrDictionary.GetClientDictionaryString("#{1671024}"),
-                            new object[0]);
+                        MessageTipManager.ShowTips(vData.JoinLimit + StrDictionary.GetClientDictionaryString("#{1671024}"));
                         return false;
                     }
 

@@ -87,7 +87,7 @@ public class ExpEnterPanelLogic : EnterModelPanelLogic
 		CEventManager.Instance.UnRegisterEvent(EEventType.OpenTeamListUI, new MyEventHandler(this.ShowTeamInfo));
 	}
 
-	public override void InitEnterPanel(Tab_ActivityBase vData, bool bIsCanBuyCount, bool bIsNeedMenPiao)
+	public override void InitEnterPanel(Tab_ActivityBase vData, bool bIsCanBuyCount = false, bool bIsNeedMenPiao = false)
 	{
 		base.InitEnterPanel(vData, bIsCanBuyCount, bIsNeedMenPiao);
 		CItem cItem = new CItem();

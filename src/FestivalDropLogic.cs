@@ -75,7 +75,7 @@ public class FestivalDropLogic : ComponentBase
         // cleared.
         for (int i = 0; i < 1; i++)
         {
-            l_rootAttribute.m_lstUIButton[i].RemoveButtonOnClickEnvent();
+            Utils.RemoveButtonOnClickEnvent(l_rootAttribute.m_lstUIButton[i]);
         }
 
         m_DayInfo = null;

@@ -164,7 +164,7 @@ public class FriendManager
     /// 增加新的最近联系人
     /// </summary>
     /// <param name="lGuid"></param>
-    public void AddRecent(long lGuid, bool InitiativeOrPassive)
+    public void AddRecent(long lGuid, bool InitiativeOrPassive = true)
     {
         if (m_FriendContainer.IsRecentOnTop(lGuid)) return;
         if (m_FriendContainer.GetRecentFriendUnit(lGuid) == null)

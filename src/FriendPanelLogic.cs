@@ -110,7 +110,7 @@ public class FriendPanelLogic : ComponentBase
         m_SystemItemObj = lstGameObj[12];
         m_SystemTitle = lstGameObj[13].GetComponent<UILabel>();
         m_ListView = CheckAndAddComp<ChatListView>(lstGameObj[14]);
-        m_ListView.Init(100, false, ChatListView.MoveDirection.DOWN, 100, 20);
+        m_ListView.Init(100, false, ChatListView.MoveDirection.DOWN, 100, 20, 0, ChatListView.InsertPosition.BACK, new Vector2(0, 6));
         m_FriendWrapContent = lstGameObj[15].GetComponent<UICustomWrapContent>();
         m_BlackNameWrapContent = lstGameObj[16].GetComponent<UICustomWrapContent>();
         m_RecentWrapContent = lstGameObj[17].GetComponent<UICustomWrapContent>();

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Shark;
+using ixlavo.hotfix;
 
 /// <summary>
 /// One button in the bottom-right menu: shows its feature's icon and red dot and opens its panel on

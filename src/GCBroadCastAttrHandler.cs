@@ -142,7 +142,7 @@ public class GCBroadCastAttrHandler
         {
             pOtherPlayer.ModelID = pBroadCastAttrMsg.ModleId;
             // Passing -1 means no new weapon id was sent.
-            pOtherPlayer.ChangeModel(pBroadCastAttrMsg.WeaponIdSpecified ? pBroadCastAttrMsg.WeaponId : -1);
+            pOtherPlayer.ChangeModel(pBroadCastAttrMsg.WeaponIdSpecified ? pBroadCastAttrMsg.WeaponId : -1, pOtherPlayer.BloodAwakenId);
             IsModelChange = true;
         }
 

@@ -1,7 +1,6 @@
 using System;
 using Shark;
 using UnityEngine;
-using Log = GameFramework.DebugUtility;
 public class GCDelFriendHandler
 {
     public static void Execute(object msg, Lidgren.Network.NetConnection conn)

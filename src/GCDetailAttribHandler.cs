@@ -394,7 +394,7 @@ public class GCDetailAttribHandler
                 // the channel call is skipped, but the stored combat value is still updated.
                 if (mainPlayer != null)
                 {
-                    AccountData accountData = GameManager.gameManager.LoginInfo.AccData;
+                    LoginData.AccountData accountData = GameManager.gameManager.LoginInfo.AccData;
                     // ServerTimeHelper.CurServerTime is multiplied by 10000 to build a DateTime
                     // from ticks, which are 100 ns each. That means CurServerTime is taken to be
                     // in milliseconds, so 1 ms becomes 10000 ticks. The result is turned into an

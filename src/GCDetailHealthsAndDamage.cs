@@ -3,6 +3,7 @@ using Lidgren.Network;
 using Games.LogicObj;
 using Games.GlobeDefine;
 using Shark;
+using Games.ImpactModle;
 
 // 治疗与伤害广播包
 public class GCDetailHealthsAndDamage

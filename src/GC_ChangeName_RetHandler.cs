@@ -49,7 +49,7 @@ public class GC_ChangeName_RetHandler
         // Only channel "19" reports the role to the channel SDK after a rename.
         if (ChanConnector.GetChannelId().Equals("19"))
         {
-            string accID = GameManager.gameManager.LoginInfo.AccData;
+            string accID = GameManager.gameManager.LoginInfo.AccData.m_account;
             string roleId = mainPlayer.GUID.ToString();
             string roleName = mainPlayer.BaseAttr.RoleName;
             string roleLevel = GameManager.gameManager.PlayerDataPool.MainPlayerBaseAttr.Level.ToString();

@@ -47,7 +47,7 @@ class GC_ChatClickUrl_RetHandler
 					// The shen shou tip reads its item from the player data pool, so the pool must
 					// be set before the popup opens.
 					GameManager.gameManager.PlayerDataPool.TipShenShouEquipItem = showItem.ShenShouItem;
-					PopTip.Instance.ToPopShenShouEquipTip(GameManager.gameManager.PlayerDataPool.ChatUrlPosition, true, false);
+					PopTip.Instance.ToPopShenShouEquipTip(GameManager.gameManager.PlayerDataPool.ChatUrlPosition, true, false, false, -1);
 					GameManager.gameManager.ChatManager.AddChatShowEquip(_msg.Guid, showItem);
 				}
 				break;

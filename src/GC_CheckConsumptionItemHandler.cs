@@ -11,8 +11,8 @@ public class GC_CheckConsumptionItemHandler
 	    Shark.GC_DispatchEventList.GC_SearchFriend_Ret.GC_CheckConsumptionItem gC_CheckConsumptionItem;
 		if ((gC_CheckConsumptionItem = (msg as Shark.GC_DispatchEventList.GC_SearchFriend_Ret.GC_CheckConsumptionItem)) != null)
         {
-            BackPackData backPack = GameManager.gameManager.PlayerDataPool.BackPack;
-            IItem itemByGuid = backPack.GetItemByGuid(gC_CheckConsumptionItem.GuidId);
+            Games.Item.CItemContainer backPack = GameManager.gameManager.PlayerDataPool.BackPack;
+            Games.Item.CItem itemByGuid = backPack.GetItemByGuid(gC_CheckConsumptionItem.GuidId);
             // There is no null check, so the guid must exist in the backpack.
             itemByGuid.SetIsConsumption(true);
 		}

@@ -13,7 +13,7 @@ public class GC_CleanUpGuildWarehouseHandler
             return;
         }
 
-        switch (pGCMsg.RetType)
+        switch ((uint)pGCMsg.RetType)
         {
             // Not enough integral and box not full show the same tip.
             case (uint)(ECleanUpGuildWarehouseRetType.RetTypeNotEnoughIntegral):

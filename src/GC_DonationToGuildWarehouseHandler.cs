@@ -12,7 +12,7 @@ public class GC_DonationToGuildWarehouseHandler
         {
             return;
         }
-        switch(pGCMsg.RetType)
+        switch((uint)pGCMsg.RetType)
         {
             // A quality-too-low reply still fires the success event after its tip. Only
             // RetTypeSucceed refreshes the warehouse data.

@@ -12,7 +12,7 @@ public class GC_ExchangeItemFromGuildWarehouseHandler
         {
             return;
         }
-        switch (pGCMsg.RetType)
+        switch ((uint)pGCMsg.RetType)
         {
             // Not enough coin and not enough integral share one tip.
             case (uint)(EExchangeItemFromGuildWarehouseRetType.RetTypeCoinNotEnough):

@@ -13,7 +13,7 @@ public class GC_GetFreeOCTimeHandler
 			return;
 		}
 		
-		switch(pGCMsg.RetType)
+		switch((uint)pGCMsg.RetType)
         {
 			// The red point check runs after the update event, and the success tip is shown last.
 			case (uint)EOCTimeOpType.ROT_GetFreeOCTimeSucceed:

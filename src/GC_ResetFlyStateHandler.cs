@@ -29,7 +29,7 @@ internal class GC_ResetFlyStateHandler
 		if (receiveMsg.IsFlying)
 		{
             otherPlayer.GoToFlyIdle(new UnityEngine.Vector3(receiveMsg.PosX, receiveMsg.PosY, receiveMsg.PosZ),
-                UnityEngine.Vector3.zero, UnityEngine.Vector3.zero, 0f);
+                UnityEngine.Vector3.zero, UnityEngine.Vector3.zero, 0f, -1, false);
 		}
 		else
 		{

@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using Shark;
-using Role = Games.Role;
-using Log = GameFramework.DebugUtility;
 using ixlavo.hotfix;
 class GC_SystemBroadcastMsgHandler
 {

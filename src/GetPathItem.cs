@@ -178,7 +178,7 @@ public class GetPathItem : ComponentBase
 			UIManager.ShowUI(107, OpenUIOnCall_Auction, nItemId);
 			if (UIManager.Instance().HaveSopThreeTipPanel)
 			{
-				UIManager.Instance().CloseOrOpenTipUI();
+				UIManager.Instance().CloseOrOpenTipUI(false);
 			}
 			break;
 		case 142:
@@ -389,7 +389,7 @@ public class GetPathItem : ComponentBase
 	{
 		if (UIManager.Instance().HaveSopThreeTipPanel)
 		{
-			UIManager.Instance().CloseOrOpenTipUI();
+			UIManager.Instance().CloseOrOpenTipUI(false);
 		}
 	}
 

@@ -382,7 +382,7 @@ public class GuestureHandlerHelper : ComponentBase
                 }
                 break;
             case Games.GlobeDefine.GameDefine_Globe.EVENT_DEFINE.EVENT_MISSION_COLLECTITEM:
-                GameManager.gameManager.MissionManager.MissionCollectItem();
+                GameManager.gameManager.MissionManager.OnItemChange();
                 break;
             case Games.GlobeDefine.GameDefine_Globe.EVENT_DEFINE.EVENT_ATTACK_MONSTER:
                 {

@@ -28,7 +28,7 @@ class GuildBattleEndUILogic : ComponentBase
         List<GameObject> objList = attributeList.m_lstGameObj;
         List<UILabel> labList = attributeList.m_lstLabel;
         List<UISprite> spriteList = attributeList.m_lstSprite;
-        List<Texture> txtList = attributeList.m_lstTexture;
+        List<UITexture> txtList = attributeList.m_lstTexture;
         List<UIButton> btnList = attributeList.m_lstUIButton;
 
         Win = objList[0];

@@ -51,7 +51,7 @@ class GuildBattleReadyPanelLogic : ComponentBase
         List<GameObject> gameobjs = GetAttrList().m_lstGameObj;
         List<UILabel> lstLabel = GetAttrList().m_lstLabel;
         List<UISprite> lstSprite = GetAttrList().m_lstSprite;
-        List<Texture> lstTexture = GetAttrList().m_lstTexture;
+        List<UITexture> lstTexture = GetAttrList().m_lstTexture;
         List<UIButton> uiButton = GetAttrList().m_lstUIButton;
 
         Tips = gameobjs[0];

@@ -25,7 +25,7 @@ public class GuildBattleRewardUnit : ComponentBase
         List<GameObject> _lstGameObj = _list.m_lstGameObj;
         List<UILabel> _lstLabel = _list.m_lstLabel;
         List<UISprite> _lstSprite = _list.m_lstSprite;
-        List<Texture> _lstTexture = _list.m_lstTexture;
+        List<UITexture> _lstTexture = _list.m_lstTexture;
         List<UIButton> _lstUIButton = _list.m_lstUIButton;
 
         m_Reward1 = _lstGameObj[0];

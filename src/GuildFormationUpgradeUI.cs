@@ -82,7 +82,7 @@ public class GuildFormationUpgradeUI : ComponentBase
         List<GameObject> gList = attrlist.m_lstGameObj;
         List<UILabel> labelList = attrlist.m_lstLabel;
         List<UISprite> sList = attrlist.m_lstSprite;
-        List<Texture> texList = attrlist.m_lstTexture;
+        List<UITexture> texList = attrlist.m_lstTexture;
         List<UIButton> btnList = attrlist.m_lstUIButton;
 
         m_FormationGrid = gList[0].GetComponent<UIGrid>();

@@ -53,7 +53,7 @@ public class GuildListMemberItem : ComponentBase
         List<GameObject> lstGameObj = al.m_lstGameObj;
         List<UILabel> lstLabel = al.m_lstLabel;
         List<UISprite> lstSprite = al.m_lstSprite;
-        List<Texture> lstTexture = al.m_lstTexture;
+        List<UITexture> lstTexture = al.m_lstTexture;
         List<UIButton> lstUIButton = al.m_lstUIButton;
         // Slots follow the order in the attribute list; reordering them there swaps which label
         // shows which value.

@@ -65,7 +65,7 @@ public class GuildListPanel : ComponentBase
         List<GameObject> lstGameObj = al.m_lstGameObj;
         List<UILabel> lstLabel = al.m_lstLabel;
         List<UISprite> lstSprite = al.m_lstSprite;
-        List<Texture> lstTexture = al.m_lstTexture;
+        List<UITexture> lstTexture = al.m_lstTexture;
         List<UIButton> lstUIButton = al.m_lstUIButton;
 
         m_SearchGuildName = lstLabel[0];

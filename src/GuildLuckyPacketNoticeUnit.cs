@@ -23,7 +23,7 @@ public class GuildLuckyPacketNoticeUnit : ComponentBase
         List<GameObject> lstGameObj = al.m_lstGameObj;
         List<UILabel> lstLabel = al.m_lstLabel;
         List<UISprite> lstSprite = al.m_lstSprite;
-        List<Texture> lstTexture = al.m_lstTexture;
+        List<UITexture> lstTexture = al.m_lstTexture;
         List<UIButton> lstUIButton = al.m_lstUIButton;
         m_TimeLabel = lstLabel[0];
         m_NameLabel = lstLabel[1];

@@ -50,7 +50,7 @@ public class GuildLuckyPacketUnit : ComponentBase
 		List<GameObject> gameObjectLstAttr = attrList.m_lstGameObj;
 		List<UILabel> uiLabelLstAttr = attrList.m_lstLabel;
 		List<UISprite> uiSpriteLstAttr = attrList.m_lstSprite;
-		List<Texture> textureLstAttr = attrList.m_lstTexture;
+		List<UITexture> textureLstAttr = attrList.m_lstTexture;
 		List<UIButton> uiBtnLstAttr = attrList.m_lstUIButton;
 		m_NameLabel = uiLabelLstAttr[0];
 		m_ContentLabel = uiLabelLstAttr[1];

@@ -64,7 +64,7 @@ public class GuildMemberItem : ComponentBase
 		List<GameObject> gameObjectLstAttr = attrList.m_lstGameObj;
 		List<UILabel> uiLabelLstAttr = attrList.m_lstLabel;
 		List<UISprite> uiSpriteLstAttr = attrList.m_lstSprite;
-		List<Texture> textureLstAttr = attrList.m_lstTexture;
+		List<UITexture> textureLstAttr = attrList.m_lstTexture;
 		List<UIButton> uibtnLstAttr = attrList.m_lstUIButton;
 		m_Paragon = gameObjectLstAttr[0].GetComponent<GrayUISprite>();
 		m_MenPaiIcon = uiSpriteLstAttr[0];

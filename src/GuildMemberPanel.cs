@@ -131,7 +131,7 @@ public class GuildMemberPanel : GuildTabTypeBase
 		List<GameObject> mLstGameObj = attrList.m_lstGameObj;
 		List<UILabel> mLstLabel = attrList.m_lstLabel;
 		List<UISprite> mLstSprite = attrList.m_lstSprite;
-		List<Texture> mLstTexture = attrList.m_lstTexture;
+		List<UITexture> mLstTexture = attrList.m_lstTexture;
 		List<UIButton> mLstUIButton = attrList.m_lstUIButton;
 		m_TopBtns = mLstGameObj[0];
 		m_MemberList = mLstGameObj[1];

@@ -5,6 +5,7 @@ using Games.Item;
 using Games.Mission;
 using Shark;
 using GC_SearchFriend_Ret = Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
+using Games.ImpactModle;
 
 /// <summary>
 /// Guild temporary-attribute panel with three tabs: open requests, picking boosts to request, and

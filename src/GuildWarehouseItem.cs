@@ -28,7 +28,7 @@ public class GuildWarehouseItem : ComponentBase
 
 		// The slot expects at least five child objects, in this order: item control, select, star,
 		// class mark, comparison sprite.
-		ComponentList list = GetAttrList();
+		AttributeList list = GetAttrList();
 		
 		m_ItemCtrl = CheckAndAddComp<UIItemCtrl>(list.m_lstGameObj[0]);
 		m_SelectSprite = list.m_lstGameObj[1];
@@ -59,7 +59,7 @@ public class GuildWarehouseItem : ComponentBase
 	
 	public void Init(CItem Item, int Index)
 	{
-		ComponentList list = GetAttrList();
+		AttributeList list = GetAttrList();
 		
 		m_ItemCtrl = CheckAndAddComp<UIItemCtrl>(list.m_lstGameObj[0]);
 		m_SelectSprite = list.m_lstGameObj[1];

@@ -45,13 +45,13 @@ public class HelpTipsUI : UIControllerBase<HelpTipsUI>
     private void SetAttributes()
     {
         AttributeList m_Attr = GetAttrList();
-        labelTitle = m_Attr.m_lstGameObj[(uint)UIInfo.Helptips.LabelTitle].GetComponent<UILabel>();
-        labelText = m_Attr.m_lstGameObj[(uint)UIInfo.Helptips.LabelText].GetComponent<UILabel>();
-        m_MessageBoxOKButton = m_Attr.m_lstGameObj[(uint)UIInfo.Helptips.MessageBoxOKButton];
-        m_MessageBoxCancelButton = m_Attr.m_lstGameObj[(uint)UIInfo.Helptips.MessageBoxCancelButton];
-        m_MessageBoxCancelLabel = m_Attr.m_lstGameObj[(uint)UIInfo.Helptips.MessageBoxCancelButtonLabel].GetComponent<UILabel>();
-        detailBandRoot = m_Attr.m_lstGameObj[(uint)UIInfo.Helptips.DetailBandRoot];
-        sprBackGround = m_Attr.m_lstGameObj[(uint)UIInfo.Helptips.SprBackGround].GetComponent<UISprite>();
+        labelTitle = m_Attr.m_lstGameObj[(int)UIInfo.Helptips.LabelTitle].GetComponent<UILabel>();
+        labelText = m_Attr.m_lstGameObj[(int)UIInfo.Helptips.LabelText].GetComponent<UILabel>();
+        m_MessageBoxOKButton = m_Attr.m_lstGameObj[(int)UIInfo.Helptips.MessageBoxOKButton];
+        m_MessageBoxCancelButton = m_Attr.m_lstGameObj[(int)UIInfo.Helptips.MessageBoxCancelButton];
+        m_MessageBoxCancelLabel = m_Attr.m_lstGameObj[(int)UIInfo.Helptips.MessageBoxCancelButtonLabel].GetComponent<UILabel>();
+        detailBandRoot = m_Attr.m_lstGameObj[(int)UIInfo.Helptips.DetailBandRoot];
+        sprBackGround = m_Attr.m_lstGameObj[(int)UIInfo.Helptips.SprBackGround].GetComponent<UISprite>();
 
         //close button
         EventDelegate close = new EventDelegate(new EventDelegate.Callback(CloseBtnOnClick));

@@ -116,7 +116,7 @@ public class HuanTianShenDianEnterPanelLogic : EnterModelPanelLogic
 
     }
 
-    public override void InitEnterPanel(Tab_ActivityBase vData, bool bIsCanBuyCount, bool bIsNeedMenPiao)
+    public override void InitEnterPanel(Tab_ActivityBase vData, bool bIsCanBuyCount = false, bool bIsNeedMenPiao = false)
     {
        
         // The icon null check also covers m_HelpBtn, since all three are bound together.

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Games.ImpactModle;
 
 /// <summary>
 /// HUD buff counter button that opens and refreshes BuffPanelUILogic for the local player's buffs.

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Shark;
+using ixlavo.hotfix;
 using static Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 using Games.Item;
 using Games.GlobeDefine;
@@ -714,14 +715,14 @@ public partial class ItemButtonLogic : ComponentBase
     void DressBtnOnClick(GameObject go)
     {
         // -1 is passed as the target slot.
-        Games.LogicObject.ObjManager.Instance.MainPlayer.EquipItemInBackPack(m_SelectItem, -1);
+        ObjManager.Instance.MainPlayer.EquipItemInBackPack(m_SelectItem, -1);
         ClosePopUI();
     }
 
     //卸下装备
     void UnDressBtnOnClick(GameObject go)
     {
-        Games.LogicObject.ObjManager.Instance.MainPlayer.UnEquipedEquip(m_SelectItem);
+        ObjManager.Instance.MainPlayer.UnEquipedEquip(m_SelectItem);
         ClosePopUI();
     }
 

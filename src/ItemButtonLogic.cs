@@ -109,7 +109,7 @@ public partial class ItemButtonLogic : ComponentBase
     {
         AttributeList attrList = base.GetAttrList();
         List<GameObject> objList = attrList.m_lstGameObj;
-        List<Sprite> spriteList = attrList.m_lstSprite;
+        List<UISprite> spriteList = attrList.m_lstSprite;
         List<UILabel> labelList = attrList.m_lstLabel;
 
         // The list positions must match the order in the inspector's attribute list. Slots 0 to 7

@@ -154,7 +154,7 @@ public class ItemTreasurePanel : ComponentBase
 
 
                 CItem item = new CItem();
-                item.ItemId = (uint)vThisTab.ItemIDList[i];
+                item.ItemId = vThisTab.ItemIDList[i];
                 item.StartCount = start;
 
                 var data = DataInstance<Tab_CommonItem>.Instance.GetDataById(vThisTab.ItemIDList[i]);
@@ -268,7 +268,7 @@ public class ItemTreasurePanel : ComponentBase
         else
         {
             nStarNum = -1;
-            vShowItem.ItemId = (uint)ItemId;
+            vShowItem.ItemId = ItemId;
             vShowItem.ItemCount = ItemCount;
         }        
         StartCoroutineManager.inst.StartCoroutine(TreasureItemEff());
@@ -370,7 +370,7 @@ public class ItemTreasurePanel : ComponentBase
                     }
 
                     CItem MyItem = new CItem();
-                    MyItem.ItemId = (uint)vThisTab.ItemIDList[nNowSeat];
+                    MyItem.ItemId = vThisTab.ItemIDList[nNowSeat];
                     MyItem.ItemCount = vThisTab.ItemNumList[nNowSeat];
 
                     m_ItemList.transform.Find(SeatNum.ToString() + "/Select").gameObject.SetActive(false);

@@ -116,7 +116,7 @@ public class ItemTreasureWarehousePanel : ComponentBase
         for (int i = ItemList.Count; i < 100; i++)
         {
             GameObject c_Cell = NGUITools.AddChild(m_ItemGrid.gameObject, m_TreasureWarehouseItem, true);
-            TreasureItem c_Item = (TreasureItem)c_Cell.AddComponent(typeof(TreasureItem));
+            TreasureItem c_Item = CheckAndAddComp<TreasureItem>(c_Cell, true, null);
         }
         m_ItemGrid.Reposition();
         //清理一下 记录面板

@@ -42,7 +42,7 @@ public class JieYuanItemCtrl : ComponentBase
         m_QualityEffectPrefab = comp.m_lstGameObj[6];
     }
 
-    public void ChangeItem(int nItemId, bool bIsBgIcon, bool bIsShowBtn = true)
+    public void ChangeItem(int nItemId, bool bIsBgIcon = true, bool bIsShowBtn = true)
     {
         m_JieYuanData = DataInstance<Tab_JieYuanBase>.Instance.GetDataById(nItemId);
         // An unknown id leaves m_JieYuanData null and returns before any refresh, so the slot
@@ -65,7 +65,7 @@ public class JieYuanItemCtrl : ComponentBase
     /// A null item empties the slot, while the display flags keep their earlier values.
     /// </summary>
     public void ChangeItem(GC_DispatchEventList.GC_SearchFriend_Ret.SMDJieYuanItemUnit vItem,
-        bool bIsBgIcon,
+        bool bIsBgIcon = true,
         bool bIsShowBtn = true)
     {
         if (vItem != null)

@@ -120,7 +120,7 @@ public class JuHunCopyScene : EnterModelPanelLogic
         CEventManager.Instance.UnRegisterEvent(EEventType.UpdateCopySceneCountAfterBuyCount, UpdateAfterBuyCopySceneCount);
     }
 
-    public override void InitEnterPanel(Tab_ActivityBase vData, bool bIsCanBuyCount, bool bIsNeedMenPiao)
+    public override void InitEnterPanel(Tab_ActivityBase vData, bool bIsCanBuyCount = false, bool bIsNeedMenPiao = false)
     {
         base.InitEnterPanel(vData, bIsCanBuyCount, bIsNeedMenPiao);
 

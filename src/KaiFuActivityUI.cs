@@ -227,7 +227,7 @@ public class KaiFuActivityUI : ComponentBase
                     m_SpriteList.transform.Find((i + 1).ToString()).gameObject.SetActive(true);
                     GameObject obj = NGUITools.AddChild(m_RecommendGrid.gameObject, m_GetPathItem);
                     GetPathItem vPathItem = CheckAndAddComp<GetPathItem>(obj);
-                    vPathItem.InitItem(vCurTab, vCurTags.ItemId);
+                    vPathItem.InitItem(vCurTab, vCurTags.ItemId, i);
                     if (vPathItem.rootObj.transform.Find("Label") != null)
                     {
                         // Prefixes an NGUI colour tag to the text that InitItem wrote.

@@ -109,7 +109,7 @@ public class LevelSealCopySceneEnterPanelLogic : EnterModelPanelLogic
         m_enu = UpdateTime(this.rootTransform.Find("Tips/Time/Time").GetComponent<UILabel>());
     }
 
-    public override void InitEnterPanel(Tab_ActivityBase vData, bool bIsCanBuyCount, bool bIsNeedMenPiao)
+    public override void InitEnterPanel(Tab_ActivityBase vData, bool bIsCanBuyCount = false, bool bIsNeedMenPiao = false)
     {
         m_bIsEnougth = false;
         m_bCanJoin = false;

@@ -94,7 +94,7 @@ public class LiTianHuanJingEnterPanelLogic : EnterModelPanelLogic
 		CEventManager.Instance.UnRegisterEvent(EEventType.SceneLoadStart, new MyEventHandler(this.ClearCopySceneCD));
 	}
 
-	public override void InitEnterPanel(Tab_ActivityBase vData, bool bIsCanBuyCount, bool bIsNeedMenPiao)
+	public override void InitEnterPanel(Tab_ActivityBase vData, bool bIsCanBuyCount = false, bool bIsNeedMenPiao = false)
 	{
 		vActivityBase = vData;
 		base.InitEnterPanel(vData, bIsCanBuyCount, bIsNeedMenPiao);

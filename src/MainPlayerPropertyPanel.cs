@@ -1,4 +1,5 @@
 using Shark;
+using ixlavo.hotfix;
 using Games.LogicObj;
 using System.Collections.Generic;
 using UnityEngine;

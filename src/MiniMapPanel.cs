@@ -9,6 +9,11 @@ using ixlavo.hotfix;
 
 public class MiniMapPanel : ComponentBase
 {
+    /// <summary>
+    /// The open mini map, or null while none is open.
+    /// </summary>
+    public static MiniMapPanel Instance { get; private set; }
+
     public enum ePointType
     {
         PT_NPC,
@@ -144,6 +149,7 @@ public class MiniMapPanel : ComponentBase
     #region override function
     public override void Awake()
     {
+        Instance = this;
         m_monsterPointList = new List<MonsterPoint>();
         m_autoSelectItem = null;
         // -1 means no scene was requested, so the running scene is shown.
@@ -1534,7 +1540,7 @@ public class MiniMapPanel : ComponentBase
         SceneEnterBtn btn = this.CheckAndAddComp<SceneEnterBtn>(go);
         if (btn == null)
             return;
-        if (GameManager.gameManager.PlayerDataPool.MiniMapData.CheckChangeSceneCondition(btn.m_sc))
+        if (GameManager.gameManager.PlayerDataPool.MiniMapData.CheckChangeSceneCondition(btn.m_sc, true))
         {
             ChangeScene(btn.m_sc);
         }
@@ -2025,5 +2031,6 @@ public class MiniMapPanel : ComponentBase
         HandleOnDisable(rootObj.name);
         CEventManager.Instance.UnRegisterEvent<string>(EEventType.HandleEnable2, HandleOnEnable);
         CEventManager.Instance.UnRegisterEvent<string>(EEventType.HandleDisable2, HandleOnDisable);
+        Instance = null;
     }
 }

@@ -1,6 +1,7 @@
 using Games.Item;
 using Games.LogicObj;
 using Shark;
+using ixlavo.hotfix;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;

@@ -78,7 +78,7 @@ public class MoneyCopySceneEnter : EnterModelPanelLogic
     /// <summary>
     /// Unlike the LiTianHuanJing panel, the ticket button's click handlers are not reset here.
     /// </summary>
-    public override void InitEnterPanel(Tab_ActivityBase vData, bool bIsCanBuyCount, bool bIsNeedMenPiao)
+    public override void InitEnterPanel(Tab_ActivityBase vData, bool bIsCanBuyCount = false, bool bIsNeedMenPiao = false)
     {
         vActivityBase = vData;
         base.InitEnterPanel(vData, bIsCanBuyCount, bIsNeedMenPiao);

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Games.Item;
 using Shark;
-using LabelHelper = Games.LabelHelper;
 using System.Text;
 
 public class NewFuWenItem : ComponentBase

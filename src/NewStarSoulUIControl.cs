@@ -227,7 +227,7 @@ public class NewStarSoulUIControl : ComponentBase
                                 }
                             case (int)EStarSoulLockType.ESLT_ACH://成就
                                 {
-                                    ZhuanJingUnit ZhuanjingInfo = GameManager.gameManager.PlayerDataPool.XingHunData.GetZhuanJingUnit(StarSoulRef.UnLockParamList[IndexTypeList]);
+                                    GC_DispatchEventList.GC_SearchFriend_Ret.SMDZhuanJingUnitData ZhuanjingInfo = GameManager.gameManager.PlayerDataPool.XingHunData.GetZhuanJingUnit(StarSoulRef.UnLockParamList[IndexTypeList]);
                                     if(ZhuanjingInfo == null)
                                     {
                                         CanLight = false;

@@ -79,7 +79,7 @@ public class NoticeUILogic : ComponentBase
                 { 
                     newChild = NGUITools.AddChild(m_NoticeGrid.gameObject, m_DropNocticItemObj);
                 }
-                newChild.CheckAndAddComp<DropNoticeItem>().InitNotice(vTopList[i], true, index);
+                CheckAndAddComp<DropNoticeItem>(newChild).InitNotice(vTopList[i], true, index);
                 index++;
             }
         }
@@ -97,7 +97,7 @@ public class NoticeUILogic : ComponentBase
                 {
                     newChild = NGUITools.AddChild(m_NoticeGrid.gameObject, m_DropNocticItemObj);
                 }
-                newChild.CheckAndAddComp<DropNoticeItem>().InitNotice(vCommonList[i], false, index);
+                CheckAndAddComp<DropNoticeItem>(newChild).InitNotice(vCommonList[i], false, index);
                 index++;
             }
         }

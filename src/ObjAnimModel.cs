@@ -189,7 +189,7 @@ public class ObjAnimModel : ComponentBase
         }
         else
         {
-            Module.Log.LogModule.DebugLog("The Mount doesn't have animations. Moving her might look weird.");
+            LogModule.DebugLog("The Mount doesn't have animations. Moving her might look weird.");
         }
     }
 

@@ -243,7 +243,7 @@ public class OnLineGiftPanel : ComponentBase
     /// </summary>
     void UpdateOnLineGiftList()
     {
-        uint SignFlag = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(Shark.EMissionDataId.EMDI_DAILY_ONLINE_SIGN_REWARD);
+        int SignFlag = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(Shark.EMissionDataId.EMDI_DAILY_ONLINE_SIGN_REWARD);
         bool OnlineStuffNotOver = false;
         int AllTime = 0;
         for (int i = 0; i < m_CommonGrid.transform.childCount; ++i)
@@ -268,7 +268,7 @@ public class OnLineGiftPanel : ComponentBase
                 }
                 long endTime = ServerTimeHelper.CurServerTime / 1000;
                 long localStartTime = GameManager.gameManager.PlayerDataPool.CreateTime / (10000 * 1000);
-                uint startTime = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(Shark.EMissionDataId.EMDI_DAILY_ONLINE_TIMEVALUE);
+                int startTime = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(Shark.EMissionDataId.EMDI_DAILY_ONLINE_TIMEVALUE);
                 temp.StartCountDown();
             }
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Shark;
 using Games.GlobeDefine;
 using UnityEngine;
+using Games.ImpactModle;
 
 /// <summary>
 /// Icon row of another player's buffs, kept sorted by the SortId from the table.

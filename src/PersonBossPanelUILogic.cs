@@ -589,7 +589,7 @@ class PersonBossPanelUILogic : ComponentBase
         for (int i = 0; i < ItemList.childCount; i++)
         {
             Transform IconTrans = ItemList.GetChild(i);
-            UIItemCtrl Ctrl = IconTrans.gameObject.CheckAndAddComp<UIItemCtrl>();
+            UIItemCtrl Ctrl = CheckAndAddComp<UIItemCtrl>(IconTrans.gameObject);
             Ctrl.SetParam(false, false, false, false);
             Ctrl.SetQualityEffect(rootObj.GetComponent<AttributeList>().m_lstGameObj[1]);
             Ctrl.SetDefaultButtonClick();
@@ -620,7 +620,7 @@ class PersonBossPanelUILogic : ComponentBase
             else
             {
                 Obj.SetActive(true);
-                UIItemCtrl Ctrl = Obj.CheckAndAddComp<UIItemCtrl>();
+                UIItemCtrl Ctrl = CheckAndAddComp<UIItemCtrl>(Obj);
                 Ctrl.SetParam(false, false, false, false);
                 Ctrl.SetQualityEffect(rootObj.GetComponent<AttributeList>().m_lstGameObj[1]);
                 Ctrl.SetDefaultButtonClick();

@@ -12,6 +12,7 @@ using Games.Scene;
 using Games.Blood;
 using static Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 using Games.Chat;
+using Games.ImpactModle;
 
 /// <summary>
 /// Client-side state for the signed-in player, built once and rebuilt in place by CleanUp. Most

@@ -512,7 +512,7 @@ public class PlayerDetailLogic : ComponentBase
     bool GuildFuncOpen()
     {
         bool flag = false;
-        Shark.Tab_FunctionBase tfunction = Shark.DataInstance<Shark.Tab_FunctionBase>.Instance.GetDataById((int)Shark.Utils.FunctionIdType.Guild);
+        Shark.Tab_FunctionBase tfunction = Shark.DataInstance<Shark.Tab_FunctionBase>.Instance.GetDataById((int)FunctionOpen.FUNCTION_TYPE.FUNCTION_TYPE_GUILD);
         // A missing table row allows the invite and logs an error instead of blocking it.
         if (tfunction == null)
         {
@@ -521,14 +521,14 @@ public class PlayerDetailLogic : ComponentBase
         }
         switch (tfunction.UnlockType)
         {
-            case (int)Shark.Utils.FunctionLevelType.Normal:
+            case (int)Shark.FunctionLevelType.Normal:
                 // The unlock level is checked on the viewed player, not on the local player.
                 if (otherPlayerData.Level >= tfunction.UnlockParam)
                 {
                     return true;
                 }
                 break;
-            case (int)Shark.Utils.FunctionLevelType.MiniLevel:
+            case (int)Shark.FunctionLevelType.MiniLevel:
                 if (otherPlayerData.SmallLevel >= tfunction.UnlockParam)
                 {
                     return true;

@@ -1039,7 +1039,7 @@ public class PopTip
             }
         }
     }
-    public void ToPopJieYuanEquipTip(int nItemId, Vector3 pos, bool bIsRight, bool bIsShowBtn)
+    public void ToPopJieYuanEquipTip(int nItemId, Vector3 pos, bool bIsRight = true, bool bIsShowBtn = false)
     {
         List<object> TipParam = new List<object>();
         TipParam.Add(nItemId);

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Shark;
 using UnityEngine;
+using Games.ImpactModle;
 
 /// <summary>
 /// Pop-up tip listing buffs, placed near a screen position and closed by a tap outside its

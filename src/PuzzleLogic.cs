@@ -142,7 +142,7 @@ public class PuzzleLogic : ComponentBase
     {   
         // Stops every coroutine on the shared manager, not only this panel's.
         StartCoroutineManager.inst.StopAllCoroutines();
-        Games.UI.UIManager.CloseUI(EUIID.Form_Prison_Puzzle);
+        UIManager.CloseUI(EUIID.Form_Prison_Puzzle);
     }
 
     /// <summary>

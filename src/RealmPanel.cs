@@ -306,7 +306,7 @@ public class RealmPanel : ComponentBase
 
     private void ConfirmMaterialShortage()
     {
-        BackPackManager backPack = GameManager.gameManager.PlayerDataPool.BackPack;
+        CItemContainer backPack = GameManager.gameManager.PlayerDataPool.BackPack;
         // The shop is only opened when the backpack has at least one free slot.
         if (backPack.GetCanContainerSize() <= 0)  // 当背包空间已经满了
         {

@@ -220,7 +220,7 @@ public class RechargePanel : ComponentBase
                 itemGO.SetActive(true);
                 UIItemCtrl itemCtrl = CheckAndAddComp<UIItemCtrl>(itemGO);
 
-                CItem item = new CItem();
+                Games.Item.CItem item = new Games.Item.CItem();
                 item.ItemId = tabRmb.ItemIdList[i];
                 item.ItemCount = tabRmb.ItemCountList[i];
                 item.ItemShowGetPath = false;

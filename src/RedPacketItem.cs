@@ -32,6 +32,12 @@ public class RedPacketItem : ComponentBase{
 
     public Tab_SpringFestivalRedPacket vInfo = null;
 
+    // Index into the AttributeList's sprite list; the red background is its only sprite.
+    private enum Sprite
+    {
+        RedBG = 0,
+    }
+
     void InitVariables()
     {
         vInfo = null;

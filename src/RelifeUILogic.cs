@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using Shark;
 using UnityEngine;
 using ixlavo.hotfix;
+using Games.ImpactModle;
 
 public class RelifeUILogic : ComponentBase
 {

@@ -162,7 +162,7 @@ internal class RuneComposeUILogic : ComponentBase
 		}
 		CurId = result;
 		InitComposePanel();
-		GameManager.gameManager.SoundManager.PlaySoundEffect(22003u, 1f);
+		GameManager.gameManager.SoundManager.PlaySoundEffect(22003, 1f);
 	}
 
 	public void OnComposeBtnClick(GameObject go)
@@ -195,7 +195,7 @@ internal class RuneComposeUILogic : ComponentBase
 		// playing.
 		Effect.SetActive(false);
 		Effect.SetActive(true);
-		GameManager.gameManager.SoundManager.PlaySoundEffect(22032u, 1f);
+		GameManager.gameManager.SoundManager.PlaySoundEffect(22032, 1f);
 	}
 
 	private void Init()

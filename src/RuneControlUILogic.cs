@@ -186,7 +186,7 @@ internal class RuneControlUILogic : ComponentBase
 
 		UIManager.CloseUI(256, true, false, null, new object[0]);
 
-		GameManager.gameManager.SoundManager.PlaySoundEffect(22002u, 1f);
+		GameManager.gameManager.SoundManager.PlaySoundEffect(22002, 1f);
 	}
 
 	void SwitchTab(int nTableId)

@@ -416,7 +416,7 @@ public class RunesTreasurePanel : ComponentBase
         if (GameManager.gameManager.PlayerDataPool.BackPack.GetItemCountByDataId(103000123) < 1)
         {
             MessageBoxLogic.OpenOKCancelBox(StrDictionary.GetClientDictionaryString("#{7901}", vShop.PayGold, 1), null, OnClickOk, null
-                , 2, alignment:NGUIText.Alignment.Left, titleName:StrDictionary.GetClientDictionaryString("#{1663016}") ,messageName: StrDictionary.GetClientDictionaryString("#{1663017}"));
+                , 2, tType:NGUIText.Alignment.Left, okText:StrDictionary.GetClientDictionaryString("#{1663016}") ,canelText: StrDictionary.GetClientDictionaryString("#{1663017}"));
             GameManager.gameManager.SoundManager.PlaySoundEffect(22003);
             return;
         }
@@ -442,7 +442,7 @@ public class RunesTreasurePanel : ComponentBase
         if (nNum < 8)
         {
             MessageBoxLogic.OpenOKCancelBox(StrDictionary.GetClientDictionaryString("#{7901}", (8 - nNum) * vShop.PayGold, 8 - nNum), null, OnClickOk, null
-                , 3, alignment: NGUIText.Alignment.Left, titleName: StrDictionary.GetClientDictionaryString("#{1663016}"), messageName: StrDictionary.GetClientDictionaryString("#{1663017}"));
+                , 3, tType: NGUIText.Alignment.Left, okText: StrDictionary.GetClientDictionaryString("#{1663016}"), canelText: StrDictionary.GetClientDictionaryString("#{1663017}"));
             GameManager.gameManager.SoundManager.PlaySoundEffect(22003);
             return;
         }

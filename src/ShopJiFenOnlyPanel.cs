@@ -194,7 +194,7 @@ public class ShopJiFenOnlyPanel : ComponentBase
 
 	private void Close()
 	{
-		UIManager.CloseUI(UIInfo.SopThreeTipPanel, byBack: true, byRightNow: false, AddSopThreePanelEvent);
+		UIManager.CloseUI(UIInfo.SopThreeTipPanel, bIsNormalClosed: true, bIsUnlock: false, AddSopThreePanelEvent);
 	}
 
 	/// <summary>
@@ -204,8 +204,8 @@ public class ShopJiFenOnlyPanel : ComponentBase
 	public void CloseBtnOnClick()
 	{
 		CEventManager.Instance.FireEvent(EEventType.SopFourClose);
-		UIManager.CloseUI(UIInfo.SopFourTipPanel, byBack: true);
-		UIManager.CloseUI(UIInfo.ArenaRankStore, byBack: true);
+		UIManager.CloseUI(UIInfo.SopFourTipPanel, bIsNormalClosed: true);
+		UIManager.CloseUI(UIInfo.ArenaRankStore, bIsNormalClosed: true);
 		Close();
 	}
 
@@ -213,7 +213,7 @@ public class ShopJiFenOnlyPanel : ComponentBase
 	{
 		if (UIManager.Instance().HaveSopThreeTipPanel)
 		{
-			UIManager.Instance().CloseOrOpenTipUI(value: true);
+			UIManager.Instance().CloseOrOpenTipUI(mesUI: true);
 			CEventManager.Instance.FireEvent(EEventType.SopThreeClickJump);
 		}
 	}

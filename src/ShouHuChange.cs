@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Games.GlobeDefine;
+using UnityEngine;
 
 /// <summary>
 /// Offers the two guardian items the player lacks or whose time has run out; closes itself once

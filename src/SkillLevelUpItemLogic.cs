@@ -60,7 +60,7 @@ public class SkillLevelUpItemLogic : MonoBehaviour
     private bool mHaveCacthClickedSTBtn;
 
     //当前装备栏内已学的神通等级（技能等级）
-    private OwnSkillData m_skillData = null;
+    private OwnSkillData m_skillData;
 
     //购买框面板是否已打开 
     private bool m_buyPanelIsOpen = false;

@@ -119,7 +119,7 @@ public class SlotItemInfo : ComponentBase
 			{
 				if(tabDiamondBase.AttributeIDList[i] != -1)
 				{
-					GameManager.gameManager.PlayerDataPool.InlayData.InitOnePropertyLine(this.m_propertyGrid.transform.GetChild(i), tabDiamondBase.AttributeIDList[i], tabDiamondBase.AttributeValueList[i]);
+					GameManager.gameManager.PlayerDataPool.InlayData.InitOnePropertyLine(this.m_propertyGrid.transform.GetChild(i), tabDiamondBase.AttributeIDList[i], tabDiamondBase.AttributeValueList[i], false);
 				}
 				else
 				{

@@ -1,4 +1,3 @@
-using UIAnchor = UIWidget.Anchor;
 using System;
 using System.Collections.Generic;
 using Games.GlobeDefine;

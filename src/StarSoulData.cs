@@ -380,7 +380,7 @@ public class StarSoulData
     /// </summary>
     public int GetSkillLevel(int nSkillExId)
     {
-        Games.SkillModle.OwnSkillData[] arrSkillData = GameManager.gameManager.PlayerDataPool.OwnSkillInfo;
+        Shark.OwnSkillData[] arrSkillData = GameManager.gameManager.PlayerDataPool.OwnSkillInfo;
         int nLevel = 0;
         for (int i = 0; i < arrSkillData.Length; ++i)
         {

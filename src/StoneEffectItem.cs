@@ -142,7 +142,7 @@ public class StoneEffectItem : ComponentBase
                     // and add no combat power.
                     GameObject tmpSuitNoEffect = m_SuitEffectObj[i];
                     tmpSuitNoEffect.SetActive(true);
-                    tmpSuitNoEffect.transform.Find("Title").GetComponent<UILabel>().text = GameManager.gameManager.EquipSetStoneManager.GetQualityColor() + "【" + nIndex
+                    tmpSuitNoEffect.transform.Find("Title").GetComponent<UILabel>().text = GameManager.gameManager.EquipSetStoneManager.GetQualityColor(0) + "【" + nIndex
                         + StrDictionary.GetSimpleString(1662216);
                     GameObject tmpNoEffectAttrList = tmpSuitNoEffect.transform.Find("AttrList").gameObject;
 
@@ -295,7 +295,7 @@ public class StoneEffectItem : ComponentBase
                 {
                     GameObject tmpSuitNoEffect = m_SuitEffectObj[i];
                     tmpSuitNoEffect.SetActive(true);
-                    tmpSuitNoEffect.transform.Find("Title").GetComponent<UILabel>().text = GameManager.gameManager.EquipSetStoneManager.GetQualityColor() + "【" + nIndex
+                    tmpSuitNoEffect.transform.Find("Title").GetComponent<UILabel>().text = GameManager.gameManager.EquipSetStoneManager.GetQualityColor(0) + "【" + nIndex
                         + StrDictionary.GetSimpleString(1662216);
                     GameObject tmpNoEffectAttrList = tmpSuitNoEffect.transform.Find("AttrList").gameObject;
 

@@ -286,7 +286,7 @@ public class TacticsPanel : TattoSubPanelBase
 		{
 			return;
 		}
-		HelpTipsUI.OpenWaitBox(Utils.GetClientDictionaryString_WithNameSex("#{" + fl.DictID + "}"));
+		HelpTipsUI.OpenWaitBox(Utils.GetClientDictionaryString_WithNameSex("#{" + fl.DictID + "}"), Name.text);
 	}
 
 	public void OnImproveItemBtnClick(GameObject go)

@@ -122,7 +122,7 @@ public class TaiGuJiTanEnterPanelLogic : EnterModelPanelLogic
         );
     }
 
-    public override void InitEnterPanel(Tab_ActivityBase vData, bool bIsCanBuyCount, bool bIsNeedMenPiao)
+    public override void InitEnterPanel(Tab_ActivityBase vData, bool bIsCanBuyCount = false, bool bIsNeedMenPiao = false)
     {
         vActivityBase = vData;
         base.InitEnterPanel(vData, bIsCanBuyCount, bIsNeedMenPiao);

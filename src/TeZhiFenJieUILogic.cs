@@ -4,11 +4,6 @@ using UnityEngine;
 using Shark;
 using ProtoBuf;
 
-using Region = Shark.SceneManager.Region;
-using GcGang = ProtoMessage.GcGang;
-using GcUserGang = ProtoMessage.GcUserGang;
-using GcResponse = ProtoMessage.GcResponse;
-using GcSetCapital = ProtoMessage.GcSetCapital;
 using SMDTeZhiItem = Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiItem;
 
 /// <summary>

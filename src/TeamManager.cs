@@ -60,6 +60,8 @@ public class TeamManager
     }
 
     public int MemberCount { get { return m_TeamContainer.GetMemberCount(); } }
+    // A team holds three members, as TeamContainer's member array does.
+    public const int MaxMemberCount = 3;
 
     private int m_nTeamShipId = -1;
     private bool m_bInTeamShip = false;

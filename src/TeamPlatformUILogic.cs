@@ -1,4 +1,5 @@
 using Shark;
+using ixlavo.hotfix;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

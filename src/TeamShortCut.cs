@@ -847,7 +847,7 @@ public class TeamShortCut : ComponentBase
             {
                 goDFlv = tagChild.GetChild(0).gameObject;
             }
-            CheckAndAddComp<DianFengLevelLogic>(goDFlv).SetLevel(tagM.Level, ColorId: ColorManager.ItemQualityColor[1]);
+            CheckAndAddComp<DianFengLevelLogic>(goDFlv).SetLevel(tagM.Level, strColor: ColorManager.ItemQualityColor[1]);
         }
 
         tagChild = tagT.Find("Realm");

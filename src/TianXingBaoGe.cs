@@ -461,7 +461,7 @@ public class TianXingBaoGe : ComponentBase
     }
     public void OnClickAutoJianBao(GameObject m_Go)
     {
-        MessageBoxLogic.OpenOKCancelBox(StrDictionary.GetClientDictionaryString("#{150002}"), okClickParam: new MessageBoxLogic.OnOKClickParam(OnClickOk) , okDesc: StrDictionary.GetClientDictionaryString("#{1669104}") , cancelDesc: StrDictionary.GetClientDictionaryString("#{1669105}") );
+        MessageBoxLogic.OpenOKCancelBox(StrDictionary.GetClientDictionaryString("#{150002}"), funcOKClickedParam: new MessageBoxLogic.OnOKClickParam(OnClickOk) , okText: StrDictionary.GetClientDictionaryString("#{1669104}") , canelText: StrDictionary.GetClientDictionaryString("#{1669105}") );
 
     }
 

@@ -417,7 +417,7 @@ public class TipTeZhiEquip : ComponentBase
     public void InitBaseInfo()
     {
         m_TeZhiName.text = m_Data.Name;
-        m_EquipCtrl.ChangeItem(m_Data.Id);
+        m_EquipCtrl.ChangeItem(m_Data.Id, false, false);
         // The strengthen level shows only for our own non-compared item. In other cases the level
         // label keeps whatever it had before.
         if (false == m_bIsCompare

@@ -166,7 +166,7 @@ public class TipTreasurePlace : ComponentBase
         // expected to carry a UIButton.
         for (int i = 2; i < vObjs.Count; i++)
         {
-            vObjs[i].GetComponent<UIButton>().RemoveButtonOnClickEnvent();
+            ixlavo.hotfix.Utils.RemoveButtonOnClickEnvent(vObjs[i].GetComponent<UIButton>());
         }
 
         m_OneObj = null;

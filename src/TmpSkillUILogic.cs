@@ -8,7 +8,7 @@ using UnityEngine;
 /// </summary>
 class TmpSkillUILogic : ComponentBase
 {
-    private Dictionary<int, Games.SkillModle.OwnSkillData> TmpSkillInfo
+    private Dictionary<int, Shark.OwnSkillData> TmpSkillInfo
     {
         get
         {

@@ -1101,7 +1101,7 @@ public class UIBagCtrl : ComponentBase
 			MessageTipManager.ShowTips(2132);
             return;
         }
-        m_ObjMP.SortItem();
+        m_ObjMP.SortItem(-1);
         // A duration of -1 is passed here, unlike the 5 given in Awake.
         sortTimer.ResetTime(Time.time, -1);
     }
@@ -1452,7 +1452,7 @@ public class UIBagCtrl : ComponentBase
             GameManager.gameManager.SoundManager.PlaySoundEffect(UISoundKey.CHANGE_LIST);
             MessageBoxLogic.OpenOKCancelBox(StrDictionary.GetClientDictionaryString("#{11623}", m_AddCount, needCash),
                                             null, AddBackPack, CloseLockItemSelect, NGUIText.Alignment.Center,
-                                            OnExitlClick: CloseLockItemSelect);
+                                            funcExitlClick: CloseLockItemSelect);
         }
         else AddBackPack();
 

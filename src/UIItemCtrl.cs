@@ -325,7 +325,7 @@ public class UIItemCtrl : ComponentBase
         UpdateItem();
     }
 
-    public void SetParam(bool bIsEquiped, bool bIsShowNum, bool bShowGetPath, bool bShowAddSprite)
+    public void SetParam(bool bIsEquiped = false, bool bIsShowNum = false, bool bShowGetPath = false, bool bShowAddSprite = false)
     {
         m_IsEquiped = bIsEquiped;
         m_IsShowNum = bIsShowNum;

@@ -7,6 +7,7 @@ using System.Collections;
 using System.Linq;
 using ixlavo.hotfix;
 using ixlavo.main;
+using Files.UI;
 
 public partial class UIManager : ComponentBase
 {

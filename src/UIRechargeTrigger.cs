@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Shark;
+using ixlavo.hotfix;
 using Games.Item;
 
 //充值的界面 

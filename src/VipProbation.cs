@@ -3,7 +3,6 @@ using Games.GlobeDefine;
 using Games.Item;
 using Shark;
 using UnityEngine;
-using GF = Games.GlobeDefine.GlobeVar;
 using System;
 
 /// <summary>

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Games.Item;
 using Shark;
 using UnityEngine;
-using GF = Games.GlobeDefine.GlobeVar;
 
 /// <summary>
 /// Renewal panel with three fixed slots; slot i shows item ComItemList[i] and buys shop entry

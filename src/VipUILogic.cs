@@ -143,7 +143,7 @@ public class VipUILogic : ComponentBase {
 	{		
 		m_VipData = new GC_DispatchEventList.GC_SearchFriend_Ret.SMDVIPInfo();		
 		m_VipData.VIPLvl = (ushort)GameManager.gameManager.PlayerDataPool.VipLvl;
-		m_VipData.VIPExp = (uint)GameManager.gameManager.PlayerDataPool.VipExp;
+		m_VipData.VIPExp = (int)GameManager.gameManager.PlayerDataPool.VipExp;
 		m_VipData.VIPTime = GameManager.gameManager.PlayerDataPool.VipTime;
 		
 		// Level 0 means not a member: show the three-tier purchase panel with the top tier
@@ -284,7 +284,7 @@ public class VipUILogic : ComponentBase {
 		// exp 620 the label reads "500/500".
 		if (m_VipData.VIPExp > vipPower.Exp)
 		{
-			m_VipData.VIPExp = (uint)vipPower.Exp;
+			m_VipData.VIPExp = (int)vipPower.Exp;
 			m_ExpLabel.text = vipPower.Exp + "/" + vipPower.Exp;
 			m_ExpBar.value = (float)vipPower.Exp / (float)vipPower.Exp;
 		}

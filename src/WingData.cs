@@ -296,9 +296,9 @@ public class WingData
             // it is refreshed to show the new skin.
             if (wingItem.UnlockType == 1)
             {
-                if (null == UIManager.GetUIByUIInfo(ClientPathTable.wing))
+                if (null == UIManager.GetUIByUIInfo(UIInfo.WingPanelUI))
                 {
-                    UIManager.ShowUI(ClientPathTable.wing, (bool bSync, object[] vParams) =>
+                    UIManager.ShowUI(UIInfo.WingPanelUI, (bool bSync, object[] vParams) =>
                     {
                         CEventManager.Instance.FireEvent(EEventType.OnWingShowThirdNews, nId, true);
                     });

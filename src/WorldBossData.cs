@@ -934,7 +934,7 @@ public class WorldBossData
         {
             PlayerData.MONEY vMoney = GameManager.gameManager.PlayerDataPool.Money;
             // Money types 21 and 1 are summed and checked together against the cost.
-            int nMoney = vMoney.GetMoneyByType(21) + vMoney.GetMoneyByType(1);
+            long nMoney = vMoney.GetMoneyByType(21) + vMoney.GetMoneyByType(1);
             if (nMoney < vTab.MoneyCost)
             {
                 UIManager.ShowUI(UIInfo.TipRecharge, null);
@@ -1170,7 +1170,7 @@ public class WorldBossData
         if (nItemCount < nCostNum)
         {
             PlayerData.MONEY vMoney = GameManager.gameManager.PlayerDataPool.Money;
-            int nMoney = vMoney.GetMoneyByType(21) + vMoney.GetMoneyByType(1);
+            long nMoney = vMoney.GetMoneyByType(21) + vMoney.GetMoneyByType(1);
             // The money check multiplies MoneyCost by (item cost minus current count). With item
             // cost 5 and count 2, three times MoneyCost is required.
             int nMoneyCost = nCostNum - nCount;
@@ -1236,7 +1236,7 @@ public class WorldBossData
         if (nItemCount < nCostNum)
         {
             PlayerData.MONEY vMoney = GameManager.gameManager.PlayerDataPool.Money;
-            int nMoney = vMoney.GetMoneyByType(21) + vMoney.GetMoneyByType(1);
+            long nMoney = vMoney.GetMoneyByType(21) + vMoney.GetMoneyByType(1);
             // The same money rule applies as for KuangMai, using the YiLuo count and the
             // 5000-based cost row.
             int nMoneyCost = nCostNum - nCount;

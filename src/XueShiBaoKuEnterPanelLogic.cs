@@ -229,7 +229,7 @@ public class XueShiBaoKuEnterPanelLogic : EnterModelPanelLogic
         }
     }
 
-    public override void InitEnterPanel(Tab_ActivityBase vData, bool bIsCanBuyCount, bool bIsNeedMenPiao)
+    public override void InitEnterPanel(Tab_ActivityBase vData, bool bIsCanBuyCount = false, bool bIsNeedMenPiao = false)
     {
         base.InitEnterPanel(vData, bIsCanBuyCount, bIsNeedMenPiao);
         // The tier list must be built before BtnState, since building it sets LevelLimit from the

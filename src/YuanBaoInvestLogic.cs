@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using GF = Games.GlobeDefine.GlobeVar;
 using Games.Item;
 using Shark;
 using UnityEngine;

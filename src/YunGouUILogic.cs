@@ -172,11 +172,11 @@ public class YunGouUILogic : ComponentBase
   
         // Button order must match the prefab: close, last record, help, buy, claim.
         List<UIButton> buttons = attrList.m_lstUIButton;
-        buttons[0].RegistButtonOnClickEnvent(this.CloseUIBtnOnClick);
-        buttons[1].RegistButtonOnClickEnvent(this.GetLastBtnOnClick);
-        buttons[2].RegistButtonOnClickEnvent(this.HelpBtnOnClick);
-        buttons[3].RegistButtonOnClickEnvent(this.BuyBtnOnClick);
-        buttons[4].RegistButtonOnClickEnvent(this.GetBtnOnClick);                  
+        Utils.RegistButtonOnClickEnvent(buttons[0], this.CloseUIBtnOnClick);
+        Utils.RegistButtonOnClickEnvent(buttons[1], this.GetLastBtnOnClick);
+        Utils.RegistButtonOnClickEnvent(buttons[2], this.HelpBtnOnClick);
+        Utils.RegistButtonOnClickEnvent(buttons[3], this.BuyBtnOnClick);
+        Utils.RegistButtonOnClickEnvent(buttons[4], this.GetBtnOnClick);                  
     }
 
     public override void Update()

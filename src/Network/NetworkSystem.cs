@@ -116,23 +116,25 @@ namespace Shark
             m_ClosedLogged = false;
         }
 
-        public void SendMessage(object msg)
+        public bool SendMessage(object msg)
         {
             if (m_Connection == null || msg == null)
             {
-                return;
+                return false;
             }
             ushort opcode = Messages.GetOpcode(msg.GetType());
             if (opcode == 0)
             {
                 Debug.LogError("NetworkSystem: no opcode for " + msg.GetType().FullName);
-                return;
+                return false;
             }
             using (MemoryStream stream = new MemoryStream())
             {
                 Serializer.NonGeneric.Serialize(stream, msg);
                 m_Connection.Send(opcode, stream.ToArray());
             }
+            // Queued before the socket connects counts as sent; a closed connection drops it.
+            return !m_Connection.IsClosed;
         }
 
         /// <summary>

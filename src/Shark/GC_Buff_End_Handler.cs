@@ -4,6 +4,7 @@ using Games.LogicObj;
 using Games.Scene;
 using Games.Item;
 using Lidgren.Network;
+using Games.ImpactModle;
 namespace Shark
 { 
     public class GC_Buff_End_Handler

@@ -1,7 +1,6 @@
 namespace Shark
 {
     using global::Games;
-    using global::Games.LadderModle;
     using static Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
     using Lidgren.Network;
     using UnityEngine;

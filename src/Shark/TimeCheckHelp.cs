@@ -29,7 +29,7 @@ namespace Shark
         /// <summary>
         /// 判断是否为刷新时间
         /// </summary>
-        public static int CheckRefreshTime(int nLastRefreshTime, ERefreshType eType)
+        public static int CheckRefreshTime(int nLastRefreshTime, ERefreshType eType = ERefreshType.ERT_DAY)
         {
             // The server time is read as milliseconds counted from DateTime.MinValue, because the
             // DateTime constructor takes ticks from that point.

@@ -18,6 +18,7 @@ public abstract class LoadTask
         TablesLoader,
         StoryAnimationLoader,
         PreloadLoader,
+        AnimationLoader,
     }
 
     /// <summary>

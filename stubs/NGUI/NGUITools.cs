@@ -20,11 +20,11 @@ public static class NGUITools
         return go;
     }
 
-    // As above; with `active`, the copy is also made active.
-    public static GameObject AddChild(GameObject parent, GameObject prefab, bool active)
+    // As above; with `isActive`, the copy is also made active.
+    public static GameObject AddChild(GameObject parent, GameObject prefab, bool isActive)
     {
         GameObject go = AddChild(parent, prefab);
-        if (active && go != null)
+        if (isActive && go != null)
         {
             go.SetActive(true);
         }

@@ -75,7 +75,7 @@ public class UIPanel : UIRect
     }
 
     // The clipping rectangle moved by the offset, in the panel's own space.
-    internal Vector4 finalClipRegion
+    public Vector4 finalClipRegion
     {
         get
         {

@@ -62,7 +62,7 @@ public class UIScrollView : MonoBehaviour
         get { return movement == Movement.Horizontal || movement == Movement.Unrestricted; }
     }
 
-    internal bool canMoveVertically
+    public bool canMoveVertically
     {
         get { return movement == Movement.Vertical || movement == Movement.Unrestricted; }
     }

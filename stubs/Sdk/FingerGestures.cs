@@ -36,7 +36,7 @@ public static class FingerGesturesExtensions
     /// <summary>
     /// A distance in screen pixels, in centimetres.
     /// </summary>
-    public static float Centimeters(float pixels)
+    public static float Centimeters(this float pixels)
     {
         return pixels / DotsPerCm;
     }

@@ -145,5 +145,13 @@ namespace UnityEngine
             return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
         }
 
+        // Each component in the given numeric format, e.g. "f3" gives (1.000, 2.500, 0.125).
+        public string ToString(string format)
+        {
+            return "(" + x.ToString(format, System.Globalization.CultureInfo.InvariantCulture) + ", "
+                + y.ToString(format, System.Globalization.CultureInfo.InvariantCulture) + ", "
+                + z.ToString(format, System.Globalization.CultureInfo.InvariantCulture) + ")";
+        }
+
     }
 }

@@ -4,4 +4,11 @@ namespace Shark
     {
         OnLineTimeGift = 0,
     }
+
+    public enum EActivityId
+    {
+        EActivity_OtherDemon = 0,
+        EActivity_GuildDemLordcoming = 1,
+        ECoupleLang = 2,
+    }
 }

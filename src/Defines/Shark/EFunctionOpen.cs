@@ -23,4 +23,9 @@ namespace Shark
         FO_YunOpen = 18,
         FriendInvite = 19,
     }
+
+    public enum eFunctionOpen
+    {
+        FUNCTIONOPEN_CUILIAN = 0,
+    }
 }

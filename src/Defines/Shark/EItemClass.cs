@@ -47,4 +47,9 @@ namespace Shark
         EIC_CARD = 32,
         PetDebrisJade = 33,
     }
+
+    public enum eItemClass
+    {
+        EIC_OTHER = 0,
+    }
 }

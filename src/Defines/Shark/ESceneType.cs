@@ -12,4 +12,9 @@ namespace Shark
         SCENETYPE_COPY = 7,
         Arena_Simple = 8,
     }
+
+    public enum eSceneType
+    {
+        eST_NONE = 0,
+    }
 }

@@ -4,4 +4,9 @@ namespace Shark
     {
         EID_SellItem = 0,
     }
+
+    public enum ESoundEffectId
+    {
+        ButtonClick = 0,
+    }
 }

@@ -5,4 +5,9 @@ namespace Shark
         UI_Tab = 0,
         UI_Equip_Compose = 1,
     }
+
+    public static class eSoundName
+    {
+        public const int s_Sound_item_decompound = 0;
+    }
 }

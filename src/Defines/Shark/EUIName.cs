@@ -4,4 +4,10 @@ namespace Shark
     {
         public const int RuneUI = 0;
     }
+
+    public enum eUIName
+    {
+        ZhuanJingResetUI = 749,
+        ZhuanJingFenJieUI = 750,
+    }
 }

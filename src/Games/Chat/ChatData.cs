@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Attribute = Shark.Attribute;
 using Shark;
 using UnityEngine;
 using Games.Chat;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Attribute = Shark.Attribute;
 using Shark;
 using Games.Chat;
 

@@ -1,4 +1,3 @@
-using Attribute = Shark.Attribute;
 using Shark;
 
 namespace Games.Fellow

@@ -10,6 +10,7 @@ using ixlavo.hotfix;
 using Games.GlobeDefine;
 using Games.Item;
 using GC_SearchFriend_Ret = Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
+using Games.ImpactModle;
 
 namespace Games.LogicObj
 {
@@ -3715,7 +3716,7 @@ namespace Games.LogicObj
             NetworkSystem.Instance.SendMessage(msg);
         }
 
-        public void SellItem(CItem vItem, int nCount, bool bConfirmed)
+        public void SellItem(CItem vItem, int nCount, bool bConfirmed = false)
         {
             if (vItem.ItemCount < 1)
                 return;

@@ -3048,7 +3048,7 @@ namespace Games.LogicObj
                                 m_AcceEffect.transform.localRotation = Quaternion.identity;
                                 m_AcceEffect.transform.localScale    = Vector3.one;
                             }
-                            , rootObj, null, null, null, false));
+                            , rootObj, null, null, null));
                     }
                     if (null != m_AcceEffect)
                     {

@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using ObteLix.GameManager.BillingManager;
 
-namespace ObteLix.GameManager
-{
 public partial class BillingManager : Singleton<BillingManager>
 {
     /// <summary>
@@ -139,5 +138,4 @@ public partial class BillingManager : Singleton<BillingManager>
         Shark.NetworkSystem.Instance.SendMessage(msg);
     }
     Dictionary<long, BillingUnit> m_BillingUnits = new Dictionary<long, BillingUnit>();
-}
 }

@@ -9,7 +9,7 @@ namespace Shark
             get { return GetId(); }
         }
 
-        public List<int> DescParamList { get; private set; }
+        public List<float> DescParamList { get; private set; }
         public string Icon { get; private set; }
         public int MaxLevel { get; private set; }
         public int MenPai { get; private set; }
@@ -23,7 +23,7 @@ namespace Shark
 
         protected override void ReadColumns(TableLine line)
         {
-            DescParamList = line.ReadList(line.ReadInt);
+            DescParamList = line.ReadList(line.ReadFloat);
             Icon = line.ReadString();
             MaxLevel = line.ReadInt();
             MenPai = line.ReadInt();

@@ -1,7 +1,0 @@
-namespace Shark
-{
-    public enum ESoundEffectId
-    {
-        ButtonClick = 0,
-    }
-}

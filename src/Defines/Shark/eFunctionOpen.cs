@@ -1,7 +1,0 @@
-namespace Shark
-{
-    public enum eFunctionOpen
-    {
-        FUNCTIONOPEN_CUILIAN = 0,
-    }
-}

@@ -1,7 +1,0 @@
-namespace Shark
-{
-    public enum eItemClass
-    {
-        EIC_OTHER = 0,
-    }
-}

@@ -1,7 +1,0 @@
-namespace Shark
-{
-    public enum eSceneType
-    {
-        eST_NONE = 0,
-    }
-}

@@ -1,8 +1,0 @@
-namespace Shark
-{
-    public enum eUIName
-    {
-        ZhuanJingResetUI = 749,
-        ZhuanJingFenJieUI = 750,
-    }
-}

@@ -1,0 +1,139 @@
+using System.Collections.Generic;
+using Shark;
+using UnityEngine;
+
+/// <summary>
+/// Root of the friend window ("FriendUI"): puts the page logics on its pages (friend lists with
+/// the chat, search-and-add, gifts), closes the window, and passes FriendManager's notices on to
+/// the events those pages listen for.
+/// The order of the root's AttributeList must match the indices used here.
+/// </summary>
+public class FriendPanel : ComponentBase
+{
+    private FriendPanelLogic m_FriendPanelLogic;
+    private AddFriendPanelLogic m_AddFriendPanelLogic;
+    private SendGiftPanelLogic m_SendGiftPanelLogic;
+
+    public override void Awake()
+    {
+        AttributeList attribute = rootObj.GetComponent<AttributeList>();
+        List<GameObject> lstObjs = attribute.m_lstGameObj;
+        m_FriendPanelLogic = CheckAndAddComp<FriendPanelLogic>(lstObjs[0]);
+        m_AddFriendPanelLogic = CheckAndAddComp<AddFriendPanelLogic>(lstObjs[1]);
+        m_SendGiftPanelLogic = CheckAndAddComp<SendGiftPanelLogic>(lstObjs[2]);
+        attribute.m_lstUIButton[0].onClick.Add(new EventDelegate(OnCloseClick));
+
+        CEventManager.Instance.RegisterEvent(EEventType.ER_Update_FriendList, OnFriendListUpdate);
+        CEventManager.Instance.RegisterEvent(EEventType.ER_Update_Recent_list, OnRecentListUpdate);
+        CEventManager.Instance.RegisterEvent(EEventType.ER_MoveToFristRecent, OnRecentListUpdate);
+        CEventManager.Instance.RegisterEvent<long>(EEventType.ER_SetSelectFriendUnit, OnSetSelectFriendUnit);
+        CEventManager.Instance.RegisterEvent<long>(EEventType.ER_SwitchChatPanel, OnSwitchChatPanel);
+        CEventManager.Instance.RegisterEvent(EEventType.ER_UpdateChatInfo, OnChatInfoUpdate);
+        CEventManager.Instance.RegisterEvent(EEventType.Friend_UpdateChatPanel, OnChatInfoUpdate);
+        CEventManager.Instance.RegisterEvent<GC_DispatchEventList.GC_SearchFriend_Ret.SearchUnit>(EEventType.ER_SearchResponse, OnSearchResponse);
+        CEventManager.Instance.RegisterEvent<List<GC_DispatchEventList.GC_SearchFriend_Ret.SearchUnit>>(EEventType.ER_RemmendResponse, OnRemmendResponse);
+        CEventManager.Instance.RegisterEvent(EEventType.ER_Update_GiftList, OnGiftUpdate);
+        CEventManager.Instance.RegisterEvent(EEventType.ER_GiftUpdate, OnGiftUpdate);
+        CEventManager.Instance.RegisterEvent<FriendItem, string, string, string>(EEventType.FriendRefreshSendMessagePanel, OnRefreshSendMessagePanel);
+        CEventManager.Instance.RegisterEvent(EEventType.FriendUpdateMessageList, OnMessageListUpdate);
+        CEventManager.Instance.RegisterEvent(EEventType.ET_ForceCloseFriendPanel, OnCloseClick);
+    }
+
+    public override void Dispose()
+    {
+        CEventManager.Instance.UnRegisterEvent(EEventType.ER_Update_FriendList, OnFriendListUpdate);
+        CEventManager.Instance.UnRegisterEvent(EEventType.ER_Update_Recent_list, OnRecentListUpdate);
+        CEventManager.Instance.UnRegisterEvent(EEventType.ER_MoveToFristRecent, OnRecentListUpdate);
+        CEventManager.Instance.UnRegisterEvent<long>(EEventType.ER_SetSelectFriendUnit, OnSetSelectFriendUnit);
+        CEventManager.Instance.UnRegisterEvent<long>(EEventType.ER_SwitchChatPanel, OnSwitchChatPanel);
+        CEventManager.Instance.UnRegisterEvent(EEventType.ER_UpdateChatInfo, OnChatInfoUpdate);
+        CEventManager.Instance.UnRegisterEvent(EEventType.Friend_UpdateChatPanel, OnChatInfoUpdate);
+        CEventManager.Instance.UnRegisterEvent<GC_DispatchEventList.GC_SearchFriend_Ret.SearchUnit>(EEventType.ER_SearchResponse, OnSearchResponse);
+        CEventManager.Instance.UnRegisterEvent<List<GC_DispatchEventList.GC_SearchFriend_Ret.SearchUnit>>(EEventType.ER_RemmendResponse, OnRemmendResponse);
+        CEventManager.Instance.UnRegisterEvent(EEventType.ER_Update_GiftList, OnGiftUpdate);
+        CEventManager.Instance.UnRegisterEvent(EEventType.ER_GiftUpdate, OnGiftUpdate);
+        CEventManager.Instance.UnRegisterEvent<FriendItem, string, string, string>(EEventType.FriendRefreshSendMessagePanel, OnRefreshSendMessagePanel);
+        CEventManager.Instance.UnRegisterEvent(EEventType.FriendUpdateMessageList, OnMessageListUpdate);
+        CEventManager.Instance.UnRegisterEvent(EEventType.ET_ForceCloseFriendPanel, OnCloseClick);
+
+        AttributeList attribute = rootObj.GetComponent<AttributeList>();
+        if (attribute != null && attribute.m_lstUIButton.Count > 0)
+        {
+            attribute.m_lstUIButton[0].onClick.Clear();
+        }
+        m_FriendPanelLogic = null;
+        m_AddFriendPanelLogic = null;
+        m_SendGiftPanelLogic = null;
+    }
+
+    public void OnCloseClick()
+    {
+        UIManager.CloseUI(UIInfo.FriendUI);
+        GameManager.gameManager.SoundManager.PlaySoundEffect(22002);
+    }
+
+    /// <summary>
+    /// The friend list and the blacklist both come from the friend data.
+    /// </summary>
+    private void OnFriendListUpdate()
+    {
+        CEventManager.Instance.FireEvent(EEventType.FriendUpdateList);
+        CEventManager.Instance.FireEvent(EEventType.FriendUpdateBlackNameList);
+    }
+
+    private void OnRecentListUpdate()
+    {
+        CEventManager.Instance.FireEvent(EEventType.FriendUpdateLastMsgList);
+    }
+
+    /// <summary>
+    /// Selects the contact and opens the chat with it.
+    /// </summary>
+    private void OnSetSelectFriendUnit(long lGuid)
+    {
+        CEventManager.Instance.FireEvent<long>(EEventType.FriendDoSendMessageTroubleOperation, lGuid);
+    }
+
+    private void OnSwitchChatPanel(long lGuid)
+    {
+        CEventManager.Instance.FireEvent(EEventType.FriendShowSendMessagePanel);
+    }
+
+    /// <summary>
+    /// A private message came or went: the open chat and the system notices are redrawn.
+    /// </summary>
+    private void OnChatInfoUpdate()
+    {
+        CEventManager.Instance.FireEvent(EEventType.BAG_UPDATE_CHAT_LIST);
+        CEventManager.Instance.FireEvent(EEventType.FriendUpdateSysMsgList);
+    }
+
+    private void OnSearchResponse(GC_DispatchEventList.GC_SearchFriend_Ret.SearchUnit vSearchUnit)
+    {
+        CEventManager.Instance.FireEvent<GC_DispatchEventList.GC_SearchFriend_Ret.SearchUnit>(EEventType.Friend_UpdateSearchByNameOrGuid, vSearchUnit);
+    }
+
+    private void OnRemmendResponse(List<GC_DispatchEventList.GC_SearchFriend_Ret.SearchUnit> vSearchUnits)
+    {
+        CEventManager.Instance.FireEvent<List<GC_DispatchEventList.GC_SearchFriend_Ret.SearchUnit>>(EEventType.Friend_UpdateSearchByRemmenc, vSearchUnits);
+    }
+
+    private void OnGiftUpdate()
+    {
+        CEventManager.Instance.FireEvent(EEventType.Panel_Send_Gift_GiftInfo_Update);
+        CEventManager.Instance.FireEvent(EEventType.Panel_Send_Gift_Update_Item_Count);
+    }
+
+    /// <summary>
+    /// The friend page names the chat partner; the chat page takes it under its own event.
+    /// </summary>
+    private void OnRefreshSendMessagePanel(FriendItem vItem, string vType0, string vType1, string vType2)
+    {
+        CEventManager.Instance.FireEvent<FriendItem, string, string, string>(EEventType.BAG_BIND_OBJ_FRIENDITEM, vItem, vType0, vType1, vType2);
+    }
+
+    private void OnMessageListUpdate()
+    {
+        CEventManager.Instance.FireEvent(EEventType.BAG_UPDATE_CHAT_LIST);
+    }
+}
