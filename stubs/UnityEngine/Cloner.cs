@@ -56,7 +56,6 @@ namespace UnityEngine
             GameObject dst = new GameObject(src.name, true);
             dst.m_ActiveSelf = src.m_ActiveSelf;
             dst.m_Placeholder = src.m_Placeholder;
-            dst.m_FillDepth = src.m_FillDepth;
             dst.layer = src.layer;
             dst.tag = src.tag;
             Transform st = src.transform;

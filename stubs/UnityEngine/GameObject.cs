@@ -22,8 +22,6 @@ namespace UnityEngine
         internal bool m_IsAsset;
         // stands for art that is missing: children and components are made on demand
         internal bool m_Placeholder;
-        // how many generations of filled-in fields made this placeholder
-        internal int m_FillDepth;
         // kept when another scene loads
         internal bool m_DontDestroyOnLoad;
         private Transform m_Transform;

@@ -12,8 +12,11 @@ namespace UnityEngine
     {
         // elements given to each object array/list field of a script on a placeholder (callers index up to 97)
         internal const int ListCount = 100;
-        // generations of filled-in fields (a script whose fields hold scripts of its own kind stops here)
+        // fills nested inside one fill (a script whose fields hold scripts of its own kind stops here)
         private const int MaxFillDepth = 2;
+        // how deep the fill now running is: a script the game asks for starts at 0
+        [ThreadStatic]
+        private static int s_FillDepth;
 
         // the name of an asset from its path: the last part, without extension
         internal static string AssetName(string path)
@@ -62,7 +65,6 @@ namespace UnityEngine
         {
             GameObject go = GameObject.CreatePlaceholder(name, false);
             GameObject p = parent.gameObject;
-            go.m_FillDepth = p.m_FillDepth;
             go.layer = p.layer;
             go.transform.SetParent(parent, false);
             return go.transform;
@@ -106,10 +108,23 @@ namespace UnityEngine
         internal static void FillFields(Component c)
         {
             GameObject go = c.gameObject;
-            if (go.m_FillDepth >= MaxFillDepth || !(c is MonoBehaviour))
+            if (s_FillDepth >= MaxFillDepth || !(c is MonoBehaviour))
             {
                 return;
             }
+            s_FillDepth++;
+            try
+            {
+                FillFieldsOf(c, go);
+            }
+            finally
+            {
+                s_FillDepth--;
+            }
+        }
+
+        private static void FillFieldsOf(Component c, GameObject go)
+        {
             foreach (FieldInfo f in SerializedFields(c.GetType(), typeof(MonoBehaviour)))
             {
                 Type ft = f.FieldType;
@@ -173,7 +188,6 @@ namespace UnityEngine
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
                 Transform child = MakeChild(owner.transform, name);
-                child.gameObject.m_FillDepth = owner.m_FillDepth + 1;
                 if (type == typeof(GameObject))
                 {
                     return child.gameObject;
