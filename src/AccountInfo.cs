@@ -44,7 +44,7 @@ public class AccountInfo
     public static ManualResetEvent allDone = new ManualResetEvent(false);
 	public static void GetAccountInfo()
 	{
-        string sHttpHeader = "http://" + "clientapi.game.example" + ":" + 8849 + "/accountinfo";
+        string sHttpHeader = "http://" + URLConfig.ApiHost + ":" + 8849 + "/accountinfo";
         string sParameter = "?account=" + GameManager.gameManager.LoginInfo.AccData.m_account;
         try
         {
@@ -124,7 +124,7 @@ public class AccountInfo
     {
         LoginData loginData = GameManager.gameManager.LoginInfo;
         //查看系统公告地址
-        string url = "http://notice.game.example/emailNotice/getBeforeLoginNotice.page";
+        string url = "http://" + URLConfig.ApiHost + "/emailNotice/getBeforeLoginNotice.page";
         Dictionary<string, string> headerDic = new Dictionary<string, string>();
         Dictionary<string, string> paraDic = new Dictionary<string, string>();
         paraDic.Add("channelId", loginData.AccData.m_strChannelData.ToString());
@@ -251,7 +251,7 @@ public class AccountInfo
 	{
 		if (string.IsNullOrEmpty(GameManager.gameManager.LoginInfo.AccData.m_account))
 			yield break;
-        string sHttpHeader = "http://" + "clientapi.game.example" + ":" + 8849 + "/accountinfo";
+        string sHttpHeader = "http://" + URLConfig.ApiHost + ":" + 8849 + "/accountinfo";
         string sParameter = "?account=" + GameManager.gameManager.LoginInfo.AccData.m_account;
 		WWW www = new WWW(sHttpHeader + sParameter);
 		yield return www;
@@ -276,7 +276,7 @@ public class AccountInfo
 		if (string.IsNullOrEmpty(GameManager.gameManager.LoginInfo.AccData.m_account))
 			yield break;
 
-		string url = "http://" + "clientapi.game.example" + ":" + 8849 + "/accountinfo";
+		string url = "http://" + URLConfig.ApiHost + ":" + 8849 + "/accountinfo";
         Dictionary<string, string> headerDic = new Dictionary<string, string>();
         Dictionary<string, string> paraDic = new Dictionary<string, string>();
         paraDic.Add("account", GameManager.gameManager.LoginInfo.AccData.m_account);

@@ -11,6 +11,9 @@ public class URLConfig
     // machine.
     private static readonly string m_CDNURL_1 = Environment.GetEnvironmentVariable("GAME_CDN_URL") ?? "http://127.0.0.1:17080/";
     private static readonly string m_CDNURL_2 = m_CDNURL_1;
+    // The host of the game's web services (account list, device activation, notices) comes from
+    // the setting GAME_API_HOST, by default this machine.
+    public static readonly string ApiHost = Environment.GetEnvironmentVariable("GAME_API_HOST") ?? "127.0.0.1";
     private string m_ServerListURL = "/ServerList.txt";
     public string SvrLstURL { get { return m_ServerListURL; } }
     private string m_NoticesURL = "/PlacardInfo.txt";

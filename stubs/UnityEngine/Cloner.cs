@@ -56,6 +56,7 @@ namespace UnityEngine
             GameObject dst = new GameObject(src.name, true);
             dst.m_ActiveSelf = src.m_ActiveSelf;
             dst.m_Placeholder = src.m_Placeholder;
+            dst.m_Blank = src.m_Blank;
             dst.layer = src.layer;
             dst.tag = src.tag;
             Transform st = src.transform;

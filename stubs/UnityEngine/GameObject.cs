@@ -22,6 +22,8 @@ namespace UnityEngine
         internal bool m_IsAsset;
         // stands for art that is missing: children and components are made on demand
         internal bool m_Placeholder;
+        // a blank child that a placeholder made on demand (a screen dump leaves it out when empty)
+        internal bool m_Blank;
         // kept when another scene loads
         internal bool m_DontDestroyOnLoad;
         private Transform m_Transform;

@@ -64,6 +64,7 @@ namespace UnityEngine
         internal static Transform MakeChild(Transform parent, string name)
         {
             GameObject go = GameObject.CreatePlaceholder(name, false);
+            go.m_Blank = true;
             GameObject p = parent.gameObject;
             go.layer = p.layer;
             go.transform.SetParent(parent, false);

@@ -1,7 +1,8 @@
 // Stands in for the Unity engine's renderer: the visible screen written as text, each active object
-// by its hierarchy path with the public 'text' and 'spriteName' of its components, to the file named
-// by GAME_SCREEN_DUMP (appended) or to standard output.
+// by its hierarchy path with the public 'text' and 'spriteName' of its components (and whether one
+// has an 'onClick' to call), to the file named by GAME_SCREEN_DUMP (appended) or to standard output.
 using System;
+using System.Collections;
 using System.IO;
 using System.Reflection;
 using System.Text;
@@ -16,26 +17,9 @@ namespace UnityEngine
         {
             StringBuilder sb = new StringBuilder();
             sb.AppendLine("--- screen (frame " + Time.frameCount + ", time " + Time.time.ToString("F2", System.Globalization.CultureInfo.InvariantCulture) + ") ---");
-            foreach (GameObject go in SceneRoots.AllActiveObjects())
+            foreach (Transform root in SceneRoots.Roots())
             {
-                sb.Append(SceneRoots.PathOf(go.transform));
-                foreach (Component c in go.m_Components.ToArray())
-                {
-                    Behaviour b = c as Behaviour;
-                    if (c is Transform || c.m_Destroyed || (b != null && !b.m_Enabled))
-                    {
-                        continue;
-                    }
-                    foreach (string member in s_Shown)
-                    {
-                        object value;
-                        if (Read(c, member, out value))
-                        {
-                            sb.Append("  ").Append(member).Append("=\"").Append(Escape(value)).Append('"');
-                        }
-                    }
-                }
-                sb.AppendLine();
+                Write(root, sb);
             }
             sb.AppendLine("--- end of screen ---");
             string file = Environment.GetEnvironmentVariable("GAME_SCREEN_DUMP");
@@ -48,6 +32,57 @@ namespace UnityEngine
             {
                 File.AppendAllText(file, sb.ToString());
             }
+        }
+
+        // an active object and its active children, one a line; a blank child that a placeholder made
+        // on demand is left out when nothing in it shows a text or a sprite
+        private static bool Write(Transform t, StringBuilder sb)
+        {
+            GameObject go = t.gameObject;
+            if (go.m_Destroyed || !go.m_ActiveSelf)
+            {
+                return false;
+            }
+            StringBuilder line = new StringBuilder(SceneRoots.PathOf(t));
+            bool shows = false;
+            bool clickable = false;
+            foreach (Component c in go.m_Components.ToArray())
+            {
+                Behaviour b = c as Behaviour;
+                if (c is Transform || c.m_Destroyed || (b != null && !b.m_Enabled))
+                {
+                    continue;
+                }
+                foreach (string member in s_Shown)
+                {
+                    object value;
+                    if (Read(c, member, out value) && !string.IsNullOrEmpty(Escape(value)))
+                    {
+                        line.Append("  ").Append(member).Append("=\"").Append(Escape(value)).Append('"');
+                        shows = true;
+                    }
+                }
+                object click;
+                if (!clickable && Read(c, "onClick", out click) && click != null && !(click is ICollection && ((ICollection)click).Count == 0))
+                {
+                    clickable = true;
+                }
+            }
+            if (clickable)
+            {
+                line.Append("  (clickable)");
+                shows = true;
+            }
+            StringBuilder children = new StringBuilder();
+            foreach (Transform child in t.m_Children.ToArray())
+            {
+                shows |= Write(child, children);
+            }
+            if (shows || !go.m_Blank)
+            {
+                sb.Append(line).AppendLine().Append(children);
+            }
+            return shows || !go.m_Blank;
         }
 
         private static bool Read(Component c, string member, out object value)

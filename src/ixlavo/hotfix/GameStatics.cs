@@ -37,7 +37,7 @@ namespace ixlavo.hotfix
             // not retried for this step.
             PlayerPreferenceData.DeviceActivationStep = step;
 
-            string url = "http://clientapi.game.example:" + 8849 + "/devactive";
+            string url = "http://" + URLConfig.ApiHost + ":" + 8849 + "/devactive";
 
             // CurServerTime is in milliseconds and is scaled to ticks to build a DateTime; "d"
             // formats only the date part using the current culture.
