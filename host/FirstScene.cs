@@ -29,6 +29,11 @@ namespace GameHost
                 AddChild(uiRoot, name);
             }
 
+            // the scene's main camera, which Camera.main finds
+            GameObject mainCamera = new GameObject("Main Camera");
+            mainCamera.tag = "MainCamera";
+            mainCamera.AddComponent<Camera>();
+
             GameObject gameManager = new GameObject("GameManager");
             gameManager.AddComponent<ABManagerConvert>();
 

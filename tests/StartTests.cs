@@ -50,6 +50,84 @@ public class StartTests
 
             Assert.NotNull(server);
             Assert.Equal("Cdn Server Three", server.m_nameLabel.text);
+            // The run's components leave the process-wide timer manager, which later tests drive.
+            TimerManager.Inst.allComps.Clear();
         }
+    }
+
+    // Runs the host as a player would (its own process, input script) against a stand-in CDN and
+    // the stand-in game server playing the shipped enter-world script: the login click sends the
+    // account the player saved, and the role-select screen lists the character the server sent.
+    [Fact]
+    public void LoginClickSendsTheAccountAndRoleSelectListsTheServersCharacter()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "enter-world-test-" + Guid.NewGuid().ToString("N"));
+        string www = Path.Combine(dir, "www", "Formal", "hun");
+        Directory.CreateDirectory(www);
+        int serverPort = FreePort();
+        File.WriteAllText(Path.Combine(www, "VersionInfo.txt"), "1.0.0\n");
+        File.WriteAllText(Path.Combine(www, "UpdateInfo.txt"), "");
+        File.WriteAllText(Path.Combine(www, "ServerList.txt"),
+            "id\tServerName\tIp\tPort\tServerStartTime\tWorldId\tServerState\tIsTuiJian\n"
+            + "1\tTest Server\t127.0.0.1\t" + serverPort + "\t-1\t1\t0\t1\n");
+        File.WriteAllText(Path.Combine(www, "PlacardInfo.txt"), "ID\tName\tRightTitle\tContent\tSignatureName\tSignatureDate\tSignatureVisible\n");
+        File.WriteAllText(Path.Combine(dir, "input.txt"), "wait 10\nclick UI Root/BaseUIRoot/LoginUI/m_lstUIButton_3\nwait 5\ndump\nquit\n");
+
+        // The programs' builds sit beside this one: <root>/<program folder>/bin/<config>/<tfm>/.
+        DirectoryInfo bin = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd('/', '\\'));
+        DirectoryInfo root = bin;
+        while (!File.Exists(Path.Combine(root.FullName, "Game.sln")))
+        {
+            root = root.Parent;
+        }
+        Func<string, string> build = folder => Path.Combine(root.FullName, folder, "bin", bin.Parent.Name, bin.Name);
+        string serverLog = Path.Combine(dir, "server.log");
+        Process server = Process.Start(new ProcessStartInfo("dotnet", "\"" + Path.Combine(build("stubs/servers/GameServer"), "GameServer.dll")
+            + "\" --port " + serverPort + " --script \"" + Path.Combine(root.FullName, "stubs/servers/GameServer/scripts/enter-world.txt")
+            + "\" --log \"" + serverLog + "\"") { UseShellExecute = false });
+        try
+        {
+            using (StandInCdn.CdnServer cdn = new StandInCdn.CdnServer(Path.Combine(dir, "www"), FreePort()))
+            {
+                cdn.Start();
+                ProcessStartInfo host = new ProcessStartInfo("dotnet", "\"" + Path.Combine(build("host"), "Host.dll") + "\"")
+                {
+                    UseShellExecute = false,
+                    RedirectStandardOutput = true,
+                };
+                host.Environment["GAME_CDN_URL"] = cdn.BaseUrl;
+                host.Environment["GAME_PLAYER_DIR"] = dir;
+                host.Environment["GAME_PREFS_FILE"] = Path.Combine(dir, "prefs.txt");
+                host.Environment["GAME_INPUT_SCRIPT"] = Path.Combine(dir, "input.txt");
+                host.Environment["GAME_SCREEN_DUMP"] = Path.Combine(dir, "screen.txt");
+                using (Process run = Process.Start(host))
+                {
+                    string output = run.StandardOutput.ReadToEndAsync().Result;
+                    Assert.True(run.WaitForExit(120000), output);
+                }
+            }
+        }
+        finally
+        {
+            server.Kill();
+            server.WaitForExit();
+        }
+
+        string account = File.ReadAllLines(Path.Combine(dir, "prefs.txt")).Select(l => l.Split('\t'))
+            .Single(parts => parts[0] == "LastAccount")[2];
+        Assert.NotEqual("", account);
+        Assert.Contains("type=Shark.Msg_CS_Ask_Login strAccount=\"" + account + "\" ", File.ReadAllText(serverLog));
+        Assert.Contains("UI Root/BaseUIRoot/SelectRoleRoot/SelectRoleUI/Left/RoleList/Role_1/NameLabel  text=\"LiLei\"",
+            File.ReadAllText(Path.Combine(dir, "screen.txt")));
+        Directory.Delete(dir, true);
+    }
+
+    private static int FreePort()
+    {
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        return port;
     }
 }

@@ -41,7 +41,7 @@ public static class UIInfo
     public const int ItemMissionSumbit = 40;
     public const int DiamondAttrInfo = 42;
     public const int MainInfo = 43;
-    public const int MessageBox = 44;
+    public const int MessageBox = 88;
     public const int EquipStrengthenSourceFrm = 46;
     public const int MoneyExhange = 48;
     public const int WorldBossRankTips = 50;

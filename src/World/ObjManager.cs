@@ -255,6 +255,8 @@ public class ObjManager : Singleton<ObjManager>
         m_ObjPools[player.ServerID] = player;
 
         LoadPlayerModel(player);
+        // Start (the main screens, name board and attribute refreshes) runs once the player is made.
+        player.Start();
         return player;
     }
 

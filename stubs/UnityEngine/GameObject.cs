@@ -173,6 +173,16 @@ namespace UnityEngine
         {
             List<T> result = new List<T>();
             Collect(typeof(T), false, result, false);
+            // a placeholder holds as many of a kind as its callers index, as a saved prefab would
+            while (m_Placeholder && !m_Destroyed && result.Count < Placeholders.ComponentCount)
+            {
+                Component c = Placeholders.MakeComponent(this, typeof(T));
+                if (c == null || result.Contains((T)(object)c))
+                {
+                    break;
+                }
+                result.Add((T)(object)c);
+            }
             return result.ToArray();
         }
 

@@ -12,6 +12,8 @@ namespace UnityEngine
     {
         // elements given to each object array/list field of a script on a placeholder (callers index up to 97)
         internal const int ListCount = 100;
+        // components of one kind that GetComponents gives on a placeholder (callers index up to 3)
+        internal const int ComponentCount = 4;
         // fills nested inside one fill (a script whose fields hold scripts of its own kind stops here)
         private const int MaxFillDepth = 2;
         // how deep the fill now running is: a script the game asks for starts at 0

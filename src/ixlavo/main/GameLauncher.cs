@@ -11,6 +11,10 @@ namespace ixlavo.main
     {
         void Start()
         {
+            // The launcher, which hands out the frames, and the game-manager object live on
+            // across scene loads, as the UI root does.
+            DontDestroyOnLoad(gameObject);
+            DontDestroyOnLoad(Game.NewUpdateuiLogic.GetGameManagerObj());
             RunHotFix.Start(this);
         }
 

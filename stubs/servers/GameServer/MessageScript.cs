@@ -7,7 +7,8 @@
 // A field is a protobuf member of the message; a path reaches into members and lists
 // (FriendUnit.Member.Name=Li, CharLst[0].CharGuid=5); a list of numbers or strings takes
 // comma-separated values (ItemId=1,2,3). A value with spaces is written in double quotes
-// (Name="Li Lei"; \" and \\ inside). Enums take a name or a number.
+// (Name="Li Lei"; \" and \\ inside). Enums take a name or a number. A message member takes {}
+// for a message with no field set (PetData={}).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -308,6 +309,10 @@ namespace GameServer
             if (type == typeof(byte[]))
             {
                 return Convert.FromBase64String(text);
+            }
+            if (text == "{}" && !IsPlain(type) && !typeof(IList).IsAssignableFrom(type))
+            {
+                return Activator.CreateInstance(type);
             }
             if (typeof(IList).IsAssignableFrom(type) && type.IsGenericType && IsPlain(type.GetGenericArguments()[0]))
             {
