@@ -21,6 +21,6 @@ public class MsgPongHandler
 
         NetworkSystem.Instance.OnPong(rsp.send_ping_time, rsp.send_pong_time);
         int ping_time = ServerTimeHelper.GetPingTime(rsp.send_ping_time);
-        CEventManager.Instance.FireEvent<int>(EEventType.EET_OnPingInfoChange, ping_time);
+        CEventManager.Instance.FireEvent<int>(EEventType.ET_PlayerPing, ping_time);
     }
 }

@@ -34,8 +34,6 @@ public class FriendPanel : ComponentBase
         CEventManager.Instance.RegisterEvent<List<GC_DispatchEventList.GC_SearchFriend_Ret.SearchUnit>>(EEventType.ER_RemmendResponse, OnRemmendResponse);
         CEventManager.Instance.RegisterEvent(EEventType.ER_Update_GiftList, OnGiftUpdate);
         CEventManager.Instance.RegisterEvent(EEventType.ER_GiftUpdate, OnGiftUpdate);
-        CEventManager.Instance.RegisterEvent<FriendItem, string, string, string>(EEventType.FriendRefreshSendMessagePanel, OnRefreshSendMessagePanel);
-        CEventManager.Instance.RegisterEvent(EEventType.FriendUpdateMessageList, OnMessageListUpdate);
         CEventManager.Instance.RegisterEvent(EEventType.ET_ForceCloseFriendPanel, OnCloseClick);
     }
 
@@ -52,8 +50,6 @@ public class FriendPanel : ComponentBase
         CEventManager.Instance.UnRegisterEvent<List<GC_DispatchEventList.GC_SearchFriend_Ret.SearchUnit>>(EEventType.ER_RemmendResponse, OnRemmendResponse);
         CEventManager.Instance.UnRegisterEvent(EEventType.ER_Update_GiftList, OnGiftUpdate);
         CEventManager.Instance.UnRegisterEvent(EEventType.ER_GiftUpdate, OnGiftUpdate);
-        CEventManager.Instance.UnRegisterEvent<FriendItem, string, string, string>(EEventType.FriendRefreshSendMessagePanel, OnRefreshSendMessagePanel);
-        CEventManager.Instance.UnRegisterEvent(EEventType.FriendUpdateMessageList, OnMessageListUpdate);
         CEventManager.Instance.UnRegisterEvent(EEventType.ET_ForceCloseFriendPanel, OnCloseClick);
 
         AttributeList attribute = rootObj.GetComponent<AttributeList>();
@@ -122,18 +118,5 @@ public class FriendPanel : ComponentBase
     {
         CEventManager.Instance.FireEvent(EEventType.Panel_Send_Gift_GiftInfo_Update);
         CEventManager.Instance.FireEvent(EEventType.Panel_Send_Gift_Update_Item_Count);
-    }
-
-    /// <summary>
-    /// The friend page names the chat partner; the chat page takes it under its own event.
-    /// </summary>
-    private void OnRefreshSendMessagePanel(FriendItem vItem, string vType0, string vType1, string vType2)
-    {
-        CEventManager.Instance.FireEvent<FriendItem, string, string, string>(EEventType.BAG_BIND_OBJ_FRIENDITEM, vItem, vType0, vType1, vType2);
-    }
-
-    private void OnMessageListUpdate()
-    {
-        CEventManager.Instance.FireEvent(EEventType.BAG_UPDATE_CHAT_LIST);
     }
 }
