@@ -57,7 +57,8 @@ public class StartTests
 
     // Runs the host as a player would (its own process, input script) against a stand-in CDN and
     // the stand-in game server playing the shipped enter-world script: the login click sends the
-    // account the player saved, and the role-select screen lists the character the server sent.
+    // account the player saved, the role-select screen lists the character the server sent, and
+    // its enter-game click selects that character and leaves role select for the world.
     [Fact]
     public void LoginClickSendsTheAccountAndRoleSelectListsTheServersCharacter()
     {
@@ -71,7 +72,8 @@ public class StartTests
             "id\tServerName\tIp\tPort\tServerStartTime\tWorldId\tServerState\tIsTuiJian\n"
             + "1\tTest Server\t127.0.0.1\t" + serverPort + "\t-1\t1\t0\t1\n");
         File.WriteAllText(Path.Combine(www, "PlacardInfo.txt"), "ID\tName\tRightTitle\tContent\tSignatureName\tSignatureDate\tSignatureVisible\n");
-        File.WriteAllText(Path.Combine(dir, "input.txt"), "wait 10\nclick UI Root/BaseUIRoot/LoginUI/m_lstUIButton_3\nwait 5\ndump\nquit\n");
+        File.WriteAllText(Path.Combine(dir, "input.txt"), "wait 10\nclick UI Root/BaseUIRoot/LoginUI/m_lstUIButton_3\nwait 5\ndump\n"
+            + "click UI Root/BaseUIRoot/SelectRoleRoot/m_lstUIButton_0\nwait 10\ndump\nquit\n");
 
         // The programs' builds sit beside this one: <root>/<program folder>/bin/<config>/<tfm>/.
         DirectoryInfo bin = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd('/', '\\'));
@@ -117,8 +119,11 @@ public class StartTests
             .Single(parts => parts[0] == "LastAccount")[2];
         Assert.NotEqual("", account);
         Assert.Contains("type=Shark.Msg_CS_Ask_Login strAccount=\"" + account + "\" ", File.ReadAllText(serverLog));
-        Assert.Contains("UI Root/BaseUIRoot/SelectRoleRoot/SelectRoleUI/Left/RoleList/Role_1/NameLabel  text=\"LiLei\"",
-            File.ReadAllText(Path.Combine(dir, "screen.txt")));
+        string[] screens = File.ReadAllText(Path.Combine(dir, "screen.txt")).Split("--- screen");
+        Assert.Contains("UI Root/BaseUIRoot/SelectRoleRoot/SelectRoleUI/Left/RoleList/Role_1/NameLabel  text=\"LiLei\"", screens[1]);
+        Assert.Contains("type=Shark.CG_SelectChar SelectCharGuid=1001", File.ReadAllText(serverLog));
+        Assert.Contains("\nMainPlayer\n", screens[2]);
+        Assert.DoesNotContain("SelectRoleRoot", screens[2]);
         Directory.Delete(dir, true);
     }
 
