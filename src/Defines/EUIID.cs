@@ -42,7 +42,7 @@ public static class EUIID
     public const int LadderUI = UIInfo.LadderWindow;
     public const int ID_SCENE_CLICK = 636;
     public const int ID_LOADING = 637;
-    public const int ID_SCENE_LOGIN = 638;
+    public const int ID_SCENE_LOGIN = UIInfo.UILoginInfo;
     public const int ID_ArtifactDrawShow = 639;
     public const int UI_MiniMap = 642;
     public const int UI_SceneMirror = 643;

@@ -98,9 +98,4 @@ public class AssetBundleLoadProgress
 {
     public int total;
     public int complete;
-
-    public float percent
-    {
-        get { return total > 0 ? (float)complete / total : 1f; }
-    }
 }

@@ -14,19 +14,9 @@ public class CameraEffectManager
     private HashSet<int> m_ShowEffects = new HashSet<int>();
     private bool m_bBoxBlur = false;
 
-    public bool IsBoxBlurShow
-    {
-        get { return m_bBoxBlur; }
-    }
-
     public CameraEffectManager()
     {
         instance = this;
-    }
-
-    public bool IsShow(int nIndex)
-    {
-        return m_ShowEffects.Contains(nIndex);
     }
 
     public void Show(int nIndex)

@@ -124,11 +124,6 @@ public class DamageBoardManager
         }
     }
 
-    public void AddAttr(int nType, string strValue)
-    {
-        m_AttrList.Add(new DamageBoardLoadInfo(nType, strValue, Vector3.zero, false));
-    }
-
     public void ClearAttrList()
     {
         m_AttrList.Clear();

@@ -528,17 +528,6 @@ public class GameManager : ComponentBase
         m_NPCSoundPlayedList.Clear();
     }
 
-    //NPC声音只在本场景播放一次
-    public bool CheckNPCSoundPlayed(int nSoundId)
-    {
-        if (m_NPCSoundPlayedList.Contains(nSoundId))
-        {
-            return true;
-        }
-        m_NPCSoundPlayedList.Add(nSoundId);
-        return false;
-    }
-
     //界面切换音效
     public static void ChangeUIPanelSoundEffect()
     {

@@ -12,7 +12,6 @@ public static class PlayerPreferenceData
     public enum JoyStickOper
     {
         JSO_DragBg = 0,
-        JSO_ShowBg = 1,
     }
 
     //每项按字符串保存, 没有保存过的取默认值

@@ -40,10 +40,6 @@ public class SoundManager
 
     //背景音乐
     private int m_nCurBGMId = -1;
-    public int CurBGMId
-    {
-        get { return m_nCurBGMId; }
-    }
     private float m_fBGMVolume = 1f;
     private float m_fCurBGMVolume = 0f;
     private float m_fFadeInTime = 0f;
@@ -76,11 +72,6 @@ public class SoundManager
             return;
         }
         m_fCurBGMVolume = Mathf.Min(fTarget, m_fCurBGMVolume + m_fBGMVolume * Time.deltaTime / m_fFadeInTime);
-    }
-
-    public float CurBGMVolume
-    {
-        get { return m_fCurBGMVolume; }
     }
 
     /// <summary>
@@ -142,11 +133,6 @@ public class SoundManager
             return;
         }
         m_PlayingEffects[nSoundId] = m_fSFXVolume * fVolumeRate;
-    }
-
-    public bool IsSoundEffectPlaying(int nSoundId)
-    {
-        return m_PlayingEffects.ContainsKey(nSoundId);
     }
 
     //NPC说话

@@ -237,13 +237,4 @@ public class EventDelegate
         }
         return false;
     }
-
-    public static bool Remove(List<EventDelegate> list, EventDelegate ev)
-    {
-        if (list == null)
-        {
-            return false;
-        }
-        return list.Remove(ev);
-    }
 }

@@ -15,14 +15,12 @@ public static class NGUIText
         Left,
         Center,
         Right,
-        Justified,
     }
 
     public enum SymbolStyle
     {
-        None,
-        Normal,
-        Colored,
+        Normal = 1,
+        Colored = 2,
     }
 
     internal static int fontSize = 16;

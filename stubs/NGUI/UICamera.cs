@@ -9,9 +9,8 @@ public class UICamera : MonoBehaviour
 {
     public enum ControlScheme
     {
-        Mouse,
-        Touch,
-        Controller,
+        Touch = 1,
+        Controller = 2,
     }
 
     // One touch (or the mouse): its screen position.

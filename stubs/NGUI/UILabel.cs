@@ -9,17 +9,15 @@ public class UILabel : UIWidget
     public enum Effect
     {
         None,
-        Shadow,
-        Outline,
-        Outline8,
+        Outline = 2,
+        Outline8 = 3,
     }
 
     public enum Overflow
     {
         ShrinkContent,
-        ClampContent,
-        ResizeFreely,
-        ResizeHeight,
+        ResizeFreely = 2,
+        ResizeHeight = 3,
     }
 
     [SerializeField] private string mText = "";

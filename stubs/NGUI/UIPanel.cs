@@ -8,9 +8,8 @@ public class UIPanel : UIRect
     internal enum Clipping
     {
         None,
-        TextureMask,
-        SoftClip,
-        ConstrainButDontClip,
+        SoftClip = 2,
+        ConstrainButDontClip = 3,
     }
 
     public delegate void OnClippingMoved(UIPanel panel);

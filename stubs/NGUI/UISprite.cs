@@ -8,10 +8,7 @@ public abstract class UIBasicSprite : UIWidget
     public enum Type
     {
         Simple,
-        Sliced,
-        Tiled,
-        Filled,
-        Advanced,
+        Filled = 3,
     }
 
     public enum Flip
@@ -19,7 +16,6 @@ public abstract class UIBasicSprite : UIWidget
         Nothing,
         Horizontally,
         Vertically,
-        Both,
     }
 
     [SerializeField] protected Type mType = Type.Simple;

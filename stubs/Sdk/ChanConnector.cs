@@ -5,7 +5,6 @@ public class ChanConnector
 {
     public enum EYSDKLoginType
     {
-        ELoginType_None = 0,
         ELoginType_QQ = 1,
         ELoginType_WeiXin = 2,
     }

@@ -8,8 +8,6 @@ namespace UnityEngine
     public enum RuntimePlatform
     {
         OSXEditor = 0,
-        OSXPlayer = 1,
-        WindowsPlayer = 2,
         WindowsEditor = 7,
         IPhonePlayer = 8,
         Android = 11,
@@ -90,7 +88,6 @@ namespace UnityEngine
 
     public enum BlendWeights
     {
-        OneBone = 1,
         TwoBones = 2,
         FourBones = 4,
     }

@@ -6,9 +6,7 @@ namespace UnityEngine
 {
     public enum FilterMode
     {
-        Point = 0,
         Bilinear = 1,
-        Trilinear = 2,
     }
 
     public enum TextureWrapMode
@@ -20,7 +18,6 @@ namespace UnityEngine
     public enum RenderTextureFormat
     {
         ARGB32 = 0,
-        Depth = 1,
     }
 
     public class Texture : Object
@@ -58,11 +55,6 @@ namespace UnityEngine
         public int depth { get; set; }
         public RenderTextureFormat format { get; set; }
 
-        public bool Create()
-        {
-            return true;
-        }
-
         public void Release()
         {
         }
@@ -87,18 +79,6 @@ namespace UnityEngine
         {
         }
 
-        public Color color
-        {
-            get { return GetColor("_Color"); }
-            set { SetColor("_Color", value); }
-        }
-
-        public Texture mainTexture
-        {
-            get { return GetTexture("_MainTex"); }
-            set { SetTexture("_MainTex", value); }
-        }
-
         public bool HasProperty(string propertyName)
         {
             return m_Properties.ContainsKey(propertyName);
@@ -120,12 +100,6 @@ namespace UnityEngine
             m_Properties[propertyName] = value;
         }
 
-        public float GetFloat(string propertyName)
-        {
-            object v;
-            return m_Properties.TryGetValue(propertyName, out v) && v is float ? (float)v : 0f;
-        }
-
         public void SetVector(string propertyName, Vector4 value)
         {
             m_Properties[propertyName] = value;
@@ -135,16 +109,6 @@ namespace UnityEngine
         {
             m_Properties[propertyName] = value;
         }
-
-        private Texture GetTexture(string propertyName)
-        {
-            object v;
-            return m_Properties.TryGetValue(propertyName, out v) ? v as Texture : null;
-        }
-    }
-
-    public class Sprite : Object
-    {
     }
 
     public struct CharacterInfo
@@ -189,6 +153,5 @@ namespace UnityEngine
         }
 
         public string text { get { return System.Text.Encoding.UTF8.GetString(m_Bytes); } }
-        public byte[] bytes { get { return m_Bytes; } }
     }
 }

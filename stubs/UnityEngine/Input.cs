@@ -21,7 +21,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
         Space = 32,
         A = 97,
         D = 100,

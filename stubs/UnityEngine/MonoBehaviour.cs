@@ -15,11 +15,6 @@ namespace UnityEngine
         internal Action m_Update;
         internal Action m_LateUpdate;
 
-        public static void print(object message)
-        {
-            Debug.Log(message);
-        }
-
         // ---- coroutines ----
 
         public Coroutine StartCoroutine(IEnumerator routine)

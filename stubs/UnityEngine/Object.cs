@@ -75,11 +75,6 @@ namespace UnityEngine
             return Cloner.Clone(original, null, null, typeof(GameObject));
         }
 
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            return Cloner.Clone(original, parent, null, typeof(GameObject));
-        }
-
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             return Cloner.Clone(original, null, new SpawnPose(position, rotation), typeof(GameObject));

@@ -105,28 +105,6 @@ namespace UnityEngine
             Save();
         }
 
-        public static void SetInt(string key, int value)
-        {
-            Set(key, value);
-        }
-
-        public static int GetInt(string key)
-        {
-            object v;
-            return Values.TryGetValue(key, out v) && v is int ? (int)v : 0;
-        }
-
-        public static void SetFloat(string key, float value)
-        {
-            Set(key, value);
-        }
-
-        public static float GetFloat(string key)
-        {
-            object v;
-            return Values.TryGetValue(key, out v) && v is float ? (float)v : 0f;
-        }
-
         public static void SetString(string key, string value)
         {
             Set(key, value ?? "");

@@ -7,17 +7,12 @@ namespace UnityEngine
     public enum CameraClearFlags
     {
         Skybox = 1,
-        SolidColor = 2,
         Depth = 3,
-        Nothing = 4,
     }
 
     public enum RenderingPath
     {
         UsePlayerSettings = -1,
-        VertexLit = 0,
-        Forward = 1,
-        DeferredShading = 3,
     }
 
     public class Renderer : Component
@@ -32,10 +27,8 @@ namespace UnityEngine
             set { m_Enabled = value; }
         }
 
-        public int sortingOrder { get; set; }
         public string sortingLayerName { get; set; } = "Default";
         public int sortingLayerID { get; set; }
-        public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 
         private Material sharedMaterial
         {
@@ -43,16 +36,6 @@ namespace UnityEngine
             set
             {
                 m_Materials = value != null ? new[] { value } : new Material[0];
-                m_OwnMaterial = false;
-            }
-        }
-
-        private Material[] sharedMaterials
-        {
-            get { return (Material[])m_Materials.Clone(); }
-            set
-            {
-                m_Materials = value != null ? (Material[])value.Clone() : new Material[0];
                 m_OwnMaterial = false;
             }
         }

@@ -37,11 +37,6 @@ namespace UnityEngine
             return new Vector4(v.x, v.y, v.z, 0f);
         }
 
-        public static implicit operator Vector3(Vector4 v)
-        {
-            return new Vector3(v.x, v.y, v.z);
-        }
-
         public bool Equals(Vector4 other)
         {
             return x == other.x && y == other.y && z == other.z && w == other.w;

@@ -5,10 +5,6 @@ namespace UnityEngine.Video
     {
         public bool isPlaying { get; private set; }
 
-        public void Play()
-        {
-        }
-
         public void Stop()
         {
             isPlaying = false;

@@ -24,8 +24,6 @@ namespace UnityEngine
         }
 
         public string url { get; private set; }
-        public bool isDone { get { return m_Download.done; } }
-        public float progress { get { return m_Download.done ? 1f : 0f; } }
         public override bool keepWaiting { get { return !m_Download.done; } }
 
         // null when the download went well

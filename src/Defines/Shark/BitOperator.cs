@@ -43,15 +43,6 @@ namespace Shark
             return bSet ? (nFlags | (1 << nBit)) : (nFlags & ~(1 << nBit));
         }
 
-        public static long SetBitFlag(long nFlags, int nBit, bool bSet)
-        {
-            if (nBit < 0 || nBit >= 64)
-            {
-                return nFlags;
-            }
-            return bSet ? (nFlags | (1L << nBit)) : (nFlags & ~(1L << nBit));
-        }
-
         /// <summary>
         /// Sets the bit in place; false when the array has no such bit.
         /// </summary>
