@@ -6,7 +6,7 @@ namespace GameHost
 {
     /// <summary>
     /// The objects the game's first scene holds, as the player would load them: the UI root with
-    /// its layer roots and the update screen, the game-manager object with the asset loader, and
+    /// the update screen (UIManager makes the layer roots under it), the game-manager object with the asset loader, and
     /// the launcher that starts the hot-update layer on the first frame.
     /// </summary>
     public static class FirstScene
@@ -14,20 +14,11 @@ namespace GameHost
         // the UI layer
         private const int UILayer = 5;
 
-        private static readonly string[] UILayerRoots =
-        {
-            "BaseUIRoot", "PopUIRoot", "StoryUIRoot", "TipUIRoot", "MenuPopUIRoot", "MessageUIRoot", "DeathUIRoot",
-        };
-
         public static void Load()
         {
             GameObject uiRoot = new GameObject("UI Root");
             uiRoot.layer = UILayer;
             uiRoot.AddComponent<UIRoot>();
-            foreach (string name in UILayerRoots)
-            {
-                AddChild(uiRoot, name);
-            }
 
             // the scene's main camera, which Camera.main finds
             GameObject mainCamera = new GameObject("Main Camera");

@@ -1,8 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using ixlavo.hotfix;
 using Shark;
@@ -44,25 +42,11 @@ public class NetworkTests : IDisposable
 
     private void StartServer(string script)
     {
-        // The server's build sits beside this one: <root>/stubs/servers/GameServer/bin/<config>/<tfm>/.
-        DirectoryInfo bin = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd('/', '\\'));
-        DirectoryInfo root = bin;
-        while (!File.Exists(Path.Combine(root.FullName, "Game.sln")))
-        {
-            root = root.Parent;
-        }
-        string dll = Path.Combine(root.FullName, "stubs/servers/GameServer/bin", bin.Parent.Name, bin.Name, "GameServer.dll");
         string scriptFile = Path.Combine(m_Dir, "script.txt");
         File.WriteAllText(scriptFile, script);
-        TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-        free.Start();
-        m_Port = ((IPEndPoint)free.LocalEndpoint).Port;
-        free.Stop();
-        m_Server = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\" --port " + m_Port + " --script \"" + scriptFile + "\" --log \"" + m_Log + "\"")
-        {
-            UseShellExecute = false,
-        });
-        Assert.True(Until(() => ReadLog().Contains("listening")), "server did not start: " + dll);
+        m_Port = StartTests.FreePort();
+        m_Server = StartTests.StartGameServer(m_Port, scriptFile, m_Log);
+        Assert.True(Until(() => ReadLog().Contains("listening")), "server did not start");
     }
 
     private string ReadLog()

@@ -10,15 +10,6 @@ using GC_SearchFriend_Ret = Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 /// </summary>
 public class PlayerDataTests
 {
-    private static GameManager NewGameManager()
-    {
-        GameObject obj = new GameObject("GameManagerObject");
-        GameManager gameManager = ComponetFactory.Inst.CheckAndCreateComponent<GameManager>(obj);
-        gameManager.ABManager = obj.AddComponent<ABManagerConvert>();
-        Singleton<ObjManager>.Instance.ClearSceneObj();
-        return gameManager;
-    }
-
     private static GC_SearchFriend_Ret.SMDFriendUnit FriendUnit(long lGuid, int nGroup, int nLevel, bool bOnline)
     {
         GC_SearchFriend_Ret.SMDFriendUnit unit = new GC_SearchFriend_Ret.SMDFriendUnit();
@@ -36,7 +27,7 @@ public class PlayerDataTests
     [Fact]
     public void BuffMessagesKeepOneEntryPerImpactUntilItEnds()
     {
-        GameManager gameManager = NewGameManager();
+        GameManager gameManager = WorldTests.NewGameManager();
         DataInstance<Tab_ClientConfig>.Instance.Load("Id\tParam\tStringParam\n9\t0\t-\n");
         List<ClientImpactInfo> impacts = gameManager.PlayerDataPool.ClientImpactInfo;
         int nPreset = impacts.Count;
@@ -80,7 +71,7 @@ public class PlayerDataTests
     [Fact]
     public void SyncedFriendsAreGroupedAndSortedAndCanBeRemoved()
     {
-        GameManager gameManager = NewGameManager();
+        GameManager gameManager = WorldTests.NewGameManager();
         // The friend data is read back for the main player; only its guid matters here.
         Singleton<ObjManager>.Instance.MainPlayer = ComponetFactory.Inst.CheckAndCreateComponent<Games.LogicObj.Obj_MainPlayer>(new GameObject("MainPlayer"), false);
         GC_DispatchEventList.GC_SyncFriends sync = new GC_DispatchEventList.GC_SyncFriends();
@@ -111,7 +102,7 @@ public class PlayerDataTests
     [Fact]
     public void ChatWaitsInTheCacheAndTheMainBarKeepsTheNewestTen()
     {
-        GameManager gameManager = NewGameManager();
+        GameManager gameManager = WorldTests.NewGameManager();
         ChatManager chat = gameManager.ChatManager;
         chat.CleanUp();
         for (int i = 0; i < 12; i++)

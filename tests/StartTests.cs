@@ -15,21 +15,9 @@ public class StartTests
     public void StartUpShowsTheCdnServerOnTheLoginScreen()
     {
         string dir = Path.Combine(Path.GetTempPath(), "start-test-" + Guid.NewGuid().ToString("N"));
-        string www = Path.Combine(dir, "www", "Formal", "hun");
-        Directory.CreateDirectory(www);
-        File.WriteAllText(Path.Combine(www, "VersionInfo.txt"), "1.0.0\n");
-        File.WriteAllText(Path.Combine(www, "UpdateInfo.txt"), "");
-        File.WriteAllText(Path.Combine(www, "ServerList.txt"),
-            "id\tServerName\tIp\tPort\tServerStartTime\tWorldId\tServerState\tIsTuiJian\n"
-            + "3\tCdn Server Three\t127.0.0.1\t17001\t-1\t3\t0\t1\n");
-        File.WriteAllText(Path.Combine(www, "PlacardInfo.txt"), "ID\tName\tRightTitle\tContent\tSignatureName\tSignatureDate\tSignatureVisible\n");
+        string www = WriteCdnFiles(dir, "3\tCdn Server Three\t127.0.0.1\t17001\t-1\t3\t0\t1");
 
-        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-
-        using (StandInCdn.CdnServer cdn = new StandInCdn.CdnServer(Path.Combine(dir, "www"), port))
+        using (StandInCdn.CdnServer cdn = new StandInCdn.CdnServer(www, FreePort()))
         {
             cdn.Start();
             Environment.SetEnvironmentVariable("GAME_CDN_URL", cdn.BaseUrl);
@@ -63,36 +51,19 @@ public class StartTests
     public void LoginClickSendsTheAccountAndRoleSelectListsTheServersCharacter()
     {
         string dir = Path.Combine(Path.GetTempPath(), "enter-world-test-" + Guid.NewGuid().ToString("N"));
-        string www = Path.Combine(dir, "www", "Formal", "hun");
-        Directory.CreateDirectory(www);
         int serverPort = FreePort();
-        File.WriteAllText(Path.Combine(www, "VersionInfo.txt"), "1.0.0\n");
-        File.WriteAllText(Path.Combine(www, "UpdateInfo.txt"), "");
-        File.WriteAllText(Path.Combine(www, "ServerList.txt"),
-            "id\tServerName\tIp\tPort\tServerStartTime\tWorldId\tServerState\tIsTuiJian\n"
-            + "1\tTest Server\t127.0.0.1\t" + serverPort + "\t-1\t1\t0\t1\n");
-        File.WriteAllText(Path.Combine(www, "PlacardInfo.txt"), "ID\tName\tRightTitle\tContent\tSignatureName\tSignatureDate\tSignatureVisible\n");
+        string www = WriteCdnFiles(dir, "1\tTest Server\t127.0.0.1\t" + serverPort + "\t-1\t1\t0\t1");
         File.WriteAllText(Path.Combine(dir, "input.txt"), "wait 10\nclick UI Root/BaseUIRoot/LoginUI/m_lstUIButton_3\nwait 5\ndump\n"
             + "click UI Root/BaseUIRoot/SelectRoleRoot/m_lstUIButton_0\nwait 10\ndump\nquit\n");
 
-        // The programs' builds sit beside this one: <root>/<program folder>/bin/<config>/<tfm>/.
-        DirectoryInfo bin = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd('/', '\\'));
-        DirectoryInfo root = bin;
-        while (!File.Exists(Path.Combine(root.FullName, "Game.sln")))
-        {
-            root = root.Parent;
-        }
-        Func<string, string> build = folder => Path.Combine(root.FullName, folder, "bin", bin.Parent.Name, bin.Name);
         string serverLog = Path.Combine(dir, "server.log");
-        Process server = Process.Start(new ProcessStartInfo("dotnet", "\"" + Path.Combine(build("stubs/servers/GameServer"), "GameServer.dll")
-            + "\" --port " + serverPort + " --script \"" + Path.Combine(root.FullName, "stubs/servers/GameServer/scripts/enter-world.txt")
-            + "\" --log \"" + serverLog + "\"") { UseShellExecute = false });
+        Process server = StartGameServer(serverPort, Path.Combine(Root(), "stubs/servers/GameServer/scripts/enter-world.txt"), serverLog);
         try
         {
-            using (StandInCdn.CdnServer cdn = new StandInCdn.CdnServer(Path.Combine(dir, "www"), FreePort()))
+            using (StandInCdn.CdnServer cdn = new StandInCdn.CdnServer(www, FreePort()))
             {
                 cdn.Start();
-                ProcessStartInfo host = new ProcessStartInfo("dotnet", "\"" + Path.Combine(build("host"), "Host.dll") + "\"")
+                ProcessStartInfo host = new ProcessStartInfo("dotnet", "\"" + Build("host", "Host.dll") + "\"")
                 {
                     UseShellExecute = false,
                     RedirectStandardOutput = true,
@@ -127,12 +98,50 @@ public class StartTests
         Directory.Delete(dir, true);
     }
 
-    private static int FreePort()
+    internal static int FreePort()
     {
         TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
         int port = ((IPEndPoint)probe.LocalEndpoint).Port;
         probe.Stop();
         return port;
+    }
+
+    // The repository's root: the folder above this build that holds Game.sln.
+    internal static string Root()
+    {
+        DirectoryInfo root = new DirectoryInfo(AppContext.BaseDirectory);
+        while (!File.Exists(Path.Combine(root.FullName, "Game.sln")))
+        {
+            root = root.Parent;
+        }
+        return root.FullName;
+    }
+
+    // A program's build, beside this one: <root>/<program folder>/bin/<config>/<tfm>/<dll>.
+    internal static string Build(string folder, string dll)
+    {
+        DirectoryInfo bin = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd('/', '\\'));
+        return Path.Combine(Root(), folder, "bin", bin.Parent.Name, bin.Name, dll);
+    }
+
+    // The stand-in game server as a process on port, playing script and logging to log.
+    internal static Process StartGameServer(int port, string script, string log)
+    {
+        return Process.Start(new ProcessStartInfo("dotnet", "\"" + Build("stubs/servers/GameServer", "GameServer.dll")
+            + "\" --port " + port + " --script \"" + script + "\" --log \"" + log + "\"") { UseShellExecute = false });
+    }
+
+    // The CDN files the start-up downloads, under dir/www, with one row in the server list; returns dir/www.
+    private static string WriteCdnFiles(string dir, string serverRow)
+    {
+        string www = Path.Combine(dir, "www", "Formal", "hun");
+        Directory.CreateDirectory(www);
+        File.WriteAllText(Path.Combine(www, "VersionInfo.txt"), "1.0.0\n");
+        File.WriteAllText(Path.Combine(www, "UpdateInfo.txt"), "");
+        File.WriteAllText(Path.Combine(www, "ServerList.txt"),
+            "id\tServerName\tIp\tPort\tServerStartTime\tWorldId\tServerState\tIsTuiJian\n" + serverRow + "\n");
+        File.WriteAllText(Path.Combine(www, "PlacardInfo.txt"), "ID\tName\tRightTitle\tContent\tSignatureName\tSignatureDate\tSignatureVisible\n");
+        return Path.Combine(dir, "www");
     }
 }

@@ -14,7 +14,7 @@ using GC_SearchFriend_Ret = Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 /// </summary>
 public class WorldTests
 {
-    private static GameManager NewGameManager()
+    internal static GameManager NewGameManager()
     {
         GameObject obj = new GameObject("GameManagerObject");
         GameManager gameManager = ComponetFactory.Inst.CheckAndCreateComponent<GameManager>(obj);

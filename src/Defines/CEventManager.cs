@@ -57,17 +57,25 @@ public class CEventManager
     }
 
     /// <summary>
-    /// The listeners of the event as they are when it fires: a listener that registers or leaves
-    /// while the event runs changes the next firing, not this one.
+    /// The listeners of the event whose handler is a THandler, as they are when it fires: a
+    /// listener that registers or leaves while the event runs changes the next firing, not this one.
     /// </summary>
-    private Delegate[] GetListeners(EEventType eType)
+    private List<THandler> GetListeners<THandler>(EEventType eType) where THandler : Delegate
     {
+        List<THandler> handlers = new List<THandler>();
         List<Delegate> list;
-        if (!m_dicListeners.TryGetValue(eType, out list) || list.Count == 0)
+        if (m_dicListeners.TryGetValue(eType, out list))
         {
-            return null;
+            for (int i = 0; i < list.Count; i++)
+            {
+                THandler handler = list[i] as THandler;
+                if (handler != null)
+                {
+                    handlers.Add(handler);
+                }
+            }
         }
-        return list.ToArray();
+        return handlers;
     }
 
     public void RegisterEvent(EEventType eType, MyEventHandler handler)
@@ -152,137 +160,65 @@ public class CEventManager
 
     public void FireEvent(EEventType eType)
     {
-        Delegate[] listeners = GetListeners(eType);
-        if (listeners == null)
+        foreach (MyEventHandler handler in GetListeners<MyEventHandler>(eType))
         {
-            return;
-        }
-        for (int i = 0; i < listeners.Length; i++)
-        {
-            MyEventHandler handler = listeners[i] as MyEventHandler;
-            if (handler != null)
-            {
-                handler();
-            }
+            handler();
         }
     }
 
     public void FireEvent<T1>(EEventType eType, T1 arg1)
     {
-        Delegate[] listeners = GetListeners(eType);
-        if (listeners == null)
+        foreach (MyEventHandler<T1> handler in GetListeners<MyEventHandler<T1>>(eType))
         {
-            return;
-        }
-        for (int i = 0; i < listeners.Length; i++)
-        {
-            MyEventHandler<T1> handler = listeners[i] as MyEventHandler<T1>;
-            if (handler != null)
-            {
-                handler(arg1);
-            }
+            handler(arg1);
         }
     }
 
     public void FireEvent<T1, T2>(EEventType eType, T1 arg1, T2 arg2)
     {
-        Delegate[] listeners = GetListeners(eType);
-        if (listeners == null)
+        foreach (MyEventHandler<T1, T2> handler in GetListeners<MyEventHandler<T1, T2>>(eType))
         {
-            return;
-        }
-        for (int i = 0; i < listeners.Length; i++)
-        {
-            MyEventHandler<T1, T2> handler = listeners[i] as MyEventHandler<T1, T2>;
-            if (handler != null)
-            {
-                handler(arg1, arg2);
-            }
+            handler(arg1, arg2);
         }
     }
 
     public void FireEvent<T1, T2, T3>(EEventType eType, T1 arg1, T2 arg2, T3 arg3)
     {
-        Delegate[] listeners = GetListeners(eType);
-        if (listeners == null)
+        foreach (MyEventHandler<T1, T2, T3> handler in GetListeners<MyEventHandler<T1, T2, T3>>(eType))
         {
-            return;
-        }
-        for (int i = 0; i < listeners.Length; i++)
-        {
-            MyEventHandler<T1, T2, T3> handler = listeners[i] as MyEventHandler<T1, T2, T3>;
-            if (handler != null)
-            {
-                handler(arg1, arg2, arg3);
-            }
+            handler(arg1, arg2, arg3);
         }
     }
 
     public void FireEvent<T1, T2, T3, T4>(EEventType eType, T1 arg1, T2 arg2, T3 arg3, T4 arg4)
     {
-        Delegate[] listeners = GetListeners(eType);
-        if (listeners == null)
+        foreach (MyEventHandler<T1, T2, T3, T4> handler in GetListeners<MyEventHandler<T1, T2, T3, T4>>(eType))
         {
-            return;
-        }
-        for (int i = 0; i < listeners.Length; i++)
-        {
-            MyEventHandler<T1, T2, T3, T4> handler = listeners[i] as MyEventHandler<T1, T2, T3, T4>;
-            if (handler != null)
-            {
-                handler(arg1, arg2, arg3, arg4);
-            }
+            handler(arg1, arg2, arg3, arg4);
         }
     }
 
     public void FireEvent<T1, T2, T3, T4, T5>(EEventType eType, T1 arg1, T2 arg2, T3 arg3, T4 arg4, T5 arg5)
     {
-        Delegate[] listeners = GetListeners(eType);
-        if (listeners == null)
+        foreach (MyEventHandler<T1, T2, T3, T4, T5> handler in GetListeners<MyEventHandler<T1, T2, T3, T4, T5>>(eType))
         {
-            return;
-        }
-        for (int i = 0; i < listeners.Length; i++)
-        {
-            MyEventHandler<T1, T2, T3, T4, T5> handler = listeners[i] as MyEventHandler<T1, T2, T3, T4, T5>;
-            if (handler != null)
-            {
-                handler(arg1, arg2, arg3, arg4, arg5);
-            }
+            handler(arg1, arg2, arg3, arg4, arg5);
         }
     }
 
     public void FireEvent<T1, T2, T3, T4, T5, T6>(EEventType eType, T1 arg1, T2 arg2, T3 arg3, T4 arg4, T5 arg5, T6 arg6)
     {
-        Delegate[] listeners = GetListeners(eType);
-        if (listeners == null)
+        foreach (MyEventHandler<T1, T2, T3, T4, T5, T6> handler in GetListeners<MyEventHandler<T1, T2, T3, T4, T5, T6>>(eType))
         {
-            return;
-        }
-        for (int i = 0; i < listeners.Length; i++)
-        {
-            MyEventHandler<T1, T2, T3, T4, T5, T6> handler = listeners[i] as MyEventHandler<T1, T2, T3, T4, T5, T6>;
-            if (handler != null)
-            {
-                handler(arg1, arg2, arg3, arg4, arg5, arg6);
-            }
+            handler(arg1, arg2, arg3, arg4, arg5, arg6);
         }
     }
 
     public void FireEvent<T1, T2, T3, T4, T5, T6, T7>(EEventType eType, T1 arg1, T2 arg2, T3 arg3, T4 arg4, T5 arg5, T6 arg6, T7 arg7)
     {
-        Delegate[] listeners = GetListeners(eType);
-        if (listeners == null)
+        foreach (MyEventHandler<T1, T2, T3, T4, T5, T6, T7> handler in GetListeners<MyEventHandler<T1, T2, T3, T4, T5, T6, T7>>(eType))
         {
-            return;
-        }
-        for (int i = 0; i < listeners.Length; i++)
-        {
-            MyEventHandler<T1, T2, T3, T4, T5, T6, T7> handler = listeners[i] as MyEventHandler<T1, T2, T3, T4, T5, T6, T7>;
-            if (handler != null)
-            {
-                handler(arg1, arg2, arg3, arg4, arg5, arg6, arg7);
-            }
+            handler(arg1, arg2, arg3, arg4, arg5, arg6, arg7);
         }
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -32,7 +31,7 @@ public class ProcessInput : MonoBehaviour
     public float drag = 10f;
 
     // nearest hit first
-    public Comparison<RaycastHit> m_RaycastHitCompare = (left, right) => left.distance.CompareTo(right.distance);
+    public RaycastHitCompare m_RaycastHitCompare = new RaycastHitCompare();
 
     void Awake()
     {

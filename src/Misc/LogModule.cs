@@ -1,32 +1,23 @@
 using UnityEngine;
 
 /// <summary>
-/// The game's log by level: debug, warning and error go to the engine's log. Arguments, when given,
-/// are formatted into the message; a message without arguments is written as it is.
+/// The game's log by level: debug, warning and error go to the engine's log. The message is written
+/// as it is (callers pass no arguments).
 /// </summary>
 public static class LogModule
 {
     public static void DebugLog(string message, params object[] args)
     {
-        Debug.Log(Format(message, args));
+        Debug.Log(message);
     }
 
     public static void WarningLog(string message, params object[] args)
     {
-        Debug.LogWarning(Format(message, args));
+        Debug.LogWarning(message);
     }
 
     public static void ErrorLog(string message, params object[] args)
     {
-        Debug.LogError(Format(message, args));
-    }
-
-    private static string Format(string message, object[] args)
-    {
-        if (args == null || args.Length == 0)
-        {
-            return message;
-        }
-        return string.Format(message, args);
+        Debug.LogError(message);
     }
 }

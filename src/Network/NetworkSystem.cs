@@ -205,20 +205,15 @@ namespace Shark
         /// </summary>
         public double GetServerTime()
         {
-            return LocalTimeMs() + m_ServerTimeOffset;
+            return ServerTimeHelper.CurLocalTime + m_ServerTimeOffset;
         }
 
         public void OnPong(long sendPingTime, long sendPongTime)
         {
-            long now = LocalTimeMs();
+            long now = ServerTimeHelper.CurLocalTime;
             PingRec.m_Ping = now - sendPingTime;
             // The server wrote its time half a round trip ago.
             m_ServerTimeOffset = sendPongTime + PingRec.m_Ping / 2.0 - now;
-        }
-
-        private static long LocalTimeMs()
-        {
-            return DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
         }
 
         /// <summary>
@@ -231,11 +226,11 @@ namespace Shark
             {
                 return;
             }
-            if (IsLogin && m_Connection.IsConnected && LocalTimeMs() >= m_NextPingTime)
+            if (IsLogin && m_Connection.IsConnected && ServerTimeHelper.CurLocalTime >= m_NextPingTime)
             {
-                m_NextPingTime = LocalTimeMs() + PingIntervalMs;
+                m_NextPingTime = ServerTimeHelper.CurLocalTime + PingIntervalMs;
                 Msg_Ping ping = new Msg_Ping();
-                ping.send_ping_time = LocalTimeMs();
+                ping.send_ping_time = ServerTimeHelper.CurLocalTime;
                 SendMessage(ping);
             }
             // A handler may stop processing (scene switch) or replace the connection.

@@ -10,28 +10,19 @@ using UnityEngine;
 /// </summary>
 public class FriendPanel : ComponentBase
 {
-    private FriendPanelLogic m_FriendPanelLogic;
-    private AddFriendPanelLogic m_AddFriendPanelLogic;
-    private SendGiftPanelLogic m_SendGiftPanelLogic;
-
     public override void Awake()
     {
         AttributeList attribute = rootObj.GetComponent<AttributeList>();
         List<GameObject> lstObjs = attribute.m_lstGameObj;
-        m_FriendPanelLogic = CheckAndAddComp<FriendPanelLogic>(lstObjs[0]);
-        m_AddFriendPanelLogic = CheckAndAddComp<AddFriendPanelLogic>(lstObjs[1]);
-        m_SendGiftPanelLogic = CheckAndAddComp<SendGiftPanelLogic>(lstObjs[2]);
+        CheckAndAddComp<FriendPanelLogic>(lstObjs[0]);
+        CheckAndAddComp<AddFriendPanelLogic>(lstObjs[1]);
+        CheckAndAddComp<SendGiftPanelLogic>(lstObjs[2]);
         attribute.m_lstUIButton[0].onClick.Add(new EventDelegate(OnCloseClick));
 
         CEventManager.Instance.RegisterEvent(EEventType.ER_Update_FriendList, OnFriendListUpdate);
-        CEventManager.Instance.RegisterEvent(EEventType.ER_Update_Recent_list, OnRecentListUpdate);
-        CEventManager.Instance.RegisterEvent(EEventType.ER_MoveToFristRecent, OnRecentListUpdate);
-        CEventManager.Instance.RegisterEvent<long>(EEventType.ER_SetSelectFriendUnit, OnSetSelectFriendUnit);
         CEventManager.Instance.RegisterEvent<long>(EEventType.ER_SwitchChatPanel, OnSwitchChatPanel);
         CEventManager.Instance.RegisterEvent(EEventType.ER_UpdateChatInfo, OnChatInfoUpdate);
         CEventManager.Instance.RegisterEvent(EEventType.Friend_UpdateChatPanel, OnChatInfoUpdate);
-        CEventManager.Instance.RegisterEvent<GC_DispatchEventList.GC_SearchFriend_Ret.SearchUnit>(EEventType.ER_SearchResponse, OnSearchResponse);
-        CEventManager.Instance.RegisterEvent<List<GC_DispatchEventList.GC_SearchFriend_Ret.SearchUnit>>(EEventType.ER_RemmendResponse, OnRemmendResponse);
         CEventManager.Instance.RegisterEvent(EEventType.ER_Update_GiftList, OnGiftUpdate);
         CEventManager.Instance.RegisterEvent(EEventType.ER_GiftUpdate, OnGiftUpdate);
         CEventManager.Instance.RegisterEvent(EEventType.ET_ForceCloseFriendPanel, OnCloseClick);
@@ -40,14 +31,9 @@ public class FriendPanel : ComponentBase
     public override void Dispose()
     {
         CEventManager.Instance.UnRegisterEvent(EEventType.ER_Update_FriendList, OnFriendListUpdate);
-        CEventManager.Instance.UnRegisterEvent(EEventType.ER_Update_Recent_list, OnRecentListUpdate);
-        CEventManager.Instance.UnRegisterEvent(EEventType.ER_MoveToFristRecent, OnRecentListUpdate);
-        CEventManager.Instance.UnRegisterEvent<long>(EEventType.ER_SetSelectFriendUnit, OnSetSelectFriendUnit);
         CEventManager.Instance.UnRegisterEvent<long>(EEventType.ER_SwitchChatPanel, OnSwitchChatPanel);
         CEventManager.Instance.UnRegisterEvent(EEventType.ER_UpdateChatInfo, OnChatInfoUpdate);
         CEventManager.Instance.UnRegisterEvent(EEventType.Friend_UpdateChatPanel, OnChatInfoUpdate);
-        CEventManager.Instance.UnRegisterEvent<GC_DispatchEventList.GC_SearchFriend_Ret.SearchUnit>(EEventType.ER_SearchResponse, OnSearchResponse);
-        CEventManager.Instance.UnRegisterEvent<List<GC_DispatchEventList.GC_SearchFriend_Ret.SearchUnit>>(EEventType.ER_RemmendResponse, OnRemmendResponse);
         CEventManager.Instance.UnRegisterEvent(EEventType.ER_Update_GiftList, OnGiftUpdate);
         CEventManager.Instance.UnRegisterEvent(EEventType.ER_GiftUpdate, OnGiftUpdate);
         CEventManager.Instance.UnRegisterEvent(EEventType.ET_ForceCloseFriendPanel, OnCloseClick);
@@ -57,9 +43,6 @@ public class FriendPanel : ComponentBase
         {
             attribute.m_lstUIButton[0].onClick.Clear();
         }
-        m_FriendPanelLogic = null;
-        m_AddFriendPanelLogic = null;
-        m_SendGiftPanelLogic = null;
     }
 
     public void OnCloseClick()
@@ -77,19 +60,6 @@ public class FriendPanel : ComponentBase
         CEventManager.Instance.FireEvent(EEventType.FriendUpdateBlackNameList);
     }
 
-    private void OnRecentListUpdate()
-    {
-        CEventManager.Instance.FireEvent(EEventType.FriendUpdateLastMsgList);
-    }
-
-    /// <summary>
-    /// Selects the contact and opens the chat with it.
-    /// </summary>
-    private void OnSetSelectFriendUnit(long lGuid)
-    {
-        CEventManager.Instance.FireEvent<long>(EEventType.FriendDoSendMessageTroubleOperation, lGuid);
-    }
-
     private void OnSwitchChatPanel(long lGuid)
     {
         CEventManager.Instance.FireEvent(EEventType.FriendShowSendMessagePanel);
@@ -102,16 +72,6 @@ public class FriendPanel : ComponentBase
     {
         CEventManager.Instance.FireEvent(EEventType.BAG_UPDATE_CHAT_LIST);
         CEventManager.Instance.FireEvent(EEventType.FriendUpdateSysMsgList);
-    }
-
-    private void OnSearchResponse(GC_DispatchEventList.GC_SearchFriend_Ret.SearchUnit vSearchUnit)
-    {
-        CEventManager.Instance.FireEvent<GC_DispatchEventList.GC_SearchFriend_Ret.SearchUnit>(EEventType.Friend_UpdateSearchByNameOrGuid, vSearchUnit);
-    }
-
-    private void OnRemmendResponse(List<GC_DispatchEventList.GC_SearchFriend_Ret.SearchUnit> vSearchUnits)
-    {
-        CEventManager.Instance.FireEvent<List<GC_DispatchEventList.GC_SearchFriend_Ret.SearchUnit>>(EEventType.Friend_UpdateSearchByRemmenc, vSearchUnits);
     }
 
     private void OnGiftUpdate()

@@ -140,10 +140,6 @@ namespace Shark
             [ProtoContract()]
             public class GC_AddShenShouItem
             {
-                /// <summary>
-                /// The element type name string must stay consistent with the SMDShenShouItem
-                /// contract used by the list's element type.
-                /// </summary>
                 [ProtoMember(1)]
                 public System.Collections.Generic.List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDShenShouItem> List = new System.Collections.Generic.List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDShenShouItem>();
                 public GC_AddShenShouItem() {}

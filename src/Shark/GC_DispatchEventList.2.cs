@@ -94,8 +94,7 @@ namespace Shark {
 				[ ProtoMember( 27, IsRequired = false ) ] 
 				public int				CurrentTitle;
 				/// <summary>
-				/// This is initialized the same way as OtherEquipList. Its elements are named
-				/// "Shark.AvatarColorInfo" in the contract.
+				/// This is initialized the same way as OtherEquipList.
 				/// </summary>
 				[ ProtoMember( 28, IsRequired = false ) ]
 				public List<GC_SearchFriend_Ret.AvatarColorInfo> AvatarColorInfo = new List<GC_SearchFriend_Ret.AvatarColorInfo>( );

@@ -611,10 +611,6 @@ namespace Shark
 	    		[ProtoMember(2, IsRequired = true)]
 	    		public long ExpireTime;
 			    public bool ExpireTimeSpecified { get { return this.ExpireTime != null; }}
-	    		/// <summary>
-	    		/// The element type named here must match the name the serializer uses for
-	    		/// SMDAvatarPartUnit.
-	    		/// </summary>
 	    		[ProtoMember(3)]
 	    		public List<SMDAvatarPartUnit> AvatarPartUnit = new List<SMDAvatarPartUnit>();
 

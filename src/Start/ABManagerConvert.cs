@@ -162,7 +162,7 @@ public class ABManagerConvert : MonoBehaviour
             m_Progress.complete = 0;
         }
 
-        m_abManager.UnloadUnused(false);
+        m_abManager.UnloadUnused();
     }
 
     private void RunTask(LoadTask task)

@@ -115,16 +115,15 @@ public class BundleManager
     }
 
     /// <summary>
-    /// Unloads the bundles that nothing uses and whose life time has passed, or all unused ones
-    /// with bForce.
+    /// Unloads the bundles that nothing uses and whose life time has passed.
     /// </summary>
-    public void UnloadUnused(bool bForce)
+    public void UnloadUnused()
     {
         float fNow = Time.time;
         List<string> lstRemove = new List<string>();
         foreach (KeyValuePair<string, AssetBundleLoader> kv in m_dicLoader)
         {
-            if (kv.Value.RefCount <= 0 && (bForce || kv.Value.IsExpired(fNow)))
+            if (kv.Value.IsExpired(fNow))
             {
                 lstRemove.Add(kv.Key);
             }

@@ -23,8 +23,6 @@ public class DamageBoardManager
     private GameObject m_BoardRoot = null;
     private List<DamageBoard> m_ActiveBoards = new List<DamageBoard>();
     private Queue<DamageBoard> m_FreeBoards = new Queue<DamageBoard>();
-    //属性变化飘字
-    private List<DamageBoardLoadInfo> m_AttrList = new List<DamageBoardLoadInfo>();
 
     public DamageBoardManager(GameObject objRoot)
     {
@@ -124,25 +122,14 @@ public class DamageBoardManager
         }
     }
 
+    //属性变化飘字由属性变化面板(PropertyChangeLogic)逐条显示, 这里不留列表, 无可清除
     public void ClearAttrList()
     {
-        m_AttrList.Clear();
-    }
-
-    //属性变化一次显示, 依次向上排开
-    public void ShowAttrList(Vector3 pos)
-    {
-        for (int i = 0; i < m_AttrList.Count; i++)
-        {
-            ShowDamageBoard(m_AttrList[i].Type, m_AttrList[i].Value, pos + Vector3.up * (0.5f * i), false);
-        }
-        m_AttrList.Clear();
     }
 
     public void Clear()
     {
         m_ActiveBoards.Clear();
         m_FreeBoards.Clear();
-        m_AttrList.Clear();
     }
 }

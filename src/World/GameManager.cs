@@ -170,8 +170,6 @@ public class GameManager : ComponentBase
 
     //挂机设置(按位)
     private int m_nGuaJiSetValue = 0;
-    //已播放过的NPC声音
-    private List<int> m_NPCSoundPlayedList = new List<int>();
     private string m_strRemoteVersion = string.Empty;
     #endregion
 
@@ -299,7 +297,6 @@ public class GameManager : ComponentBase
         {
             CameraLogicHelper.Instance.ProcessUpdate();
         }
-        m_SoundManager.Update();
     }
 
     public void LateUpdate()
@@ -333,7 +330,6 @@ public class GameManager : ComponentBase
         m_TeamManager.CleanUp();
         m_MessageTipManager.CleanUp();
         m_EquipSetStoneManager.ClearData();
-        m_NPCSoundPlayedList.Clear();
         m_nGuaJiSetValue = 0;
         IsAutoCombat = false;
         IsCopySceneEnd = false;
@@ -353,7 +349,6 @@ public class GameManager : ComponentBase
             SceneLogic.OnChangeScene();
         }
         m_ActiveScene.RelaseActiveSceneData();
-        m_NPCSoundPlayedList.Clear();
         IsCopySceneEnd = false;
     }
 
@@ -523,9 +518,9 @@ public class GameManager : ComponentBase
             }, rootObj));
     }
 
+    //已播放过的NPC声音: 没有记录(NPC声音不按是否播放过区分)
     public void ClearNPCSoundPlayedList()
     {
-        m_NPCSoundPlayedList.Clear();
     }
 
     //界面切换音效

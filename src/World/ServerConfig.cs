@@ -83,7 +83,6 @@ public class ServerConfig
     public int ActivityAllPeopleWorldLvl { get; set; }
     public int ActivityAllPeopleAwardIndex { get; set; }
     public int ActivityRankWorldLvl { get; set; }
-    public int ActivityRankAwardIndex { get; set; }
     public int GuildBattleReadyTime { get; set; }
     public int GuildBattleOneRoundTime { get; set; }
     public int GuildBattleEndTwoRoundTime { get; set; }
@@ -342,7 +341,6 @@ public class ServerConfig
     {
         ActivityRankStart = vTime;
         ActivityRankWorldLvl = nWorldLvl;
-        ActivityRankAwardIndex = nAwardIndex;
     }
 
     //与其它时间一样按DateTime的ticks读取

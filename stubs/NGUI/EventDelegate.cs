@@ -27,15 +27,8 @@ public class EventDelegate
 
     private Callback m_Callback;
     private MonoBehaviour m_Target;
-    private string m_MethodName;
     private MethodInfo m_Method;
     private Parameter[] m_Parameters;
-
-    internal bool oneShot;
-
-    public EventDelegate()
-    {
-    }
 
     public EventDelegate(Callback call)
     {
@@ -45,7 +38,6 @@ public class EventDelegate
     public EventDelegate(MonoBehaviour target, string methodName)
     {
         m_Target = target;
-        m_MethodName = methodName;
         if (target != null && !string.IsNullOrEmpty(methodName))
         {
             m_Method = target.GetType().GetMethod(methodName,
@@ -72,14 +64,13 @@ public class EventDelegate
         }
     }
 
-    internal bool Execute()
+    private void Execute()
     {
         if (m_Callback != null)
         {
             m_Callback();
-            return true;
         }
-        if (m_Method != null)
+        else if (m_Method != null)
         {
             object[] args = new object[m_Parameters.Length];
             for (int i = 0; i < args.Length; ++i)
@@ -87,9 +78,7 @@ public class EventDelegate
                 args[i] = m_Parameters[i] != null ? m_Parameters[i].obj : null;
             }
             m_Method.Invoke(m_Method.IsStatic ? null : m_Target, args);
-            return true;
         }
-        return false;
     }
 
     private bool Matches(Callback call)
@@ -97,39 +86,7 @@ public class EventDelegate
         return m_Callback != null && m_Callback.Equals(call);
     }
 
-    public override bool Equals(object obj)
-    {
-        Callback call = obj as Callback;
-        if (call != null)
-        {
-            return Matches(call);
-        }
-        EventDelegate other = obj as EventDelegate;
-        if (other == null)
-        {
-            return false;
-        }
-        if (ReferenceEquals(this, other))
-        {
-            return true;
-        }
-        if (m_Callback != null)
-        {
-            return m_Callback.Equals(other.m_Callback);
-        }
-        return other.m_Callback == null && m_Target == other.m_Target && m_MethodName == other.m_MethodName;
-    }
-
-    public override int GetHashCode()
-    {
-        if (m_Callback != null)
-        {
-            return m_Callback.GetHashCode();
-        }
-        return m_MethodName != null ? m_MethodName.GetHashCode() : 0;
-    }
-
-    // Runs every delegate of the list in order; one-shot delegates are removed once run.
+    // Runs every delegate of the list in order.
     public static void Execute(List<EventDelegate> list)
     {
         if (list == null)
@@ -139,15 +96,9 @@ public class EventDelegate
         EventDelegate[] copy = list.ToArray();
         for (int i = 0; i < copy.Length; ++i)
         {
-            EventDelegate del = copy[i];
-            if (del == null)
+            if (copy[i] != null)
             {
-                continue;
-            }
-            del.Execute();
-            if (del.oneShot)
-            {
-                list.Remove(del);
+                copy[i].Execute();
             }
         }
     }
@@ -164,23 +115,8 @@ public class EventDelegate
         return del;
     }
 
-    public static void Set(List<EventDelegate> list, EventDelegate del)
-    {
-        if (list == null)
-        {
-            return;
-        }
-        list.Clear();
-        list.Add(del);
-    }
-
-    public static EventDelegate Add(List<EventDelegate> list, Callback callback)
-    {
-        return Add(list, callback, false);
-    }
-
     // A callback already in the list is not added twice.
-    public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
+    public static EventDelegate Add(List<EventDelegate> list, Callback callback)
     {
         if (list == null)
         {
@@ -194,31 +130,16 @@ public class EventDelegate
             }
         }
         EventDelegate del = new EventDelegate(callback);
-        del.oneShot = oneShot;
         list.Add(del);
         return del;
     }
 
     public static void Add(List<EventDelegate> list, EventDelegate ev)
     {
-        Add(list, ev, ev != null && ev.oneShot);
-    }
-
-    public static void Add(List<EventDelegate> list, EventDelegate ev, bool oneShot)
-    {
-        if (list == null || ev == null)
+        if (list != null && ev != null && !list.Contains(ev))
         {
-            return;
+            list.Add(ev);
         }
-        for (int i = 0; i < list.Count; ++i)
-        {
-            if (ReferenceEquals(list[i], ev))
-            {
-                return;
-            }
-        }
-        ev.oneShot = oneShot;
-        list.Add(ev);
     }
 
     public static bool Remove(List<EventDelegate> list, Callback callback)

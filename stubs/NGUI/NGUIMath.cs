@@ -7,21 +7,16 @@ public static class NGUIMath
     // Bounds of every active widget under `trans` (itself included), in the space of `trans`.
     public static Bounds CalculateRelativeWidgetBounds(Transform trans)
     {
-        return CalculateRelativeWidgetBounds(trans, trans, false);
+        return CalculateRelativeWidgetBounds(trans, false);
     }
 
     public static Bounds CalculateRelativeWidgetBounds(Transform trans, bool considerInactive)
     {
-        return CalculateRelativeWidgetBounds(trans, trans, considerInactive);
-    }
-
-    internal static Bounds CalculateRelativeWidgetBounds(Transform relativeTo, Transform content, bool considerInactive)
-    {
-        if (relativeTo == null || content == null)
+        if (trans == null)
         {
             return new Bounds(Vector3.zero, Vector3.zero);
         }
-        UIWidget[] widgets = content.GetComponentsInChildren<UIWidget>(considerInactive);
+        UIWidget[] widgets = trans.GetComponentsInChildren<UIWidget>(considerInactive);
         bool any = false;
         Bounds b = new Bounds(Vector3.zero, Vector3.zero);
         for (int i = 0; i < widgets.Length; ++i)
@@ -34,7 +29,7 @@ public static class NGUIMath
             Vector3[] corners = w.worldCorners;
             for (int j = 0; j < 4; ++j)
             {
-                Vector3 p = relativeTo.InverseTransformPoint(corners[j]);
+                Vector3 p = trans.InverseTransformPoint(corners[j]);
                 if (!any)
                 {
                     b = new Bounds(p, Vector3.zero);

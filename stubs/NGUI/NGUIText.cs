@@ -31,7 +31,6 @@ public static class NGUIText
     public static int regionWidth = 1000000;
     public static bool encoding;
     public static SymbolStyle symbolStyle = SymbolStyle.Normal;
-    internal static Alignment alignment = Alignment.Left;
 
     // One printed character: where it came from in the text and where it sits, measured from the
     // top-left corner of the text (x to the right, y downwards).

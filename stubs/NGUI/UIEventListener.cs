@@ -1,6 +1,7 @@
 // Replaces NGUI's UIEventListener (written from its callers in src/): a component that hands the
-// engine's input messages sent to its object (OnClick, OnDoubleClick, OnPress, OnDrag) to the
-// delegates set on it. Get adds it to an object that lacks one.
+// engine's input messages sent to its object (OnClick, OnPress) to the delegates set on it; the
+// engine's input neither double-clicks nor drags, so onDoubleClick and onDrag are only kept. Get
+// adds it to an object that lacks one.
 using UnityEngine;
 
 public class UIEventListener : MonoBehaviour
@@ -38,14 +39,6 @@ public class UIEventListener : MonoBehaviour
         UICamera.Clicked(gameObject);
     }
 
-    private void OnDoubleClick()
-    {
-        if (UICamera.TakesInput(gameObject) && onDoubleClick != null)
-        {
-            onDoubleClick(gameObject);
-        }
-    }
-
     private void OnPress(bool isPressed)
     {
         if (!UICamera.TakesInput(gameObject))
@@ -56,14 +49,6 @@ public class UIEventListener : MonoBehaviour
         if (onPress != null)
         {
             onPress(gameObject, isPressed);
-        }
-    }
-
-    private void OnDrag(Vector2 delta)
-    {
-        if (UICamera.TakesInput(gameObject) && onDrag != null)
-        {
-            onDrag(gameObject, delta);
         }
     }
 }

@@ -1,6 +1,6 @@
 // Replaces NGUI's UIEventTrigger (written from its callers in src/): lists of EventDelegates run
-// when the engine's input sends its object OnPress (true: onPress, false: onRelease), OnClick and
-// the drag messages.
+// when the engine's input sends its object OnPress (true: onPress, false: onRelease) and OnClick.
+// The engine's input does not drag, so the drag lists are only kept.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -33,37 +33,5 @@ public class UIEventTrigger : MonoBehaviour
         UICamera.Touched(gameObject);
         EventDelegate.Execute(onClick);
         UICamera.Clicked(gameObject);
-    }
-
-    private void OnDragStart()
-    {
-        if (UICamera.TakesInput(gameObject))
-        {
-            EventDelegate.Execute(onDragStart);
-        }
-    }
-
-    private void OnDragEnd()
-    {
-        if (UICamera.TakesInput(gameObject))
-        {
-            EventDelegate.Execute(onDragEnd);
-        }
-    }
-
-    private void OnDrag(Vector2 delta)
-    {
-        if (UICamera.TakesInput(gameObject))
-        {
-            EventDelegate.Execute(onDrag);
-        }
-    }
-
-    private void OnDragOver(GameObject dragged)
-    {
-        if (UICamera.TakesInput(gameObject))
-        {
-            EventDelegate.Execute(onDragOver);
-        }
     }
 }

@@ -1,9 +1,10 @@
 // Replaces NGUI's UIGrid (written from its callers in src/): lays out the active children of its
 // object in cells of cellWidth x cellHeight, row by row with maxPerLine cells a row (all in one
-// row when 0), in the order that `sorting` gives. It lays out on Start, on Reposition, and on the
-// next frame after repositionNow is set.
+// row when 0), in the order that onCustomSort gives when `sorting` is Custom. It lays out on
+// Start, on Reposition, and on the next frame after repositionNow is set.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public class UIGrid : MonoBehaviour
@@ -11,10 +12,7 @@ public class UIGrid : MonoBehaviour
     public enum Sorting
     {
         None,
-        Alphabetic,
-        Horizontal,
-        Vertical,
-        Custom,
+        Custom = 4,
     }
 
     public Sorting sorting = Sorting.None;
@@ -38,29 +36,10 @@ public class UIGrid : MonoBehaviour
                 list.Add(child);
             }
         }
-        if (sorting != Sorting.None)
+        if (sorting == Sorting.Custom && onCustomSort != null)
         {
-            Comparison<Transform> cmp = null;
-            if (sorting == Sorting.Alphabetic)
-            {
-                cmp = (a, b) => string.CompareOrdinal(a.name, b.name);
-            }
-            else if (sorting == Sorting.Horizontal)
-            {
-                cmp = (a, b) => a.localPosition.x.CompareTo(b.localPosition.x);
-            }
-            else if (sorting == Sorting.Vertical)
-            {
-                cmp = (a, b) => b.localPosition.y.CompareTo(a.localPosition.y);
-            }
-            else if (onCustomSort != null)
-            {
-                cmp = onCustomSort;
-            }
-            if (cmp != null)
-            {
-                StableSort(list, cmp);
-            }
+            // children that compare equal keep their order
+            list = list.OrderBy(c => c, Comparer<Transform>.Create(onCustomSort)).ToList();
         }
         return list;
     }
@@ -95,22 +74,6 @@ public class UIGrid : MonoBehaviour
         if (repositionNow)
         {
             Reposition();
-        }
-    }
-
-    // Insertion sort: children that compare equal keep their order.
-    internal static void StableSort(List<Transform> list, Comparison<Transform> cmp)
-    {
-        for (int i = 1; i < list.Count; ++i)
-        {
-            Transform item = list[i];
-            int j = i - 1;
-            while (j >= 0 && cmp(list[j], item) > 0)
-            {
-                list[j + 1] = list[j];
-                --j;
-            }
-            list[j + 1] = item;
         }
     }
 }

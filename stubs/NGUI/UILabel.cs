@@ -16,7 +16,6 @@ public class UILabel : UIWidget
     public enum Overflow
     {
         ShrinkContent,
-        ResizeFreely = 2,
         ResizeHeight = 3,
     }
 
@@ -115,10 +114,8 @@ public class UILabel : UIWidget
         NGUIText.spacingX = mFloatSpacingX;
         NGUIText.spacingY = mSpacingY;
         NGUIText.maxLines = mMaxLineCount;
-        NGUIText.rectWidth = mOverflow == Overflow.ResizeFreely ? 1000000 : mWidth;
-        NGUIText.regionWidth = NGUIText.rectWidth;
+        NGUIText.rectWidth = mWidth;
         NGUIText.encoding = supportEncoding;
-        NGUIText.alignment = alignment;
     }
 
     // The [url=...] value of the link printed under a world position, or null.
@@ -222,19 +219,15 @@ public class UILabel : UIWidget
         return NGUIText.Alignment.Center;
     }
 
-    // Labels that resize with their text take the printed size.
+    // Labels that resize their height with their text take the printed height.
     private void FitToText()
     {
-        if (mOverflow != Overflow.ResizeFreely && mOverflow != Overflow.ResizeHeight)
+        if (mOverflow != Overflow.ResizeHeight)
         {
             return;
         }
         UpdateNGUIText();
         Vector2 size = NGUIText.CalculatePrintedSize(mText);
-        if (mOverflow == Overflow.ResizeFreely)
-        {
-            mWidth = Mathf.Max(Mathf.CeilToInt(size.x), minWidth);
-        }
         mHeight = Mathf.Max(Mathf.CeilToInt(size.y), Mathf.Max(mFontSize, minHeight));
     }
 }

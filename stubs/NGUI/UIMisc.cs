@@ -187,27 +187,9 @@ public class UIPlayTween : MonoBehaviour
 // camera on its object draws into; nothing is drawn here, so the area is only kept.
 public class UIViewport : MonoBehaviour
 {
-    private Camera mSource;
-    private Transform mTopLeft;
-    private Transform mBottomRight;
-
-    public Camera sourceCamera
-    {
-        get { return mSource; }
-        set { mSource = value; }
-    }
-
-    public Transform topLeft
-    {
-        get { return mTopLeft; }
-        set { mTopLeft = value; }
-    }
-
-    public Transform bottomRight
-    {
-        get { return mBottomRight; }
-        set { mBottomRight = value; }
-    }
+    public Camera sourceCamera;
+    public Transform topLeft;
+    public Transform bottomRight;
 }
 
 // Base of an item that can be dragged and dropped (the engine's input does not drag).

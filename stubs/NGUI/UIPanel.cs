@@ -9,7 +9,6 @@ public class UIPanel : UIRect
     {
         None,
         SoftClip = 2,
-        ConstrainButDontClip = 3,
     }
 
     public delegate void OnClippingMoved(UIPanel panel);
@@ -143,7 +142,7 @@ public class UIPanel : UIRect
         {
             return false;
         }
-        if (clipping == Clipping.None || clipping == Clipping.ConstrainButDontClip)
+        if (clipping == Clipping.None)
         {
             return true;
         }

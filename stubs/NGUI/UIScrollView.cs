@@ -10,7 +10,6 @@ public class UIScrollView : MonoBehaviour
     {
         Horizontal,
         Vertical,
-        Unrestricted,
     }
 
     public delegate void OnDragNotification();
@@ -43,7 +42,7 @@ public class UIScrollView : MonoBehaviour
     // Bounds of the content (the active widgets under this object), in the panel's space.
     public Bounds bounds
     {
-        get { return NGUIMath.CalculateRelativeWidgetBounds(transform, transform, false); }
+        get { return NGUIMath.CalculateRelativeWidgetBounds(transform); }
     }
 
     // The bounds are measured afresh each time they are read, so there is nothing to drop.
@@ -58,12 +57,12 @@ public class UIScrollView : MonoBehaviour
 
     internal bool canMoveHorizontally
     {
-        get { return movement == Movement.Horizontal || movement == Movement.Unrestricted; }
+        get { return movement == Movement.Horizontal; }
     }
 
     public bool canMoveVertically
     {
-        get { return movement == Movement.Vertical || movement == Movement.Unrestricted; }
+        get { return movement == Movement.Vertical; }
     }
 
     // Whether the content is taller than the window (and so would scroll).

@@ -43,7 +43,7 @@ public class UITable : MonoBehaviour
         float[] rowHeight = new float[rows];
         for (int i = 0; i < count; ++i)
         {
-            Bounds b = NGUIMath.CalculateRelativeWidgetBounds(list[i], list[i], !hideInactive);
+            Bounds b = NGUIMath.CalculateRelativeWidgetBounds(list[i], !hideInactive);
             bounds[i] = b;
             int c = i % cols;
             int r = i / cols;

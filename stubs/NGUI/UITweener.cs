@@ -11,9 +11,7 @@ public abstract class UITweener : MonoBehaviour
     public enum Method
     {
         Linear,
-        EaseIn,
-        EaseOut,
-        EaseInOut,
+        EaseInOut = 3,
     }
 
     public enum Style
@@ -76,7 +74,7 @@ public abstract class UITweener : MonoBehaviour
         EventDelegate.Add(onFinished, del);
     }
 
-    protected virtual void Update()
+    private void Update()
     {
         float delta = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
         float time = ignoreTimeScale ? Time.unscaledTime : Time.time;
@@ -133,15 +131,7 @@ public abstract class UITweener : MonoBehaviour
     internal void Sample(float factor, bool isFinished)
     {
         float val = Mathf.Clamp01(factor);
-        if (method == Method.EaseIn)
-        {
-            val = 1f - Mathf.Sin(0.5f * Mathf.PI * (1f - val));
-        }
-        else if (method == Method.EaseOut)
-        {
-            val = Mathf.Sin(0.5f * Mathf.PI * val);
-        }
-        else if (method == Method.EaseInOut)
+        if (method == Method.EaseInOut)
         {
             val = 0.5f - 0.5f * Mathf.Cos(Mathf.PI * val);
         }

@@ -124,8 +124,7 @@ public class UIWidget : UIRect
     public enum AspectRatioSource
     {
         Free,
-        BasedOnWidth,
-        BasedOnHeight,
+        BasedOnHeight = 2,
     }
 
     [SerializeField] protected Color mColor = Color.white;
@@ -183,12 +182,7 @@ public class UIWidget : UIRect
         get { return mWidth; }
         set
         {
-            int w = Mathf.Max(value, minWidth);
-            mWidth = w;
-            if (keepAspectRatio == AspectRatioSource.BasedOnWidth && aspectRatio > 0f)
-            {
-                mHeight = Mathf.RoundToInt(mWidth / aspectRatio);
-            }
+            mWidth = Mathf.Max(value, minWidth);
         }
     }
 
@@ -206,12 +200,12 @@ public class UIWidget : UIRect
         }
     }
 
-    public virtual int minWidth
+    public int minWidth
     {
         get { return 2; }
     }
 
-    internal virtual int minHeight
+    internal int minHeight
     {
         get { return 2; }
     }

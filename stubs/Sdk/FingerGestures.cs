@@ -20,11 +20,6 @@ public class FingerGestures
     public class Finger
     {
         public int Index;
-
-        public Finger(int index)
-        {
-            Index = index;
-        }
     }
 }
 

@@ -12,6 +12,5 @@ public class USEventBase : MonoBehaviour
     public GameObject AffectedObject
     {
         get { return m_AffectedObject; }
-        set { m_AffectedObject = value; }
     }
 }

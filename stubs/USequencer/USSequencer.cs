@@ -1,20 +1,16 @@
 // Stands in for uSequencer, the cut-scene sequencer of the Unity asset store (written from its callers
 // in src/): a sequence is a component on the cut-scene prefab that Play starts and Stop ends. No
 // sequence ships with the project (its timelines are art), so this player has no timeline to run and
-// fires no events; it only keeps whether it is playing.
+// fires no events.
 using UnityEngine;
 
 public class USSequencer : MonoBehaviour
 {
-    private bool m_Playing;
-
     public void Play()
     {
-        m_Playing = true;
     }
 
     public void Stop()
     {
-        m_Playing = false;
     }
 }

@@ -22,8 +22,8 @@ namespace UnityEngine
 
     public class Texture : Object
     {
-        public virtual int width { get; set; }
-        public virtual int height { get; set; }
+        public int width { get; set; }
+        public int height { get; set; }
         public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
         public TextureWrapMode wrapMode { get; set; }
         public int anisoLevel { get; set; } = 1;
@@ -89,12 +89,6 @@ namespace UnityEngine
             m_Properties[propertyName] = value;
         }
 
-        public Color GetColor(string propertyName)
-        {
-            object v;
-            return m_Properties.TryGetValue(propertyName, out v) && v is Color ? (Color)v : Color.white;
-        }
-
         public void SetFloat(string propertyName, float value)
         {
             m_Properties[propertyName] = value;
@@ -141,17 +135,6 @@ namespace UnityEngine
 
     public class TextAsset : Object
     {
-        private readonly byte[] m_Bytes;
-
-        public TextAsset() : this(new byte[0])
-        {
-        }
-
-        internal TextAsset(byte[] bytes)
-        {
-            m_Bytes = bytes;
-        }
-
-        public string text { get { return System.Text.Encoding.UTF8.GetString(m_Bytes); } }
+        public string text { get { return ""; } }
     }
 }

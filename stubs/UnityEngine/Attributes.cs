@@ -19,18 +19,12 @@ namespace UnityEngine
         {
         }
     }
-}
 
-namespace UnityEngine
-{
     [AttributeUsage(AttributeTargets.Field)]
     public class HeaderAttribute : Attribute
     {
-        public readonly string header;
-
         public HeaderAttribute(string header)
         {
-            this.header = header;
         }
     }
 
@@ -40,7 +34,6 @@ namespace UnityEngine
         public AddComponentMenu(string menuName)
         {
         }
-
     }
 
     [AttributeUsage(AttributeTargets.Class)]

@@ -107,15 +107,14 @@ namespace UnityEngine
                 }
             }
             Transform t = root.transform;
+            root.m_IsAsset = false;
             if (parent != null)
             {
                 t.m_Parent = parent;
                 parent.m_Children.Add(t);
-                root.m_IsAsset = false;
             }
             else
             {
-                root.m_IsAsset = false;
                 SceneRoots.AddRoot(t);
             }
             if (pose.HasValue)
@@ -153,7 +152,7 @@ namespace UnityEngine
 
         private static bool IsSaved(FieldInfo f)
         {
-            return !f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && IsSavedType(f.FieldType);
+            return Placeholders.IsSerialized(f) && IsSavedType(f.FieldType);
         }
 
         // what the engine keeps in a saved object: values, strings, engine objects, arrays and lists of them, [Serializable] classes

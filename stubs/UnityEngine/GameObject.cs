@@ -89,7 +89,6 @@ namespace UnityEngine
         public bool active
         {
             get { return activeInHierarchy; }
-            set { SetActive(value); }
         }
 
         public void SetActive(bool value)
@@ -241,8 +240,6 @@ namespace UnityEngine
                 child.m_GameObject.Collect(type, true, result, includeInactive);
             }
         }
-
-        // ---- messages ----
 
         // ---- finding ----
 

@@ -2,44 +2,16 @@
 // activated or deactivated and behaviours enabled or disabled.
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Reflection;
 
 namespace UnityEngine
 {
     internal static class Lifecycle
     {
-        private static readonly Dictionary<Type, Dictionary<string, MethodInfo>> s_Callbacks = new Dictionary<Type, Dictionary<string, MethodInfo>>();
-
-        // a parameterless callback (Awake, Start, Update ...) declared by the script or a base below MonoBehaviour
-        internal static MethodInfo Callback(Type type, string name)
-        {
-            Dictionary<string, MethodInfo> byName;
-            if (!s_Callbacks.TryGetValue(type, out byName))
-            {
-                byName = new Dictionary<string, MethodInfo>();
-                s_Callbacks[type] = byName;
-            }
-            MethodInfo m;
-            if (!byName.TryGetValue(name, out m))
-            {
-                for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-                {
-                    m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-                    if (m != null)
-                    {
-                        break;
-                    }
-                }
-                byName[name] = m;
-            }
-            return m;
-        }
-
         // a per-frame callback bound to the script, or null when it has none
         internal static Action Bind(MonoBehaviour mb, string name)
         {
-            MethodInfo m = Callback(mb.GetType(), name);
+            MethodInfo m = Messages.FindMethod(mb.GetType(), name, 0);
             if (m == null)
             {
                 return null;
@@ -53,7 +25,7 @@ namespace UnityEngine
 
         internal static void Call(MonoBehaviour mb, string name)
         {
-            MethodInfo m = Callback(mb.GetType(), name);
+            MethodInfo m = Messages.FindMethod(mb.GetType(), name, 0);
             if (m == null)
             {
                 return;

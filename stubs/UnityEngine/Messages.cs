@@ -33,14 +33,13 @@ namespace UnityEngine
             return found;
         }
 
-        // calls methodName on every script of an active object; true if one had it
-        internal static bool Send(GameObject go, string methodName, object value, bool requireActive)
+        // calls methodName on every script of an active object
+        internal static void Send(GameObject go, string methodName, object value, bool requireActive)
         {
             if (go == null || (requireActive && !go.activeInHierarchy))
             {
-                return false;
+                return;
             }
-            bool received = false;
             foreach (Component c in go.m_Components.ToArray())
             {
                 MonoBehaviour mb = c as MonoBehaviour;
@@ -70,10 +69,8 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                received = true;
                 PlayerLoop.Guard(() => m.Invoke(mb, args));
             }
-            return received;
         }
     }
 }

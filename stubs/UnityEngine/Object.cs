@@ -133,9 +133,6 @@ namespace UnityEngine
                 go.transform.root.gameObject.m_DontDestroyOnLoad = true;
             }
         }
-
-        // ---- finding ----
-
     }
 
     internal struct SpawnPose

@@ -1,6 +1,6 @@
 // Stands in for the Unity engine's saved art: the art is missing, so a prefab, texture or clip loads
 // as a blank placeholder whose children and components are made on demand, and whose scripts get
-// their object fields filled with blank children, as a saved prefab's fields would be.
+// their object fields filled with blank children (and renderers a blank material), as a saved prefab's would be.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -96,11 +96,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly || f.IsNotSerialized)
-                    {
-                        continue;
-                    }
-                    if (f.IsPublic || f.IsDefined(typeof(SerializeField), true))
+                    if (IsSerialized(f))
                     {
                         yield return f;
                     }
@@ -108,9 +104,22 @@ namespace UnityEngine
             }
         }
 
+        // a field the engine saves
+        internal static bool IsSerialized(FieldInfo f)
+        {
+            return !f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), true));
+        }
+
         internal static void FillFields(Component c)
         {
             GameObject go = c.gameObject;
+            Renderer r = c as Renderer;
+            if (r != null)
+            {
+                // a saved renderer holds its material
+                r.material = (Material)MakeAsset(go.name, typeof(Material));
+                return;
+            }
             if (s_FillDepth >= MaxFillDepth || !(c is MonoBehaviour))
             {
                 return;

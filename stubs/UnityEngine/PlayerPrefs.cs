@@ -1,8 +1,7 @@
 // Stands in for the Unity engine's PlayerPrefs: kept in a text file (GAME_PREFS_FILE, else
-// PlayerPrefs.txt in the persistent data folder), one 'key<TAB>type<TAB>value' a line, written at each change.
+// PlayerPrefs.txt in the persistent data folder), one 'key<TAB>string<TAB>value' a line, written at each change.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Text;
 
@@ -10,10 +9,10 @@ namespace UnityEngine
 {
     public static class PlayerPrefs
     {
-        private static Dictionary<string, object> s_Values;
+        private static Dictionary<string, string> s_Values;
         private static string s_File;
 
-        private static Dictionary<string, object> Values
+        private static Dictionary<string, string> Values
         {
             get
             {
@@ -27,7 +26,7 @@ namespace UnityEngine
 
         private static void Load()
         {
-            s_Values = new Dictionary<string, object>();
+            s_Values = new Dictionary<string, string>();
             s_File = Environment.GetEnvironmentVariable("GAME_PREFS_FILE");
             if (string.IsNullOrEmpty(s_File))
             {
@@ -40,35 +39,19 @@ namespace UnityEngine
             foreach (string line in File.ReadAllLines(s_File, Encoding.UTF8))
             {
                 string[] parts = line.Split('\t');
-                if (parts.Length != 3)
+                if (parts.Length == 3)
                 {
-                    continue;
-                }
-                string key = Unescape(parts[0]);
-                string value = Unescape(parts[2]);
-                switch (parts[1])
-                {
-                    case "int":
-                        s_Values[key] = int.Parse(value, CultureInfo.InvariantCulture);
-                        break;
-                    case "float":
-                        s_Values[key] = float.Parse(value, CultureInfo.InvariantCulture);
-                        break;
-                    default:
-                        s_Values[key] = value;
-                        break;
+                    s_Values[Unescape(parts[0])] = Unescape(parts[2]);
                 }
             }
         }
 
-        public static void Save()
+        private static void Save()
         {
             StringBuilder sb = new StringBuilder();
-            foreach (KeyValuePair<string, object> pair in Values)
+            foreach (KeyValuePair<string, string> pair in Values)
             {
-                string type = pair.Value is int ? "int" : pair.Value is float ? "float" : "string";
-                string value = Convert.ToString(pair.Value, CultureInfo.InvariantCulture);
-                sb.Append(Escape(pair.Key)).Append('\t').Append(type).Append('\t').Append(Escape(value)).Append('\n');
+                sb.Append(Escape(pair.Key)).Append("\tstring\t").Append(Escape(pair.Value)).Append('\n');
             }
             string dir = Path.GetDirectoryName(Path.GetFullPath(s_File));
             Directory.CreateDirectory(dir);
@@ -99,21 +82,16 @@ namespace UnityEngine
             return sb.ToString();
         }
 
-        private static void Set(string key, object value)
-        {
-            Values[key] = value;
-            Save();
-        }
-
         public static void SetString(string key, string value)
         {
-            Set(key, value ?? "");
+            Values[key] = value ?? "";
+            Save();
         }
 
         public static string GetString(string key)
         {
-            object v;
-            return Values.TryGetValue(key, out v) && v is string ? (string)v : "";
+            string v;
+            return Values.TryGetValue(key, out v) ? v : "";
         }
     }
 }

@@ -17,55 +17,37 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        private Material[] m_Materials = new Material[0];
-        private bool m_Enabled = true;
+        private Material m_Material;
         private bool m_OwnMaterial;
 
-        public bool enabled
-        {
-            get { return m_Enabled; }
-            set { m_Enabled = value; }
-        }
-
+        public bool enabled { get; set; } = true;
         public string sortingLayerName { get; set; } = "Default";
         public int sortingLayerID { get; set; }
 
-        private Material sharedMaterial
-        {
-            get { return m_Materials.Length > 0 ? m_Materials[0] : null; }
-            set
-            {
-                m_Materials = value != null ? new[] { value } : new Material[0];
-                m_OwnMaterial = false;
-            }
-        }
-
-        // the renderer's own copy of its first material
+        // the renderer's own copy of its material
         public Material material
         {
             get
             {
-                if (m_Materials.Length == 0)
+                if (!m_OwnMaterial && m_Material != null)
                 {
-                    return null;
-                }
-                if (!m_OwnMaterial && m_Materials[0] != null)
-                {
-                    m_Materials[0] = new Material(m_Materials[0]);
+                    m_Material = new Material(m_Material);
                     m_OwnMaterial = true;
                 }
-                return m_Materials[0];
+                return m_Material;
             }
-            set { sharedMaterial = value; }
+            set
+            {
+                m_Material = value;
+                m_OwnMaterial = false;
+            }
         }
-
     }
 
-    // the project's sorting layers (its settings are not here): 32 layers, 0 named Default
+    // the project's sorting layers (its settings are not here): 32 layers
     public struct SortingLayer
     {
         public int id { get; private set; }
-        public string name { get; private set; }
 
         public static SortingLayer[] layers
         {
@@ -75,7 +57,6 @@ namespace UnityEngine
                 for (int i = 0; i < all.Length; i++)
                 {
                     all[i].id = i;
-                    all[i].name = i == 0 ? "Default" : "Layer" + i;
                 }
                 return all;
             }
@@ -175,7 +156,7 @@ namespace UnityEngine
 
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {
-            return ViewportToWorldPoint(new Vector3(position.x / pixelWidth, position.y / pixelHeight, position.z));
+            return ViewportToWorldPoint(ScreenToViewportPoint(position));
         }
 
         private Vector3 ScreenToViewportPoint(Vector3 position)

@@ -8,13 +8,10 @@ namespace UnityEngine.SceneManagement
 {
     public struct Scene
     {
-        internal Scene(string name, int buildIndex)
+        internal Scene(int buildIndex)
         {
-            this.name = name;
             this.buildIndex = buildIndex;
         }
-
-        public string name { get; private set; }
 
         // scenes are numbered in the order they are first loaded, the first scene 0
         public int buildIndex { get; private set; }
@@ -27,7 +24,7 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene()
         {
-            return new Scene(s_Scenes[s_Active], s_Active);
+            return new Scene(s_Active);
         }
 
         public static void LoadScene(string sceneName)

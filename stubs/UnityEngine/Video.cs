@@ -3,11 +3,8 @@ namespace UnityEngine.Video
 {
     public sealed class VideoPlayer : Behaviour
     {
-        public bool isPlaying { get; private set; }
-
         public void Stop()
         {
-            isPlaying = false;
         }
     }
 }

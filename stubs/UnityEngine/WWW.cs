@@ -7,23 +7,15 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public sealed class WWW : CustomYieldInstruction, IDisposable
+    public sealed class WWW : CustomYieldInstruction
     {
         private readonly Download m_Download;
 
         public WWW(string url)
         {
-            this.url = url;
-            m_Download = Download.Start(url, null);
+            m_Download = Download.Start(url);
         }
 
-        public WWW(string url, byte[] postData)
-        {
-            this.url = url;
-            m_Download = Download.Start(url, postData);
-        }
-
-        public string url { get; private set; }
         public override bool keepWaiting { get { return !m_Download.done; } }
 
         // null when the download went well
@@ -32,10 +24,6 @@ namespace UnityEngine
         public byte[] bytes { get { return m_Download.done && m_Download.bytes != null ? m_Download.bytes : new byte[0]; } }
 
         public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
-
-        public void Dispose()
-        {
-        }
     }
 
     // one download in the background; done, bytes and error are read from the main thread
@@ -49,14 +37,14 @@ namespace UnityEngine
 
         public bool done { get { return m_Done; } }
 
-        internal static Download Start(string url, byte[] postData)
+        internal static Download Start(string url)
         {
             Download d = new Download();
             Task.Run(async () =>
             {
                 try
                 {
-                    await d.Fetch(url, postData).ConfigureAwait(false);
+                    await d.Fetch(url).ConfigureAwait(false);
                 }
                 catch (Exception e)
                 {
@@ -67,7 +55,7 @@ namespace UnityEngine
             return d;
         }
 
-        private async Task Fetch(string url, byte[] postData)
+        private async Task Fetch(string url)
         {
             Uri uri;
             if (!Uri.TryCreate(url, UriKind.Absolute, out uri))
@@ -86,16 +74,7 @@ namespace UnityEngine
                 bytes = File.ReadAllBytes(path);
                 return;
             }
-            HttpResponseMessage response;
-            if (postData != null)
-            {
-                response = await s_Client.PostAsync(uri, new ByteArrayContent(postData)).ConfigureAwait(false);
-            }
-            else
-            {
-                response = await s_Client.GetAsync(uri).ConfigureAwait(false);
-            }
-            using (response)
+            using (HttpResponseMessage response = await s_Client.GetAsync(uri).ConfigureAwait(false))
             {
                 bytes = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
                 if (!response.IsSuccessStatusCode)

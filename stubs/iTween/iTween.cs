@@ -9,7 +9,6 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-    private string m_Name;
     private float m_From;
     private float m_To;
     private float m_Time;
@@ -44,7 +43,6 @@ public class iTween : MonoBehaviour
             return;
         }
         iTween tween = target.AddComponent<iTween>();
-        tween.m_Name = args.Contains("name") ? (string)args["name"] : null;
         tween.m_From = Convert.ToSingle(args["from"]);
         tween.m_To = Convert.ToSingle(args["to"]);
         tween.m_OnUpdate = (string)args["onupdate"];

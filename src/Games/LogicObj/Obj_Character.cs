@@ -954,16 +954,9 @@ namespace Games.LogicObj
             AddDelayAction(fDelay, () => ShowDamageBoard(eType, nValue));
         }
 
-        //属性变化飘字
+        //属性变化飘字: 每项变化由属性变化面板(PropertyChangeLogic, ReportPropertyChanges)逐条显示, 角色身上没有另外的汇总
         public void ShowPropertyBoard()
         {
-            if (null == GameManager.gameManager.ActiveScene.DamageBoardManager)
-            {
-                return;
-            }
-            Vector3 pos = Position;
-            pos.y += DeltaHeight;
-            GameManager.gameManager.ActiveScene.DamageBoardManager.ShowAttrList(pos);
         }
         #endregion
 

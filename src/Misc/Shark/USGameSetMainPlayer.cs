@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Games.GlobeDefine;
 
@@ -6,35 +5,25 @@ namespace Shark
 {
     /// <summary>
     /// The cut-scene event that puts the main player's model in place of the sequence's stand-in
-    /// (StoryManager.HandleGameSetMainPlayer does the swap): it keeps the animations loaded for the
-    /// model by clip name, and hangs the player's wing on the model's wing point (dummyObj).
+    /// (StoryManager.HandleGameSetMainPlayer does the swap): it takes the animations loaded for the
+    /// model (the stand-in engine plays none), and hangs the player's wing on the model's wing
+    /// point (dummyObj).
     /// </summary>
     public class USGameSetMainPlayer : USEventBase
     {
         // the model's wing point, as the sequence prefab saves it; null when the model has no wing
         public GameObject dummyObj;
 
-        private Dictionary<string, Object> m_LoadedAnimations = new Dictionary<string, Object>();
-
         /// <summary>
         /// Puts go and everything below it on the layer.
         /// </summary>
         public static void ChangeLayers(GameObject go, int layer)
         {
-            if (go == null)
-            {
-                return;
-            }
-            go.layer = layer;
-            foreach (Transform child in go.transform)
-            {
-                ChangeLayers(child.gameObject, layer);
-            }
+            NGUITools.SetLayer(go, layer);
         }
 
         public void OnLoadAnimation(Object animation, string clipName, int nActionType, GameObject owner)
         {
-            m_LoadedAnimations[clipName] = animation;
         }
 
         /// <summary>

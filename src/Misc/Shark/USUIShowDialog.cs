@@ -13,11 +13,8 @@ namespace Shark
         public int m_nStoryId = -1;
         public float m_fDuration = 0f;
 
-        private GameObject m_DialogObj;
-
         public void SetDialogGameObject(GameObject obj)
         {
-            m_DialogObj = obj;
         }
 
         public void OnDialogLoad(GameObject obj, object param1, object param2, object param3)

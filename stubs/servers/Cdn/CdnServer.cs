@@ -17,26 +17,20 @@ namespace StandInCdn
 
         private readonly HttpListener m_Listener = new HttpListener();
         private readonly string m_Root;
-        private Task m_Loop;
 
         public CdnServer(string root, int port)
         {
             m_Root = Path.GetFullPath(root);
-            Port = port;
-            m_Listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            BaseUrl = "http://127.0.0.1:" + port + "/";
+            m_Listener.Prefixes.Add(BaseUrl);
         }
 
-        public int Port { get; private set; }
-
-        public string BaseUrl
-        {
-            get { return "http://127.0.0.1:" + Port + "/"; }
-        }
+        public string BaseUrl { get; private set; }
 
         public void Start()
         {
             m_Listener.Start();
-            m_Loop = Task.Run(Serve);
+            Task.Run(Serve);
         }
 
         private async Task Serve()
@@ -71,7 +65,7 @@ namespace StandInCdn
             try
             {
                 context.Response.StatusCode = status;
-                context.Response.ContentType = status == 200 ? "text/plain; charset=utf-8" : "text/plain";
+                context.Response.ContentType = "text/plain; charset=utf-8";
                 context.Response.ContentLength64 = body.Length;
                 context.Response.OutputStream.Write(body, 0, body.Length);
                 context.Response.Close();
@@ -133,19 +127,10 @@ namespace StandInCdn
                     return 2;
                 }
             }
-            using (CdnServer server = new CdnServer(root, port))
-            {
-                server.Start();
-                Console.WriteLine("cdn: serving {0} at {1}", Path.GetFullPath(root), server.BaseUrl);
-                ManualResetEvent stop = new ManualResetEvent(false);
-                Console.CancelKeyPress += (sender, e) =>
-                {
-                    e.Cancel = true;
-                    stop.Set();
-                };
-                AppDomain.CurrentDomain.ProcessExit += (sender, e) => stop.Set();
-                stop.WaitOne();
-            }
+            CdnServer server = new CdnServer(root, port);
+            server.Start();
+            Console.WriteLine("cdn: serving {0} at {1}", Path.GetFullPath(root), server.BaseUrl);
+            Thread.Sleep(Timeout.Infinite);
             return 0;
         }
     }

@@ -310,7 +310,7 @@ namespace GameServer
             {
                 return Convert.FromBase64String(text);
             }
-            if (text == "{}" && !IsPlain(type) && !typeof(IList).IsAssignableFrom(type))
+            if (text == "{}" && !typeof(IList).IsAssignableFrom(type))
             {
                 return Activator.CreateInstance(type);
             }

@@ -70,7 +70,7 @@ namespace GameServer
         /// <summary>
         /// The protobuf members of a message, in tag order.
         /// </summary>
-        public static List<MemberInfo> Members(Type type)
+        private static List<MemberInfo> Members(Type type)
         {
             return type.GetMembers(BindingFlags.Public | BindingFlags.Instance)
                 .Where(m => (m is FieldInfo || m is PropertyInfo) && m.GetCustomAttribute<ProtoMemberAttribute>() != null)
@@ -107,13 +107,13 @@ namespace GameServer
             {
                 return Convert.ToBase64String((byte[])value);
             }
-            if (value is IFormattable && !(value is Enum))
-            {
-                return ((IFormattable)value).ToString(null, CultureInfo.InvariantCulture);
-            }
             if (value is Enum)
             {
                 return value.ToString();
+            }
+            if (value is IFormattable)
+            {
+                return ((IFormattable)value).ToString(null, CultureInfo.InvariantCulture);
             }
             if (value is IEnumerable)
             {

@@ -136,7 +136,7 @@ namespace GameServer
             }
         }
 
-        public static void Log(string line)
+        private static void Log(string line)
         {
             lock (s_LogLock)
             {

@@ -35,11 +35,10 @@ namespace Games.Animation_Modle
             get { return m_CurAnimData; }
         }
 
-        //正在加载的动作数
-        private int m_LoadingCount = 0;
+        //正在加载的动作数: 动作在模型的 Animation 上, 不另外加载
         public int LoadingCount
         {
-            get { return m_LoadingCount; }
+            get { return 0; }
         }
 
         public AnimationFinishedDelegate AnimationFinished { get; set; }
@@ -53,7 +52,6 @@ namespace Games.Animation_Modle
             AnimResFilePath = string.Empty;
             m_CurAnimId = -1;
             m_CurAnimData = null;
-            m_LoadingCount = 0;
             AnimationFinished = null;
             m_bPlaying = false;
         }

@@ -34,18 +34,15 @@ namespace Games.FakeObject
 
         public int OldActivityAvatarId { get; set; }
 
-        private int m_nFakeObjType = GameDefine_Globe.EFakeObjType.Default;
         private int m_nCharModelId = -1;
         private int m_nMenPai = -1;
         private int m_nWingId = -1;
         private int m_nStarCount = -1;
-        private int m_nActivityAvatarId = -1;
         private int m_nStarSoulId = -1;
         private int m_nStarSoulLevel = 0;
         private int m_nPendingAnimId = -1;
         private bool m_bHideWeapon = false;
         private Vector3 m_InitPosition = Vector3.zero;
-        private Quaternion m_InitRotation = Quaternion.identity;
 
         public FakeObject()
         {
@@ -67,18 +64,15 @@ namespace Games.FakeObject
             }
             CleanUp();
             m_FakeObjectById = tabFake;
-            m_nFakeObjType = nFakeObjType;
             m_nCharModelId = tabFake.CharModelId;
             m_nWingId = nWingId;
             m_nMenPai = nMenPai;
             m_nStarCount = nStarCount;
-            m_nActivityAvatarId = nActivityAvatarId;
             m_nStarSoulId = -1;
             m_nStarSoulLevel = 0;
             OldActivityAvatarId = (nOldActivityAvatarId >= 0) ? nOldActivityAvatarId : nActivityAvatarId;
 
             m_InitPosition = new Vector3(tabFake.XOffSet, 0, tabFake.ZOffset);
-            m_InitRotation = Quaternion.identity;
             m_FakeObjModel = new GameObject(m_nCharModelId.ToString());
             if (null != parent)
             {
@@ -214,7 +208,7 @@ namespace Games.FakeObject
                 return;
             }
             m_FakeObjModel.transform.localPosition = m_InitPosition;
-            m_FakeObjModel.transform.localRotation = m_InitRotation;
+            m_FakeObjModel.transform.localRotation = Quaternion.identity;
         }
 
         /// <summary>
@@ -332,7 +326,6 @@ namespace Games.FakeObject
         /// </summary>
         public void ChangeFakeObjActivityAvator(int nOldId, int nNewId)
         {
-            m_nActivityAvatarId = nNewId;
             OldActivityAvatarId = nNewId;
             if (null == m_ObjAnim || null == m_ObjAnim.m_EffectLogic || m_nMenPai < 10)
             {
