@@ -104,17 +104,8 @@ public class NetworkTests : IDisposable
         Assert.Contains("opcode=11 type=Shark.CG_SelectChar SelectCharGuid=4200000000", log);
     }
 
-    [Fact]
-    public void ServerMessageReachesItsHandler()
-    {
-        StartServer("wait Msg_CS_Ask_Login\nGC_LOGIN_RET result=0 session=\"S-1\"\n");
-        ConnectAndLogin();
-
-        // GCLoginRetHandler keeps the session and marks the client logged in.
-        Assert.True(Until(() => NetworkSystem.Instance.IsLogin), ReadLog());
-        Assert.Equal("S-1", NetworkSystem.Instance.Session);
-    }
-
+    // A server message waits while processing is paused, then reaches its handler:
+    // GCLoginRetHandler keeps the session and marks the client logged in.
     [Fact]
     public void MessagesWaitWhileProcessingIsPaused()
     {

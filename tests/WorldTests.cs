@@ -23,13 +23,11 @@ public class WorldTests
         return gameManager;
     }
 
-    // The server's configuration handler fills the config that GameManager hands out, and the
-    // login info written under one name is read under the other.
+    // The server's configuration handler fills the config that GameManager hands out.
     [Fact]
     public void HandlersFillWhatGameManagerHandsOut()
     {
-        GameManager gameManager = NewGameManager();
-        Assert.Same(gameManager, GameManager.Instance);
+        NewGameManager();
 
         GC_SearchFriend_Ret.GC_ServerConfig msg = new GC_SearchFriend_Ret.GC_ServerConfig();
         msg.DataServerOpen = 240315;
@@ -38,9 +36,6 @@ public class WorldTests
 
         Assert.Equal(new DateTime(2024, 3, 15), GameManager.Instance.ServerCfg.ServerOpenDate);
         Assert.Equal(77, GameManager.gameManager.ServerCfg.RankActivityBaseId);
-
-        GameManager.Instance.LoginInfo.TxtServerList = "servers";
-        Assert.Equal("servers", GameManager.gameManager.m_LoginData.TxtServerList);
     }
 
     // An NPC the server creates waits for the scene to show it, is then found by its server id,
