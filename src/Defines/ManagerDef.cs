@@ -4,6 +4,6 @@ namespace ManagerDef
     {
         UI_TEAM_RIGHT_PANEL = 604,
         GuildMemberEdit = 605,
-        PlayerDetailShow = 606,
+        PlayerDetailShow = 67,
     }
 }

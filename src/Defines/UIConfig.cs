@@ -7,6 +7,6 @@ public static class UIConfig
         UI_Dress_Activity = 562,
         UI_GodEquip = 567,
         UI_Talisman = 568,
-        UI_Artifact = 569,
+        UI_Artifact = EUIID.UI_Artifact,
     }
 }

@@ -1,10 +1,10 @@
 public enum UIID
 {
-    UI_Wings = 563,
+    UI_Wings = UIInfo.WingPanelUI,
     UI_Escort = 564,
     UI_MountHome = 565,
     UI_God = 566,
-    UI_Artifact = 569,
-    UI_Skill = 570,
+    UI_Artifact = EUIID.UI_Artifact,
+    UI_Skill = EUIID.SkillTabCtrlUI,
     New = 575,
 }

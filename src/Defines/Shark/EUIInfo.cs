@@ -4,7 +4,7 @@ namespace Shark
     {
         ResetBoxPanel = 607,
         RewardBackPanel = 608,
-        EquipPanel = 609,
+        EquipPanel = UIPanelId.EquipPanel,
         ActivityPanel = UIInfo.ActivityPanel,
         TongTianTaPanel = UIInfo.TongTianTaPanel,
         RunesTreasurePanel = UIInfo.RunesTreasurePanel,

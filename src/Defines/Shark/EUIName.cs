@@ -7,7 +7,7 @@ namespace Shark
 
     public enum eUIName
     {
-        ZhuanJingResetUI = 749,
-        ZhuanJingFenJieUI = 750,
+        ZhuanJingResetUI = 440,
+        ZhuanJingFenJieUI = 444,
     }
 }

@@ -9,9 +9,9 @@ namespace Shark
         public const int UI_GuildLuckyPacket = 308;
         public const int EUIType_HunGeTips = 614;
         public const int EUIType_MingGeTips = 641;
-        public const int AuctionBuy = 660;
-        public const int POP = 666;
-        public const int PvpModelItemUI = 689;
+        public const int AuctionBuy = UIInfo.BuyAuctionItemConfirmUI;
+        public const int POP = (int)UIPathData.UIType.TYPE_POP;
+        public const int PvpModelItemUI = TABLE.FORM_PKMODEL;
         public const int ShengLingAllDropList = 694;
         public const int ShengLingMain = 695;
     }

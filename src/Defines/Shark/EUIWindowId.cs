@@ -2,6 +2,6 @@ namespace Shark
 {
     public enum EUIWindowId
     {
-        FindRewardTwice = 587,
+        FindRewardTwice = 214,
     }
 }

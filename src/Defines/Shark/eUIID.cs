@@ -2,8 +2,8 @@ namespace Shark
 {
     public static class eUIID
     {
-        public const int PhotographTools = 588;
+        public const int PhotographTools = 30;
         public const int Auction = UIInfo.AuctionPanel;
-        public const int PlayerMainPanel = 696;
+        public const int PlayerMainPanel = EUIID.SkillTabCtrlUI;
     }
 }

@@ -375,7 +375,7 @@ namespace Games.GlobeDefine
 
         public static class UIID_NUM
         {
-            public const int UIID_MAINPLAYER_WORLDMAP = 646;
+            public const int UIID_MAINPLAYER_WORLDMAP = 41;
             public const int UIID_MAINPLAYER_MOVE = 647;
             public const int UIID_INPUT_MESSAGEBOX = 648;
             public const int UIID_MAINPLAYER_MIS_MAINPANEL = 649;
