@@ -116,6 +116,8 @@ public partial class UIManager : ComponentBase
         m_dicUILogic_ex.Add("GuildBattleWSUI", typeof(GuildBattleWSUI));
         m_dicUILogic_ex.Add("GuildBattleEndUI", typeof(GuildBattleEndUILogic));
         m_dicUILogic_ex.Add("TipBangCreator", typeof(GuildCretorTip));
+        m_dicUILogic_ex.Add("GuildDonateTipUI", typeof(TemporaryDonateTipPanel));
+        m_dicUILogic_ex.Add("TemporaryAttrPanel", typeof(GuildTemporaryAttrPanel));
 
         m_dicUILogic_ex.Add("DiamondMainUI", typeof(DiamondMainUI));
 
@@ -152,6 +154,7 @@ public partial class UIManager : ComponentBase
         m_dicUILogic_ex.Add("TianDaoShengYuan", typeof(TianDaoShengYuanPanel));
         m_dicUILogic_ex.Add("PvPContestPanel", typeof(PvPContestPanel));
         m_dicUILogic_ex.Add("XingZhangFavUI", typeof(XingZhangFavUI));
+        m_dicUILogic_ex.Add("XingZhangFavBagUI", typeof(XingZhangFavBagUI));
         m_dicUILogic_ex.Add("AddOrDelFriendPanel", typeof(AddOrDelPanelLogic));
         m_dicUILogic_ex.Add("FriendUI", typeof(FriendPanel));
         m_dicUILogic_ex.Add("BossCopyScene", typeof(BossCopyScene));
@@ -240,11 +243,13 @@ public partial class UIManager : ComponentBase
         m_dicUILogic_ex.Add("Target_Ladder", typeof(LadderTargetUILogic));
         m_dicUILogic_ex.Add("TipLadderMission", typeof(TipLadderMission));
         m_dicUILogic_ex.Add("YunGouUI", typeof(YunGouUILogic));
+        m_dicUILogic_ex.Add("RosefinchUI", typeof(RosefinchUILogic));
         m_dicUILogic_ex.Add("LastYunGouGfitUI", typeof(LastYunGouGiftUILogic));
         m_dicUILogic_ex.Add("GameSetUpUI", typeof(GameSetUpLogic));
         m_dicUILogic_ex.Add("YingYanRoot", typeof(YingYanUILogic));
         m_dicUILogic_ex.Add("YingYanStartRoot", typeof(YingYanStartLogic));
         m_dicUILogic_ex.Add("MemoryChallengeUI", typeof(MemoryChallengeLogic));
+        m_dicUILogic_ex.Add("Form_Prison_Puzzle", typeof(PuzzleLogic));
         m_dicUILogic_ex.Add("CopyScenEnterUI", typeof(CopySceneEnterControlLogic));
         m_dicUILogic_ex.Add("TipMopUp", typeof(TipMopUpLogic));
         m_dicUILogic_ex.Add("MopUpUI", typeof(MopUpUILogic));
@@ -252,6 +257,7 @@ public partial class UIManager : ComponentBase
         m_dicUILogic_ex.Add("KingMoBaiUI", typeof(KingMoBaiUILogic));
         m_dicUILogic_ex.Add("DanMuUI", typeof(DanMuUILogic));
         m_dicUILogic_ex.Add("PlayerDetail", typeof(PlayerDetailLogic));
+        m_dicUILogic_ex.Add("Otherplayer", typeof(OtherPlayerPropertyUILogic));
         m_dicUILogic_ex.Add("CombatUpUI", typeof(CombatUpLogic));
         m_dicUILogic_ex.Add("BloodZY", typeof(BloodZYLogic));
 
