@@ -808,7 +808,7 @@ public enum EEventType
     EET_WORLD_TRANS = 714,
     UpdateChangeJobBgState = 715,
     ServeTime_LoginSuccess = 716,
-    OnLoginSuccess = ServeTime_LoginSuccess,
+    OnLoginSuccess = 3041,
     ShowTips_Message = 717,
     ServeTime_OnlineStart = 718,
     ServeTime_LevelSuccess = 719,

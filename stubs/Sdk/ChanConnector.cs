@@ -1,8 +1,16 @@
 // Stands in for the channel SDK bridge (sign-in, payment and reporting of the store channel the
 // package was built for). This stand-in answers as a device without a channel SDK: no channel, no
-// package name, never signed in, nothing paid; reports to the channel go nowhere.
+// package name, nothing paid; reports to the channel go nowhere. Asked to sign in, it signs in this
+// machine's local account (made once and kept in PlayerPrefs) and answers, as the native SDK does,
+// with a message to the game's object SDKCallBack on the next frame.
+using System.Collections.Generic;
+using System.Text.Json;
+using UnityEngine;
+
 public class ChanConnector
 {
+    private const string AccountKey = "ChanConnector.LocalAccount";
+
     public enum EYSDKLoginType
     {
         ELoginType_QQ = 1,
@@ -10,7 +18,7 @@ public class ChanConnector
     }
 
     /// <summary>
-    /// Set by the game when its sign-in succeeds or fails; no SDK sets it here.
+    /// Set by the game when its sign-in succeeds or fails; the SDK does not set it.
     /// </summary>
     public static bool s_IsLogined = false;
 
@@ -74,10 +82,22 @@ public class ChanConnector
         return string.Empty;
     }
 
-    // ---- sign-in: without the SDK no sign-in starts, so no success or failure comes back ----
+    // ---- sign-in: the local account, answered as OnLoginSuccess with the account as userId ----
 
     public static void StartLogin()
     {
+        string account = PlayerPrefs.GetString(AccountKey);
+        if (account.Length == 0)
+        {
+            account = System.Guid.NewGuid().ToString("N");
+            PlayerPrefs.SetString(AccountKey, account);
+        }
+        string json = JsonSerializer.Serialize(new Dictionary<string, string> { { "userId", account }, { "userName", account } });
+        PlayerLoop.AtFrameStart(() =>
+        {
+            Messages.Send(GameObject.Find("SDKCallBack"), "OnLoginSuccess", json, true);
+            return true;
+        });
     }
 
     public static void ysdkStartLogin(EYSDKLoginType loginType)

@@ -93,7 +93,8 @@ namespace UnityEngine
             return null;
         }
 
-        // the active object at parts[0]/parts[1]/..., starting with t itself as parts[0]
+        // the active object at parts[0]/parts[1]/..., starting with t itself as parts[0]; a part
+        // "name#N" below the first takes only the N-th active child of that name (of a list's items)
         private static Transform Descend(Transform t, string[] parts)
         {
             if (t.name != parts[0] || !t.gameObject.activeInHierarchy)
@@ -106,10 +107,21 @@ namespace UnityEngine
             }
             string[] rest = new string[parts.Length - 1];
             System.Array.Copy(parts, 1, rest, 0, rest.Length);
+            int hash = rest[0].LastIndexOf('#');
+            int nth = 0;
+            bool indexed = hash > 0 && int.TryParse(rest[0].Substring(hash + 1), out nth) && nth > 0;
+            if (indexed)
+            {
+                rest[0] = rest[0].Substring(0, hash);
+            }
             foreach (Transform c in t.m_Children.ToArray())
             {
+                if (indexed && (c.name != rest[0] || !c.gameObject.activeInHierarchy || --nth > 0))
+                {
+                    continue;
+                }
                 Transform found = Descend(c, rest);
-                if (found != null)
+                if (found != null || indexed)
                 {
                     return found;
                 }

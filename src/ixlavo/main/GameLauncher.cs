@@ -15,6 +15,8 @@ namespace ixlavo.main
             // across scene loads, as the UI root does.
             DontDestroyOnLoad(gameObject);
             DontDestroyOnLoad(Game.NewUpdateuiLogic.GetGameManagerObj());
+            // The object the channel SDK sends its answers to lives as long as the launcher.
+            DontDestroyOnLoad(new GameObject(SDKCallBack.ObjectName).AddComponent<SDKCallBack>().gameObject);
             RunHotFix.Start(this);
         }
 
