@@ -18,7 +18,7 @@ public class ChanConnector
     }
 
     /// <summary>
-    /// Set by the game when its sign-in succeeds or fails; the SDK does not set it.
+    /// Set by the game as its sign-in succeeds or fails; a logout clears it.
     /// </summary>
     public static bool s_IsLogined = false;
 
