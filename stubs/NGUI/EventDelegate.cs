@@ -1,11 +1,14 @@
 // Replaces NGUI's EventDelegate (written from its callers in src/): a callback, or a method of a
-// MonoBehaviour named by string with parameters, kept in the List<EventDelegate> fields of the
-// widgets (UIButton.onClick, UIToggle.onChange, UITweener.onFinished ...) and run by Execute.
+// MonoBehaviour named by string with parameters, or a method that a prefab names (its view), kept in
+// the List<EventDelegate> fields of the widgets (UIButton.onClick, UIToggle.onChange,
+// UITweener.onFinished ...) and run by Execute. Saved with a prefab, only the method a prefab names
+// is copied by Instantiate.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
+[Serializable]
 public class EventDelegate
 {
     public delegate void Callback();
@@ -29,6 +32,10 @@ public class EventDelegate
     private MonoBehaviour m_Target;
     private MethodInfo m_Method;
     private Parameter[] m_Parameters;
+    // a method a prefab names: Script.Method, called on the first script of that name from the holder up
+    [SerializeField] private GameObject mHolder;
+    [SerializeField] private string mScript;
+    [SerializeField] private string mMethodName;
 
     public EventDelegate(Callback call)
     {
@@ -49,6 +56,13 @@ public class EventDelegate
         {
             m_Parameters[i] = new Parameter();
         }
+    }
+
+    internal EventDelegate(GameObject holder, string script, string methodName)
+    {
+        mHolder = holder;
+        mScript = script;
+        mMethodName = methodName;
     }
 
     // One slot for each parameter of the method named at construction (none for a callback).
@@ -78,6 +92,10 @@ public class EventDelegate
                 args[i] = m_Parameters[i] != null ? m_Parameters[i].obj : null;
             }
             m_Method.Invoke(m_Method.IsStatic ? null : m_Target, args);
+        }
+        else if (mScript != null && mHolder != null)
+        {
+            Views.Call(mHolder, mScript, mMethodName);
         }
     }
 

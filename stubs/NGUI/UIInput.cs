@@ -1,7 +1,7 @@
 // Replaces NGUI's UIInput (written from its callers in src/): a text field. While selected
 // (OnSelect from the engine's input) it takes the typed characters of Input.inputString: a
 // backspace removes the last character, a return submits (onSubmit), the rest is appended. Each
-// change of the value runs onChange.
+// change of the value shows in its label and runs onChange.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -10,6 +10,7 @@ public class UIInput : MonoBehaviour
     public List<EventDelegate> onChange = new List<EventDelegate>();
     public List<EventDelegate> onSubmit = new List<EventDelegate>();
     public string defaultText = "";
+    public UILabel label;
 
     [SerializeField] private string mValue = "";
     private bool mSelected;
@@ -25,6 +26,10 @@ public class UIInput : MonoBehaviour
                 return;
             }
             mValue = v;
+            if (label != null)
+            {
+                label.text = v;
+            }
             EventDelegate.Execute(onChange);
         }
     }

@@ -44,6 +44,11 @@ namespace UnityEngine
 
     public class RenderTexture : Texture
     {
+        // a blank one standing for a missing asset
+        private RenderTexture()
+        {
+        }
+
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format)
         {
             this.width = width;

@@ -45,9 +45,25 @@ namespace UnityEngine
                 {
                     CopyFields(from, (Component)pair.Value, map);
                 }
+                GameObject view = pair.Key as GameObject;
+                if (view != null && view.m_ViewObjects != null)
+                {
+                    ((GameObject)pair.Value).m_ViewObjects = CopyViewObjects(view.m_ViewObjects, map);
+                }
             }
             Place(root, parent, pose);
             return srcComp != null ? map[srcComp] : root;
+        }
+
+        // a view root's objects by name, pointing at their copies (prefabs it holds stay as they are)
+        private static Dictionary<string, GameObject> CopyViewObjects(Dictionary<string, GameObject> objects, Dictionary<Object, Object> map)
+        {
+            Dictionary<string, GameObject> copy = new Dictionary<string, GameObject>();
+            foreach (KeyValuePair<string, GameObject> pair in objects)
+            {
+                copy[pair.Key] = (GameObject)CopyValue(pair.Value, map, 0);
+            }
+            return copy;
         }
 
         // the objects and their components, made while the copy is outside the scene
@@ -57,6 +73,7 @@ namespace UnityEngine
             dst.m_ActiveSelf = src.m_ActiveSelf;
             dst.m_Placeholder = src.m_Placeholder;
             dst.m_Blank = src.m_Blank;
+            dst.m_Absent = src.m_Absent;
             dst.layer = src.layer;
             dst.tag = src.tag;
             Transform st = src.transform;

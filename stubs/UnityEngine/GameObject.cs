@@ -21,6 +21,10 @@ namespace UnityEngine
         internal bool m_Blank;
         // kept when another scene loads
         internal bool m_DontDestroyOnLoad;
+        // the root of a view: its objects by name, which saved fields of its scripts hold (see Views)
+        internal Dictionary<string, GameObject> m_ViewObjects;
+        // names of children that a view says the prefab does not hold: a placeholder makes none of them
+        internal List<string> m_Absent;
         private Transform m_Transform;
 
         public GameObject() : this("New Game Object")
@@ -50,6 +54,12 @@ namespace UnityEngine
             GameObject go = new GameObject(name, asset);
             go.m_Placeholder = true;
             return go;
+        }
+
+        // a child that a view says the prefab does not hold
+        internal bool IsAbsent(string childName)
+        {
+            return m_Absent != null && m_Absent.Contains(childName);
         }
 
         public Transform transform { get { return m_Transform; } }

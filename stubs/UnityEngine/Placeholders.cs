@@ -47,12 +47,11 @@ namespace UnityEngine
             string n = AssetName(path);
             if (type == null || type == typeof(Object) || type == typeof(GameObject))
             {
-                return GameObject.CreatePlaceholder(n, true);
+                return MakePrefab(n, 0);
             }
             if (typeof(Component).IsAssignableFrom(type))
             {
-                GameObject go = GameObject.CreatePlaceholder(n, true);
-                return MakeComponent(go, type);
+                return MakeComponent(MakePrefab(n, 0), type);
             }
             if (typeof(Object).IsAssignableFrom(type) && !type.IsAbstract)
             {
@@ -61,6 +60,14 @@ namespace UnityEngine
                 return o;
             }
             return null;
+        }
+
+        // a prefab (depth: held by another's view): a blank placeholder holding what its view says
+        internal static GameObject MakePrefab(string name, int depth)
+        {
+            GameObject go = GameObject.CreatePlaceholder(name, true);
+            Views.Apply(go, name, depth);
+            return go;
         }
 
         internal static Transform MakeChild(Transform parent, string name)
@@ -120,6 +127,13 @@ namespace UnityEngine
                 r.material = (Material)MakeAsset(go.name, typeof(Material));
                 return;
             }
+            Camera cam = c as Camera;
+            if (cam != null)
+            {
+                // a saved camera of a scene or prefab (a model preview's) renders into its texture
+                cam.targetTexture = (RenderTexture)MakeAsset(go.name, typeof(RenderTexture));
+                return;
+            }
             if (s_FillDepth >= MaxFillDepth || !(c is MonoBehaviour))
             {
                 return;
@@ -172,6 +186,18 @@ namespace UnityEngine
             }
         }
 
+        // the object a saved field named so holds: the object of that name that the owner's view
+        // holds, else its child of that name (a blank one made now), none where the view says so
+        private static Transform SavedObject(GameObject owner, string name)
+        {
+            GameObject held;
+            if (owner.m_ViewObjects != null && owner.m_ViewObjects.TryGetValue(name, out held) && held != null)
+            {
+                return held.transform;
+            }
+            return owner.transform.Find(name);
+        }
+
         // ListCount elements for a list of what a prefab's lists hold (objects, assets, curves),
         // each as a field of the element type would be filled; an empty array of anything else
         private static Array MakeArray(GameObject go, string fieldName, Type element)
@@ -199,12 +225,16 @@ namespace UnityEngine
             }
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
-                Transform child = MakeChild(owner.transform, name);
+                Transform child = SavedObject(owner, name);
+                if (child == null)
+                {
+                    return null;
+                }
                 if (type == typeof(GameObject))
                 {
                     return child.gameObject;
                 }
-                return MakeComponent(child.gameObject, type);
+                return child.gameObject.GetComponent(type);
             }
             if (typeof(Object).IsAssignableFrom(type))
             {

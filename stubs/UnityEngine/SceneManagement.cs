@@ -1,7 +1,8 @@
 // Stands in for the Unity engine's scene loading: a scene's own content is art, which is missing,
 // so loading a scene (in the next frame, as the engine does) destroys the objects of the scene
 // before it, except those kept by DontDestroyOnLoad, and makes the new name the active scene,
-// holding what a new scene starts with: a main camera.
+// holding what a new scene starts with, a main camera, and as a placeholder the root objects that
+// the code looks up in it by name (SceneRoots).
 using System.Collections.Generic;
 
 namespace UnityEngine.SceneManagement
@@ -67,6 +68,7 @@ namespace UnityEngine.SceneManagement
                 index = s_Scenes.Count - 1;
             }
             s_Active = index;
+            SceneRoots.s_Placeholder = true;
             GameObject camera = new GameObject("Main Camera");
             camera.tag = "MainCamera";
             camera.AddComponent<Camera>();

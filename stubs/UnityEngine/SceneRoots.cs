@@ -1,4 +1,6 @@
-// Stands in for the Unity engine: the one loaded scene, kept as its list of root objects.
+// Stands in for the Unity engine: the one loaded scene, kept as its list of root objects. A loaded
+// scene is a placeholder, as a prefab is: a root object that the code looks up by name and that is
+// not there is a blank placeholder made then (the scene's SceneLogic, the model-preview roots ...).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -6,6 +8,8 @@ namespace UnityEngine
     internal static class SceneRoots
     {
         private static readonly List<Transform> s_Roots = new List<Transform>();
+        // the active scene is a loaded scene (the first one is the host's)
+        internal static bool s_Placeholder;
 
         internal static void AddRoot(Transform t)
         {
@@ -78,17 +82,22 @@ namespace UnityEngine
                     return t;
                 }
             }
-            if (rootOnly)
+            if (!rootOnly)
             {
-                return null;
-            }
-            foreach (GameObject go in AllActiveObjects())
-            {
-                Transform t = Descend(go.transform, parts);
-                if (t != null)
+                foreach (GameObject go in AllActiveObjects())
                 {
-                    return t;
+                    Transform t = Descend(go.transform, parts);
+                    if (t != null)
+                    {
+                        return t;
+                    }
                 }
+            }
+            if (s_Placeholder && parts.Length == 1)
+            {
+                GameObject root = GameObject.CreatePlaceholder(parts[0], false);
+                root.m_Blank = true;
+                return root.transform;
             }
             return null;
         }

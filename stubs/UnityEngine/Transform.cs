@@ -137,7 +137,7 @@ namespace UnityEngine
                         }
                     }
                 }
-                if (next == null && t.m_GameObject.m_Placeholder && part != "..")
+                if (next == null && t.m_GameObject.m_Placeholder && part != ".." && !t.m_GameObject.IsAbsent(part))
                 {
                     next = Placeholders.MakeChild(t, part);
                 }
