@@ -5,8 +5,9 @@
 // text= a label's text, click= / change= a button's or input's call to Script.Method, label= the
 // input's label (a path), children= how many children it holds, exists=no none there. The objects
 // stand in the order of the lines; a saved field of a script on the view's root holds the object of
-// the field's name (FIELD_i for a list element), or with prefab=P (the line's path is then the field's
-// name) the prefab P, loaded as a placeholder with its own view.
+// the field's name (FIELD_i for a list element), or the object whose line says slot=FIELD_i, or with
+// prefab=P (the line's path is then the field's name) the prefab P, loaded as a placeholder with its
+// own view.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -119,6 +120,9 @@ namespace UnityEngine
                     break;
                 case "label":
                     go.GetComponent<UIInput>().label = root.transform.Find(value).GetComponent<UILabel>();
+                    break;
+                case "slot":
+                    root.m_ViewObjects[value] = go;
                     break;
                 case "children":
                     int count = int.Parse(value);
