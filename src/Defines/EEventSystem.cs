@@ -1,4 +1,4 @@
 public enum EEventSystem
 {
-    E_TIPS_CEVENT_MSGBOX = 0,
+    E_TIPS_CEVENT_MSGBOX = 10200,
 }

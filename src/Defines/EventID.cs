@@ -1,10 +1,10 @@
 public enum EventID
 {
-    EG_COMPONENT_UPDATE = 0,
-    EG_SELECT_ALL_FALSE = 1,
-    EG_CUR_GHOST_UPDATE = 2,
-    EG_BOTTOM_MONEY_UPDATE = 3,
-    EG_ON_LEVEL_UP_REQ = 4,
-    EG_CHECK_REDPOINT = 5,
-    EG_UPDATE_LEVELUP_REDPOINT = 6,
+    EG_COMPONENT_UPDATE = 10000,
+    EG_SELECT_ALL_FALSE = (int)EEventType.OnEquipGhostItemSelect,
+    EG_CUR_GHOST_UPDATE = (int)EEventType.OnEquipGhostItemClick,
+    EG_BOTTOM_MONEY_UPDATE = (int)EEventType.REFRESH_MONEY_PANEL,
+    EG_ON_LEVEL_UP_REQ = 10004,
+    EG_CHECK_REDPOINT = 10005,
+    EG_UPDATE_LEVELUP_REDPOINT = (int)EEventType.G_NewEquipGhostState,
 }

@@ -1,5 +1,5 @@
 public enum UIEvent
 {
-    ENABLE_UI = 0,
-    DISABLE_UI = 1,
+    ENABLE_UI = 10100,
+    DISABLE_UI = 10101,
 }

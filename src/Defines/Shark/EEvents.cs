@@ -2,6 +2,6 @@ namespace Shark
 {
     public enum EEvents
     {
-        EEvent_SystemGuide = 0,
+        EEvent_SystemGuide = 10400,
     }
 }

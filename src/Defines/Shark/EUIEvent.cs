@@ -2,7 +2,7 @@ namespace Shark
 {
     public enum EUIEvent
     {
-        StarSoul_SkillInfoChange = 0,
-        SkillInfoChange = 1,
+        StarSoul_SkillInfoChange = 10300,
+        SkillInfoChange = (int)EEventType.ET_StarSkySkillLevelUp,
     }
 }

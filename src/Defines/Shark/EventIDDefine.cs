@@ -2,6 +2,6 @@ namespace Shark
 {
     public enum EventIDDefine
     {
-        GameTeamSameSceneUserListUpdate = 0,
+        GameTeamSameSceneUserListUpdate = (int)EEventType.OnRecvSameSceneUserCount,
     }
 }
