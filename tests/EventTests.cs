@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Shark;
 using UnityEngine;
@@ -36,6 +37,30 @@ public class EventTests
         Assert.Equal("seven", stays.Text);
         Assert.Equal(0, leaves.Calls);
         CEventManager.Instance.UnRegisterEvent<int, string>(EEventType.ET_SHENYI, new MyEventHandler<int, string>(stays.OnEvent));
+    }
+
+    // The rank answer is fired under RankManager's name and listened to under RankUILogic's; the
+    // fly-root show and close of the main screen are two events, so closing runs no show handler.
+    [Fact]
+    public void JoinedNamesDeliverAndFormerlyMergedOnesStayApart()
+    {
+        int nRankType = 0;
+        List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDRankUnit> ranks = null;
+        MyEventHandler<int, List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDRankUnit>> onRank = (nType, vList) => { nRankType = nType; ranks = vList; };
+        int nShown = 0;
+        MyEventHandler onShow = () => nShown++;
+        CEventManager.Instance.RegisterEvent(EEventType.RANK_RANKLIST, onRank);
+        CEventManager.Instance.RegisterEvent(EEventType.ShowFlyRoot, onShow);
+
+        List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDRankUnit> sent = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDRankUnit>();
+        CEventManager.Instance.FireEvent(EEventType.UI_RANK_INFO_BASE, 3, sent);
+        CEventManager.Instance.FireEvent(EEventType.CloseFlyRoot);
+
+        Assert.Equal(3, nRankType);
+        Assert.Same(sent, ranks);
+        Assert.Equal(0, nShown);
+        CEventManager.Instance.UnRegisterEvent(EEventType.RANK_RANKLIST, onRank);
+        CEventManager.Instance.UnRegisterEvent(EEventType.ShowFlyRoot, onShow);
     }
 
     // A UI id opens the window its catalogue row names, with the logic class that UIManager
