@@ -1,4 +1,6 @@
-// Stands in for the Unity engine: the one loaded scene, kept as its list of root objects.
+// Stands in for the Unity engine: the one loaded scene, kept as its list of root objects. A loaded
+// scene is a placeholder, as a prefab is: a root object that the code looks up by name and that is
+// not there is a blank placeholder made then (the scene's SceneLogic, the model-preview roots ...).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -6,6 +8,8 @@ namespace UnityEngine
     internal static class SceneRoots
     {
         private static readonly List<Transform> s_Roots = new List<Transform>();
+        // the active scene is a loaded scene (the first one is the host's)
+        internal static bool s_Placeholder;
 
         internal static void AddRoot(Transform t)
         {
@@ -78,22 +82,28 @@ namespace UnityEngine
                     return t;
                 }
             }
-            if (rootOnly)
+            if (!rootOnly)
             {
-                return null;
-            }
-            foreach (GameObject go in AllActiveObjects())
-            {
-                Transform t = Descend(go.transform, parts);
-                if (t != null)
+                foreach (GameObject go in AllActiveObjects())
                 {
-                    return t;
+                    Transform t = Descend(go.transform, parts);
+                    if (t != null)
+                    {
+                        return t;
+                    }
                 }
+            }
+            if (s_Placeholder && parts.Length == 1)
+            {
+                GameObject root = GameObject.CreatePlaceholder(parts[0], false);
+                root.m_Blank = true;
+                return root.transform;
             }
             return null;
         }
 
-        // the active object at parts[0]/parts[1]/..., starting with t itself as parts[0]
+        // the active object at parts[0]/parts[1]/..., starting with t itself as parts[0]; a part
+        // "name#N" below the first takes only the N-th active child of that name (of a list's items)
         private static Transform Descend(Transform t, string[] parts)
         {
             if (t.name != parts[0] || !t.gameObject.activeInHierarchy)
@@ -106,10 +116,21 @@ namespace UnityEngine
             }
             string[] rest = new string[parts.Length - 1];
             System.Array.Copy(parts, 1, rest, 0, rest.Length);
+            int hash = rest[0].LastIndexOf('#');
+            int nth = 0;
+            bool indexed = hash > 0 && int.TryParse(rest[0].Substring(hash + 1), out nth) && nth > 0;
+            if (indexed)
+            {
+                rest[0] = rest[0].Substring(0, hash);
+            }
             foreach (Transform c in t.m_Children.ToArray())
             {
+                if (indexed && (c.name != rest[0] || !c.gameObject.activeInHierarchy || --nth > 0))
+                {
+                    continue;
+                }
                 Transform found = Descend(c, rest);
-                if (found != null)
+                if (found != null || indexed)
                 {
                     return found;
                 }
