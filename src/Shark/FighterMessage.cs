@@ -92,10 +92,12 @@ namespace Shark
         public float posY;
 
         [ProtoMember(22, IsRequired = false)]
-        public float MoveTargetPosX;
+        public float MoveTargetPosX { get { return _MoveTargetPosX ?? 0; } set { _MoveTargetPosX = value; } }
+        private float? _MoveTargetPosX;
 
         [ProtoMember(23, IsRequired = false)]
-        public float MoveTargetPosZ;
+        public float MoveTargetPosZ { get { return _MoveTargetPosZ ?? 0; } set { _MoveTargetPosZ = value; } }
+        private float? _MoveTargetPosZ;
 
         [ProtoMember(24, IsRequired = false)]
         public string OwnerName;
@@ -205,9 +207,9 @@ namespace Shark
 
         public bool posYSpecified { get { return true; } }
 
-        public bool MoveTargetPosXSpecified { get { return true; } }
+        public bool MoveTargetPosXSpecified { get { return _MoveTargetPosX != null; } }
 
-        public bool MoveTargetPosZSpecified { get { return true; } }
+        public bool MoveTargetPosZSpecified { get { return _MoveTargetPosZ != null; } }
 
         public bool OwnerNameSpecified { get { return OwnerName != null; } }
 

@@ -157,10 +157,12 @@ namespace Shark
 		public int BianShenId = default(int);
 
 		[ProtoMember(45, IsRequired = false)]
-		public float MoveTargetPosX = default(float);
+		public float MoveTargetPosX { get { return _MoveTargetPosX ?? 0; } set { _MoveTargetPosX = value; } }
+		private float? _MoveTargetPosX;
 
 		[ProtoMember(46, IsRequired = false)]
-		public float MoveTargetPosZ = default(float);
+		public float MoveTargetPosZ { get { return _MoveTargetPosZ ?? 0; } set { _MoveTargetPosZ = value; } }
+		private float? _MoveTargetPosZ;
 
 		[ProtoMember(47, IsRequired = false)]
 		public int TeamId = default(int);
@@ -479,12 +481,12 @@ namespace Shark
 
 		public bool MoveTargetPosXSpecified
 		{
-			get { return true; }
+			get { return _MoveTargetPosX != null; }
 		}
 
 		public bool MoveTargetPosZSpecified
 		{
-			get { return true; }
+			get { return _MoveTargetPosZ != null; }
 		}
 
 		public bool TeamIdSpecified
