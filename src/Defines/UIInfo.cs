@@ -353,6 +353,7 @@ public static class UIInfo
     public const int UISelectSceneMirrorBg = 539;
     public const int MainHUD = 28;
     public const int NameBoard = 541;
+    public const int NoLimitUI = 775;
     public const int LoadingEffect = 542;
     public const int UnionWarStateUI = 543;
     public const int HuntingApplyForUI = 544;

@@ -91,10 +91,12 @@ namespace Shark
                 public Int32 ChannelId;
 
                 [global::ProtoBuf.ProtoMember(3, IsRequired = false, DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-                public Int32 TipsType;
+                public Int32 TipsType { get { return _TipsType ?? 0; } set { _TipsType = value; } }
+                private Int32? _TipsType;
 
                 [global::ProtoBuf.ProtoMember(4, IsRequired = false, DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-                public Int32 IntParam1;
+                public Int32 IntParam1 { get { return _IntParam1 ?? 0; } set { _IntParam1 = value; } }
+                private Int32? _IntParam1;
 
                 public bool StrContentSpecified
                 {
@@ -106,11 +108,11 @@ namespace Shark
                 }
                 public bool TipsTypeSpecified
                 {
-                    get { return this.TipsType != null; }
+                    get { return this._TipsType != null; }
                 }
                 public bool IntParam1Specified
                 {
-                    get { return this.IntParam1 != null; }
+                    get { return this._IntParam1 != null; }
                 }
             }
             /// <summary>

@@ -1890,6 +1890,7 @@ namespace Games.LogicObj
             }
 
             UIManager.ShowUI(UIInfo.NameBoard);
+            UIManager.ShowUI(UIInfo.NoLimitUI);
         }
 
         private void OnShowDeadMainUI(bool bSucc, object[] param)
