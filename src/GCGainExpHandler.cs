@@ -28,6 +28,7 @@ public class GCGainExpHandler
             // No level-up check here; the level change comes from GCUserLevelUpHandler.
             GameManager.gameManager.PlayerDataPool.AttrData.CurExp += Msg.ExpGain;
             CEventManager.Instance.FireEvent(EEventType.EXP_CHANGE, GameManager.gameManager.PlayerDataPool.AttrData.CurExp, GameManager.gameManager.PlayerDataPool.AttrData.MaxExp);
+            CEventManager.Instance.FireEvent(EEventType.EET_ExpLabelUpdate);
             CEventManager.Instance.FireEvent(EEventType.ENERGY_CHANGE);
             CEventManager.Instance.FireEvent(EEventType.GAIN_NORMAL_TREASURE, (long)Msg.ExpGain);
         }

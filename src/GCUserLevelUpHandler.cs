@@ -71,6 +71,7 @@ public class GCUserLevelUpHandler
                 ChanConnector.onLevelUp(main_player.GUID.ToString(), main_player.BaseAttr.RoleName, Msg.Level.ToString(), serTime);
             }
 			CEventManager.Instance.FireEvent(EEventType.EXP_CHANGE, GameManager.gameManager.PlayerDataPool.AttrData.CurExp, GameManager.gameManager.PlayerDataPool.AttrData.MaxExp);
+			CEventManager.Instance.FireEvent(EEventType.EET_ExpLabelUpdate);
             CEventManager.Instance.FireEvent(EEventType.ROLE_ATTR_CHANGE);
             CEventManager.Instance.FireEvent(EEventType.ENERGY_CHANGE);
             main_player.ShowPlayerLevelUpLabel();

@@ -79,7 +79,8 @@ public class QualityEffect : ComponentBase
     /// </summary>
     public void SetQualityEffect(int quality, bool rmb, int nDepth)
     {
-        // Everything is hidden first so at most one frame ends up active for the given quality.
+        // Everything is hidden first so at most one frame ends up active for the given quality;
+        // the frames' sprites are then looked up among inactive children.
         ClearEffect();
         if (rmb)
         {
@@ -100,7 +101,7 @@ public class QualityEffect : ComponentBase
         {
             if (quality == (int)ItemQuality.ORANGE)
             {
-                m_Orange.GetComponentInChildren<UISprite>().depth = nDepth;
+                m_Orange.GetComponentInChildren<UISprite>(true).depth = nDepth;
                 m_Orange.SetActive(true);
             }
             else if (quality == (int)ItemQuality.RED)
@@ -110,11 +111,11 @@ public class QualityEffect : ComponentBase
             }
             else if (quality == (int)ItemQuality.GOLD)
             {
-                m_Gold.GetComponentInChildren<UISprite>().depth = nDepth;
+                m_Gold.GetComponentInChildren<UISprite>(true).depth = nDepth;
                 m_Gold.SetActive(true);
             }
             else
-                m_Gold.GetComponentInChildren<UISprite>().depth = nDepth;
+                m_Gold.GetComponentInChildren<UISprite>(true).depth = nDepth;
         }
     }
 

@@ -255,6 +255,11 @@ public class ObjManager : Singleton<ObjManager>
         m_ObjPools[player.ServerID] = player;
 
         LoadPlayerModel(player);
+        // The level and change-job level of the create-player message, then the class skills that
+        // follow from them (the skill bar of the main screens reads them).
+        player.BaseAttr.Level = GameManager.gameManager.PlayerDataPool.EnterSceneCache.Level;
+        player.BaseAttr.ChangeJobLevel = GameManager.gameManager.PlayerDataPool.EnterSceneCache.ChangeJobLevel;
+        GameManager.gameManager.PlayerDataPool.UpdateMenPaiSkills();
         // Start (the main screens, name board and attribute refreshes) runs once the player is made.
         player.Start();
         return player;
