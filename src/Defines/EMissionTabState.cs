@@ -1,8 +1,8 @@
 public enum EMissionTabState
 {
-    Table_Invaild = 0,
-    Table_Main = 1,
-    Table_Branch = 2,
-    Table_Daily = 3,
-    Table_Guild = 4,
+    Table_Invaild = -1,
+    Table_Main = 0,
+    Table_Branch = 1,
+    Table_Daily = 2,
+    Table_Guild = 3,
 }

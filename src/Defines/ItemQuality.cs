@@ -1,7 +1,7 @@
 public enum ItemQuality
 {
-    ORANGE = 0,
-    RED = 1,
-    GOLD = 2,
-    BLUE = 3,
+    BLUE = 2,
+    ORANGE = 4,
+    RED = 5,
+    GOLD = 6,
 }

@@ -1,6 +1,6 @@
 public enum QualityType
 {
-    GOLDEN = 0,
-    QUALITY_RED = 1,
-    QUALITY_GREEN = 2,
+    GOLDEN = 6,
+    QUALITY_RED = 5,
+    QUALITY_GREEN = 1,
 }

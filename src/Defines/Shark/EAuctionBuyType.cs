@@ -2,6 +2,6 @@ namespace Shark
 {
     public enum EAuctionBuyType
     {
-        eAuction_BuyNmeber = 0,
+        eAuction_BuyNmeber = 1,
     }
 }

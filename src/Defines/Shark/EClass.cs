@@ -2,8 +2,8 @@ namespace Shark
 {
     public enum EClass
     {
-        ClassItem_JuHun = 0,
-        ClassItem_Equip = 1,
-        ClassItem_Normal = 2,
+        ClassItem_Normal = -1,
+        ClassItem_Equip = 4,
+        ClassItem_JuHun = 34,
     }
 }

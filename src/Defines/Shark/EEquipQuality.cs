@@ -2,14 +2,14 @@ namespace Shark
 {
     public enum EEquipQuality
     {
-        GREEN = 0,
+        GREEN = 1,
         green = GREEN,
-        BLUE = 1,
+        BLUE = 2,
         blue = BLUE,
-        PURPLE = 2,
+        PURPLE = 3,
         purple = PURPLE,
-        ORANGE = 3,
+        ORANGE = 4,
         orange = ORANGE,
-        red = 4,
+        red = 5,
     }
 }

@@ -2,15 +2,15 @@ namespace Shark
 {
     public enum EItemQuality
     {
-        ItemQuality_Green = 0,
+        ItemQuality_Green = 1,
         Green = ItemQuality_Green,
-        ITEM_QUALITY_GOLD = 1,
-        EIQ_Orange = 2,
-        EQUALITY_ORANGE = EIQ_Orange,
-        Red = 3,
-        EQUALITY_RED = Red,
-        EQUALITY_PURPLE = 4,
+        EQUALITY_PURPLE = 3,
         EIQ_Purple = EQUALITY_PURPLE,
-        EIQ_FlavescenceGreenGold = 5,
+        EIQ_Orange = 4,
+        EQUALITY_ORANGE = EIQ_Orange,
+        Red = 5,
+        EQUALITY_RED = Red,
+        ITEM_QUALITY_GOLD = 6,
+        EIQ_FlavescenceGreenGold = ITEM_QUALITY_GOLD,
     }
 }

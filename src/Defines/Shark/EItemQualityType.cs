@@ -2,6 +2,6 @@ namespace Shark
 {
     public enum EItemQualityType
     {
-        GOLD = 0,
+        GOLD = 6,
     }
 }

@@ -2,7 +2,7 @@ namespace Shark
 {
     public enum EM_ItemClassId
     {
-        Aarg = 0,
-        EquipMent = 1,
+        Aarg = 12,
+        EquipMent = 4,
     }
 }

@@ -2,7 +2,7 @@ namespace Shark
 {
     public enum EM_QualityId
     {
-        EM_QualityId_Blue = 0,
-        EM_QualityId_Purple = 1,
+        EM_QualityId_Blue = 2,
+        EM_QualityId_Purple = 3,
     }
 }

@@ -2,6 +2,6 @@ namespace Shark
 {
     public enum EquipQuality
     {
-        EquipQuality_Max = 0,
+        EquipQuality_Max = 7,
     }
 }

@@ -2,7 +2,7 @@ namespace Shark
 {
     public enum ITEM_QUALITY
     {
-        ITEM_QUALITY_GREEN = 0,
-        ITEM_QUALITY_PUPLE = 1,
+        ITEM_QUALITY_GREEN = 1,
+        ITEM_QUALITY_PUPLE = 3,
     }
 }

@@ -2,7 +2,7 @@ namespace Shark
 {
     public enum ItemQualityDefine
     {
-        Green = 0,
-        Red = 1,
+        Green = 1,
+        Red = 5,
     }
 }

@@ -2,6 +2,6 @@ namespace Shark
 {
     public enum enumClass_ID
     {
-        CLASS_EQUIP = 0,
+        CLASS_EQUIP = 4,
     }
 }

@@ -29,7 +29,7 @@ namespace Games.GlobeDefine
         ECopySceneEnterType_CrystalMine = 24,
         ECopySceneEnterType_ShenYong = 25,
         ECopySceneEnterType_WuDao = 26,
-        ECopySceneEnterType_EXP = 27,
+        ECopySceneEnterType_EXP = ECSET_ExpEnter,
         ECopySceneEnterType_Level = 28,
         OnceTime = 29,
     }

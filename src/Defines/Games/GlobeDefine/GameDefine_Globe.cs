@@ -405,8 +405,8 @@ namespace Games.GlobeDefine
 
         public enum EAuctionItemType
         {
-            EAuctionItemType_Equip = 0,
-            EAuctionItemType_Item = 1,
+            EAuctionItemType_Item = 3,
+            EAuctionItemType_Equip = 4,
         }
 
         public enum MENPAIINFO

@@ -2,6 +2,6 @@ namespace Games.Item
 {
     public enum EEquip
     {
-        Equip = 0,
+        Equip = 4,
     }
 }
