@@ -2,6 +2,6 @@ public static class Money
 {
     public enum ECoinType
     {
-        ECT_UnbindDiamond = 0,
+        ECT_UnbindDiamond = 1,
     }
 }

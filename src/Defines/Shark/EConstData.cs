@@ -2,7 +2,7 @@ namespace Shark
 {
     public enum EConstData
     {
-        ONE_WEEK = 0,
+        ONE_WEEK = 7,
         MAX_LEVEL = 1,
     }
 }

@@ -4,8 +4,8 @@ namespace Shark
     {
         CardOpen = 0,
         EOpen_FesGroupPointButton = 1,
-        FunctionOpen_145 = 2,
-        FunctionOpen_187 = 3,
+        FunctionOpen_145 = 145,
+        FunctionOpen_187 = 187,
         EOpen_CoupleLangManxianshi = 4,
         Rid = 5,
         Flying = 6,

@@ -8,7 +8,7 @@ namespace Shark
         CopyMap = 3,
         eSceneType_MainCity = 4,
         EST_Mopup = 5,
-        EST_City = 6,
+        EST_City = EST_CROSS_MAIN_CITY,
         SCENETYPE_COPY = 7,
         Arena_Simple = 8,
     }

@@ -2,15 +2,15 @@ namespace Shark
 {
     public enum EWorldBossType
     {
-        ePersonal = 0,
+        ePersonal = 3,
         Destory = 1,
-        Monster = 2,
-        WBT_XuanMu = 3,
-        WBT_XuanLong = 4,
-        WBT_ChunYang = 5,
-        WBT_XuanFeng = 6,
-        WBT_WuJi = 7,
-        WBT_LiuYun = 8,
+        Monster = 6,
+        WBT_XuanMu = 0,
+        WBT_XuanLong = 1,
+        WBT_ChunYang = 2,
+        WBT_XuanFeng = 3,
+        WBT_WuJi = 4,
+        WBT_LiuYun = 5,
         Point = 9,
         General = 10,
         Dungeon = 11,

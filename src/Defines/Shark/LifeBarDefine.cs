@@ -2,7 +2,7 @@ namespace Shark
 {
     public enum LifeBarDefine
     {
-        MaxPercent = 0,
-        FlagPointMaxCount = 1,
+        MaxPercent = 100,
+        FlagPointMaxCount = 3,
     }
 }

@@ -2,13 +2,13 @@ namespace Shark
 {
     public enum eBigLevel
     {
-        BigLevel_1 = 0,
+        BigLevel_1 = 1,
         eBigLevel_1 = BigLevel_1,
-        Normal = 1,
-        eBigLevel_3 = 2,
-        eBigLevel_6 = 3,
-        eBigLevel_10 = 4,
-        eBigLevel_15 = 5,
-        eBigLevel_0 = 6,
+        Normal = eBigLevel_0,
+        eBigLevel_3 = 3,
+        eBigLevel_6 = 6,
+        eBigLevel_10 = 10,
+        eBigLevel_15 = 15,
+        eBigLevel_0 = 0,
     }
 }

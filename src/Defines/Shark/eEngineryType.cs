@@ -2,6 +2,6 @@ namespace Shark
 {
     public enum eEngineryType
     {
-        Artifact = 0,
+        Artifact = 1,
     }
 }

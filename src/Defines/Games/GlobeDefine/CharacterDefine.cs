@@ -26,7 +26,7 @@ namespace Games.GlobeDefine
             MenPai_DuanQing = DUANQING_MEN,
             MENGWU_MEN = 3,
             MenPai_MengWu = MENGWU_MEN,
-            MenPai_ShenFeng = 4,
+            MenPai_ShenFeng = SHENFENT_MEN,
         }
     }
 }
