@@ -15,13 +15,7 @@ public class EnumTests
     [Fact]
     public void ItemTipFollowsTheItemClass()
     {
-        GameObject gameManagerObj = new GameObject("GameManager");
-        gameManagerObj.AddComponent<ABManagerConvert>();
-        GameManager.gameManager = ComponetFactory.Inst.CheckAndCreateComponent<GameManager>(gameManagerObj).ProcessInit(gameManagerObj) as GameManager;
-        GameManager.gameManager.Awake();
-        GameManager.gameManager.ABManager = gameManagerObj.GetComponent<ABManagerConvert>();
-        GameObject uiRootObj = new GameObject("UI Root");
-        UIManager.SetInstance(ComponetFactory.Inst.CheckAndCreateComponent<UIManager>(uiRootObj).ProcessInit(uiRootObj) as UIManager);
+        EventTests.StartGameAndUI();
         int tip = (int)UIPathData.UIType.TYPE_TIP;
         DataInstance<Tab_UIInfo>.Instance.Load("id\tAnimationType\tBlurBg\tIsShowJuHua\tLayer\tPath\tType\n"
             + EUI.TipItem + "\t-1\t0\t0\t-1\tTipItem\t" + tip + "\n"

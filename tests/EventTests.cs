@@ -38,10 +38,8 @@ public class EventTests
         CEventManager.Instance.UnRegisterEvent<int, string>(EEventType.ET_SHENYI, new MyEventHandler<int, string>(stays.OnEvent));
     }
 
-    // A UI id opens the window its catalogue row names, with the logic class that UIManager
-    // registered under that window's name (UIInfo.HelpMessageBox: HelpTipsUI).
-    [Fact]
-    public void UIEntryOpensItsRegisteredLogicClass()
+    // GameManager and UIManager as the start-up makes them, so that UI ids can be shown.
+    internal static void StartGameAndUI()
     {
         GameObject gameManagerObj = new GameObject("GameManager");
         gameManagerObj.AddComponent<ABManagerConvert>();
@@ -50,6 +48,14 @@ public class EventTests
         GameManager.gameManager.ABManager = gameManagerObj.GetComponent<ABManagerConvert>();
         GameObject uiRootObj = new GameObject("UI Root");
         UIManager.SetInstance(ComponetFactory.Inst.CheckAndCreateComponent<UIManager>(uiRootObj).ProcessInit(uiRootObj) as UIManager);
+    }
+
+    // A UI id opens the window its catalogue row names, with the logic class that UIManager
+    // registered under that window's name (UIInfo.HelpMessageBox: HelpTipsUI).
+    [Fact]
+    public void UIEntryOpensItsRegisteredLogicClass()
+    {
+        StartGameAndUI();
         DataInstance<Tab_UIInfo>.Instance.Load("id\tAnimationType\tBlurBg\tIsShowJuHua\tLayer\tPath\tType\n"
             + UIInfo.HelpMessageBox + "\t-1\t0\t0\t-1\tHelpTipsUI\t" + (int)UIPathData.UIType.TYPE_TIP + "\n");
         PlayerLoop.Paced = false;
