@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Shark;
 using UnityEngine;
@@ -38,10 +39,32 @@ public class EventTests
         CEventManager.Instance.UnRegisterEvent<int, string>(EEventType.ET_SHENYI, new MyEventHandler<int, string>(stays.OnEvent));
     }
 
-    // A UI id opens the window its catalogue row names, with the logic class that UIManager
-    // registered under that window's name (UIInfo.HelpMessageBox: HelpTipsUI).
+    // The rank answer is fired under RankManager's name and listened to under RankUILogic's; the
+    // fly-root show and close of the main screen are two events, so closing runs no show handler.
     [Fact]
-    public void UIEntryOpensItsRegisteredLogicClass()
+    public void JoinedNamesDeliverAndFormerlyMergedOnesStayApart()
+    {
+        int nRankType = 0;
+        List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDRankUnit> ranks = null;
+        MyEventHandler<int, List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDRankUnit>> onRank = (nType, vList) => { nRankType = nType; ranks = vList; };
+        int nShown = 0;
+        MyEventHandler onShow = () => nShown++;
+        CEventManager.Instance.RegisterEvent(EEventType.RANK_RANKLIST, onRank);
+        CEventManager.Instance.RegisterEvent(EEventType.ShowFlyRoot, onShow);
+
+        List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDRankUnit> sent = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDRankUnit>();
+        CEventManager.Instance.FireEvent(EEventType.UI_RANK_INFO_BASE, 3, sent);
+        CEventManager.Instance.FireEvent(EEventType.CloseFlyRoot);
+
+        Assert.Equal(3, nRankType);
+        Assert.Same(sent, ranks);
+        Assert.Equal(0, nShown);
+        CEventManager.Instance.UnRegisterEvent(EEventType.RANK_RANKLIST, onRank);
+        CEventManager.Instance.UnRegisterEvent(EEventType.ShowFlyRoot, onShow);
+    }
+
+    // GameManager and UIManager as the start-up makes them, so that UI ids can be shown.
+    internal static void StartGameAndUI()
     {
         GameObject gameManagerObj = new GameObject("GameManager");
         gameManagerObj.AddComponent<ABManagerConvert>();
@@ -50,6 +73,14 @@ public class EventTests
         GameManager.gameManager.ABManager = gameManagerObj.GetComponent<ABManagerConvert>();
         GameObject uiRootObj = new GameObject("UI Root");
         UIManager.SetInstance(ComponetFactory.Inst.CheckAndCreateComponent<UIManager>(uiRootObj).ProcessInit(uiRootObj) as UIManager);
+    }
+
+    // A UI id opens the window its catalogue row names, with the logic class that UIManager
+    // registered under that window's name (UIInfo.HelpMessageBox: HelpTipsUI).
+    [Fact]
+    public void UIEntryOpensItsRegisteredLogicClass()
+    {
+        StartGameAndUI();
         DataInstance<Tab_UIInfo>.Instance.Load("id\tAnimationType\tBlurBg\tIsShowJuHua\tLayer\tPath\tType\n"
             + UIInfo.HelpMessageBox + "\t-1\t0\t0\t-1\tHelpTipsUI\t" + (int)UIPathData.UIType.TYPE_TIP + "\n");
         PlayerLoop.Paced = false;
