@@ -72,6 +72,7 @@ public class GCUserLevelUpHandler
             }
 			CEventManager.Instance.FireEvent(EEventType.EXP_CHANGE, GameManager.gameManager.PlayerDataPool.AttrData.CurExp, GameManager.gameManager.PlayerDataPool.AttrData.MaxExp);
 			CEventManager.Instance.FireEvent(EEventType.EET_ExpLabelUpdate);
+			CEventManager.Instance.FireEvent(EEventType.OnLevelChange);
             CEventManager.Instance.FireEvent(EEventType.ROLE_ATTR_CHANGE);
             CEventManager.Instance.FireEvent(EEventType.ENERGY_CHANGE);
             main_player.ShowPlayerLevelUpLabel();

@@ -297,8 +297,8 @@ public class NewMianUIControlLogic : ComponentBase
     }
 
     /// <summary>
-    /// Announces the copy scene again on load. This is done only for positive ids; zero means no
-    /// copy scene.
+    /// Announces the copy scene again on load, for positive ids; zero means no copy scene, and
+    /// the city is announced instead (the mini map starts on it).
     /// </summary>
     void Start()
     {
@@ -306,6 +306,10 @@ public class NewMianUIControlLogic : ComponentBase
         if (GameManager.gameManager.PlayerDataPool.CopySceneId > 0)
         {
             CEventManager.Instance.FireEvent<int>(EEventType.EnterCopyScene, copySceneId);
+        }
+        else
+        {
+            CEventManager.Instance.FireEvent(EEventType.EnterCity);
         }
     }
 

@@ -18,7 +18,7 @@ namespace Shark
         ST_SystemNotice = 13,
         ArpgTips = 14,
         MONEY = 15,
-        LevelUp = 16,
+        LevelUp = ST_UpgradeMessage,
         GetEquip = 17,
         ItemGet = 18,
         SM_OBTAIN_ITEM = 19,
