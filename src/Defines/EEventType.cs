@@ -2244,7 +2244,7 @@ public enum EEventType
     OnComponentEnable = 2098,
     OnComponentDisable = 2099,
     ChangeMaxUIWndShape = 2100,
-    BattleSceneInit = 2101,
+    BattleSceneInit = ET_OnPropChange_PkMode,
     GETGONGCHENGBOSSINFO_UI_ACTIVE = 2102,
     UI_ACTIVE_CURRENCYTYPE_EVENT = 2103,
     ON_QIANFAMOKU_UPDATE = 2104,

@@ -348,7 +348,7 @@ public static class UIInfo
     public const int GongXiHuoDeUI = 534;
     public const int OffLineReward = 234;
     public const int SellByMoney = 536;
-    public const int Setting = 537;
+    public const int Setting = Shark.UIPanelId.GameSetPanel;
     public const int UISelectSceneMirror = 538;
     public const int UISelectSceneMirrorBg = 539;
     public const int MainHUD = 28;
