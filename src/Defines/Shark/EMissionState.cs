@@ -2,6 +2,7 @@ namespace Shark
 {
     public enum EMissionState
     {
-        MissionState_Complete = 0,
+        // EMission_State.EMission_Complete
+        MissionState_Complete = 2,
     }
 }
