@@ -1215,7 +1215,7 @@ public class AutoSearch : ComponentBase
                 if (m_Path.AutoSearchPosCache.Count == 1)
                     fStop = m_fStopRange;
 
-                if (vMainPlayer.RequestMoveTo(vVec, fStop))
+                if (vMainPlayer.RequestMoveTo(vVec, fStop, true))
                 {
                     Path.GenerateMiniMapLandCache(m_Path.AutoSearchPosCache[0]);
                 }

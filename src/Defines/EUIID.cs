@@ -85,7 +85,7 @@ public static class EUIID
     public const int UI_XianYuShengHui = UI_SpringFestival;
     public const int UI_SpringFestival = 698;
     public const int HotFixStarSoul = 699;
-    public const int UIMissionHandle = 700;
+    public const int UIMissionHandle = UIInfo.MissionWindow;
     public const int UITeamMemberInfo = 701;
     public const int TeZhiBag = 432;
     public const int UI_TIANDAOSHENGYUAN_DROPBOX = 703;

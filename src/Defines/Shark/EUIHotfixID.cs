@@ -3,6 +3,6 @@ namespace Shark
     public enum EUIHotfixID
     {
         GuideTips_UI = 644,
-        TaskUI = 645,
+        TaskUI = UIInfo.MissionWindow,
     }
 }

@@ -60,7 +60,7 @@ namespace Shark
             if (m_ColumnNames != null && m_nNext < m_ColumnNames.Length)
             {
                 string stem = Stem(m_ColumnNames[m_nNext]);
-                while (m_nNext + nCount < m_ColumnNames.Length && Stem(m_ColumnNames[m_nNext + nCount]) == stem)
+                while (stem != null && m_nNext + nCount < m_ColumnNames.Length && Stem(m_ColumnNames[m_nNext + nCount]) == stem)
                 {
                     nCount++;
                 }
