@@ -788,7 +788,7 @@ public enum EEventType
     Event_Refresh_All_CD = 695,
     UPDATE_SKILL_DETAIL = 696,
     STAR_SKILL_UP_SUCCESS = 697,
-    UPDATE_SKILL_DETAIL_SHENTONG = 698,
+    UPDATE_SKILL_DETAIL_SHENTONG = AddSkill,
     CHANGE_CUR_SHENTONG = 699,
     UPDATE_PLAYER_SHENTONGINFO = 700,
     Event_Main_Player_Attribute_Change = 701,
