@@ -1,0 +1,124 @@
+using Shark;
+using Xunit;
+using GC_SearchFriend_Ret = Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
+
+/// <summary>
+/// Skills (job 9), achievements and titles (job 13): the player data their screens read, as the
+/// server's messages fill it and as their screens hear of it.
+/// </summary>
+public class SkillJobTests
+{
+    private static GC_SearchFriend_Ret.SMDAchievementUnitData Achievement(int nId, int nStatus)
+    {
+        GC_SearchFriend_Ret.SMDAchievementUnitData data = new GC_SearchFriend_Ret.SMDAchievementUnitData();
+        data.Id = nId;
+        data.Status = nStatus;
+        return data;
+    }
+
+    // The server's skill list replaces the player's skill slots; the class skills among them are
+    // the ones auto combat uses.
+    [Fact]
+    public void SkillListFillsTheSkillSlotsAndMarksTheClassSkillsForAutoCombat()
+    {
+        PlayerData data = WorldTests.NewGameManager().PlayerDataPool;
+        data.MenPaiSkills.Clear();
+        data.MenPaiSkills.Add(1100);
+        data.OwnSkillInfo[5].SkillId = 1400;
+
+        GC_DispatchEventList.GC_RefreshSkillList msg = new GC_DispatchEventList.GC_RefreshSkillList();
+        msg.OwnSkills.Add(new GC_SearchFriend_Ret.SMDSkill { ExId = 1000, Level = 3 });
+        msg.OwnSkills.Add(new GC_SearchFriend_Ret.SMDSkill { ExId = 1100, Level = 2, Count = 4 });
+        GCRefreshSkillListHandler.Execute(msg, null);
+
+        Assert.Equal(new[] { 1000, 1100, -1 }, new[] { data.OwnSkillInfo[0].SkillId, data.OwnSkillInfo[1].SkillId, data.OwnSkillInfo[5].SkillId });
+        Assert.Equal(3, data.OwnSkillInfo[0].SkillLevel);
+        Assert.Equal(0, data.OwnSkillInfo[0].PriorityAutoCombat);
+        Assert.Equal(2, data.OwnSkillInfo[1].SkillLevel);
+        Assert.Equal(4, data.OwnSkillInfo[1].SkillCount);
+        Assert.Equal(1, data.OwnSkillInfo[1].PriorityAutoCombat);
+    }
+
+    // A power's level from the server raises the power the player has, or takes the first free
+    // slot for a new one; either way the power tab hears which power changed.
+    [Fact]
+    public void PowerLevelUpdatesItsSlotOrTakesAFreeOneAndReachesThePowerTab()
+    {
+        PlayerData data = WorldTests.NewGameManager().PlayerDataPool;
+        data.CleanUpOwnSkillInfo();
+        data.OwnSkillInfo[0].SkillId = 1100;
+        data.OwnSkillInfo[1].SkillId = 1101;
+        data.OwnSkillInfo[1].SkillLevel = 1;
+        int nHeard = 0;
+        MyEventHandler<int> onPower = id => nHeard = id;
+        CEventManager.Instance.RegisterEvent(EEventType.AddSkill, onPower);
+
+        PowerLevelFromServer(1101, 2);
+        Assert.Equal(2, data.OwnSkillInfo[1].SkillLevel);
+        Assert.Equal(1101, nHeard);
+        PowerLevelFromServer(1102, 1);
+        Assert.Equal(1102, data.OwnSkillInfo[2].SkillId);
+        Assert.Equal(1, data.OwnSkillInfo[2].SkillLevel);
+        Assert.Equal(1102, nHeard);
+        CEventManager.Instance.UnRegisterEvent(EEventType.AddSkill, onPower);
+    }
+
+    private static void PowerLevelFromServer(int nPower, int nLevel)
+    {
+        GC_DispatchEventList.GC_UpgradeShenTongLevel_Ret ret = new GC_DispatchEventList.GC_UpgradeShenTongLevel_Ret();
+        ret.ShenTongId = nPower;
+        ret.Ret = nLevel;
+        GC_UpgradeShenTongLevel_RetHandler.Execute(ret, null);
+    }
+
+    // The achievement list reaches the achievement tab; a refused claim leaves the achievement
+    // claimable, an accepted one marks it drawn and tells the tab which one.
+    [Fact]
+    public void AchievementListAndAcceptedClaimReachTheAchievementTab()
+    {
+        HonorData honor = WorldTests.NewGameManager().PlayerDataPool.HonorData;
+        int nUpdates = 0;
+        int nDrawn = 0;
+        MyEventHandler onUpdate = () => nUpdates++;
+        MyEventHandler<int> onDrawn = id => nDrawn = id;
+        CEventManager.Instance.RegisterEvent(EEventType.AchieveDataUpdated, onUpdate);
+        CEventManager.Instance.RegisterEvent(EEventType.AchieveHasDraw, onDrawn);
+
+        GC_SearchFriend_Ret.GC_RetAchievement list = new GC_SearchFriend_Ret.GC_RetAchievement();
+        list.Data.Add(Achievement(1001, (int)HonorData.eAchvState.ACHIEVED_BUT_NOT_DRAW));
+        list.Data.Add(Achievement(1002, (int)HonorData.eAchvState.UN_ACHIEVED));
+        GC_RetAchievement_Handler.Execute(list, null);
+        Assert.Equal(1, nUpdates);
+
+        GC_SearchFriend_Ret.GC_RetAchievementAward award = new GC_SearchFriend_Ret.GC_RetAchievementAward();
+        award.Id = 1001;
+        GC_RetAchievementAward_Handler.Execute(award, null);
+        Assert.Equal((int)HonorData.eAchvState.ACHIEVED_BUT_NOT_DRAW, honor.GetAchvSMDDataById(1001).Status);
+        Assert.Equal(0, nDrawn);
+        award.Result = 1;
+        GC_RetAchievementAward_Handler.Execute(award, null);
+        Assert.Equal((int)HonorData.eAchvState.ACHIEVED_AND_DRAWN, honor.GetAchvSMDDataById(1001).Status);
+        Assert.Equal(1001, nDrawn);
+        CEventManager.Instance.UnRegisterEvent(EEventType.AchieveDataUpdated, onUpdate);
+        CEventManager.Instance.UnRegisterEvent(EEventType.AchieveHasDraw, onDrawn);
+    }
+
+    // The worn title is the server's: its list sets it, a refused change keeps it.
+    [Fact]
+    public void WornTitleChangesOnlyWhenTheServerAccepts()
+    {
+        HonorData honor = WorldTests.NewGameManager().PlayerDataPool.HonorData;
+        GC_SearchFriend_Ret.GC_RetTitle titles = new GC_SearchFriend_Ret.GC_RetTitle();
+        titles.CurTitle = 130000002;
+        GC_RetTitle_Handler.Execute(titles, null);
+        Assert.Equal(130000002, honor.CurrentTitleId);
+
+        GC_SearchFriend_Ret.GC_RetChangeTitle change = new GC_SearchFriend_Ret.GC_RetChangeTitle();
+        change.Id = 130000003;
+        GC_RetChangeTitle_Handler.Execute(change, null);
+        Assert.Equal(130000002, honor.CurrentTitleId);
+        change.Result = 1;
+        GC_RetChangeTitle_Handler.Execute(change, null);
+        Assert.Equal(130000003, honor.CurrentTitleId);
+    }
+}
