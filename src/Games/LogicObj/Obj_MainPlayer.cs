@@ -1975,6 +1975,8 @@ namespace Games.LogicObj
             ShowAllUI();
 
             GameManager.gameManager.GameSettingManager.GroupPointRoot = rootObj;
+            // The push settings the settings window's VIP tab shows come from the server.
+            GameManager.gameManager.GameSettingManager.GetPushSet();
 
             // Pending temporary-bag items queue function event 1 once.
             if (GameManager.gameManager.PlayerDataPool.TmpBackPack.ItemList.Count > 0)
