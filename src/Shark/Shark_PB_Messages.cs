@@ -500,7 +500,8 @@ namespace Shark
         [ProtoMember(8, IsRequired = false)]
         public int pkvalue = new int();
         [ProtoMember(9, IsRequired = false)]
-        public int CopySceneId = new int();
+        public int CopySceneId { get { return _CopySceneId ?? 0; } set { _CopySceneId = value; } }
+        private int? _CopySceneId;
         /// <summary>
         /// CopySceneParam may be empty. It is a plain repeated int with no fixed length defined
         /// here.
@@ -514,7 +515,8 @@ namespace Shark
         [ProtoMember(13, IsRequired = false)]
         public float posY = new float();
         [ProtoMember(14, IsRequired = false)]
-        public long Hp = new long();
+        public long Hp { get { return _Hp ?? 0; } set { _Hp = value; } }
+        private long? _Hp;
 
         public bool sceneclassSpecified { get{ return sceneclass != null;} }
         public bool sceneinstSpecified { get{ return sceneinst != null;} }
@@ -524,11 +526,11 @@ namespace Shark
         public bool defaultpkmodeSpecified { get{ return defaultpkmode != null;} }
         public bool allowpkchangeSpecified { get{ return allowpkchange != null;} }
         public bool pkvalueSpecified { get{ return pkvalue != null;} }
-        public bool CopySceneIdSpecified { get{ return CopySceneId != null;} }
+        public bool CopySceneIdSpecified { get{ return _CopySceneId != null;} }
         public bool sceneeffecttypeSpecified { get{ return sceneeffecttype != null;} }
         public bool isFlyingSpecified { get{ return isFlying != null;} }
         public bool posYSpecified { get{ return posY != null;} }
-        public bool HpSpecified { get{ return Hp != null;} }
+        public bool HpSpecified { get{ return _Hp != null;} }
     }
 
     /// <summary>
