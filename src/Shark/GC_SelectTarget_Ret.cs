@@ -30,7 +30,8 @@ namespace Shark
 		public int AwardState = default(int);
 
 		[ProtoMember(5, IsRequired = false)]
-		public long Guid = default(long);
+		public long Guid { get { return _Guid ?? 0; } set { _Guid = value; } }
+		private long? _Guid;
 
 		[ProtoMember(6, IsRequired = false)]
 		public bool IsEnemyUser = default(bool);
@@ -69,7 +70,7 @@ namespace Shark
 
 		public bool GuidSpecified
 		{
-			get { return true; }
+			get { return _Guid != null; }
 		}
 
 		public bool IsEnemyUserSpecified

@@ -2204,8 +2204,8 @@ namespace Games.LogicObj
                 return;
 
             float dis = Vector3.Distance(Position, VecTargetPos);
-            // Stops within StopRange, or within 0.01 units when the stop range is 0.
-            if (dis <= StopRange || dis <= 0.01f)
+            // A move stops within StopRange, or within 0.01 units when the stop range is 0.
+            if (IsMoving && (dis <= StopRange || dis <= 0.01f))
             {
                 RequestStopMove(false);
             }
