@@ -6,7 +6,7 @@ namespace GameHost
 {
     /// <summary>
     /// The objects the game's first scene holds, as the player would load them: the UI root with
-    /// the update screen (UIManager makes the layer roots under it), the game-manager object with the asset loader, and
+    /// its camera and the update screen (UIManager makes the layer roots under it), the game-manager object with the asset loader, and
     /// the launcher that starts the hot-update layer on the first frame.
     /// </summary>
     public static class FirstScene
@@ -19,6 +19,10 @@ namespace GameHost
             GameObject uiRoot = new GameObject("UI Root");
             uiRoot.layer = UILayer;
             uiRoot.AddComponent<UIRoot>();
+            // the UI camera under it, which NGUI's input and screen-size code look up
+            GameObject uiCamera = AddChild(uiRoot, "Camera");
+            uiCamera.AddComponent<Camera>();
+            uiCamera.AddComponent<UICamera>();
 
             // the scene's main camera, which Camera.main finds
             GameObject mainCamera = new GameObject("Main Camera");

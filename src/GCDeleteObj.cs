@@ -54,10 +54,10 @@ public class GCDeleteObj
 						CEventManager.Instance.FireEvent<bool>(EEventType.FireOtherPlayer_Booth, false);
                 }
             }
-			Singleton<ObjManager>.GetInstance().RemoveObj(receiveMsg.serverId);
-			// Runs after removal so the selection board is hidden if the removed object was the
-			// main player's target.
+			// Runs before removal so the selection board is hidden, and the target's name board
+			// closed, while the removed object is still whole.
 			Singleton<ObjManager>.GetInstance().MainPlayer.HideSelectedTargetBoardWhenTargetDead(receiveMsg.serverId);
+			Singleton<ObjManager>.GetInstance().RemoveObj(receiveMsg.serverId);
 		}
 		else
 		{

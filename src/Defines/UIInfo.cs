@@ -183,7 +183,7 @@ public static class UIInfo
     public const int MarryYuYuePanel = 242;
     public const int CardProgressPanel = 244;
     public const int WorldBossMapBorder = 246;
-    public const int MapPanel = 248;
+    public const int MapPanel = EUIID.UI_MiniMap;
     public const int DailyPanel = 252;
     public const int ShopPanel = 18;
     public const int IntegrationShopPanel = 19;

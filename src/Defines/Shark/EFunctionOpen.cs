@@ -9,7 +9,7 @@ namespace Shark
         EOpen_CoupleLangManxianshi = 4,
         Rid = 5,
         Flying = 6,
-        AutoCombat = 7,
+        AutoCombat = 51,
         ShenTongSkill1 = 8,
         ShenTongSkill2 = 9,
         ShenTongSkill3 = 10,
