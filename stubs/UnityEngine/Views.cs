@@ -8,7 +8,8 @@
 // stand in the order of the lines; a saved field of a script on the view's root holds the object of
 // the field's name (FIELD_i for a list element), or the object whose line says slot=FIELD_i, or with
 // prefab=P (the line's path is then the field's name) the prefab P, loaded as a placeholder with its
-// own view.
+// own view. So does a saved field of a script on the parent object of a line with slot= or of a
+// prefab= line whose path has a parent (PARENT/FIELD).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -76,13 +77,18 @@ namespace UnityEngine
                 {
                     keys[line.Groups["key"].Captures[i].Value] = line.Groups["value"].Captures[i].Value.Trim('"');
                 }
-                if (keys.ContainsKey("prefab"))
-                {
-                    root.m_ViewObjects[path] = Placeholders.MakePrefab(keys["prefab"], depth + 1);
-                    continue;
-                }
                 int slash = path.LastIndexOf('/');
                 string last = path.Substring(slash + 1);
+                if (keys.ContainsKey("prefab"))
+                {
+                    GameObject prefab = Placeholders.MakePrefab(keys["prefab"], depth + 1);
+                    root.m_ViewObjects[path] = prefab;
+                    if (slash >= 0)
+                    {
+                        Hold(root.transform.Find(path.Substring(0, slash)).gameObject, last, prefab);
+                    }
+                    continue;
+                }
                 if (keys.ContainsKey("exists") && keys["exists"] == "no")
                 {
                     GameObject parent = slash < 0 ? root : root.transform.Find(path.Substring(0, slash)).gameObject;
@@ -124,6 +130,10 @@ namespace UnityEngine
                     break;
                 case "slot":
                     root.m_ViewObjects[value] = go;
+                    if (go.transform.parent.gameObject != root)
+                    {
+                        Hold(go.transform.parent.gameObject, value, go);
+                    }
                     break;
                 case "active":
                     go.SetActive(value != "no");
@@ -139,6 +149,16 @@ namespace UnityEngine
                     Debug.LogError("view of " + root.name + ": unknown key " + key);
                     break;
             }
+        }
+
+        // the saved field of a script on the owner (not the view's root) holds the object
+        private static void Hold(GameObject owner, string field, GameObject held)
+        {
+            if (owner.m_ViewObjects == null)
+            {
+                owner.m_ViewObjects = new Dictionary<string, GameObject>();
+            }
+            owner.m_ViewObjects[field] = held;
         }
 
         // Script.Method, called on the object's side
