@@ -8,7 +8,7 @@ using Shark;
 /// </summary>
 internal class GC_QuitTeamHandler
 {
-    public static void Execuet(object msg, NetConnection conn)
+    public static void Execute(object msg, NetConnection conn)
     {
         GC_DispatchEventList.GC_SearchFriend_Ret.GC_QuitTeam team = msg as GC_DispatchEventList.GC_SearchFriend_Ret.GC_QuitTeam;
         if (team != null)

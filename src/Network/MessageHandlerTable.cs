@@ -325,6 +325,7 @@ namespace Shark
             Add(typeof(global::Shark.GC_DispatchEventList.GC_DiamondNormalCompound_Ret), global::GC_DiamondNormalCompound_RetHandler.Execute);
             Add(typeof(global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.GC_QuickUnEquipShenShouItem_Ret), global::GC_QuickUnEquipShenShouItem_RetHandler.Execute);
             Add(typeof(global::Shark.GC_DispatchEventList.GC_QuitGuild_Ret), global::GC_QuitGuild_RetHandler.Execute);
+            Add(typeof(global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.GC_QuitTeam), global::GC_QuitTeamHandler.Execute);
             Add(typeof(global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.GC_ReLiveByChangeScene), global::GC_ReLiveByChangeScene_Handler.Execute);
             Add(typeof(global::Shark.GC_DispatchEventList.GC_RealmPromote_Ret), global::GC_RealmPromote_RetHandler.Execute);
             Add(typeof(global::Shark.GC_DispatchEventList.GC_RealmPromote_Ret), global::GC_RealmPromote_Ret_Handler.Execute);

@@ -8,8 +8,9 @@
 // stand in the order of the lines; a saved field of a script on the view's root holds the object of
 // the field's name (FIELD_i for a list element), or the object whose line says slot=FIELD_i, or with
 // prefab=P (the line's path is then the field's name) the prefab P, loaded as a placeholder with its
-// own view. So does a saved field of a script on the parent object of a line with slot= or of a
-// prefab= line whose path has a parent (PARENT/FIELD).
+// own view. A saved field of a script on another object holds the object whose line says
+// slot=../FIELD (the script on the line's parent; ../../FIELD on its grandparent ...), or the prefab
+// of a line PARENT/FIELD prefab=P (the script on PARENT).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -129,11 +130,14 @@ namespace UnityEngine
                     go.GetComponent<UIInput>().label = root.transform.Find(value).GetComponent<UILabel>();
                     break;
                 case "slot":
-                    root.m_ViewObjects[value] = go;
-                    if (go.transform.parent.gameObject != root)
+                    // FIELD: of a script on the root; ../FIELD, ../../FIELD: on the object one,
+                    // two ... levels above the line's object
+                    Transform owner = value.StartsWith("../") ? go.transform : root.transform;
+                    for (; value.StartsWith("../"); value = value.Substring(3))
                     {
-                        Hold(go.transform.parent.gameObject, value, go);
+                        owner = owner.parent;
                     }
+                    Hold(owner.gameObject, value, go);
                     break;
                 case "active":
                     go.SetActive(value != "no");
