@@ -255,8 +255,9 @@ public class ObjManager : Singleton<ObjManager>
         m_ObjPools[player.ServerID] = player;
 
         LoadPlayerModel(player);
-        // The level and change-job level of the create-player message, then the class skills that
+        // The guid, level and change-job level of the create-player message, then the class skills that
         // follow from them (the skill bar of the main screens reads them).
+        player.GUID = GameManager.gameManager.PlayerDataPool.EnterSceneCache.Guid;
         player.BaseAttr.Level = GameManager.gameManager.PlayerDataPool.EnterSceneCache.Level;
         player.BaseAttr.ChangeJobLevel = GameManager.gameManager.PlayerDataPool.EnterSceneCache.ChangeJobLevel;
         GameManager.gameManager.PlayerDataPool.UpdateMenPaiSkills();
