@@ -24,4 +24,22 @@ public class ShopJobTests
         Assert.Contains("RankUI/m_lstGameObj_10  text=\"Not ranked\"", power);
         Assert.DoesNotMatch("m_lstGameObj_6_[0-9]/m_lstGameObj_2  text=\"LiLei\"", power);
     }
+
+    // Job 19 as a player runs it: the mini map's shop button opens the shop, which asks for its
+    // first tab's goods and lists the server's; two potions are bought, the server's coin sync
+    // shows the new balance, and a gem dearer than the balance is refused before anything is sent.
+    [Fact]
+    public void ShopListsTheServersGoodsBuysTwoAndRefusesWhatThePlayerCannotPay()
+    {
+        JobRun run = JobRun.Start("19-shops");
+
+        Assert.Contains("ShopId=1", run.Received("CG_RequestShopGoods").Single());
+        Assert.Contains("shopItemId=1000001 shopItemNum=2 moneyType=1", run.Received("CG_ShopBuy_Ask").Single());
+        string goods = "ShopTabLogic/m_lstGameObj_9/m_lstGameObj_5/";
+        Assert.Contains(goods + "1000001/LabelName  text=\"Healing Potion\"", run.Screens[0]);
+        Assert.Contains(goods + "1000002/LabelMoney  text=\"16\"", run.Screens[0]);
+        Assert.Contains(goods + "1000002/SoldOut  spriteName=\"Icon_tips08\"", run.Screens[0]);
+        Assert.Contains("m_lstGameObj_10/HaveGold/GoldNumTxt  text=\"400\"", run.Screens[1]);
+        Assert.Contains("m_lstGameObj_10/NeedGold/GoldNumTxt  text=\"[960000]800\"", run.Screens[2]);
+    }
 }
