@@ -42,4 +42,25 @@ public class ShopJobTests
         Assert.Contains("m_lstGameObj_10/HaveGold/GoldNumTxt  text=\"400\"", run.Screens[1]);
         Assert.Contains("m_lstGameObj_10/NeedGold/GoldNumTxt  text=\"[960000]800\"", run.Screens[2]);
     }
+
+    // Job 20 as a player runs it: the auction searches the player's class's first type and lists
+    // the offers; the affordable one is bought by guid through its tip with the auction left open,
+    // the dearer one is refused; the sale tab lists the bag, and an item is put up at the typed
+    // price and taken off.
+    [Fact]
+    public void AuctionSearchesBuysWithinTheBalanceAndPutsAnItemUp()
+    {
+        JobRun run = JobRun.Start("20-auction");
+
+        Assert.Contains("AuctionTypeID=1301", run.Received("CG_SearchAuctionItem_Ask").Single());
+        Assert.Contains("ItemGuid=9002 Count=1 ", run.Received("CG_BuyAuctionItem").Single());
+        Assert.Contains("ItemGuid=8001 Count=3 Price=60 ", run.Received("CG_StallOn").Single());
+        Assert.Contains("ItemGuid=8001 ", run.Received("CG_StallOff").Single());
+        string rows = "NewAuctionUI/m_lstGameObj_0/m_lstGameObj_9/m_lstGameObj_9_";
+        Assert.Contains(rows + "0/m_lstGameObj_6  text=\"20\"", run.Screens[0]);
+        Assert.Contains(rows + "1/m_lstGameObj_7  text=\"30\"", run.Screens[0]);
+        Assert.Contains("TipUIRoot/NewAuctionBuyTip/m_lstGameObj_5  text=\"30\"", run.Screens[1]);
+        Assert.Contains("PopUIRoot/NewAuctionUI\n", run.Screens[1]);
+        Assert.Contains("NewAuctionUI/m_lstGameObj_1/m_lstGameObj_6  text=\"1/8\"", run.Screens[7]);
+    }
 }

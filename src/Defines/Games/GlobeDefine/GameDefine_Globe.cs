@@ -405,8 +405,8 @@ namespace Games.GlobeDefine
 
         public enum EAuctionItemType
         {
-            EAuctionItemType_Item = 3,
-            EAuctionItemType_Equip = 4,
+            EAuctionItemType_Item = 4,
+            EAuctionItemType_Equip = 3,
         }
 
         public enum MENPAIINFO
