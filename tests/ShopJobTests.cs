@@ -63,4 +63,28 @@ public class ShopJobTests
         Assert.Contains("PopUIRoot/NewAuctionUI\n", run.Screens[1]);
         Assert.Contains("NewAuctionUI/m_lstGameObj_1/m_lstGameObj_6  text=\"1/8\"", run.Screens[7]);
     }
+
+    // Job 21 as a player runs it: the recharge page lists the products, and a buy through the
+    // billing stand-in (unpaid) changes nothing and sends nothing; the VIP tab shows the server's
+    // level and exp; the month card is activated only after the box's OK; the investment is asked.
+    [Fact]
+    public void RechargeStaysUnpaidVipShowsTheServersLevelAndTheMonthCardAsksFirst()
+    {
+        JobRun run = JobRun.Start("21-recharge");
+
+        string products = "VIPMainPanel/m_lstGameObj_6/m_lstGameObj_6/m_lstGameObj_6_";
+        Assert.Contains(products + "0/RMBNumLabel  text=\"6 yuan\"", run.Screens[0]);
+        Assert.Contains(products + "1/MoneyContainer/YuanBaoNumLabel  text=\"300\"", run.Screens[0]);
+        Assert.Equal(Panel(run.Screens[0]), Panel(run.Screens[1]));
+        Assert.Contains("VIPMainPanel/m_lstGameObj_8/m_lstGameObj_16  text=\"120/500\"", run.Screens[2]);
+        Assert.Contains("MessageBg/MsgContentTxt  text=\"Activate the month card?\"", run.Screens[3]);
+        Assert.Contains("AskType=1", run.Received("CG_YueKa_Ask").Single());
+        Assert.Contains("OptType=2", run.Received("CG_VIPInvest_Ask").Single());
+    }
+
+    // the lines of a screen dump that show the VIP panel
+    private static string[] Panel(string screen)
+    {
+        return screen.Split('\n').Where(l => l.StartsWith("UI Root/PopUIRoot/VIPMainPanel")).ToArray();
+    }
 }
