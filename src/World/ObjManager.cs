@@ -251,8 +251,6 @@ public class ObjManager : Singleton<ObjManager>
         RemoveObj(nServerId);
         Obj_MainPlayer player = ComponetFactory.Inst.CheckAndCreateComponent<Obj_MainPlayer>(objRoot);
         m_MainPlayer = player;
-        // The guid of the create-player message (chat and friends tell the player's own lines by it).
-        player.GUID = GameManager.gameManager.PlayerDataPool.EnterSceneCache.Guid;
         player.OnPlayerEnterScene();
         m_ObjPools[player.ServerID] = player;
 
