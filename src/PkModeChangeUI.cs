@@ -10,8 +10,6 @@ public class PkModeChangeUI:ComponentBase
         // The button order in the attribute list is fixed: index 0 is peace, 1 is force, 2 is all
         // and 3 is close.
         List<UIButton> lstBtns = GetAttrList().m_lstUIButton;
-        // Each call to Add stacks another handler, so InitInspector must run only once per
-        // instance.
         lstBtns[0].onClick.Add(new EventDelegate(OnClickPeaceBtn));
         lstBtns[1].onClick.Add(new EventDelegate(OnClickForceBtn));
         lstBtns[2].onClick.Add(new EventDelegate(OnClickAllBtn));
@@ -21,6 +19,16 @@ public class PkModeChangeUI:ComponentBase
     public override void Awake()
     {
         InitInspector();
+    }
+
+    // A closed window is kept and gets a new component when shown again, so the handlers added
+    // in InitInspector are cleared here.
+    public override void Dispose()
+    {
+        foreach (UIButton btn in rootObj.GetComponent<AttributeList>().m_lstUIButton)
+        {
+            btn.onClick.Clear();
+        }
     }
 
     public void OnClickPeaceBtn()
