@@ -14,6 +14,8 @@ internal sealed class JobRun
 {
     public string HostLog { get; private set; }
     public string ServerLog { get; private set; }
+    // the player's PlayerPrefs file as the run left it (empty if the run wrote none)
+    public string PlayerPrefs { get; private set; }
 
     // the screen dumps of the run, in order
     public string[] Screens
@@ -84,6 +86,8 @@ internal sealed class JobRun
             server.WaitForExit();
         }
         run.ServerLog = File.ReadAllText(serverLog);
+        string prefs = Path.Combine(dir, "player", "PersistentData", "PlayerPrefs.txt");
+        run.PlayerPrefs = File.Exists(prefs) ? File.ReadAllText(prefs) : "";
         Directory.Delete(dir, true);
         return run;
     }
