@@ -2119,7 +2119,7 @@ public enum EEventType
     PetMountChange = 1975,
     PetSelMountIndex = 1976,
     PetIllusionShowChange = 1977,
-    Event_OnInitPanel = 1978,
+    Event_OnInitPanel = ON_COMP_SHOW,
     Event_ShengLingQH_Step_1 = 1979,
     Event_ShengLingSanShengQH_Step_1 = 1980,
     Event_ShengLingJie_Step_1 = 1981,

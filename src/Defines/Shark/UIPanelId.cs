@@ -8,7 +8,7 @@ namespace Shark
         public const int SkillPanel = EUIID.SkillTabCtrlUI;
         public const int HeChengPanel = 66;
         public const int WingPanel = UIInfo.WingPanelUI;
-        public const int ZuoJiPanel = 594;
+        public const int ZuoJiPanel = UIInfo.PetUI;
         public const int LingVinPanel = 595;
         public const int EquipPanel = 596;
         public const int ShenWenPanel = 597;
