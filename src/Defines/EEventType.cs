@@ -895,7 +895,7 @@ public enum EEventType
     LooterPack_ItemCountChange = 798,
     WhareItemDel = 799,
     UIEvent_BagItemAdd = EET_AddItem,
-    OnRefreshXingZhangData = 801,
+    OnRefreshXingZhangData = EET_ON_EQUIP_CHANGE,
     ON_GC_DisbandGuild_Ret = ET_DisbandGuild,
     FireTeamMemberDataChanged = 803,
     FireRefreshQuitTeamBtnShow = 804,

@@ -2,9 +2,9 @@ namespace Shark
 {
     public enum EXingZhangComponent
     {
-        EQUIP = 0,
-        FAV = 1,
-        POS_MIN = 2,
+        EQUIP = 1,
+        FAV = 8,
+        POS_MIN = 1,
         Hide = 3,
         Mask = 4,
         Earrings = 5,
@@ -12,14 +12,14 @@ namespace Shark
         Neckband = 7,
         Ring = 8,
         Gaiter = 9,
-        Root = 10,
-        Body = 11,
-        Eye = 12,
-        Nose = 13,
-        Mouth = 14,
-        Beard = 15,
-        Horn = 16,
-        POS_MAX = 17,
-        Max = 18,
+        Root = 1,
+        Body = 2,
+        Eye = 3,
+        Nose = 4,
+        Mouth = 5,
+        Beard = 6,
+        Horn = 7,
+        POS_MAX = 8,
+        Max = 8,
     }
 }

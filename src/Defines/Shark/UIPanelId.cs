@@ -11,7 +11,7 @@ namespace Shark
         public const int ZuoJiPanel = UIInfo.PetUI;
         public const int LingVinPanel = 595;
         public const int EquipPanel = 596;
-        public const int ShenWenPanel = 597;
+        public const int ShenWenPanel = UIInfo.RuneMainPanel;
         public const int RealmPanel = 598;
         public const int CardPanel = UIInfo.CardPanel;
         public const int GuildShowAll = 98;

@@ -16,6 +16,8 @@ public class UIWrapContentHelper
     private UICustomWrapContent m_WrapContent;
     private UIScrollView m_ScrollView;
     private UIPanel m_Panel;
+    // the panel's clip offset with the list at its start
+    private Vector2 m_vStart;
     private List<Transform> m_lstRow = new List<Transform>();
     private int m_nCount = 0;
     private int m_nFirstIndex = -1;
@@ -32,6 +34,7 @@ public class UIWrapContentHelper
         {
             helper.m_Panel = helper.m_ScrollView.panel;
             helper.m_Panel.onClipMove += helper.OnClipMove;
+            helper.m_vStart = helper.m_Panel.clipOffset;
         }
         Transform trans = wrapContent.transform;
         for (int i = 0; i < trans.childCount; i++)
@@ -95,6 +98,9 @@ public class UIWrapContentHelper
             spring.enabled = false;
         }
         m_ScrollView.ResetPosition();
+        m_vStart = m_Panel.clipOffset;
+        m_nFirstIndex = -1;
+        UpdateRows();
     }
 
     private void OnClipMove(UIPanel panel)
@@ -119,7 +125,7 @@ public class UIWrapContentHelper
         float fScrolled = 0f;
         if (m_Panel != null)
         {
-            fScrolled = IsVertical ? -m_Panel.clipOffset.y : m_Panel.clipOffset.x;
+            fScrolled = IsVertical ? m_vStart.y - m_Panel.clipOffset.y : m_Panel.clipOffset.x - m_vStart.x;
         }
         int nFirst = Mathf.FloorToInt(fScrolled * nDirection / nSize);
         nFirst = Mathf.Clamp(nFirst, 0, Mathf.Max(0, m_nCount - m_lstRow.Count));
