@@ -5,7 +5,8 @@
 // text= a label's text, click= / change= a button's or input's call to Script.Method, label= the
 // input's label (a path), children= how many children it holds, exists=no none there. The objects
 // stand in the order of the lines; a saved field of a script on the view's root holds the object of
-// the field's name (FIELD_i for a list element), or the object whose line says slot=FIELD_i, or with
+// the field's name (FIELD_i for a list element), or the object whose line says slot=FIELD_i (slot=
+// OWNER/FIELD_i: a field of a script on the object at path OWNER), or with
 // prefab=P (the line's path is then the field's name) the prefab P, loaded as a placeholder with its
 // own view.
 using System;
@@ -122,7 +123,14 @@ namespace UnityEngine
                     go.GetComponent<UIInput>().label = root.transform.Find(value).GetComponent<UILabel>();
                     break;
                 case "slot":
-                    root.m_ViewObjects[value] = go;
+                    // OWNER/FIELD_i: the field of a script on the object OWNER (a path) instead
+                    int cut = value.LastIndexOf('/');
+                    GameObject owner = cut < 0 ? root : root.transform.Find(value.Substring(0, cut)).gameObject;
+                    if (owner.m_ViewObjects == null)
+                    {
+                        owner.m_ViewObjects = new Dictionary<string, GameObject>();
+                    }
+                    owner.m_ViewObjects[value.Substring(cut + 1)] = go;
                     break;
                 case "children":
                     int count = int.Parse(value);
