@@ -1667,7 +1667,7 @@ public enum EEventType
     UI_LingBaoLevelUpSuccess = OnLingBaoLevelUp,
     UI_ShowUIPanel = 1546,
     UI_HideUIPanel = 1547,
-    UI_LingBaoUnLockSuccess = 1548,
+    UI_LingBaoUnLockSuccess = OnLingBaoUnlock,
     UI_LocalSomeDataChanged = 1549,
     UI_LingBaoQiLingSuccess = OnLingBaoQilingLevelUp,
     UI_LingBaoLevelUpSelect = EET_LingBaoInitShow,
