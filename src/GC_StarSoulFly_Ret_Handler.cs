@@ -9,7 +9,7 @@ using Shark;
 /// </summary>
 public class GC_StarSoulFly_Ret_Handler
 {
-    public static void Excute(object msg, NetConnection conn)
+    public static void Execute(object msg, NetConnection conn)
     {
         GC_DispatchEventList.GC_SearchFriend_Ret.GC_StarSoulFly_Ret ret = msg as GC_DispatchEventList.GC_SearchFriend_Ret.GC_StarSoulFly_Ret;
         if (ret != null)

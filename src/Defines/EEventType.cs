@@ -2687,7 +2687,7 @@ public enum EEventType
     OnRemindMessage = 2533,
     OnRecoverShader = 2534,
     OnUpAndRedPointUpdate = 2535,
-    ET_TAB_STARSOULUP_LEVEL = 2536,
+    ET_TAB_STARSOULUP_LEVEL = FireSoulUpgrade,
     OTHERMSG_STARSOUL_UNIT_LEVELUP = 2537,
     OTHERMSG_STARSOUL_SELECT = 2538,
     OTHERMSG_STARSOUL_ADD_SENSE = 2539,

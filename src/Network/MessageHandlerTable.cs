@@ -375,6 +375,7 @@ namespace Shark
             Add(typeof(global::Shark.GC_SplitItem_Ret), global::GC_SplitItem_RetHandler.Execute);
             Add(typeof(global::Shark.GC_DispatchEventList.GC_StarPicture_Challenge_Ret), global::GC_StarPicture_Challenge_Handler.Execute);
             Add(typeof(global::Shark.GC_DispatchEventList.GC_StarPicture_Lighten_Ret), global::GC_StarPicture_Lighten_Handler.Execute);
+            Add(typeof(global::Shark.GC_DispatchEventList.GC_SearchFriend_Ret.GC_StarSoulFly_Ret), global::GC_StarSoulFly_Ret_Handler.Execute);
             Add(typeof(global::Shark.GC_DispatchEventList.GC_StarPicture_Redraw_Ret), global::GC_StarPicture_Redraw_Handler.Execute);
             Add(typeof(global::Shark.GC_DispatchEventList.GC_StarPicture_SaveRedrawResult_Ret), global::GC_StarPicture_SaveRedrawResult_Handler.Execute);
             Add(typeof(global::Shark.GC_DispatchEventList.GC_StarSoulLevelUp), global::GC_StarSoulLevelUpHandler.Execute);
