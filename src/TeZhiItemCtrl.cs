@@ -204,13 +204,13 @@ public class TeZhiItemCtrl : ComponentBase
             Transform tran = rootTransform.Find("QualityEffect");
             if (null == tran)
             {
-                m_QualityEffect = (NGUITools.AddChild(rootObj, m_QualityEffectPrefab)).GetComponent<QualityEffect>();
+                m_QualityEffect = CheckAndAddComp<QualityEffect>(NGUITools.AddChild(rootObj, m_QualityEffectPrefab));
                 m_QualityEffect.rootObj.name = "QualityEffect";
 				m_QualityEffect.ClearEffect();
             }
             else
             {
-                m_QualityEffect = tran.GetComponent<QualityEffect>();
+                m_QualityEffect = CheckAndAddComp<QualityEffect>(tran.gameObject);
 				m_QualityEffect.ClearEffect();
             }
         }
@@ -221,7 +221,7 @@ public class TeZhiItemCtrl : ComponentBase
         Transform qualityTran = rootTransform.Find("QualityEffect");
         if (null != qualityTran)
         {
-            QualityEffect qualityEffect = qualityTran.GetComponent<QualityEffect>();
+            QualityEffect qualityEffect = CheckAndAddComp<QualityEffect>(qualityTran.gameObject);
             if (null != qualityEffect)
             {
                 qualityEffect.ClearEffect();
@@ -234,7 +234,7 @@ public class TeZhiItemCtrl : ComponentBase
         Transform qualityTran = rootTransform.Find("QualityEffect");
         if (null != qualityTran)
         {
-            QualityEffect qualityEffect = qualityTran.GetComponent<QualityEffect>();
+            QualityEffect qualityEffect = CheckAndAddComp<QualityEffect>(qualityTran.gameObject);
             if (null != qualityEffect)
             {
                 if (null != m_TeZhiData)
