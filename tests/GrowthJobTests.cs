@@ -1,0 +1,56 @@
+using System.Linq;
+using Xunit;
+
+public class GrowthJobTests
+{
+    // Job 10 as a player runs it: the menu's mount button opens the pet screen with the server's
+    // level and exp; feeding sends one request and shows the answer's exp, feeding with no feed
+    // left sends nothing and opens the feed's get-path; the mount tab lists both mounts and picks
+    // the second; a holy spirit is unlocked; the main screen's ride button mounts.
+    [Fact]
+    public void PetScreenFeedsChoosesAMountUnlocksASpiritAndRides()
+    {
+        JobRun run = JobRun.Start("10-pets");
+
+        Assert.Single(run.Received("CG_PetAddExp_Ask"));
+        Assert.Contains("Index=2", run.Received("CG_PetSetSelMountIdx_Ask").Single());
+        Assert.Contains("Id=2", run.Received("CG_ShengLingUnLock").Single());
+        Assert.Single(run.Received("CG_PetRideMount_Ask"));
+        string train = "PetUI/m_lstGameObj_0/";
+        Assert.Contains(train + "m_lstGameObj_20  text=\"LV.5\"", run.Screens[0]);
+        Assert.Contains(train + "m_lstGameObj_25  text=\"30/100\"", run.Screens[0]);
+        Assert.Contains(train + "m_lstGameObj_25  text=\"80/100\"", run.Screens[1]);
+        Assert.Contains("TipItem/m_lstGameObj_10/m_lstGameObj_1/m_lstLabel_0  text=\"Shop\"", run.Screens[2]);
+        Assert.Contains("PetUI/m_lstGameObj_1/m_lstGameObj_1/2/Icon  spriteName=\"mount_2\"", run.Screens[3]);
+        Assert.Contains("PetUI/m_lstGameObj_1/m_lstGameObj_14  spriteName=\"mount_name_2\"", run.Screens[3]);
+        Assert.Empty(run.Exceptions);
+    }
+
+    // Job 12 as a player runs it: each growth screen, opened from the main screen's menus, shows
+    // the server's entries and sends its request with the chosen entry; levelling a rune without
+    // the rune exp it needs is refused before anything is sent.
+    [Fact]
+    public void GrowthScreensShowTheServersEntriesAndSendTheirRequests()
+    {
+        JobRun run = JobRun.Start("12-growth");
+
+        Assert.Contains("Guid=501", run.Received("CG_EquipXingZhang_Ask").Single());
+        Assert.Contains("Guid=601 Pos=0", run.Received("CG_EquipRune_Ask").Single());
+        Assert.Empty(run.Received("CG_LevelUpRune_Ask"));
+        Assert.Contains("Guid=701", run.Received("CG_EquipBenYuan").Single());
+        Assert.Contains("Guid=801", run.Received("CG_EquipJieYuan_Ask").Single());
+        Assert.Contains("Id=12", run.Received("CG_UnlockLingBao_Ask").Single());
+        Assert.Single(run.Received("CG_ActiveBloodAwaken_Ask"));
+        Assert.Contains("StarSoulId=1", run.Received("CG_StarSoulFly_Ask").Single());
+        Assert.Contains("Type=1 ItemGuid=901", run.Received("CG_TeZhiOpt_Ask").Single());
+        string[] s = run.Screens;
+        Assert.Contains("XingZhangMainUI/m_lstGameObj_2/m_lstGameObj_2_0/Bg/Name  text=\"Root Badge\"", s[0]);
+        Assert.Contains("RuneUI/m_lstGameObj_0/m_lstGameObj_22/0/List/20002/Name  text=\"Rune of Might LV.1\"", s[1]);
+        Assert.Contains("RuneUI/m_lstGameObj_0/m_lstGameObj_13  text=\"[3c9bff][ffd700]0[-]/100[-]\"", s[1]);
+        Assert.Contains("BenYuanMainUI/m_lstGameObj_1/m_lstGameObj_1_0/40002/", s[2]);
+        Assert.Contains("ChildList/12/Name  text=\"Bronze Mirror\"", s[4]);
+        Assert.Contains("BloodCulture/m_lstLabel_41  text=\"Phoenix Blood\"", s[5]);
+        Assert.Contains("StarSoulUIRoot/m_lstGameObj_4/m_lstGameObj_3/1/Name  text=\"Azure Dragon\"", s[6]);
+        Assert.Empty(run.Exceptions);
+    }
+}
