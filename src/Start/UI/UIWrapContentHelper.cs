@@ -100,7 +100,6 @@ public class UIWrapContentHelper
         m_ScrollView.ResetPosition();
         m_vStart = m_Panel.clipOffset;
         m_nFirstIndex = -1;
-        UpdateRows();
     }
 
     private void OnClipMove(UIPanel panel)
