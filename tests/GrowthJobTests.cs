@@ -1,6 +1,7 @@
 using System.Linq;
 using Xunit;
 
+[Collection(nameof(GrowthJobTests))]
 public class GrowthJobTests
 {
     // Job 10 as a player runs it: the menu's mount button opens the pet screen with the server's

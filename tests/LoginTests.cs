@@ -2,6 +2,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
+[Collection(nameof(LoginTests))]
 public class LoginTests
 {
     // Job 2 as a player runs it: the channel SDK's sign-in reaches the login screen, so the server

@@ -4,6 +4,7 @@ using Xunit;
 /// <summary>
 /// The main screen, as job 4 reaches it from the program's start.
 /// </summary>
+[Collection(nameof(MainScreenTests))]
 public class MainScreenTests
 {
     private const string Hud = "UI Root/BaseUIRoot/NewMainUI/m_lstGameObj_2/m_lstGameObj_9/";
@@ -25,7 +26,7 @@ public class MainScreenTests
         Assert.Contains("/m_lstGameObj_34/m_lstGameObj_2  text=\"6.66%\"", last);
         Assert.Contains("MainChat/Scroll View/Table/m_lstGameObj_2/m_lstGameObj_0  text=\"Reached level 31", last);
 
-        Assert.Contains("\nUI Root/PopUIRoot/MapPanel\n", screens[2]);
+        Assert.Contains("\nUI Root/PopUIRoot/MiniMapPanel\n", screens[2]);
         string menu = screens[3];
         foreach (string entry in new[] { "Menu", "Welfare", "Activities", "Recharge", "Pets", "WorldBoss", "PvP" })
         {

@@ -1,6 +1,7 @@
 using System.Linq;
 using Xunit;
 
+[Collection(nameof(ShopJobTests))]
 public class ShopJobTests
 {
     // Job 27 as a player runs it: the mini map's rank button opens the rankings, which ask for the

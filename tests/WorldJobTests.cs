@@ -1,6 +1,7 @@
 using System.Linq;
 using Xunit;
 
+[Collection(nameof(WorldJobTests))]
 public class WorldJobTests
 {
     // Job 28 as a player runs it: the portrait's PK button opens the mode window; "all" is sent

@@ -6,8 +6,10 @@ using Xunit;
 using GC_SearchFriend_Ret = Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 
 // The game keeps its world in static singletons (GameManager.gameManager, ObjManager, the engine's
-// scene), so test classes must not run at the same time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
+// scene), so the test classes that run it in this process share one collection and run one at a
+// time. A class whose tests run the game in processes of their own (JobRun) names a collection of
+// its own and runs beside the others.
+[assembly: CollectionBehavior(CollectionBehavior.CollectionPerAssembly)]
 
 /// <summary>
 /// GameManager and the world under it, as the server's messages reach them through their handlers.
