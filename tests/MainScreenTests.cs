@@ -25,7 +25,7 @@ public class MainScreenTests
         Assert.Contains("/m_lstGameObj_34/m_lstGameObj_2  text=\"6.66%\"", last);
         Assert.Contains("MainChat/Scroll View/Table/m_lstGameObj_2/m_lstGameObj_0  text=\"Reached level 31", last);
 
-        Assert.Contains("\nUI Root/PopUIRoot/MapPanel\n", screens[2]);
+        Assert.Contains("\nUI Root/PopUIRoot/MiniMapPanel\n", screens[2]);
         string menu = screens[3];
         foreach (string entry in new[] { "Menu", "Welfare", "Activities", "Recharge", "Pets", "WorldBoss", "PvP" })
         {

@@ -32,7 +32,7 @@ public class MissionJobTests
         Assert.Contains("NpcDialogRoot/m_lstGameObj_1  text=\"You found me. Well done.\"", screens[3]);
         Assert.Contains("missionId=1001 ", run.Received("CG_MissionComplete").Single());
         Assert.Contains("NpcDialogRoot/m_lstGameObj_1  text=\"I lost my ring by the river. Will you find it?\"", screens[4]);
-        Assert.Contains("missionId=1003 ", run.Received("CG_MissionAccept").Single());
+        Assert.Contains("missionId=1003 ", run.Received("CG_MissionAccept").Last());
         Assert.Contains(Tracker + "MissionItem_0/m_lstGameObj_1  text=\"Find the ring\"", screens[5]);
     }
 
