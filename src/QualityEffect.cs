@@ -114,7 +114,7 @@ public class QualityEffect : ComponentBase
                 m_Gold.SetActive(true);
             }
             else
-                m_Gold.GetComponentInChildren<UISprite>().depth = nDepth;
+                m_Gold.GetComponentInChildren<UISprite>(true).depth = nDepth;
         }
     }
 
