@@ -305,7 +305,7 @@ public static class UIInfo
     public const int ResolveResultNew = 492;
     public const int BagItemManage = BagUI;
     public const int YuanBaoShopJump = 494;
-    public const int BagSell = 495;
+    public const int BagSell = TipSellItem;
     public const int EquipStrengthen = EquipEnchanceUI;
     public const int UIEquipRing = 497;
     public const int EquipRingUI = UIEquipRing;

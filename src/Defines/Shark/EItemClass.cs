@@ -50,6 +50,8 @@ namespace Shark
 
     public enum eItemClass
     {
-        EIC_OTHER = 0,
+        // the class of the items that the bag's sale lists, which its list sorts by their equip
+        // slot (TipSellItemUILogic.SellItemCompare): equipment, Tab_CommonItem's class 4
+        EIC_OTHER = 4,
     }
 }
