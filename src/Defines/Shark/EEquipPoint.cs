@@ -2,7 +2,10 @@ namespace Shark
 {
     public enum EEquipPoint
     {
-        None = 0,
+        // an equip point is the equipment component (0 to 15: Tab_DiamondSet's rows, the gem panels'
+        // loops); None is no point, the rings are components 8 and 9 (InlayData.AdjustEquipPoint), and
+        // 10 is the guardian, the one piece that can be taken off (ItemButtonLogic, MainPlayerShowRoot)
+        None = -1,
         EEQUIPPOINT_EQUAL = 1,
         EEQUIPPOINT_COMMON = 2,
         EEQUIPPOINT_NOCOMMON = 3,
@@ -25,15 +28,15 @@ namespace Shark
         EEQUIPPOINT_HUNTUN = 20,
         EEQUIPPOINT_ZHUBAO = 21,
         MaxEquip = 22,
-        MainWeapon = 23,
-        Cloth = 24,
+        MainWeapon = 0,
+        Cloth = EEquipComponent.EEC_Cloth,
         Necklace = 25,
         ViWeapon = 26,
         Glove = 27,
         Belt = 28,
-        Ring = 29,
+        Ring = 8,
         Boat = 30,
-        Wristlet = 31,
+        Wristlet = 10,
         Hutui = 32,
         eEquipPoint_VolkWeapon = 33,
         eEquipPoint_VolkDress = 34,
