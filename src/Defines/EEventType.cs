@@ -738,7 +738,7 @@ public enum EEventType
     UpdateShopGoods = 649,
     ET_StartPlayDialogue = Event_ShowFuBenDialog,
     MSG_QiangHua_Equip_GetBestEquip = 651,
-    MSG_CurrEquip_OnEquipSelectedEvent = 652,
+    MSG_CurrEquip_OnEquipSelectedEvent = UpgradeEquipQH,
     MSG_Equip_OnStreghtenHasChanged = EquipStrengthenUpEffect,
     MSG_RefreshNewPlayerDragonFeatherEffect = 654,
     MSG_NoClickEvent = 655,
