@@ -1231,7 +1231,7 @@ public class UIBagCtrl : ComponentBase
     {
         for (int i = 0; i < DecomposeList.childCount; ++i)
         {
-            UIItemCtrl vItemCtrl = ComponetFactory.Inst.GetComponent<UIItemCtrl>(DecomposeList.GetChild(i).gameObject);
+            UIItemCtrl vItemCtrl = this.CheckAndAddComp<UIItemCtrl>(DecomposeList.GetChild(i).gameObject);
             if (vItemCtrl != null)
             {
                 vItemCtrl.SetDoubleClick(OnLeftDecomposeBtnDoubleClick, null);

@@ -3,7 +3,8 @@
 // Views/<prefab name>.txt of the data folder (GAME_DATA_DIR, else Data beside the program). One
 // line an object, by its path in the prefab, then key=value pairs (a value with spaces in quotes):
 // text= a label's text, click= / change= a button's or input's call to Script.Method, label= the
-// input's label (a path), children= how many children it holds, exists=no none there. The objects
+// input's label (a path), children= how many children it holds, component= an engine component of
+// that class it carries (a widget's subclass), exists=no none there. The objects
 // stand in the order of the lines; a saved field of a script on the view's root holds the object of
 // the field's name (FIELD_i for a list element), or the object whose line says slot=FIELD_i, or with
 // prefab=P (the line's path is then the field's name) the prefab P, loaded as a placeholder with its
@@ -123,6 +124,17 @@ namespace UnityEngine
                     break;
                 case "slot":
                     root.m_ViewObjects[value] = go;
+                    break;
+                case "component":
+                    foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+                    {
+                        Type type = a.GetType(value);
+                        if (type != null)
+                        {
+                            go.AddComponent(type);
+                            break;
+                        }
+                    }
                     break;
                 case "children":
                     int count = int.Parse(value);
