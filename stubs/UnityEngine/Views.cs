@@ -4,11 +4,13 @@
 // line an object, by its path in the prefab, then key=value pairs (a value with spaces in quotes):
 // text= a label's text, click= / change= a button's or input's call to Script.Method, label= the
 // input's label (a path), children= how many children it holds, component= an engine component of
-// that class it carries (a widget's subclass), exists=no none there. The objects
+// that class it carries (a widget's subclass), exists=no none there, active=no saved hidden. The objects
 // stand in the order of the lines; a saved field of a script on the view's root holds the object of
 // the field's name (FIELD_i for a list element), or the object whose line says slot=FIELD_i, or with
 // prefab=P (the line's path is then the field's name) the prefab P, loaded as a placeholder with its
-// own view.
+// own view. A saved field of a script on another object holds the object whose line says
+// slot=../FIELD (the script on the line's parent; ../../FIELD on its grandparent ...), or the prefab
+// of a line PARENT/FIELD prefab=P (the script on PARENT).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -76,13 +78,18 @@ namespace UnityEngine
                 {
                     keys[line.Groups["key"].Captures[i].Value] = line.Groups["value"].Captures[i].Value.Trim('"');
                 }
-                if (keys.ContainsKey("prefab"))
-                {
-                    root.m_ViewObjects[path] = Placeholders.MakePrefab(keys["prefab"], depth + 1);
-                    continue;
-                }
                 int slash = path.LastIndexOf('/');
                 string last = path.Substring(slash + 1);
+                if (keys.ContainsKey("prefab"))
+                {
+                    GameObject prefab = Placeholders.MakePrefab(keys["prefab"], depth + 1);
+                    root.m_ViewObjects[path] = prefab;
+                    if (slash >= 0)
+                    {
+                        Hold(root.transform.Find(path.Substring(0, slash)).gameObject, last, prefab);
+                    }
+                    continue;
+                }
                 if (keys.ContainsKey("exists") && keys["exists"] == "no")
                 {
                     GameObject parent = slash < 0 ? root : root.transform.Find(path.Substring(0, slash)).gameObject;
@@ -123,7 +130,17 @@ namespace UnityEngine
                     go.GetComponent<UIInput>().label = root.transform.Find(value).GetComponent<UILabel>();
                     break;
                 case "slot":
-                    root.m_ViewObjects[value] = go;
+                    // FIELD: of a script on the root; ../FIELD, ../../FIELD: on the object one,
+                    // two ... levels above the line's object
+                    Transform owner = value.StartsWith("../") ? go.transform : root.transform;
+                    for (; value.StartsWith("../"); value = value.Substring(3))
+                    {
+                        owner = owner.parent;
+                    }
+                    Hold(owner.gameObject, value, go);
+                    break;
+                case "active":
+                    go.SetActive(value != "no");
                     break;
                 case "component":
                     foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
@@ -147,6 +164,16 @@ namespace UnityEngine
                     Debug.LogError("view of " + root.name + ": unknown key " + key);
                     break;
             }
+        }
+
+        // the saved field of a script on the owner (not the view's root) holds the object
+        private static void Hold(GameObject owner, string field, GameObject held)
+        {
+            if (owner.m_ViewObjects == null)
+            {
+                owner.m_ViewObjects = new Dictionary<string, GameObject>();
+            }
+            owner.m_ViewObjects[field] = held;
         }
 
         // Script.Method, called on the object's side
