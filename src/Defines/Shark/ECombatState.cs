@@ -5,7 +5,7 @@ namespace Shark
         None = 0,
         ECS_None = None,
         COMBAT_NONE = 1,
-        CS_NONCOMBAT = 2,
+        CS_NONCOMBAT = None,
         ECS_Peace = 3,
         COMBAT_ENTER = 4,
         COMBATSTATE_NORMAL = 5,
