@@ -1,0 +1,65 @@
+using System.Linq;
+using Xunit;
+
+public class ItemJobTests
+{
+    // Job 6 as a player runs it: the bag lists the server's items with their counts; the quest
+    // letter's tip offers no sale; the potion's tip uses one and the server's answer leaves 4; the
+    // mana potions go out as one batch of 3; the sale tip sells the sword by its guid.
+    [Fact]
+    public void BagUsesOneBatchUsesThreeAndSellsOnlyWhatCanBeSold()
+    {
+        JobRun run = JobRun.Start("06-bag");
+
+        Assert.Empty(run.Exceptions);
+        Assert.Contains("TipItem/m_lstLabel_0  text=\"Sealed Letter\"", run.Screens[0]);
+        Assert.DoesNotContain("text=\"Sell\"", run.Screens[0]);
+        Assert.Contains("TipItem/m_lstLabel_0  text=\"Healing Potion\"", run.Screens[1]);
+        Assert.Contains("UIBag/m_lstGameObj_5/Item_001/ItemCountTxt  text=\"5\"", run.Screens[1]);
+        Assert.Contains("UIBag/m_lstGameObj_5/Item_001/ItemCountTxt  text=\"4\"", run.Screens[2]);
+        string[] uses = run.Received("CG_USE_ITEM");
+        Assert.Equal(new[] { "ItemGuid=201 ItemNum=1 ", "ItemGuid=202 ItemNum=3 " },
+            uses.Select(u => u.Substring(u.IndexOf("ItemGuid="), 23)));
+        Assert.Contains("ItemGuids=[301]", run.Received("CG_ShopSell_Ask").Single());
+    }
+
+    // Job 7 as a player runs it: the sword worn from its tip shows on the character after the
+    // server's answer, the banner comes off; one strengthen is paid and the next, dearer than the
+    // coins left, is refused before it is sent; the second sword is decomposed and two rubies
+    // compound into the next.
+    [Fact]
+    public void EquipmentIsWornStrengthenedWithinTheCoinsDecomposedAndCompounded()
+    {
+        JobRun run = JobRun.Start("07-equipment");
+
+        Assert.Empty(run.Exceptions);
+        Assert.Contains("EquipGuid=301 ", run.Received("CG_EQUIP_ITEM").Single());
+        Assert.Contains("UIBag/m_lstGameObj_0/m_lstGameObj_4/ItemIcon  spriteName=\"sword\"", run.Screens[0]);
+        Assert.Contains("equipguid=303", run.Received("CG_UNEQUIP_ITEM").Single());
+        Assert.DoesNotContain("m_lstGameObj_0/m_lstGameObj_6/ItemIcon  spriteName=\"banner\"", run.Screens[3]);
+        Assert.Contains("EquipComponent=0", run.Received("CG_StrengthenEquipQH_Ask").Single());
+        Assert.Contains("TattooUI/m_lstGameObj_7/m_lstGameObj_16  text=\"[FF0A0AFF]5000\"", run.Screens[6]);
+        Assert.Contains("ItemGuid=[302]", run.Received("CG_DecomposeItem_Ask").Single());
+        Assert.Contains("ItemId=140000002 ", run.Received("CG_NewCompound_Ask").Single());
+    }
+
+    // Job 11 as a player runs it: the wing screen shows the server's level and the next after
+    // its practice; the two artifacts the server adds are levelled and selected by their ids; the
+    // fitting room lists the avatars of the player's data and wears the chosen one.
+    [Fact]
+    public void WingLevelsArtifactsAreLevelledAndSelectedAndAnAvatarIsWorn()
+    {
+        JobRun run = JobRun.Start("11-wings");
+
+        Assert.Empty(run.Exceptions);
+        Assert.Contains("WingUI/m_lstGameObj_23  text=\"30\"", run.Screens[0]);
+        Assert.Contains("type=2", run.Received("CG_WingPractise_Ask").Single());
+        Assert.Contains("WingUI/m_lstGameObj_23  text=\"40\"", run.Screens[1]);
+        Assert.Contains("Id=2", run.Received("CG_ArtifactLevelUp_Ask").Single());
+        Assert.Contains("Id=3 IsSelect=true", run.Received("CG_SelectArtifact_Ask").Single());
+        Assert.Contains("ShowPanel/Title  text=\"Phoenix Mirror\"", run.Screens[5]);
+        Assert.Contains("m_lstGameObj_0_0/ItemIcon  spriteName=\"robe\"", run.Screens[7]);
+        Assert.Contains("m_lstGameObj_0_1/ItemIcon  spriteName=\"garb\"", run.Screens[7]);
+        Assert.Contains("FittingId=1100021 ", run.Received("CG_SetAvatar_Ask").Single());
+    }
+}
