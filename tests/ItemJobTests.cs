@@ -1,6 +1,7 @@
 using System.Linq;
 using Xunit;
 
+[Collection(nameof(ItemJobTests))]
 public class ItemJobTests
 {
     // Job 6 as a player runs it: the bag lists the server's items with their counts; the quest

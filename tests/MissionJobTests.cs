@@ -6,7 +6,6 @@ using Xunit;
 /// Job 5, missions and the NPC dialogue, as a player reaches them from the program's start; and
 /// the mission tables as the game reads them.
 /// </summary>
-[Collection(nameof(MissionJobTests))]
 public class MissionJobTests
 {
     private const string Tracker = "MissionAndTeam/Panel/MissionRoot/m_lstGameObj_1/";

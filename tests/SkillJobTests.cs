@@ -6,7 +6,6 @@ using GC_SearchFriend_Ret = Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 /// Skills (job 9), achievements and titles (job 13): the player data their screens read, as the
 /// server's messages fill it and as their screens hear of it.
 /// </summary>
-[Collection(nameof(SkillJobTests))]
 public class SkillJobTests
 {
     private static GC_SearchFriend_Ret.SMDAchievementUnitData Achievement(int nId, int nStatus)

@@ -6,7 +6,6 @@ using Xunit;
 /// <summary>
 /// Chat, friends and team (jobs 14, 15, 16), as a player reaches them from the program's start.
 /// </summary>
-[Collection(nameof(SocialJobTests))]
 public class SocialJobTests
 {
     private const string ChatList = "ChatRoomUI/ChatRoom/Bg/Talk/Scroll View/ListView/m_lstGameObj_8/";

@@ -7,8 +7,8 @@ using GC_SearchFriend_Ret = Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
 
 // The game keeps its world in static singletons (GameManager.gameManager, ObjManager, the engine's
 // scene), so the test classes that run it in this process share one collection and run one at a
-// time. A class whose tests run the game in processes of their own (JobRun) names a collection of
-// its own and runs beside the others.
+// time. A class whose tests all run the game in processes of their own (JobRun) names a collection
+// of its own and runs beside the others.
 [assembly: CollectionBehavior(CollectionBehavior.CollectionPerAssembly)]
 
 /// <summary>
