@@ -109,7 +109,7 @@ public static class UIInfo
     public const int GuildTeamMemberPop = 131;
     public const int RechargeTip = TipRechargePanel;
     public const int GuildHorn = 384;
-    public const int GuildApplyPanel = 135;
+    public const int GuildApplyPanel = 99;
     public const int TemporaryAttrDonatePanel = 136;
     public const int TemporaryAttrPanel = 137;
     public const int HelpMessageBox = 139;
