@@ -159,11 +159,12 @@ public class DonationPanel : ComponentBase
         v3.y += _warehouseItem.rootObj.GetComponent<UIWidget>().height / 2;
 		GameManager.gameManager.PlayerDataPool.ItemCtrl = _warehouseItem.m_ItemCtrl;
         // Cells in columns 0 to 2 pass true and columns 3 to 5 pass false to the tip call, based
-        // on the cell's position in its row of 6.
+        // on the cell's position in its row of 6. Guild warehouse index 0 gives the tip its donate
+        // button.
         if(_warehouseItem.nIndex%6<3)
-            PopTip.Instance.ToPopItemTips(_warehouseItem.vItem, _warehouseItem.m_ItemCtrl, v3, true, false, true);
+            PopTip.Instance.ToPopItemTips(_warehouseItem.vItem, _warehouseItem.m_ItemCtrl, v3, true, false, true, -1, 0);
         else
-            PopTip.Instance.ToPopItemTips(_warehouseItem.vItem, _warehouseItem.m_ItemCtrl, v3, false, false, true);
+            PopTip.Instance.ToPopItemTips(_warehouseItem.vItem, _warehouseItem.m_ItemCtrl, v3, false, false, true, -1, 0);
     }
 
     public void OnClickClose()

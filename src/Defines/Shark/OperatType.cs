@@ -2,7 +2,7 @@ namespace Shark
 {
     public enum OperatType
     {
-        OT_GetLuckyPacket = 0,
+        OT_GetLuckyPacket = 3,
         OT_DeleteLuckyPacket = 1,
     }
 }
