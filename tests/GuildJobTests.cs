@@ -1,0 +1,31 @@
+using Xunit;
+
+/// <summary>
+/// Guild and marriage (jobs 17, 18), as a player reaches them from the program's start.
+/// </summary>
+public class GuildJobTests
+{
+    private const string List = "UI Root/PopUIRoot/GuildUI/m_lstGameObj_6/";
+
+    // The guild entry lists the server's guilds and applies to the first; of three names only the
+    // one of 2 to 5 characters is sent, and its answer opens the guild window; the boss, the
+    // warehouse (with the bag's helm donated from its tip) and a lucky packet follow.
+    [Fact]
+    public void GuildListApplyCreateBossWarehouseAndLuckyPacket()
+    {
+        JobRun run = JobRun.Start("17-guild");
+        Assert.Empty(run.Exceptions);
+        Assert.Contains("GuildId=301", Assert.Single(run.Received("CG_ApplyPlayerGuild")));
+        Assert.Contains("GuildName=\"Fenix\" GuildDesc=\"Welcome to our guild.\"", Assert.Single(run.Received("CG_CreateGuild")));
+        Assert.Single(run.Received("CG_GetGuildBossData"));
+        Assert.Contains("ItemGuid=7101", Assert.Single(run.Received("CG_DonationToGuildWarehouse_Ask")));
+        Assert.Contains("Op=3 Guid=401", Assert.Single(run.Received("CG_OpGuildLuckyPacket")));
+        string[] screens = run.Screens;
+        Assert.Contains(List + "301/m_lstLabel_1  text=\"Dragons\"", screens[0]);
+        Assert.Contains(List + "302/m_lstLabel_1  text=\"Tigers\"", screens[0]);
+        Assert.Contains("GuildChooseUI/m_lstGameObj_10/m_lstGameObj_4/GuildNameLabel  text=\"Fenix\"", screens[4]);
+        Assert.Contains("TipUIRoot/GuildBoss/m_lstLabel_0  text=\"1/5\"", screens[5]);
+        Assert.Contains("Leather Helm\"", screens[8]);
+        Assert.Contains("GuildLuckyPacket/m_lstLabel_11  text=\"Taken 1/5, of 100 gold\"", screens[11]);
+    }
+}
