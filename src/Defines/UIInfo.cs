@@ -183,7 +183,7 @@ public static class UIInfo
     public const int MarryYuYuePanel = 242;
     public const int CardProgressPanel = 244;
     public const int WorldBossMapBorder = 246;
-    public const int MapPanel = 248;
+    public const int MapPanel = EUIID.UI_MiniMap;
     public const int DailyPanel = 252;
     public const int ShopPanel = 18;
     public const int IntegrationShopPanel = 19;
@@ -348,11 +348,12 @@ public static class UIInfo
     public const int GongXiHuoDeUI = 534;
     public const int OffLineReward = 234;
     public const int SellByMoney = 536;
-    public const int Setting = 537;
+    public const int Setting = Shark.UIPanelId.GameSetPanel;
     public const int UISelectSceneMirror = 538;
     public const int UISelectSceneMirrorBg = 539;
     public const int MainHUD = 28;
     public const int NameBoard = 541;
+    public const int NoLimitUI = 775;
     public const int LoadingEffect = 542;
     public const int UnionWarStateUI = 543;
     public const int HuntingApplyForUI = 544;
