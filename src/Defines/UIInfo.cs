@@ -36,7 +36,7 @@ public static class UIInfo
     public const int DailyRechargeUI = 35;
     public const int BattleUI = 36;
     public const int StoryDialogue = 37;
-    public const int ClassChange = 38;
+    public const int ClassChange = YuLaoPanel;
     public const int NpcDialogWindow = 39;
     public const int ItemMissionSumbit = 40;
     public const int DiamondAttrInfo = 42;
