@@ -28,4 +28,21 @@ public class GuildJobTests
         Assert.Contains("Leather Helm\"", screens[8]);
         Assert.Contains("GuildLuckyPacket/m_lstLabel_11  text=\"Taken 1/5, of 100 gold\"", screens[11]);
     }
+
+    // The matchmaker, reached from the map panel's NPC list, opens her window and through it the
+    // proposal window, which offers the friend HanMeimei and proposes to her; HanMeimei's own
+    // proposal shows in the proposal box, whose OK accepts it.
+    [Fact]
+    public void MarriageFromTheMatchmakerProposeAndAccept()
+    {
+        JobRun run = JobRun.Start("18-marriage");
+        Assert.Empty(run.Exceptions);
+        Assert.Contains(run.Received("CG_SelectTarget"), l => l.Contains("ObjId=6001"));
+        Assert.Contains("MarryType=3 OtherGuid=1002", Assert.Single(run.Received("CG_MyMarry_Ask")));
+        Assert.Contains("RetType=16", Assert.Single(run.Received("CG_RequestMarry_Ret")));
+        string[] screens = run.Screens;
+        Assert.Contains("UI Root/PopUIRoot/MarryHongNiang/m_lstGameObj_1  (clickable)", screens[1]);
+        Assert.Contains("MarryAskPanel/m_lstGameObj_4/m_lstGameObj_7/1002  text=\"HanMeimei\"", screens[3]);
+        Assert.Contains("WoMenJieHunBa/m_lstGameObj_0  text=\"HanMeimei asks to marry you.\"", screens[4]);
+    }
 }
