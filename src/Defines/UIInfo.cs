@@ -36,7 +36,7 @@ public static class UIInfo
     public const int DailyRechargeUI = 35;
     public const int BattleUI = 36;
     public const int StoryDialogue = 37;
-    public const int ClassChange = 38;
+    public const int ClassChange = YuLaoPanel;
     public const int NpcDialogWindow = 39;
     public const int ItemMissionSumbit = 40;
     public const int DiamondAttrInfo = 42;
@@ -109,7 +109,7 @@ public static class UIInfo
     public const int GuildTeamMemberPop = 131;
     public const int RechargeTip = TipRechargePanel;
     public const int GuildHorn = 384;
-    public const int GuildApplyPanel = 135;
+    public const int GuildApplyPanel = 99;
     public const int TemporaryAttrDonatePanel = 136;
     public const int TemporaryAttrPanel = 137;
     public const int HelpMessageBox = 139;
