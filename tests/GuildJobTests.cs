@@ -3,6 +3,7 @@ using Xunit;
 /// <summary>
 /// Guild and marriage (jobs 17, 18), as a player reaches them from the program's start.
 /// </summary>
+[Collection(nameof(GuildJobTests))]
 public class GuildJobTests
 {
     private const string List = "UI Root/PopUIRoot/GuildUI/m_lstGameObj_6/";
