@@ -21,7 +21,7 @@ public class SkillJobTests
     // Job 9 from the start: the main screen's menu opens the skill window, whose skill tab lists
     // the class skills (choosing one shows it) and whose passive tab lists the passive skill; its
     // power tab learns Gale, sent and shown at the server's level, and refuses Storm, whose book
-    // the player lacks, sending nothing.
+    // the player lacks, with a tip, sending nothing.
     [Fact]
     public void SkillWindowListsTheSkillsAndLearnsOnlyThePowerThePlayerCanPay()
     {
@@ -31,11 +31,12 @@ public class SkillJobTests
         Assert.Equal(7, screens.Length);
         Assert.Contains("/SkillName  text=\"Sword Strike\"", screens[0]);
         Assert.Contains("/SkillName  text=\"Whirlwind\"", screens[0]);
-        Assert.Contains(SkillWindow + "m_lstGameObj_1/m_lstGameObj_2  text=\"Heaven Fall\"", screens[1]);
+        Assert.Contains(SkillWindow + "m_lstGameObj_1/m_lstGameObj_2  text=\"Star Fall\"", screens[1]);
         Assert.Contains("/Name  text=\"Iron Body\"", screens[2]);
         string gale = SkillWindow + "m_lstGameObj_2/m_lstGameObj_1/ShenTong Item_0/Level  text=";
         Assert.Contains(gale + "\"0\"", screens[3]);
         Assert.Contains(gale + "\"1\"", screens[4]);
+        Assert.Contains("NoLimitUI/m_lstGameObj_2/m_lstGameObj_8/m_lstGameObj_3  text=\"You need the skill book to learn this.\"", screens[5]);
         Assert.Contains(SkillWindow + "m_lstGameObj_2/m_lstGameObj_1/ShenTong Item_1/Level  text=\"0\"", screens[6]);
         string[] sent = run.Received("CG_UpgradeShenTongLevel_Ask");
         Assert.Single(sent);
