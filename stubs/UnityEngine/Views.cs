@@ -6,7 +6,8 @@
 // input's label (a path), children= how many children it holds, exists=no none there, active=no
 // saved hidden. The objects
 // stand in the order of the lines; a saved field of a script on the view's root holds the object of
-// the field's name (FIELD_i for a list element), or the object whose line says slot=FIELD_i, or with
+// the field's name (FIELD_i for a list element), or the object whose line says slot=FIELD_i (slot=
+// OWNER/FIELD_i: a field of a script on the object at path OWNER), or with
 // prefab=P (the line's path is then the field's name) the prefab P, loaded as a placeholder with its
 // own view. So does a saved field of a script on the parent object of a line with slot= or of a
 // prefab= line whose path has a parent (PARENT/FIELD).
@@ -129,6 +130,18 @@ namespace UnityEngine
                     go.GetComponent<UIInput>().label = root.transform.Find(value).GetComponent<UILabel>();
                     break;
                 case "slot":
+                    // OWNER/FIELD_i: the field of a script on the object OWNER (a path) instead
+                    int cut = value.LastIndexOf('/');
+                    if (cut >= 0)
+                    {
+                        GameObject owner = root.transform.Find(value.Substring(0, cut)).gameObject;
+                        if (owner.m_ViewObjects == null)
+                        {
+                            owner.m_ViewObjects = new Dictionary<string, GameObject>();
+                        }
+                        owner.m_ViewObjects[value.Substring(cut + 1)] = go;
+                        break;
+                    }
                     root.m_ViewObjects[value] = go;
                     if (go.transform.parent.gameObject != root)
                     {
