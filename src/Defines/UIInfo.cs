@@ -119,7 +119,6 @@ public static class UIInfo
     public const int MainUIScene = 145;
     public const int ActivityHuodongTag = 146;
     public const int TalentUI = 147;
-    public const int ChangeJobUI = 150;
     public const int ShenBingEnchanceUI = 153;
     public const int ItemTooltipsUI = 154;
     public const int SelectsOnlyGiftUI = 155;
@@ -181,6 +180,9 @@ public static class UIInfo
     public const int ManMoDaoUI = 238;
     public const int MarryYaoQingPanel = 240;
     public const int MarryYuYuePanel = 242;
+    // the change-job window (ZhuanZhiUI, ChangeJobLogic), which the change-job button, activity
+    // 1009, opens as 243 (ActivityMenuItem)
+    public const int ChangeJobUI = 243;
     public const int CardProgressPanel = 244;
     public const int WorldBossMapBorder = 246;
     public const int MapPanel = 248;
