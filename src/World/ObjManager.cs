@@ -251,14 +251,13 @@ public class ObjManager : Singleton<ObjManager>
         RemoveObj(nServerId);
         Obj_MainPlayer player = ComponetFactory.Inst.CheckAndCreateComponent<Obj_MainPlayer>(objRoot);
         m_MainPlayer = player;
-        // The guid of the create-player message (chat and friends tell the player's own lines by it).
-        player.GUID = GameManager.gameManager.PlayerDataPool.EnterSceneCache.Guid;
         player.OnPlayerEnterScene();
         m_ObjPools[player.ServerID] = player;
 
         LoadPlayerModel(player);
-        // The level and change-job level of the create-player message, then the class skills that
+        // The guid, level and change-job level of the create-player message, then the class skills that
         // follow from them (the skill bar of the main screens reads them).
+        player.GUID = GameManager.gameManager.PlayerDataPool.EnterSceneCache.Guid;
         player.BaseAttr.Level = GameManager.gameManager.PlayerDataPool.EnterSceneCache.Level;
         player.BaseAttr.ChangeJobLevel = GameManager.gameManager.PlayerDataPool.EnterSceneCache.ChangeJobLevel;
         GameManager.gameManager.PlayerDataPool.UpdateMenPaiSkills();

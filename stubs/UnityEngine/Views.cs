@@ -5,13 +5,13 @@
 // text= a label's text, click= / change= a button's or input's call to Script.Method, label= the
 // input's label (a path), children= how many children it holds, component= an engine component of
 // that class it carries (a widget's subclass), exists=no none there, active=no saved hidden. The
-// objects
-// stand in the order of the lines; a saved field of a script on the view's root holds the object of
+// objects stand in the order of the lines; a saved field of a script on the view's root holds the object of
 // the field's name (FIELD_i for a list element), or the object whose line says slot=FIELD_i (slot=
 // OWNER/FIELD_i: a field of a script on the object at path OWNER), or with
 // prefab=P (the line's path is then the field's name) the prefab P, loaded as a placeholder with its
-// own view. So does a saved field of a script on the parent object of a line with slot= or of a
-// prefab= line whose path has a parent (PARENT/FIELD).
+// own view. A saved field of a script on another object holds the object whose line says
+// slot=../FIELD (the script on the line's parent; ../../FIELD on its grandparent ...), or the prefab
+// of a line PARENT/FIELD prefab=P (the script on PARENT).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -131,23 +131,20 @@ namespace UnityEngine
                     go.GetComponent<UIInput>().label = root.transform.Find(value).GetComponent<UILabel>();
                     break;
                 case "slot":
-                    // OWNER/FIELD_i: the field of a script on the object OWNER (a path) instead
+                    // FIELD: of a script on the root; ../FIELD, ../../FIELD: on the object one,
+                    // two ... levels above the line's object; OWNER/FIELD: on the object at path OWNER
+                    Transform owner = value.StartsWith("../") ? go.transform : root.transform;
+                    for (; value.StartsWith("../"); value = value.Substring(3))
+                    {
+                        owner = owner.parent;
+                    }
                     int cut = value.LastIndexOf('/');
                     if (cut >= 0)
                     {
-                        GameObject owner = root.transform.Find(value.Substring(0, cut)).gameObject;
-                        if (owner.m_ViewObjects == null)
-                        {
-                            owner.m_ViewObjects = new Dictionary<string, GameObject>();
-                        }
-                        owner.m_ViewObjects[value.Substring(cut + 1)] = go;
-                        break;
+                        owner = root.transform.Find(value.Substring(0, cut));
+                        value = value.Substring(cut + 1);
                     }
-                    root.m_ViewObjects[value] = go;
-                    if (go.transform.parent.gameObject != root)
-                    {
-                        Hold(go.transform.parent.gameObject, value, go);
-                    }
+                    Hold(owner.gameObject, value, go);
                     break;
                 case "active":
                     go.SetActive(value != "no");

@@ -1,0 +1,90 @@
+using System.Linq;
+using Xunit;
+
+public class ShopJobTests
+{
+    // Job 27 as a player runs it: the mini map's rank button opens the rankings, which ask for the
+    // first board of the first type; the server's rows fill the board, and the player's own entry
+    // (the list's last) shows his place by his guid; the type's second board lists others only,
+    // and the own row reads not ranked.
+    [Fact]
+    public void RankingsListTheServersBoardsAndThePlayersPlace()
+    {
+        JobRun run = JobRun.Start("27-rankings");
+
+        string[] asks = run.Received("CG_RankListAsk");
+        Assert.Contains(asks, a => a.Contains("Id=3 "));
+        Assert.Contains("Id=5 ", asks.Last());
+        string level = run.Screens[0], power = run.Screens[1];
+        Assert.Contains("RankUI/m_lstGameObj_6/m_lstGameObj_6_0/m_lstGameObj_2  text=\"HanMeimei\"", level);
+        Assert.Contains("RankUI/m_lstGameObj_6/m_lstGameObj_6_0/m_lstGameObj_5  text=\"900\"", level);
+        Assert.Contains("RankUI/m_lstGameObj_6/m_lstGameObj_6_1/m_lstGameObj_2  text=\"LiLei\"", level);
+        Assert.Contains("RankUI/m_lstGameObj_12  spriteName=\"paiming_02\"", level);
+        Assert.Contains("RankUI/m_lstGameObj_6/m_lstGameObj_6_0/m_lstGameObj_2  text=\"ZhangSan\"", power);
+        Assert.Contains("RankUI/m_lstGameObj_10  text=\"Not ranked\"", power);
+        Assert.DoesNotMatch("m_lstGameObj_6_[0-9]/m_lstGameObj_2  text=\"LiLei\"", power);
+    }
+
+    // Job 19 as a player runs it: the mini map's shop button opens the shop, which asks for its
+    // first tab's goods and lists the server's; two potions are bought, the server's coin sync
+    // shows the new balance, and a gem dearer than the balance is refused before anything is sent.
+    [Fact]
+    public void ShopListsTheServersGoodsBuysTwoAndRefusesWhatThePlayerCannotPay()
+    {
+        JobRun run = JobRun.Start("19-shops");
+
+        Assert.Contains("ShopId=1", run.Received("CG_RequestShopGoods").Single());
+        Assert.Contains("shopItemId=1000001 shopItemNum=2 moneyType=1", run.Received("CG_ShopBuy_Ask").Single());
+        string goods = "ShopTabLogic/m_lstGameObj_9/m_lstGameObj_5/";
+        Assert.Contains(goods + "1000001/LabelName  text=\"Healing Potion\"", run.Screens[0]);
+        Assert.Contains(goods + "1000002/LabelMoney  text=\"16\"", run.Screens[0]);
+        Assert.Contains(goods + "1000002/SoldOut  spriteName=\"Icon_tips08\"", run.Screens[0]);
+        Assert.Contains("m_lstGameObj_10/HaveGold/GoldNumTxt  text=\"400\"", run.Screens[1]);
+        Assert.Contains("m_lstGameObj_10/NeedGold/GoldNumTxt  text=\"[960000]800\"", run.Screens[2]);
+    }
+
+    // Job 20 as a player runs it: the auction searches the player's class's first type and lists
+    // the offers; the affordable one is bought by guid through its tip with the auction left open,
+    // the dearer one is refused; the sale tab lists the bag, and an item is put up at the typed
+    // price and taken off.
+    [Fact]
+    public void AuctionSearchesBuysWithinTheBalanceAndPutsAnItemUp()
+    {
+        JobRun run = JobRun.Start("20-auction");
+
+        Assert.Contains("AuctionTypeID=1301", run.Received("CG_SearchAuctionItem_Ask").Single());
+        Assert.Contains("ItemGuid=9002 Count=1 ", run.Received("CG_BuyAuctionItem").Single());
+        Assert.Contains("ItemGuid=8001 Count=3 Price=60 ", run.Received("CG_StallOn").Single());
+        Assert.Contains("ItemGuid=8001 ", run.Received("CG_StallOff").Single());
+        string rows = "NewAuctionUI/m_lstGameObj_0/m_lstGameObj_9/m_lstGameObj_9_";
+        Assert.Contains(rows + "0/m_lstGameObj_6  text=\"20\"", run.Screens[0]);
+        Assert.Contains(rows + "1/m_lstGameObj_7  text=\"30\"", run.Screens[0]);
+        Assert.Contains("TipUIRoot/NewAuctionBuyTip/m_lstGameObj_5  text=\"30\"", run.Screens[1]);
+        Assert.Contains("PopUIRoot/NewAuctionUI\n", run.Screens[1]);
+        Assert.Contains("NewAuctionUI/m_lstGameObj_1/m_lstGameObj_6  text=\"1/8\"", run.Screens[7]);
+    }
+
+    // Job 21 as a player runs it: the recharge page lists the products, and a buy through the
+    // billing stand-in (unpaid) changes nothing and sends nothing; the VIP tab shows the server's
+    // level and exp; the month card is activated only after the box's OK; the investment is asked.
+    [Fact]
+    public void RechargeStaysUnpaidVipShowsTheServersLevelAndTheMonthCardAsksFirst()
+    {
+        JobRun run = JobRun.Start("21-recharge");
+
+        string products = "VIPMainPanel/m_lstGameObj_6/m_lstGameObj_6/m_lstGameObj_6_";
+        Assert.Contains(products + "0/RMBNumLabel  text=\"6 yuan\"", run.Screens[0]);
+        Assert.Contains(products + "1/MoneyContainer/YuanBaoNumLabel  text=\"300\"", run.Screens[0]);
+        Assert.Equal(Panel(run.Screens[0]), Panel(run.Screens[1]));
+        Assert.Contains("VIPMainPanel/m_lstGameObj_8/m_lstGameObj_16  text=\"120/500\"", run.Screens[2]);
+        Assert.Contains("MessageBg/MsgContentTxt  text=\"Activate the month card?\"", run.Screens[3]);
+        Assert.Contains("AskType=1", run.Received("CG_YueKa_Ask").Single());
+        Assert.Contains("OptType=2", run.Received("CG_VIPInvest_Ask").Single());
+    }
+
+    // the lines of a screen dump that show the VIP panel
+    private static string[] Panel(string screen)
+    {
+        return screen.Split('\n').Where(l => l.StartsWith("UI Root/PopUIRoot/VIPMainPanel")).ToArray();
+    }
+}
