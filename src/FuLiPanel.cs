@@ -114,7 +114,7 @@ public class FuLiPanel : ComponentBase
 	void InitKaiFuJiZiObj()
 	{
 		AttributeList attrList = GetAttrList();
-		CollectLogic collect = this.CheckAndAddComp<CollectLogic>(m_KaiFuJiZiObj);
+		CollectLogic collect = this.CheckAndAddComp<CollectLogic>(m_KaiFuJiZiObj, false);
 
 		collect.m_GiftGrid = m_KaiFuJiZiObj.transform.Find("TagList/ScrollView/Grid").GetComponent<UIGrid>();
 		collect.m_GiftScrollView = m_KaiFuJiZiObj.transform.Find("TagList/ScrollView").GetComponent<UIScrollView>();
@@ -132,7 +132,7 @@ public class FuLiPanel : ComponentBase
     void InitShenWangLiLian()
     {
         AttributeList attrList = GetAttrList();
-        ShenWangLiLian shenWang = this.CheckAndAddComp<ShenWangLiLian>(m_ShenWangLiLianObj);
+        ShenWangLiLian shenWang = this.CheckAndAddComp<ShenWangLiLian>(m_ShenWangLiLianObj, false);
         shenWang.m_ScrollView = m_ShenWangLiLianObj.transform.Find("TagList/ScrollView").GetComponent<UIScrollView>();
         shenWang.m_Grid = m_ShenWangLiLianObj.transform.Find("TagList/ScrollView/Table").GetComponent<UIGrid>();
         shenWang.m_DownLabel_1 = m_ShenWangLiLianObj.transform.Find("DownItem/Label1").GetComponent<UILabel>();
@@ -152,7 +152,7 @@ public class FuLiPanel : ComponentBase
     /// </summary>
     void InitShenQiRenZhu()
     {
-        ShenQiRenZhuPanel shenqi = this.CheckAndAddComp<ShenQiRenZhuPanel>(m_ShenQiRenZhuObj);
+        ShenQiRenZhuPanel shenqi = this.CheckAndAddComp<ShenQiRenZhuPanel>(m_ShenQiRenZhuObj, false);
         shenqi.m_ScrollView = m_ShenQiRenZhuObj.transform.Find("TagList/ScrollView").GetComponent<UIScrollView>();
         shenqi.m_Table = m_ShenQiRenZhuObj.transform.Find("TagList/ScrollView/Table").GetComponent<UIGrid>();
         shenqi.m_TabList = m_ShenQiRenZhuObj.transform.Find("Right").gameObject;
@@ -167,7 +167,7 @@ public class FuLiPanel : ComponentBase
     void InitSignObj()
     {
         AttributeList attrList = GetAttrList();
-        DailySignPanel daily = this.CheckAndAddComp<DailySignPanel>(m_SignObj);
+        DailySignPanel daily = this.CheckAndAddComp<DailySignPanel>(m_SignObj, false);
         daily.m_DailyScrollView = m_SignObj.transform.Find("ScrollView/DailySignScrollView").GetComponent<UIScrollView>();
         daily.m_DailyGrid = m_SignObj.transform.Find("ScrollView/DailySignScrollView/Grid").GetComponent<UIGrid>();
         daily.m_SignItem = m_SignObj.transform.Find("DailySignItem").gameObject;
@@ -184,7 +184,7 @@ public class FuLiPanel : ComponentBase
     void InitLevelObj()
     {
         AttributeList attrList = GetAttrList();
-        LevelGiftPanel level = this.CheckAndAddComp<LevelGiftPanel>(m_LevelObj);
+        LevelGiftPanel level = this.CheckAndAddComp<LevelGiftPanel>(m_LevelObj, false);
         level.m_ScrollView = m_LevelObj.transform.Find("TagList/ScrollView").GetComponent<UIScrollView>();
         level.m_Grid = m_LevelObj.transform.Find("TagList/ScrollView/Grid").GetComponent<UIGrid>();
         level.m_LevelTag = m_LevelObj.transform.Find("LevelGiftTag").gameObject;
@@ -199,7 +199,7 @@ public class FuLiPanel : ComponentBase
     /// </summary>
     void InitOnLineObj() {
         AttributeList attrList = GetAttrList();
-        OnLineGiftPanel gift = this.CheckAndAddComp<OnLineGiftPanel>(m_OnLineObj);
+        OnLineGiftPanel gift = this.CheckAndAddComp<OnLineGiftPanel>(m_OnLineObj, false);
         gift.m_CommonScrollView = m_OnLineObj.transform.Find("TagList/ScrollView").GetComponent<UIScrollView>();
         gift.m_CommonGrid = m_OnLineObj.transform.Find("TagList/ScrollView/Grid").GetComponent<UIGrid>();
         gift.m_CommonGiftObj = m_OnLineObj.transform.Find("OnLineGiftTag").gameObject;
@@ -208,7 +208,7 @@ public class FuLiPanel : ComponentBase
     }
 
 	private void InitCDKobj() {
-		var logic   = this.CheckAndAddComp<DuiHuanLogic>(this.m_CDKObj);
+		var logic   = this.CheckAndAddComp<DuiHuanLogic>(this.m_CDKObj, false);
 		logic.m_Input = m_CDKObj.transform.Find("MainPanel/inputPanel/input").GetComponent<UIInput>();
 		logic.m_label1 = m_CDKObj.transform.Find("MainPanel/Bg/List/Sprite/Label1").GetComponent<UILabel>();
 		logic.m_label2 = m_CDKObj.transform.Find("MainPanel/Bg/List/Sprite (1)/Label2").GetComponent<UILabel>();
