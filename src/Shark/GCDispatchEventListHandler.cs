@@ -136,6 +136,7 @@ namespace Shark
             // The raw index is cast straight to the enum, so an index with no named member is
             // still stored.
             GameManager.gameManager.MissionManager.Missions.SetMissionDataById((EMissionDataId)ret.m_nIdx, ret.m_nData);
+            CEventManager.Instance.FireEvent(EEventType.eGameEvent_Task_Update);
             // The red-point check runs only after the new value is stored, so it reads the updated
             // data.
             if (ret.m_nIdx == 1024 || ret.m_nIdx == 1025)
