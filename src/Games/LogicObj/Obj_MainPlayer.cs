@@ -1890,6 +1890,7 @@ namespace Games.LogicObj
             }
 
             UIManager.ShowUI(UIInfo.NameBoard);
+            UIManager.ShowUI(UIInfo.NoLimitUI);
         }
 
         private void OnShowDeadMainUI(bool bSucc, object[] param)
@@ -1974,6 +1975,8 @@ namespace Games.LogicObj
             ShowAllUI();
 
             GameManager.gameManager.GameSettingManager.GroupPointRoot = rootObj;
+            // The push settings the settings window's VIP tab shows come from the server.
+            GameManager.gameManager.GameSettingManager.GetPushSet();
 
             // Pending temporary-bag items queue function event 1 once.
             if (GameManager.gameManager.PlayerDataPool.TmpBackPack.ItemList.Count > 0)
@@ -2201,8 +2204,8 @@ namespace Games.LogicObj
                 return;
 
             float dis = Vector3.Distance(Position, VecTargetPos);
-            // Stops within StopRange, or within 0.01 units when the stop range is 0.
-            if (dis <= StopRange || dis <= 0.01f)
+            // A move stops within StopRange, or within 0.01 units when the stop range is 0.
+            if (IsMoving && (dis <= StopRange || dis <= 0.01f))
             {
                 RequestStopMove(false);
             }
