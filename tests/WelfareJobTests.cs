@@ -1,0 +1,53 @@
+using System.Linq;
+using Xunit;
+
+/// <summary>
+/// Welfare and activities (jobs 22, 23), as a player reaches them from the program's start.
+/// </summary>
+public class WelfareJobTests
+{
+    private const string Days = "TopTitle/Day/SigninRewardDays  text=";
+    private const string Gifts = "UI Root/PopUIRoot/NewActivityUI/m_lstGameObj_0/m_lstGameObj_10/";
+
+    // The offline reward shows the time away and the exp; today's sign-in, then three make-ups,
+    // each refreshed by the server's mission data; the fourth day's make-up is not offered once
+    // three are used; the level gift tab asks for its claim counts and shows them.
+    [Fact]
+    public void WelfareSignsInMakesUpThreeDaysAndListsTheLevelGifts()
+    {
+        JobRun run = JobRun.Start("22-welfare");
+        Assert.Empty(run.Exceptions);
+        string[] signs = run.Received("CG_RewardType");
+        Assert.Equal(4, signs.Length);
+        Assert.Contains("Type=1 nParam1=1 ", signs[0]);
+        Assert.All(signs.Skip(1), l => Assert.Contains("Type=1 nParam1=0 ", l));
+        Assert.Single(run.Received("CG_OpenLevelGiftPanel_Ask"));
+        string[] screens = run.Screens;
+        Assert.Contains("UIOfflineReward/m_lstLabel_0  text=\"2#{1663132}15#{1663131}\"", screens[0]);
+        Assert.Contains("UIOfflineReward/m_lstLabel_3  text=\"25.00", screens[0]);
+        Assert.Contains(Days + "\"Signed 0 days, 3 make-ups left\"", screens[1]);
+        Assert.Contains("DailySignItem/OK/OnClickMask", screens[1]);
+        Assert.Contains(Days + "\"Signed 1 days, 3 make-ups left\"", screens[2]);
+        Assert.Contains("DailySignItem/BuQian/OnClickMask", screens[2]);
+        Assert.Contains(Days + "\"Signed 4 days, 0 make-ups left\"", screens[4]);
+        Assert.DoesNotContain("BuQian", screens[4]);
+        Assert.Contains("LevelGiftTag/Bg/LabelLevel  text=\"70\"", screens[5]);
+        Assert.Contains("LevelGiftTag/Bg/LabelNum  text=\"[00C200FF]#{1671037}60", screens[5]);
+    }
+
+    // The activities list the daily tab's two activities and 50 points against five tiers; the
+    // reached 40-point gift is claimed, the 60-point one only shows its reward's tip.
+    [Fact]
+    public void ActivitiesListThePointsAndClaimOnlyAReachedTier()
+    {
+        JobRun run = JobRun.Start("23-activities");
+        Assert.Empty(run.Exceptions);
+        Assert.Contains("Type=2", Assert.Single(run.Received("CG_CheckActivityNum")));
+        string[] screens = run.Screens;
+        Assert.Contains("text=\"Wendao Boss\"", screens[0]);
+        Assert.Contains("text=\"Campsite Boss\"", screens[0]);
+        Assert.Contains("NewActivityUI/m_lstGameObj_0/m_lstGameObj_12  text=\"50\"", screens[0]);
+        Assert.Contains(Gifts + "Gift_5/Label  text=\"[1851a6]100", screens[0]);
+        Assert.Contains("UI Root/TipUIRoot/TipItem/m_lstLabel_0  text=\"Healing Potion\"", screens[1]);
+    }
+}
