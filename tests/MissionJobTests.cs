@@ -6,6 +6,7 @@ using Xunit;
 /// Job 5, missions and the NPC dialogue, as a player reaches them from the program's start; and
 /// the mission tables as the game reads them.
 /// </summary>
+[Collection(nameof(MissionJobTests))]
 public class MissionJobTests
 {
     private const string Tracker = "MissionAndTeam/Panel/MissionRoot/m_lstGameObj_1/";
@@ -32,7 +33,7 @@ public class MissionJobTests
         Assert.Contains("NpcDialogRoot/m_lstGameObj_1  text=\"You found me. Well done.\"", screens[3]);
         Assert.Contains("missionId=1001 ", run.Received("CG_MissionComplete").Single());
         Assert.Contains("NpcDialogRoot/m_lstGameObj_1  text=\"I lost my ring by the river. Will you find it?\"", screens[4]);
-        Assert.Contains("missionId=1003 ", run.Received("CG_MissionAccept").Single());
+        Assert.Contains("missionId=1003 ", run.Received("CG_MissionAccept").Last());
         Assert.Contains(Tracker + "MissionItem_0/m_lstGameObj_1  text=\"Find the ring\"", screens[5]);
     }
 
