@@ -4,6 +4,7 @@ using Xunit;
 /// <summary>
 /// Job 8, the character panels, as a player reaches them from the program's start.
 /// </summary>
+[Collection(nameof(CharacterJobTests))]
 public class CharacterJobTests
 {
     // The panel shows the server's attributes; the same name is refused by the client, the new one

@@ -4,6 +4,7 @@ using Xunit;
 /// <summary>
 /// Welfare and activities (jobs 22, 23), as a player reaches them from the program's start.
 /// </summary>
+[Collection(nameof(WelfareJobTests))]
 public class WelfareJobTests
 {
     private const string Days = "TopTitle/Day/SigninRewardDays  text=";
