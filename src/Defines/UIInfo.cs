@@ -281,7 +281,7 @@ public static class UIInfo
     public const int TipGotoOffLineCard = 468;
     public const int TipGotoWorldBossWin = TipGotoWorldBossUI;
     public const int TipJieYuanEquip = 409;
-    public const int TipMopUp = 471;
+    public const int TipMopUp = 225;
     public const int TipPetDlgNew = 472;
     public const int TipPetDlgCompare = 345;
     public const int ItemTip = 474;
@@ -368,7 +368,7 @@ public static class UIInfo
     public const int LadderOver = 553;
     public const int LadderRoundResult = 554;
     public const int MemoryChallengeResultUI = 555;
-    public const int CopySceneRewardResultUI = 556;
+    public const int CopySceneRewardResultUI = 229;
     public const int ShopYunGouUI = 321;
     public const int ShopYunGouPrizeListUI = 322;
 

@@ -124,6 +124,9 @@ namespace UnityEngine
                 case "slot":
                     root.m_ViewObjects[value] = go;
                     break;
+                case "active":
+                    go.SetActive(value != "no");
+                    break;
                 case "children":
                     int count = int.Parse(value);
                     if (count > 0)

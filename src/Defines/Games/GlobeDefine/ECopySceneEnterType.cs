@@ -2,8 +2,8 @@ namespace Games.GlobeDefine
 {
     public enum ECopySceneEnterType
     {
-        ECopySceneEnterType_InvestCommerceExp = 0,
-        ECopySceneEnterType_DrawBarExp = 1,
+        ECopySceneEnterType_InvestCommerceExp = ECSET_ExpEnter,
+        ECopySceneEnterType_DrawBarExp = ECSET_TaiGuJiTanEnter,
         ECopySceneEnterType_TemporaryExp = 2,
         ECopySceneEnterType_TianJiangMsg = 3,
         ECopySceneEnterType_JuLongGuidance = 4,
