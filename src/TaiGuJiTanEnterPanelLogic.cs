@@ -532,5 +532,9 @@ public class TaiGuJiTanEnterPanelLogic : EnterModelPanelLogic
         CEventManager.Instance.UnRegisterEvent<string>(
             EEventType.ET_OnUIObjectDisable, HandleOnDisable
         );
+        // The page is cached when closed, and its next panel adds its own handlers to the buttons.
+        Utils.RemoveButtonOnClickEnvent(m_BuyAddBtn.GetComponent<UIButton>());
+        Utils.RemoveButtonOnClickEnvent(m_Btn2.GetComponent<UIButton>());
+        Utils.RemoveButtonOnClickEnvent(m_Btn3.GetComponent<UIButton>());
     }
 }
