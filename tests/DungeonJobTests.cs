@@ -8,6 +8,30 @@ public class DungeonJobTests
 {
     private const string BossList = "UI Root/PopUIRoot/WorldBossUI/MainPanel/WorldBossPanel/LeftList/Scroll View/List/";
 
+    // The dungeon list shows both dungeons with their counts; entering one moves the player into
+    // its scene, and the server's end message opens the results with its two reward items. A sweep
+    // is sent from the tip and its rewards are shown; the last count used, sweeping on sends nothing.
+    [Fact]
+    public void DungeonsEnterEndWithRewardsAndSweepUntilNoCountIsLeft()
+    {
+        JobRun run = JobRun.Start("24-dungeons");
+        Assert.Empty(run.Exceptions);
+        string[] screens = run.Screens;
+        Assert.Equal(6, screens.Length);
+
+        string item = "UI Root/PopUIRoot/NewActivityUI/m_lstGameObj_0/m_lstGameObj_4/m_lstGameObj_5/";
+        Assert.Contains(item + "m_lstGameObj_1  text=\"Experience Trial\"\n" + item + "m_lstGameObj_2  text=\"0/2\"", screens[0]);
+        Assert.Contains(item + "m_lstGameObj_1  text=\"Demon Ruins\"\n" + item + "m_lstGameObj_2  text=\"0/3\"", screens[0]);
+
+        Assert.EndsWith(" CopySceneId=1201 Accept=false", run.Received("CG_RequestGoToCopyScene").Single());
+        string rewards = "UI Root/PopUIRoot/PveCopyEndUI/m_lstGameObj_24/m_lstGameObj_1/m_lstGameObj_2/EffectPoint\n";
+        Assert.Equal(2, screens[2].Split(rewards).Length - 1);
+
+        Assert.Contains(" CopySceneId=703 ", run.Received("CG_MopUpCopyScene_Ask").Single());
+        Assert.Equal(2, screens[4].Split("UI Root/PopUIRoot/MopUpUI/m_lstGameObj_1/m_lstGameObj_2  (clickable)").Length - 1);
+        Assert.Contains("text=\"#{24034}\"", screens[5]);
+    }
+
     // The world boss screen lists the server's two bosses (one dead, with its countdown); following
     // one is answered and marks it; the refresh revives the dead one and the death message kills it
     // again; going to the followed one moves the player beside it, where the damage list shows.
