@@ -11,13 +11,14 @@ public class DungeonJobTests
     // The dungeon list shows both dungeons with their counts; entering one moves the player into
     // its scene, and the server's end message opens the results with its two reward items. A sweep
     // is sent from the tip and its rewards are shown; the last count used, sweeping on sends nothing.
+    // The tower opens on the floor after the server's last one, and challenging asks for that floor.
     [Fact]
     public void DungeonsEnterEndWithRewardsAndSweepUntilNoCountIsLeft()
     {
         JobRun run = JobRun.Start("24-dungeons");
         Assert.Empty(run.Exceptions);
         string[] screens = run.Screens;
-        Assert.Equal(6, screens.Length);
+        Assert.Equal(8, screens.Length);
 
         string item = "UI Root/PopUIRoot/NewActivityUI/m_lstGameObj_0/m_lstGameObj_4/m_lstGameObj_5/";
         Assert.Contains(item + "m_lstGameObj_1  text=\"Experience Trial\"\n" + item + "m_lstGameObj_2  text=\"0/2\"", screens[0]);
@@ -30,6 +31,9 @@ public class DungeonJobTests
         Assert.Contains(" CopySceneId=703 ", run.Received("CG_MopUpCopyScene_Ask").Single());
         Assert.Equal(2, screens[4].Split("UI Root/PopUIRoot/MopUpUI/m_lstGameObj_1/m_lstGameObj_2  (clickable)").Length - 1);
         Assert.Contains("text=\"#{24034}\"", screens[5]);
+
+        Assert.Contains("UI Root/PopUIRoot/TowerUI/m_lstGameObj_3  text=\"Floor 3 rewards\"", screens[7]);
+        Assert.EndsWith(" TowerId=103", run.Received("CG_RequestTower").Single());
     }
 
     // The world boss screen lists the server's two bosses (one dead, with its countdown); following
