@@ -63,4 +63,18 @@ public class DungeonJobTests
         Assert.Contains(damage + "m_lstGameObj_2/Name  text=\"LiLei\"", screens[3]);
         Assert.DoesNotContain(damage + "m_lstGameObj_3/Name", screens[3]);
     }
+
+    // The ladder shows the server's score under its rank; the contest shows LiLei's own row from
+    // the server, and its match button is sent.
+    [Fact]
+    public void PvpLadderShowsRankAndScoreAndTheContestMatches()
+    {
+        JobRun run = JobRun.Start("26-pvp");
+        Assert.Empty(run.Exceptions);
+        string[] screens = run.Screens;
+        Assert.Contains("LadderMatchUI/m_lstGameObj_0/m_lstGameObj_17  text=\"Bronze\"", screens[1]);
+        Assert.Contains("LadderMatchUI/m_lstGameObj_0/m_lstGameObj_18  text=\"500\"", screens[1]);
+        Assert.Contains("UI Root/PopUIRoot/PvPContestPanel/m_lstLabel_17  text=\"LiLei\"", screens[3]);
+        Assert.Single(run.Received("CG_PvpMatch"));
+    }
 }
