@@ -1,0 +1,80 @@
+using System.Linq;
+using Xunit;
+
+/// <summary>
+/// Jobs 24 to 26, dungeons, the world boss and PvP, as a player reaches them from the program's start.
+/// </summary>
+public class DungeonJobTests
+{
+    private const string BossList = "UI Root/PopUIRoot/WorldBossUI/MainPanel/WorldBossPanel/LeftList/Scroll View/List/";
+
+    // The dungeon list shows both dungeons with their counts; entering one moves the player into
+    // its scene, and the server's end message opens the results with its two reward items. A sweep
+    // is sent from the tip and its rewards are shown; the last count used, sweeping on sends nothing.
+    // The tower opens on the floor after the server's last one, and challenging asks for that floor.
+    [Fact]
+    public void DungeonsEnterEndWithRewardsAndSweepUntilNoCountIsLeft()
+    {
+        JobRun run = JobRun.Start("24-dungeons");
+        Assert.Empty(run.Exceptions);
+        string[] screens = run.Screens;
+        Assert.Equal(8, screens.Length);
+
+        string item = "UI Root/PopUIRoot/NewActivityUI/m_lstGameObj_0/m_lstGameObj_4/m_lstGameObj_5/";
+        Assert.Contains(item + "m_lstGameObj_1  text=\"Experience Trial\"\n" + item + "m_lstGameObj_2  text=\"0/2\"", screens[0]);
+        Assert.Contains(item + "m_lstGameObj_1  text=\"Demon Ruins\"\n" + item + "m_lstGameObj_2  text=\"0/3\"", screens[0]);
+
+        Assert.EndsWith(" CopySceneId=1201 Accept=false", run.Received("CG_RequestGoToCopyScene").Single());
+        string rewards = "UI Root/PopUIRoot/PveCopyEndUI/m_lstGameObj_24/m_lstGameObj_1/m_lstGameObj_2/EffectPoint\n";
+        Assert.Equal(2, screens[2].Split(rewards).Length - 1);
+
+        Assert.Contains(" CopySceneId=703 ", run.Received("CG_MopUpCopyScene_Ask").Single());
+        Assert.Equal(2, screens[4].Split("UI Root/PopUIRoot/MopUpUI/m_lstGameObj_1/m_lstGameObj_2  (clickable)").Length - 1);
+        Assert.Contains("text=\"#{24034}\"", screens[5]);
+
+        Assert.Contains("UI Root/PopUIRoot/TowerUI/m_lstGameObj_3  text=\"Floor 3 rewards\"", screens[7]);
+        Assert.EndsWith(" TowerId=103", run.Received("CG_RequestTower").Single());
+    }
+
+    // The world boss screen lists the server's two bosses (one dead, with its countdown); following
+    // one is answered and marks it; the refresh revives the dead one and the death message kills it
+    // again; going to the followed one moves the player beside it, where the damage list shows.
+    [Fact]
+    public void WorldBossScreenFollowsTheServerAndGoingShowsTheDamageList()
+    {
+        JobRun run = JobRun.Start("25-world-boss");
+        Assert.Empty(run.Exceptions);
+        string[] screens = run.Screens;
+        Assert.Equal(4, screens.Length);
+
+        Assert.Contains(BossList + "1/Alive/Name  text=\"Flame LordLv.25\"", screens[0]);
+        Assert.Contains(BossList + "2/Die/Name  text=\"Frost QueenLv.40\"", screens[0]);
+        Assert.Contains(BossList + "2/CountDown  text=", screens[0]);
+        Assert.DoesNotContain(BossList + "1/Attention\n", screens[0]);
+
+        Assert.EndsWith(" BossId=1 Add=true", run.Received("CG_AttentionWorldBoss_Ask").Single());
+        Assert.Contains(BossList + "1/Attention\n", screens[1]);
+        Assert.Contains(BossList + "2/Alive/Name  text=\"Frost QueenLv.40\"", screens[1]);
+        Assert.Contains(BossList + "2/Die/Name  text=\"Frost QueenLv.40\"", screens[2]);
+
+        Assert.EndsWith(" BossId=1", run.Received("CG_RequestGoToWorldBoss").Single());
+        string damage = "MissionAndTeam/Panel/DamageStagePanel/";
+        Assert.Contains(damage + "m_lstGameObj_1/Name  text=\"Han\"", screens[3]);
+        Assert.Contains(damage + "m_lstGameObj_2/Name  text=\"LiLei\"", screens[3]);
+        Assert.DoesNotContain(damage + "m_lstGameObj_3/Name", screens[3]);
+    }
+
+    // The ladder shows the server's score under its rank; the contest shows LiLei's own row from
+    // the server, and its match button is sent.
+    [Fact]
+    public void PvpLadderShowsRankAndScoreAndTheContestMatches()
+    {
+        JobRun run = JobRun.Start("26-pvp");
+        Assert.Empty(run.Exceptions);
+        string[] screens = run.Screens;
+        Assert.Contains("LadderMatchUI/m_lstGameObj_0/m_lstGameObj_17  text=\"Bronze\"", screens[1]);
+        Assert.Contains("LadderMatchUI/m_lstGameObj_0/m_lstGameObj_18  text=\"500\"", screens[1]);
+        Assert.Contains("UI Root/PopUIRoot/PvPContestPanel/m_lstLabel_17  text=\"LiLei\"", screens[3]);
+        Assert.Single(run.Received("CG_PvpMatch"));
+    }
+}
