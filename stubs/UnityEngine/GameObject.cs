@@ -154,6 +154,11 @@ namespace UnityEngine
 
         public T GetComponent<T>()
         {
+            // a script of the hot-update layer is no component: the runtime's adapters find it
+            if (!typeof(Component).IsAssignableFrom(typeof(T)))
+            {
+                return (T)Views.FindScript(this, typeof(T).Name);
+            }
             return (T)(object)GetComponent(typeof(T));
         }
 

@@ -184,7 +184,7 @@ namespace UnityEngine
         // an engine component of that type name on the object, else a script of the hot-update
         // layer: those are not components, its own registry (ComponetFactory.allShowComponents, by
         // "instance id_object name", then by type name) holds them, as the runtime's adapters would
-        private static object FindScript(GameObject go, string script)
+        internal static object FindScript(GameObject go, string script)
         {
             foreach (Component c in go.m_Components)
             {
