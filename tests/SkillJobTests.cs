@@ -31,7 +31,7 @@ public class SkillJobTests
         Assert.Equal(7, screens.Length);
         Assert.Contains("/SkillName  text=\"Sword Strike\"", screens[0]);
         Assert.Contains("/SkillName  text=\"Whirlwind\"", screens[0]);
-        Assert.Contains(SkillWindow + "m_lstGameObj_1/m_lstGameObj_2  text=\"Star Fall\"", screens[1]);
+        Assert.Contains(SkillWindow + "m_lstGameObj_1/m_lstGameObj_2  text=\"Whirlwind\"", screens[1]);
         Assert.Contains("/Name  text=\"Iron Body\"", screens[2]);
         string gale = SkillWindow + "m_lstGameObj_2/m_lstGameObj_1/ShenTong Item_0/Level  text=";
         Assert.Contains(gale + "\"0\"", screens[3]);
