@@ -1,3 +1,4 @@
+using System.Linq;
 using Shark;
 using Xunit;
 using GC_SearchFriend_Ret = Shark.GC_DispatchEventList.GC_SearchFriend_Ret;
@@ -41,6 +42,32 @@ public class SkillJobTests
         string[] sent = run.Received("CG_UpgradeShenTongLevel_Ask");
         Assert.Single(sent);
         Assert.EndsWith("ShenTongId=1101", sent[0]);
+    }
+
+    private const string Achievements = "UI Root/PopUIRoot/MainPlayPropertyRoot/m_lstGameObj_25/Class/Scroll/Grid/m_lstGameObj_7/";
+
+    // Job 13 from the start: the character screen's achievement tab lists both achievements of a
+    // class, only the achieved one with a draw button; its draw is sent and, accepted, takes the
+    // button away; the title tab lists both titles, and wearing the second is sent and, accepted,
+    // shows on the name board.
+    [Fact]
+    public void AchievementTabDrawsOnlyTheAchievedOneAndTitleTabWearsTheChosenTitle()
+    {
+        JobRun run = JobRun.Start("13-achievements");
+        Assert.Empty(run.Exceptions);
+        string[] screens = run.Screens;
+        Assert.Equal(5, screens.Length);
+        Assert.Contains(Achievements + "m_lstGameObj_4  text=\"First Steps\"", screens[1]);
+        Assert.Contains(Achievements + "m_lstGameObj_4  text=\"Seasoned Fighter\"", screens[1]);
+        Assert.Single(screens[1].Split('\n'), l => l == Achievements + "m_lstGameObj_10  (clickable)");
+        Assert.EndsWith("Id=1001", run.Received("CG_RequestAchievementAward").Single());
+        Assert.DoesNotContain(Achievements + "m_lstGameObj_10  (clickable)", screens[2]);
+
+        Assert.Contains("text=\"Wanderer\"", screens[3]);
+        Assert.Contains("text=\"Dragon Slayer\"", screens[3]);
+        Assert.Contains("PlayerHeadInfo/m_lstGameObj_1  text=\"Wanderer\"", screens[3]);
+        Assert.EndsWith("Id=130000003", run.Received("CG_ChangeTitle").Single());
+        Assert.Contains("PlayerHeadInfo/m_lstGameObj_1  text=\"Dragon Slayer\"", screens[4]);
     }
 
     // The server's skill list replaces the player's skill slots; the class skills among them are
