@@ -22,14 +22,14 @@ public class SkillJobTests
     // Job 9 from the start: the main screen's menu opens the skill window, whose skill tab lists
     // the class skills (choosing one shows it) and whose passive tab lists the passive skill; its
     // power tab learns Gale, sent and shown at the server's level, and refuses Storm, whose book
-    // the player lacks, with a tip, sending nothing.
+    // the player lacks, with a tip, sending nothing; wearing Storm, not learned, is refused (1702).
     [Fact]
     public void SkillWindowListsTheSkillsAndLearnsOnlyThePowerThePlayerCanPay()
     {
         JobRun run = JobRun.Start("09-skills");
         Assert.Empty(run.Exceptions);
         string[] screens = run.Screens;
-        Assert.Equal(7, screens.Length);
+        Assert.Equal(8, screens.Length);
         Assert.Contains("/SkillName  text=\"Sword Strike\"", screens[0]);
         Assert.Contains("/SkillName  text=\"Whirlwind\"", screens[0]);
         Assert.Contains(SkillWindow + "m_lstGameObj_1/m_lstGameObj_2  text=\"Whirlwind\"", screens[1]);
@@ -39,6 +39,7 @@ public class SkillJobTests
         Assert.Contains(gale + "\"1\"", screens[4]);
         Assert.Contains("NoLimitUI/m_lstGameObj_2/m_lstGameObj_8/m_lstGameObj_3  text=\"You need the skill book to learn this.\"", screens[5]);
         Assert.Contains(SkillWindow + "m_lstGameObj_2/m_lstGameObj_1/ShenTong Item_1/Level  text=\"0\"", screens[6]);
+        Assert.Contains("NoLimitUI/m_lstGameObj_2/m_lstGameObj_8/m_lstGameObj_2  text=\"#{1702}\"", screens[7]);
         string[] sent = run.Received("CG_UpgradeShenTongLevel_Ask");
         Assert.Single(sent);
         Assert.EndsWith("ShenTongId=1101", sent[0]);
