@@ -6,8 +6,7 @@
 // input's label (a path), children= how many children it holds, exists=no none there, active=no
 // saved hidden. The objects
 // stand in the order of the lines; a saved field of a script on the view's root holds the object of
-// the field's name (FIELD_i for a list element), or the object whose line says slot=FIELD_i (slot=
-// OWNER/FIELD_i: a field of a script on the object at path OWNER), or with
+// the field's name (FIELD_i for a list element), or the object whose line says slot=FIELD_i, or with
 // prefab=P (the line's path is then the field's name) the prefab P, loaded as a placeholder with its
 // own view. A saved field of a script on another object holds the object whose line says
 // slot=../FIELD (the script on the line's parent; ../../FIELD on its grandparent ...), or the prefab
@@ -132,18 +131,13 @@ namespace UnityEngine
                     break;
                 case "slot":
                     // FIELD: of a script on the root; ../FIELD, ../../FIELD: on the object one,
-                    // two ... levels above the line's object; OWNER/FIELD: on the object at path OWNER
+                    // two ... levels above the line's object
                     Transform owner = value.StartsWith("../") ? go.transform : root.transform;
                     for (; value.StartsWith("../"); value = value.Substring(3))
                     {
                         owner = owner.parent;
                     }
-                    int cut = value.LastIndexOf('/');
-                    if (cut >= 0)
-                    {
-                        owner = owner.Find(value.Substring(0, cut));
-                    }
-                    Hold(owner.gameObject, value.Substring(cut + 1), go);
+                    Hold(owner.gameObject, value, go);
                     break;
                 case "active":
                     go.SetActive(value != "no");
