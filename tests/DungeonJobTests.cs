@@ -4,6 +4,7 @@ using Xunit;
 /// <summary>
 /// Jobs 24 to 26, dungeons, the world boss and PvP, as a player reaches them from the program's start.
 /// </summary>
+[Collection(nameof(DungeonJobTests))]
 public class DungeonJobTests
 {
     private const string BossList = "UI Root/PopUIRoot/WorldBossUI/MainPanel/WorldBossPanel/LeftList/Scroll View/List/";
