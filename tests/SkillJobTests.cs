@@ -18,31 +18,36 @@ public class SkillJobTests
     }
 
     private const string SkillWindow = "UI Root/PopUIRoot/SkillLevelUpRoot/";
+    private const string Tips = "UI Root/MessageUIRoot/NoLimitUI/m_lstGameObj_2/m_lstGameObj_8/m_lstGameObj_";
 
     // Job 9 from the start: the main screen's menu opens the skill window, whose skill tab lists
-    // the class skills (choosing one shows it) and whose passive tab lists the passive skill; its
-    // power tab learns Gale, sent and shown at the server's level, and refuses Storm, whose book
-    // the player lacks, with a tip, sending nothing; wearing Storm, not learned, is refused (1702).
+    // the class skills with their levels: levelling the first is sent and shows the server's level,
+    // levelling Whirlwind, dearer than the coins, offers the buy box and sends nothing; choosing a
+    // skill for auto combat shows it, and the passive tab lists the passive skill; its power tab
+    // learns Gale, sent and shown at the server's level, and refuses Storm, whose book the player
+    // lacks, with a tip, sending nothing; wearing Storm, not learned, is refused (1702).
     [Fact]
-    public void SkillWindowListsTheSkillsAndLearnsOnlyThePowerThePlayerCanPay()
+    public void SkillWindowLevelsAndLearnsOnlyWhatThePlayerCanPay()
     {
         JobRun run = JobRun.Start("09-skills");
         Assert.Empty(run.Exceptions);
         string[] screens = run.Screens;
-        Assert.Equal(8, screens.Length);
-        Assert.Contains("/SkillName  text=\"Sword Strike\"", screens[0]);
-        Assert.Contains("/SkillName  text=\"Whirlwind\"", screens[0]);
-        Assert.Contains(SkillWindow + "m_lstGameObj_1/m_lstGameObj_2  text=\"Whirlwind\"", screens[1]);
-        Assert.Contains("/Name  text=\"Iron Body\"", screens[2]);
+        Assert.Equal(10, screens.Length);
+        string swordStrike = SkillWindow + "m_lstGameObj_1/m_SkillList/skill_1/Level  text=";
+        Assert.Contains(swordStrike + "\"3 level\"", screens[0]);
+        Assert.Contains(swordStrike + "\"4 level\"", screens[1]);
+        Assert.Contains("UI Root/TipUIRoot/BuyBox", screens[2]);
+        Assert.Contains(Tips + "3  text=\"#{3104}\"", screens[2]);
+        Assert.EndsWith("SkillId=1000", run.Received("CG_UpgradeSkillLevel_Ask").Single());
+        Assert.Contains(SkillWindow + "m_lstGameObj_1/m_lstGameObj_2  text=\"Whirlwind\"", screens[3]);
+        Assert.Contains("/Name  text=\"Iron Body\"", screens[4]);
         string gale = SkillWindow + "m_lstGameObj_2/m_lstGameObj_1/ShenTong Item_0/Level  text=";
-        Assert.Contains(gale + "\"0\"", screens[3]);
-        Assert.Contains(gale + "\"1\"", screens[4]);
-        Assert.Contains("NoLimitUI/m_lstGameObj_2/m_lstGameObj_8/m_lstGameObj_3  text=\"You need the skill book to learn this.\"", screens[5]);
-        Assert.Contains(SkillWindow + "m_lstGameObj_2/m_lstGameObj_1/ShenTong Item_1/Level  text=\"0\"", screens[6]);
-        Assert.Contains("NoLimitUI/m_lstGameObj_2/m_lstGameObj_8/m_lstGameObj_2  text=\"#{1702}\"", screens[7]);
-        string[] sent = run.Received("CG_UpgradeShenTongLevel_Ask");
-        Assert.Single(sent);
-        Assert.EndsWith("ShenTongId=1101", sent[0]);
+        Assert.Contains(gale + "\"0\"", screens[5]);
+        Assert.Contains(gale + "\"1\"", screens[6]);
+        Assert.Contains(Tips + "2  text=\"You need the skill book to learn this.\"", screens[7]);
+        Assert.Contains(SkillWindow + "m_lstGameObj_2/m_lstGameObj_1/ShenTong Item_1/Level  text=\"0\"", screens[8]);
+        Assert.Contains(Tips + "1  text=\"#{1702}\"", screens[9]);
+        Assert.EndsWith("ShenTongId=1101", run.Received("CG_UpgradeShenTongLevel_Ask").Single());
     }
 
     private const string Achievements = "UI Root/PopUIRoot/MainPlayPropertyRoot/m_lstGameObj_25/Class/Scroll/Grid/m_lstGameObj_7/";

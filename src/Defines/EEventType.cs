@@ -2637,7 +2637,7 @@ public enum EEventType
     STAR_SKY_SKILL_OPEN = 2485,
     EET_ActiveBloodAwaken = 2486,
     SetEnumPanelCallState = 2487,
-    ShowUpSkillLevelResult = 2488,
+    ShowUpSkillLevelResult = UPDATE_SKILL_DETAIL,
     ShowSkillTips = 2489,
     ShowFlowTips = ET_ShowTips,
     SetMainPanelState = 2491,
