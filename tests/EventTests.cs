@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Games.LogicObj;
 using Shark;
 using UnityEngine;
 using Xunit;
@@ -61,6 +62,56 @@ public class EventTests
         Assert.Equal(0, nShown);
         CEventManager.Instance.UnRegisterEvent(EEventType.RANK_RANKLIST, onRank);
         CEventManager.Instance.UnRegisterEvent(EEventType.ShowFlyRoot, onShow);
+    }
+
+    // The answer for the selected target shows the main screen's player target board, and for a
+    // boss with a layered HP bar (ShowNameBoard above 1) closes it again.
+    [Fact]
+    public void SelectedTargetsAnswerShowsAndClosesTheTargetBoard()
+    {
+        // No UI manager: the NPC shows without loading its name board.
+        WorldTests.NewGameManager();
+        UIManager.SetInstance(null);
+        DataInstance<Tab_RoleBaseAttr>.Instance.Load("id\tAttackType\tCanAttackFly\tCharModelID\tDialogID\tHeadIconType\tIsStatic\tLevel\tMaxAP\tName\tNpcType\tScenePoint\tSex\tShowNameBoard\tSkillIdList\tWorldBossType\n"
+            + "9301\t\t\t\t\t\t\t\t\t\t\t\t\t3\t\t\n");
+        GC_CREATE_NPC create = new GC_CREATE_NPC();
+        create.serverId = 4545;
+        create.dataId = -1;
+        create.name = "Boss";
+        GCCreateMonster.Execute(create, null);
+        ObjManager objManager = Singleton<ObjManager>.Instance;
+        objManager.ShowNPC();
+        Obj_Character boss = objManager.FindObjCharacterInScene(4545);
+        objManager.MainPlayer = ComponetFactory.Inst.CheckAndCreateComponent<Obj_MainPlayer>(new GameObject("MainPlayer"), false);
+        objManager.MainPlayer.SelectTarget = boss;
+        int nShown = 0;
+        int nClosed = 0;
+        MyEventHandler onShow = () => nShown++;
+        MyEventHandler onClose = () => nClosed++;
+        CEventManager.Instance.RegisterEvent(EEventType.ShowTargetInfoBoard_Player, onShow);
+        CEventManager.Instance.RegisterEvent(EEventType.CloseTargetInfoBoard_Player, onClose);
+
+        GC_SelectTarget_Ret ret = new GC_SelectTarget_Ret();
+        ret.ObjId = 4545;
+        ret.CurHp = 900;
+        ret.HpMax = 1000;
+        ret.Guid = 77;
+        GC_SelectTarget_RetHandler.Execute(ret, null);
+        Assert.Equal(1, nShown);
+        Assert.Equal(0, nClosed);
+
+        boss.BaseAttr.RoleBaseID = 9301;
+        GC_SelectTarget_Ret bossRet = new GC_SelectTarget_Ret();
+        bossRet.ObjId = 4545;
+        bossRet.CurHp = 800;
+        bossRet.HpMax = 1000;
+        GC_SelectTarget_RetHandler.Execute(bossRet, null);
+        Assert.Equal(1, nShown);
+        Assert.Equal(1, nClosed);
+
+        CEventManager.Instance.UnRegisterEvent(EEventType.ShowTargetInfoBoard_Player, onShow);
+        CEventManager.Instance.UnRegisterEvent(EEventType.CloseTargetInfoBoard_Player, onClose);
+        objManager.MainPlayer = null;
     }
 
     // GameManager and UIManager as the start-up makes them, so that UI ids can be shown.
