@@ -101,11 +101,10 @@ public class EventTests
         Assert.Equal(0, nClosed);
 
         boss.BaseAttr.RoleBaseID = 9301;
-        GC_SelectTarget_Ret bossRet = new GC_SelectTarget_Ret();
-        bossRet.ObjId = 4545;
-        bossRet.CurHp = 800;
-        bossRet.HpMax = 1000;
-        GC_SelectTarget_RetHandler.Execute(bossRet, null);
+        ret = new GC_SelectTarget_Ret();
+        ret.ObjId = 4545;
+        ret.CurHp = 800;
+        GC_SelectTarget_RetHandler.Execute(ret, null);
         Assert.Equal(1, nShown);
         Assert.Equal(1, nClosed);
 
