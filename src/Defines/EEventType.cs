@@ -897,7 +897,7 @@ public enum EEventType
     UIEvent_BagItemAdd = EET_AddItem,
     OnRefreshXingZhangData = EET_ON_EQUIP_CHANGE,
     ON_GC_DisbandGuild_Ret = ET_DisbandGuild,
-    FireTeamMemberDataChanged = 803,
+    FireTeamMemberDataChanged = ET_RefreshTeamMemberInfo,
     FireRefreshQuitTeamBtnShow = 804,
     FireQuitTeamSucOrDismiss = 805,
     UPDATE_GUILD_BOSS_FUNDS = GuildBossDonation,
