@@ -393,6 +393,9 @@ public class EventItem : ComponentBase
             case (int)EFunctionType.EFT_Marry:
                 UIManager.ShowUI(UIInfo.SPMarryQiUI);
                 break;
+            case FuncEventCode.NewItemItemGot:
+                UIManager.ShowUI(UIInfo.UITmpBag);
+                break;
             case (int)EFunctionType.EFT_ApplyRankTips:
                 MessageBoxLogic.OpenOKCancelBox(StrDictionary.GetClientDictionaryString("#{2000001}"), StrDictionary.GetSimpleString(1662232), ConfirmUpdate, null, NGUIText.Alignment.Center, -1, -1, StrDictionary.GetSimpleString(1662233));
                 break;

@@ -6,9 +6,10 @@ public class ItemJobTests
 {
     // Job 6 as a player runs it: the bag lists the server's items with their counts; the quest
     // letter's tip offers no sale; the potion's tip uses one and the server's answer leaves 4; the
-    // mana potions go out as one batch of 3; the sale tip sells the sword by its guid.
+    // mana potions go out as one batch of 3; the sale tip sells the sword by its guid; the temp
+    // bag's notice (function event 1) opens the temp bag, whose potions are taken by their guid.
     [Fact]
-    public void BagUsesOneBatchUsesThreeAndSellsOnlyWhatCanBeSold()
+    public void BagUsesOneBatchUsesThreeSellsOnlyWhatCanBeSoldAndTakesTheTempBag()
     {
         JobRun run = JobRun.Start("06-bag");
 
@@ -22,6 +23,9 @@ public class ItemJobTests
         Assert.Equal(new[] { "ItemGuid=201 ItemNum=1 ", "ItemGuid=202 ItemNum=3 " },
             uses.Select(u => u.Substring(u.IndexOf("ItemGuid="), 23)));
         Assert.Contains("ItemGuids=[301]", run.Received("CG_ShopSell_Ask").Single());
+        Assert.Contains("UITemBag/m_lstGameObj_2/Item_0/ItemCountTxt  text=\"2\"", run.Screens[5]);
+        Assert.Contains("ItemGuid=401 ItemId=120000001", run.Received("CG_ReceiveTmpItem_Ask").Single());
+        Assert.DoesNotContain("UITemBag", run.Screens[6]);
     }
 
     // Job 7 as a player runs it: the sword worn from its tip shows on the character after the

@@ -2,6 +2,6 @@ namespace Shark
 {
     public enum EFunctionNoticeType
     {
-        EFNT_GuildList = 0,
+        EFNT_GuildList = 4,
     }
 }

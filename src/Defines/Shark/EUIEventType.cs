@@ -1,12 +1,17 @@
 namespace Shark
 {
+    // The first five are function events (FuncEventManager.AddCacheEventQueue), numbered as
+    // EFunctionType numbers them: team and guild invites 3 and 4 (GC_TeamInviteHandler,
+    // DropDownList), the activity tip 14 (EFT_ActivityTips), the idle devour result 7 (its
+    // GuaJiTunShiData, as EventQueueUILogic's 7 and GC_EquipTunSHiByGuaJi_Ret_Handler read it);
+    // friend points take a value of their own, clear of the relive (0) and temp bag (1) events.
     public enum EUIEventType
     {
-        Team = 0,
-        Guild = 1,
-        Activity = 2,
-        GuaJiTunshi = 3,
-        FriendPoint = 4,
+        Team = 3,
+        Guild = 4,
+        Activity = 14,
+        GuaJiTunshi = 7,
+        FriendPoint = 12,
         GuaJiEquipJianding = 5,
         Vip到期 = 6,
         补充药水 = 7,

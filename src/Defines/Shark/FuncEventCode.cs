@@ -2,6 +2,8 @@ namespace Shark
 {
     public static class FuncEventCode
     {
-        public const int NewItemItemGot = 0;
+        // The temp bag's function event: Obj_MainPlayer.Start queues 1 for its items, emptying it
+        // clears 1 (Obj_MainPlayer.UpdateTmpBagRemainTime, UITmpBagCtrl.CheckCloseTmpBagUI).
+        public const int NewItemItemGot = 1;
     }
 }
