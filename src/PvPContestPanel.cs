@@ -184,6 +184,7 @@ public class PvPContestPanel : ComponentBase
     {
         InitAttr();
         InitInspector();
+        m_pvpContestData = GameManager.gameManager.PlayerDataPool.PvPContestData;
 
         this.m_rankWrapContentHelper = UIWrapContentHelper.Create(m_rankWrapContent);
         m_rankWrapContentHelper.OnRenderEvent = OnRenderRankWrapContent;
@@ -508,6 +509,12 @@ public class PvPContestPanel : ComponentBase
     public void MatchBtnOnClick()
     {
         GameManager.gameManager.SoundManager.PlaySoundEffect((int)ESoundID.eSound_SearchBattle, 1.0f);
+        // While matching, the same button (its label then reads cancel, SetMatchState) cancels.
+        if (m_pvpContestData.IsOnMatching)
+        {
+            CancelMatch();
+            return;
+        }
 
         // The disabled button being active means no entries are left for today, so matching is
         // refused here.

@@ -2219,7 +2219,7 @@ public enum EEventType
     GE_GET_PVPRANKDATA = 2073,
     RESET_MATCHING_BTN = 2074,
     UPDATE_PVPMONEY = 2075,
-    SET_MATCHING_STATE = 2076,
+    SET_MATCHING_STATE = ET_RefreshPvpMatchState,
     SET_PVP_REWARD_STATE = 2077,
     GC_PvpBattleResult = 2078,
     GC_GuildDefenceBattleEnd = 2079,
