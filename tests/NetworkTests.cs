@@ -125,4 +125,16 @@ public class NetworkTests : IDisposable
         Assert.True(Until(() => NetworkSystem.Instance.IsLogin));
         Assert.Equal("S-2", NetworkSystem.Instance.Session);
     }
+
+    // A ladder match found (GC_LadderMatch_Ret, OptType Success) is accepted at once: the answer
+    // carries the match's guest session and says it accepts (OptType Success).
+    [Fact]
+    public void AFoundLadderMatchIsAcceptedWithItsSession()
+    {
+        StartServer("wait Msg_CS_Ask_Login\nGC_LadderMatch_Ret OptType=1 GuestSession=g7\n");
+        ConnectAndLogin();
+
+        Assert.True(Until(() => ReadLog().Contains("CG_LadderMatch_Ask")), ReadLog());
+        Assert.Contains(".CG_LadderMatch_Ask OptType=1 GuestSession=\"g7\"", ReadLog());
+    }
 }

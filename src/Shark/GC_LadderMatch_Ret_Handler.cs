@@ -25,9 +25,7 @@ namespace Shark
                  case (int)ELadderMatchOptType.Success:
                     {
                         CG_LadderMatch_Ask sendMatchAsk = new CG_LadderMatch_Ask();
-                        // This writes back the value the switch already matched, so it has no
-                        // effect on the reply sent.
-                        msgData.OptType = (int)ELadderMatchOptType.Success;
+                        sendMatchAsk.OptType = (int)ELadderMatchOptType.Success;
                         sendMatchAsk.GuestSession = msgData.GuestSession;
                         NetworkSystem.Instance.SendMessage(sendMatchAsk);
                     }
