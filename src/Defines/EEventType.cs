@@ -1054,7 +1054,7 @@ public enum EEventType
     DailyRedPointRefresh = 948,
     ON_GC_OpenTemporaryIncantationUI_Ret = ShowRequestListResult,
     ON_GC_OpenTemporaryIncantationrecord_Ret = ShowPlayCharacterStatisticsResult,
-    MSG_MarrayEnter = 951,
+    MSG_MarrayEnter = 1189,
     OnShowPetfostering = 952,
     OnPetExpAdd = ED_PET_ADD_EXP_RESULT,
     OnGetPetMount = ED_PET_NEW_MOUNT,

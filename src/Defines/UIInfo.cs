@@ -179,7 +179,7 @@ public static class UIInfo
     public const int WorldBossInfo = WorldBossUI;
     public const int ManMoDaoUI = 238;
     public const int MarryYaoQingPanel = 240;
-    public const int MarryYuYuePanel = 242;
+    public const int MarryYuYuePanel = 392;
     // the change-job window (ZhuanZhiUI, ChangeJobLogic), which the change-job button, activity
     // 1009, opens as 243 (ActivityMenuItem)
     public const int ChangeJobUI = 243;
@@ -294,7 +294,7 @@ public static class UIInfo
     public const int SchemeActivityPanel = 479;
     public const int MasterStudentRelationPanel = 480;
     public const int TattooOfficePanel = 481;
-    public const int DiJieYinYuanPanel = 482;
+    public const int DiJieYinYuanPanel = 391;
     public const int YuLaoPanel = 483;
     public const int MarryMainUI = 484;
     public const int JieChuGuanXiPanel = 485;
@@ -343,7 +343,7 @@ public static class UIInfo
     public const int CopySceneEnterDescPanel = 527;
     public const int TeamCopySceneUI = 528;
     public const int YaoQianShuUI = 529;
-    public const int YuYueChengGong = 530;
+    public const int YuYueChengGong = 393;
     public const int MarryWenJuan = 531;
     public const int YuanBaoNotEnoughUITip = 532;
     public const int YuanBaoInvestPanel = 309;
