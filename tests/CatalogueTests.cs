@@ -50,9 +50,12 @@ public class CatalogueTests
             (EUIID.UI_PlayerCardOhter, typeof(OtherPlayerPropertyUILogic)), (EUIID.UIBagEquip, typeof(UIBagCtrl)),
             (EUIID.UI_BecomeStrong, typeof(ChangeJobLogic)), (EUIType.PvpModelItemUI, typeof(PkModeChangeUI)),
             (UIPanelId.GeminateSkillLevelPanel, typeof(BenYuanMainUI)),
+            (317, typeof(TipHuanYingLogic)), // the welcome notice, NewMianUIControlLogic.ShowWelcomeUI
         };
 
         Assert.All(openers, o => Assert.Equal(o.logic, uiManager.GetTypeByName(UIPathData.GetUIPathData(o.nId).name)));
         Assert.Equal(UIPathData.UIType.TYPE_TIP, UIPathData.GetUIPathData(UIInfo.BuyAuctionItemConfirmUI).uiType);
+        // The welcome notice closes itself under the id it was opened by.
+        Assert.Same(UIPathData.GetUIPathData(317), UIPathData.GetUIPathData(UINameConst.tip_huanying));
     }
 }

@@ -4,6 +4,6 @@ namespace Shark
     {
         public const int tip_func_Per = 213;
         public const int tip_get_skill = 709;
-        public const int tip_huanying = 711;
+        public const int tip_huanying = 317;
     }
 }
