@@ -1,6 +1,7 @@
 using Games.Item;
 using Shark;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
@@ -78,5 +79,37 @@ public class EnumTests
         Assert.True(attrList.m_lstGameObj[1].activeSelf);
         Assert.False(attrList.m_lstGameObj[2].activeSelf);
         Assert.Equal(12, attrList.m_lstGameObj[1].GetComponent<UISprite>().depth);
+    }
+
+    // A copy scene's end opens the end screen of its kind: the tower's copies (type 1, as
+    // TowerPanel lists them) pass the card, moduo and other kinds' branches to the tower's panel.
+    [Fact]
+    public void TowerCopyEndOpensTheTowerEndPanel()
+    {
+        EventTests.StartGameAndUI();
+        ResourceManager.LoadBaseResource();
+        PlayerLoop.Paced = false;
+        // The end screen shows its models through the scene's preview camera; the game's objects
+        // stay across the scene load, as the start-up keeps them.
+        Object.DontDestroyOnLoad(GameManager.gameManager.ABManager.gameObject);
+        AsyncOperation ao = SceneManager.LoadSceneAsync("Scene_Test");
+        for (int i = 0; i < 5 && !ao.isDone; i++)
+        {
+            PlayerLoop.RunFrame();
+        }
+        ComponetFactory.Inst.CheckAndCreateComponent<SceneLogicHelper>(GameObject.Find("SceneLogic"), true, null);
+        GameManager.gameManager.RunningScene = 500;
+        GC_DispatchEventList.GC_SearchFriend_Ret.GC_CopySceneEnd shown = null;
+        CEventManager.Instance.RegisterEvent<GC_DispatchEventList.GC_SearchFriend_Ret.GC_CopySceneEnd>(
+            EEventType.UI_OpenTowerCopyPanel, m => shown = m);
+        var end = new GC_DispatchEventList.GC_SearchFriend_Ret.GC_CopySceneEnd { CopySceneId = 100 };
+
+        GameManager.gameManager.PlayerDataPool.CopySceneEndData.PushCopySceneEndMsg(end);
+        for (int i = 0; i < 90 && shown == null; i++)
+        {
+            PlayerLoop.RunFrame();
+        }
+
+        Assert.Same(end, shown);
     }
 }

@@ -4,10 +4,10 @@ namespace Shark
     {
         None = 0,
         ECS_None = None,
-        COMBAT_NONE = 1,
+        COMBAT_NONE = None,
         CS_NONCOMBAT = None,
-        ECS_Peace = 3,
+        ECS_Peace = None,
         COMBAT_ENTER = 4,
-        COMBATSTATE_NORMAL = 5,
+        COMBATSTATE_NORMAL = None,
     }
 }

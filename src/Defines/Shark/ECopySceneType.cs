@@ -3,7 +3,7 @@ namespace Shark
     public enum ECopySceneType
     {
         NoMultiHandCopy = 0,
-        CardCopy = 1,
+        CardCopy = 6,
         ModuoCopyScene = 2,
         LevelSealCopyScene = 3,
         FaeryCopyScene = 4,

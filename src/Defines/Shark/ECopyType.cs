@@ -2,7 +2,7 @@ namespace Shark
 {
     public enum ECopyType
     {
-        eCopySceneType_YuanSuShiLian = 0,
-        eCopySceneType_XiLianFuBen = 1,
+        eCopySceneType_YuanSuShiLian = 7,
+        eCopySceneType_XiLianFuBen = 8,
     }
 }
