@@ -32,7 +32,7 @@ namespace Shark
         ERT_OneDay = ERefreshType_Day,
         OneDayNormalRefresh = ERefreshType_Day,
         REFRESH_MVP = 14,
-        Everyday = ERefreshType_Day,
+        Everyday = 15,
         ERT_EveryDay = Everyday,
         EveryDay = Everyday,
         ERT_EveryWeek = ERefreshType_Week,
