@@ -8,9 +8,9 @@ public class GuildJobTests
 {
     private const string List = "UI Root/PopUIRoot/GuildUI/m_lstGameObj_6/";
 
-    // The guild entry lists the server's guilds and applies to the first; the empty name is not
-    // sent, the typed one is, and its answer opens the guild window; the boss, the warehouse (with
-    // the bag's helm donated from its tip) and a lucky packet follow.
+    // The guild entry lists the server's guilds and applies to the first; of three names only the
+    // one of 2 to 5 characters is sent, and its answer opens the guild window; the boss, the
+    // warehouse (with the bag's helm donated from its tip) and a lucky packet follow.
     [Fact]
     public void GuildListApplyCreateBossWarehouseAndLuckyPacket()
     {
@@ -24,10 +24,10 @@ public class GuildJobTests
         string[] screens = run.Screens;
         Assert.Contains(List + "301/m_lstLabel_1  text=\"Dragons\"", screens[0]);
         Assert.Contains(List + "302/m_lstLabel_1  text=\"Tigers\"", screens[0]);
-        Assert.Contains("GuildChooseUI/m_lstGameObj_10/m_lstGameObj_4/GuildNameLabel  text=\"Fenix\"", screens[3]);
-        Assert.Contains("TipUIRoot/GuildBoss/m_lstLabel_0  text=\"1/5\"", screens[4]);
-        Assert.Contains("Leather Helm\"", screens[7]);
-        Assert.Contains("GuildLuckyPacket/m_lstLabel_11  text=\"Taken 1/5, of 100 gold\"", screens[10]);
+        Assert.Contains("GuildChooseUI/m_lstGameObj_10/m_lstGameObj_4/GuildNameLabel  text=\"Fenix\"", screens[4]);
+        Assert.Contains("TipUIRoot/GuildBoss/m_lstLabel_0  text=\"1/5\"", screens[5]);
+        Assert.Contains("Leather Helm\"", screens[8]);
+        Assert.Contains("GuildLuckyPacket/m_lstLabel_11  text=\"Taken 1/5, of 100 gold\"", screens[11]);
     }
 
     // The matchmaker, reached from the map panel's NPC list, opens her window and through it the
