@@ -1,4 +1,5 @@
 using Shark;
+using ixlavo.hotfix;
 using UnityEngine;
 using static Shark.GC_DispatchEventList;
 using System.Collections.Generic;
@@ -25,9 +26,9 @@ public class PkModeChangeUI:ComponentBase
     // in InitInspector are cleared here.
     public override void Dispose()
     {
-        foreach (UIButton btn in rootObj.GetComponent<AttributeList>().m_lstUIButton)
+        foreach (UIButton btn in GetAttrList().m_lstUIButton)
         {
-            btn.onClick.Clear();
+            Utils.RemoveButtonOnClickEnvent(btn);
         }
     }
 
