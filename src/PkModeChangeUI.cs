@@ -26,7 +26,7 @@ public class PkModeChangeUI:ComponentBase
     // in InitInspector are cleared here.
     public override void Dispose()
     {
-        foreach (UIButton btn in GetAttrList().m_lstUIButton)
+        foreach (UIButton btn in rootObj.GetComponent<AttributeList>().m_lstUIButton)
         {
             Utils.RemoveButtonOnClickEnvent(btn);
         }
