@@ -25,4 +25,22 @@ public class LoginTests
         Assert.Contains("Role_2/NameLabel  text=\"WangWu\"", run.Screens[3]);
         Assert.Contains("SelectCharGuid=1002", run.Received("CG_SelectChar").Single());
     }
+
+    // Job 3: the create screen opens with a random name of Tab_RoleName; a name holding the banned
+    // word "gm" is refused by the client and never sent, the server's refusal of "Han" shows, and
+    // HanMei is created and selected.
+    [Fact]
+    public void CreateScreenRefusesBannedNameAndCreatesTheNext()
+    {
+        JobRun run = JobRun.Start("03-characters");
+        Assert.Empty(run.Exceptions);
+        Assert.Matches("NameBg/label  text=\"[A-Za-z]*(Li|Wang|Zhao)[A-Za-z]*(Lei|Ming)", run.Screens[0]);
+        string[] created = run.Received("CG_CreateChar");
+        Assert.Equal(2, created.Length);
+        Assert.Contains("CharName=\"Han\" ", created[0]);
+        Assert.Contains("CharName=\"HanMei\" ", created[1]);
+        Assert.Contains("text=\"#{11304}\"", run.Screens[2]);
+        Assert.Contains("text=\"#{11303}\"", run.Screens[2]);
+        Assert.Contains("SelectCharGuid=1002", run.Received("CG_SelectChar").Single());
+    }
 }

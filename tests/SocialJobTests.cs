@@ -15,8 +15,9 @@ public class SocialJobTests
     private const string ShortCut = "MissionAndTeam/Panel/TeamRoot/m_lstGameObj_3/";
 
     // Two world lines go out and the empty send does not; the server's lines show in the window's
-    // world and team channels and the main chat bar; an emotion goes out; the one horn pays for
-    // one shout, and the next is refused with the box that names the horn.
+    // world and team channels and the main chat bar (HanMeimei's banned word masked); an emotion
+    // goes out; the one horn pays for one shout, and the next is refused with the box that names
+    // the horn.
     [Fact]
     public void ChatSendsShowsTheServersLinesAndShoutsWithTheHorn()
     {
@@ -30,6 +31,7 @@ public class SocialJobTests
         Assert.Contains("Message=\"selling a sword\" MsgType=7 ", sent[3]);
         string[] screens = run.Screens;
         Assert.Contains(ChatList + "m_lstGameObj_4  text=\"HanMeimei\"", screens[0]);
+        Assert.Contains(ChatList + "m_lstGameObj_0  text=\"[ffffff]hi LiLei, cheap * here[-]\"", screens[0]);
         Assert.Contains(MainChat + "\"[3cd23c][3c9bff][url=36_1003][[ZhangSan]][/url][-]team up?[-]\"", screens[0]);
         Assert.Contains(ChatList + "m_lstGameObj_4  text=\"ZhangSan\"", screens[2]);
         Assert.DoesNotContain(ChatList + "m_lstGameObj_4  text=\"HanMeimei\"", screens[2]);
