@@ -29,7 +29,8 @@ public class GrowthJobTests
 
     // Job 12 as a player runs it: each growth screen, opened from the main screen's menus, shows
     // the server's entries and sends its request with the chosen entry; levelling a rune without
-    // the rune exp it needs is refused before anything is sent.
+    // the rune exp it needs is refused before anything is sent; the bond equip and ascension
+    // answers refresh their screens to the end (no handler fails).
     [Fact]
     public void GrowthScreensShowTheServersEntriesAndSendTheirRequests()
     {
@@ -45,13 +46,14 @@ public class GrowthJobTests
         Assert.Contains("StarSoulId=1", run.Received("CG_StarSoulFly_Ask").Single());
         Assert.Contains("Type=1 ItemGuid=901", run.Received("CG_TeZhiOpt_Ask").Single());
         string[] s = run.Screens;
-        Assert.Contains("XingZhangMainUI/m_lstGameObj_2/m_lstGameObj_2_0/Bg/Name  text=\"Root Badge\"", s[0]);
-        Assert.Contains("RuneUI/m_lstGameObj_0/m_lstGameObj_22/0/List/20002/Name  text=\"Rune of Might LV.1\"", s[1]);
-        Assert.Contains("RuneUI/m_lstGameObj_0/m_lstGameObj_13  text=\"[3c9bff][ffd700]0[-]/100[-]\"", s[1]);
-        Assert.Contains("BenYuanMainUI/m_lstGameObj_1/m_lstGameObj_1_0/40002/", s[2]);
-        Assert.Contains("ChildList/12/Name  text=\"Bronze Mirror\"", s[4]);
-        Assert.Contains("BloodCulture/m_lstLabel_41  text=\"Phoenix Blood\"", s[5]);
-        Assert.Contains("StarSoulUIRoot/m_lstGameObj_4/m_lstGameObj_3/1/Name  text=\"Azure Dragon\"", s[6]);
+        Assert.Contains("XingZhangMainUI/m_lstGameObj_2/m_lstGameObj_2_0/Bg/Name  text=\"Root Badge\"", s[1]);
+        Assert.Contains("RuneUI/m_lstGameObj_0/m_lstGameObj_22/0/List/20002/Name  text=\"Rune of Might LV.1\"", s[2]);
+        Assert.Contains("RuneUI/m_lstGameObj_0/m_lstGameObj_13  text=\"[3c9bff][ffd700]0[-]/100[-]\"", s[2]);
+        Assert.Contains("BenYuanMainUI/m_lstGameObj_1/m_lstGameObj_1_0/40002/", s[4]);
+        Assert.Contains("ChildList/12/Name  text=\"Bronze Mirror\"", s[7]);
+        Assert.Contains("BloodCulture/m_lstLabel_41  text=\"Phoenix Blood\"", s[8]);
+        Assert.Contains("StarSoulUIRoot/m_lstGameObj_4/m_lstGameObj_3/1/Name  text=\"Azure Dragon\"", s[10]);
+        Assert.DoesNotContain("NetworkSystem: handler of", run.HostLog);
         Assert.Empty(run.Exceptions);
     }
 }
