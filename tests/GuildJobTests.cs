@@ -26,6 +26,7 @@ public class GuildJobTests
         Assert.Contains(List + "302/m_lstLabel_1  text=\"Tigers\"", screens[0]);
         Assert.Contains("GuildChooseUI/m_lstGameObj_10/m_lstGameObj_4/GuildNameLabel  text=\"Fenix\"", screens[4]);
         Assert.Contains("TipUIRoot/GuildBoss/m_lstLabel_0  text=\"1/5\"", screens[5]);
+        Assert.Contains("TipUIRoot/GuildBoss/m_lstLabel_5  text=\"Forest Troll LV.3\"", screens[5]);
         Assert.Contains("Leather Helm\"", screens[8]);
         Assert.Contains("GuildLuckyPacket/m_lstLabel_11  text=\"Taken 1/5, of 100 gold\"", screens[11]);
     }

@@ -79,6 +79,7 @@ public class ShopJobTests
         Assert.Equal(Panel(run.Screens[0]), Panel(run.Screens[1]));
         Assert.Contains("VIPMainPanel/m_lstGameObj_8/m_lstGameObj_16  text=\"120/500\"", run.Screens[2]);
         Assert.Contains("MessageBg/MsgContentTxt  text=\"Activate the month card?\"", run.Screens[3]);
+        Assert.Contains("m_lstGameObj_2/m_lstGameObj_4/m_lstGameObj_6/m_lstGameObj_6  text=\"Day 1\"", run.Screens[3]);
         Assert.Contains("AskType=1", run.Received("CG_YueKa_Ask").Single());
         Assert.Contains("OptType=2", run.Received("CG_VIPInvest_Ask").Single());
     }

@@ -54,6 +54,7 @@ public class SocialJobTests
         string[] screens = run.Screens;
         Assert.Contains(Friends + "m_lstGameObj_15_0/m_lstGameObj_3  text=\"ZhangSan\"", screens[0]);
         Assert.Contains(Friends + "m_lstGameObj_15_1/m_lstGameObj_3  text=\"HanMeimei\"", screens[0]);
+        Assert.Contains("FriendUI/m_lstGameObj_2/m_lstGameObj_1/m_lstGameObj_9/m_lstGameObj_3  text=\"103080002\"", screens[0]);
         Assert.Contains(Friends + "m_lstGameObj_15_2/m_lstGameObj_3  text=\"WangWu\"", screens[2]);
         Assert.Contains("text=\"[ffffff]hello LiLei[-]\"", screens[3]);
         Assert.Contains("UI Root/TipUIRoot/AddOrDelFriendPanel/m_lstGameObj_5  text=\"ZhangSan\"", screens[6]);
@@ -73,6 +74,7 @@ public class SocialJobTests
         Assert.Contains("InviteeGuid=1003 ", Assert.Single(run.Received("CG_InviteJoinTeam_Ask")));
         Assert.Contains("UserGuid=1001", Assert.Single(run.Received("CG_QuitTeam_Ask")));
         string[] screens = run.Screens;
+        Assert.Contains("TeamPlatform/m_lstGameObj_3/1/m_lstGameObj_2  text=\"Wolf Den\"", screens[0]);
         string full = screens[screens.Length - 3];
         Assert.Contains(MyTeam + "m_lstGameObj_9/Name  text=\"ZhangSan\"", full);
         Assert.Contains(MyTeam + "m_lstGameObj_10/Name  text=\"HanMeimei\"", full);
