@@ -11,8 +11,9 @@ public class MissionJobTests
     private const string Tracker = "MissionAndTeam/Panel/MissionRoot/m_lstGameObj_1/";
 
     // The tracker lists the two held missions (1003 waits for 1001's commit); the mission list's
-    // branch tab lists both; the tracker's 1001 walks to the Elder, whose dialogue hands it in, and
-    // once the server commits it the Elder offers 1003, which is accepted and tracked.
+    // main tab shows 1001's reward, its branch tab lists both; the tracker's 1001 walks to the
+    // Elder, whose dialogue hands it in, and once the server commits it the Elder offers 1003,
+    // which is accepted and tracked.
     [Fact]
     public void TrackerWalksToTheElderWhoTakesOneMissionAndGivesTheNext()
     {
@@ -28,6 +29,7 @@ public class MissionJobTests
         string[] listed = screens[2].Split('\n').Where(l => l.StartsWith("UI Root/PopUIRoot/MissionRoot/")
             && (l.EndsWith("/m_lstGameObj_0  text=\"Find the Elder\"") || l.EndsWith("/m_lstGameObj_0  text=\"Wolves at the Gate\""))).ToArray();
         Assert.Equal(2, listed.Length);
+        Assert.Contains("MissionRoot/m_lstGameObj_4/m_lstGameObj_0/m_lstGameObj_8/item_1/ItemIcon  spriteName=\"hppotion\"", screens[1]);
 
         Assert.Contains("NpcDialogRoot/m_lstGameObj_1  text=\"You found me. Well done.\"", screens[3]);
         Assert.Contains("missionId=1001 ", run.Received("CG_MissionComplete").Single());

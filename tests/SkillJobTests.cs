@@ -25,14 +25,15 @@ public class SkillJobTests
     // levelling Whirlwind, dearer than the coins, offers the buy box and sends nothing; choosing a
     // skill for auto combat shows it, and the passive tab lists the passive skill; its power tab
     // learns Gale, sent and shown at the server's level, and refuses Storm, whose book the player
-    // lacks, with a tip, sending nothing; wearing Storm, not learned, is refused (1702).
+    // lacks, with a tip, sending nothing; wearing Storm, not learned, is refused (1702); the star
+    // sky tab's star page describes its first skill.
     [Fact]
     public void SkillWindowLevelsAndLearnsOnlyWhatThePlayerCanPay()
     {
         JobRun run = JobRun.Start("09-skills");
         Assert.Empty(run.Exceptions);
         string[] screens = run.Screens;
-        Assert.Equal(10, screens.Length);
+        Assert.Equal(13, screens.Length);
         string swordStrike = SkillWindow + "m_lstGameObj_1/m_SkillList/skill_1/Level  text=";
         Assert.Contains(swordStrike + "\"3 level\"", screens[0]);
         Assert.Contains(swordStrike + "\"4 level\"", screens[1]);
@@ -47,6 +48,7 @@ public class SkillJobTests
         Assert.Contains(Tips + "2  text=\"You need the skill book to learn this.\"", screens[7]);
         Assert.Contains(SkillWindow + "m_lstGameObj_2/m_lstGameObj_1/ShenTong Item_1/Level  text=\"0\"", screens[8]);
         Assert.Contains(Tips + "1  text=\"#{1702}\"", screens[9]);
+        Assert.Contains(SkillWindow + "m_lstGameObj_4/m_lstGameObj_2/m_lstLabel_0  text=\"Hurls a lance of starlight at the target.\"", screens[12]);
         Assert.EndsWith("ShenTongId=1101", run.Received("CG_UpgradeShenTongLevel_Ask").Single());
     }
 
