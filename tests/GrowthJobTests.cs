@@ -20,6 +20,7 @@ public class GrowthJobTests
         string train = "PetUI/m_lstGameObj_0/";
         Assert.Contains(train + "m_lstGameObj_20  text=\"LV.5\"", run.Screens[0]);
         Assert.Contains(train + "m_lstGameObj_25  text=\"30/100\"", run.Screens[0]);
+        Assert.Contains(train + "m_lstGameObj_46/m_lstGameObj_3/m_lstGameObj_2(Clone)/200/Name  text=\"Tiger's Roar\"", run.Screens[0]);
         Assert.Contains(train + "m_lstGameObj_25  text=\"80/100\"", run.Screens[1]);
         Assert.Contains("TipItem/m_lstGameObj_10/m_lstGameObj_1/m_lstLabel_0  text=\"Shop\"", run.Screens[2]);
         Assert.Contains("PetUI/m_lstGameObj_1/m_lstGameObj_1/2/Icon  spriteName=\"mount_2\"", run.Screens[3]);

@@ -28,22 +28,23 @@ public class ItemJobTests
         Assert.DoesNotContain("UITemBag", run.Screens[6]);
     }
 
-    // Job 7 as a player runs it: the sword worn from its tip shows on the character after the
-    // server's answer, the banner comes off; one strengthen is paid and the next, dearer than the
-    // coins left, is refused before it is sent; the second sword is decomposed and two rubies
-    // compound into the next.
+    // Job 7 as a player runs it: the sword's tip shows its open gem socket; worn from the tip it
+    // shows on the character after the server's answer, the banner comes off; one strengthen is
+    // paid and the next, dearer than the coins left, is refused before it is sent; the second
+    // sword is decomposed and two rubies compound into the next.
     [Fact]
     public void EquipmentIsWornStrengthenedWithinTheCoinsDecomposedAndCompounded()
     {
         JobRun run = JobRun.Start("07-equipment");
 
         Assert.Empty(run.Exceptions);
+        Assert.Contains("m_lstGameObj_13/m_lstGameObj_0/Grid/m_lstGameObj_4(Clone)  text=\"Empty socket\"", run.Screens[0]);
         Assert.Contains("EquipGuid=301 ", run.Received("CG_EQUIP_ITEM").Single());
-        Assert.Contains("UIBag/m_lstGameObj_0/m_lstGameObj_4/ItemIcon  spriteName=\"sword\"", run.Screens[0]);
+        Assert.Contains("UIBag/m_lstGameObj_0/m_lstGameObj_4/ItemIcon  spriteName=\"sword\"", run.Screens[1]);
         Assert.Contains("equipguid=303", run.Received("CG_UNEQUIP_ITEM").Single());
-        Assert.DoesNotContain("m_lstGameObj_0/m_lstGameObj_6/ItemIcon  spriteName=\"banner\"", run.Screens[3]);
+        Assert.DoesNotContain("m_lstGameObj_0/m_lstGameObj_6/ItemIcon  spriteName=\"banner\"", run.Screens[4]);
         Assert.Contains("EquipComponent=0", run.Received("CG_StrengthenEquipQH_Ask").Single());
-        Assert.Contains("TattooUI/m_lstGameObj_7/m_lstGameObj_16  text=\"[FF0A0AFF]5000\"", run.Screens[6]);
+        Assert.Contains("TattooUI/m_lstGameObj_7/m_lstGameObj_16  text=\"[FF0A0AFF]5000\"", run.Screens[7]);
         Assert.Contains("ItemGuid=[302]", run.Received("CG_DecomposeItem_Ask").Single());
         Assert.Contains("ItemId=140000002 ", run.Received("CG_NewCompound_Ask").Single());
     }
@@ -65,6 +66,7 @@ public class ItemJobTests
         Assert.Contains("ShowPanel/Title  text=\"Phoenix Mirror\"", run.Screens[5]);
         Assert.Contains("m_lstGameObj_0_0/ItemIcon  spriteName=\"robe\"", run.Screens[7]);
         Assert.Contains("m_lstGameObj_0_1/ItemIcon  spriteName=\"garb\"", run.Screens[7]);
+        Assert.Contains("AvataLevelPanel/Bg/CurExp/ExpLabel  text=\"0/100\"", run.Screens[7]);
         Assert.Contains("FittingId=1100021 ", run.Received("CG_SetAvatar_Ask").Single());
     }
 }
