@@ -243,8 +243,8 @@ class ShenWangLiLian : ComponentBase
                     obj1.m_NoOpen = go_choose.transform.Find("Right/NoOpen").gameObject;
                     obj1.m_Effect = m_Effect;
 					
-                    obj1.InitTag(nCurType, data1.ID);
                     obj1.ProcessInit();
+                    obj1.InitTag(nCurType, data1.ID);
                 }
             }
         }
@@ -281,8 +281,8 @@ class ShenWangLiLian : ComponentBase
                     obj1.m_NoOpen = go_choose.transform.Find("Right/NoOpen").gameObject;
                     obj1.m_Effect = m_Effect;
 				
-                    obj1.InitTag(nCurType, data1.ID);
                     obj1.ProcessInit();
+                    obj1.InitTag(nCurType, data1.ID);
                 }
 
             }
@@ -314,8 +314,8 @@ class ShenWangLiLian : ComponentBase
                     obj1.m_NoOpen = go_choose.transform.Find("Right/NoOpen").gameObject;
                     obj1.m_Effect = m_Effect;
 
-                    obj1.InitTag(nCurType, data1.ID);
                     obj1.ProcessInit();
+                    obj1.InitTag(nCurType, data1.ID);
                 }
 
             }

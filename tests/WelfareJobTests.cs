@@ -12,9 +12,10 @@ public class WelfareJobTests
     private const string Days = "TopTitle/Day/SigninRewardDays  text=";
     private const string Gifts = "UI Root/PopUIRoot/NewActivityUI/m_lstGameObj_0/m_lstGameObj_10/";
 
-    // The offline reward shows the time away and the exp; today's sign-in, then three make-ups,
-    // each refreshed by the server's mission data; the fourth day's make-up is not offered once
-    // three are used; the level gift tab asks for its claim counts and shows them.
+    // The offline reward shows the time away, the exp and its table's exp a minute; today's
+    // sign-in, then three make-ups, each refreshed by the server's mission data; the fourth day's
+    // make-up is not offered once three are used; the level gift tab asks for its claim counts and
+    // shows them.
     [Fact]
     public void WelfareSignsInMakesUpThreeDaysAndListsTheLevelGifts()
     {
@@ -28,6 +29,7 @@ public class WelfareJobTests
         string[] screens = run.Screens;
         Assert.Contains("UIOfflineReward/m_lstLabel_0  text=\"2#{1663132}15#{1663131}\"", screens[0]);
         Assert.Contains("UIOfflineReward/m_lstLabel_3  text=\"25.00", screens[0]);
+        Assert.Contains("UIOfflineReward/m_lstLabel_8  text=\"[1851A6FF]2000/", screens[0]);
         Assert.Contains(Days + "\"Signed 0 days, 3 make-ups left\"", screens[1]);
         Assert.Contains("DailySignItem/OK/OnClickMask", screens[1]);
         Assert.Contains(Days + "\"Signed 1 days, 3 make-ups left\"", screens[2]);
