@@ -42,8 +42,8 @@ public class WelfareJobTests
 
     // The activities list the daily tab's two activities and 50 points against five tiers; the
     // reached 40-point gift is claimed, the 60-point one only shows its reward's tip. The menu's
-    // festival entry opens the festival on its red packets, counting down to the server's end
-    // (2080-01-01).
+    // festival entry opens the festival on its red packets (the New Year Red Packet), counting
+    // down to the server's end (2080-01-01).
     [Fact]
     public void ActivitiesListThePointsAndClaimOnlyAReachedTier()
     {
@@ -56,6 +56,7 @@ public class WelfareJobTests
         Assert.Contains("NewActivityUI/m_lstGameObj_0/m_lstGameObj_12  text=\"50\"", screens[0]);
         Assert.Contains(Gifts + "Gift_5/Label  text=\"[1851a6]100", screens[0]);
         Assert.Contains("UI Root/TipUIRoot/TipItem/m_lstLabel_0  text=\"Healing Potion\"", screens[1]);
+        Assert.Contains("m_lstLabel_2  text=\"New Year Red Packet\"", screens[2]);
         Match left = Regex.Match(screens[2], "SpringFestivalPanel/m_lstGameObj_2/m_lstLabel_2  text=\"(\\d+)#");
         int days = (new DateTime(2080, 1, 1) - DateTime.Now).Days;
         Assert.InRange(int.Parse(left.Groups[1].Value), days - 1, days);
