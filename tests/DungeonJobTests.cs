@@ -11,7 +11,8 @@ public class DungeonJobTests
 
     // The dungeon list shows both dungeons with their counts; entering one moves the player into
     // its scene, and the server's end message opens the results with its two reward items. A sweep
-    // is sent from the tip and its rewards are shown; the last count used, sweeping on sends nothing.
+    // of the level 30 tier is sent from the tip and its rewards are shown; the last count used,
+    // sweeping on sends nothing.
     // The tower opens on the floor after the server's last one, and challenging asks for that floor.
     [Fact]
     public void DungeonsEnterEndWithRewardsAndSweepUntilNoCountIsLeft()
@@ -29,7 +30,7 @@ public class DungeonJobTests
         string rewards = "UI Root/PopUIRoot/PveCopyEndUI/m_lstGameObj_24/m_lstGameObj_1/m_lstGameObj_2/EffectPoint\n";
         Assert.Equal(2, screens[2].Split(rewards).Length - 1);
 
-        Assert.Contains(" CopySceneId=703 ", run.Received("CG_MopUpCopyScene_Ask").Single());
+        Assert.Contains(" CopySceneId=703 Level=30 ", run.Received("CG_MopUpCopyScene_Ask").Single());
         Assert.Equal(2, screens[4].Split("UI Root/PopUIRoot/MopUpUI/m_lstGameObj_1/m_lstGameObj_2  (clickable)").Length - 1);
         Assert.Contains("text=\"#{24034}\"", screens[5]);
 
