@@ -68,10 +68,10 @@ public class DungeonJobTests
         Assert.DoesNotContain(damage + "m_lstGameObj_3/Name", screens[5]);
     }
 
-    // The battle royale's match is sent. The contest lists the server's top two and LiLei's row;
-    // its match button, once matching, reads cancel and cancels. The ladder shows the server's
-    // score under its rank; its match is offered at its hours only (the code's own time check at
-    // the run's time), and a found match is accepted.
+    // The battle royale's match is sent, and its reward tab shows the rank tiers. The contest
+    // lists the server's top two and LiLei's row; its match button, once matching, reads cancel and
+    // cancels. The ladder shows the server's score under its rank; its match is offered at its
+    // hours only (the code's own time check at the run's time), and a found match is accepted.
     [Fact]
     public void PvpContestMatchesAndCancelsAndTheLadderMatchesAtItsHours()
     {
@@ -80,22 +80,23 @@ public class DungeonJobTests
         Assert.Empty(run.Exceptions);
         string[] screens = run.Screens;
         Assert.Single(run.Received("CG_ChiJiMatch_Ask"));
+        Assert.Contains("ChiJiMainUI/m_lstGameObj_1/m_lstLabel_0  text=\"Champion\"", screens[2]);
 
         string contest = "UI Root/PopUIRoot/PvPContestPanel/";
-        Assert.Contains(contest + "m_lstGameObj_7/m_lstGameObj_7_0/m_lstLabel_1  text=\"Han\"", screens[2]);
-        Assert.Contains(contest + "m_lstGameObj_7/m_lstGameObj_7_1/m_lstLabel_3  text=\"800\"", screens[2]);
-        Assert.Contains(contest + "m_lstLabel_17  text=\"LiLei\"", screens[2]);
+        Assert.Contains(contest + "m_lstGameObj_7/m_lstGameObj_7_0/m_lstLabel_1  text=\"Han\"", screens[3]);
+        Assert.Contains(contest + "m_lstGameObj_7/m_lstGameObj_7_1/m_lstLabel_3  text=\"800\"", screens[3]);
+        Assert.Contains(contest + "m_lstLabel_17  text=\"LiLei\"", screens[3]);
         Assert.Single(run.Received("CG_PvpMatch"));
-        Assert.Contains(contest + "m_lstLabel_8  text=\"#{1667051}\"", screens[3]);
+        Assert.Contains(contest + "m_lstLabel_8  text=\"#{1667051}\"", screens[4]);
         Assert.Contains("PlayerName=\"LiLei\"", run.Received("CG_PvpMatchCancel").Single());
-        Assert.Contains(contest + "m_lstLabel_8  text=\"#{1667050}\"", screens[4]);
+        Assert.Contains(contest + "m_lstLabel_8  text=\"#{1667050}\"", screens[5]);
 
-        Assert.Contains("LadderMatchUI/m_lstGameObj_0/m_lstGameObj_17  text=\"Bronze\"", screens[5]);
-        Assert.Contains("LadderMatchUI/m_lstGameObj_0/m_lstGameObj_18  text=\"500\"", screens[5]);
+        Assert.Contains("LadderMatchUI/m_lstGameObj_0/m_lstGameObj_17  text=\"Bronze\"", screens[6]);
+        Assert.Contains("LadderMatchUI/m_lstGameObj_0/m_lstGameObj_18  text=\"500\"", screens[6]);
         if (ladderOpen == ActivityUtils.IsLadderActivityTime())
         {
             Assert.Equal(ladderOpen ? 1 : 0, run.Received("CG_LadderMatch_Ask").Length);
-            Assert.Equal(!ladderOpen, screens[6].Contains("text=\"1662278\""));
+            Assert.Equal(!ladderOpen, screens[7].Contains("text=\"1662278\""));
         }
     }
 }
