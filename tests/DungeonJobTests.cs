@@ -11,7 +11,8 @@ public class DungeonJobTests
 
     // The dungeon list shows both dungeons with their counts; entering one moves the player into
     // its scene, and the server's end message opens the results with its two reward items. A sweep
-    // is sent from the tip and its rewards are shown; the last count used, sweeping on sends nothing.
+    // of the level 30 tier is sent from the tip and its rewards are shown; the last count used,
+    // sweeping on sends nothing.
     // The tower opens on the floor after the server's last one, and challenging asks for that floor.
     [Fact]
     public void DungeonsEnterEndWithRewardsAndSweepUntilNoCountIsLeft()
@@ -29,7 +30,7 @@ public class DungeonJobTests
         string rewards = "UI Root/PopUIRoot/PveCopyEndUI/m_lstGameObj_24/m_lstGameObj_1/m_lstGameObj_2/EffectPoint\n";
         Assert.Equal(2, screens[2].Split(rewards).Length - 1);
 
-        Assert.Contains(" CopySceneId=703 ", run.Received("CG_MopUpCopyScene_Ask").Single());
+        Assert.Contains(" CopySceneId=703 Level=30 ", run.Received("CG_MopUpCopyScene_Ask").Single());
         Assert.Equal(2, screens[4].Split("UI Root/PopUIRoot/MopUpUI/m_lstGameObj_1/m_lstGameObj_2  (clickable)").Length - 1);
         Assert.Contains("text=\"#{24034}\"", screens[5]);
 
@@ -37,38 +38,40 @@ public class DungeonJobTests
         Assert.EndsWith(" TowerId=103", run.Received("CG_RequestTower").Single());
     }
 
-    // The world boss screen lists the server's two bosses (one dead, with its countdown); following
-    // one is answered and marks it; the refresh revives the dead one and the death message kills it
-    // again; going to the followed one moves the player beside it, where the damage list shows.
+    // The world boss screen lists the server's two bosses (one dead, with its countdown), and the
+    // Demon Cliff tab the entries that VIP 0 allows; following one is answered and marks it; the
+    // refresh revives the dead one and the death message kills it again; going to the followed one
+    // moves the player beside it, where the damage list shows.
     [Fact]
     public void WorldBossScreenFollowsTheServerAndGoingShowsTheDamageList()
     {
         JobRun run = JobRun.Start("25-world-boss");
         Assert.Empty(run.Exceptions);
         string[] screens = run.Screens;
-        Assert.Equal(4, screens.Length);
+        Assert.Equal(6, screens.Length);
 
         Assert.Contains(BossList + "1/Alive/Name  text=\"Flame LordLv.25\"", screens[0]);
         Assert.Contains(BossList + "2/Die/Name  text=\"Frost QueenLv.40\"", screens[0]);
         Assert.Contains(BossList + "2/CountDown  text=", screens[0]);
         Assert.DoesNotContain(BossList + "1/Attention\n", screens[0]);
+        Assert.Contains("MoXiangYaPanel/Label  text=\"Entries left today: 2\"", screens[1]);
 
         Assert.EndsWith(" BossId=1 Add=true", run.Received("CG_AttentionWorldBoss_Ask").Single());
-        Assert.Contains(BossList + "1/Attention\n", screens[1]);
-        Assert.Contains(BossList + "2/Alive/Name  text=\"Frost QueenLv.40\"", screens[1]);
-        Assert.Contains(BossList + "2/Die/Name  text=\"Frost QueenLv.40\"", screens[2]);
+        Assert.Contains(BossList + "1/Attention\n", screens[3]);
+        Assert.Contains(BossList + "2/Alive/Name  text=\"Frost QueenLv.40\"", screens[3]);
+        Assert.Contains(BossList + "2/Die/Name  text=\"Frost QueenLv.40\"", screens[4]);
 
         Assert.EndsWith(" BossId=1", run.Received("CG_RequestGoToWorldBoss").Single());
         string damage = "MissionAndTeam/Panel/DamageStagePanel/";
-        Assert.Contains(damage + "m_lstGameObj_1/Name  text=\"Han\"", screens[3]);
-        Assert.Contains(damage + "m_lstGameObj_2/Name  text=\"LiLei\"", screens[3]);
-        Assert.DoesNotContain(damage + "m_lstGameObj_3/Name", screens[3]);
+        Assert.Contains(damage + "m_lstGameObj_1/Name  text=\"Han\"", screens[5]);
+        Assert.Contains(damage + "m_lstGameObj_2/Name  text=\"LiLei\"", screens[5]);
+        Assert.DoesNotContain(damage + "m_lstGameObj_3/Name", screens[5]);
     }
 
-    // The battle royale's match is sent. The contest lists the server's top two and LiLei's row;
-    // its match button, once matching, reads cancel and cancels. The ladder shows the server's
-    // score under its rank; its match is offered at its hours only (the code's own time check at
-    // the run's time), and a found match is accepted.
+    // The battle royale's match is sent, and its reward tab shows the rank tiers. The contest
+    // lists the server's top two and LiLei's row; its match button, once matching, reads cancel and
+    // cancels. The ladder shows the server's score under its rank; its match is offered at its
+    // hours only (the code's own time check at the run's time), and a found match is accepted.
     [Fact]
     public void PvpContestMatchesAndCancelsAndTheLadderMatchesAtItsHours()
     {
@@ -77,22 +80,23 @@ public class DungeonJobTests
         Assert.Empty(run.Exceptions);
         string[] screens = run.Screens;
         Assert.Single(run.Received("CG_ChiJiMatch_Ask"));
+        Assert.Contains("ChiJiMainUI/m_lstGameObj_1/m_lstLabel_0  text=\"Champion\"", screens[2]);
 
         string contest = "UI Root/PopUIRoot/PvPContestPanel/";
-        Assert.Contains(contest + "m_lstGameObj_7/m_lstGameObj_7_0/m_lstLabel_1  text=\"Han\"", screens[2]);
-        Assert.Contains(contest + "m_lstGameObj_7/m_lstGameObj_7_1/m_lstLabel_3  text=\"800\"", screens[2]);
-        Assert.Contains(contest + "m_lstLabel_17  text=\"LiLei\"", screens[2]);
+        Assert.Contains(contest + "m_lstGameObj_7/m_lstGameObj_7_0/m_lstLabel_1  text=\"Han\"", screens[3]);
+        Assert.Contains(contest + "m_lstGameObj_7/m_lstGameObj_7_1/m_lstLabel_3  text=\"800\"", screens[3]);
+        Assert.Contains(contest + "m_lstLabel_17  text=\"LiLei\"", screens[3]);
         Assert.Single(run.Received("CG_PvpMatch"));
-        Assert.Contains(contest + "m_lstLabel_8  text=\"#{1667051}\"", screens[3]);
+        Assert.Contains(contest + "m_lstLabel_8  text=\"#{1667051}\"", screens[4]);
         Assert.Contains("PlayerName=\"LiLei\"", run.Received("CG_PvpMatchCancel").Single());
-        Assert.Contains(contest + "m_lstLabel_8  text=\"#{1667050}\"", screens[4]);
+        Assert.Contains(contest + "m_lstLabel_8  text=\"#{1667050}\"", screens[5]);
 
-        Assert.Contains("LadderMatchUI/m_lstGameObj_0/m_lstGameObj_17  text=\"Bronze\"", screens[5]);
-        Assert.Contains("LadderMatchUI/m_lstGameObj_0/m_lstGameObj_18  text=\"500\"", screens[5]);
+        Assert.Contains("LadderMatchUI/m_lstGameObj_0/m_lstGameObj_17  text=\"Bronze\"", screens[6]);
+        Assert.Contains("LadderMatchUI/m_lstGameObj_0/m_lstGameObj_18  text=\"500\"", screens[6]);
         if (ladderOpen == ActivityUtils.IsLadderActivityTime())
         {
             Assert.Equal(ladderOpen ? 1 : 0, run.Received("CG_LadderMatch_Ask").Length);
-            Assert.Equal(!ladderOpen, screens[6].Contains("text=\"1662278\""));
+            Assert.Equal(!ladderOpen, screens[7].Contains("text=\"1662278\""));
         }
     }
 }

@@ -12,9 +12,10 @@ public class WelfareJobTests
     private const string Days = "TopTitle/Day/SigninRewardDays  text=";
     private const string Gifts = "UI Root/PopUIRoot/NewActivityUI/m_lstGameObj_0/m_lstGameObj_10/";
 
-    // The offline reward shows the time away and the exp; today's sign-in, then three make-ups,
-    // each refreshed by the server's mission data; the fourth day's make-up is not offered once
-    // three are used; the level gift tab asks for its claim counts and shows them.
+    // The offline reward shows the time away, the exp and its table's exp a minute; today's
+    // sign-in, then three make-ups, each refreshed by the server's mission data; the fourth day's
+    // make-up is not offered once three are used; the level gift tab asks for its claim counts and
+    // shows them.
     [Fact]
     public void WelfareSignsInMakesUpThreeDaysAndListsTheLevelGifts()
     {
@@ -28,6 +29,7 @@ public class WelfareJobTests
         string[] screens = run.Screens;
         Assert.Contains("UIOfflineReward/m_lstLabel_0  text=\"2#{1663132}15#{1663131}\"", screens[0]);
         Assert.Contains("UIOfflineReward/m_lstLabel_3  text=\"25.00", screens[0]);
+        Assert.Contains("UIOfflineReward/m_lstLabel_8  text=\"[1851A6FF]2000/", screens[0]);
         Assert.Contains(Days + "\"Signed 0 days, 3 make-ups left\"", screens[1]);
         Assert.Contains("DailySignItem/OK/OnClickMask", screens[1]);
         Assert.Contains(Days + "\"Signed 1 days, 3 make-ups left\"", screens[2]);
@@ -40,8 +42,8 @@ public class WelfareJobTests
 
     // The activities list the daily tab's two activities and 50 points against five tiers; the
     // reached 40-point gift is claimed, the 60-point one only shows its reward's tip. The menu's
-    // festival entry opens the festival on its red packets, counting down to the server's end
-    // (2080-01-01).
+    // festival entry opens the festival on its red packets (the New Year Red Packet), counting
+    // down to the server's end (2080-01-01).
     [Fact]
     public void ActivitiesListThePointsAndClaimOnlyAReachedTier()
     {
@@ -54,6 +56,7 @@ public class WelfareJobTests
         Assert.Contains("NewActivityUI/m_lstGameObj_0/m_lstGameObj_12  text=\"50\"", screens[0]);
         Assert.Contains(Gifts + "Gift_5/Label  text=\"[1851a6]100", screens[0]);
         Assert.Contains("UI Root/TipUIRoot/TipItem/m_lstLabel_0  text=\"Healing Potion\"", screens[1]);
+        Assert.Contains("m_lstLabel_2  text=\"New Year Red Packet\"", screens[2]);
         Match left = Regex.Match(screens[2], "SpringFestivalPanel/m_lstGameObj_2/m_lstLabel_2  text=\"(\\d+)#");
         int days = (new DateTime(2080, 1, 1) - DateTime.Now).Days;
         Assert.InRange(int.Parse(left.Groups[1].Value), days - 1, days);
