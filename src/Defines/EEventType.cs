@@ -2605,7 +2605,7 @@ public enum EEventType
     AutoCombatTips = 2453,
     RefreshFunction = RewardFuctionOpenNtf,
     OpenStarSoulFunction = RewardFuctionOpenNtf,
-    OnLockMain_Continue = 2456,
+    OnLockMain_Continue = SET_OPENFUNC_UI,
     ET_UpdateSignData = 2457,
     EET_OnUIOpen = 2458,
     EET_OnUIClose = 2459,

@@ -49,7 +49,7 @@ public static class EUIID
     public const int UI_ShengLingTianDaoShengYuan = UI_TIANDAOSHENGYUAN_PANEL;
     public const int UI_NpcDialog = UIInfo.NpcDialogWindow;
     public const int UI_CardDraw = 661;
-    public const int OpenFuncUI = 662;
+    public const int OpenFuncUI = UIInfo.FunctionTips;
     public const int MessageTestUI = 663;
     public const int ChatUrlUI = 664;
     public const int UI_PlayerCardOhter = UIInfo.Otherplayer;

@@ -6,8 +6,9 @@ public partial class FunctionOpen
     public const int CUI_LIAN = 0;
     public const int HE_CHENG = 1;
 
+    // Function ids (Shark.EFunctionOpenID): the guild's.
     public enum FUNCTION_TYPE
     {
-        FUNCTION_TYPE_GUILD = 0,
+        FUNCTION_TYPE_GUILD = 242,
     }
 }

@@ -257,7 +257,10 @@ public static class UIInfo
     public const int EquipFunctionOptUI = 390;
     public const int BagUI = 77;
     public const int ShouHuRenew = 258;
-    public const int ShowFunctionUI = 397;
+    // The unlock screen that GC_SyncFunctionOpen_Handler opens is the one whose logic takes its
+    // RewardFuctionOpenNtf (ShowFunctionUI, as RefreshFunction); after it the tips window flies the
+    // icon (OpenFunctionUILogic, which closes it as EUIID.OpenFuncUI).
+    public const int ShowFunctionUI = RewardFuctionOpen;
     public const int FunctionTips = 398;
     public const int DrawShouHu = 400;
     public const int BuyBox = 401;

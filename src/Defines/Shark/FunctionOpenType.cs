@@ -1,11 +1,12 @@
 namespace Shark
 {
+    // Function ids (EFunctionOpenID.cs) of the skill screen's tabs.
     public enum FunctionOpenType
     {
-        ShenTong = 0,
-        ChangeShenTong = 1,
-        PassiveSkill = 2,
-        StartSky = 3,
-        TianFu = 4,
+        ShenTong = 237,
+        ChangeShenTong = 238,
+        PassiveSkill = 239,
+        StartSky = 240,
+        TianFu = 241,
     }
 }
