@@ -36,4 +36,21 @@ public class MainScreenTests
         Assert.Equal(21, bottom.Length);
         Assert.Contains(bottom, l => l.Contains("/Settings/"));
     }
+
+    // A function closed at entry hides its skill-bar button; once the server opens it, its unlock
+    // screen shows the row's name and the function window flies its icon to the button (job 31).
+    [Fact]
+    public void OpenedFunctionShowsItsUnlockScreenAndAClosedOneItsButtonHidden()
+    {
+        JobRun run = JobRun.Start("31-function-open");
+        Assert.Empty(run.Exceptions);
+        string[] screens = run.Screens;
+        const string bar = "UI Root/BaseUIRoot/NewMainUI/m_lstGameObj_5/m_lstGameObj_42/SkillPanel/SkillPanel/layermask/";
+
+        Assert.Contains("\n" + bar + "Attack\n", screens[0]);
+        Assert.DoesNotContain("\n" + bar + "AutoCombat\n", screens[0]);
+        Assert.Contains("UI Root/PopUIRoot/ShowFunctionUI/m_lstLabel_2  text=\"Auto Combat\"", screens[1]);
+        Assert.Contains("\nUI Root/TipUIRoot/OpenFunctionUI\n", screens[2]);
+        Assert.DoesNotContain("Tab_FunctionBase", run.HostLog);
+    }
 }

@@ -4,7 +4,8 @@
 // line an object, by its path in the prefab, then key=value pairs (a value with spaces in quotes):
 // text= a label's text, click= / change= a button's or input's call to Script.Method, label= the
 // input's label (a path), children= how many children it holds, component= an engine component of
-// that class it carries (a widget's subclass), disabled= its component of that class saved disabled, exists=no none there, active=no saved hidden. The objects
+// that class it carries (a widget's subclass), disabled= its component of that class saved
+// disabled, exists=no none there, active=no saved hidden. The objects
 // stand in the order of the lines; a saved field of a script on the view's root holds the object of
 // the field's name (FIELD_i for a list element), or the object whose line says slot=FIELD_i, or with
 // prefab=P (the line's path is then the field's name) the prefab P, loaded as a placeholder with its
