@@ -51,6 +51,7 @@ public class MainScreenTests
         Assert.DoesNotContain("\n" + bar + "AutoCombat\n", screens[0]);
         Assert.Contains("UI Root/PopUIRoot/ShowFunctionUI/m_lstLabel_2  text=\"Auto Combat\"", screens[1]);
         Assert.Contains("\nUI Root/TipUIRoot/OpenFunctionUI\n", screens[2]);
+        Assert.Contains("\n" + bar + "AutoCombat\n", screens[3]);
         Assert.DoesNotContain("Tab_FunctionBase", run.HostLog);
     }
 }

@@ -1123,7 +1123,7 @@ public enum EEventType
     OpenBaiTanFunc = 1017,
     OpenKeyStoreFunc = 1018,
     OpenCardPanelFunc = 1019,
-    OpenAutoCombatFunc = 1020,
+    OpenAutoCombatFunc = EET_ShowAutoCombatBtn,
     NtfCreateRoleFunction = 1021,
     OpenBeginnerBoatRewardView = 1022,
     NtfBeginnerBoatGetBoat = 1023,
