@@ -57,6 +57,7 @@ public class SocialJobTests
         Assert.Contains(Friends + "m_lstGameObj_15_0/m_lstGameObj_3  text=\"ZhangSan\"", screens[0]);
         Assert.Contains(Friends + "m_lstGameObj_15_1/m_lstGameObj_3  text=\"HanMeimei\"", screens[0]);
         Assert.Contains("FriendUI/m_lstGameObj_2/m_lstGameObj_1/m_lstGameObj_9/m_lstGameObj_3  text=\"103080002\"", screens[0]);
+        Assert.Contains("FriendUI/m_lstGameObj_2/m_lstGameObj_1/m_lstGameObj_9/ItemIcon  spriteName=\"rosebouquet\"", screens[0]);
         Assert.Contains(Friends + "m_lstGameObj_15_2/m_lstGameObj_3  text=\"WangWu\"", screens[2]);
         Assert.Contains("text=\"[ffffff]hello LiLei[-]\"", screens[3]);
         Assert.Contains("UI Root/TipUIRoot/AddOrDelFriendPanel/m_lstGameObj_5  text=\"ZhangSan\"", screens[6]);
