@@ -148,14 +148,16 @@ namespace UnityEngine
                     foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
                     {
                         Type type = a.GetType(value);
-                        if (type != null && key == "component")
-                        {
-                            go.AddComponent(type);
-                            break;
-                        }
                         if (type != null)
                         {
-                            ((Behaviour)go.GetComponent(type)).enabled = false;
+                            if (key == "component")
+                            {
+                                go.AddComponent(type);
+                            }
+                            else
+                            {
+                                ((Behaviour)go.GetComponent(type)).enabled = false;
+                            }
                             break;
                         }
                     }

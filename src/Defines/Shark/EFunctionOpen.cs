@@ -22,7 +22,7 @@ namespace Shark
         FO_ActivityButton = 233,
         FO_ZhuanZhiAniamtion = 234,
         FO_RunTournament = 235,
-        FO_Pet = 210,
+        FO_Pet = EFunctionOpenID.PetTab,
         FO_YunOpen = 236,
         FriendInvite = 1,
     }

@@ -4,6 +4,6 @@ namespace Shark
     public enum EFunctionOpenFlag
     {
         EFOF_KAIQITIANXUN_CHECK = 206,
-        EFOF_CHUANQISHENQI_OPEN = 145,
+        EFOF_CHUANQISHENQI_OPEN = EFunctionOpenId.EFunctionOpenId_High,
     }
 }

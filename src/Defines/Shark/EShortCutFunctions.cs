@@ -4,10 +4,10 @@ namespace Shark
     // AutoSkillPanel reads them.
     public enum EShortCutFunctions
     {
-        kSkillFunction4 = 140,
-        kSkillFunction = 42,
-        kSkillFunction2 = 43,
-        kSkillFunction3 = 64,
-        kSkillFunction5 = 44,
+        kSkillFunction4 = EFunctionOpen.ShenTongSkill1,
+        kSkillFunction = EFunctionOpen.ShenTongSkill2,
+        kSkillFunction2 = EFunctionOpen.ShenTongSkill3,
+        kSkillFunction3 = EFunctionOpen.ShenTongSkill4,
+        kSkillFunction5 = EFunctionOpen.ShenTongSkill5,
     }
 }
