@@ -57,4 +57,24 @@ public class GrowthJobTests
         Assert.DoesNotContain("NetworkSystem: handler of", run.HostLog);
         Assert.Empty(run.Exceptions);
     }
+
+    // Job 33 as a player runs it: the menu's Realm opens the realm screen at rank 1 with the next
+    // rank's attributes; promoting sends one request, and the answer moves the screen to rank 2,
+    // whose two stones the bag lacks; promoting again is refused with the stone's name and sends
+    // nothing.
+    [Fact]
+    public void RealmScreenPromotesOnceAndRefusesWithoutTheMaterial()
+    {
+        JobRun run = JobRun.Start("33-realm");
+
+        Assert.Single(run.Received("CG_RealmPromote_Ask"));
+        string[] rank1 = { "5  spriteName=\"JJ01\"", "13  text=\"+500\"", "18  text=\"+1000\"", "3/ItemCountTxt  text=\"[ffffff]1[-][ffffff]/1\"" };
+        string[] rank2 = { "5  spriteName=\"JJ02\"", "13  text=\"+1000\"", "18  text=\"+1500\"", "3/ItemCountTxt  text=\"[ff3c3c]0[-][ffffff]/2\"" };
+        foreach (string line in rank1)
+            Assert.Contains("RealmPanelRoot/m_lstGameObj_" + line, run.Screens[0]);
+        foreach (string line in rank2)
+            Assert.Contains("RealmPanelRoot/m_lstGameObj_" + line, run.Screens[1]);
+        Assert.Contains("text=\"You need Realm Stone to rise in realm.\"", run.Screens[2]);
+        Assert.Empty(run.Exceptions);
+    }
 }
