@@ -193,11 +193,12 @@ public class DiamondCompoundPanel : ComponentBase
     public void CloseBtnOnClick() //关闭Diamond
     {
         m_isCloseByCloseBtn = true;
-        UIManager.CloseUI(UIInfo.DiamondCompoundPanel);
+        int nId = UIPathData.GetUIPathData(rootObj.name).id;
+        UIManager.CloseUI(nId);
         GameManager.gameManager.SoundManager.PlaySoundEffect(SoundConfig.Audio_UI_Click_Close);
         // This branch runs only if the screen still exists after CloseUI. The accessory panel is
         // then recentred and told its current type again.
-        if (UIManager.GetUIByUIInfo(UIInfo.DiamondCompoundPanel) != null)
+        if (UIManager.GetUIByUIInfo(nId) != null)
         {
             GameObject peiShiPanel = UIManager.GetUIByUIInfo(UIInfo.PeiShiPanel);
             if (peiShiPanel != null)

@@ -69,4 +69,19 @@ public class ItemJobTests
         Assert.Contains("AvataLevelPanel/Bg/CurExp/ExpLabel  text=\"0/100\"", run.Screens[7]);
         Assert.Contains("FittingId=1100021 ", run.Received("CG_SetAvatar_Ask").Single());
     }
+
+    // Job 35 as a player runs it: the menu's Compound button opens the compound screen, whose
+    // normal tab compounds the Ruby II from the two Ruby I; the server's answer leaves none of them,
+    // and the close button closes the screen it is in.
+    [Fact]
+    public void CompoundButtonCompoundsARubyAndItsCloseButtonClosesIt()
+    {
+        JobRun run = JobRun.Start("35-compound");
+
+        Assert.Empty(run.Exceptions);
+        Assert.Contains("HeChengPanel/m_lstGameObj_3/m_lstGameObj_12/ItemCountTxt  text=\"[ffffff]2[-][ffffff]/2\"", run.Screens[0]);
+        Assert.Contains("ItemId=140000002 ", run.Received("CG_NewCompound_Ask").Single());
+        Assert.Contains("HeChengPanel/m_lstGameObj_3/m_lstGameObj_12/ItemCountTxt  text=\"[ff3c3c]0[-][ffffff]/2\"", run.Screens[1]);
+        Assert.DoesNotContain("PopUIRoot/HeChengPanel", run.Screens[2]);
+    }
 }
