@@ -329,9 +329,10 @@ public partial class UIManager : ComponentBase
 		m_dicUILogic_ex.Add("SelectGiftsPanel", typeof(SelectGiftPanel));
 		m_dicUILogic_ex.Add("BuyGiftPanel", typeof(BuyGiftPanel));
 
-		// This entry alone goes into m_dicUILogic, so DoAddUI adds it as a plain Unity component
-		// instead of creating it through ComponetFactory.
+		// These entries alone go into m_dicUILogic, so DoAddUI adds them as plain Unity components
+		// instead of creating them through ComponetFactory.
 		m_dicUILogic.Add("SealCopyScene", typeof(LevelSealCopySceneEnterPanelLogic));
+		m_dicUILogic.Add("GMPanel", typeof(GMPanelLogic));
         m_dicUILogic_ex.Add("NewMainUI", typeof(NewMianUIControlLogic));
         m_dicUILogic_ex.Add("TipEnterCopyScene", typeof(TipEnterCopySceneUILogic));
 

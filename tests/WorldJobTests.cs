@@ -62,4 +62,16 @@ public class WorldJobTests
         Assert.Contains("ObjId=6002", run.Received("CG_SelectTarget").Last());
         Assert.Matches(@"posx=\[[0-9.]+, 20\] posz=\[[0-9.]+, 20\]", run.Received("CG_MOVE").Last());
     }
+
+    // Job 37 as a player runs it: the mini map's GM button opens the GM console with its buttons,
+    // and its complete-missions button sends its command.
+    [Fact]
+    public void GMConsoleOpensWithItsButtonsAndSendsItsCommand()
+    {
+        JobRun run = JobRun.Start("37-gm-console");
+
+        Assert.Empty(run.Exceptions);
+        Assert.Contains("PopUIRoot/GMPanel/m_lstUIButton_1  (clickable)", run.Screens[0]);
+        Assert.Contains("CommandId=34 ", run.Received("CG_GMCommand").Single());
+    }
 }
