@@ -427,7 +427,7 @@ public class GMPanelLogic : MonoBehaviour
                 vCmd.CommandId = 8;
                 vCmd.Param1 = targetIndex;
                 NetworkSystem.Instance.SendMessage(vCmd);
-                UIManager.CloseUI(47, true);
+                UIManager.CloseUI(UIInfo.GMPanel, true);
                 break;
             }
         }
@@ -1403,7 +1403,7 @@ public class GMPanelLogic : MonoBehaviour
 
     public void CloseBtnOnClick()
     {
-        UIManager.CloseUI(47, true);
+        UIManager.CloseUI(UIInfo.GMPanel, true);
     }
 
 
@@ -1795,7 +1795,7 @@ public class GMPanelLogic : MonoBehaviour
 
     public void GMBtnOnClick()
     {
-        UIManager.ShowUI(47);
+        UIManager.ShowUI(UIInfo.GMPanel);
     }
 
     public void GreenHandDoneBtnOnClick()
