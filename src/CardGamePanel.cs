@@ -530,13 +530,13 @@ public class CardGamePanel : ComponentBase
         m_cardGameData.GoToCardShopType = CardGameData.eGoToCardShopType.None;
 
         NGUITools.AddChild(m_TianJiaoParentForGoldItem, m_GoldItem, true);
-        m_TianJiaoParentForGoldItem.transform.GetComponentInChildren<UIMoneyOpt>().InitBtn(Shark.MONEYTYPE.MONEY_CARDSCORE, Shark.MONEYTYPE.MONEY_MAX, Shark.MONEYTYPE.MONEY_MAX, Shark.MONEYTYPE.MONEY_MAX);
+        m_TianJiaoParentForGoldItem.GetComponentInChildren<UIMoneyOpt>(true).InitBtn(Shark.MONEYTYPE.MONEY_CARDSCORE, Shark.MONEYTYPE.MONEY_MAX, Shark.MONEYTYPE.MONEY_MAX, Shark.MONEYTYPE.MONEY_MAX);
 
         NGUITools.AddChild(m_JiFenParentForGoldItem, m_GoldItem, true);
-        m_JiFenParentForGoldItem.transform.GetComponentInChildren<UIMoneyOpt>().InitBtn(Shark.MONEYTYPE.MONEY_CARDSCORE, Shark.MONEYTYPE.MONEY_YINBI, Shark.MONEYTYPE.MONEY_YUANBAO, Shark.MONEYTYPE.MONEY_MAX);
+        m_JiFenParentForGoldItem.GetComponentInChildren<UIMoneyOpt>(true).InitBtn(Shark.MONEYTYPE.MONEY_CARDSCORE, Shark.MONEYTYPE.MONEY_YINBI, Shark.MONEYTYPE.MONEY_YUANBAO, Shark.MONEYTYPE.MONEY_MAX);
 
         NGUITools.AddChild(m_CardPacketParentForGoldItem, m_GoldItem, true);
-        m_CardPacketParentForGoldItem.transform.GetComponentInChildren<UIMoneyOpt>().InitBtn(Shark.MONEYTYPE.MONEY_CARDSCORE, Shark.MONEYTYPE.MONEY_YINBI, Shark.MONEYTYPE.MONEY_YUANBAO, Shark.MONEYTYPE.MONEY_MAX);
+        m_CardPacketParentForGoldItem.GetComponentInChildren<UIMoneyOpt>(true).InitBtn(Shark.MONEYTYPE.MONEY_CARDSCORE, Shark.MONEYTYPE.MONEY_YINBI, Shark.MONEYTYPE.MONEY_YUANBAO, Shark.MONEYTYPE.MONEY_MAX);
     }
 
     int POS_X_OFFSET = 0;

@@ -57,4 +57,21 @@ public class GrowthJobTests
         Assert.DoesNotContain("NetworkSystem: handler of", run.HostLog);
         Assert.Empty(run.Exceptions);
     }
+
+    // Job 36 as a player runs it: the menu's Cards button opens the card screen (UI 45, the one
+    // holding its logic), which lists the server's cards; one Fire Imp is broken in batch mode and
+    // the answer leaves one.
+    [Fact]
+    public void CardScreenListsTheServersCardsAndBreaksOne()
+    {
+        string card = "CardGamePanelRoot/MainPanel/CardPanel/ScrollView/UIWrap Content/01/CardTableItem_";
+        JobRun run = JobRun.Start("36-cards");
+
+        Assert.Contains(card + "0/NameLabel  text=\"Frost Wolf\"", run.Screens[1]);
+        Assert.Contains(card + "1/NumLabel  text=\"X2\"", run.Screens[1]);
+        Assert.Contains("cardsId=[1] cardsAmount=AQ==", run.Received("CG_Card_Break_Ask").Single());
+        Assert.Contains(card + "1/NumLabel  text=\"X1\"", run.Screens[4]);
+        Assert.Contains("text=\"1 cards broken, 10 card score gained.\"", run.Screens[4]);
+        Assert.Empty(run.Exceptions);
+    }
 }

@@ -79,7 +79,7 @@ public static class UIInfo
     public const int PvPMatchResultPanel = 101;
     public const int RewardFuctionOpen = 102;
     public const int FunctionUnlockTipPanel = 103;
-    public const int CardPanel = 104;
+    public const int CardPanel = 45;
     public const int GuildListUI = 105;
     public const int GuildListPanel = GuildListUI;
     public const int ProfanityPanel = 106;
