@@ -252,6 +252,8 @@ public class ObjManager : Singleton<ObjManager>
         Obj_MainPlayer player = ComponetFactory.Inst.CheckAndCreateComponent<Obj_MainPlayer>(objRoot);
         m_MainPlayer = player;
         player.OnPlayerEnterScene();
+        // He enters standing on foot, the state in which he may pose (IsCanPlayPose).
+        player.SetObjAnimState(GameDefine_Globe.OBJ_ANIMSTATE.OBJANIM_NORMAL);
         m_ObjPools[player.ServerID] = player;
 
         LoadPlayerModel(player);
