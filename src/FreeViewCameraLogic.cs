@@ -406,7 +406,7 @@ public class FreeViewCameraLogic : ComponentBase
         {
             GameObject tempItem = NGUITools.AddChild(m_poseGrid.gameObject, m_prfbActionTableItem);
             tempItem.SetActive(true);
-            PoseItem tempTable = tempItem.GetComponent<PoseItem>();
+            PoseItem tempTable = CheckAndAddComp<PoseItem>(tempItem);
             tempTable.Init(this, it.Current.Value);
             vItems.Add(tempTable);
         }

@@ -152,9 +152,12 @@ public class PoseItem : ComponentBase
                         ttemp.PoseId = m_PoseBase.Id;
                         Shark.NetworkSystem.Instance.SendMessage(ttemp);
 
-                        // This assumes the item was set up by PoseUILogic; items set up by the
-                        // camera logic leave that field null.
-                        m_PoseUILogic.rootObj.SetActive(false);
+                        // Items set up by the camera logic leave that field null; photo mode
+                        // closes its own pose panel.
+                        if (m_PoseUILogic != null)
+                        {
+                            m_PoseUILogic.rootObj.SetActive(false);
+                        }
                     }
                     else
                     {

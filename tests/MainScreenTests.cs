@@ -54,4 +54,30 @@ public class MainScreenTests
         Assert.Contains("\n" + bar + "AutoCombat\n", screens[3]);
         Assert.DoesNotContain("Tab_FunctionBase", run.HostLog);
     }
+
+    // Photo mode from the chat bar's camera button: the unlocked pose is played, the locked one
+    // only shows its tip; the effects list its rows; a photo shows the result panel (job 32).
+    [Fact]
+    public void PhotoModePlaysTheUnlockedPoseAndShowsTheTakenPhoto()
+    {
+        JobRun run = JobRun.Start("32-photo");
+        Assert.Empty(run.Exceptions);
+        Assert.Equal(new[] { "PoseId=1" }, run.Received("CG_PlayPose").Select(l => l.Substring(l.IndexOf("PoseId="))).ToArray());
+        const string ui = "UI Root/PopUIRoot/FreeViewUI/";
+        string[] screens = run.Screens;
+        // the pose list, the locked pose's tip, the effect list, the result panel after the photo
+        string[] shown =
+        {
+            ui + "m_lstGameObj_10/m_lstGameObj_7/m_lstGameObj_8/m_lstGameObj_4/m_lstLabel_0  text=\"Bow\"",
+            "text=\"This pose is not unlocked yet\"",
+            ui + "m_lstGameObj_9/m_lstGameObj_5/m_lstGameObj_6/m_lstGameObj_3/m_lstGameObj_0  text=\"Accelerate\"",
+            "\n" + ui + "m_lstGameObj_1/m_lstGameObj_43  (clickable)\n",
+        };
+        for (int i = 0; i < shown.Length; i++)
+        {
+            Assert.Contains(shown[i], screens[i + 1]);
+        }
+        Assert.DoesNotContain("\n" + ui + "m_lstGameObj_1\n", screens[0]);
+        Assert.DoesNotContain("FreeViewUI", screens[5]);
+    }
 }

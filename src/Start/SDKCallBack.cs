@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Takes the answers that the channel SDK sends to its object by method name, as native plug-ins
-/// send to the engine, and fires each as the game's event with the SDK's JSON message.
+/// send to the engine, and fires each as the game's event with the SDK's JSON message; the photo
+/// SDK's snapshot steps fire as the free camera's operation.
 /// </summary>
 public class SDKCallBack : MonoBehaviour
 {
@@ -19,5 +20,10 @@ public class SDKCallBack : MonoBehaviour
     void OnLoginFail(string jsonMsg)
     {
         CEventManager.Instance.FireEvent<string>(EEventType.OnLoginFail, jsonMsg);
+    }
+
+    void OnFreeCameraOpera(string operaType)
+    {
+        CEventManager.Instance.FireEvent<int>(EEventType.MSG_FreeCameraOpera, int.Parse(operaType));
     }
 }
