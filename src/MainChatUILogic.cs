@@ -998,7 +998,7 @@ public class MainChatUILogic : ComponentBase
 
     public void OnJingXiXianGouBtnClick()
     {
-        UIManager.ShowUI(360);
+        UIManager.ShowUI(UIInfo.JingXiXianGouUI);
     }
 
     public void On3DBtnClick()

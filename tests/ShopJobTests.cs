@@ -90,4 +90,26 @@ public class ShopJobTests
     {
         return screen.Split('\n').Where(l => l.StartsWith("UI Root/PopUIRoot/VIPMainPanel")).ToArray();
     }
+
+    // Job 38 as a player runs it: the chat bar's offer button, shown while the server's offer
+    // lasts, opens the limited offers (UI 201), which list it from its table row; the buy sends its
+    // id, and the answer marks it bought and hides the offer button.
+    [Fact]
+    public void LimitedOffersListTheServersOfferAndBuyIt()
+    {
+        JobRun run = JobRun.Start("38-offers");
+        Assert.Empty(run.Exceptions);
+
+        string button = "MainPanel/MainChat/Btn/JingXiXianGouBtn";
+        string row = "PopUIRoot/JingXiXianGouUI/m_lstGameObj_1/m_lstGameObj_2/";
+        Assert.Contains(button, run.Screens[0]);
+        Assert.Contains(row + "m_lstLabel_0  text=\"Healing Potion\"", run.Screens[1]);
+        Assert.Contains(row + "m_lstLabel_2  text=\"80\"", run.Screens[1]);
+        Assert.Contains(row + "m_lstLabel_3  text=\"20% off\"", run.Screens[1]);
+        Assert.Contains(row + "m_lstGameObj_0  (clickable)", run.Screens[1]);
+        Assert.Contains("Id=1", Assert.Single(run.Received("CG_BuyJingXiXianGou_Ask")));
+        Assert.Contains(row + "m_lstLabel_4  text=\"00:00:00\"", run.Screens[2]);
+        Assert.DoesNotContain(row + "m_lstGameObj_0  (clickable)", run.Screens[2]);
+        Assert.DoesNotContain(button, run.Screens[2]);
+    }
 }

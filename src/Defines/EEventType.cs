@@ -826,7 +826,7 @@ public enum EEventType
     JieYuanRefresh = RefreshJieYuanContent,
     TimeliTequanginIcon = 732,
     UpdateBorderalTime = 733,
-    RefreshBorderalTime = 3136,
+    RefreshBorderalTime = ET_BuyJingXiXianGouSuccess,
     ET_UpdateArtifactInfo = 734,
     OnJuHunUnitChange = 735,
     OnJuHunHoleChange = 736,
