@@ -118,7 +118,7 @@ public class OtherBtnPanelLogic : ComponentBase
             pos.x -= m_AnalyzeBtn.transform.GetComponent<UIWidget>().width * 1.8f;
             pos.y += m_AnalyzeBtn.transform.GetComponent<UIWidget>().height / 2;
             GameManager.gameManager.PlayerDataPool.ChatUrlPosition = pos;
-            UIManager.ShowUI(EUIID.ChatUrlUI);
+            UIManager.ShowUI(EUIID.TipUI);
         }
     }
     private void SetAnalyzeBtnState(bool bSet)

@@ -29,4 +29,20 @@ public class CharacterJobTests
         Assert.Contains("TipUIRoot/PlayerDetail/m_lstGameObj_0  text=\"ZhangSan\"", screens[7]);
         Assert.Contains("TipUIRoot/PlayerDetail/m_lstGameObj_1  text=\"40\"", screens[7]);
     }
+
+    // Job 39 as a player runs it: the skill bar's analysis button opens the suggestion list (TipUp),
+    // which reads what the button sets: a row for each improvement the player can make (the wing's
+    // practice, with its feathers in the bag) and the analysis; the wing row opens the wing window.
+    [Fact]
+    public void AnalysisButtonListsThePlayersImprovementsAndOpensTheWings()
+    {
+        JobRun run = JobRun.Start("39-analyze");
+        Assert.Empty(run.Exceptions);
+
+        string rows = "TipUIRoot/TipUp/m_lstGameObj_0/m_lstGameObj_1(Clone)/m_lstGameObj_1(Clone)_0  text=";
+        Assert.Contains(rows + "\"Wings\"", run.Screens[1]);
+        Assert.Contains(rows + "\"Power analysis\"", run.Screens[1]);
+        Assert.DoesNotContain("TipUIRoot/TipUp", run.Screens[2]);
+        Assert.Contains("WingUI/m_lstGameObj_1/ItemCountTxt  text=\"[ffffff]10[-][ffffff]/1\"", run.Screens[2]);
+    }
 }
