@@ -13,14 +13,15 @@ public class DungeonJobTests
     // its scene, and the server's end message opens the results with its two reward items. A sweep
     // of the level 30 tier is sent from the tip and its rewards are shown; the last count used,
     // sweeping on sends nothing.
-    // The tower opens on the floor after the server's last one, and challenging asks for that floor.
+    // The daily tab's Wendao Boss opens the world boss screen on its Demon Cliff tab. The tower
+    // opens on the floor after the server's last one, and challenging asks for that floor.
     [Fact]
     public void DungeonsEnterEndWithRewardsAndSweepUntilNoCountIsLeft()
     {
         JobRun run = JobRun.Start("24-dungeons");
         Assert.Empty(run.Exceptions);
         string[] screens = run.Screens;
-        Assert.Equal(8, screens.Length);
+        Assert.Equal(9, screens.Length);
 
         string item = "UI Root/PopUIRoot/NewActivityUI/m_lstGameObj_0/m_lstGameObj_4/m_lstGameObj_5/";
         Assert.Contains(item + "m_lstGameObj_1  text=\"Experience Trial\"\n" + item + "m_lstGameObj_2  text=\"0/2\"", screens[0]);
@@ -34,7 +35,8 @@ public class DungeonJobTests
         Assert.Equal(2, screens[4].Split("UI Root/PopUIRoot/MopUpUI/m_lstGameObj_1/m_lstGameObj_2  (clickable)").Length - 1);
         Assert.Contains("text=\"#{24034}\"", screens[5]);
 
-        Assert.Contains("UI Root/PopUIRoot/TowerUI/m_lstGameObj_3  text=\"Floor 3 rewards\"", screens[7]);
+        Assert.Contains("WorldBossUI/MainPanel/MoXiangYaPanel/Label  text=\"Entries left today: 2\"", screens[7]);
+        Assert.Contains("UI Root/PopUIRoot/TowerUI/m_lstGameObj_3  text=\"Floor 3 rewards\"", screens[8]);
         Assert.EndsWith(" TowerId=103", run.Received("CG_RequestTower").Single());
     }
 
