@@ -1,3 +1,5 @@
+using System;
+using Shark;
 using Xunit;
 
 /// <summary>
@@ -34,22 +36,41 @@ public class GuildJobTests
     // The matchmaker, reached from the map panel's NPC list, opens her window and through it the
     // proposal window, which offers the friend HanMeimei and proposes to her; HanMeimei's own
     // proposal shows in the proposal box, whose OK accepts it. The marriage's bond window leads to
-    // the wedding booking, whose slot is booked, and the booking's answer shows the booked time
-    // (the slot starts at 23:50: from then on the booking is refused).
+    // the wedding booking, whose slot is booked, and the booking's answer shows the booked time; from
+    // the slot's start, 23:50, the code refuses the booking (tip 34566) and sends nothing. The
+    // clock is read as the code reads it, before and after the run (at most four minutes, so never
+    // across both 23:50 and midnight); a run across 23:50 asserts neither.
     [Fact]
     public void MarriageFromTheMatchmakerProposeAndAccept()
     {
+        Func<bool> slotStarted = () =>
+        {
+            DateTime now = TimeCheckHelp.GetCurServerDateTime();
+            return now.Hour * 10000 + now.Minute * 100 + now.Second >= 235000;
+        };
+        bool late = slotStarted();
         JobRun run = JobRun.Start("18-marriage");
         Assert.Empty(run.Exceptions);
         Assert.Contains(run.Received("CG_SelectTarget"), l => l.Contains("ObjId=6001"));
         Assert.Contains("MarryType=3 OtherGuid=1002", Assert.Single(run.Received("CG_MyMarry_Ask")));
         Assert.Contains("RetType=16", Assert.Single(run.Received("CG_RequestMarry_Ret")));
-        Assert.Contains("TimeId=0", Assert.Single(run.Received("CG_OrderWedding_Ask")));
         string[] screens = run.Screens;
         Assert.Contains("UI Root/PopUIRoot/MarryHongNiang/m_lstGameObj_1  (clickable)", screens[1]);
         Assert.Contains("MarryAskPanel/m_lstGameObj_4/m_lstGameObj_7/1002  text=\"HanMeimei\"", screens[3]);
         Assert.Contains("WoMenJieHunBa/m_lstGameObj_0  text=\"HanMeimei asks to marry you.\"", screens[4]);
         Assert.Contains("MarryYuYue/m_lstGameObj_1/0/1  text=\"23:50-23:59\"", screens[6]);
-        Assert.Matches("YuYueChengGong/m_lstGameObj_2  text=\"Your wedding with HanMeimei is booked for [^\"]*23:50[.]\"", screens[7]);
+        if (late == slotStarted())
+        {
+            if (late)
+            {
+                Assert.Empty(run.Received("CG_OrderWedding_Ask"));
+                Assert.Contains("text=\"#{34566}\"", screens[7]);
+            }
+            else
+            {
+                Assert.Contains("TimeId=0", Assert.Single(run.Received("CG_OrderWedding_Ask")));
+                Assert.Matches("YuYueChengGong/m_lstGameObj_2  text=\"Your wedding with HanMeimei is booked for [^\"]*23:50[.]\"", screens[7]);
+            }
+        }
     }
 }
