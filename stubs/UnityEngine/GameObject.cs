@@ -56,10 +56,10 @@ namespace UnityEngine
             return go;
         }
 
-        // a child that a view says the prefab does not hold
+        // a child that a view says the prefab does not hold ("*": none but those the view names)
         internal bool IsAbsent(string childName)
         {
-            return m_Absent != null && m_Absent.Contains(childName);
+            return m_Absent != null && (m_Absent.Contains(childName) || m_Absent.Contains("*"));
         }
 
         public Transform transform { get { return m_Transform; } }

@@ -5,12 +5,14 @@
 // text= a label's text, click= / change= a button's or input's call to Script.Method, label= the
 // input's label (a path), children= how many children it holds, component= an engine component of
 // that class it carries (a widget's subclass), disabled= its component of that class saved
-// disabled, exists=no none there, active=no saved hidden. The objects
+// disabled, exists=no none there (PARENT/* exists=no: none under PARENT but the lines'), active=no
+// saved hidden. The objects
 // stand in the order of the lines; a saved field of a script on the view's root holds the object of
 // the field's name (FIELD_i for a list element), or the object whose line says slot=FIELD_i, or with
 // prefab=P (the line's path is then the field's name) the prefab P, loaded as a placeholder with its
 // own view. A saved field of a script on another object holds the object whose line says
-// slot=../FIELD (the script on the line's parent; ../../FIELD on its grandparent ...), or the prefab
+// slot=../FIELD (the script on the line's parent; ../../FIELD on its grandparent ...; ./FIELD on the
+// line's object itself), or the prefab
 // of a line PARENT/FIELD prefab=P (the script on PARENT).
 using System;
 using System.Collections;
@@ -131,9 +133,13 @@ namespace UnityEngine
                     go.GetComponent<UIInput>().label = root.transform.Find(value).GetComponent<UILabel>();
                     break;
                 case "slot":
-                    // FIELD: of a script on the root; ../FIELD, ../../FIELD: on the object one,
-                    // two ... levels above the line's object
-                    Transform owner = value.StartsWith("../") ? go.transform : root.transform;
+                    // FIELD: of a script on the root; ./FIELD: on the line's object itself;
+                    // ../FIELD, ../../FIELD: on the object one, two ... levels above it
+                    Transform owner = value.StartsWith("./") || value.StartsWith("../") ? go.transform : root.transform;
+                    if (value.StartsWith("./"))
+                    {
+                        value = value.Substring(2);
+                    }
                     for (; value.StartsWith("../"); value = value.Substring(3))
                     {
                         owner = owner.parent;
