@@ -560,7 +560,7 @@ public class ShenShouUnitUILogic : ComponentBase
         for (int i = 26; i < 31; i++)
             CheckAndAddComp<ShenShouItemCtrl>(m_attrlist.m_lstGameObj[i], true, null);
         //列表模板也要加上，不然列表初始化数量不够问题
-        m_attrlist.m_lstGameObj[34].AddComponent(typeof(ShenShouItemCtrl));
+        CheckAndAddComp<ShenShouItemCtrl>(m_attrlist.m_lstGameObj[34], true, null);
         // The add-slot item control is bound twice, here and again in AddSelectItem below, so its
         // button gets two onClick delegates.
         UIItemCtrl itemCtrl = CheckAndAddComp<UIItemCtrl>(m_attrlist.m_lstGameObj[23], true, null);

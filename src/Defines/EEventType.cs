@@ -1109,7 +1109,7 @@ public enum EEventType
     UPDATE_GUILD_BOSS_PANEL = GuildBossShow,
     UpgradeInlayCiphRet = 1004,
     RefreshInlayLst = 1005,
-    ShenShou_Strengthen_Update = 1006,
+    ShenShou_Strengthen_Update = Strengthen_Result,
     GuestServerStart = 1007,
     ET_UpdateAndroidSpirit = 1008,
     ET_AddServerLevelTips = 1009,
