@@ -1,6 +1,8 @@
 // Replaces NGUI's UIToggle (written from its callers in src/): an on/off value that a click flips.
 // Toggles of the same non-zero group are radio buttons: turning one on turns the others off, and
-// clicking the one that is on leaves it on. Every change runs onChange.
+// clicking the one that is on leaves it on. Every change runs onChange, and so does the toggle's
+// start, once, with the value it starts with: the callers build what that value shows from this
+// first call (CardGamePanel's card list, the create screen's name).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -47,6 +49,13 @@ public class UIToggle : MonoBehaviour
         {
             EventDelegate.Execute(onChange);
         }
+    }
+
+    private void Start()
+    {
+        bool state = mIsActive;
+        mIsActive = !state;
+        Set(state, true);
     }
 
     private void OnEnable()
