@@ -38,7 +38,7 @@ public class GuildJobTests
     // proposal shows in the proposal box, whose OK accepts it. The marriage's bond window leads to
     // the wedding booking, whose slot is booked, and the booking's answer shows the booked time; from
     // the slot's start, 23:50, the code refuses the booking (tip 34566) and sends nothing. The
-    // clock is read as the code reads it, before and after the run (at most four minutes, so never
+    // clock is read as the code reads it, before and after the run (at most eight minutes, so never
     // across both 23:50 and midnight); a run across 23:50 asserts neither.
     [Fact]
     public void MarriageFromTheMatchmakerProposeAndAccept()

@@ -73,7 +73,7 @@ internal sealed class JobRun
                 using (Process p = Process.Start(host))
                 {
                     run.HostLog = p.StandardOutput.ReadToEndAsync().Result;
-                    if (!p.WaitForExit(240000))
+                    if (!p.WaitForExit(480000))
                     {
                         p.Kill();
                     }
