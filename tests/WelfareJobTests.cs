@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
-/// Welfare and activities (jobs 22, 23), as a player reaches them from the program's start.
+/// Welfare and activities (jobs 22, 23, 53), as a player reaches them from the program's start.
 /// </summary>
 [Collection(nameof(WelfareJobTests))]
 public class WelfareJobTests
@@ -61,4 +61,21 @@ public class WelfareJobTests
         int days = (new DateTime(2080, 1, 1) - DateTime.Now).Days;
         Assert.InRange(int.Parse(left.Groups[1].Value), days - 1, days);
     }
+
+    // The activity page's looks button opens the activity looks over the activity page (it closes
+    // itself once that page is gone): Lantern Robe and Dragon Dance, locked until look level 3;
+    // Lantern Robe is worn, and the server's answer turns its wear button into take-off.
+    [Fact]
+    public void ActivityLooksStayOverTheActivitiesAndWearALook()
+    {
+        JobRun run = JobRun.Start("53-activity-looks");
+        Assert.Empty(run.Exceptions);
+        Assert.Contains("Type=1 ModelId=1", Assert.Single(run.Received("CG_ActivityAvatar_Ask")));
+        string[] screens = run.Screens;
+        Assert.Contains("UI Root/PopUIRoot/NewActivityUI", screens[1]);
+        Assert.Contains("text=\"Lantern Robe\"", screens[0]);
+        Assert.Contains("ActivityAvatarUI/m_lstGameObj_30  (clickable)", screens[1]);
+        Assert.Contains("text=\"Look worn\"", screens[1]);
+    }
+
 }

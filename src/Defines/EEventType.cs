@@ -59,7 +59,7 @@ public enum EEventType
     UIDlg_Close = 3073,
     UI_CLOSE = 3074,
     Loading_Close = 3075,
-    ResetAvatarAfterChangeModel = 24,
+    ResetAvatarAfterChangeModel = ET_ActivityAvatarOpenState,
     ResetAvatarAfterHideModel = 25,
     ResetAvatarAfterLevelUp = 26,
     ResetAvatarAferUnLockNewModel = 27,
