@@ -159,8 +159,8 @@ public class ActivityUIControl : ComponentBase
         m_FindBtn.Find("InactiveBtn").gameObject.SetActive(false);
         m_FindBtn.Find("ActivityBtn").gameObject.SetActive(true);
         UIManager.AddCacheUIInfo((int)EActivityUITabName.EActivityTab_MoBai);
-        CheckAndAddComp<FindRewardPanel>(m_FindPanel);
         m_FindPanel.SetActive(true);
+        CheckAndAddComp<FindRewardPanel>(m_FindPanel);
         // Opening the find tab clears the pending flag and hides its red point until the flag is
         // set again.
         GameManager.gameManager.PlayerDataPool.IsFindReward = false;

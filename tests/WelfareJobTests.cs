@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
-/// Welfare and activities (jobs 22, 23, 53), as a player reaches them from the program's start.
+/// Welfare and activities (jobs 22, 23, 53, 54), as a player reaches them from the program's start.
 /// </summary>
 [Collection(nameof(WelfareJobTests))]
 public class WelfareJobTests
@@ -78,4 +78,17 @@ public class WelfareJobTests
         Assert.Contains("text=\"Look worn\"", screens[1]);
     }
 
+    // The missed-rewards tab lists Wendao Boss from the server's mission data (two to recover);
+    // its recover button opens the confirm panel on both, whose OK recovers them.
+    [Fact]
+    public void MissedRewardsTabListsTheMissedActivityAndRecoversIt()
+    {
+        JobRun run = JobRun.Start("54-missed-rewards");
+        Assert.Empty(run.Exceptions);
+        Assert.Contains("Type=11 nParam1=1 nParam2=1 nParam3=2", Assert.Single(run.Received("CG_RewardType")));
+        string[] screens = run.Screens;
+        Assert.Contains("/0/m_lstGameObj_8  text=\"Wendao Boss\"", screens[0]);
+        Assert.Contains("/0/m_lstGameObj_0  text=\"Times to recover: 2\"", screens[0]);
+        Assert.Contains("FindTwicePanel/m_lstGameObj_0  text=\"Recover Wendao Boss up to 2 times\"", screens[1]);
+    }
 }
