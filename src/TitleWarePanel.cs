@@ -63,6 +63,9 @@ public class TitleWarePanel : ComponentBase
 
         m_isChangeTitle = false;
         m_honorData = GameManager.gameManager.PlayerDataPool.HonorData;
+        // Init runs each time the panel is shown, and nothing else calls OnEnable: the list's
+        // events are joined here, once the title data is set.
+        OnEnable();
 
         List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDTitleUnitData> newTitleListByClassId = GetTitleListByClassId();
 

@@ -45,4 +45,20 @@ public class CharacterJobTests
         Assert.DoesNotContain("TipUIRoot/TipUp", run.Screens[2]);
         Assert.Contains("WingUI/m_lstGameObj_1/ItemCountTxt  text=\"[ffffff]10[-][ffffff]/1\"", run.Screens[2]);
     }
+
+    // Job 44 as a player runs it: the character panel's title button opens the title list, which
+    // puts the "no title" entry (Tab_TitleBase row 0) first and, once the server's titles come, lists
+    // them after it.
+    [Fact]
+    public void TitleButtonListsNoTitleFirstThenTheServersTitles()
+    {
+        JobRun run = JobRun.Start("44-title-list");
+        Assert.Empty(run.Exceptions);
+
+        string list = run.Screens[0];
+        string item = "MainPlayPropertyRoot/m_lstGameObj_9/m_lstGameObj_1/m_lstGameObj_2/m_lstGameObj_3  text=";
+        int none = list.IndexOf(item + "\"No title\"");
+        int wanderer = list.IndexOf(item + "\"Wanderer\"");
+        Assert.True(none >= 0 && none < wanderer && wanderer < list.IndexOf(item + "\"Dragon Slayer\""));
+    }
 }
