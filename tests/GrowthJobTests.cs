@@ -94,4 +94,23 @@ public class GrowthJobTests
         Assert.Contains("text=\"1 cards broken, 10 card score gained.\"", run.Screens[4]);
         Assert.Empty(run.Exceptions);
     }
+
+    // Job 45 as a player runs it: the card screen's pack tab shows the packs of Tab_CardShop; the
+    // Star Pack, dearer than the diamonds owned, is refused with its tip; the Points Pack is bought,
+    // and the answer's cards show in the result panel, hidden until then.
+    [Fact]
+    public void CardPackTabBuysAPackAndShowsItsCards()
+    {
+        string panel = "CardGamePanelRoot/m_lstGameObj_";
+        JobRun run = JobRun.Start("45-card-packs");
+
+        Assert.Contains(panel + "55  text=\"Points Pack\"", run.Screens[0]);
+        Assert.Contains(panel + "59  text=\"100\"", run.Screens[0]);
+        Assert.DoesNotContain(panel + "54", run.Screens[1]);
+        Assert.Contains("text=\"Not enough ", run.Screens[1]);
+        Assert.Contains("CardPacketId=1", run.Received("CG_BuyCardPacket_Ask").Single());
+        Assert.Contains(panel + "54/m_lstGameObj_66/0/NameLabel  text=\"Fire Imp\"", run.Screens[2]);
+        Assert.Contains(panel + "54/m_lstGameObj_66/1/NameLabel  text=\"Frost Wolf\"", run.Screens[2]);
+        Assert.Empty(run.Exceptions);
+    }
 }
