@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Shark;
 using Games.GlobeDefine;
@@ -314,7 +315,7 @@ public class GameManager : ComponentBase
 
     /// <summary>
     /// Leaves the game for the login scene: the connection is dropped, the player's data and the
-    /// managers' caches are cleared, and the login scene is loaded.
+    /// managers' caches are cleared, the windows are closed, and the login scene is loaded.
     /// </summary>
     public void BackToLogin()
     {
@@ -334,6 +335,13 @@ public class GameManager : ComponentBase
         IsAutoCombat = false;
         IsCopySceneEnd = false;
         CopySceneStartTime = 0;
+        // The windows' logic is disposed as a closed window's is (UIManager.TryDestroyUI), then the
+        // windows themselves are recycled.
+        foreach (ComponentBase comp in ComponetFactory.allShowComponents.Values.SelectMany(d => d.Values).Where(c => c.IsPanel).ToList())
+        {
+            ComponetFactory.Inst.RemoveComponent(comp);
+        }
+        UIManager.Instance().Reset();
         LoadingWindow.LoadScene(GameDefine_Globe.SCENE_DEFINE.SD_LOGIN);
     }
 
