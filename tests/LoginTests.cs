@@ -43,4 +43,21 @@ public class LoginTests
         Assert.Contains("text=\"#{11303}\"", run.Screens[2]);
         Assert.Contains("SelectCharGuid=1002", run.Received("CG_SelectChar").Single());
     }
+
+    // Job 41: switch account in the settings' account tab leaves the world for the login scene (the
+    // old connection closed, the windows and the player's data gone), a new login screen signs in
+    // again (a new screen: its engine label written once), and LiLei is listed and enters the world a
+    // second time on a new connection.
+    [Fact]
+    public void SwitchAccountReturnsToLoginAndEntersAgain()
+    {
+        JobRun run = JobRun.Start("41-account");
+        Assert.Empty(run.Exceptions);
+        Assert.Single(run.Received("CG_Suggest"));
+        Assert.Contains("closed by the other side", run.ServerLog);
+        Assert.DoesNotContain("NewMainUI", run.Screens[3]);
+        Assert.Contains("LoginUI/m_lstLabel_0  text=\"stand-in\"", run.Screens[3]);
+        Assert.Contains("Role_1/NameLabel  text=\"LiLei\"", run.Screens[4]);
+        Assert.Equal(2, run.Received("CG_SelectChar").Length);
+    }
 }
