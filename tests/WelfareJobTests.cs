@@ -61,4 +61,31 @@ public class WelfareJobTests
         int days = (new DateTime(2080, 1, 1) - DateTime.Now).Days;
         Assert.InRange(int.Parse(left.Groups[1].Value), days - 1, days);
     }
+
+    // The activity page's week plan shows its slots' times and the Guild Feast in Wednesday's
+    // 20:00 slot; its name opens the feast's tip.
+    [Fact]
+    public void WeekPlanPlacesAnActivityInItsDayAndHourAndOpensItsTip()
+    {
+        JobRun run = JobRun.Start("51-week-plan");
+        Assert.Empty(run.Exceptions);
+        string[] screens = run.Screens;
+        Assert.Contains("WeekPlanUI/m_lstGameObj_5  text=\"20:00\"", screens[0]);
+        Assert.Contains("WeekPlanUI/m_lstGameObj_0/2_3  text=\"Guild Feast\"", screens[0]);
+        Assert.Contains("TipActivity/m_lstGameObj_2  text=\"Wednesday 20:00-21:00\"", screens[1]);
+    }
+
+    // The step rewards show the next group's five rewards (not the page's own tiers) with their
+    // points and the group's levels, 101 to 200.
+    [Fact]
+    public void StepRewardsShowTheNextGroupsFiveRewardsAndLevels()
+    {
+        JobRun run = JobRun.Start("52-step-rewards");
+        Assert.Empty(run.Exceptions);
+        string screen = run.Screens[1];
+        Assert.Contains("Reward_1/Item/ItemCountTxt  text=\"2\"", screen);
+        Assert.Contains("Reward_5/Item/ItemIcon  spriteName=\"spiritgem\"", screen);
+        Assert.Contains("Reward_5/Points  text=\"[1851a6]100", screen);
+        Assert.Contains("m_lstGameObj_0  text=\"[1851a6]101#{1669133}[1c2832]-[1851a6]200", screen);
+    }
 }
