@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
-/// Welfare and activities (jobs 22, 23, 53, 54), as a player reaches them from the program's start.
+/// Welfare and activities (jobs 22, 23, 51-54), as a player reaches them from the program's start.
 /// </summary>
 [Collection(nameof(WelfareJobTests))]
 public class WelfareJobTests
