@@ -90,6 +90,8 @@ public class WelfareJobTests
         Assert.Contains("/0/m_lstGameObj_8  text=\"Wendao Boss\"", screens[0]);
         Assert.Contains("/0/m_lstGameObj_0  text=\"Times to recover: 2\"", screens[0]);
         Assert.Contains("FindTwicePanel/m_lstGameObj_0  text=\"Recover Wendao Boss up to 2 times\"", screens[1]);
+    }
+
     // The activity page's week plan shows its slots' times and the Guild Feast in Wednesday's
     // 20:00 slot; its name opens the feast's tip.
     [Fact]
