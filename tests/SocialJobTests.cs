@@ -56,7 +56,7 @@ public class SocialJobTests
         string[] screens = run.Screens;
         Assert.Contains(Friends + "m_lstGameObj_15_0/m_lstGameObj_3  text=\"ZhangSan\"", screens[0]);
         Assert.Contains(Friends + "m_lstGameObj_15_1/m_lstGameObj_3  text=\"HanMeimei\"", screens[0]);
-        Assert.Contains("FriendUI/m_lstGameObj_2/m_lstGameObj_1/m_lstGameObj_9/m_lstGameObj_3  text=\"103080002\"", screens[0]);
+        Assert.Contains("FriendUI/m_lstGameObj_2/m_lstGameObj_1/m_lstGameObj_9/ItemId  text=\"103080002\"", screens[0]);
         Assert.Contains("FriendUI/m_lstGameObj_2/m_lstGameObj_1/m_lstGameObj_9/ItemIcon  spriteName=\"rosebouquet\"", screens[0]);
         Assert.Contains(Friends + "m_lstGameObj_15_2/m_lstGameObj_3  text=\"WangWu\"", screens[2]);
         Assert.Contains("text=\"[ffffff]hello LiLei[-]\"", screens[3]);
@@ -111,5 +111,24 @@ public class SocialJobTests
         player.BackPack.DeleteItem(7001L, 1);
         Assert.Equal(EChatSendResult.CSR_LockItemYes, chat.GetSendResult(EChannalType.CT_SHOUT));
         Assert.Equal(EChatSendResult.CSR_CanSend, chat.GetSendResult(EChannalType.CT_WORLD));
+    }
+
+    // Job 48 as a player runs it: a friend's details' gift button opens the friend window's gift
+    // page with her among the friends as the target; the Rose goes to her as a gift (Type 1), the
+    // answer counts it sent, and the Rose Bouquet, not owned, opens its item tip.
+    [Fact]
+    public void GiftButtonSendsTheRoseToTheFriend()
+    {
+        JobRun run = JobRun.Start("48-gifts");
+        Assert.Empty(run.Exceptions);
+        Assert.Contains("Type=1 RecGuid=1002 ItemIdList=[103080001] ItemCountList=[1] ",
+            Assert.Single(run.Received("CG_SendItemToFriend")));
+        string page = "UI Root/PopUIRoot/FriendUI/m_lstGameObj_2/";
+        string[] screens = run.Screens;
+        Assert.DoesNotContain(page + "People/People_1/m_lstGameObj_3", screens[0]);
+        Assert.Contains(page + "People/People_1/m_lstGameObj_3  text=\"HanMeimei\"", screens[1]);
+        Assert.Contains(page + "m_lstGameObj_1/m_lstGameObj_9/m_lstGameObj_0  text=\"1/2\"", screens[2]);
+        Assert.Contains(page + "m_lstGameObj_7  text=\"1/5\"", screens[3]);
+        Assert.Contains("UI Root/TipUIRoot/TipItem/m_lstLabel_0  text=\"Rose Bouquet\"", screens[4]);
     }
 }

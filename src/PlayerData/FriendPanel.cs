@@ -21,6 +21,7 @@ public class FriendPanel : ComponentBase
 
         CEventManager.Instance.RegisterEvent(EEventType.ER_Update_FriendList, OnFriendListUpdate);
         CEventManager.Instance.RegisterEvent<long>(EEventType.ER_SwitchChatPanel, OnSwitchChatPanel);
+        CEventManager.Instance.RegisterEvent<long>(EEventType.FriendSendGift, OnSendGift);
         CEventManager.Instance.RegisterEvent(EEventType.ER_UpdateChatInfo, OnChatInfoUpdate);
         CEventManager.Instance.RegisterEvent(EEventType.Friend_UpdateChatPanel, OnChatInfoUpdate);
         CEventManager.Instance.RegisterEvent(EEventType.ER_Update_GiftList, OnGiftUpdate);
@@ -32,6 +33,7 @@ public class FriendPanel : ComponentBase
     {
         CEventManager.Instance.UnRegisterEvent(EEventType.ER_Update_FriendList, OnFriendListUpdate);
         CEventManager.Instance.UnRegisterEvent<long>(EEventType.ER_SwitchChatPanel, OnSwitchChatPanel);
+        CEventManager.Instance.UnRegisterEvent<long>(EEventType.FriendSendGift, OnSendGift);
         CEventManager.Instance.UnRegisterEvent(EEventType.ER_UpdateChatInfo, OnChatInfoUpdate);
         CEventManager.Instance.UnRegisterEvent(EEventType.Friend_UpdateChatPanel, OnChatInfoUpdate);
         CEventManager.Instance.UnRegisterEvent(EEventType.ER_Update_GiftList, OnGiftUpdate);
@@ -63,6 +65,15 @@ public class FriendPanel : ComponentBase
     private void OnSwitchChatPanel(long lGuid)
     {
         CEventManager.Instance.FireEvent(EEventType.FriendShowSendMessagePanel);
+    }
+
+    /// <summary>
+    /// A gift to a player (his details' gift button): the gift page shows, with him as the target.
+    /// </summary>
+    private void OnSendGift(long lGuid)
+    {
+        CEventManager.Instance.FireEvent(EEventType.FriendShowGiftPanel);
+        CEventManager.Instance.FireEvent<long>(EEventType.Panel_Send_Gift_Send_OnClick, lGuid);
     }
 
     /// <summary>
