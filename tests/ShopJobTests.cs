@@ -112,4 +112,18 @@ public class ShopJobTests
         Assert.DoesNotContain(row + "m_lstGameObj_0  (clickable)", run.Screens[2]);
         Assert.DoesNotContain(button, run.Screens[2]);
     }
+
+    // Job 49 as a player runs it: the battle royale's shop button opens the shop on its second tab
+    // (its shop types from Tab_ShopClass row 4) with the shop it names chosen; that shop's goods
+    // show.
+    [Fact]
+    public void BattleRoyaleShopButtonOpensItsShopOnItsTab()
+    {
+        JobRun run = JobRun.Start("49-shop-tab");
+        Assert.Empty(run.Exceptions);
+        Assert.Contains("ShopId=102", run.Received("CG_RequestShopGoods").Last());
+        string panel = "UI Root/PopUIRoot/ShopTabLogic/m_lstGameObj_10/";
+        Assert.Contains(panel + "m_lstGameObj_1/102/Hover/LabelType  text=\"Battle Royale\"", run.Screens[1]);
+        Assert.Contains(panel + "m_lstGameObj_3/102000002/LabelName  text=\"Spirit Gem\"", run.Screens[1]);
+    }
 }
