@@ -61,4 +61,20 @@ public class WelfareJobTests
         int days = (new DateTime(2080, 1, 1) - DateTime.Now).Days;
         Assert.InRange(int.Parse(left.Groups[1].Value), days - 1, days);
     }
+
+    // Job 50 as a player runs it: the festival's packet, its score reached, previews its golden
+    // form (the row of Parm 2 beside it); the upgrade's box names its cost, and OK asks for it.
+    [Fact]
+    public void RedPacketPreviewsItsGoldenFormAndAsksForTheUpgrade()
+    {
+        JobRun run = JobRun.Start("50-red-packets");
+        Assert.Empty(run.Exceptions);
+        string packet = "SpringFestivalPanel/m_lstGameObj_2/m_lstGameObj_0/m_lstGameObj_1/";
+        string[] screens = run.Screens;
+        Assert.Contains(packet + "m_lstLabel_2  text=\"New Year Red Packet\"", screens[0]);
+        Assert.Contains(packet + "m_lstLabel_2  text=\"Golden New Year Red Packet\"", screens[1]);
+        Assert.Contains(packet + "m_lstGameObj_3/m_lstGameObj_0/ItemCountTxt  text=\"5\"", screens[1]);
+        Assert.Contains("MsgContentTxt  text=\"Upgrade it to the golden red packet for 100 diamonds?\"", screens[2]);
+        Assert.Contains("SelectIndex=1 BuyNum=0 ReqType=2", Assert.Single(run.Received("CG_TimeLimitActivity_Ask")));
+    }
 }
