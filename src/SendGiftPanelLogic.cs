@@ -204,10 +204,10 @@ using UnityEngine;
             if (lstFriend.Count > 0)
             {
                 // The list is rendered newest first: with 3 entries, slot idx 0 shows entry 2 and
-                // idx 2 shows entry 0. Only friends are filled, as in the friend list; a slot of
-                // another entry keeps whatever FriendItem data it last showed.
+                // idx 2 shows entry 0. Entries whose Type is 1 are skipped, so that slot keeps
+                // whatever FriendItem data it last showed.
                 FriendUnit person = lstFriend[lstFriend.Count - 1 - idx];
-                if (person.Type == (int)FriendType.OnlyFriend)
+                if (person.Type != 1)
                 {
                     FriendItem friend = CheckAndAddComp<FriendItem>(gameObj) as FriendItem;
                     friend.SetFriendItem(person);

@@ -2,8 +2,8 @@ namespace Shark
 {
     public enum FriendType
     {
-        OnlyBlackName = 0,
-        OnlyFriend = 1,
+        OnlyFriend = 0,
+        OnlyBlackName = 1,
         InBlackName = 2,
     }
 }
