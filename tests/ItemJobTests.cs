@@ -84,4 +84,22 @@ public class ItemJobTests
         Assert.Contains("HeChengPanel/m_lstGameObj_3/m_lstGameObj_12/ItemCountTxt  text=\"[ff3c3c]0[-][ffffff]/2\"", run.Screens[1]);
         Assert.DoesNotContain("PopUIRoot/HeChengPanel", run.Screens[2]);
     }
+
+    // Job 46 as a player runs it: the wing screen's looks tab, found by its tab group's page name,
+    // lists the four looks with Feather Wings worn; the owned Phoenix Wings is worn
+    // (CG_WingChange_Ask) and the answer moves the worn label to it; Storm Wings, not owned, shows
+    // its unlock item, the Storm Plume, 0/1.
+    [Fact]
+    public void WingLooksTabListsTheLooksWearsAnOwnedOneAndShowsTheUnlockItemOfAnother()
+    {
+        JobRun run = JobRun.Start("46-wing-looks");
+
+        Assert.Empty(run.Exceptions);
+        Assert.Matches("OnShowLabel  text=\"Worn\"\n.*\n.*spriteName=\"feather_wings\"", run.Screens[0]);
+        Assert.Contains("ItemIcon  spriteName=\"storm_wings\"", run.Screens[0]);
+        Assert.Contains("wingId=3 type=0", run.Received("CG_WingChange_Ask").Single());
+        Assert.Matches("OnShowLabel  text=\"Worn\"\n.*\n.*spriteName=\"phoenix_wings\"", run.Screens[1]);
+        Assert.Contains("WingUI/m_lstGameObj_68/ItemIcon  spriteName=\"plume\"", run.Screens[2]);
+        Assert.Contains("WingUI/m_lstGameObj_68/ItemCountTxt  text=\"[ff3c3c]0[-][ffffff]/1\"", run.Screens[2]);
+    }
 }

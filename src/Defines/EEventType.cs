@@ -3034,7 +3034,7 @@ public enum EEventType
     OnUpdateWingStep = 2878,
     OnWingBreakAutoClose = OnWingLevelChanged,
     OnWingBreak = WING_BREAK_EFFECT,
-    OnChangeWingClothes = 2881,
+    OnChangeWingClothes = OnFantasyWingShow,
     ES_UNLOCK_WING_BTN_HINT = 2882,
     AUTO_REFRESH_WING_BTN_HINT = 2883,
     OnWingItemChanged = 2884,
