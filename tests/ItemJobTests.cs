@@ -102,4 +102,23 @@ public class ItemJobTests
         Assert.Contains("WingUI/m_lstGameObj_68/ItemIcon  spriteName=\"plume\"", run.Screens[2]);
         Assert.Contains("WingUI/m_lstGameObj_68/ItemCountTxt  text=\"[ff3c3c]0[-][ffffff]/1\"", run.Screens[2]);
     }
+
+    // Job 47 as a player runs it: the fitting room opens on the worn Scholar Robe with its dye
+    // button; the pop-up's cloth button opens the robe's dye panel with its two colours; the second,
+    // costing five of the two Crimson Dyes, is refused on saving with its tip and nothing sent; the
+    // first is saved, and CG_SetAvatar_Ask carries the robe part's colour in its first slot.
+    [Fact]
+    public void DyePanelShowsTheColoursCostRefusesALackingDyeAndSavesThePartsColour()
+    {
+        JobRun run = JobRun.Start("47-dye");
+
+        Assert.Empty(run.Exceptions);
+        Assert.Contains("FittingDesc/Title/Btns/DyeBtn  (clickable)", run.Screens[0]);
+        Assert.Contains("FittingDesc/Title/AvatarName  text=\"Scholar Robe\"", run.Screens[0]);
+        Assert.Contains("DyePanel/Palette/RecommendColor/Grid/Grid_1  (clickable)", run.Screens[1]);
+        Assert.Contains("DyePanel/Palette/CostItem/Label  text=\"Crimson Dye\"", run.Screens[2]);
+        Assert.Contains("text=\"Not enough Crimson Dye.\"", run.Screens[2]);
+        Assert.Contains("FittingId=1100011 AvatarPartUnit={AvatarId=1100011 PartId=1 SelectIndex=0 Colors=[{ColorId=1 ",
+            run.Received("CG_SetAvatar_Ask").Single());
+    }
 }

@@ -10,7 +10,7 @@ namespace Shark
         AvatarModel = 6,
         Wing = EFT_FITTING_WING,
         Pet = EFT_FITTING_MOUNT,
-        Decoration = 7,
+        Decoration = EFT_FITTING_CLOTH,
         Mount = EFT_FITTING_MOUNT,
         EFT_FITTING_CLOTH = 0,
         EFT_FITTING_TEAM_SHIP = 4,

@@ -2,6 +2,6 @@ namespace Shark
 {
     public enum ETransmogType
     {
-        ETransmogType_Wing = 0,
+        ETransmogType_Wing = 2,
     }
 }
