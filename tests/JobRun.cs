@@ -59,7 +59,8 @@ internal sealed class JobRun
             Path.Combine(StartTests.Root(), "stubs/servers/GameServer/scripts", name + ".txt"), serverLog);
         try
         {
-            using (StandInCdn.CdnServer cdn = new StandInCdn.CdnServer(www, StartTests.FreePort()))
+            int cdnPort = StartTests.FreePort();
+            using (StandInCdn.CdnServer cdn = new StandInCdn.CdnServer(www, cdnPort, StartTests.ApiHost(cdnPort)))
             {
                 cdn.Start();
                 ProcessStartInfo host = new ProcessStartInfo("dotnet", "\"" + StartTests.Build("host", "Host.dll") + "\"")
@@ -68,6 +69,7 @@ internal sealed class JobRun
                     RedirectStandardOutput = true,
                 };
                 host.Environment["GAME_CDN_URL"] = cdn.BaseUrl;
+                host.Environment["GAME_API_HOST"] = StartTests.ApiHost(cdnPort);
                 host.Environment["GAME_PLAYER_DIR"] = Path.Combine(dir, "player");
                 host.Environment["GAME_INPUT_SCRIPT"] = Path.Combine(StartTests.Root(), "host/jobs", name + ".txt");
                 using (Process p = Process.Start(host))

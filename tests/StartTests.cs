@@ -17,10 +17,12 @@ public class StartTests
         string dir = Path.Combine(Path.GetTempPath(), "start-test-" + Guid.NewGuid().ToString("N"));
         string www = WriteCdnFiles(dir, "3\tCdn Server Three\t127.0.0.1\t17001\t-1\t3\t0\t1");
 
-        using (StandInCdn.CdnServer cdn = new StandInCdn.CdnServer(www, FreePort()))
+        int cdnPort = FreePort();
+        using (StandInCdn.CdnServer cdn = new StandInCdn.CdnServer(www, cdnPort, ApiHost(cdnPort)))
         {
             cdn.Start();
             Environment.SetEnvironmentVariable("GAME_CDN_URL", cdn.BaseUrl);
+            Environment.SetEnvironmentVariable("GAME_API_HOST", ApiHost(cdnPort));
             Environment.SetEnvironmentVariable("GAME_PLAYER_DIR", dir);
             PlayerLoop.Paced = false;
             GameHost.FirstScene.Load();
@@ -60,7 +62,8 @@ public class StartTests
         Process server = StartGameServer(serverPort, Path.Combine(Root(), "stubs/servers/GameServer/scripts/enter-world.txt"), serverLog);
         try
         {
-            using (StandInCdn.CdnServer cdn = new StandInCdn.CdnServer(www, FreePort()))
+            int cdnPort = FreePort();
+            using (StandInCdn.CdnServer cdn = new StandInCdn.CdnServer(www, cdnPort, ApiHost(cdnPort)))
             {
                 cdn.Start();
                 ProcessStartInfo host = new ProcessStartInfo("dotnet", "\"" + Build("host", "Host.dll") + "\"")
@@ -69,6 +72,7 @@ public class StartTests
                     RedirectStandardOutput = true,
                 };
                 host.Environment["GAME_CDN_URL"] = cdn.BaseUrl;
+                host.Environment["GAME_API_HOST"] = ApiHost(cdnPort);
                 host.Environment["GAME_PLAYER_DIR"] = dir;
                 host.Environment["GAME_PREFS_FILE"] = Path.Combine(dir, "prefs.txt");
                 host.Environment["GAME_INPUT_SCRIPT"] = Path.Combine(dir, "input.txt");
@@ -105,6 +109,13 @@ public class StartTests
         int port = ((IPEndPoint)probe.LocalEndpoint).Port;
         probe.Stop();
         return port;
+    }
+
+    // The host of the game's web services (GAME_API_HOST) for a run whose stand-in CDN holds port:
+    // a loopback address of its own, 127.0.X.Y from the port, so runs side by side never meet.
+    internal static string ApiHost(int port)
+    {
+        return "127.0." + port / 256 % 256 + "." + port % 256;
     }
 
     // The repository's root: the folder above this build that holds Game.sln.

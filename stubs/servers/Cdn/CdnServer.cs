@@ -1,7 +1,10 @@
 // Stands in for the game's CDN: a small HTTP server on 127.0.0.1 that serves the files of one
 // folder (by default the www/ folder beside the program: the version file, the update list, the
 // server list and the notices that the start-up downloads). A path is looked up below the folder,
-// with repeated slashes taken as one; anything else is 404.
+// with repeated slashes taken as one; anything else is 404. It stands in for the game's web
+// services too: at their host (the setting GAME_API_HOST, as the client reads it) on ports 8849
+// and 80 it answers each request, a POST as a GET, by its path from the same folder (accountinfo,
+// devactive, emailNotice/getBeforeLoginNotice.page).
 using System;
 using System.IO;
 using System.Net;
@@ -18,11 +21,13 @@ namespace StandInCdn
         private readonly HttpListener m_Listener = new HttpListener();
         private readonly string m_Root;
 
-        public CdnServer(string root, int port)
+        public CdnServer(string root, int port, string apiHost)
         {
             m_Root = Path.GetFullPath(root);
             BaseUrl = "http://127.0.0.1:" + port + "/";
             m_Listener.Prefixes.Add(BaseUrl);
+            m_Listener.Prefixes.Add("http://" + apiHost + ":8849/");
+            m_Listener.Prefixes.Add("http://" + apiHost + ":80/");
         }
 
         public string BaseUrl { get; private set; }
@@ -127,9 +132,10 @@ namespace StandInCdn
                     return 2;
                 }
             }
-            CdnServer server = new CdnServer(root, port);
+            string apiHost = Environment.GetEnvironmentVariable("GAME_API_HOST") ?? "127.0.0.1";
+            CdnServer server = new CdnServer(root, port, apiHost);
             server.Start();
-            Console.WriteLine("cdn: serving {0} at {1}", Path.GetFullPath(root), server.BaseUrl);
+            Console.WriteLine("cdn: serving {0} at {1}, and as the web services at {2} (8849, 80)", Path.GetFullPath(root), server.BaseUrl, apiHost);
             Thread.Sleep(Timeout.Infinite);
             return 0;
         }
