@@ -278,6 +278,7 @@ public class PlacardUI : ComponentBase
         m_lstOwnedAccount.Clear();
 
         m_lstOwnedAccount.AddRange(vInfo);
+        FillPlacardInfo();
     }
 	
 	private void ReFillPlacardInfo(List<PlacardLeftTableItem.placardInfo> vInfo)
@@ -418,5 +419,6 @@ public class PlacardUI : ComponentBase
 
 	public override void	Dispose ()
 	{
+        HandleOnDisable(rootObj.name);
 	}
 }

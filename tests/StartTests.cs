@@ -102,6 +102,20 @@ public class StartTests
         Directory.Delete(dir, true);
     }
 
+    // Job 42: the stand-in CDN answers as the game's web services at the run's own GAME_API_HOST:
+    // signed in, the server list opens on the page of the account's characters (its accountinfo:
+    // LiLei, 30), and in the world the settings' account tab's notice button shows the system notice.
+    [Fact]
+    public void WebServicesListTheAccountsCharactersAndShowTheSystemNotice()
+    {
+        JobRun run = JobRun.Start("42-web-services");
+        Assert.Empty(run.Exceptions);
+        Assert.Contains("LoginUI/m_lstGameObj_3/m_lstGameObj_6/m_lstGameObj_5  text=\"LiLei\"", run.Screens[0]);
+        Assert.Contains("LoginUI/m_lstGameObj_3/m_lstGameObj_6/m_lstGameObj_6  text=\" Lv.30\"", run.Screens[0]);
+        Assert.Contains("PlacardUI/m_lstGameObj_5  text=\"System notice\"", run.Screens[1]);
+        Assert.Contains("SelectCharGuid=1001", run.Received("CG_SelectChar").Single());
+    }
+
     internal static int FreePort()
     {
         TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
