@@ -74,4 +74,16 @@ public class WorldJobTests
         Assert.Contains("PopUIRoot/GMPanel/m_lstUIButton_1  (clickable)", run.Screens[0]);
         Assert.Contains("CommandId=34 ", run.Received("CG_GMCommand").Single());
     }
+
+    // Job 43 as a player runs it: the map panel, closed and opened again, switches to the world
+    // tab with its scene button; the bag, closed and opened again, opens an item's tip.
+    [Fact]
+    public void WindowsOpenedAgainWorkAsWhenFirstOpened()
+    {
+        JobRun run = JobRun.Start("43-reopen");
+
+        Assert.Empty(run.Exceptions);
+        Assert.Contains("MiniMapPanel/m_lstGameObj_20/Btn_0/m_lstGameObj_3  text=\"Boss Valley\"", run.Screens[0]);
+        Assert.Contains("TipUIRoot/TipItem/m_lstLabel_0  text=\"Mana Potion\"", run.Screens[1]);
+    }
 }

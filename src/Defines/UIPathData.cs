@@ -47,7 +47,9 @@ public class UIPathData
     public int NoShowSceneId = -1;
     public string uiGroupName;
     public bool isMainAsset;
-    public bool isDestroyOnUnload;
+    // A closed window's logic is disposed (UIManager.TryDestroyUI), so the window is not kept for
+    // reuse: opened again, it is made anew, as on low-end iOS.
+    public bool isDestroyOnUnload = true;
 
     private UIPathData(int nId, Tab_UIInfo tabInfo)
     {
