@@ -68,8 +68,9 @@ public class ChangeMenPaiEndUILogic : ComponentBase
     {
         EffectParent.gameObject.SetActive(true);
 
-        // Runs on a shared coroutine host rather than on this component.
-        StartCoroutineManager.inst.StartCoroutine(Reconnect());
+        // The component's own coroutine, stopped when the window is disposed (hidden by another
+        // window or closed), as it reads the window's objects.
+        AddAndProcessCoroutine(Reconnect());
     }
 
     private IEnumerator Reconnect()

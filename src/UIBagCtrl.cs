@@ -329,7 +329,7 @@ public class UIBagCtrl : ComponentBase
         NGUITools.AddChild(m_ParentForGoldItem, m_GoldItem);
         m_ParentForGoldItem.transform.GetComponentInChildren<UIMoneyOpt>().InitBtn(MONEYTYPE.MT_BIND_CASH, MONEYTYPE.MT_BIND_TOKEN,
                                                                                     MONEYTYPE.MT_CASH, MONEYTYPE.MT_INVALID);
-        StartCoroutineManager.inst.StartCoroutine(ResetBagPosition());
+        AddAndProcessCoroutine(ResetBagPosition());
     }
 
     /// <summary>
