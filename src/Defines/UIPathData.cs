@@ -47,8 +47,9 @@ public class UIPathData
     public int NoShowSceneId = -1;
     public string uiGroupName;
     public bool isMainAsset;
-    // A closed window's logic is disposed (UIManager.TryDestroyUI), so the window is not kept for
-    // reuse: opened again, it is made anew, as on low-end iOS.
+    // A closed window's logic is disposed (UIManager.TryDestroyUI), so no window is kept for
+    // reuse: closed, or hidden by another pop window (which puts it on the reopen stack), it is
+    // destroyed, and opened again it is made anew, as on low-end iOS.
     public bool isDestroyOnUnload = true;
 
     private UIPathData(int nId, Tab_UIInfo tabInfo)
