@@ -111,6 +111,7 @@ public class GrowthJobTests
         Assert.Contains("CardPacketId=1", run.Received("CG_BuyCardPacket_Ask").Single());
         Assert.Contains(panel + "54/m_lstGameObj_66/0/NameLabel  text=\"Fire Imp\"", run.Screens[2]);
         Assert.Contains(panel + "54/m_lstGameObj_66/1/NameLabel  text=\"Frost Wolf\"", run.Screens[2]);
+        Assert.Contains(panel + "30/m_lstItem_0  text=\"50\"", run.Screens[2]);
         Assert.Empty(run.Exceptions);
     }
 }

@@ -2971,7 +2971,7 @@ public enum EEventType
     GuildGongXian = 2815,
     VitValueChange = 2816,
     ChivalrousChange = 2817,
-    CardMony = 2818,
+    CardMony = OnUpdateCardScore,
     UpdatePvpRankMoney = 2819,
     TeamMoneyChange = 2820,
     BindYuanBaoChange = 2821,

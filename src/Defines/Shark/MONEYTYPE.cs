@@ -210,7 +210,7 @@ namespace Shark
         MT_BIND_CASH = 146,
         MT_BIND_TOKEN = 147,
         JUNGONG = 148,
-        CARD = 149,
+        CARD = MONEY_CARD_SCORE,
         TEAM_COEFF = 150,
         BATTLE_EXP = 151,
         COPYSCENE_POINT = 152,
