@@ -30,7 +30,8 @@ public class ItemJobTests
 
     // Job 7 as a player runs it: the sword's tip shows its open gem socket; worn from the tip it
     // shows on the character after the server's answer, the banner comes off; one strengthen is
-    // paid and the next, dearer than the coins left, is refused before it is sent; the second
+    // paid and the next, dearer than the coins left, is refused before it is sent; the sword's tip
+    // from the strengthen tab shows the next level's bonus in its colour; the second
     // sword is decomposed and two rubies compound into the next.
     [Fact]
     public void EquipmentIsWornStrengthenedWithinTheCoinsDecomposedAndCompounded()
@@ -45,6 +46,7 @@ public class ItemJobTests
         Assert.DoesNotContain("m_lstGameObj_0/m_lstGameObj_6/ItemIcon  spriteName=\"banner\"", run.Screens[4]);
         Assert.Contains("EquipComponent=0", run.Received("CG_StrengthenEquipQH_Ask").Single());
         Assert.Contains("TattooUI/m_lstGameObj_7/m_lstGameObj_16  text=\"[FF0A0AFF]5000\"", run.Screens[7]);
+        Assert.Contains("TipEquip/m_lstGameObj_2/m_lstGameObj_10/m_lstGameObj_0/AddValue  text=\"[00C200]166217910)\"", run.Screens[8]);
         Assert.Contains("ItemGuid=[302]", run.Received("CG_DecomposeItem_Ask").Single());
         Assert.Contains("ItemId=140000002 ", run.Received("CG_NewCompound_Ask").Single());
     }
