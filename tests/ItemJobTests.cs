@@ -50,8 +50,9 @@ public class ItemJobTests
     }
 
     // Job 11 as a player runs it: the wing screen shows the server's level and the next after
-    // its practice; the two artifacts the server adds are levelled and selected by their ids; the
-    // fitting room lists the avatars of the player's data and wears the chosen one.
+    // its practice, and its looks tab lists the four looks; the two artifacts the server adds are
+    // levelled and selected by their ids; the fitting room lists the avatars of the player's data
+    // and wears the chosen one.
     [Fact]
     public void WingLevelsArtifactsAreLevelledAndSelectedAndAnAvatarIsWorn()
     {
@@ -61,12 +62,14 @@ public class ItemJobTests
         Assert.Contains("WingUI/m_lstGameObj_23  text=\"30\"", run.Screens[0]);
         Assert.Contains("type=2", run.Received("CG_WingPractise_Ask").Single());
         Assert.Contains("WingUI/m_lstGameObj_23  text=\"40\"", run.Screens[1]);
+        foreach (string look in new[] { "feather_wings", "cloud_wings", "phoenix_wings", "storm_wings" })
+            Assert.Contains("WingUI/m_lstGameObj_50/m_lstGameObj_51/m_lstGameObj_0/ItemIcon  spriteName=\"" + look + "\"", run.Screens[2]);
         Assert.Contains("Id=2", run.Received("CG_ArtifactLevelUp_Ask").Single());
         Assert.Contains("Id=3 IsSelect=true", run.Received("CG_SelectArtifact_Ask").Single());
-        Assert.Contains("ShowPanel/Title  text=\"Phoenix Mirror\"", run.Screens[5]);
-        Assert.Contains("m_lstGameObj_0_0/ItemIcon  spriteName=\"robe\"", run.Screens[7]);
-        Assert.Contains("m_lstGameObj_0_1/ItemIcon  spriteName=\"garb\"", run.Screens[7]);
-        Assert.Contains("AvataLevelPanel/Bg/CurExp/ExpLabel  text=\"0/100\"", run.Screens[7]);
+        Assert.Contains("ShowPanel/Title  text=\"Phoenix Mirror\"", run.Screens[6]);
+        Assert.Contains("m_lstGameObj_0_0/ItemIcon  spriteName=\"robe\"", run.Screens[8]);
+        Assert.Contains("m_lstGameObj_0_1/ItemIcon  spriteName=\"garb\"", run.Screens[8]);
+        Assert.Contains("AvataLevelPanel/Bg/CurExp/ExpLabel  text=\"0/100\"", run.Screens[8]);
         Assert.Contains("FittingId=1100021 ", run.Received("CG_SetAvatar_Ask").Single());
     }
 
