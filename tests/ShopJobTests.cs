@@ -29,13 +29,15 @@ public class ShopJobTests
 
     // Job 19 as a player runs it: the mini map's shop button opens the shop, which asks for its
     // first tab's goods and lists the server's; two potions are bought, the server's coin sync
-    // shows the new balance, and a gem dearer than the balance is refused before anything is sent.
+    // shows the new balance, and a gem dearer than the balance is refused before anything is sent;
+    // the third tab asks for its own shop's goods and lists them.
     [Fact]
     public void ShopListsTheServersGoodsBuysTwoAndRefusesWhatThePlayerCannotPay()
     {
         JobRun run = JobRun.Start("19-shops");
 
-        Assert.Contains("ShopId=1", run.Received("CG_RequestShopGoods").Single());
+        Assert.Contains("ShopId=1", run.Received("CG_RequestShopGoods").First());
+        Assert.Contains("ShopId=201", run.Received("CG_RequestShopGoods").Last());
         Assert.Contains("shopItemId=1000001 shopItemNum=2 moneyType=1", run.Received("CG_ShopBuy_Ask").Single());
         string goods = "ShopTabLogic/m_lstGameObj_9/m_lstGameObj_5/";
         Assert.Contains(goods + "1000001/LabelName  text=\"Healing Potion\"", run.Screens[0]);
@@ -43,6 +45,7 @@ public class ShopJobTests
         Assert.Contains(goods + "1000002/SoldOut  spriteName=\"Icon_tips08\"", run.Screens[0]);
         Assert.Contains("m_lstGameObj_10/HaveGold/GoldNumTxt  text=\"400\"", run.Screens[1]);
         Assert.Contains("m_lstGameObj_10/NeedGold/GoldNumTxt  text=\"[960000]800\"", run.Screens[2]);
+        Assert.Contains("m_lstGameObj_10/m_lstGameObj_3/201000001/LabelName  text=\"Healing Potion\"", run.Screens.Last());
     }
 
     // Job 20 as a player runs it: the auction searches the player's class's first type and lists
