@@ -8,6 +8,7 @@ public class ItemJobTests
     // letter's tip offers no sale; the potion's tip uses one and the server's answer leaves 4; the
     // mana potions go out as one batch of 3; the sale tip sells the sword by its guid; the temp
     // bag's notice (function event 1) opens the temp bag, whose potions are taken by their guid.
+    // The bag's money bar shows the synced bound diamonds and diamonds.
     [Fact]
     public void BagUsesOneBatchUsesThreeSellsOnlyWhatCanBeSoldAndTakesTheTempBag()
     {
@@ -18,6 +19,8 @@ public class ItemJobTests
         Assert.DoesNotContain("text=\"Sell\"", run.Screens[0]);
         Assert.Contains("TipItem/m_lstLabel_0  text=\"Healing Potion\"", run.Screens[1]);
         Assert.Contains("UIBag/m_lstGameObj_5/Item_001/ItemCountTxt  text=\"5\"", run.Screens[1]);
+        Assert.Contains("UIBag/m_lstGameObj_27/m_lstItem_0  text=\"30\"", run.Screens[1]);
+        Assert.Contains("UIBag/m_lstGameObj_27/m_lstItem_2  text=\"500\"", run.Screens[1]);
         Assert.Contains("UIBag/m_lstGameObj_5/Item_001/ItemCountTxt  text=\"4\"", run.Screens[2]);
         string[] uses = run.Received("CG_USE_ITEM");
         Assert.Equal(new[] { "ItemGuid=201 ItemNum=1 ", "ItemGuid=202 ItemNum=3 " },

@@ -29,7 +29,8 @@ public class ShopJobTests
 
     // Job 19 as a player runs it: the mini map's shop button opens the shop, which asks for its
     // first tab's goods and lists the server's; two potions are bought, the server's coin sync
-    // shows the new balance, and a gem dearer than the balance is refused before anything is sent.
+    // shows the new balance, also in the shop's money bar (500 diamonds, then 400), and a gem
+    // dearer than the balance is refused before anything is sent.
     [Fact]
     public void ShopListsTheServersGoodsBuysTwoAndRefusesWhatThePlayerCannotPay()
     {
@@ -41,7 +42,9 @@ public class ShopJobTests
         Assert.Contains(goods + "1000001/LabelName  text=\"Healing Potion\"", run.Screens[0]);
         Assert.Contains(goods + "1000002/LabelMoney  text=\"16\"", run.Screens[0]);
         Assert.Contains(goods + "1000002/SoldOut  spriteName=\"Icon_tips08\"", run.Screens[0]);
+        Assert.Contains("ShopTabLogic/m_lstGameObj_7/m_lstItem_2  text=\"500\"", run.Screens[0]);
         Assert.Contains("m_lstGameObj_10/HaveGold/GoldNumTxt  text=\"400\"", run.Screens[1]);
+        Assert.Contains("ShopTabLogic/m_lstGameObj_7/m_lstItem_2  text=\"400\"", run.Screens[1]);
         Assert.Contains("m_lstGameObj_10/NeedGold/GoldNumTxt  text=\"[960000]800\"", run.Screens[2]);
     }
 
