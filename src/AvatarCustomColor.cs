@@ -53,7 +53,7 @@ public class AvatarCustomColor : ComponentBase
 
     private void Start()
     {
-        StartCoroutineManager.inst.StartCoroutine(RegisterProgressBar());
+        AddAndProcessCoroutine(RegisterProgressBar());
     }
 
     private IEnumerator RegisterProgressBar()

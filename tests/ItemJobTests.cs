@@ -55,9 +55,10 @@ public class ItemJobTests
     }
 
     // Job 11 as a player runs it: the wing screen shows the server's level and the next after
-    // its practice, and its looks tab lists the four looks; the two artifacts the server adds are
-    // levelled and selected by their ids; the fitting room lists the avatars of the player's data
-    // and wears the chosen one.
+    // its practice, and its looks tab lists the four looks (its fashion button opens the fitting
+    // room, which the bag and the artifact screen then hide and destroy); the two artifacts the
+    // server adds are levelled and selected by their ids; the fitting room lists the avatars of
+    // the player's data and wears the chosen one.
     [Fact]
     public void WingLevelsArtifactsAreLevelledAndSelectedAndAnAvatarIsWorn()
     {
