@@ -84,6 +84,11 @@ public class AccountInfo
             allDone.Set();
             return ;
         }
+        catch (Exception ex)
+        {
+            Debug.LogError("AccountInfo RespCallback Exception : Source = " + ex.Source + " Message = " + ex.Message);
+            allDone.Set();
+        }
     }
 
     private static void ReadCallBack(IAsyncResult asyncResult)
@@ -112,6 +117,10 @@ public class AccountInfo
         catch (WebException e)
         {
 			Debug.LogError("AccountInfo ReadCallBack WebException : Message = " + e.Message + " Status = " + e.Status);
+        }
+        catch (Exception ex)
+        {
+            Debug.LogError("AccountInfo ReadCallBack Exception : Source = " + ex.Source + " Message = " + ex.Message);
         }
         allDone.Set();
     }

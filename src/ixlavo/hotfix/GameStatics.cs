@@ -110,8 +110,11 @@ namespace ixlavo.hotfix
             catch (WebException webex)
             {
                 Debug.LogError("DeviceActivationMonitor RespCallback WebException : Message = " + webex.Message + "Status = " + webex.Status);
-                // The event is set only for a WebException; any other exception here leaves the
-                // waiting caller blocked.
+                allDone.Set();
+            }
+            catch (Exception ex)
+            {
+                Debug.LogError("DeviceActivationMonitor RespCallback Exception : Source = " + ex.Source + "Message = " + ex.Message);
                 allDone.Set();
             }
         }
@@ -153,8 +156,12 @@ namespace ixlavo.hotfix
             {
                 Debug.LogError("DeviceActivationMonitor ReadCallBack WebException : Message = " + webex.Message + "Status = " + webex.Status);
             }
+            catch (Exception ex)
+            {
+                Debug.LogError("DeviceActivationMonitor ReadCallBack Exception : Source = " + ex.Source + "Message = " + ex.Message);
+            }
 
-            // Reached after the last read and after a WebException, which releases the thread
+            // Reached after the last read and after any exception, which releases the thread
             // blocked in DeviceActivationMonitor.
             allDone.Set();
         }
