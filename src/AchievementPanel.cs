@@ -481,7 +481,7 @@ public class AchievementPanel : ComponentBase
     {
         List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDAchievementUnitData> list = m_honorData.GetAchvedListButNotDrawFirst();
 
-        m_lastSelectedItem = null;
+        ResetSelectedSubGridPosit();
         m_recentAchvList = new List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDAchievementUnitData>();
 
         AchvDetailTableItem adti = null;
