@@ -830,8 +830,9 @@ public partial class ActivityItem : ComponentBase
             {
                 nTotalTime += data.TotalPoint;
 
-                // bIsRefreshed is never reset inside the loop, so once one sub-activity is stale
-                // every later one in the list also adds zero points.
+                // bIsRefreshed is reset for each sub-activity, so only a stale one adds zero
+                // points.
+                bIsRefreshed = false;
                 if (GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)data.AddActivityId) / 1000 != thistime)
                 {
                     bIsRefreshed = true;
