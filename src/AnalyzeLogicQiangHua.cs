@@ -107,13 +107,14 @@ public class AnalyzeLogicQiangHua : AnalyzeLogic
 
         // Resonance uses CurRate, which GetCurRate sets, so GetCurRate must run first or a stale
         // sum is used. The list keeps the table's order and is assumed to rise by MinLevel.
+        nResonancelvl = listData.Count;
         for (int i = 0; i < listData.Count; i++)
         {
             if (listData[i].MinLevel > CurRate)
             {
-                // The tier before the first row above the sum applies. If even the first row
-                // qualifies, or every row qualifies, nResonancelvl stays 0 and no resonance power
-                // is added.
+                // The tier before the first row above the sum applies. If no row qualifies,
+                // nResonancelvl is 0 and no resonance power is added; if every row qualifies,
+                // the last row applies.
                 nResonancelvl = i;
                 break;
             }
