@@ -17,12 +17,13 @@ public class AnimCurvePlayer
 		m_ConfigData = Shark.DataInstance<Shark.Tab_AnimationCurve>.Instance.GetDataById(nId);
 		if (m_ConfigData == null)
 			return;
+		Shark.Tab_AnimationCurve configData = m_ConfigData;
 		SetStageData(0);
 		
 		float fTotalTime = Time.time;
-		for (int i=0; i<m_ConfigData.TimeList.Count; ++i)
+		for (int i=0; i<configData.TimeList.Count; ++i)
 		{
-			fTotalTime += m_ConfigData.TimeList[i] / 1000f;
+			fTotalTime += configData.TimeList[i] / 1000f;
 		}
 		CameraLogicHelper.Instance.SetUnlockTime(fTotalTime + 0.3f);
 	}
