@@ -91,13 +91,13 @@ public class ArtifactMoveControl
         // loaded model.
         if (!ArtifactObj)
             return;
-        ArtifactData.IsArtifactActivated(m_CurId);
+        bool bActivated = ArtifactData.IsArtifactActivated(m_CurId);
         m_Renderer = ArtifactObj.GetComponentInChildren<SkinnedMeshRenderer>(true);
         Effectlist = ArtifactObj.GetComponentsInChildren<EffectSettingCollection>(true);
         Anima = go.GetComponent<Animation>();
         if (Anima != null)
             Anima.Play("chujidaiji");
-        SetGray(false);
+        SetGray(!bActivated);
 
         IsInited = true;
     }
