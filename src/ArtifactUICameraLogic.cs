@@ -97,8 +97,10 @@ public class ArtifactUICameraLogic
         ArtifactCamera.localPosition = new Vector3(0.0f, 1.47f, -5.74f);
         ArtifactCamera.localRotation = Quaternion.Euler(5, 0, 0);
 
-        // AddComponent is called on every Init, so a reused Camera node would get a second Camera.
-        var ArtifactCameraCamera = ArtifactCamera.gameObject.AddComponent<Camera>();
+        // A Camera component is added only when the node does not already have one.
+        var ArtifactCameraCamera = ArtifactCamera.gameObject.GetComponent<Camera>();
+        if (ArtifactCameraCamera == null)
+            ArtifactCameraCamera = ArtifactCamera.gameObject.AddComponent<Camera>();
         // Clears only depth and renders at depth 2, drawing the UI-layer models over the cameras
         // below it.
         ArtifactCameraCamera.clearFlags = CameraClearFlags.Depth;
@@ -388,7 +390,7 @@ public class ArtifactUICameraLogic
     /// </summary>
     private ArtifactMoveControl FindNearestTargetId()
     {
-        if (ArtifactCamera == null)
+        if (ArtifactCamera == null || ArtifactList == null)
             return null;
         ArtifactMoveControl RetTarget = null;
         float minDist = -1.0f;
