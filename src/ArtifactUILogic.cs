@@ -797,15 +797,23 @@ internal class ArtifactUILogic : ComponentBase
     }
     public void OnLeftSelectArtifactBtnClick()
     {
-        SelectArtifact(GetLeftArtifactData(CurSelectId));
+        Shark.Tab_ArtifactBase leftData = GetLeftArtifactData(CurSelectId);
+        if (leftData != null)
+        {
+            SelectArtifact(leftData);
+        }
     }
     public void OnRightSelectArtifactBtnClick()
     {
-        SelectArtifact(GetRightArtifactData(CurSelectId));
+        Shark.Tab_ArtifactBase rightData = GetRightArtifactData(CurSelectId);
+        if (rightData != null)
+        {
+            SelectArtifact(rightData);
+        }
     }
     /// <summary>
-    /// data must be non-null; the left and right buttons pass the neighbour lookup result directly,
-    /// which is null at the ends of a class.
+    /// data must be non-null; the left and right buttons skip the call when the neighbour lookup
+    /// returns null at the ends of a class.
     /// </summary>
     private void SelectArtifact(Shark.Tab_ArtifactBase data)
     {
