@@ -793,6 +793,9 @@ internal class ArtifactUnitUILogic : ComponentBase
         UIManager.SetLabel(ArtifactTitle, dataById.Title);
         UIManager.SetLabel(ArtifactSubTitle, dataById.SubTitle);
         UIManager.SetLabel(ArtifactDesc, StrDictionary.GetClientDictionaryString("#{" + dataById.DescId + "}"));
+        // The VIP button is hidden here, and the BaGuaLu branch sets it again only for its own
+        // case.
+        BGLAddVipBtn.SetActive(false);
         // LevelUpType 2 uses the BaGuaLu layout with exp and VIP gating; every other type uses the
         // normal skill layout.
         if (dataById.LevelUpType == 2)
@@ -805,9 +808,6 @@ internal class ArtifactUnitUILogic : ComponentBase
         }
         SetGetState(CurId);
         GotoCopySceneBtn.SetActive(CanGotoCopyScene(CurId));
-        // The VIP button is hidden here, and the BaGuaLu branch sets it again only for its own
-        // case.
-        BGLAddVipBtn.SetActive(false);
     }
     private void ShowNormalSkillDescPanel()
     {
@@ -927,7 +927,7 @@ internal class ArtifactUnitUILogic : ComponentBase
             return;
         }
         ArtifactGetState.gameObject.SetActive(true);
-        BGLArtifactGetState.gameObject.SetActive(false);
+        BGLArtifactGetState.gameObject.SetActive(dataById.LevelUpType == 2);
         ArtifactActived.gameObject.SetActive(false);
         // The predecessor is the same-class entry whose Index is one less.
         Shark.Tab_ArtifactBase lastArtifact = GetLastArtifact(nId);
