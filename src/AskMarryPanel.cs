@@ -178,6 +178,7 @@ public class AskMarryPanel : ComponentBase
 		m_MyName.text = GameManager.gameManager.PlayerDataPool.MainPlayerBaseAttr.RoleName;
 		m_OtherName.text = "";
 		m_OtherSprite.spriteName = "";
+		OtherGuid = -1;
     }
 
     private void UpdateMarryTypeList()
