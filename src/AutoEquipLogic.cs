@@ -634,7 +634,7 @@ public class AutoEquipLogic : ComponentBase
 	public override void Dispose()
 	{
 		HandleOnDisable(rootObj.name);
-		CEventManager.Instance.RegisterEvent<string>(EEventType.UIGameObjectEnable, HandleOnEnable);
-		CEventManager.Instance.RegisterEvent<string>(EEventType.UIGameObjectDisable, HandleOnDisable);
+		CEventManager.Instance.UnRegisterEvent<string>(EEventType.UIGameObjectEnable, HandleOnEnable);
+		CEventManager.Instance.UnRegisterEvent<string>(EEventType.UIGameObjectDisable, HandleOnDisable);
 	}
 }

@@ -1655,6 +1655,6 @@ public partial class XianYuMainPanel : ComponentBase
 	}
 	public override void Dispose()
 	{
-		CEventManager.Instance.RegisterEvent<string>(EEventType.OnShowUI, HandleOnEnable);
+		CEventManager.Instance.UnRegisterEvent<string>(EEventType.OnShowUI, HandleOnEnable);
 	}
 }

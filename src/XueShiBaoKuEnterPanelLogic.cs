@@ -91,9 +91,7 @@ public class XueShiBaoKuEnterPanelLogic : EnterModelPanelLogic
         }
         else
         {
-            // HuoDongOpen is registered here as well as in OnEnable rather than removed, so
-            // UpdateCardGift keeps receiving level picks after the panel is hidden.
-            CEventManager.Instance.RegisterEvent<int>(EEventType.HuoDongOpen, UpdateCardGift);
+            CEventManager.Instance.UnRegisterEvent<int>(EEventType.HuoDongOpen, UpdateCardGift);
             CEventManager.Instance.UnRegisterEvent(EEventType.ActivityGiftNumUpdate, UpdateActivityNum);
             CEventManager.Instance.UnRegisterEvent(EEventType.ResetTimeOver, ShowTeamInfo);
             CEventManager.Instance.UnRegisterEvent(EEventType.RefreshCopyScene, SetMopUpLimitAllFalse);
@@ -579,7 +577,7 @@ public class XueShiBaoKuEnterPanelLogic : EnterModelPanelLogic
         // Runs the hide step for this panel so its per-show listeners are removed before the panel
         // goes away.
         OnDisable(rootObj.name);
-        CEventManager.Instance.RegisterEvent<string>(EEventType.ShowEnterPanel, OnEnable);
-        CEventManager.Instance.RegisterEvent<string>(EEventType.HideEnterPanel, OnDisable);
+        CEventManager.Instance.UnRegisterEvent<string>(EEventType.ShowEnterPanel, OnEnable);
+        CEventManager.Instance.UnRegisterEvent<string>(EEventType.HideEnterPanel, OnDisable);
     }
 }
