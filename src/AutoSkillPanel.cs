@@ -92,6 +92,8 @@ internal class AutoSkillPanel : ComponentBase
             }
         }
         m_Grid.Reposition();
+        if (null == vMenPaiSkill || null == vBooldSkill)
+            return;
 
         // The first skill is selected by default, with the same +2 substitution as in the list.
         // This line needs vMenPaiSkill to be non-null.
