@@ -173,12 +173,17 @@ public class AvatarData
         int id = vAvatarUnit.Id;
         if (m_AvatarDict.ContainsKey(id))
         {
+            bool bWasUnGet = m_AvatarDict[id].UnGet;
             m_AvatarDict[id].UpdateAvatarUnit(vAvatarUnit);
+            if (bWasUnGet)
+            {
+                AddGetNewAvatar(id);
+            }
         }
         else
         {
-            // Only ids that were not held before are flagged as new. Updates to units already held
-            // never raise the flag.
+            // Ids not held before, or held only as unowned entries, are flagged as new. Updates to
+            // owned units never raise the flag.
             AddAvatarUnit(new AvatarUnit(vAvatarUnit));
             AddGetNewAvatar(vAvatarUnit.Id);
         }
