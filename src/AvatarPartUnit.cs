@@ -25,9 +25,9 @@ public class AvatarPartUnit
         get { return this.m_nColor; }
         set
         {
-            // Zero is ignored, so once a colour is set it can never be cleared back to 0 through
-            // this setter; SetDefaultColor's Color = 0 has no effect.
-            if (value != 0)
+            // Every value, zero included, is stored, so SetDefaultColor's Color = 0 clears a
+            // previously set colour.
+            if (value != m_nColor)
                 m_nColor = value;
         }
     }
