@@ -17,8 +17,7 @@ public class AvatarSaveTipLogic : ComponentBase
     private AvatarPartUnit m_AvatarPartUnit;
     private AvatarTipDelegate m_AvatarTipDelegate;
     /// <summary>
-    /// Stays -1 only until a part with at least one saved colour is shown; it is not reset between
-    /// shows.
+    /// Reset to -1 on each show; set to 0 when the shown part has at least one saved colour.
     /// </summary>
     private Int32 m_nSelectIndex = -1;
 
@@ -66,6 +65,7 @@ public class AvatarSaveTipLogic : ComponentBase
         m_AvatarPartUnit = vPartUnit;
         m_AvatarTipDelegate = vAvatarTipDelegate;
         rootObj.SetActive(true);
+        m_nSelectIndex = -1;
         InitColorButton(vPartUnit);
     }
 
@@ -89,6 +89,7 @@ public class AvatarSaveTipLogic : ComponentBase
             {
                 Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDAvatarPartColor color = vPartUnit.ColorList[i];
                 var item = m_ColorContainer.transform.GetChild(i);
+                item.gameObject.SetActive(true);
                 AvatarColorItem vItem = ComponetFactory.Inst.GetComponent<AvatarColorItem>(item.gameObject);
                 if (vItem != null)
                 {
@@ -107,6 +108,10 @@ public class AvatarSaveTipLogic : ComponentBase
                         vItem.SetSelect(false);
                     }
                 }
+            }
+            for (int i = vPartUnit.ColorList.Count; i < m_ColorContainer.transform.childCount; i++)
+            {
+                m_ColorContainer.transform.GetChild(i).gameObject.SetActive(false);
             }
         }
     }
