@@ -310,7 +310,7 @@ public class BaseAttrTip : ComponentBase
                 {
                     if (nAttrId == (int) (EPropertyType.ePropertyType_AtkMagic))
                     {
-                        nAttrId = (int) (EPropertyType.ePropertyType_AtkMagic);
+                        StrengthenAttrId = (int) (EPropertyType.ePropertyType_AtkMagic);
                     }
                     else if (nAttrId == (int) (EPropertyType.ePropertyType_AtkPhysics))
                     {
