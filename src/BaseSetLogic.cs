@@ -109,9 +109,10 @@ public class BaseSetLogic : ComponentBase
                 // When music starts disabled, the saved volume is moved to BGMVolumeClose so
                 // turning music on later restores it, for example 0.6 is kept while the slider
                 // shows 0.
-                PlayerPreferenceData.BGMVolumeClose = PlayerPreferenceData.BGMVolume;
+                float value = PlayerPreferenceData.BGMVolume > 0 ? PlayerPreferenceData.BGMVolume : PlayerPreferenceData.BGMVolumeClose;
                 PlayerPreferenceData.BGMVolume = 0;
                 m_BGMMusicVolume.value = PlayerPreferenceData.BGMVolume;
+                PlayerPreferenceData.BGMVolumeClose = value;
                 break;
         }
        
@@ -219,9 +220,10 @@ public class BaseSetLogic : ComponentBase
             case 0:
                 SetSelectFalse(m_SoundEffect_Open);
                 GameManager.gameManager.GameSettingManager.SetSountEffect_Close();
-                PlayerPreferenceData.SFXVolumeClose = PlayerPreferenceData.SFXVolume;
+                float value = PlayerPreferenceData.SFXVolume > 0 ? PlayerPreferenceData.SFXVolume : PlayerPreferenceData.SFXVolumeClose;
                 PlayerPreferenceData.SFXVolume = 0;
                 m_SFXMusicVolume.value = PlayerPreferenceData.SFXVolume;
+                PlayerPreferenceData.SFXVolumeClose = value;
                 break;
         }
        
@@ -229,14 +231,13 @@ public class BaseSetLogic : ComponentBase
 
     public void OnChangeVolume_SFX()
     {
-        // Unlike the BGM handler, this branch returns early, so SFXVolume and the sound manager
-        // volume are not updated when the slider reaches 0.
+        // As in the BGM handler, SFXVolume and the sound manager volume follow the slider, also
+        // when it reaches 0.
         if (m_SFXMusicVolume.value <= 0)
         {
             PlayerPreferenceData.SystemSoundEffect = 0;
             PlayerPreferenceData.SFXVolumeClose = 0;
             SetSelectFalse(m_SoundEffect_Open);
-            return;
         }
         else
         {
