@@ -489,7 +489,14 @@ public class BenYuanCompoundPanel : ComponentBase
                 // A negative id marks an unused slot. That slot keeps whatever the previous recipe
                 // put there.
                 if (id < 0)
+                {
+                    if (i == 0)
+                    {
+                        m_Unit = null;
+                        m_TargetId = m_CurId;
+                    }
                     continue;
+                }
 
                 if (i == 0)
                 {
@@ -503,7 +510,7 @@ public class BenYuanCompoundPanel : ComponentBase
                     {
                         string countStr = string.Format("[ff0000]{0}[-]/{1}", count, data.RequireNumList[i]);
                         m_RedItemCountLabel.text = countStr;
-                        // m_Unit is cleared only in this branch. It must be reset on every recipe
+                        // m_Unit is cleared here and for an unused slot 0. It must be reset on every recipe
                         // change, or a compose request would carry the Guid from the previously
                         // selected recipe.
                         m_Unit = null;
@@ -512,10 +519,10 @@ public class BenYuanCompoundPanel : ComponentBase
 
                         m_RedItemCtrl.ChangeItem(id);
 
-                        // Looked up by the recipe id, not the item id. A missing row returns
+                        // Looked up by the item id. A missing row returns
                         // before the target icon and name are set, so they keep the previous
                         // recipe's values.
-                        Tab_BenYuanItemBase baseData = DataInstance<Tab_BenYuanItemBase>.Instance.GetDataById(m_CurId);
+                        Tab_BenYuanItemBase baseData = DataInstance<Tab_BenYuanItemBase>.Instance.GetDataById(id);
                         if (baseData == null)
                             return;
                         m_HelpParms[0] = baseData.Name;
