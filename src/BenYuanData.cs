@@ -203,8 +203,7 @@ public class BenYuanData
     }
 
     /// <summary>
-    /// Orders by Step only, highest first. Equal steps return 1, so ties are never reported as
-    /// equal. Items with no table entry go last.
+    /// Orders by Step only, highest first. Equal steps return 0. Items with no table entry go last.
     /// </summary>
     public int CompareTo2(GC_DispatchEventList.GC_SearchFriend_Ret.SMDBenYuanItemUnit unit1, GC_DispatchEventList.GC_SearchFriend_Ret.SMDBenYuanItemUnit unit2)
     {
@@ -216,7 +215,10 @@ public class BenYuanData
         if (instance2 == null)
             return -1;
 
-        if (instance1.Step <= instance2.Step)
+        if (instance1.Step == instance2.Step)
+            return 0;
+
+        if (instance1.Step < instance2.Step)
             return 1;
         else
             return -1;
@@ -421,8 +423,8 @@ public class BenYuanData
     public GC_DispatchEventList.GC_SearchFriend_Ret.SMDBenYuanItemUnit GetBenYuanCompoundItem(int nId)
     {
         // Collects bag and equipped items with a matching grouped id, then sorts them with
-        // CompareTo2, so the first element has the highest Step. Returns null when nothing
-        // matches.
+        // CompareTo2 and takes the last one with a table entry, which has the lowest Step.
+        // Returns null when nothing matches.
         GC_DispatchEventList.GC_SearchFriend_Ret.SMDBenYuanItemUnit targetUnit = null;
         List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDBenYuanItemUnit> tempList = new List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDBenYuanItemUnit>();
 
@@ -450,6 +452,14 @@ public class BenYuanData
             // unaffected.
             tempList.Sort(this.CompareTo2);
             targetUnit = tempList[0];
+            for (int i = tempList.Count - 1; i >= 0; i--)
+            {
+                if (DataInstance<Tab_BenYuanItemBase>.Instance.GetDataById(tempList[i].Id) != null)
+                {
+                    targetUnit = tempList[i];
+                    break;
+                }
+            }
         }
 
         return targetUnit;
