@@ -153,6 +153,7 @@ public class BenYuanItemCtrl : ComponentBase
 
     public void ChangeItem(int nItemId)
     {
+        m_Item = null;
         m_BenYuanData = DataInstance<Tab_BenYuanItemBase>.Instance.GetDataById(nItemId);
         if(m_BenYuanData != null)
         {
@@ -213,7 +214,7 @@ public class BenYuanItemCtrl : ComponentBase
     private void UpdateIcon()
     {
         //需要检查包裹装备为空的问题。
-        if (m_Item == null && null == m_BenYuanData)
+        if (m_Item == null || null == m_BenYuanData)
         {
             UIManager.SetAtlas(m_Icon, null);
             return;
@@ -230,7 +231,7 @@ public class BenYuanItemCtrl : ComponentBase
     /// </summary>
     private void UpdateLevel()
     {
-        if (m_Item == null && null == m_BenYuanData)
+        if (m_Item == null || null == m_BenYuanData)
         {
             if (m_JieLabel != null && m_LevelLabel != null)
             {
@@ -278,7 +279,7 @@ public class BenYuanItemCtrl : ComponentBase
     private void UpdateQuality()
     {
         //需要检查包裹装备为空的问题。
-        if (m_Item == null && null == m_BenYuanData)
+        if (m_Item == null || null == m_BenYuanData)
         {
             m_Quality.enabled = false;
             ClearQualityEffect();
