@@ -99,9 +99,11 @@ public class BenYuanData
         }
 
         // This branch only runs when both components are equal, so both are 0 here. Equal quality
-        // returns 1 instead of 0.
+        // returns 0.
         if (instance1.Component == 0 && instance2.Component == 0)
         {
+            if (instance1.Quality == instance2.Quality)
+                return 0;
             if (instance1.Quality <= instance2.Quality)
                 return 1;
             else
@@ -169,6 +171,8 @@ public class BenYuanData
 
         if (instance1.Component == 0 && instance2.Component == 0)
         {
+            if (instance1.Quality == instance2.Quality)
+                return 0;
             if (instance1.Quality <= instance2.Quality)
                 return 1;
             else

@@ -1112,11 +1112,13 @@ public class BenYuanMainUI : ComponentBase {
         }
         else
         {
-            // When both Components are 0, only Quality decides, and equal Quality returns 1 rather
-            // than 0. The comparer is then not symmetric for such pairs, so their relative order
-            // is not stable.
+            // When both Components are 0, only Quality decides, and equal Quality returns 0.
             if (temp1.Component == 0 && temp2.Component == 0)
             {
+                if (temp1.Quality == temp2.Quality)
+                {
+                    return 0;
+                }
                 if (temp1.Quality <= temp2.Quality)
                 {
                     return 1;
