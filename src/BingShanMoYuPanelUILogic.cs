@@ -935,7 +935,7 @@ class BingShanMoYuPanelUILogic : ComponentBase
                     Tab_WorldBoss Data = DataInstance<Tab_WorldBoss>.Instance.GetDataById(item.Key);
                     if (Data != null)
                     {
-                        ResetUnit(item.Value.transform.parent, Data);
+                        ResetUnit(item.Value.transform.parent.parent, Data);
                     }
                 }
                 else
@@ -983,7 +983,8 @@ class BingShanMoYuPanelUILogic : ComponentBase
         // are ordered by role level, lowest first.
         if (aData.Type == 2)
         {
-            return -1;
+            Tab_WorldBoss bMonsterData = DataInstance<Tab_WorldBoss>.Instance.GetDataById(bBossId);
+            return (bMonsterData != null && bMonsterData.Type == 2) ? aBossId.CompareTo(bBossId) : -1;
         }
 
         Tab_WorldBoss bData = DataInstance<Tab_WorldBoss>.Instance.GetDataById(bBossId);
@@ -994,7 +995,7 @@ class BingShanMoYuPanelUILogic : ComponentBase
 
         if (bData.Type == 2)
         {
-            return -1;
+            return 1;
         }
 
         Tab_RoleBaseAttr aRoleData = DataInstance<Tab_RoleBaseAttr>.Instance.GetDataById(aData.Param);
