@@ -1446,6 +1446,7 @@ public class BloodCultureLogic : ComponentBase {
             this.CostItem.rootObj.SetActive(false);
             this.m_MixBtn.SetActive(false);
             this.m_ZhiHuiMix.SetActive(false);
+            this.m_NoAct.SetActive(false);
             this.Act.SetActive(true);
         } else {
             this.m_NoAct.SetActive(true);
