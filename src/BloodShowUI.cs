@@ -24,8 +24,8 @@ public class BloodShowUI : ComponentBase
         ixlavo.hotfix.Utils.RegistButtonOnClickEnvent(mainRootAttr.m_lstGameObj[2].GetComponent<UIButton>(), OnClickClose);
 
         Init();
-        CEventManager.Instance.RegisterEvent<string>(EEventType.eEvent_OnDisableObject, HandleOnEnable);
-        CEventManager.Instance.RegisterEvent<string>(EEventType.eEvent_OnEnableObject, HandleOnDisable);
+        CEventManager.Instance.RegisterEvent<string>(EEventType.eEvent_OnEnableObject, HandleOnEnable);
+        CEventManager.Instance.RegisterEvent<string>(EEventType.eEvent_OnDisableObject, HandleOnDisable);
     }
 
     public void HandleOnEnable(string str)
@@ -34,9 +34,6 @@ public class BloodShowUI : ComponentBase
         if (!IsEqualObjName(str))
             return;
 
-        // Hooked to the disable event while HandleOnDisable is hooked to enable, so the names are
-        // the reverse of the events they serve; keep the pairs in step when unregistering in
-        // Dispose.
         UIManager.CloseAllTipUI();
         GameManager.gameManager.AutoSearch.Stop();
     }
@@ -54,8 +51,8 @@ public class BloodShowUI : ComponentBase
     {
         // Hides the preview model before the handlers are removed so it is not left visible.
         HandleOnDisable(rootObj.name);
-        CEventManager.Instance.UnRegisterEvent<string>(EEventType.eEvent_OnDisableObject, HandleOnEnable);
-        CEventManager.Instance.UnRegisterEvent<string>(EEventType.eEvent_OnEnableObject, HandleOnDisable);
+        CEventManager.Instance.UnRegisterEvent<string>(EEventType.eEvent_OnEnableObject, HandleOnEnable);
+        CEventManager.Instance.UnRegisterEvent<string>(EEventType.eEvent_OnDisableObject, HandleOnDisable);
     }
 
     public void Init()

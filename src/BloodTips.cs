@@ -9,7 +9,7 @@ public class BloodTips : ComponentBase
         m_Bg = rootTransform.Find("Bg").GetComponent<UISprite>();
         // Run once here because the enable event may already have fired before registration.
         HandleOnEnable(rootObj.name);
-        CEventManager.Instance.RegisterEvent<string>(EEventType.eEvent_OnDisableObject, HandleOnEnable);
+        CEventManager.Instance.RegisterEvent<string>(EEventType.eEvent_OnEnableObject, HandleOnEnable);
     }
     public void HandleOnEnable(string str)
     {
@@ -20,7 +20,7 @@ public class BloodTips : ComponentBase
     }
     public override void Dispose()
     {
-        CEventManager.Instance.UnRegisterEvent<string>(EEventType.eEvent_OnDisableObject, HandleOnEnable);
+        CEventManager.Instance.UnRegisterEvent<string>(EEventType.eEvent_OnEnableObject, HandleOnEnable);
     }
     public IEnumerator CloseUI()
     {
