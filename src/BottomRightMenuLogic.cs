@@ -130,7 +130,7 @@ public class BottomRightMenuLogic : ComponentBase
             m_MenuTa.PlayReverse();
             // Re-enables long-press straight away, since no skill tween plays here to reach
             // OnTweenEnd_Skill.
-            CEventManager.Instance.FireEvent<bool>(EEventType.OnHandleLongPress, false);
+            CEventManager.Instance.FireEvent<bool>(EEventType.OnHandleLongPress, true);
         }
     }
 
