@@ -196,6 +196,10 @@ public class BuffPanelUILogic : ComponentBase
 							// seal limit; Rate caps that gap at 70.
 							UIManager.SetLabel(labelCom, StrDictionary.GetClientDictionaryString("#{" + pImpactInfo.DescribeID + "}", ixlavo.hotfix.Utils.GetLvlString(pSealInfo.LevelLimit,true), Rate(pSealInfo.LevelLimit - GameManager.gameManager.PlayerDataPool.AttrData.Level)));
 						}
+						else
+						{
+							UIManager.SetLabel(labelCom, "");
+						}
 					}
 					else
 					{
