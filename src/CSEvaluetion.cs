@@ -200,6 +200,7 @@ public class CSEvaluetion : ComponentBase
 			Tab_CopySceneLimit dataById = DataInstance<Tab_CopySceneLimit>.Instance.GetDataById(copySceneId);
 			if (dataById == null)
 			{
+				this.OnEnable();
 				return;
 			}
 			if (dataById.EvaluationLogic == 2)
