@@ -1282,9 +1282,8 @@ public class CameraLogicHelper : ComponentBase
 			return;
 		}
 		CameraLogic.Instance.m_fDistance = m_CustomDis;
-		// The yaw comes from the look target's rotation, which Init never changes from its
-		// creation value.
-		Vector3 eurl = mLookTarget.rotation.eulerAngles;
+		// The yaw comes from the target's rotation, so the view starts behind the player.
+		Vector3 eurl = mTarget.rotation.eulerAngles;
 		CameraLogic.Instance.m_fCurYAngle = eurl.y;
 		CameraLogic.Instance.m_fCurXAngle = m_CustomXAngle;
 		ClampXAngle();
