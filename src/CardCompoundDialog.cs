@@ -373,6 +373,7 @@ public class CardCompoundDialog : ComponentBase
 
         // CurrentValue is set last, because its setter reads m_cardId and MaxValue and refreshes
         // the labels from them.
+        m_numInput = null;
         CurrentValue = 1;
         // Runs the color check again with the final cost.
         SetScoreConsumeCount(ScoreConsume);
@@ -411,6 +412,8 @@ public class CardCompoundDialog : ComponentBase
     {
         // Removes the keyboard listeners before the references are dropped.
         HandleOnDisable(this.rootObj.name);
+        CEventManager.Instance.UnRegisterEvent<string>(EEventType.SHOW_CARD_COMPOUND_PANEL, HandleOnEnable);
+        CEventManager.Instance.UnRegisterEvent<string>(EEventType.CLOSE_CARD_COMPOUND_PANEL, HandleOnDisable);
         m_numLable = null;
         m_minusBtn = null;
         m_keyBoardConter = null;
