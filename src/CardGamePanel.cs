@@ -1080,7 +1080,7 @@ public class CardGamePanel : ComponentBase
             }
         }
         sb = null;
-        return card;
+        return null;
     }
 
     //根据卡片id，查找列表真正的数据
@@ -2783,6 +2783,8 @@ public class CardGamePanel : ComponentBase
         // Uses the same path as a disable, so that all events are removed before the references
         // are dropped.
         HandleOnDisable(rootObj.name);
+        CEventManager.Instance.UnRegisterEvent<string>(EEventType.OnEnable, HandleOnEnable);
+        CEventManager.Instance.UnRegisterEvent<string>(EEventType.OnDisable, HandleOnDisable);
         m_mainPlanel = null;
         m_newCardScrollView = null;
         m_wrapContent = null;
