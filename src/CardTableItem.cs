@@ -45,6 +45,7 @@ public class CardTableItem : ComponentBase
     public UITexture m_charImg;
 
     private bool isPressPlus;
+    private bool isMinusPressHandled;
 
     public override void Awake()
     {
@@ -76,7 +77,7 @@ public class CardTableItem : ComponentBase
         UIEventTrigger trigger = m_charImg.GetComponent<UIEventTrigger>();
         trigger.onPress.Add(new EventDelegate(onPressTrigger.OnPointerDown));
         trigger.onRelease.Add(new EventDelegate(onPressTrigger.OnPointerUp));
-        // Starting or moving a drag stops the repeat on the minus button, so scrolling the list
+        // Starting or moving a drag stops the repeat on the card image, so scrolling the list
         // never keeps changing counts.
         trigger.onDragStart.Add(new EventDelegate(DragStart));
         trigger.onDragOver.Add(new EventDelegate(DragMove));
@@ -87,6 +88,7 @@ public class CardTableItem : ComponentBase
         m_minusBtn.GetComponent<UIButton>().onClick.Add(new EventDelegate(MinusBtnOnClick));
 
         trigger = m_minusBtn.GetComponent<UIEventTrigger>();
+        trigger.onPress.Add(new EventDelegate(MinusBtnOnPointerDown));
         trigger.onPress.Add(new EventDelegate(onPressTrigger.OnPointerDown));
         trigger.onRelease.Add(new EventDelegate(onPressTrigger.OnPointerUp));
     }
@@ -195,6 +197,11 @@ public class CardTableItem : ComponentBase
     {
         // Compares with the old value because clamping may leave the count unchanged; the reorder
         // event fires only on a real change.
+        if (isMinusPressHandled)
+        {
+            isMinusPressHandled = false;
+            return;
+        }
         if (BreakCount > 0)
         {
             int old = BreakCount;
@@ -234,10 +241,11 @@ public class CardTableItem : ComponentBase
 
 
     /// <summary>
-    /// Repeat-press handler for minus. It does the same as a click, so one tap can fire both paths.
+    /// Repeat-press handler for minus. It does the same as a click, so the click that follows it is skipped.
     /// </summary>
     public void MinusBtnOnPress()
     {
+        isMinusPressHandled = true;
         if (BreakCount > 0)
         {
             int old = BreakCount;
@@ -250,13 +258,19 @@ public class CardTableItem : ComponentBase
         }
     }
 
+    // A held press may end with no click (the button hides at zero), so each press starts unhandled.
+    private void MinusBtnOnPointerDown()
+    {
+        isMinusPressHandled = false;
+    }
+
     public void DragStart()
     {
-        m_minusBtn.GetComponent<RepeatPressEventTrigger>().OnPointerExit();
+        m_charImg.GetComponent<RepeatPressEventTrigger>().OnPointerExit();
     }
 
     public void DragMove()
     {
-        m_minusBtn.GetComponent<RepeatPressEventTrigger>().OnPointerExit();
+        m_charImg.GetComponent<RepeatPressEventTrigger>().OnPointerExit();
     }
 }
