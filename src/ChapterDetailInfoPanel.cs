@@ -942,6 +942,8 @@ public class ChapterDetailInfoPanel : ComponentBase
     {
         // Unregisters the server and guide events so no handler runs on a disposed panel.
         HandleOnDisable(rootObj.name);
+        CEventManager.Instance.UnRegisterEvent<string>(EEventType.CardGame_PanelShow, HandleOnEnable);
+        CEventManager.Instance.UnRegisterEvent<string>(EEventType.CardGame_PanelHide, HandleOnDisable);
 
         m_prfbPropertyTableItem = null;
         m_newScrollView = null;
