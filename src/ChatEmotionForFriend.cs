@@ -495,6 +495,9 @@ public class ChatEmotionForFriend : ComponentBase
 
 			UIEventListener.Get (go).onClick = OnItemBtnClick;
 		}
+		for (int i = lstItem.Count; i < traGrid.childCount; ++i) {
+			traGrid.GetChild (i).gameObject.SetActive (false);
+		}
 	}
 	#endregion
 
@@ -703,15 +706,15 @@ public class ChatEmotionForFriend : ComponentBase
 		// channel type.
 		outpacket.TargetId = ChatRoom.CacheGuid;
 		NetworkSystem.Instance.SendMessage(outpacket);
-		// The history row is named with the send-history count taken before this message is
-		// stored. OnWriteHistoryBtnClick subtracts one from that name.
-		AddWriteHistory (ChatManager.GetSendHistoryMsgCount (), outpacket.Message);
 
 		//记录存储一些特殊内容信息
 		ChatInfo info = ChatTool.AllocChat();
 		info.Init (EChannalType.Current, outpacket.Message,outpacket.UrlData, mMainPlayer.ServerID, mMainPlayer.BaseAttr.RoleName,
 			GameManager.gameManager.PlayerDataPool.VipLvl, mMainPlayer.MenPai, mMainPlayer.BaseAttr.Level, true, true,-1,-1,-1,null,-1,-1,outpacket.EmotionId);
 		ChatManager.AddSendHistoryMessage(info);
+		// The history row is named with the send-history count taken after this message is
+		// stored. OnWriteHistoryBtnClick subtracts one from that name.
+		AddWriteHistory (ChatManager.GetSendHistoryMsgCount (), outpacket.Message);
 
 		OnCloseEmotionUIBtnClick ();
 	}
@@ -747,13 +750,13 @@ public class ChatEmotionForFriend : ComponentBase
 
 		outpacket.TargetId = ChatRoom.CacheGuid;
 		NetworkSystem.Instance.SendMessage(outpacket);
-		AddWriteHistory (ChatManager.GetSendHistoryMsgCount (), outpacket.Message);
 
 		//记录存储一些特殊内容信息
 		ChatInfo info = ChatTool.AllocChat();
 		info.Init (EChannalType.Current, outpacket.Message,outpacket.UrlData, mMainPlayer.ServerID, mMainPlayer.BaseAttr.RoleName,
 			GameManager.gameManager.PlayerDataPool.VipLvl, mMainPlayer.MenPai, mMainPlayer.BaseAttr.Level, true, false,-1,-1,-1,null,-1,-1,-1);
 		ChatManager.AddSendHistoryMessage(info);
+		AddWriteHistory (ChatManager.GetSendHistoryMsgCount (), outpacket.Message);
 
 		OnCloseEmotionUIBtnClick ();
 	}
