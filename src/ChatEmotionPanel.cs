@@ -430,10 +430,21 @@ public class ChatEmotionPanel : ComponentBase
 	//-------------文字表情----------
 	private void InitWordEmotion()
 	{
+		int index = 0;
 		foreach (var element in DataInstance<Tab_ChatWordExpression>.Instance.GetData())
 		{
-			// Word emoticon cells are created anew on every call and are never reused or hidden.
-			GameObject child = GameObject.Instantiate(WordEmotionPrefab, WordEmotionGrid.transform) as GameObject;
+			// Word emoticon cells are reused by position; leftover cells are hidden below.
+			GameObject child = null;
+			if (index < WordEmotionGrid.transform.childCount)
+			{
+				child = WordEmotionGrid.transform.GetChild(index).gameObject;
+			}
+			if (child == null)
+			{
+				child = GameObject.Instantiate(WordEmotionPrefab, WordEmotionGrid.transform) as GameObject;
+			}
+			child.SetActive(true);
+			index++;
 			child.name = element.Key.ToString();
 			Transform lable = child.transform.Find("Contain");
 			if (lable != null)
@@ -445,6 +456,11 @@ public class ChatEmotionPanel : ComponentBase
 				child.AddComponent<UIButton>();
 			}
 			UIEventListener.Get(child).onClick = OnWordEmotionBtnClick;
+		}
+
+		for (int i = index; i < WordEmotionGrid.transform.childCount; ++i)
+		{
+			WordEmotionGrid.transform.GetChild(i).gameObject.SetActive(false);
 		}
 	}
 
@@ -543,6 +559,11 @@ public class ChatEmotionPanel : ComponentBase
 				uiBtn.onClick.Clear();
 			}
 			UIEventListener.Get(itemGo).onClick = OnItemBtnClick;
+		}
+
+		for (int i = itemList.Count; i < gridTransform.childCount; ++i)
+		{
+			gridTransform.GetChild(i).gameObject.SetActive(false);
 		}
 	}
 
