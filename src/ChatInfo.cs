@@ -111,6 +111,8 @@ public class ChatInfo : IPoolAllocatedObject<ChatInfo> {
         m_ServerName = null;
 
         m_EmotionId = -1;
+        m_HeadPeiShiId = 0;
+        m_ChatPeiShiId = 0;
     }
 
     public void Init(EChannalType type, string contents, List<GC_DispatchEventList.UrlData> urlData,
