@@ -388,7 +388,7 @@ public class ChatListView : ComponentBase
             || chat.Channal == Shark.EChannalType.ECT_SYSTEM_TIPS
             || chat.Channal == Shark.EChannalType.ECT_NPC_INOF)
         {
-            node = GetNodeByType(MsgNodeType.System);
+            node = GetSystemNode(chat.Channal == Shark.EChannalType.ECT_SYSTEM_TIPS);
         }
         else if (ChatUIWindow != null)
         {
@@ -419,6 +419,26 @@ public class ChatListView : ComponentBase
         }
 
         return node;
+    }
+
+    private ViewNode GetSystemNode(bool bIsTips)
+    {
+        if (!m_ViewNodeCache.ContainsKey(MsgNodeType.System))
+        {
+            return null;
+        }
+        List<ViewNode> cache = m_ViewNodeCache[MsgNodeType.System];
+        for (int i = 0; i < cache.Count; i++)
+        {
+            bool isTips = ComponetFactory.Inst.GetComponent<MyChatLabel>(cache[i].transform.gameObject) != null;
+            if (isTips == bIsTips)
+            {
+                ViewNode node = cache[i];
+                cache.RemoveAt(i);
+                return node;
+            }
+        }
+        return null;
     }
 
     /// <summary>
@@ -600,10 +620,9 @@ public class ChatListView : ComponentBase
 
         if (msg.IsMainPlayerSend)
         {
-            if (MsgNodeRightPrefab != null)
+            if (MsgNodeRightPrefab != null && MsgNodeFriendRightPrefab == null)
             {
-                // When both prefabs are set, the friend variant replaces the first instance, and
-                // the first instance stays in the scene unused.
+                // When both prefabs are set, only the friend variant is instantiated.
                 go = GameObject.Instantiate(MsgNodeRightPrefab) as GameObject;
             }
             if (MsgNodeFriendRightPrefab != null)
@@ -613,7 +632,7 @@ public class ChatListView : ComponentBase
         }
         else
         {
-            if (MsgNodeLeftPrefab != null)
+            if (MsgNodeLeftPrefab != null && MsgNodeFriendLeftPrefab == null)
             {
                 go = GameObject.Instantiate(MsgNodeLeftPrefab) as GameObject;
             }
