@@ -217,6 +217,7 @@ class ChatSoundContainer
     /// </summary>
     public void CancleSpeech()
     {
+        m_IsInSpeech = false;
         CleanUpSoundInfo();
 
         //取消语音输入。
