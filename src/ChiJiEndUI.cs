@@ -172,6 +172,7 @@ public class ChiJiEndUI : ComponentBase
     private void BeginCountDown(int nTime)
     {
         m_Counter = nTime;
+        bCountDownEnd = false;
         m_CountDownLabel.text = string.Format("({0})", m_Counter);
         // Ticks once a second with no repeat limit; UpdateTime stops things once the counter
         // reaches zero.
