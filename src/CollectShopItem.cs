@@ -83,13 +83,14 @@ public class CollectShopItem : ComponentBase
         Tab_CollectActivity temCollection = DataInstance<Tab_CollectActivity>.Instance.GetDataById(Index);
         if (temCollection == null)
             return ;
+        int childIndex = 0;
         for (int i = 0; i < temCollection.ShowItemIDList.Count; i++)
         {
             if (temCollection.ShowItemIDList[i] != -1)
             {
-                // The grid child index is taken to equal the table index i. That only holds if no
-                // earlier entry was -1 and therefore skipped when the children were created.
-                GameObject temGridObj = m_GiftGrid.GetChildList()[i].gameObject;
+                // Grid children exist only for entries that are not -1, so the child index counts
+                // only those entries.
+                GameObject temGridObj = m_GiftGrid.GetChildList()[childIndex++].gameObject;
                 if (temGridObj == null)
                     continue;
                 UILabel cost = temGridObj.transform.Find("Num").gameObject.GetComponent<UILabel>();
