@@ -75,7 +75,6 @@ public class CombatPower : ComponentBase
         GameManager.gameManager.PlayerDataPool.HonorData.IsCombatPowerOnShow = true;
 
         StartCoroutineManager.inst.StartCoroutine(MyPlayFinish());
-        StartCoroutineManager.inst.StartCoroutine(MyPlayFinish());
     }
 
 
