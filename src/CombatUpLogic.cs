@@ -124,8 +124,8 @@ public class CombatUpLogic : ComponentBase
     {
         if (!IsEqualObjName(str))
             return;
-        CEventManager.Instance.RegisterEvent(EEventType.EET_Set_NewHide, SetCombatUpAllFalse);
-        CEventManager.Instance.RegisterEvent<int>(EEventType.EET_SwitchCombatUpPanel, SwitctCombatUpPanel);
+        CEventManager.Instance.UnRegisterEvent(EEventType.EET_Set_NewHide, SetCombatUpAllFalse);
+        CEventManager.Instance.UnRegisterEvent<int>(EEventType.EET_SwitchCombatUpPanel, SwitctCombatUpPanel);
     }
 
     /// <summary>
