@@ -115,8 +115,9 @@ public class CommonEffect : ComponentBase
             m_YList.Add(-nHeight / 2f);
         }
 
-        // This overload always uses the polygon path, even if m_bIsCircle is true, but Update
-        // still picks by m_bIsCircle.
+        // This overload always uses the polygon path and switches m_bIsCircle off so Update
+        // follows it.
+        m_bIsCircle = false;
         InitPolygonEffect();
         m_bIsActive = true;
     }
