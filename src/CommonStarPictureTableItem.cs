@@ -241,8 +241,8 @@ public class CommonStarPictureTableItem : ComponentBase
                 content = StrDictionary.GetClientDictionaryString("#{11520}");
                 break;
         }
-        // Only the challenge asks for confirmation here. Lighten and redraw send their request at
-        // once through okClick, and shortage is handed to the parent panel.
+        // Challenge, lighten and redraw ask for confirmation before sending their request through
+        // okClick, and shortage is handed to the parent panel.
         if (type == eDlgType.CHALLENGE)
         {
             MessageBoxLogic.OpenOKCancelBox(content, title, okClick);
@@ -255,7 +255,7 @@ public class CommonStarPictureTableItem : ComponentBase
         }
         if (okClick != null)
         {
-            okClick();
+            MessageBoxLogic.OpenOKCancelBox(content, title, okClick);
         }
     }
 
