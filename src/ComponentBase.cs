@@ -131,6 +131,16 @@ public abstract partial class ComponentBase : IDisposable
     //强制把改组件 初始化
     public void ForceProcessInit(GameObject obj = null)
     {
+        if (allChildCompoent != null)
+        {
+            for (int i = 0; i < allChildCompoent.Count; i++)
+            {
+                if (allChildCompoent[i] != null)
+                {
+                    ComponetFactory.Inst.RemoveComponent(allChildCompoent[i]);
+                }
+            }
+        }
         // Clearing isInit first makes ProcessInit run again, including Awake.
         isInit = false;
         if (obj != null)
@@ -152,7 +162,7 @@ public abstract partial class ComponentBase : IDisposable
             rootObj = obj;
         }
         inst = this;
-        // A new child list replaces the old one without disposing the children in it.
+        // A new child list replaces the old one; ForceProcessInit removes the old children first.
         allChildCompoent = new List<ComponentBase>();
         if (rootObj != null)
         {
@@ -241,9 +251,14 @@ public abstract partial class ComponentBase : IDisposable
                 allTimers = new Dictionary<string, Timer>();
             }
 
-            // Unnamed timers are keyed by the current count. A named timer called "1" can collide
+            // Unnamed timers are keyed by the first free number from the current count. A named timer called "1" can collide
             // with one of these, and Dictionary.Add then throws.
-            string key = string.IsNullOrEmpty(timer.timerName) ? allTimers.Count.ToString() : timer.timerName;
+            int n = allTimers.Count;
+            while (allTimers.ContainsKey(n.ToString()))
+            {
+                n++;
+            }
+            string key = string.IsNullOrEmpty(timer.timerName) ? n.ToString() : timer.timerName;
             allTimers.Add(key, timer);
         }
     }
@@ -305,14 +320,13 @@ public abstract partial class ComponentBase : IDisposable
     //隐藏和显示
     public void SetRootObjActive(bool b)
     {
-        if (rootObj != null)
+        if (rootObj == null)
         {
-            rootObj.SetActive(b);
+            return;
         }
+        rootObj.SetActive(b);
         if (b)
         {
-            // rootObj.name is read even after the null check above, so calling this on a recycled
-            // component throws.
             CEventManager.Instance.FireEvent<string>(EEventType.ON_COMP_SHOW, rootObj.name);
         }
         else
@@ -324,10 +338,9 @@ public abstract partial class ComponentBase : IDisposable
     //设置显隐
     public void ShowOrHide(bool isShow)
     {
-        // Despite its name, a true argument when the component is visible hides it. Every other
-        // case marks it visible and re-runs ProcessInit, which does nothing if it is already
-        // initialized.
-        if (isShow && compIsHide == false)
+        // A false argument marks it hidden and deactivates it. A true argument marks it visible,
+        // re-runs ProcessInit, which does nothing if it is already initialized, and activates it.
+        if (!isShow)
         {
             compIsHide = true;
             SetRootObjActive(false);
@@ -335,6 +348,7 @@ public abstract partial class ComponentBase : IDisposable
         }
         compIsHide = false;
         ProcessInit();
+        SetRootObjActive(true);
     }
 
     /// <summary>
