@@ -32,8 +32,7 @@ class ComponentPools
     /// </summary>
     public ComponentBase GetComponentInPools(GameObject obj, Type ttype)
     {
-        // With an empty list a new component is created and stored in the list at once, so it
-        // stays there while in use.
+        // With an empty list a new component is created; it enters the list only when released.
         if (allNoActiveComps.Count == 0)
         {
             return CreateOneComponent(obj, ttype);
@@ -49,8 +48,6 @@ class ComponentPools
     {
         var newComp = HotUtils.Create(ttype, obj);
         newComp.IsActive = true;
-        //加入池子
-        AddComponent(newComp);
         return newComp;
     }
     //池子中添加组件
@@ -73,10 +70,12 @@ class ComponentPools
             if (oldC.IsActive == false)
             {
                 // CompName is the "instanceId_name" key set in ProcessInit, while ttype.ToString()
-                // is a type name. The two would have to be equal for a pooled component to be
-                // reused.
+                // is a type name, so a recycled component is not handed out again: Recyle leaves it
+                // with compIsHide false, and ProcessDispose would then never dispose it a second time.
                 if (oldC.CompName == ttype.ToString())
                 {
+                    oldC.IsActive = true;
+                    allNoActiveComps.RemoveAt(i);
                     return oldC;
                 }
             }
