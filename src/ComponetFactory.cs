@@ -28,11 +28,11 @@ public class ComponetFactory
     //检查是不是有对应的组件
     public bool CheckHasComponent(GameObject obj, ComponentBase comp)
     {
-        string name = obj.GetInstanceID().ToString();
+        string name = obj.GetInstanceID() + "_" + obj.name;
 
-        // The indexer throws KeyNotFoundException for an unregistered object, and the key here is
-        // the bare instance id, without the "_name" part used by AddComponent.
-        Dictionary<string, ComponentBase> dic = allShowComponents[name];
+        // An unregistered object yields no entry, and the key matches the one used by AddComponent.
+        Dictionary<string, ComponentBase> dic = null;
+        allShowComponents.TryGetValue(name, out dic);
         if (dic == null)
         {
             return false;
@@ -201,7 +201,7 @@ public class ComponetFactory
         // only its own component is skipped.
         for (int i = 0; i < o.transform.childCount; i++)
         {
-            result.AddRange(GetComponentsInChildren<T>(o.transform.GetChild(i).gameObject, includeInactive, prefaObj));
+            result.AddRange(GetComponentsInChildren<T>(o.transform.GetChild(i).gameObject, includeInactive, null));
         }
         if (!includeInactive && !o.activeSelf)
         {
@@ -235,8 +235,13 @@ public class ComponetFactory
     public void DestroyChildren<T>(GameObject o, GameObject prefaObj = null) where T : ComponentBase
     {
         T[] coms = GetComponentsInChildren<T>(o, true, prefaObj);
+        T rootCom = GetComponent<T>(o, prefaObj);
         for (int i = 0; i < coms.Length; i++)
         {
+            if (coms[i] == rootCom)
+            {
+                continue;
+            }
             // Components are unregistered before the NGUI objects are destroyed, so no entries
             // keep pointing at destroyed objects.
             RemoveComponent(coms[i]);
