@@ -174,7 +174,7 @@ public class CopySceneStage : ComponentBase {
     }
 
     /// <summary>
-    /// Neither PrisonStagePanel nor SealCopyScenePanel is hidden here, so once shown they stay
+    /// PrisonStagePanel is not hidden here, so once shown it stays
     /// visible across scene updates.
     /// </summary>
     void CloseAllPanel()
@@ -190,6 +190,7 @@ public class CopySceneStage : ComponentBase {
         TowerStagePanel.SetActive(false);
         JuHunStagePanel.rootObj.SetActive(false);
         HuanTianShenDianPanel.SetActive(false);
+        SealCopyScenePanel.SetActive(false);
         ShenWangYouLeChangPanel.SetActive(false);
     }
 
