@@ -56,8 +56,8 @@ public class DailyRechargeItem : ComponentBase
             return;
         }
         
-        // Only the last two digits of today's charge count are used, e.g. 1234 gives 34.
-        int SumTreasure = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.EMDI_TODAY_CHARGE) % 100;
+        // Today's full charge count is compared with this tier's limit.
+        int SumTreasure = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.EMDI_TODAY_CHARGE);
         if (SumTreasure < vInfo.ScoreLimit)
         {
             m_NoLingQu.SetActive(true);
