@@ -127,7 +127,7 @@ public class DailySignItem : ComponentBase
 		// the number of days signed. When the stamp equals the one CheckRefreshTime returns, today
 		// is already signed.
 		int nTime = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.MDID_SIGNINREWARD_FLAG);
-		int nTempTime = TimeCheckHelp.CheckRefreshTime(nTime / 100, ERefreshType.ERT_Week);
+		int nTempTime = TimeCheckHelp.CheckRefreshTime(nTime / 100, ERefreshType.ERT_Day);
 		// Monthly count a multiple of 30 with today signed means the whole 30-day cycle is done,
 		// so every cell shows as signed.
 		if (((GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.MDID_SIGNINREWARD_COUNT_MONTH)) % 30 == 0) && nTime / 100 == nTempTime)

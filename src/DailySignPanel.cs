@@ -104,7 +104,7 @@ public class DailySignPanel : ComponentBase
 	public void InitRight()
 	{
 		int nTime = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.MDID_SIGNINREWARD_FLAG);
-		int nTempTime = TimeCheckHelp.CheckRefreshTime(nTime / 100, ERefreshType.ERT_Week);
+		int nTempTime = TimeCheckHelp.CheckRefreshTime(nTime / 100, ERefreshType.ERT_Day);
 		// After a cycle just completed today, the finished cycle (index - 1, at least 0) is still
 		// shown, not the next one. Example: COUNT_MONTH 60 shows cycle 1.
 		if ((GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.MDID_SIGNINREWARD_COUNT_MONTH) % 30) == 0 &&
@@ -178,7 +178,7 @@ public class DailySignPanel : ComponentBase
 	public void Init()
 	{
 		int nTime = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.MDID_SIGNINREWARD_FLAG);
-		int nTempTime = TimeCheckHelp.CheckRefreshTime(nTime / 100, ERefreshType.ERT_Week);
+		int nTempTime = TimeCheckHelp.CheckRefreshTime(nTime / 100, ERefreshType.ERT_Day);
 		if ((GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.MDID_SIGNINREWARD_COUNT_MONTH) % 30) == 0 &&
 			nTime / 100 == nTempTime)
 		{
@@ -270,7 +270,7 @@ public class DailySignPanel : ComponentBase
         Dictionary<int, Tab_SignInReward>.Enumerator enumerator = Shark.DataInstance<Shark.Tab_SignInReward>.Instance.GetData().GetEnumerator();
         int nMonth = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.MDID_SIGNINREWARD_COUNT_MONTH) / 30;
         int nTime = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.MDID_SIGNINREWARD_FLAG);
-        int nTempTime = TimeCheckHelp.CheckRefreshTime(nTime / 100, ERefreshType.ERT_Week);
+        int nTempTime = TimeCheckHelp.CheckRefreshTime(nTime / 100, ERefreshType.ERT_Day);
 
         if ((GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.MDID_SIGNINREWARD_COUNT_MONTH) % 30) == 0 &&
             nTime / 100 == nTempTime)
@@ -331,7 +331,7 @@ public class DailySignPanel : ComponentBase
 					item.m_Retroactive.SetActive(true);
 				}
 				int nTime = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.MDID_SIGNINREWARD_FLAG);
-				int nTempTime = TimeCheckHelp.CheckRefreshTime(nTime / 100, ERefreshType.ERT_Week);
+				int nTempTime = TimeCheckHelp.CheckRefreshTime(nTime / 100, ERefreshType.ERT_Day);
 				// If the stamp is stale, the flag is updated in the local copy: new stamp, day
 				// count + 1. This keeps the checks in sync before the server sends a new value.
 				if (nTime / 100 != nTempTime)

@@ -63,7 +63,7 @@ public class DailySignTag : ComponentBase
 		m_DayLabel.text = (vCurTab.ID % 100) + StrDictionary.GetClientDictionaryString("#{1669246}");
 
 		int nTime = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.MDID_SIGNINREWARD_FLAG);
-		int nTempTime = TimeCheckHelp.CheckRefreshTime(nTime / 100, ERefreshType.ERT_Week);
+		int nTempTime = TimeCheckHelp.CheckRefreshTime(nTime / 100, ERefreshType.ERT_Day);
 		// A completed cycle marks every tile opened, whatever the bits say.
 		if ((GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.MDID_SIGNINREWARD_COUNT_MONTH) % 30) == 0 &&
 			nTime / 100 == nTempTime)
