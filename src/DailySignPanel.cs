@@ -159,14 +159,13 @@ public class DailySignPanel : ComponentBase
 	}
 
 	/// <summary>
-	/// Marks m_Tag as opened after the server grants a cumulative reward. tag0 is looked up but
-	/// never updated.
+	/// Marks the right-grid tag for nIndex as opened after the server grants a cumulative reward.
 	/// </summary>
 	public void SetTagOK(int nIndex)
 	{
 		DailySignTag tag0 = CheckAndAddComp<DailySignTag>(m_RightGrid.GetChild(nIndex - 1).gameObject);
 
-		DailySignTag tag = CheckAndAddComp<DailySignTag>(m_Tag);
+		DailySignTag tag = tag0;
 		tag.ProcessInit();
 		tag.SetOpen();
 	}
@@ -250,8 +249,8 @@ public class DailySignPanel : ComponentBase
 	/// </summary>
 	public void UpdateGridPanel()
 	{
-        // GetChild(nDays) needs a child at that index; the null check only runs after it succeeds.
-        if (m_DailyGrid.GetChild(nDays).gameObject != null && m_DailyScrollView.GetComponent<UIPanel>() != null && m_DailyScrollView.GetComponent<UIPanel>().GetViewSize().y - m_DailyScrollView.GetComponent<UIPanel>().clipOffset.y < (nDays / 5 + 1) * 103)
+        // GetChild(nDays) returns null when there is no child at that index.
+        if (m_DailyGrid.GetChild(nDays) != null && m_DailyScrollView.GetComponent<UIPanel>() != null && m_DailyScrollView.GetComponent<UIPanel>().GetViewSize().y - m_DailyScrollView.GetComponent<UIPanel>().clipOffset.y < (nDays / 5 + 1) * 103)
 		{
 			m_tartgetOffset = new Vector2(0, -((nDays / 5 + 1) * 103 - m_DailyScrollView.GetComponent<UIPanel>().GetViewSize().y));
 			m_targetPos = new Vector2(0, (nDays / 5 + 1) * 103 - m_DailyScrollView.GetComponent<UIPanel>().GetViewSize().y);
@@ -342,12 +341,12 @@ public class DailySignPanel : ComponentBase
                 // Reaching a day count that has a cumulative reward row not yet flagged in
                 // FLAG_MONTH sends a claim. Type 12 uses nParam1 = day + cycle * 100. Example: day
                 // 7 of cycle 1 sends 107.
-                Tab_SignTotalReward vTab = Shark.DataInstance<Shark.Tab_SignTotalReward>.Instance.GetDataById(nDays);
+                Tab_SignTotalReward vTab = Shark.DataInstance<Shark.Tab_SignTotalReward>.Instance.GetDataById(nDays + Mathf.Min(GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.MDID_SIGNINREWARD_COUNT_MONTH) / 30, 2) * 100);
                 if (vTab != null && !BitOperator.GetBitFlag(GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.MDID_SIGNINREWARD_FLAG_MONTH), vTab.Index))
                 {
                     GC_DispatchEventList.GC_SearchFriend_Ret.CG_RewardType vNetData = new GC_DispatchEventList.GC_SearchFriend_Ret.CG_RewardType();
                     vNetData.Type = 12;
-                    vNetData.nParam1 = nDays + GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.MDID_SIGNINREWARD_COUNT_MONTH) / 30 * 100;
+                    vNetData.nParam1 = nDays + Mathf.Min(GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.MDID_SIGNINREWARD_COUNT_MONTH) / 30, 2) * 100;
                     NetworkSystem.Instance.SendMessage(vNetData);
                 }
 				if (nRetroactive < 0)
@@ -372,12 +371,12 @@ public class DailySignPanel : ComponentBase
 				nRetroactive--;
 				if (nRetroactive <= 0)
 					nRetroactive = 0;
-                Tab_SignTotalReward vTab = Shark.DataInstance<Shark.Tab_SignTotalReward>.Instance.GetDataById(nDays);
+                Tab_SignTotalReward vTab = Shark.DataInstance<Shark.Tab_SignTotalReward>.Instance.GetDataById(nDays + Mathf.Min(GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.MDID_SIGNINREWARD_COUNT_MONTH) / 30, 2) * 100);
                 if (vTab != null && !BitOperator.GetBitFlag(GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.MDID_SIGNINREWARD_FLAG_MONTH), vTab.Index))
                 {
                     GC_DispatchEventList.GC_SearchFriend_Ret.CG_RewardType vNetData = new GC_DispatchEventList.GC_SearchFriend_Ret.CG_RewardType();
                     vNetData.Type = 12;
-                    vNetData.nParam1 = nDays + GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.MDID_SIGNINREWARD_COUNT_MONTH) / 30 * 100;
+                    vNetData.nParam1 = nDays + Mathf.Min(GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.MDID_SIGNINREWARD_COUNT_MONTH) / 30, 2) * 100;
                     NetworkSystem.Instance.SendMessage(vNetData);
                 }
 				if (nRetroactive < 0)
