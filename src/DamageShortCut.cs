@@ -199,7 +199,7 @@ public class DamageShortCut : ComponentBase
             } 
             DiePanel.SetActive(true);
            
-            UpdateDieLabel();
+            UIManager.SetLabel(RefreshTime, UITool.GetLeftTimeString(BossData.GetBossRespawnTime(nWorldBossId)));
             return;
         }
         //非死亡
