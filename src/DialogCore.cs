@@ -273,12 +273,14 @@ public class DialogCore : Singleton<DialogCore>
         // Certain NPC ids open their own windows and skip the mission dialog.
         if (obj.RoleBaseId == 1008037)
         {
+            CurMissionUnit = null;
             UIManager.ShowUI(UIInfo.ClassChange);
             return;
         }
 
         if (obj.RoleBaseId == 710000) // 主线任务龙潭虎穴
         {
+            CurMissionUnit = null;
             return;
         }
 
@@ -299,6 +301,7 @@ public class DialogCore : Singleton<DialogCore>
     {
         Obj_NPC objNpc = param[0] as Obj_NPC;
         CEventManager.Instance.FireEvent<Obj_NPC>(EEventType.Event_NPCInfo, objNpc);
+        CurMissionUnit = null;
     }
 
     private void OpenUIOnCall_OpenMissionDialog(bool bSync, params object[] param)
