@@ -8,6 +8,8 @@ public class DiamondAttribute : ComponentBase
     public GameObject m_OldAttrInfo = null;
     public GameObject m_NewAttrInfo = null;
     public GameObject m_CloseBtn = null;
+    private Vector3 m_RealLabelPos = Vector3.zero;
+    private Vector3 m_NewAttrPos = Vector3.zero;
 
     public override void Awake()
     {
@@ -18,6 +20,8 @@ public class DiamondAttribute : ComponentBase
 
         UIEventListener.Get(m_CloseBtn).onClick = CloseUI;
 
+        m_RealLabelPos = m_OldAttrInfo.transform.Find("RealLabel").localPosition;
+        m_NewAttrPos = m_NewAttrInfo.transform.localPosition;
         // Fill the popup once at creation, then again on each enable event.
         HandleOnEnable(rootObj.name);
         CEventManager.Instance.RegisterEvent<string>(EEventType.Event_DiamondEffectOnEnable, HandleOnEnable);
@@ -67,13 +71,16 @@ public class DiamondAttribute : ComponentBase
             // The reached tier is taken as the entry whose ID is one less than the next tier's, so
             // tier IDs must be consecutive. This is null when the next tier is the first one.
             Tab_DiamondAttribute currentGemInfo = gemInfo.GetDataById(nextGemInfo.ID - 1);
-            // A total above the MinLevel of the entry the scan ended on means the scan never
+            // A total at or above the MinLevel of the entry the scan ended on means the scan never
             // stopped, so that last entry is the reached tier and there is no next one.
-            if (totalInlayLvl > nextGemInfo.MinLevel)
+            if (totalInlayLvl >= nextGemInfo.MinLevel)
             {
                 currentGemInfo = nextGemInfo;
                 nextGemInfo = null;
             }
+            m_OldAttrInfo.transform.Find("RealLabel").localPosition = m_RealLabelPos;
+            m_NewAttrInfo.transform.localPosition = m_NewAttrPos;
+            m_NewAttrInfo.transform.Find("TopLabel").gameObject.SetActive(true);
             // There are three layouts: no tier reached yet, the top tier reached, and a tier
             // reached with another still ahead.
             if (null == currentGemInfo && null != nextGemInfo)
@@ -90,6 +97,7 @@ public class DiamondAttribute : ComponentBase
                         // attribute IDs are below 100.
                         string attr = UIManager.GetAttrValueTxtByAttrAndValue(nextGemInfo.AttrValueList[i] * 100 + nextGemInfo.AttrIDList[i]);
                         string attrType = DataInstance<Tab_StrDictionary>.Instance.GetDataById(nextGemInfo.AttrIDList[i]).StrDictionary;
+                        m_NewAttrInfo.transform.Find("Attr" + (i + 1).ToString()).gameObject.SetActive(true);
                         m_NewAttrInfo.transform.Find("Attr" + (i + 1).ToString()).GetComponent<UILabel>().text = attrType + "+" + attr;
                         m_OldAttrInfo.transform.Find("Attr" + (i + 1).ToString()).gameObject.SetActive(false);
                     }
@@ -111,6 +119,7 @@ public class DiamondAttribute : ComponentBase
                     {
                         string attr = UIManager.GetAttrValueTxtByAttrAndValue(currentGemInfo.AttrValueList[i] * 100 + currentGemInfo.AttrIDList[i]);
                         string attrType = DataInstance<Tab_StrDictionary>.Instance.GetDataById(currentGemInfo.AttrIDList[i]).StrDictionary;
+                        m_OldAttrInfo.transform.Find("Attr" + (i + 1).ToString()).gameObject.SetActive(true);
                         m_OldAttrInfo.transform.Find("Attr" + (i + 1).ToString()).GetComponent<UILabel>().text = attrType + "+" + attr;
                         m_NewAttrInfo.transform.Find("Attr" + (i + 1).ToString()).gameObject.SetActive(false);
                     }
@@ -131,7 +140,9 @@ public class DiamondAttribute : ComponentBase
                         string oldAttr = UIManager.GetAttrValueTxtByAttrAndValue(currentGemInfo.AttrValueList[i] * 100 + currentGemInfo.AttrIDList[i]);
                         string oldAttrType = DataInstance<Tab_StrDictionary>.Instance.GetDataById(currentGemInfo.AttrIDList[i]).StrDictionary;
                         string newAttrType = DataInstance<Tab_StrDictionary>.Instance.GetDataById(nextGemInfo.AttrIDList[i]).StrDictionary;
-                        string newAttr = UIManager.GetAttrValueTxtByAttrAndValue(nextGemInfo.AttrValueList[i] * 100 + currentGemInfo.AttrIDList[i]);
+                        string newAttr = UIManager.GetAttrValueTxtByAttrAndValue(nextGemInfo.AttrValueList[i] * 100 + nextGemInfo.AttrIDList[i]);
+                        m_OldAttrInfo.transform.Find("Attr" + (i + 1).ToString()).gameObject.SetActive(true);
+                        m_NewAttrInfo.transform.Find("Attr" + (i + 1).ToString()).gameObject.SetActive(true);
                         m_OldAttrInfo.transform.Find("Attr" + (i + 1).ToString()).GetComponent<UILabel>().text = oldAttrType + "+" + oldAttr;
                         m_NewAttrInfo.transform.Find("Attr" + (i + 1).ToString()).GetComponent<UILabel>().text = newAttrType + "+" + newAttr;
                     }
