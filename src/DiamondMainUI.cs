@@ -116,7 +116,7 @@ public class DiamondMainUI : ComponentBase
         CEventManager.Instance.RegisterEvent(EEventType.RedPoint_UpdateDiamondStrengthenRedPoint, UpdateDiamondStrengthenRedPoint);
 
         // The red-point manager may not exist yet, so the initial checks are skipped when it is
-        // null; the disable path below has no such check.
+        // null; the disable path below does the same.
         if (GameManager.gameManager.UpAndRedPointManager != null)
         {
             GameManager.gameManager.UpAndRedPointManager.CheckInlayRedPoint();
@@ -134,8 +134,11 @@ public class DiamondMainUI : ComponentBase
         CEventManager.Instance.UnRegisterEvent<bool>(EEventType.RedPoint_ShowDiamondCuiLianRedPoint, ShowCuiLianRedPoint);
         CEventManager.Instance.UnRegisterEvent(EEventType.RedPoint_UpdateDiamondStrengthenRedPoint, UpdateDiamondStrengthenRedPoint);
 
-         GameManager.gameManager.UpAndRedPointManager.CheckInlayRedPoint();
-         GameManager.gameManager.UpAndRedPointManager.CheckDiamondCuiLianRedPoint();
+        if (GameManager.gameManager.UpAndRedPointManager != null)
+        {
+            GameManager.gameManager.UpAndRedPointManager.CheckInlayRedPoint();
+            GameManager.gameManager.UpAndRedPointManager.CheckDiamondCuiLianRedPoint();
+        }
     }
 
     void Start()
@@ -211,8 +214,8 @@ public class DiamondMainUI : ComponentBase
         SetActiveContentTab(type);
         Debug.LogError(type.ToString());
         // The tab button is found by the enum name, so each child under RightTabBtns must be named
-        // exactly like its TattooPanelTabType value.
-        Transform tabTrans = RightTabBtns.transform.Find(type.ToString());
+        // like its TattooPanelTabType value followed by "Tab".
+        Transform tabTrans = RightTabBtns.transform.Find(type.ToString() + "Tab");
         if (tabTrans != null)
         {
             GameObject tabGo = tabTrans.gameObject;
