@@ -454,11 +454,19 @@ public class DiamondQiangHuaPanel : ComponentBase
                 vTCurEquipItem = vEquipList[i];
             }
         }
-        // On either early return, nCurEquipPoint and the gem display keep the previous piece.
-        if (vTCurEquipItem == null)
+        // Without an equip item or a slot array, the piece is shown with no gems set and becomes
+        // the current piece. The slot icons keep their previous state.
+        if (vTCurEquipItem == null || vSlot == null)
+        {
+            nCurStoneNum = 0;
+            for (int i = 0; i < 4; i++)
+            {
+                m_CenterItem.transform.Find("DianList/" + i.ToString()).gameObject.SetActive(false);
+            }
+            InitStrengthenInfo(nEquipPoint);
+            nCurEquipPoint = nEquipPoint;
             return;
-        if (vSlot == null)
-            return;
+        }
         // The count is rebuilt from the slots because InitStrengthenInfo and the center markers
         // read it.
         nCurStoneNum = 0;
