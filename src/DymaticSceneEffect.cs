@@ -21,6 +21,8 @@ public class DymaticSceneEffect : ComponentBase
 
     bool m_bIsDefaultShow;
 
+    bool m_bLoading;
+
     public override void Awake()
     {
         m_bShow = false;
@@ -100,6 +102,12 @@ public class DymaticSceneEffect : ComponentBase
     //特效加载
     void LoadEffect()
     {
+        if (m_bLoading)
+        {
+            return;
+        }
+        m_bLoading = true;
+
         EffectLogic.AddEffectData paramData =
                 new EffectLogic.AddEffectData(rootObj, null, null, null, 0, 0);
 
@@ -112,6 +120,12 @@ public class DymaticSceneEffect : ComponentBase
     //效果加载其二
     void OnEffectLoad(string path, GameObject instGo, EffectLogic.AddEffectData paramData, object scaleParam)
     {
+        m_bLoading = false;
+        if (instGo == null)
+        {
+            return;
+        }
+
         m_ObjEffect = instGo;
         // Parented to this object so distance toggling and destruction carry the effect with it.
         m_ObjEffect.transform.parent = m_TransCached;
