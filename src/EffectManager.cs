@@ -35,9 +35,10 @@ internal class EffectManager
     public void CreateEffect(string strEffectPath, GameObject vObjToAttach, Int32 nDelayTime, string strGroupName, int nDeleteTime = 5000, EffectLogic.PlayEffectDelegate delPlayEffect = null)
     {
         EffectLogic.AddEffectData vData = new EffectLogic.AddEffectData(vObjToAttach, null, delPlayEffect, null, nDelayTime, nDeleteTime);
+        vData._param = strGroupName;
 
-        // Paths are relative to the effect prefab folder. The group name is not passed on, so
-        // effects made here get a null group.
+        // Paths are relative to the effect prefab folder. The group name is passed on as the
+        // load parameter, so effects made here can be removed by group.
         GameManager.gameManager.ABManager.AddLoadTask(new EffectLoadTask().CreateOne("Prefab/Effect/" + strEffectPath, vData, OnEffectLoad, vObjToAttach, null));
     }
 
