@@ -233,11 +233,12 @@ public class EquipGhostItem: ComponentBase
         this.m_EquipComponent = nComponent;
 
         CItem tEquip = GameManager.gameManager.PlayerDataPool.EquipPack.GetEquipedItemByComponent(this.m_EquipComponent);
-        // An empty slot still keeps the previous m_EquipItem and the icon shown in m_ItemCtrl,
-        // because neither is cleared here.
+        // An empty slot clears m_EquipItem and the icon shown in m_ItemCtrl.
         if (tEquip == null)
         {
             this.m_Type = EEquipGhostStateType.E_NoEquip;
+            this.m_EquipItem = null;
+            this.m_ItemCtrl.ChangeItem(null);
             this.m_ItemName.text = this.GetGhostName(this.m_EquipComponent);
             this.m_ParamLabel.text = StrDictionary.GetSimpleString(1662403);
             if (this.m_RedPoint.activeSelf)
@@ -248,10 +249,11 @@ public class EquipGhostItem: ComponentBase
         else
         {
             this.m_EquipItem = tEquip;
+            this.m_Type = EEquipGhostStateType.E_EquipItem;
             this.m_ItemCtrl.ChangeItem(tEquip);
             this.m_ItemName.text = this.m_EquipItem.GetCommonItemTab.Name;
-            // m_Type is not changed on this path, so a row that was E_NoEquip keeps that click
-            // behaviour after equipping.
+            // m_Type is set to E_EquipItem on this path, so a row that was E_NoEquip takes the
+            // equipped click behaviour after equipping.
             int tCurLevel = GameManager.gameManager.PlayerDataPool.EquipGhostData.GetGhostLevelByComponent(this.m_EquipComponent);
             if(tCurLevel < 0)
             {
