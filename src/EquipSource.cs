@@ -12,6 +12,9 @@ public class EquipSource : ComponentBase
 
     public GameObject m_CloseBtn;
 
+    private Vector3 m_OldRealLabelPos;
+    private Vector3 m_NewAttrInfoPos;
+
     /// <summary>
     /// Caches the bound objects by list position, so the first three entries must be old info, new
     /// info and close button in that order.
@@ -22,6 +25,8 @@ public class EquipSource : ComponentBase
         m_OldAttrInfo = Temp[0];
         m_NewAttrInfo = Temp[1];
         m_CloseBtn = Temp[2];
+        m_OldRealLabelPos = m_OldAttrInfo.transform.Find("RealLabel").localPosition;
+        m_NewAttrInfoPos = m_NewAttrInfo.transform.localPosition;
 
        
         UIEventListener.Get(m_CloseBtn).onClick = CloseUI;
@@ -81,10 +86,9 @@ public class EquipSource : ComponentBase
         // consecutive. For the first tier this lookup finds no row.
         Tab_EquipSlotResonance OldTab = DataInstance<Tab_EquipSlotResonance>.Instance.GetDataById(CurTab.ID - 1);
 
-        // A total above the last row's MinLevel means every tier is reached, so that row becomes
-        // the current tier and there is no next one. A total exactly equal to MinLevel does not
-        // take this branch.
-        if (sum > CurTab.MinLevel)//说明已经达成
+        // A total at or above the last row's MinLevel means every tier is reached, so that row
+        // becomes the current tier and there is no next one.
+        if (sum >= CurTab.MinLevel)//说明已经达成
         {
             OldTab = CurTab;
             CurTab = null;
@@ -110,6 +114,7 @@ public class EquipSource : ComponentBase
                 // Label names are Attr1, Attr2 and so on, one per list index. Entries of -1 leave
                 // their label unchanged.
                 m_NewAttrInfo.transform.Find("Attr" + (i +1).ToString()).GetComponent<UILabel>().text = name + "+" + num;
+                m_NewAttrInfo.transform.Find("Attr" + (i + 1).ToString()).gameObject.SetActive(true);
 
                 m_OldAttrInfo.transform.Find("Attr" + (i + 1).ToString()).gameObject.SetActive(false);
             }
@@ -117,6 +122,7 @@ public class EquipSource : ComponentBase
             m_OldAttrInfo.transform.Find("RealLabel").localPosition = new Vector3(-109f, 54f, 0);
             m_NewAttrInfo.transform.localPosition = new Vector3(-216f, -179, 0f);
             m_NewAttrInfo.transform.Find("TipLabel").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{2155}");
+            m_NewAttrInfo.transform.Find("TopLabel").gameObject.SetActive(true);
             m_NewAttrInfo.transform.Find("TopLabel").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{2156}", CurTab.MinLevel);
             return;
 
@@ -136,10 +142,13 @@ public class EquipSource : ComponentBase
 
                 string name = DataInstance<Tab_StrDictionary>.Instance.GetDataById(OldTab.AttrIDList[i]).StrDictionary;
                 m_OldAttrInfo.transform.Find("Attr" + (i + 1).ToString()).GetComponent<UILabel>().text = name + "+" + num;
+                m_OldAttrInfo.transform.Find("Attr" + (i + 1).ToString()).gameObject.SetActive(true);
 
                 m_NewAttrInfo.transform.Find("Attr" + (i + 1).ToString()).gameObject.SetActive(false);
             }
             m_OldAttrInfo.transform.Find("RealLabel").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{2153}", sum.ToString());
+            m_OldAttrInfo.transform.Find("RealLabel").localPosition = m_OldRealLabelPos;
+            m_NewAttrInfo.transform.localPosition = m_NewAttrInfoPos;
 
             m_NewAttrInfo.transform.Find("TipLabel").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{2157}");
             m_NewAttrInfo.transform.Find("TopLabel").gameObject.SetActive(false);
@@ -160,15 +169,19 @@ public class EquipSource : ComponentBase
                 string oldnum = UIManager.GetAttrValueTxtByAttrAndValue(OldTab.AttrValueList[i] * 100 + OldTab.AttrIDList[i]);
                 string oldname = DataInstance<Tab_StrDictionary>.Instance.GetDataById(OldTab.AttrIDList[i]).StrDictionary;
                 string Newname = DataInstance<Tab_StrDictionary>.Instance.GetDataById(CurTab.AttrIDList[i]).StrDictionary;
-                // The new value is combined with the old tier's attribute ID, not the new tier's.
-                string Newnum = UIManager.GetAttrValueTxtByAttrAndValue(CurTab.AttrValueList[i] * 100 + OldTab.AttrIDList[i]);
+                string Newnum = UIManager.GetAttrValueTxtByAttrAndValue(CurTab.AttrValueList[i] * 100 + CurTab.AttrIDList[i]);
 
                 m_OldAttrInfo.transform.Find("Attr" + (i + 1).ToString()).GetComponent<UILabel>().text = oldname + "+" + oldnum;
+                m_OldAttrInfo.transform.Find("Attr" + (i + 1).ToString()).gameObject.SetActive(true);
                 m_NewAttrInfo.transform.Find("Attr" + (i + 1).ToString()).GetComponent<UILabel>().text = Newname + "+" + Newnum;
+                m_NewAttrInfo.transform.Find("Attr" + (i + 1).ToString()).gameObject.SetActive(true);
             }
             m_OldAttrInfo.transform.Find("RealLabel").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{2153}", sum.ToString());
+            m_OldAttrInfo.transform.Find("RealLabel").localPosition = m_OldRealLabelPos;
+            m_NewAttrInfo.transform.localPosition = m_NewAttrInfoPos;
 
             m_NewAttrInfo.transform.Find("TipLabel").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{2155}");
+            m_NewAttrInfo.transform.Find("TopLabel").gameObject.SetActive(true);
             m_NewAttrInfo.transform.Find("TopLabel").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{2156}", CurTab.MinLevel);
 
         }
