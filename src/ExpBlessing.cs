@@ -234,7 +234,8 @@ public class ExpBlessing : ComponentBase
         ItemRedColor = "[FF0A0AFF]";
         ItemNumColor = "[FFFFFFFF]";
 
-        vData = DataInstance<Tab_LevelSealAttr>.Instance.GetDataById(GameManager.gameManager.PlayerDataPool.BlessingLevel);
+        // Level 0 has no row of its own and reads row 1, as UpdateAttr and GetPower do.
+        vData = DataInstance<Tab_LevelSealAttr>.Instance.GetDataById(Math.Max(GameManager.gameManager.PlayerDataPool.BlessingLevel, 1));
         if (vData == null) return;
 
         // The bonus amounts come from a float multiply, so very large experience values can lose
