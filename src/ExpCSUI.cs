@@ -67,8 +67,8 @@ public class ExpCSUI : ComponentBase
     public UILabel m_ShouHuExistBottom;
     public GameObject m_ShouHu0;
     /// <summary>
-    /// Zero means no active guardian was found. Nothing in this class resets it to zero, so a value
-    /// found earlier stays in place on later type-5 opens.
+    /// Zero means no active guardian was found. It is reset to zero at the start of each type-5
+    /// open, before the backpack is scanned.
     /// </summary>
     private int m_BestShouHuItemId;
     private int m_BestShouHuRate;
@@ -360,6 +360,8 @@ public class ExpCSUI : ComponentBase
         if (type == 5)//守护界面
         {
             m_ShouHu.SetActive(true);
+            m_BestShouHuItemId = 0;
+            m_BestShouHuRate = 0;
             CItemContainer backPack = GameManager.gameManager.PlayerDataPool.BackPack;
             for (int i = 0; i < m_ExpShouHuItemIdArray.Length; i++)
             {
