@@ -217,14 +217,14 @@ public class FesGroupPointPanel : ComponentBase {
 
         if (vTable != null )
         {
-            // Only index 0 to 3 fills the text and icons, and all of them use the first list
-            // entry.
+            // Only index 0 to 3 fills the text and icons, each from the list entry at that
+            // index.
             if(vConfig.FesGroupIndex >= 0 && vConfig.FesGroupIndex <= 3)
             {
-                m_Dic.text = StrDictionary.GetClientDictionaryString("#{"+vTable.StrDicList[0].ToString() + "}");
-                m_BgIcon.spriteName = vTable.BigIconList[0];
-                m_Icon.spriteName = vTable.SmallIconList[0];
-                m_DicInfo.spriteName = vTable.DicList[0];
+                m_Dic.text = StrDictionary.GetClientDictionaryString("#{"+vTable.StrDicList[vConfig.FesGroupIndex].ToString() + "}");
+                m_BgIcon.spriteName = vTable.BigIconList[vConfig.FesGroupIndex];
+                m_Icon.spriteName = vTable.SmallIconList[vConfig.FesGroupIndex];
+                m_DicInfo.spriteName = vTable.DicList[vConfig.FesGroupIndex];
             }
         }
             

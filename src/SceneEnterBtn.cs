@@ -124,7 +124,7 @@ public class SceneEnterBtn : ComponentBase
                 // the group index is 0 to 3.
                 if (td != null && sc.FesGroupIndex >= 0 && sc.FesGroupIndex <= 3)
                 {
-                    m_BossIcon.spriteName = td.MiniMapIconList[0];
+                    m_BossIcon.spriteName = td.MiniMapIconList[sc.FesGroupIndex];
                 }
                 m_Boss.gameObject.SetActive(true);
                 m_BossNum.text = "x" + Num.ToString();
