@@ -44,10 +44,11 @@ public class FescarnicalItem : ComponentBase
             m_DicInfo = vLables[0];
 
             List<UIButton> vButton = vInspectorCache.m_lstUIButton;
-            // These handlers are added without clearing, so each call of InitInspector adds
-            // another copy; InitInfo calls it every time, so a reused entry would send the claim
-            // request more than once per click.
+            // These click lists are cleared before adding, so calling InitInspector again from
+            // InitInfo leaves only one handler on each button.
+            vButton[0].onClick.Clear();
             vButton[0].onClick.Add(new EventDelegate(OnClickLingQuBtn));
+            vButton[1].onClick.Clear();
             vButton[1].onClick.Add(new EventDelegate(OnClickGotoBtn));
             
 
