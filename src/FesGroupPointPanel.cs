@@ -293,11 +293,10 @@ public class FesGroupPointPanel : ComponentBase {
 					return;
 				}
 				TimeSpan vTimeSpan = vStartTime.AddMinutes(vTmp.ActivityTime) - vTimeNow;
-				// The hours part is left out when under one hour; whole days are not shown in this
-				// countdown.
-				if (vTimeSpan.Hours != 0)
+				// The hours part is left out when under one hour; whole days are counted as hours.
+				if ((int)vTimeSpan.TotalHours != 0)
 				{
-					MonsterCD.text = StrDictionary.GetClientDictionaryString("#{1671022}") + vTimeSpan.Hours + StrDictionary.GetClientDictionaryString("#{1667025}") + vTimeSpan.Minutes + StrDictionary.GetClientDictionaryString("#{1667026}") + vTimeSpan.Seconds + StrDictionary.GetClientDictionaryString("#{1667105}");
+					MonsterCD.text = StrDictionary.GetClientDictionaryString("#{1671022}") + (int)vTimeSpan.TotalHours + StrDictionary.GetClientDictionaryString("#{1667025}") + vTimeSpan.Minutes + StrDictionary.GetClientDictionaryString("#{1667026}") + vTimeSpan.Seconds + StrDictionary.GetClientDictionaryString("#{1667105}");
 				}
 				else
 				{

@@ -282,12 +282,12 @@ public class FestivalMonster : ComponentBase
 			}
 
 			TimeSpan timeSpan = dateTime2.AddMinutes(info.ActivityTime) - dateTimeNow;
-			// Only Hours is checked, so a wait of a day or more drops the day part. Example: 1 day
-			// 2 h shows as 2 h.
-			if (timeSpan.Hours != 0)
+			// Total hours are shown, so a wait of a day or more counts its days as hours. Example: 1 day
+			// 2 h shows as 26 h.
+			if ((int)timeSpan.TotalHours != 0)
 			{
 				MonsterCD.text = (StrDictionary.GetClientDictionaryString("#{1671022}") +
-					timeSpan.Hours + StrDictionary.GetClientDictionaryString("#{1667025}") +
+					(int)timeSpan.TotalHours + StrDictionary.GetClientDictionaryString("#{1667025}") +
 					timeSpan.Minutes + StrDictionary.GetClientDictionaryString("#{1667026}") +
 					timeSpan.Seconds + StrDictionary.GetClientDictionaryString("#{1667105}"));
 			}
