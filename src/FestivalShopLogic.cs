@@ -147,8 +147,10 @@ public class FestivalShopLogic : ComponentBase
     public override void Dispose()
     {
         // Goes through HandleOnDisable so the update handler is removed. The panel enable and
-        // disable handlers registered in Awake are never removed here.
+        // disable handlers registered in Awake are removed here as well.
         HandleOnDisable(this.rootObj.name);
+        CEventManager.Instance.UnRegisterEvent<string>(EEventType.ET_UIPanel_OnEnable, HandleOnEnable);
+        CEventManager.Instance.UnRegisterEvent<string>(EEventType.ET_UIPanel_OnDisable, HandleOnDisable);
 		m_ShopGrid = null;
 		m_ShopScrollView = null;
 		m_ShopObj = null;
