@@ -58,6 +58,8 @@ public class FestivalSignInLogic : ComponentBase
     public override void Dispose()
     {
         HandleOnDisable(rootObj.name);
+        CEventManager.Instance.UnRegisterEvent<string>(EEventType.UI_ShowPrefabComplete, HandleOnEnable);
+        CEventManager.Instance.UnRegisterEvent<string>(EEventType.UI_OnCloseWindow, HandleOnDisable);
         AttributeList vPrefabInspectorVariable = rootObj.GetComponent<AttributeList>();
 
         m_RewardList = null;
