@@ -170,7 +170,7 @@ namespace Files.UI
 
             // Runs every 0.2 s under the name "Updatetime". OnClickCloseBtn and OpenInfoBtnOnClick
             // remove it by that name.
-            CreateAndAddTimer(0.0f, 0.2f, -1, false, "Updatetime", UpdateTime, null, null, null);
+            CreateAndAddTimer(0.0f, 0.2f, -1, false, "Updatetime", delegate { Updatetime(); }, null, null, null);
         }
 
         private void Updatetime()
@@ -210,7 +210,7 @@ namespace Files.UI
                 {
                     // Each frame adds 1% of the total, truncated, so the count-up takes about 100
                     // frames. For example, a total of 12345 adds 123 per frame.
-                    m_jingHuaCouter += (long)(m_jingHuaSum * 0.01f);
+                    m_jingHuaCouter += System.Math.Max(1L, (long)(m_jingHuaSum * 0.01f));
                     m_lblExp.text = Utils.GetExpString(m_jingHuaCouter);
                 }
 
