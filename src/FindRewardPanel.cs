@@ -301,6 +301,8 @@ public class FindRewardPanel : ComponentBase
             this.m_ActivitySprite.SetActive(false);
             return;
         }
+        this.m_NoActivitySprite.SetActive(false);
+        this.m_ActivitySprite.SetActive(true);
         this.InitFindReward();
     }
 }
