@@ -105,7 +105,7 @@ public class FittingItemSelect : ComponentBase
         }
 
         // Hide slots after the last item on its page and every page after it; with an empty list
-        // nothing is hidden here.
+        // every page is hidden.
         if (nVItemId >= 0 && nHItemId >= 0)
         {
             Transform lastVGrid = m_FittingItemGrid.transform.GetChild(nVItemId);
@@ -114,6 +114,13 @@ public class FittingItemSelect : ComponentBase
                 lastVGrid.GetChild(i).gameObject.SetActive(false);
             }
             for (int i = nVItemId + 1; i < m_FittingItemGrid.transform.childCount; i++)
+            {
+                m_FittingItemGrid.transform.GetChild(i).gameObject.SetActive(false);
+            }
+        }
+        else
+        {
+            for (int i = 0; i < m_FittingItemGrid.transform.childCount; i++)
             {
                 m_FittingItemGrid.transform.GetChild(i).gameObject.SetActive(false);
             }
