@@ -40,6 +40,7 @@ public class FittingTypeItem : ComponentBase
     public void Init(EFittingType eType)
     {
         m_eFittingType = eType;
+        UpdateRedPint();
     }
 
 	public void OnEnable()
