@@ -149,9 +149,12 @@ public class FlyRootLogic : ComponentBase
     {
         CEventManager.Instance.FireEvent(EEventType.OpenAllMovieUICtrlBtn);
         CEventManager.Instance.FireEvent(EEventType.CloseAllMovieUI);
-        // Uses MainPlayer before the null check the other handlers make, so a missing player would
-        // throw here.
-        UpdateSpeedUp(Singleton<ObjManager>.GetInstance().MainPlayer.IsSpeedup);
+        // Skips the speed-up refresh while there is no main player yet, as the other handlers do.
+        Obj_MainPlayer main = Singleton<ObjManager>.GetInstance().MainPlayer;
+        if (main != null)
+        {
+            UpdateSpeedUp(main.IsSpeedup);
+        }
         ClearPress();
     }
 
