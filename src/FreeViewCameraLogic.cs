@@ -1050,7 +1050,10 @@ public class FreeViewCameraLogic : ComponentBase
         }
 
         // カメラ距離をリストア
-        CameraLogic.Instance.m_fDesiredDistance = m_savedCameraDistance;
+        if (CameraLogic.Instance != null)
+        {
+            CameraLogic.Instance.m_fDesiredDistance = m_savedCameraDistance;
+        }
 
         // pose画像CDイベント登録解除
         CEventManager.Instance.UnRegisterEvent(EEventType.LOGIC_BEFORE_REFRESH_HEROPOINTLIST, UpdatePose);
