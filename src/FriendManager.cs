@@ -339,7 +339,7 @@ public class FriendManager
         }
     }
 
-    public bool IsOffLineSysMsg { get { return m_IsGetSysMsg; } set { m_IsOffLineSysMsg = value; } }
+    public bool IsOffLineSysMsg { get { return m_IsOffLineSysMsg; } set { m_IsOffLineSysMsg = value; } }
     
     
     public void SetAllFriendOffLine()
