@@ -94,7 +94,7 @@ public class FriendUnit
         }
 
         // A missing GuildName leaves an empty string, never null.
-        if (vData["GuildName"] != null)
+        if (((System.Collections.IDictionary)vData).Contains("GuildName") && vData["GuildName"] != null)
         {
             this.GuildName = vData["GuildName"].ToString();
         }
