@@ -30,7 +30,7 @@ public class FuncPerUILogic : ComponentBase
         m_Effect = vList.m_lstGameObj[4];
         // Slots 0 to 5 of the attribute list must follow this order: root, icon, name label, limit
         // label, effect, button.
-        vList.m_lstGameObj[5].GetComponent<UIButton>().onClick.Add(new EventDelegate(ItemBtnOnClick));
+        EventDelegate.Add(vList.m_lstGameObj[5].GetComponent<UIButton>().onClick, ItemBtnOnClick);
     }
 
     public override void Awake()
