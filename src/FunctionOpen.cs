@@ -88,6 +88,8 @@ public partial class FunctionOpen : ComponentBase
             {
                 //当前处理的对象
                 GameObject btnCurr = m_LockObjList[i];
+                if (btnCurr == null)
+                    continue;
 
                 //截取对象名中的ID值
                 int funcID = System.Convert.ToInt32(btnCurr.name.Split('_')[1]);
