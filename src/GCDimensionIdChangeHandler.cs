@@ -25,11 +25,14 @@ public class GCDimensionIdChangeHandler
         GameManager.gameManager.PlayerDataPool.DimensionId = gC_DimensionIdChange.DimensionId;
         if (gC_DimensionIdChange.DimensionId == 0)
         {
-            // This assumes the main player exists whenever the dimension id is 0; there is no null
-            // guard here, unlike in the coin handler.
+            // The main player may be absent when the dimension id is 0, so it is null-checked
+            // here, as in the coin handler.
             Obj_Character mainPlayer = ObjManager.Instance.MainPlayer;
-            mainPlayer.CombatState = ECombatState.None;
-            if (mainPlayer.CurObjAnimState == GameDefine_Globe.OBJ_ANIMSTATE.STATE_NORMAL)
+            if (mainPlayer != null)
+            {
+                mainPlayer.CombatState = ECombatState.None;
+            }
+            if (mainPlayer != null && mainPlayer.CurObjAnimState == GameDefine_Globe.OBJ_ANIMSTATE.STATE_NORMAL)
             {
                 // Re-applies the normal animation state only if the player is already in it, which
                 // forces a refresh of that state.
