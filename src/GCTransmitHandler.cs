@@ -13,8 +13,8 @@ public class GCTransmitHandler
             return;
 
         Obj_MainPlayer mainPlayer = Singleton<ObjManager>.Instance.MainPlayer;
-        // Bails out when rootObj converts to true, as well as when there is no main player.
-        if (mainPlayer == null || (bool)mainPlayer.rootObj)
+        // Bails out when rootObj converts to false, as well as when there is no main player.
+        if (mainPlayer == null || !(bool)mainPlayer.rootObj)
             return;
         // A dead player is not moved.
         if (mainPlayer.IsDie() == true)

@@ -18,8 +18,8 @@ class GC_EnemyChanged_Handler
 
         Obj_MainPlayer MainPlayer = Singleton<ObjManager>.Instance.MainPlayer;
 
-        // Stops when there is no main player or when rootObj converts to true.
-        if (MainPlayer == null || (bool)MainPlayer.rootObj)
+        // Stops when there is no main player or when rootObj converts to false.
+        if (MainPlayer == null || !(bool)MainPlayer.rootObj)
             return;
 
         // A change is handled only when the main player is its target.
