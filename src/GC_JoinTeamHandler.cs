@@ -22,7 +22,7 @@ internal class GC_JoinTeamHandler
                 Obj_MainPlayer mainPlayer = Singleton<ObjManager>.Instance.MainPlayer;
                 // Being on a team ship means the previous team's state is still bound to the
                 // player, so it is torn down before the new team data is applied.
-                if (mainPlayer.IsInTeamShip())
+                if (mainPlayer != null && mainPlayer.IsInTeamShip())
                 {
                     if (mainPlayer.IsTeamLeader() && mainPlayer.IsOnMount())
                     {
@@ -60,7 +60,7 @@ internal class GC_JoinTeamHandler
                 CEventManager.Instance.FireEvent(EEventType.FireRefreshQuitTeamBtnShow);
                 // A message carrying a move speed is treated as a ship transfer, and no join tips
                 // are shown for it.
-                if (!join.MoveSpeedSpecified)
+                if (!join.MoveSpeedSpecified && mainPlayer != null)
                 {
                     // When the local player is the leader, the notice reads as team creation;
                     // otherwise it reads as joining someone else's team.
