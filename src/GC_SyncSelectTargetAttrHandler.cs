@@ -22,8 +22,11 @@ public class GC_SyncSelectTargetAttrHandler
             return;
         }
 
-        _objCh.BaseAttr.OldHp = _objCh.BaseAttr.CurHp;
-        _objCh.BaseAttr.CurHp = syncAttr.CurHp;
+        if (syncAttr.CurHpSpecified)
+        {
+            _objCh.BaseAttr.OldHp = _objCh.BaseAttr.CurHp;
+            _objCh.BaseAttr.CurHp = syncAttr.CurHp;
+        }
 
         Obj_Character _selectTarget = Singleton<ObjManager>.Instance.MainPlayer.SelectTarget;
         if (_selectTarget == null || _selectTarget.ServerID != _objCh.ServerID)
@@ -41,7 +44,7 @@ public class GC_SyncSelectTargetAttrHandler
             }
         }
 
-        // Unlike the HP assignment above, this runs only when CurHp was specified. The message
+        // Like the HP assignment above, this runs only when CurHp was specified. The message
         // field itself is clamped so that the events carry a value of 0 or more.
         if (syncAttr.CurHpSpecified)
         {
