@@ -422,7 +422,7 @@ class GC_SystemBroadcastMsgHandler
                     string FriendItemNameText = ChatTool.SetTextColor(ColorManager.ChatItemQualityColor[FriendItemQuality],"[" + _msg.ParamList[1] + "]");
                     _msg.ParamList[1] = FriendItemNameText;
                     items.AddRange(_msg.ParamList);                
-                    items.RemoveAt(4); //移除颜色参数
+                    items.RemoveAt(items.Count - 1); //移除颜色参数
                 }
                 break;
             case ESystemMessageType.ESystemMessageType_StealItem:
