@@ -38,6 +38,7 @@ public class GHFSZWinPanel : CopyEndBasePanel
             // current count.
             if (i < ItemList.transform.childCount) { mGo = ItemList.transform.GetChild(i).gameObject; }
             if (mGo == null) { mGo = GameObject.Instantiate(ItemCtrl, ItemList.transform); }
+            mGo.SetActive(true);
             UIItemCtrl cItem = CheckAndAddComp<UIItemCtrl>(mGo);
             // A child with no UIItemCtrl is skipped and keeps its old look.
             if (cItem == null) continue;
@@ -50,6 +51,11 @@ public class GHFSZWinPanel : CopyEndBasePanel
             mItem.ItemCount = vMsg.ItemCount[i];
             cItem.ChangeItem(mItem);
             cItem.SetShowGetWay(false);
+        }
+
+        for (int i = vMsg.ItemId.Count; i < ItemList.transform.childCount; i++)
+        {
+            ItemList.transform.GetChild(i).gameObject.SetActive(false);
         }
 
         ItemList.Reposition();
