@@ -428,7 +428,7 @@ public class GameSettingManager
 
     public void SetShaderQuality_Low()
     {
-        if (PlayerPreferenceData.SettingShader == 0)
+        if (PlayerPreferenceData.SettingShader == 0 && Shader.globalMaximumLOD == 600)
         {
             return;
         }
@@ -625,7 +625,7 @@ public class GameSettingManager
 
         if(m_GameFrameData == null)
         {
-            nValue = PlayerPreferenceData.RoleNumSet;   
+            nValue = PlayerPreferenceData.RoleNumSet - 1;   
         }else
         {
             nValue = m_GameFrameData.OptionList[2];
