@@ -364,7 +364,7 @@ namespace Games.Item
                 // and quality 12345 % 10 = 5.
                 int lvl = m_Items[i].ItemId % 1000 / 10;
                 int quality = m_Items[i].ItemId % 10;
-                int compent = m_Items[i].ItemId % 1000 / 1000;
+                int compent = m_Items[i].GetEquipAttrTab.Component;
                 // 坐骑，飞行器，魔女之心除外
                 if (compent == 8 || compent == 9 || compent == 10 || compent == 2)
                 {
