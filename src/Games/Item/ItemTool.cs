@@ -88,6 +88,14 @@ namespace Games.Item
                     return jieyuam.Quality;
                 }
             }
+            else if (eType == EItemClass.STARSOUL)
+            {
+                Tab_XingHunItemBase xingHunItemBase = DataInstance<Tab_XingHunItemBase>.Instance.GetDataById(nItemId);
+                if (xingHunItemBase != null)
+                {
+                    return xingHunItemBase.Quality;
+                }
+            }
             else
             {
                 Tab_CommonItem comItem = DataInstance<Tab_CommonItem>.Instance.GetDataById(nItemId);
@@ -382,6 +390,11 @@ namespace Games.Item
             if (vItem.GetQuality() < vEquip.GetQuality())
             {
                 return true;
+            }
+
+            if (vItem.GetQuality() > vEquip.GetQuality())
+            {
+                return false;
             }
 
             if (vItem.StartCount < vEquip.StartCount)
