@@ -121,8 +121,8 @@ namespace Games.LogicObj
         public int GetSubDropItemId()
         {
             int nItemId = -1;
-            // Throws if SubDropItems was never allocated, which happens when Init got no item ids.
-            for (int nIndex = 0; nIndex < SubDropItems.Length; ++nIndex)
+            // Gives -1 if SubDropItems was never allocated, which happens when Init got no item ids.
+            for (int nIndex = 0; SubDropItems != null && nIndex < SubDropItems.Length; ++nIndex)
             {
                 Obj_SubDropItem item = SubDropItems[nIndex];
                 if (null != item)
@@ -153,7 +153,7 @@ namespace Games.LogicObj
 
             // Without a main player model the pile cannot be placed, and the caller gets false
             // before any state is set.
-            if (!vMainPlayer.rootObj)
+            if (vMainPlayer == null || !vMainPlayer.rootObj)
             {
                 return false;
             }
@@ -386,7 +386,7 @@ namespace Games.LogicObj
         {
             base.LateUpdate();
             // Sub items are not ticked on their own; the pile drives their LateUpdate.
-            for (int i = 0; i < SubDropItems.Length; i++)
+            for (int i = 0; SubDropItems != null && i < SubDropItems.Length; i++)
             {
                 Obj_SubDropItem item = SubDropItems[i];
                 if (null != item)
