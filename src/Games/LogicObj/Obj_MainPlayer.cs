@@ -3442,7 +3442,7 @@ namespace Games.LogicObj
         {
             yield return new WaitForSeconds(1.5f);
             PlayEffect(1019);
-            SendUseItemMsg(vItem, vItem.ItemCount);
+            SendUseItemMsg(vItem, nCount, bConfirmed);
         }
 
         private void SendUseItemMsg(CItem vItem, int nNum, bool bConfirmed = false)
