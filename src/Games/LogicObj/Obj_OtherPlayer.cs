@@ -1604,13 +1604,13 @@ namespace Games.LogicObj
                     if (parent.BindChildren[i] != -1)
                     {
                         Obj_OtherPlayer childPerson = Singleton<ObjManager>.Instance.FindObjInScene(parent.BindChildren[i]) as Obj_OtherPlayer;
-                        if (childPerson.rootObj && childPerson.MountID > 0)
+                        if (childPerson != null && childPerson.rootObj && childPerson.MountID > 0)
                         {
                             sameValue += 1;
                         }
                     }
                 }
-                float distance = Vector2.Distance(rootTransform.position, parent.rootTransform.position);
+                float distance = Vector2.Distance(new Vector2(rootTransform.position.x, rootTransform.position.z), new Vector2(parent.rootTransform.position.x, parent.rootTransform.position.z));
                 // A follower more than 0.5 beyond its spacing gets extra speed of 2 per unit of
                 // extra gap. For example, a distance of 5 with a spacing of 3 adds (5 - 3) / 0.5 =
                 // 4.
