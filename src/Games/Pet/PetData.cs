@@ -78,9 +78,10 @@ namespace Games.Pet
             // the field alone would not do.
             this.SelMountIdx = data.SelMountId;
             this.m_bNotic = true;
-            // The skill list is appended, not cleared, so entries from an earlier Init stay, and
-            // GetPetSkillLevel returns the first matching id. The mount array reference is taken
+            // The skill list is cleared and refilled from data, and GetPetSkillLevel returns the
+            // first matching id. The mount array reference is taken
             // from data, so SetPetMount writes into that same array.
+            this.m_SkillList.Clear();
             this.m_SkillList.AddRange(data.MountSkill);
             m_UnLockSkillList.Clear();
             m_bIsFirstClick = true;
