@@ -610,6 +610,8 @@ public partial class GodEngineryPanel : ComponentBase
                 vExpParnet = 100;
             }
             m_IsSealExp.transform.Find(@"Label").GetComponent<UILabel>().text = vExpParnet.ToString() + @"%";
+            nMaxExp = vDataNow.Exp;
+            nNowExp = GameManager.Instance.PlayerDataPool.GodEngineryExp[nNowId];
 
             m_IsSealAttr.transform.Find(@"SealLabel").GetComponent<UILabel>().text = @"解锁" + vGodWeaponBase.Name + @"获得";
 
@@ -797,6 +799,7 @@ public partial class GodEngineryPanel : ComponentBase
             }
             else
             {
+                vItemObj.SetActive(true);
                 CItem vItemTemp = new CItem();
                 vItemTemp.ItemId = vGodWeaponBase.ItemIDList[i];
                 this.CheckAndAddComp<UIItemCtrl>(vItemObj.transform.Find("ItemCtrl").gameObject).ChangeItem(vItemTemp);
