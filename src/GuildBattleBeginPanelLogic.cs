@@ -152,7 +152,7 @@ class GuildBattleBeginPanelLogic : ComponentBase
                     if (isMy)
                     {
                         lab.effectColor = UIManager.Instance().getColorByString("461f07ff");
-                        UIManager.SetLabelColor(lab, "ffe88d");
+                        UIManager.SetLabelColor(lab, "[ffe88dff]");
                     }
                 }
                 Transform subWin = win.Find("Win");
