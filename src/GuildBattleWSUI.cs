@@ -328,8 +328,8 @@ public class GuildBattleWSUI : ComponentBase
         }
         else
         {
-            // On the first selection, the id is seeded with item 2 so that the toggle below turns
-            // it into item 1.
+            // On the first selection, the id is seeded with item 2 before the clicked item is read
+            // below.
             m_CurAssignItemId = m_AssignItemId2;
         }
 
@@ -337,10 +337,8 @@ public class GuildBattleWSUI : ComponentBase
         go.transform.Find("UnChooseSprite").gameObject.SetActive(false);
 
         m_CurAssignReward = go;
-        // Toggles between the two ids instead of reading them from the clicked object. This only
-        // tracks the click when selections alternate, and it cannot tell the items apart when both
-        // ids are equal.
-        m_CurAssignItemId = m_CurAssignItemId == m_AssignItemId1 ? m_AssignItemId2 : m_AssignItemId1;
+        // Reads the id from the clicked reward object.
+        m_CurAssignItemId = go == m_AssignReward1 ? m_AssignItemId1 : m_AssignItemId2;
 
     }
 
