@@ -125,9 +125,8 @@ public class GuildBossUI : ComponentBase
 
             // Only the first open and end entries give the time range. Each entry is read as a
             // weekday times 10000 plus hour times 100 plus minute, so 31930 reads as day 3 at
-            // 19:30. A literal ":0" sits before the minute, so 19:30 prints as "19:030" and only
-            // single-digit minutes show as two digits.
-            m_TimeLabel.text = timeStr + (tabActivity.OpenTimeList[0] % 10000) / 100 + ":0" + (tabActivity.OpenTimeList[0] % 10000) % 100 + "-" + (tabActivity.EndTimeList[0] % 10000) / 100 + ":0" + (tabActivity.EndTimeList[0] % 10000) % 100;
+            // 19:30. The minute is always shown as two digits.
+            m_TimeLabel.text = timeStr + (tabActivity.OpenTimeList[0] % 10000) / 100 + ":" + ((tabActivity.OpenTimeList[0] % 10000) % 100).ToString("D2") + "-" + (tabActivity.EndTimeList[0] % 10000) / 100 + ":" + ((tabActivity.EndTimeList[0] % 10000) % 100).ToString("D2");
         }
 
         m_BottomLabel.text = StrDictionary.GetClientDictionaryString("#{57010}");
