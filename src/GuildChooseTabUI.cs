@@ -140,7 +140,9 @@ public class GuildChooseTabUI : ComponentBase {
             a = MemberTab.transform.Find("InactiveBtn").GetComponent<ProUIButton>();
             break;
         case 2:
-            a = TeamTab.transform.Find("InactiveBtn").GetComponent<ProUIButton>();
+            if ((UnityEngine.Object)TeamTab != (UnityEngine.Object)null) {
+                a = TeamTab.transform.Find("InactiveBtn").GetComponent<ProUIButton>();
+            }
             break;
         case 3:
             a = WelfareTab.transform.Find("InactiveBtn").GetComponent<ProUIButton>();
