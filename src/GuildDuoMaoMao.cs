@@ -96,7 +96,14 @@ public class GuildDuoMaoMao : ComponentBase
         }
         dateTime = new DateTime(GameManager.gameManager.PlayerDataPool.GuildDuoMaoMaoHighTime * 10000L + 1200000000L);
         timeSpan = dateTime - dateTime2;
-        this.HighTimeNum.text = timeSpan.Minutes.ToString("00") + ":" + timeSpan.Seconds.ToString("00");
+        if (timeSpan.TotalSeconds < 0)
+        {
+            this.HighTimeNum.text = "00:00";
+        }
+        else
+        {
+            this.HighTimeNum.text = timeSpan.Minutes.ToString("00") + ":" + timeSpan.Seconds.ToString("00");
+        }
     }
 
     public void UpdateInfo()
