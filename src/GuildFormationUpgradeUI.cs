@@ -164,6 +164,9 @@ public class GuildFormationUpgradeUI : ComponentBase
     public void UpdateFormation()
     {
         //初始化
+        int selectIndex = m_currentSelectItem != null ? m_currentSelectItem.FormationIndex : 1;
+        m_currentSelectItem = null;
+        m_FormationUnitList.Clear();
         if (m_FormationGrid.transform.childCount != 0)
         {
             // Old rows are destroyed before rebuilding, so a repeated update does not stack
@@ -187,10 +190,11 @@ public class GuildFormationUpgradeUI : ComponentBase
             UIEventListener.Get(member).onClick = MailListMemberOnClick;
             m_FormationUnitList.Add(item);
 
-            // Selects formation 1 only when nothing is selected yet, so a refresh keeps the
-            // player's current choice.
-            if (m_currentSelectItem == null && i == 1)
+            // Selects formation 1 when nothing was selected yet, otherwise the new row of the
+            // player's current choice, so a refresh keeps it.
+            if (i == selectIndex)
             {
+                IsFirst = true;
                 MailListMemberOnClick(member);
             }
         }
