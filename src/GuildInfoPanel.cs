@@ -507,6 +507,8 @@ public class GuildInfoPanel : GuildTabTypeBase
         {
             // Assigning with = instead of += means repeated refreshes never stack the claim
             // handler.
+            m_ReceiveWagesBtn.transform.Find("UnActive").gameObject.SetActive(false);
+            m_ReceiveWagesBtn.transform.Find("Active").gameObject.SetActive(true);
             UIEventListener.Get(m_ReceiveWagesBtn.transform.Find("Active").gameObject).onClick = GetFreeOCTime;
             m_RedPoint.SetActive(true);
         }
