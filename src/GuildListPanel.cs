@@ -105,8 +105,7 @@ public class GuildListPanel : ComponentBase
         CEventManager.Instance.RegisterEvent<List<long>>(EEventType.GuildManager_ShowSearchGuildList, ShowSearchGuildList);
         CEventManager.Instance.RegisterEvent<int>(EEventType.GuildManager_NotifyApplyGuildResult, OnClickApplyBtnResult);
         CEventManager.Instance.RegisterEvent<int, List<long>, string>(EEventType.GuildManager_OnClickQuickApply, OnClickQuickApplyResult);
-        // OnClickGuild is not unregistered in HandleOnDisable, so it keeps receiving clicks after
-        // the panel is disabled until Dispose.
+        // OnClickGuild is unregistered in HandleOnDisable along with the other listeners.
         CEventManager.Instance.RegisterEvent<long, int>(EEventType.GuildManager_OnClickGuild, OnClickGuild);
         CEventManager.Instance.RegisterEvent(EEventType.Guild_SetObjectFalse, SetObjectFalse);
         CEventManager.Instance.RegisterEvent<GameObject>(EEventType.GuildManager_SetClickedGuildGameobject, SetClickedMemberGameobject);
@@ -122,6 +121,7 @@ public class GuildListPanel : ComponentBase
         CEventManager.Instance.UnRegisterEvent<List<long>>(EEventType.GuildManager_ShowSearchGuildList, ShowSearchGuildList);
         CEventManager.Instance.UnRegisterEvent<int>(EEventType.GuildManager_NotifyApplyGuildResult, OnClickApplyBtnResult);
         CEventManager.Instance.UnRegisterEvent<int, List<long>, string>(EEventType.GuildManager_OnClickQuickApply, OnClickQuickApplyResult);
+        CEventManager.Instance.UnRegisterEvent<long, int>(EEventType.GuildManager_OnClickGuild, OnClickGuild);
         CEventManager.Instance.UnRegisterEvent(EEventType.Guild_SetObjectFalse, SetObjectFalse);
         CEventManager.Instance.UnRegisterEvent<GameObject>(EEventType.GuildManager_SetClickedGuildGameobject, SetClickedMemberGameobject);
     }
@@ -295,9 +295,9 @@ public class GuildListPanel : ComponentBase
             m_FriendWrapContentHelper = UIWrapContentHelper.Create(m_FriendWrapContent);
             m_FriendWrapContentHelper.OnRenderEvent = OnRenderWrapContentFriend2;
             m_FriendWrapContentHelper.ResetScroll();
-            // The row count comes from the returned id list, not m_SearchList; ids missing from
-            // the dictionary make these two differ.
-            m_FriendWrapContentHelper.Refresh(searchGuildList.Count);
+            // The row count comes from m_SearchList, so ids missing from the dictionary are not
+            // rendered.
+            m_FriendWrapContentHelper.Refresh(m_SearchList.Count);
             m_Grid.transform.parent.GetComponent<UIScrollView>().ResetPosition();
         }
     }
