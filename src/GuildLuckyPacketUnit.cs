@@ -88,7 +88,7 @@ public class GuildLuckyPacketUnit : ComponentBase
 
 	/// <summary>
 	/// Every action object is hidden first, so a reused row never keeps an action from its previous
-	/// packet. m_Miss and m_SendBG are not reset here, and a state outside 1–3 leaves every listed
+	/// packet. m_SendBG is not reset here, and a state outside 1–3 leaves every listed
 	/// action hidden.
 	/// </summary>
 	public void SetGuildLuckyPacketUnit(GC_DispatchEventList.GC_SearchFriend_Ret.SMDGuildLuckyPacket LuckyPacket)
@@ -117,7 +117,9 @@ public class GuildLuckyPacketUnit : ComponentBase
 		m_None.SetActive(false);
 		m_Open.SetActive(false);
 		m_Already.SetActive(false);
+		m_Miss.SetActive(false);
 		m_Check.SetActive(false);
+		m_DescLabel.gameObject.SetActive(true);
 		// In state 2 only the sender sees the send button and the amount. Everyone else sees the
 		// "none" marker.
 		if (LuckyPacket.State == 2)
