@@ -137,8 +137,7 @@ public class GuildManager
 
     private void SetGuildGroupAlert()
     {
-        // GroupAlert is only ever set to true here; it is never cleared when no group has
-        // proposers.
+        // GroupAlert is true when any group has proposers and false otherwise.
         for (int i = 0; i < CurGuild.GuildGroupDataList.Count; i++)
         {
             if (CurGuild.GuildGroupDataList[i].GroupProposers.Count > 0)
@@ -147,6 +146,7 @@ public class GuildManager
                 return;
             }
         }
+        GameManager.gameManager.PlayerDataPool.GuildAlert.GroupAlert = false;
     }
 
     private void SetGuildWelfareAlert()
