@@ -1047,9 +1047,10 @@ public class GuildMemberPanel : GuildTabTypeBase
 			{
 				MessageTipManager.ShowTips(3200);
 				mLastClickedGuildMem.transform.Find("LeftNames/Position").GetComponent<UILabel>().text = GetPositionName(changePosition, 0);
-				if (downPlayerId != 0)
+				Transform downPosition = (downPlayerId != 0) ? m_MemGrid.transform.Find(downPlayerId + "/LeftNames/Position") : null;
+				if (downPosition != null)
 				{
-					m_MemGrid.transform.Find(downPlayerId + "/LeftNames/Position").GetComponent<UILabel>().text = GetPositionName(6, 0);
+					downPosition.GetComponent<UILabel>().text = GetPositionName(6, 0);
 				}
 			}
 			SetDissoveBtnState();
