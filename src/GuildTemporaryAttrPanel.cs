@@ -393,7 +393,7 @@ public class GuildTemporaryAttrPanel : ComponentBase
 		long curServerTime = ServerTimeHelper.CurServerTime * (long)10000;
 		DateTime time = new DateTime(curServerTime - requestTime * 10000);
 
-		string[] strTime = time.ToString("HH:mm").Split(':');
+		string[] strTime = time.ToString("HH\\:mm").Split(':');
 
 		if (strTime[0] == "00")
 		{
