@@ -147,8 +147,8 @@ public class GuildWarehouseMustItem : ComponentBase
     {
         // Makes the next keypad digit replace the shown number instead of being appended to it.
         bFlag = true ;
-        m_Sprite = NGUITools.AddChild(m_Sprite , m_keyBoard , true);
-        CheckAndAddComp<ShopKeyBoardUI >(m_Sprite , true , null) ;
+        GameObject keyBoard = NGUITools.AddChild(m_Sprite , m_keyBoard , true);
+        CheckAndAddComp<ShopKeyBoardUI >(keyBoard , true , null) ;
         CheckAndAddComp<ShopKeyBoardUI >(m_keyBoard , true , null).keyBoardType = EKeyBoardType.Shop_MoneyBuy ;
     }
 
