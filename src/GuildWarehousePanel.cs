@@ -64,6 +64,11 @@ public class GuildWarehousePanel  : ComponentBase {
 	/// </summary>
 	int nEquipQuality = -1;
 
+	/// <summary>
+	/// True once the tier and quality tags have been built. They are built only once.
+	/// </summary>
+	bool m_bTagsBuilt = false;
+
 	List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipItem> vCurEquipList = new List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDEquipItem>();
 	List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDGuildDonationRecord> vCurDonationRecord = new List<Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDGuildDonationRecord>();
 	
@@ -165,7 +170,11 @@ public class GuildWarehousePanel  : ComponentBase {
 		CEventManager.Instance.RegisterEvent(EEventType.ENENT_GUILD_WAREHOUSICLEANUP_EXIT, ExitGuildWareManage);
 		CEventManager.Instance.RegisterEvent<int, string>(EEventType.ENENT_GUILD_WAREHOUSE_CLEANUP, GuildWarehouseCleanUp);
 		
-		Init();
+		if(m_bTagsBuilt == false)
+		{
+			Init();
+			m_bTagsBuilt = true;
+		}
 
 		// Lets other code know the warehouse is open. It is cleared again in HandleOnDisable.
 		GameManager.gameManager.PlayerDataPool.IsGuildWarehouse = true;
