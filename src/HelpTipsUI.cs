@@ -163,8 +163,8 @@ public class HelpTipsUI : UIControllerBase<HelpTipsUI>
         // 文本框背景图
         sprBackGround.height = boardHeight;
         vec.x = 0;
-        // The background is moved to boardHeight/2; in the 300 example it sits at y = 150.
-        vec.y = boardHeight / 2;
+        // The background is moved to -boardHeight/2; in the 300 example it sits at y = -150.
+        vec.y = -boardHeight / 2;
         sprBackGround.gameObject.transform.localPosition = vec;
     }
 

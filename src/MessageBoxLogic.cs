@@ -587,7 +587,7 @@ public class MessageBoxLogic : UIControllerBase<MessageBoxLogic>
 		temp.x = 0;
 		// The background is anchored by its centre, so it is moved down by half its height; z =
 		// -500 keeps it behind the other widgets.
-		temp.y = backgroundH / 2;
+		temp.y = -backgroundH / 2;
 		temp = temp + new Vector3(0, 0, -500);
 		sprBackGround.transform.localPosition = temp;
 	}
