@@ -70,6 +70,7 @@ public class HoleItem : ComponentBase
             m_AddObj.SetActive(false);
             return;
         }
+        m_LockObj.SetActive(false);
         // The red dot is computed before the empty check, so an empty socket can still show it.
         this.IsRedPoint = CheckRedPoint();
         m_WarnIcon.SetActive(IsRedPoint);
