@@ -303,6 +303,7 @@ public class HonorData
                 if (null == tabRoleBaseAttr)
                 {
                     Singleton<ObjManager>.GetInstance().MainPlayer.m_playerHeadInfo.ClearPartner();
+                    return szTitleName;
                 }
                 // The suffix appended to the partner name is chosen by the player's sex field in
                 // the role table.
@@ -549,6 +550,7 @@ public class HonorData
                 if(null == tabRoleBaseAttr)
                 {
                     Singleton<ObjManager>.GetInstance().MainPlayer.m_playerHeadInfo.ClearPartner();
+                    return;
                 }
                 if(tabRoleBaseAttr.Sex == 0)
                 {
