@@ -100,11 +100,11 @@ public class HonorGiftItem : ComponentBase
 
         }
 
-        // Hides the unused slots from the end back to the total count. Slots are never re-shown
-        // here, so a later InitItem with more rewards leaves them hidden.
-        for (int i = m_ItemGrid.transform.childCount - 1; i > (moneyindex - 1); --i)
+        // Hides the unused slots from the end back to the total count and shows the used ones,
+        // so a later InitItem with more rewards shows them again.
+        for (int i = m_ItemGrid.transform.childCount - 1; i >= 0; --i)
         {
-            m_ItemGrid.transform.GetChild(i).gameObject.SetActive(false);
+            m_ItemGrid.transform.GetChild(i).gameObject.SetActive(i < moneyindex);
         }
 
         m_ItemGrid.Reposition();
