@@ -241,7 +241,7 @@ public class HotUtils
             {
                 if (text[i] < 128)
                 {
-                    text = text.Substring(0, i);
+                    text = text.Substring(0, i + 1);
                 }
                 else
                 {
@@ -1739,10 +1739,9 @@ public class HotUtils
 		
         public static void AddActivityAvatarEffect(ObjAnimModel objGo, Shark.Tab_Effect vInfo)
         {
-            EffectLogic.AddEffectData effectpar = new EffectLogic.AddEffectData(objGo.rootObj, vInfo, null, null, 0, 0);
-
             if (null != objGo)
             {
+                EffectLogic.AddEffectData effectpar = new EffectLogic.AddEffectData(objGo.rootObj, vInfo, null, null, 0, 0);
                 objGo.m_EffectLogic.PlayEffect(vInfo.EffectID, null, null, null);
             }
         }

@@ -233,13 +233,13 @@ namespace ixlavo.hotfix
                 {
                     charCount += 2;
                 }
-                // The budget is 2*num units. If it is hit exactly on a wide character, that
-                // character is kept. Example: num 2 on "ab中d" returns "ab中".
+                // The budget is 2*num units. If it is hit exactly, the character that hits
+                // it is kept. Example: num 2 on "ab中d" returns "ab中".
                 if (charCount == 2 * num)
                 {
                     if (text[i] < '\u0080')
                     {
-                        text = text.Substring(0, i);
+                        text = text.Substring(0, i + 1);
                         break;
                     }
                     text = text.Substring(0, i + 1);
