@@ -121,9 +121,9 @@ public class DiamondInlayedTips : ComponentBase{
 		if (nCount == null)
 			return;
 		int i = 0;
-		// The four slot objects are written into this array whatever SlotNum is, so a SlotNum
-		// below 4 makes the assignments run out of range.
-		GameObject[] diamondIns = new GameObject[nCount.SlotNum];
+		// The four slot objects are written into this array whatever SlotNum is, so it holds at
+		// least four entries.
+		GameObject[] diamondIns = new GameObject[Math.Max(nCount.SlotNum, 4)];
 		diamondIns[i++] = m_Diamond1;
 		diamondIns[i++] = m_Diamond2;
 		diamondIns[i++] = m_Diamond3;
@@ -191,9 +191,8 @@ public class DiamondInlayedTips : ComponentBase{
 
 				if (sortedList [i].Value != 0) {
 					commonItem = DataInstance<Tab_CommonItem>.Instance.GetDataById (sortedList [i].Value);
-					// commonItem is dereferenced before the null check on the next line, so an
-					// unknown item id fails here.
-					diamondBase = DataInstance<Tab_DiamondBase>.Instance.GetDataById (commonItem.Id);
+					// An unknown item id leaves diamondBase null, so the slot shows no gem lines.
+					diamondBase = commonItem != null ? DataInstance<Tab_DiamondBase>.Instance.GetDataById (commonItem.Id) : null;
 
 					if (commonItem != null && diamondBase != null) {
 						m_labelObj = NGUITools.AddChild (grid.gameObject, m_prfbPropertyLineLabel, true);
@@ -231,12 +230,11 @@ public class DiamondInlayedTips : ComponentBase{
 						}
 						///////////锤炼/////////
 						var lstChuileInfo = m_data.CuiLianArray;
-						// Without refinement data for this slot the whole method returns, so later
-						// slots, the line position and ContentHeight are not updated.
-						if (lstChuileInfo == null || lstChuileInfo.Count == 0 || sortedList [i].Key >= lstChuileInfo.Count)
-							return;
-						// 锤炼等级
-						var nCuiliLvl = m_data.CuiLianArray [sortedList [i].Key];
+						// Without refinement data for this slot no refinement line is shown.
+						var nCuiliLvl = 0;
+						if (!(lstChuileInfo == null || lstChuileInfo.Count == 0 || sortedList [i].Key >= lstChuileInfo.Count))
+							// 锤炼等级
+							nCuiliLvl = m_data.CuiLianArray [sortedList [i].Key];
 						if (nCuiliLvl > 0) {
 							Tab_DiamondCuiLian cuiLianDB = DataInstance<Tab_DiamondCuiLian>.Instance.GetDataById (nCuiliLvl);
 							if (cuiLianDB == null)
