@@ -383,7 +383,7 @@ public class ItemTreasurePanel : ComponentBase
                     // at the prize seat, and this run ends at once without the mask reset below;
                     // the spin keeps going until the player taps a mask, which sets IsStop.
                     StartCoroutineManager.inst.StartCoroutine(TreasureItemEff());
-                    break;
+                    yield break;
                 }
                 else
                 {
