@@ -123,9 +123,9 @@ public class JieYuanCompoundPanel : ComponentBase
         // The cached value encodes the last selected recipe id as id * 10 + 10, and 10 alone when
         // nothing was selected (see the write below).
         int cachedata = UIManager.GetCacheUIInfo();
-        if (cachedata % 10 == 10)        // 从结缘分解跳过来的
+        if (cachedata % 10 == 0)        // 从结缘分解跳过来的
         {
-            int id = cachedata / 10;
+            int id = cachedata / 10 - 1;
             var data = DataInstance<Tab_ItemCompoundBase>.Instance.GetDataById(id);
             if (data != null && (data.Type / 100) == 9)  // 9表示结缘的分解
             {
