@@ -103,6 +103,7 @@ public class JieYuanSuitAttrTip : ComponentBase
                 // The row keeps whatever active state and content it had from an earlier call.
                 if(suitAttr == null) continue;
                 child.SetActive(true);
+                foreach (Transform entry in child.transform.Find("AttrList")) entry.gameObject.SetActive(true);
                 // The row is placed before its labels are filled. SuiHeight at this point holds
                 // only the height of the rows above it.
                 child.transform.localPosition = new Vector3(0, -SuiHeight, 0);
@@ -181,6 +182,8 @@ public class JieYuanSuitAttrTip : ComponentBase
             {
                 Tab_JieYuanSuit suitAttr = DataInstance<Tab_JieYuanSuit>.Instance.GetDataById(vInfo.SuitIDList[i]);
                 if (suitAttr == null) continue;
+                child.SetActive(true);
+                foreach (Transform entry in child.transform.Find("AttrList")) entry.gameObject.SetActive(true);
                 if(i < nActiveCount) 
                 {
                     child.transform.Find("Title").GetComponent<UILabel>().text = "[10FF00FF]【" + (i+1)*2 + StrDictionary.GetSimpleString(1662216);
