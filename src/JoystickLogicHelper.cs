@@ -31,15 +31,17 @@ public class JoystickLogicHelper : ComponentBase
         else
         {
             // Only the first touch that began this frame is considered, and its fingerId becomes
-            // the joystick's tracked finger.
+            // the joystick's tracked finger when that press takes the stick.
             for (int i = 0; i < Input.touchCount; i++)
             {
                 Touch touch = Input.GetTouch(i);
 
                 if (touch.phase == TouchPhase.Began)
                 {
-                    JoyStickLogic.Instance().fingerId = touch.fingerId;
+                    bool wasDragging = JoyStickLogic.Instance().isOnDragMove;
                     CommonMouseDown(touch.position);
+                    if (!wasDragging && JoyStickLogic.Instance().isOnDragMove)
+                        JoyStickLogic.Instance().fingerId = touch.fingerId;
                     return;
                 }
             }
@@ -51,7 +53,7 @@ public class JoystickLogicHelper : ComponentBase
         if (JoyStickLogic.Instance().isOnDragMove == false)
             return;
 
-        if (EnvHelper.instance.IsUnity_Editor())
+        if (EnvHelper.instance.IsUnity_Editor() || EnvHelper.instance.IsUNITY_STANDALONE())
         {
             if (Input.GetMouseButton(0))
             {
