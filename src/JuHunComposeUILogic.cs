@@ -658,7 +658,7 @@ internal class JuHunComposeUILogic : ComponentBase
             item = new CItem();
         }
         item.CleanUp();
-        item.ItemId = CurId;
+        item.ItemId = tdata.CompoundID;
         item.ItemCount = resultLevel;
 
         TargetItemCtrl.ChangeItem(item);
