@@ -127,14 +127,14 @@ public class JuHunWinPanel : CopyEndBasePanel
         // Item lookup below is per quality, high to low: 5 first, down to 1.
         NGUITools.DestroyChildren(m_RewardGrid.transform);
 
-        // Items are shown best quality first. An id with no table row matches every pass, so it
-        // appears once per quality level, five times.
+        // Items are shown best quality first. An id with no table row matches only the first pass,
+        // so it appears once.
         for (int curQuaLiity = 5; curQuaLiity >= 1; --curQuaLiity)
         {
             for (int i = 0; i < vMsg.RewardItemId.Count; ++i)
             {
                 Shark.Tab_CommonItem itab = DataInstance<Shark.Tab_CommonItem>.Instance.GetDataById(vMsg.RewardItemId[i]);
-				if (itab == null || itab.Quality == curQuaLiity)
+				if (itab == null ? curQuaLiity == 5 : itab.Quality == curQuaLiity)
 				{
 					// Past four cells the view is shifted left by one cell width (78) per extra
 					// item, keeping the newest in sight; the position and clip offset must move
