@@ -71,14 +71,14 @@ public class JuLingCSitem : ComponentBase
         AttTowerName = lablelList[0];
         DefTowerName = lablelList[1];
         List<UIButton> btnList = linkList.m_lstUIButton;
-        // All six buttons route to the same click handler; calling InitInspector again adds the
-        // handler a second time.
-        btnList[0].onClick.Add(new EventDelegate(this.ItemOnClick));
-        btnList[1].onClick.Add(new EventDelegate(this.ItemOnClick));
-        btnList[2].onClick.Add(new EventDelegate(this.ItemOnClick));
-        btnList[3].onClick.Add(new EventDelegate(this.ItemOnClick));
-        btnList[4].onClick.Add(new EventDelegate(this.ItemOnClick));
-        btnList[5].onClick.Add(new EventDelegate(this.ItemOnClick));
+        // All six buttons route to the same click handler; calling InitInspector again keeps a
+        // single copy of the handler.
+        EventDelegate.Add(btnList[0].onClick, this.ItemOnClick);
+        EventDelegate.Add(btnList[1].onClick, this.ItemOnClick);
+        EventDelegate.Add(btnList[2].onClick, this.ItemOnClick);
+        EventDelegate.Add(btnList[3].onClick, this.ItemOnClick);
+        EventDelegate.Add(btnList[4].onClick, this.ItemOnClick);
+        EventDelegate.Add(btnList[5].onClick, this.ItemOnClick);
     }
     public void InitItem(int nId, bool IsShow = false)
     {
