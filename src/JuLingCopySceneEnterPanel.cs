@@ -646,7 +646,8 @@ public class JuLingCopySceneEnterPanel : ComponentBase
             {
                 return;
             }
-            m_TipMoneyNum.text = Utils.GetExpString(tJuLingCSbase.Totaljifen);
+            m_TipExpNum.text = Utils.GetExpString(tJuLingCSbase.TotalExp + tLastJuLingCSbase.TotalExp);
+            m_TipMoneyNum.text = (tJuLingCSbase.Totaljifen + tLastJuLingCSbase.Totaljifen).ToString();
         }
 
         //巨灵塔层数信息
