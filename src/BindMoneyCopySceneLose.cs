@@ -93,9 +93,8 @@ public class BindMoneyCopySceneLose : CopyEndBasePanel
         {
             if (m_jingHuaCouter < m_jingHuaSum)
             {
-                // Step is 3% of the total, so about 34 frames to finish. If the total is under 34
-                // the cast gives 0 and the counter never grows, leaving the flag set forever.
-                m_jingHuaCouter += (long)(m_jingHuaSum * 0.03f);
+                // Step is 3% of the total, at least 1, so about 34 frames to finish.
+                m_jingHuaCouter += System.Math.Max(1L, (long)(m_jingHuaSum * 0.03f));
                 m_expLabel.text = m_jingHuaCouter.GetExpString();
             }
             else

@@ -93,9 +93,8 @@ public class BindMoneyCopySceneWin : CopyEndBasePanel
         {
             if (m_jingHuaCouter < m_jingHuaSum)
             {
-                // Step is 3% of the total; totals below 34 round the step to 0 and the animation
-                // never ends.
-                m_jingHuaCouter += (long)(m_jingHuaSum * 0.03f);
+                // Step is 3% of the total, at least 1, so totals below 34 still finish.
+                m_jingHuaCouter += System.Math.Max(1L, (long)(m_jingHuaSum * 0.03f));
                 m_expLabel.text = m_jingHuaCouter.GetExpString();
             }
             else

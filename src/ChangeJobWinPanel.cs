@@ -88,7 +88,7 @@ public class ChangeJobWinPanel : CopyEndBasePanel
             if (m_fExp < m_nExp)
             {
                 // 3% steps; the label snaps to the exact total when done.
-                m_fExp += (long)(m_nExp * 0.03f);
+                m_fExp += System.Math.Max(1L, (long)(m_nExp * 0.03f));
                 m_ExpLabel.text = m_fExp.GetExpString();
             }
             else

@@ -219,15 +219,15 @@ public class JuLingWinPanel : CopyEndBasePanel
     private void Update()
     {
         // The counter adds 3% of the total per frame, so it finishes in about 34 frames. If the
-        // total is between 1 and 33, the step truncates to 0 and the counter never reaches the
-        // total. A total of 0 finishes on the first frame.
+        // total is between 1 and 33, the step truncates to 0, so a step of 1 is used instead.
+        // A total of 0 finishes on the first frame.
         if (m_bIsOnShowJingHuaCount)
         {
             if (m_ExpCouter < m_ExpSum)
             {
                 if (m_ExpCouter < m_ExpSum)
                 {
-                    m_ExpCouter += (long)(m_ExpSum * 0.03f);
+                    m_ExpCouter += System.Math.Max(1L, (long)(m_ExpSum * 0.03f));
                     m_ExpLabel.text = Utils.GetExpString(m_ExpCouter);
                 }
             }

@@ -119,8 +119,8 @@ public class TianDaoShengYuanWinPanel : CopyEndBasePanel
     /// <summary>
     /// Each frame adds 3% of the total, so the count reaches the total in about 34 frames. For a
     /// total of 1000 that is 30 per frame, and the last step lands on 1020; the label shows the
-    /// counter, not the total, so the overshoot stays visible. A total of 33 or less adds 0 per
-    /// frame and never finishes.
+    /// counter, not the total, so the overshoot stays visible. A total of 33 or less adds 1 per
+    /// frame.
     /// </summary>
     void Update()
     {
@@ -128,7 +128,7 @@ public class TianDaoShengYuanWinPanel : CopyEndBasePanel
         {
             if (m_jingHuaCouter < m_jingHuaSum)
             {
-                m_jingHuaCouter += (long)(m_jingHuaSum  * 0.03f);
+                m_jingHuaCouter += System.Math.Max(1L, (long)(m_jingHuaSum  * 0.03f));
                 m_ExpNum.text = ixlavo.hotfix.Utils.GetExpString(m_jingHuaCouter);
             }
             else

@@ -113,7 +113,7 @@ public class TowerNormalWinPanel : CopyEndBasePanel
     /// <summary>
     /// Adds 3% of the total per frame, about 34 frames in all. Once the count finishes it shows the
     /// exact total and starts the reward reveal, so the reveal waits for the count. A total of 33
-    /// or less adds 0 per frame and never finishes, so no buttons ever appear.
+    /// or less adds 1 per frame.
     /// </summary>
     public override void Update()
     {
@@ -123,7 +123,7 @@ public class TowerNormalWinPanel : CopyEndBasePanel
             {
                 // The counter is an int while the total is a long, so totals beyond the int range
                 // overflow here.
-                m_jingHuaCouter += (int)(m_jingHuaSum * 0.03f);
+                m_jingHuaCouter += System.Math.Max(1, (int)(m_jingHuaSum * 0.03f));
                 m_jingHuaLabel.text = m_jingHuaCouter.ToString();
             }
             else
