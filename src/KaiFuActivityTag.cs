@@ -172,8 +172,8 @@ public class KaiFuActivityTag : ComponentBase
             if (vData.RewardList[i] > 0)
                 nNeedSize++;
         }
-        // Slot 0 stands for every job's class item; Init may have shown a different job's slot.
-        if (vData.RewardByJobList[0] > 0)
+        // The class item is the one in the player's job slot, the same slot Init shows.
+        if (vData.RewardByJobList[GameManager.gameManager.PlayerDataPool.AttrData.MenPai / 10 - 1] > 0)
             nNeedSize++;
         if (GameManager.gameManager.PlayerDataPool.TotalBagSize - GameManager.gameManager.PlayerDataPool.BackPack.GetItemCount() < nNeedSize)
         {
