@@ -317,7 +317,7 @@ public class KingMoBaiUILogic : ComponentBase
 
 	private void UpdateKingMessage()
 	{
-		if (this.m_King.m_KingAvatarData != null)
+		if (this.m_King != null && this.m_King.m_KingAvatarData != null)
 		{
 			List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDKingMsgUnit> kingMsgByGuid = GameManager.gameManager.ChatManager.GetKingMsgByGuid(this.m_King.m_KingAvatarData.Guid);
 			if (kingMsgByGuid != null && kingMsgByGuid.Count > 0)
@@ -467,7 +467,7 @@ public class KingMoBaiUILogic : ComponentBase
 		{
 			MessageTipManager.ShowTips(StrDictionary.GetSimpleString(1662269, new object[0]));
 		}
-		else if (!string.IsNullOrEmpty(this.m_KingMessage.value) && !this.m_KingMessage.value.Equals(StrDictionary.GetClientDictionaryString("#{1669159}", new object[0])) && this.m_King.m_KingAvatarData != null)
+		else if (!string.IsNullOrEmpty(this.m_KingMessage.value) && !this.m_KingMessage.value.Equals(StrDictionary.GetClientDictionaryString("#{1669159}", new object[0])) && this.m_King != null && this.m_King.m_KingAvatarData != null)
 		{
 			GC_DispatchEventList.GC_SearchFriend_Ret.CG_KingMessage_Ask cg_KingMessage_Ask = new GC_DispatchEventList.GC_SearchFriend_Ret.CG_KingMessage_Ask();
 			cg_KingMessage_Ask.Type = 3;
