@@ -347,11 +347,10 @@ public class KuaFuActivityUILogic : ComponentBase
             }
 
             Tab_SkillEx skillEx = DataInstance<Tab_SkillEx>.Instance.GetDataById(vSkillID);
-            // A missing table row ends the whole rebuild, so later skills are not added and the
-            // unused slots are not locked.
+            // A missing table row skips only that skill; later skills are still added.
             if(skillEx == null)
             {
-                return;
+                continue;
             }
             SkillCDData vSkillCDData = new SkillCDData(skillEx.CDTimeId);
             vSkillCDData.SkillCount = ownSkillData.SkillCount;
