@@ -164,6 +164,10 @@ public class KuaFuChiJiMapPanel : ComponentBase
         // 初始化场景数据
         InitSceneData(nSceneId);
 
+        // The handler runs once here for this object, then again each time the enable event
+        // names this object.
+        HandleOnEnable(rootObj.name);
+
         // 初始化
         InitUIData();
         // Runs myUpdate every second, without end, until HandleOnDisable removes the timer by its
@@ -221,9 +225,6 @@ public class KuaFuChiJiMapPanel : ComponentBase
             m_Quan_2 = attrList.m_lstGameObj[47];
 
             UIEventListener.Get(m_btnClose).onClick = OnClickCloseMap;
-			// The handler runs once here for this object, then again each time the enable event
-			// names this object.
-			HandleOnEnable(rootObj.name);
 			// export: 添加 开启小地图事件监听
 			CEventManager.Instance.RegisterEvent<string>(EEventType.MiniMap_OnEnable, HandleOnEnable);
 			CEventManager.Instance.RegisterEvent<string>(EEventType.MiniMap_OnDisable, HandleOnDisable);
@@ -349,7 +350,7 @@ public class KuaFuChiJiMapPanel : ComponentBase
         int nIndex = 0;
         m_arrPanels = new GameObject[2];
         m_arrPanels[nIndex++] = m_plnZone;
-        m_arrPanels[nIndex++] = null;
+        m_arrPanels[nIndex++] = m_plnWorld;
 
         m_nSceneId = nSceneId;
 
@@ -1111,7 +1112,7 @@ public class KuaFuChiJiMapPanel : ComponentBase
                         SetMonsterTipsLine(EInfoLineType.PurPleEquip, 0, GetDropEquipName(vTabOffline.ViewDroplevelList[1]), GetEquipUnitString(vTabOffline.ViewDropNumList[1]));
                     }
                 }
-                else
+                else if (nLineCount == 3)
                 {
                     SetMonsterTipsLine(EInfoLineType.BlueEquip, 0, GetDropEquipName(vTabOffline.ViewDroplevelList[0]), GetEquipUnitString(vTabOffline.ViewDropNumList[0]), vTabOffline.ViewDroplevelList[0]);
                     SetMonsterTipsLine(EInfoLineType.PurPleEquip, 1, GetDropEquipName(vTabOffline.ViewDroplevelList[1]), GetEquipUnitString(vTabOffline.ViewDropNumList[1]));
@@ -1437,7 +1438,7 @@ public class KuaFuChiJiMapPanel : ComponentBase
         m_eCurrentPanelIndex = panelIndex;
 
         //将各个Tab 的MainPanel都设置为未激活，后面激活需要的Tab页
-        for (ePanelIndex kTemp = ePanelIndex.ZoneTab; kTemp <= ePanelIndex.ZoneTab; ++kTemp)
+        for (ePanelIndex kTemp = ePanelIndex.ZoneTab; kTemp <= ePanelIndex.WorldTab; ++kTemp)
         {
             m_arrPanels[(int)kTemp].SetActive(false);
         }
