@@ -362,9 +362,9 @@ public class LadderTargetUILogic : ComponentBase
                 return;
 
 
-            // The fixed step is added once per Update call, so tick speed follows the frame count,
-            // not real elapsed time.
-            m_EveryTime += Time.fixedDeltaTime;
+            // The frame's elapsed time is added once per Update call, so tick speed follows real
+            // elapsed time.
+            m_EveryTime += Time.deltaTime;
 
             if (m_EveryTime >= 0.9)
             {
@@ -380,7 +380,7 @@ public class LadderTargetUILogic : ComponentBase
             if (m_nClientTime == 0)
                 return;
 
-            m_EveryTime += Time.fixedDeltaTime;
+            m_EveryTime += Time.deltaTime;
 
             if (m_EveryTime >= 1)
             {

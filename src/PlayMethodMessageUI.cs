@@ -126,7 +126,7 @@ public class PlayMethodMessageUI : ComponentBase
             m_TotalTime = cell;
             UpdateShoutMessage();
         }
-        else m_TotalTime -= Time.fixedDeltaTime;
+        else m_TotalTime -= Time.deltaTime;
     }
 
     private void AddPlayMethodChat(int nType, int nId, ChatInfo vChat)

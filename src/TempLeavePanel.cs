@@ -64,7 +64,7 @@ public class TempLeavePanel : ComponentBase
     /// </summary>
     private void FixedUpdate()
     {
-        m_fCountDonwTime -= Time.fixedDeltaTime;
+        m_fCountDonwTime -= Time.deltaTime;
         m_fCountDown = m_fCountDonwTime;
         SetOKLabelTxt();
         if (m_fCountDonwTime <= 0)

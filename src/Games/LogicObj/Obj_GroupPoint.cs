@@ -149,10 +149,9 @@ namespace Games.LogicObj
                     }
                 }
             }
-            // This uses fixedDeltaTime inside Update, so the 3-second window counts frames at the
-            // fixed step rather than real time. The timer also runs while the point is idle, so a
-            // trigger may reset sooner than 3 s.
-            m_FixedTime += Time.fixedDeltaTime;
+            // This adds the frame's elapsed time, so the 3-second window follows real time. The
+            // timer also runs while the point is idle, so a trigger may reset sooner than 3 s.
+            m_FixedTime += Time.deltaTime;
             if (m_FixedTime >= 3)
             {
                 m_FixedTime = 0;
