@@ -143,7 +143,8 @@ public class LevelSealCopySceneEnterPanelLogic : EnterModelPanelLogic
         // Players below the seal's level limit open on the +2 variant.
         if (GameManager.gameManager.PlayerDataPool.AttrData.Level < lvl)
         {
-            UpdateScene(m_LevelSealCSId+1);
+            m_LevelSealCSId += 1;
+            UpdateScene(m_LevelSealCSId);
         }
         else
         {
@@ -160,6 +161,7 @@ public class LevelSealCopySceneEnterPanelLogic : EnterModelPanelLogic
         if (DataId / 100 != str)
         {
             m_CountLimit.text = m_CopySceneData.AttendTimes + "/" + m_CopySceneData.AttendTimes;
+            DataId = 0;
         }
         else
         {
@@ -221,6 +223,10 @@ public class LevelSealCopySceneEnterPanelLogic : EnterModelPanelLogic
 
         // Tries are re-read from mission data at click time rather than taken from the panel text.
         int playerdata = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)m_CopySceneData.MDId);
+        if (playerdata / 100 != TimeCheckHelp.CheckRefreshTime(playerdata / 100, ERefreshType.Daily))
+        {
+            playerdata = 0;
+        }
         if (m_CopySceneData.AttendTimes - playerdata % 100 == 0)
         {
             m_bIsEnougth = false;
@@ -305,6 +311,11 @@ public class LevelSealCopySceneEnterPanelLogic : EnterModelPanelLogic
         if (LevelSealCS == null)
         {
             return;
+        }
+        Tab_CopySceneLimit copySceneData = DataInstance<Tab_CopySceneLimit>.Instance.GetDataById(LevelSealCS.CopySceneId);
+        if (copySceneData != null)
+        {
+            m_CopySceneData = copySceneData;
         }
         NGUITools.DestroyChildren(m_Grid1.transform);
         NGUITools.DestroyChildren(m_Grid2.transform);
