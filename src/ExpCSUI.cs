@@ -333,11 +333,11 @@ public class ExpCSUI : ComponentBase
             if (_obj.Exp < wan)
                 m_Exp.text = _obj.Exp.ToString();
             else if (_obj.Exp < yi)
-                m_Exp.text = _obj.Exp / wan + "." + _obj.Exp % wan / (wan / 100) + StrDictionary.GetClientDictionaryString("#{1669005}");
+                m_Exp.text = _obj.Exp / wan + "." + (_obj.Exp % wan / (wan / 100)).ToString("D2") + StrDictionary.GetClientDictionaryString("#{1669005}");
             else if (_obj.Exp < wanyi)
-                m_Exp.text = _obj.Exp / yi + "." + _obj.Exp % yi / (yi / 100) + StrDictionary.GetClientDictionaryString("#{1669006}");
+                m_Exp.text = _obj.Exp / yi + "." + (_obj.Exp % yi / (yi / 100)).ToString("D2") + StrDictionary.GetClientDictionaryString("#{1669006}");
             else
-                m_Exp.text = _obj.Exp / wanyi + "." + _obj.Exp % wanyi / (wanyi / 100) + StrDictionary.GetClientDictionaryString("#{1669007}");
+                m_Exp.text = _obj.Exp / wanyi + "." + (_obj.Exp % wanyi / (wanyi / 100)).ToString("D2") + StrDictionary.GetClientDictionaryString("#{1669007}");
             // Row 702 of the copy-scene limit table supplies the run length and the close delay.
             // If the row is absent, the time label and m_EndTime are left as they were.
             Tab_CopySceneLimit _data = DataInstance<Tab_CopySceneLimit>.Instance.GetDataById(702);

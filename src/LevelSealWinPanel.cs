@@ -71,8 +71,8 @@ public class LevelSealWinPanel : CopyEndBasePanel
 
     /// <summary>
     /// Formats large numbers with two truncated decimals in units of 10^4, 10^8 and 10^12. For
-    /// example, 123456 becomes 12.34 with the 10^4 unit. The fraction is not zero-padded, so 10500
-    /// shows as 1.5 rather than 1.05.
+    /// example, 123456 becomes 12.34 with the 10^4 unit. The fraction is zero-padded, so 10500
+    /// shows as 1.05.
     /// </summary>
     private void ShowExp(long Exp)
     {
@@ -86,15 +86,15 @@ public class LevelSealWinPanel : CopyEndBasePanel
         }
         else if (Exp < yi)
         {
-            m_Exp.text = Exp / wan + "." + (Exp % wan) / (wan / 100)+ StrDictionary.GetClientDictionaryString("#{1669005}");
+            m_Exp.text = Exp / wan + "." + ((Exp % wan) / (wan / 100)).ToString("D2") + StrDictionary.GetClientDictionaryString("#{1669005}");
         }
         else if (Exp < zhao)
         {
-            m_Exp.text = Exp / yi + "." + (Exp % yi) / (yi / 100) + StrDictionary.GetClientDictionaryString("#{1669006}");
+            m_Exp.text = Exp / yi + "." + ((Exp % yi) / (yi / 100)).ToString("D2") + StrDictionary.GetClientDictionaryString("#{1669006}");
         }
         else
         {
-            m_Exp.text = Exp / zhao + "." + (Exp % zhao) / (zhao / 100) + StrDictionary.GetClientDictionaryString("#{1669007}");
+            m_Exp.text = Exp / zhao + "." + ((Exp % zhao) / (zhao / 100)).ToString("D2") + StrDictionary.GetClientDictionaryString("#{1669007}");
         }
     }
 
