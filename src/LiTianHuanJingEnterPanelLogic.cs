@@ -302,11 +302,11 @@ public class LiTianHuanJingEnterPanelLogic : EnterModelPanelLogic
 			int ShengYuCiShu = 0;
 			if (NoRefrushTime / 100 != nTime)
 			{
-				ShengYuCiShu = m_Data.Rounds - RefrushTime % 100;
+				ShengYuCiShu = m_Data.Rounds + GetAddJoninCount() - RefrushTime % 100;
 			}
 			else
 			{
-				ShengYuCiShu = m_Data.Rounds + NoRefrushTime % 100 - RefrushTime % 100;
+				ShengYuCiShu = m_Data.Rounds + GetAddJoninCount() + NoRefrushTime % 100 - RefrushTime % 100;
 			}
 
 			if (ShengYuCiShu == 0)
