@@ -245,13 +245,13 @@ public class LingBaoLevelUp : ComponentBase
     {
       if (i >= tabLevelUp.AttrIdList.Count)
       {
-        return;
+        break;
       }
       int nAttrId = tabLevelUp.AttrIdList[i];
       int nValue = tabLevelUp.AttrValueList[i];
       if (nAttrId < 0 || nValue < 0)
       {
-        return;
+        break;
       }
       m_BaseAttrValues[i].text = nValue.ToString();
     }
