@@ -184,7 +184,16 @@ public class LoadingEffectLogic : ComponentBase
     //人过来
     IEnumerator CameraInIEnumerator()
     {
-        Transform vPlayerTransform = ObjManager.Instance.MainPlayer.rootTransform;
+        Obj_MainPlayer vMainPlayer = ObjManager.Instance.MainPlayer;
+        if (vMainPlayer == null)
+        {
+            CameraLogic.Instance.m_bIsLock = false;
+            m_Effect.SetActive(false);
+            GameManager.gameManager.CameraEffectManager.Hide(2);
+            CEventManager.Instance.FireEvent(EEventType.Loading_CameraEnd);
+            yield break;
+        }
+        Transform vPlayerTransform = vMainPlayer.rootTransform;
         Camera.main.transform.position = vPlayerTransform.position - vPlayerTransform.forward * 15 + Vector3.up * 25;
         Camera.main.transform.LookAt(vPlayerTransform.position);
 
