@@ -778,6 +778,11 @@ public partial class LoginUI : ComponentBase
             else
             {
                 //这里默认注册过，现实账号
+                if (m_RecommendBtn == null)
+                {
+                    InitCommonServerBtn();
+                    m_CommonServerGrid.repositionNow = true;
+                }
                 RecommendServierBtnOnClick(m_RecommendBtn);
                 InitRecommendServerList();
             }
