@@ -69,6 +69,7 @@ public class FestivalShopItem : ComponentBase
 		m_Cost = vLabelList[1];
 		m_ItemEchNum = vLabelList[2];
 
+		list.m_lstUIButton[0].onClick.Clear();
 		list.m_lstUIButton[0].onClick.Add(new EventDelegate(EchargeBtn));
 	}
 
@@ -145,7 +146,7 @@ public class FestivalShopItem : ComponentBase
             {
                 m_Rest = 0;
             }
-            if (m_Rest > 0 && vInfo.ConsumNum <= Cost)
+            if ((vInfo.CanBuyNum <= 0 || m_Rest > 0) && vInfo.ConsumNum <= Cost)
             {
 				CanBtn.SetActive(true);
 				NoBtn.SetActive(false);
@@ -167,7 +168,7 @@ public class FestivalShopItem : ComponentBase
             }
 
             m_ItemEchNum.text = (m_Rest.ToString());
-            if (m_Rest <= 0)
+            if (vInfo.CanBuyNum > 0 && m_Rest <= 0)
             {
                 // The color is set to red but never set back, so a reused row stays red after buys
                 // become available.
@@ -182,7 +183,7 @@ public class FestivalShopItem : ComponentBase
             {
                 m_Rest = 0;
             }
-            if (m_Rest > 0 && vInfo.ConsumNum <= Cost)
+            if ((vInfo.CanBuyNum <= 0 || m_Rest > 0) && vInfo.ConsumNum <= Cost)
             {
 				CanBtn.SetActive(true);
 				NoBtn.SetActive(false);
@@ -201,7 +202,7 @@ public class FestivalShopItem : ComponentBase
                 m_Cost.text = ("[ECECECFF]" + Cost.ToString() + "/" + vInfo.ConsumNum.ToString());
             }
             m_ItemEchNum.text = (m_Rest.ToString());
-            if (m_Rest <= 0)
+            if (vInfo.CanBuyNum > 0 && m_Rest <= 0)
             {
                 m_ItemEchNum.color = Utils.GetColorByString("FF3E3E");
             }

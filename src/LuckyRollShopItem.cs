@@ -141,6 +141,7 @@ public class LuckyRollShopItem : ComponentBase{
 
         List<UIButton> vUIButtonList = vAttrList.m_lstUIButton;
 
+        vUIButtonList[(int)ELuckyRollItemButton.Echarge].onClick.Clear();
         vUIButtonList[(int)ELuckyRollItemButton.Echarge].onClick.Add(new EventDelegate(EchargeBtn));
     }
     public void OnEcharge()
@@ -161,7 +162,7 @@ public class LuckyRollShopItem : ComponentBase{
             m_Rest = 0;
         }
 
-        if (m_Rest > 0 && vInfo.ConsumNum <= ConsumNum)
+        if ((vInfo.CanBuyNum <= 0 || m_Rest > 0) && vInfo.ConsumNum <= ConsumNum)
         {
             CanBtn.SetActive(true);
             NoBtn.SetActive(false);
@@ -187,7 +188,7 @@ public class LuckyRollShopItem : ComponentBase{
 
 
         m_ItemEchNum.text = m_Rest.ToString();
-        if (m_Rest <= 0)
+        if (vInfo.CanBuyNum > 0 && m_Rest <= 0)
         {
             m_ItemEchNum.color = Utils.GetColorByString("FF3E3E");
         }

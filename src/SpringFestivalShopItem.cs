@@ -135,6 +135,7 @@ public class SpringFestivalShopItem : ComponentBase
         m_ItemName = labelList[0];
         m_Cost = labelList[1];
         m_ItemEchNum = labelList[2];
+        itemAttrList.m_lstUIButton[0].onClick.Clear();
         itemAttrList.m_lstUIButton[0].onClick.Add(new EventDelegate(EchargeBtn));
 
         m_MoneyIcon = itemAttrList.m_lstSprite[0];
