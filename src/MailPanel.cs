@@ -224,9 +224,8 @@ public class MailPanel : ComponentBase
             // Rebuilt rows keep their tick state because the guid list survives this rebuild.
             mem.SetMailSelect(m_SelectMailList.Contains(mem.m_MailData.MailGuid));            
             UIEventListener.Get(go).onClick = MailListMemberOnClick;
-            // Matches only when Count is 50 or less; with more mails m_FirstMail keeps whatever
-            // GameObject it held before.
-            if (i == m_Mails.Count - 1)
+            // Matches the first row built, so m_FirstMail always points at a row of this rebuild.
+            if (i == (m_Mails.Count > 50 ? 50 : m_Mails.Count) - 1)
             {
                 m_FirstMail = go;
             }
