@@ -234,9 +234,10 @@ public class MainPlayerPropertyPanel : ComponentBase
 	private void SwitchTab(GameDefine_Globe.MainProperUITabType type)
 	{
 		this.SetActiveContentTab(type);
-		// Locates the tab button by the enum name, so the button objects must be named exactly
-		// like the MainProperUITabType values.
-		GameObject gameObject = this.RightTabBtns.transform.Find(type.ToString()).gameObject;
+		// Locates the tab button by the enum name. If no button has that name, the tab strip is
+		// left as it is.
+		Transform tabBtn = this.RightTabBtns.transform.Find(type.ToString());
+		GameObject gameObject = (tabBtn != null) ? tabBtn.gameObject : null;
 		bool flag = gameObject != null;
 		if (flag)
 		{
@@ -401,7 +402,7 @@ public class MainPlayerPropertyPanel : ComponentBase
 			// Moves the shown exp one step toward the target. It is clamped to the target on
 			// overshoot and to zero on underflow so the bar never leaves the 0..target range.
 			long num = this.m_curExp + this.m_detaExp;
-			bool flag2 = num > this.m_tgtExp;
+			bool flag2 = (this.m_detaExp > 0L && num > this.m_tgtExp) || (this.m_detaExp < 0L && num < this.m_tgtExp);
 			if (flag2)
 			{
 				num = this.m_tgtExp;
@@ -440,7 +441,7 @@ public class MainPlayerPropertyPanel : ComponentBase
 		this.m_detaExp = 0L;
 		// Each tick advances by 20% of the gap measured when the target was set, not of the
 		// remaining gap. Going from 1000 to 2000 steps by 200, so it takes five ticks. A drop
-		// (target below current) gives a negative step, clamped at zero by CheckExpUpdate.
+		// (target below current) gives a negative step, clamped at the target by CheckExpUpdate.
 		this.m_detaExp = (long)((float)(this.m_tgtExp - this.m_curExp) * this.EXP_UPDATE_PERCENT);
 		// A gap under 5 rounds the step to 0. Forcing it to 1 keeps the bar moving toward the
 		// target instead of stalling.
