@@ -162,8 +162,8 @@ public class MarryYuYuePanel : ComponentBase
 	
 	void UpdateHunLiStage(List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDMarryInfo> StageList)
 	{
-		// Entries are appended, so MyStageList index i matches StageList index i only for the
-		// first list received.
+		// The list is replaced on each update, so MyStageList index i matches StageList index i.
+		MyStageList.Clear();
 		MyStageList.AddRange(StageList);
 		
 		UpdateTime();
