@@ -344,9 +344,10 @@ public class MenPiaoCompoundPanel : ComponentBase
         }
         else
         {
-            // A single-recipe entry goes straight to the right side using the first configured ID.
+            // A single-recipe entry goes straight to the right side using its one visible ID.
             // There is no sub list for it.
-            Tab_ItemCompoundBase tabBase = DataInstance<Tab_ItemCompoundBase>.Instance.GetDataById(m_curMainTableItem.m_itemCompoundType.CompoundIDList[0]);
+            List<int> lstSingleId = GetMenuItemIdList(m_curMainTableItem);
+            Tab_ItemCompoundBase tabBase = DataInstance<Tab_ItemCompoundBase>.Instance.GetDataById(lstSingleId[0]);
             GameManager.gameManager.SoundManager.PlaySoundEffect(22003);
 
             SetRightInfo(tabBase);
@@ -666,7 +667,7 @@ public class MenPiaoCompoundPanel : ComponentBase
         }
         else
         {
-            Tab_ItemCompoundBase tabBase = DataInstance<Tab_ItemCompoundBase>.Instance.GetDataById(m_curMainTableItem.m_itemCompoundType.CompoundIDList[0]);
+            Tab_ItemCompoundBase tabBase = DataInstance<Tab_ItemCompoundBase>.Instance.GetDataById(GetMenuItemIdList(m_curMainTableItem)[0]);
             GameManager.gameManager.SoundManager.PlaySoundEffect(22003);
 
             SetRightInfo(tabBase);
