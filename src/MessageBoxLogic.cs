@@ -64,6 +64,7 @@ public class MessageBoxLogic : UIControllerBase<MessageBoxLogic>
 	private string itemStr;
 	private List<CItem> lstItem;
 	private int Layer;
+	private int m_AppliedLayer = -1;
 	private string m_strOption;
 	private bool m_OptionEnable;
 	public float CountDown
@@ -216,8 +217,7 @@ public class MessageBoxLogic : UIControllerBase<MessageBoxLogic>
 			{
 				CountDown -= m_fCountDonwTime;
 				SetCancelTxt();
-				// On expiry only deleCancel runs; deleCancelParam and delExit are not called, so a
-				// box opened with parameter callbacks closes silently when the time is up.
+				// On expiry deleCancel and deleCancelParam run; delExit is not called.
 				if (CountDown <= 0)
 				{
 					CountDown = 0f;
@@ -225,6 +225,10 @@ public class MessageBoxLogic : UIControllerBase<MessageBoxLogic>
 					if (deleCancel != null)
 					{
 						deleCancel();
+					}
+					if (deleCancelParam != null)
+					{
+						deleCancelParam(CancleButtonParam);
 					}
 				}
 				m_fCountDonwTime = 0f;
@@ -297,8 +301,8 @@ public class MessageBoxLogic : UIControllerBase<MessageBoxLogic>
 		}
 	}
 	/// <summary>
-	/// Clears callbacks and timers before every open. Layer, itemStr, lstItem and m_strOption are
-	/// not cleared here; only OnOpenOkCancelBox assigns them.
+	/// Clears callbacks, timers, Layer, itemStr, lstItem and m_strOption before every open;
+	/// OnOpenOkCancelBox then assigns the latter ones.
 	/// </summary>
 	private void CleanData()
 	{
@@ -308,6 +312,11 @@ public class MessageBoxLogic : UIControllerBase<MessageBoxLogic>
 		deleCancelParam = null;
 		delExit = null;
 		delWaitTimeOut = null;
+		Layer = -1;
+		itemStr = null;
+		lstItem = null;
+		m_strOption = null;
+		m_OptionEnable = false;
 		m_waitTimer = 0;
 		m_delayTimer = 0;
 		// Goes through the CountDown setter, so this also resets m_nCountDownDicID to -1; ShowBox
@@ -445,7 +454,7 @@ public class MessageBoxLogic : UIControllerBase<MessageBoxLogic>
     void InitLayer()
     {
         // -1 means no layer was requested, so panel depths stay as authored.
-        if (Layer != -1)
+        if (Layer != -1 || m_AppliedLayer != -1)
         {
             List<UIPanel> panels = new List<UIPanel>();
             UIPanel firp = rootObj.GetComponent<UIPanel>();
@@ -456,13 +465,16 @@ public class MessageBoxLogic : UIControllerBase<MessageBoxLogic>
             if (path != null)
             {
                 int border = path.nLayer;
+                int target = Layer != -1 ? Layer : border;
+                int from = m_AppliedLayer != -1 ? m_AppliedLayer : border;
                 for (int i = 0; i < panels.Count; ++i)
                 {
                     var p = panels[i];
                     // Shifts every panel so the depth order inside the box is kept but based at
                     // Layer. Example: Layer 100, path layer 50, a panel at depth 52 ends at 102.
-                    p.depth = Layer + p.depth - border;
+                    p.depth = target + p.depth - from;
                 }
+                m_AppliedLayer = Layer;
             }
 
         }
@@ -625,6 +637,7 @@ public class MessageBoxLogic : UIControllerBase<MessageBoxLogic>
 			MessageBoxLogic.Instance().CleanData();
 			MessageBoxLogic.Instance().deleOK = okCancelInfo._delOkClick;
 			MessageBoxLogic.Instance().deleCancel = okCancelInfo._delCancelClick;
+			MessageBoxLogic.Instance().CountDown = okCancelInfo._fCountDown;
 			MessageBoxLogic.Instance().ShowMessageBox(okCancelInfo._title, okCancelInfo._text, okCancelInfo._textType,
 				GameDefine_Globe.MESSAGEBOX_TYPE.MBT_OK, okCancelInfo.okText, null);
 		}
