@@ -213,7 +213,7 @@ public class GC_SynCsData_AskHandler
         }
         // A time-only sync updates the end time, clears the money-scene flag and returns early, so
         // the scene parameters and the stage lookup are left as they are.
-        if (gC_SynCsData_Ask.IsOnlySynTimeSpecified)
+        if (gC_SynCsData_Ask.IsOnlySynTimeSpecified && gC_SynCsData_Ask.IsOnlySynTime)
         {
             PlayerData playerDataPool = GameManager.gameManager.PlayerDataPool;
             playerDataPool.CurCopySceneEndTime = gC_SynCsData_Ask.CsEndTime;
