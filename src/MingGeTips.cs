@@ -209,9 +209,8 @@ public class MingGeTips : ComponentBase
 
     public void OnClickClose(GameObject m_Go)
     {
-        // Fires the show event of the other tooltip, not a MingGe one, so whatever listens to that
-        // event reacts here as well.
-        CEventManager.Instance.FireEvent(EEventType.EVENT_SHOW_HUNGE_TIPS);
+        // Fires the MingGe show event, so whatever listens to that event reacts here as well.
+        CEventManager.Instance.FireEvent(EEventType.EVENT_SHOW_MINGGE_TIPS);
         CEventManager.Instance.FireEvent<int>(EEventType.EVENT_CLOSE_MINGGE_TIPS, nId);
         m_Btn.SetActive(false);
         UIManager.CloseUI(EUIType.EUIType_MingGeTips, true);
