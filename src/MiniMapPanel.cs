@@ -508,7 +508,10 @@ public class MiniMapPanel : ComponentBase
     {
         GameObject instO;
         int nDepth = m_pathPointContainer.GetComponent<UIWidget>().depth + 1;
-        m_monsterPointList.Clear();
+        if (m_monsterPointList == null)
+            m_monsterPointList = new List<MonsterPoint>();
+        else
+            m_monsterPointList.Clear();
         MonsterPoint mp;
         foreach (Tab_MiniMap data in m_lstMinimapData)
         {
@@ -1107,7 +1110,7 @@ public class MiniMapPanel : ComponentBase
                             GetEquipUnitString(rewardTable.ViewDropNumList[1]), -1);
                         }
                     }
-                    else
+                    else if (nInfoLineNum == 3)
                     {
                         SetMonsterTipsLine(EInfoLineType.BlueEquip, 0, GetDropEquipName(rewardTable.ViewDroplevelList[0]),
                             GetEquipUnitString(rewardTable.ViewDropNumList[0]), rewardTable.ViewDroplevelList[0]);
@@ -2018,7 +2021,8 @@ public class MiniMapPanel : ComponentBase
         // Resets the requested scene so the next open shows the running scene by default.
         GameManager.gameManager.PlayerDataPool.MiniMapData.SceneId = -1;
         EffectManager.Instance.RemoveByGroupName(EFFECT_NAME_TUTENG);
-        m_monsterPointList.Clear();
+        if (m_monsterPointList != null)
+            m_monsterPointList.Clear();
         // myUpdate checks this field for null after the panel is disabled.
         m_monsterPointList = null;
         RemoveTimer("MiniMap_myUpdate");
