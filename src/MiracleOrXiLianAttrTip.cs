@@ -242,9 +242,8 @@ public class MiracleOrXiLianAttrTip : ComponentBase
 				{
 					// Here id and value are separate lists, not a packed entry.
 					SetAttr(m_AttrList[i], dataById.SpecialAttrIdList[i], dataById.SpecialAttrValueList[i], true);
-					// Unlike the packed callers, this passes the id first and the value modulo 100
-					// second.
-					BaseCombatPower += MyUtility.CalcCombatPowerByAdd(dataById.SpecialAttrIdList[i], dataById.SpecialAttrValueList[i] % 100);
+					// Like the packed callers, this passes the value first and the id second.
+					BaseCombatPower += MyUtility.CalcCombatPowerByAdd(dataById.SpecialAttrValueList[i] / 100, dataById.SpecialAttrIdList[i]);
 				}
 				else
 				{
@@ -262,7 +261,7 @@ public class MiracleOrXiLianAttrTip : ComponentBase
 				if (j < count)
 				{
 					SetAttr(m_AttrList[j + 1], dataById.SpecialAttrIdList[j], dataById.SpecialAttrValueList[j], true);
-					BaseCombatPower += MyUtility.CalcCombatPowerByAdd(dataById.SpecialAttrIdList[j], dataById.SpecialAttrValueList[j] % 100);
+					BaseCombatPower += MyUtility.CalcCombatPowerByAdd(dataById.SpecialAttrValueList[j] / 100, dataById.SpecialAttrIdList[j]);
 				}
 				else
 				{
@@ -694,8 +693,8 @@ public class MiracleOrXiLianAttrTip : ComponentBase
 	}
 
 	/// <summary>
-	/// A negative id hides the label and adds no height. Hidden labels are never reactivated here,
-	/// so a row hidden once stays hidden on reuse.
+	/// A negative id hides the label and adds no height. Any other id shows the label again, so
+	/// rows hidden earlier come back on reuse.
 	/// </summary>
 	private void SetAttr(UILabel vLabel, int nAttrId, int nAttrValue, bool bIsMiracle, bool bIsRandom = false)
 	{
@@ -704,6 +703,7 @@ public class MiracleOrXiLianAttrTip : ComponentBase
 			vLabel.gameObject.SetActive(false);
 			return;
 		}
+		vLabel.gameObject.SetActive(true);
 		if (bIsMiracle)
 		{
 			MiracleAttrHeight += 25;
