@@ -121,6 +121,8 @@ public class MissionBottomDesc : ComponentBase
         Tab_MissionDictionary missionDic = DataInstance<Tab_MissionDictionary>.Instance.GetDataById(nMissionId);
         if (null != missionDic && missionDic.BottomDict != -1)
         {
+            if (m_Child.activeSelf)
+                HideBottomDesc(CurMissionId);
             m_fTime = DELAY_TIME + missionDic.BottomDelay;
             CurMissionId = nMissionId;
         }
