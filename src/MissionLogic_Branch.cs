@@ -254,13 +254,18 @@ public class MissionLogic_Branch : MissionLogic_Base
     {
         List<MissionUnit> vList = new List<MissionUnit>();
 
-        // Only main-type missions are queried, at most MAX_MISSION_COUNT_IN_TYPE of them. They are
-        // wrapped in new MissionUnits that are not tracked by the manager.
-        List<int> Ids = GameManager.gameManager.MissionManager.MissionCache.GetMissionCanAccept((int)MISSION_TYPE.MISSION_TYPE_MAIN, MAX_MISSION_COUNT_IN_TYPE);
+        // Main-type and branch optional missions are queried, at most MAX_MISSION_COUNT_IN_TYPE per
+        // type. They are wrapped in new MissionUnits that are not tracked by the manager.
+        List<int> Ids = new List<int>(GameManager.gameManager.MissionManager.MissionCache.GetMissionCanAccept((int)MISSION_TYPE.MISSION_TYPE_MAIN, MAX_MISSION_COUNT_IN_TYPE));
+        Ids.AddRange(GameManager.gameManager.MissionManager.MissionCache.GetMissionCanAccept((int)MISSION_TYPE.MISSION_TYPE_OPTIONAL, MAX_MISSION_COUNT_IN_TYPE));
         foreach (int nId in Ids)
         {
             Tab_MissionBase missionInfo = DataInstance<Tab_MissionBase>.Instance.GetDataById(nId);
             if(missionInfo == null)
+                continue;
+
+            if (missionInfo.MissionType == (int)MISSION_TYPE.MISSION_TYPE_OPTIONAL &&
+                missionInfo.SubId != (int)OPTIONAL_MISSION_TYPE.OPTIONAL_MISSION_BRANCH)
                 continue;
 
             MissionUnit Unit = new MissionUnit(nId);
