@@ -353,6 +353,7 @@ public class MissionShortCutItem : ComponentBase
 		// Cleared before the state switch so that states without a countdown do not keep the
 		// previous quest's time text.
 		m_strMissionTime = string.Empty;
+		m_fTime = 0;
 
 		switch((EMission_State)vUnit.State)
 		{
