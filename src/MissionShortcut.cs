@@ -44,6 +44,7 @@ public class MissionShortCut : ComponentBase
     private bool m_bIsShowFullEffect = false;
     public MissionHelpItem m_MissionHelpItem;
     private Dictionary<int, bool> m_HighLightClickCache;
+    private bool m_bHelpNeeded = false;
 
     void InitVariables()
     {
@@ -240,6 +241,7 @@ public class MissionShortCut : ComponentBase
 
         // The help pointer is hidden when no quest needs highlighting or a stage reward is
         // waiting.
+        m_bHelpNeeded = -1 != nHasHLIndex && !bHasSectionPrize;
         if (-1 == nHasHLIndex || bHasSectionPrize)
         {
             m_MissionHelpItem.Hide();
@@ -537,7 +539,7 @@ public class MissionShortCut : ComponentBase
     }
     void OnMoveEnd()
     {
-        if (this.m_MissionHelpItem.rootObj.activeInHierarchy == false)
+        if (this.m_MissionHelpItem.rootObj.activeInHierarchy == false && m_bHelpNeeded && !m_missionSectionData.IsCanGetSectionReward())
         {
             this.m_MissionHelpItem.Show();
         }
