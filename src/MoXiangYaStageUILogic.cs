@@ -98,6 +98,11 @@ public class MoXiangYaStageUILogic : ComponentBase
         {
             return;
         }
+        HandleOnDisable(str);
+        CEventManager.Instance.RegisterEvent(EEventType.ScenePointRefresh, InitScenePoint);
+        CEventManager.Instance.RegisterEvent<int>(EEventType.WorldBossInfoChange, ResetBossInfo);
+        CEventManager.Instance.RegisterEvent(EEventType.DomainWorldBossListUpdate, Init);
+        CEventManager.Instance.RegisterEvent<int>(EEventType.WorldBossStateChanged, OnRefreshWorldBoss);
         Init();
     }
 
@@ -211,6 +216,10 @@ public class MoXiangYaStageUILogic : ComponentBase
                 ResetBossUnit(vGo.transform, item.Value);
             }
         }
+        for (int i = count; i < List.transform.childCount; i++)
+        {
+            List.transform.GetChild(i).gameObject.SetActive(false);
+        }
 
         List.Reposition();
         ScrollView.ResetPosition();
@@ -285,6 +294,7 @@ public class MoXiangYaStageUILogic : ComponentBase
         {
             return;
         }
+        System.Collections.Generic.List<int> vExpired = null;
         Dictionary<int, UILabel>.Enumerator it = m_TimeDic.GetEnumerator();
         while (it.MoveNext())
         {
@@ -295,11 +305,11 @@ public class MoXiangYaStageUILogic : ComponentBase
                 // but its label is hidden, so it is skipped from then on.
                 if (t < ServerTimeHelper.CurServerTime)
                 {
-                    Tab_WorldBoss pWorldBoss = DataInstance<Tab_WorldBoss>.Instance.GetDataById(it.Current.Key);
-                    if (pWorldBoss != null)
+                    if (vExpired == null)
                     {
-                        ResetBossUnit(it.Current.Value.transform.parent, pWorldBoss);
+                        vExpired = new System.Collections.Generic.List<int>();
                     }
+                    vExpired.Add(it.Current.Key);
                 }
                 else
                 {
@@ -308,6 +318,18 @@ public class MoXiangYaStageUILogic : ComponentBase
             }
         }
         it.Dispose();
+        if (vExpired != null)
+        {
+            for (int i = 0; i < vExpired.Count; i++)
+            {
+                UILabel vLabel = m_TimeDic[vExpired[i]];
+                Tab_WorldBoss pWorldBoss = DataInstance<Tab_WorldBoss>.Instance.GetDataById(vExpired[i]);
+                if (pWorldBoss != null)
+                {
+                    ResetBossUnit(vLabel.transform.parent, pWorldBoss);
+                }
+            }
+        }
     }
 
     private void OnRefreshWorldBoss(int nId)
