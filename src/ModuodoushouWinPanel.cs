@@ -80,16 +80,14 @@ public class ModuodoushouWinPanel : CopyEndBasePanel
         {
             if (m_jingHuaCouter < m_jingHuaSum)
             {
-                // Steps of 3% per frame. A total between 1 and 33 truncates to a 0 step and never
-                // finishes, so the boxes and the countdown never appear.
-                m_jingHuaCouter += (long)(m_jingHuaSum * 0.03f);
+                // Steps of 3% per frame, and at least 1 per frame.
+                m_jingHuaCouter += System.Math.Max(1L, (long)(m_jingHuaSum * 0.03f));
                 m_expLabel.text = Utils.GetExpString(m_jingHuaCouter);
             }
             else
             {
-                // This shows the counter rather than the total, so it can show up to one step
-                // above the real value.
-                m_expLabel.text = Utils.GetExpString(m_jingHuaCouter);
+                // This shows the real total, not the counter, which can overshoot by up to one step.
+                m_expLabel.text = Utils.GetExpString(m_jingHuaSum);
                 m_bIsOnShowJingHuaCount = false;
                 if (Msg != null)
                 {
