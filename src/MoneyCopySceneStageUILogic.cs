@@ -400,8 +400,8 @@ public class MoneyCopySceneStageUILogic : ComponentBase
         {
             m_Table.Reposition();
 
-            // Throws if the table has no rows here.
-            GameObject Fir = m_Table.GetChildList()[0].gameObject;
+            // Null if the table has no rows here.
+            GameObject Fir = m_Table.GetChildList().Count != 0 ? m_Table.GetChildList()[0].gameObject : null;
             if (m_Table.transform.childCount >= 2)
             {
                 // Hides a kept tip row when this stage has no tip.
