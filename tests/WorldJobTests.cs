@@ -6,7 +6,8 @@ public class WorldJobTests
 {
     // Job 28 as a player runs it: the portrait's PK button opens the mode window; "all" is sent
     // once and accepted, "force" is sent once and refused, and the portrait keeps All; the music
-    // switched off in the settings window is kept in the player's prefs.
+    // switched off in the settings window is kept in the player's prefs, and reopening the window
+    // keeps the remembered volume (1) for turning it on again.
     [Fact]
     public void PkModeFollowsTheServersAnswerAndTheMusicSettingIsKept()
     {
@@ -20,6 +21,7 @@ public class WorldJobTests
         Assert.Contains(pk + "\"Peace\"", run.Screens[0]);
         Assert.Contains(pk + "\"All\"", run.Screens[2]);
         Assert.Contains("SystemMusic\tstring\t0", run.PlayerPrefs);
+        Assert.Contains("BGMVolumeClose\tstring\t1", run.PlayerPrefs);
     }
 
     // Job 29 as a player runs it: the server's two tips show; the flee button's box shows and
