@@ -202,9 +202,13 @@ public class MopUpUILogic : ComponentBase
             {
                 m_bCanJoin = true;
             }
+            else if (vData == null)
+            {
+                m_bCanJoin = false;
+            }
             else if(hMissionTime / 100 !=  curDay)
             {
-                // vData is dereferenced here even when the activity lookup above returned null.
+                // vData is dereferenced here only after the activity lookup above succeeded.
                 if (vData.Rounds - hMissionCopyScene % 100 != 0)
                 {
                     m_bCanJoin = true;
