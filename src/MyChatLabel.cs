@@ -707,6 +707,7 @@ public class MyChatLabel : ComponentBase
             if (chatExpressionData == null)
             {
                 Debug.LogError("Emotion Id Is Not Find !");
+                morphtext = morphtext.Substring(morphtext.IndexOf(emotionSymbol) + emotionSymbol.Length);
                 continue;
             }
 
