@@ -35,13 +35,12 @@ public class NeedEquipItem : ComponentBase
         m_Describe0 = list[3].GetComponent<UILabel>();
         m_Describe1 = list[4].GetComponent<UILabel>();
 
-        attr.m_lstUIButton[0].onClick.Add(new EventDelegate(ItemBtnOnClick));
+        EventDelegate.Add(attr.m_lstUIButton[0].onClick, ItemBtnOnClick);
     }
 
     public void InitItem(Tab_StrengthenNeedEquipOrExp vData)
     {
-        // Inspector lookup runs on every InitItem and adds another click handler each time, so
-        // calling InitItem twice on one row makes one click run ItemBtnOnClick twice.
+        // Inspector lookup runs on every InitItem; the click handler is added only once per row.
         InitInspector();
 
         m_Data = vData;
