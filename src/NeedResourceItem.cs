@@ -30,12 +30,12 @@ public class NeedResourceItem : ComponentBase
         m_Describe1 = list[3].GetComponent<UILabel>();
 
         
-        attr.m_lstUIButton[0].onClick.Add(new EventDelegate(NeedBtnOnClick));
+        EventDelegate.Add(attr.m_lstUIButton[0].onClick, NeedBtnOnClick);
     }
 
     public void InitItem(Tab_StrengthenNeedResource vData)
     {
-        // Wired on every InitItem, so reusing a row stacks click handlers.
+        // Wired on every InitItem; the click handler is only added once per row.
         InitInspector();
 
         m_Data = vData;
