@@ -571,7 +571,7 @@ public class NewMianUIControlLogic : ComponentBase
 
         // Fly state decides the starting layout. A flying player gets the fly panel and no skill
         // bar; otherwise the reverse.
-        if (ObjManager.Instance.MainPlayer.IsFlying)
+        if (ObjManager.Instance.MainPlayer != null && ObjManager.Instance.MainPlayer.IsFlying)
         {
             ShowFlyRoot();
             CloseSkillRoot();
