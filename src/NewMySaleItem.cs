@@ -177,12 +177,13 @@ public class NewMySaleItem : ComponentBase
     }
 
     /// <summary>
-    /// Leaves m_Item_JieYuan set; a click on a reset row may still pop the old JieYuan tip.
+    /// Clears every item field, so a click on a reset row pops no tip.
     /// </summary>
     public void Reset()
     {
         m_Item = null;
         m_Item_BenYuan = null;
+        m_Item_JieYuan = null;
         m_DataItem = null;
         m_HaveRoot.SetActive(false);
         m_NotHaveRoot.SetActive(true);
