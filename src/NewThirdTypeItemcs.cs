@@ -40,7 +40,7 @@ public class NewThirdTypeItemcs : ComponentBase
         m_ItemCtrl = this.CheckAndAddComp<UIItemCtrl>(tmpAttriBute[2], true);
         m_ItemCtrl.SetQualityEffect(tmpAttriBute[9]);
         m_ItemCtrl.SetItemTitle(tmpAttriBute[10]);
-        m_ItemCtrl.rootObj.GetComponent<UIButton>().onClick.Add(new EventDelegate(m_ItemCtrl.BtnOnClickByAuction));
+        EventDelegate.Add(m_ItemCtrl.rootObj.GetComponent<UIButton>().onClick, m_ItemCtrl.BtnOnClickByAuction);
 
         m_ItemName = tmpAttriBute[3].GetComponent<UILabel>();
         m_EquipPoint = tmpAttriBute[4];
@@ -48,7 +48,7 @@ public class NewThirdTypeItemcs : ComponentBase
         m_ItemPrice = tmpAttriBute[6].GetComponent<UILabel>();
         m_ItemTotalPrice = tmpAttriBute[7].GetComponent<UILabel>();
         m_PasswordTitle = tmpAttriBute[8];
-        mAttributeList.m_lstUIButton[0].onClick.Add(new EventDelegate(BuyBtnOnClick));
+        EventDelegate.Add(mAttributeList.m_lstUIButton[0].onClick, BuyBtnOnClick);
     }
 
     public void InitThirdTypeItem(GC_SearchFriend_Ret.SMDAuctionItem vData)
