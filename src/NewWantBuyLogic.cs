@@ -257,11 +257,11 @@ public class NewWantBuyLogic : ComponentBase
         lstButton[6].onClick.Add(new EventDelegate(OpenItemSiftPanel));
         lstButton[7].onClick.Add(new EventDelegate(CloseItemSiftPanel));
         lstButton[8].onClick.Add(new EventDelegate(OpenEquipJieSiftPanel_BenYuan));
-        lstButton[9].onClick.Add(new EventDelegate(CloseEquipSiftPanel));
+        lstButton[9].onClick.Add(new EventDelegate(CloseEquipSiftPanel_BenYuan));
         lstButton[10].onClick.Add(new EventDelegate(OpenEquipQualitySiftPanel_BenYuan));
-        lstButton[11].onClick.Add(new EventDelegate(CloseEquipSiftPanel));
+        lstButton[11].onClick.Add(new EventDelegate(CloseEquipSiftPanel_BenYuan));
         lstButton[12].onClick.Add(new EventDelegate(OpenEquipStarSiftPanel_BenYuan));
-        lstButton[13].onClick.Add(new EventDelegate(CloseEquipSiftPanel));
+        lstButton[13].onClick.Add(new EventDelegate(CloseEquipSiftPanel_BenYuan));
         lstButton[14].onClick.Add(new EventDelegate(OpenSearchUI));
         lstButton[15].onClick.Add(new EventDelegate(PriceSortBtnOnClick));
         // Adds the row component to each pooled child of the wrap content up front, so
