@@ -177,6 +177,8 @@ public class NormalCompoundPanel : ComponentBase
                     return;
                 }
             }
+            if (itemCompoundType == null)
+                return;
             DiamondTypeItem compoundItem;
             int MainCnt = m_mainGrid.transform.childCount;
             for (int i = 0; i < MainCnt; i++)
