@@ -169,9 +169,16 @@ public class Obj_Init_Data
         m_BianShenId = -1;
         m_bIsMoving = false;
 
-        // m_TargetMovePos, m_PartnerName, m_PartnerGuid, m_bigLevel, m_smallLevel, m_wingId,
-        // m_nShouHuId, m_nStarCount, m_KingData, m_nIsChiJiRuMo, m_nChiJiRankId and
-        // m_ChangeJobLevel are not reset here and keep their last values across reuse.
+        // m_TargetMovePos, m_bigLevel, m_smallLevel and m_nShouHuId are not reset here and keep
+        // their last values across reuse.
+        m_PartnerName = null;
+        m_PartnerGuid = 0;
+        m_wingId = 0;
+        m_nStarCount = 0;
+        m_KingData = default(GC_DispatchEventList.GC_SearchFriend_Ret.SMDKingAvatarData);
+        m_nIsChiJiRuMo = false;
+        m_nChiJiRankId = 0;
+        m_ChangeJobLevel = 0;
         m_nTeamId = -1;
         m_bInTeamShipNotCanAttaked = false;
         m_nTeamShipId = -1;
