@@ -69,18 +69,16 @@ public class Obj_SelectRole : ComponentBase
         {
             m_AnimLogic.InitState(model.gameObject);
         }
-        // This reads the unit stored by the previous call, not vCharListUnit, so wing and outfit
-        // come from the last reload; on the first call nothing is set here.
+        // Login state means a list unit was passed; null marks a model outside the list.
+        m_bIsLogin = vCharListUnit != null;
+        m_CharListUnit = vCharListUnit;
+
+        // Wing and outfit come from the unit passed to this call.
         if (m_CharListUnit != null)
         {
             InitWing(m_CharListUnit.WingId);
             InitActivityAvatar(m_CharListUnit.ActivityAvatarId);
         }
-
-
-        // Login state means a list unit was passed; null marks a model outside the list.
-        m_bIsLogin = vCharListUnit != null;
-        m_CharListUnit = vCharListUnit;
     }
 
     void InitWing(int nWingId)
@@ -88,8 +86,13 @@ public class Obj_SelectRole : ComponentBase
         Tab_WingTransmog tData = DataInstance<Tab_WingTransmog>.Instance.GetDataById(nWingId);
         if (null != tData)
         {
-            // An unknown wing id leaves the previous effect id, so the old wing keeps replaying.
             m_CurrentWingEffectId = tData.EffectID;
+        }
+        else
+        {
+            // An unknown wing id stops the previous wing and clears its effect id.
+            StopWingEffect();
+            m_CurrentWingEffectId = -1;
         }
     }
 
