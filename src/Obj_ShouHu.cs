@@ -497,7 +497,7 @@ public class Obj_ShouHu : ComponentBase
         {
             m_MeshAgent.enabled = false;
             InitPosition();
-            m_MeshAgent.enabled = true;
+            m_MeshAgent.enabled = !m_bIsFlying;
         }
     }
 
