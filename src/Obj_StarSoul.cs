@@ -421,7 +421,7 @@ public class Obj_StarSoul : ComponentBase
             case MoveState.Attack:
                 {
                     //目标死亡或者距离小于攻击距离
-                    if (m_Target == null || m_Target.IsDie() || Vector3.Distance(rootTransform.position, m_MeshAgent.destination) < AttackDistance + 0.01)
+                    if (m_Target == null || m_Target.IsDie() || Vector3.Distance(rootTransform.position, m_Target.ObjTransform.position) < AttackDistance + 0.01)
                     {
                         SetState(State.Idle);
                         return;
