@@ -181,7 +181,10 @@ public class OpenFunctionUILogic : ComponentBase
         }
         // 模仿的物体
         m_FuncIconCopy.spriteName = vData.FuncIcon;
-        m_FuncNameCopy.spriteName = vData.FuncName;
+        if (m_Data.FuncAtlas != 1)
+        {
+            m_FuncNameCopy.spriteName = vData.FuncName;
+        }
 
         // 闪光特效的节点
         if (m_EffectRoot.transform.childCount < 1)
