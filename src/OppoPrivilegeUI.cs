@@ -490,6 +490,8 @@ public class OppoPrivilegeUI : ComponentBase
     {
         // Unregisters the events and removes the effects before the references are dropped.
         HandleOnDisable(rootObj.name);
+        CEventManager.Instance.UnRegisterEvent<String>(EEventType.OpenOppoPrivilegeUI, HandleOnEnable);
+        CEventManager.Instance.UnRegisterEvent<String>(EEventType.CloseOppoPrivilegeUI, HandleOnDisable);
         m_launchGameCenterBtn.GetComponent<UIButton>().onClick.Clear();
         m_launchDailyBtn.GetComponent<UIButton>().onClick.Clear();
         m_vipBtn.GetComponent<UIButton>().onClick.Clear();
