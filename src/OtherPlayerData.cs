@@ -547,8 +547,6 @@ public class OtherPlayerData
         rate = rate * (1f - PMDamageDecPercent3 / 10000f);
         rate = rate * (1f - PMDamageDecPercent4 / 10000f);
         rate = rate * (1f - PMDamageDecPercent5 / 10000f);
-        rate = rate * (1f - PMDamageDecPercent6 / 10000f);
-        rate = rate * (1f - PMDamageDecPercent7 / 10000f);
         rate = (10000 - rate * 10000);
 
         return Convert.ToInt32(rate);
