@@ -92,11 +92,13 @@ public class OtherPlayerImpactUILogic : ComponentBase
 				break;
 			}
 		}
+		UpdateImpact();
 	}
 	//------------------------------------------------------
 	private void ResetImpact()
 	{
 		SortList(ImpactInfo);
+		UpdateImpact();
 	}
 	//------------------------------------------------------
 	private void SortList(List<ClientImpactInfo> lstImpact)
@@ -128,7 +130,7 @@ public class OtherPlayerImpactUILogic : ComponentBase
 	private void UpdateImpact()
 	{
 		int nCount = 0;
-		// At most 12 icons are shown; entries without table data take a slot index but add no
+		// At most 12 icons are shown; entries without table data count toward that limit but add no
 		// icon.
 		for(int i = 0; i < 12; i++)
 		{
@@ -143,9 +145,9 @@ public class OtherPlayerImpactUILogic : ComponentBase
 			}
 			GameObject go = null;
 			UISprite us = null;
-			if(i < ImpactList.transform.childCount)
+			if(nCount < ImpactList.transform.childCount)
 			{
-				Transform trans = ImpactList.GetChild(i);
+				Transform trans = ImpactList.GetChild(nCount);
 				if(trans!=null)
 				{
 					go = trans.gameObject;
