@@ -396,7 +396,7 @@ public class DiamondInlayedTips : ComponentBase{
 					if (lstShowEquip != null&&lstShowEquip.Count>0) {
 						//从网络数据里取最新的
 						for (int i = 0; i < lstShowEquip.Count; i++) {
-							if (lstShowEquip [i].Equip.ItemGuid == vEquipItem.ItemGuid) {
+							if (lstShowEquip [i].Equip != null && lstShowEquip [i].Equip.ItemGuid == vEquipItem.ItemGuid) {
 								ChatShowEquip chatEquip = lstShowEquip [i];
 								lstSlot = chatEquip.EquipInlayUnit;
 								break;

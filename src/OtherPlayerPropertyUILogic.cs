@@ -367,6 +367,10 @@ public class OtherPlayerPropertyUILogic : ComponentBase
             for (int i = 0; i < listEquip.Count; ++i)
             {
                 GC_DispatchEventList.GC_SearchFriend_Ret.ChatShowEquip tempEquip = listEquip[i];
+                if (null == tempEquip.Equip)
+                {
+                    continue;
+                }
 
                 // Entries found in the equipment table go to their slot; others are checked as
                 // common items and shown in the XingHun slot.

@@ -649,7 +649,7 @@ public class TipEquipCompare : ComponentBase
         List<GC_DispatchEventList.GC_SearchFriend_Ret.ChatShowEquip> ShowEquipList = GameManager.gameManager.OtherPlayerData.ShowEquipList;
         for (int i = 0; i < ShowEquipList.Count; i++)
         {
-            if (ShowEquipList[i].Equip.ItemGuid == m_EquipItem_Other.ItemGuid)
+            if (ShowEquipList[i].Equip != null && ShowEquipList[i].Equip.ItemGuid == m_EquipItem_Other.ItemGuid)
             {
                 m_nQHLvl_Other = ShowEquipList[i].EquipQHLevel;
                 m_nVipLvl_Other = ShowEquipList[i].VipLvl;

@@ -1711,7 +1711,7 @@ public class UIItemCtrl : ComponentBase
             List<GC_DispatchEventList.GC_SearchFriend_Ret.ChatShowEquip> nEquipLst = GameManager.gameManager.OtherPlayerData.ShowEquipList;
             for (int i = 0; i < nEquipLst.Count; i++)
             {
-                if (nEquipLst[i].Equip.ItemGuid == Item.ItemGuid)
+                if (nEquipLst[i].Equip != null && nEquipLst[i].Equip.ItemGuid == Item.ItemGuid)
                 {
                     ShowItem nShowItem = new ShowItem(nEquipLst[i]);
                     GameManager.gameManager.OtherPlayerData.IsOtherTips = true;
