@@ -92,8 +92,7 @@ public class OtherPlayerSalePanelLogic : ComponentBase
     {
         InitInspector();
         var list = GameManager.gameManager.AuctionManager.AuctionData.PriceItems;
-        // On an empty list only the empty title is turned on; the children keep whatever they last
-        // showed.
+        // On an empty list the empty title is turned on and every child is hidden.
         if (list.Count > 0)
         {
             m_NoTitle.SetActive(false);
@@ -118,6 +117,10 @@ public class OtherPlayerSalePanelLogic : ComponentBase
         else
         {
             m_NoTitle.SetActive(true);
+            for (int i = 0; i < m_ItemGuid.transform.childCount; i++)
+            {
+                m_ItemGuid.transform.GetChild(i).gameObject.SetActive(false);
+            }
         }
     }
 
