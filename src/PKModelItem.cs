@@ -39,6 +39,8 @@ public class PkModelItem : ComponentBase
     public void InitItem(int nIndex)
     {
         // InitInspector runs again because InitItem may be called before Awake.
+        if (m_PkModelName == null)
+            InitAttr();
         InitInspector();
         m_Index = nIndex;
         // nIndex must be 0-3 or both lookups here and in the click handler throw.
