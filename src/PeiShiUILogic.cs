@@ -66,8 +66,8 @@ public class PeiShiUILogic : ComponentBase
     public override void Awake()
     {
         InitInspector();
-        // Listeners are registered right away on Awake and again on each GUI open event.
-        // HandleOnDisable removes them on each GUI close event.
+        // Listeners are registered right away on Awake and again on each GUI open event of this panel.
+        // HandleOnDisable removes them on each GUI close event of this panel.
         HandleOnEnabel(rootObj.name);
 
         CEventManager.Instance.RegisterEvent<string>(EEventType.ET_GUIOpen, HandleOnEnabel);
@@ -152,11 +152,19 @@ public class PeiShiUILogic : ComponentBase
 
     private void HandleOnEnabel(string objName)
     {
+        if (objName != rootObj.name)
+        {
+            return;
+        }
         OnEnable();
     }
 
     private void HandleOnDisable(string objName)
     {
+        if (objName != rootObj.name)
+        {
+            return;
+        }
         OnDisable();
     }
 
@@ -960,6 +968,8 @@ public class PeiShiUILogic : ComponentBase
     {
         // Listeners are removed before the fields are cleared, so no event reaches a nulled
         // widget.
+        CEventManager.Instance.UnRegisterEvent<string>(EEventType.ET_GUIOpen, HandleOnEnabel);
+        CEventManager.Instance.UnRegisterEvent<string>(EEventType.ET_GUIClose, HandleOnDisable);
         HandleOnDisable(rootObj.name);
 
         m_TitleLabel = null;
