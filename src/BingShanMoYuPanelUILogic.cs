@@ -733,6 +733,7 @@ class BingShanMoYuPanelUILogic : ComponentBase
         if (FakeObj.FakeObjectById == null || FakeObj.FakeObjectById.Id != Data.FakeObjID)
         {
             FakeObj.initFakeObject(Data.FakeObjID, GameManager.gameManager.ActiveScene.FakeObjTrans, GameDefine_Globe.EFakeObjType.EM_FakeObjType_WorldBossSelect);
+            AnimaLogic = null;
         }
     }
 

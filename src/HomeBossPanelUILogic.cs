@@ -823,7 +823,7 @@ class HomeBossPanelUILogic : ComponentBase
         {
             vPos.x = -54;
             VipSp2.gameObject.SetActive(true);
-            UIManager.SetSprite(VipSp2, (vData.VIPLimit / 10).ToString());
+            UIManager.SetSprite(VipSp2, (vData.VIPLimit % 10).ToString());
         }
         else
         {
@@ -831,7 +831,7 @@ class HomeBossPanelUILogic : ComponentBase
             VipSp2.gameObject.SetActive(false);
         }
 
-        UIManager.SetSprite(VipSp1, (vData.VIPLimit % 10).ToString());
+        UIManager.SetSprite(VipSp1, (vData.VIPLimit > 9 ? vData.VIPLimit / 10 : vData.VIPLimit % 10).ToString());
         VipSp.localPosition = vPos;
 
 
@@ -883,6 +883,7 @@ class HomeBossPanelUILogic : ComponentBase
         if (FakeObj.FakeObjectById == null || FakeObj.FakeObjectById.Id != vData.FakeObjID)
         {
             FakeObj.initFakeObject(vData.FakeObjID, GameManager.gameManager.ActiveScene.FakeObjTrans, GameDefine_Globe.EFakeObjType.EFOT_BASE, -1, -1, -1, -1, -1, -1, -1);
+            AnimaLogic = null;
         }
 
         //Boss简介
@@ -907,6 +908,7 @@ class HomeBossPanelUILogic : ComponentBase
         if (FakeObj.FakeObjectById == null || FakeObj.FakeObjectById.Id != vData.FakeObjID)
         {
             FakeObj.initFakeObject(vData.FakeObjID, GameManager.gameManager.ActiveScene.FakeObjTrans, GameDefine_Globe.EFakeObjType.EFOT_BASE, -1, -1, -1, -1, -1, -1, -1);
+            AnimaLogic = null;
         }
     }
 

@@ -655,6 +655,7 @@ public class ManMoDaoUILogic : ComponentBase{
         if ( null == FakeObj.FakeObjectById || FakeObj.FakeObjectById.Id != vData.FakeObjID)
         {
             FakeObj.initFakeObject(vData.FakeObjID, GameManager.gameManager.ActiveScene.FakeObjTrans);
+            AnimaLogic = null;
         }
     }
 

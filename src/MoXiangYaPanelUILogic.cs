@@ -665,6 +665,7 @@ internal class MoXiangYaPanelUILogic : ComponentBase
         if (FakeObj.FakeObjectById == null || FakeObj.FakeObjectById.Id != bossData.FakeObjID)
         {
             FakeObj.initFakeObject(bossData.FakeObjID, GameManager.gameManager.ActiveScene.FakeObjTrans, GameDefine_Globe.EFakeObjType.Default, -1, -1, -1, -1, -1, -1, -1, EFakeObjActivityAvatarType.Mount);
+            AnimaLogic = null;
         }
     }
 

@@ -541,14 +541,14 @@ class PersonBossPanelUILogic : ComponentBase
             {
                 Pos.x = -54;
                 VipSp2.gameObject.SetActive(true);
-                UIManager.SetSprite(VipSp2, (BossInfo.VIPLimit / 10).ToString());
+                UIManager.SetSprite(VipSp2, (BossInfo.VIPLimit % 10).ToString());
             }
             else 
             {
                 Pos.x = -44;
                 VipSp2.gameObject.SetActive(false);
             }
-            UIManager.SetSprite(VipSp1, (BossInfo.VIPLimit % 10).ToString());
+            UIManager.SetSprite(VipSp1, (BossInfo.VIPLimit > 9 ? BossInfo.VIPLimit / 10 : BossInfo.VIPLimit % 10).ToString());
             VipSp.localPosition = Pos;
         }
     }
@@ -572,6 +572,7 @@ class PersonBossPanelUILogic : ComponentBase
         if (FakeObj.FakeObjectById == null || FakeObj.FakeObjectById.Id != BossInfo.FakeObjID)
         {
             FakeObj.initFakeObject(BossInfo.FakeObjID, GameManager.gameManager.ActiveScene.FakeObjTrans);
+            AnimaLogic = null;
         }
     }
 

@@ -954,6 +954,7 @@ class PiaoMiaoShengDianPanelUILogic : ComponentBase
         if ((FakeObj.FakeObjectById == null) || (FakeObj.FakeObjectById.Id != vData.FakeObjID))
         {
             FakeObj.initFakeObject(vData.FakeObjID, GameManager.gameManager.ActiveScene.FakeObjTrans, Games.GlobeDefine.GameDefine_Globe.EFakeObjType.FAKEOBJ_TYPE0, -1, -1, -1, -1, -1, -1,-1, EFakeObjActivityAvatarType.EFakeObjActivityAvatarType_ActiveWorldBoss);
+            AnimaLogic = null;
         }
     }
 

@@ -616,6 +616,7 @@ internal class ShenShiKuangMai : ComponentBase
             FakeObj.initFakeObject(tempdata.FakeObjID,
                 GameManager.gameManager.ActiveScene.FakeObjTrans, GameDefine_Globe.EFakeObjType.EFOT_Monster, -1, -1, -1, -1, -1, -1, -1,
                 EFakeObjActivityAvatarType.EFOATT_Monster);
+            AnimaLogic = null;
         }
     }
 

@@ -710,6 +710,7 @@ class WorldBossPanelUILogic : ComponentBase
         if (FakeObj.FakeObjectById == null || FakeObj.FakeObjectById.Id != vData.FakeObjID)
         {
             FakeObj.initFakeObject(vData.FakeObjID, GameManager.gameManager.ActiveScene.FakeObjTrans);
+            AnimaLogic = null;
         }
     }
 

@@ -612,6 +612,7 @@ class YiLuoZhanJingUILogic : ComponentBase
         {
             FakeObj.initFakeObject(data.FakeObjID, GameManager.gameManager.ActiveScene.FakeObjTrans,
                 GameDefine_Globe.EFakeObjType.EFOT_BOSS, -1, -1, -1, -1, -1, -1, -1, Games.GlobeDefine.EFakeObjActivityAvatarType.MountActivityAvatarType_NULL);
+            AnimaLogic = null;
         }
     }
 
