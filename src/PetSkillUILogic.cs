@@ -189,6 +189,7 @@ public class PetSkillUILogic : ComponentBase
 	public void OnSkillUnitBtnClick(GameObject go)
 	{
 		int nSkillId = -1;
+		Transform unit = go.transform;
 		// The click may come from the inner "Button" child, whose parent carries the skill id as
 		// its name.
 		if(int.TryParse(go.name, out nSkillId) == false)
@@ -197,10 +198,11 @@ public class PetSkillUILogic : ComponentBase
 			{
 				return;
 			}
+			unit = go.transform.parent;
 		}
 		
 		ClearAllBtnSelect();
-		SetSelect(go.transform, true);
+		SetSelect(unit, true);
 		
 		CurSelectId = nSkillId;
 		
