@@ -180,7 +180,7 @@ public class PetSoulStoneUILogic : ComponentBase
 
     /// <summary>
     /// Rebuilds the rows for TypeId in table order and reuses existing children by index. Children
-    /// beyond the count for the current type are not hidden here.
+    /// beyond the count for the current type are hidden here.
     /// </summary>
     void InitList()
     {
@@ -361,6 +361,10 @@ public class PetSoulStoneUILogic : ComponentBase
                     }
                 }
             }
+        }
+        for (int i = nIndex; i < PetSoulStoneList.transform.childCount; i++)
+        {
+            PetSoulStoneList.transform.GetChild(i).gameObject.SetActive(false);
         }
         // Buttons are refreshed last and read back the ids that were just written into the row
         // names.
