@@ -155,6 +155,7 @@ public class PhoneInfoLogic : ComponentBase
         {
             RefreshNet = true;
             mNetRefreshFrequency = 30.0f;
+            UpdateNet();
         }
     }
 
