@@ -1199,7 +1199,7 @@ class PiaoMiaoShengDianPanelUILogic : ComponentBase
         // Unparseable or missing rows return -1, so this ordering is not symmetric.
         if (_BossDataA.Type == 2)
         {
-            return -1;
+            return (_BossDataB.Type == 2) ? nIdA.CompareTo(nIdB) : -1;
         }
         if (_BossDataB.Type == 2)
         {
@@ -1208,7 +1208,7 @@ class PiaoMiaoShengDianPanelUILogic : ComponentBase
 
         if (_BossDataA.Type == 1)
         {
-            return -1;
+            return (_BossDataB.Type == 1) ? nIdA.CompareTo(nIdB) : -1;
         }
         if (_BossDataB.Type == 1)
         {
@@ -1217,7 +1217,7 @@ class PiaoMiaoShengDianPanelUILogic : ComponentBase
 
         if (_BossDataA.Type == 3)
         {
-            return -1;
+            return (_BossDataB.Type == 3) ? nIdA.CompareTo(nIdB) : -1;
         }
 
         if (_BossDataB.Type == 3)
