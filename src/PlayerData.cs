@@ -3459,12 +3459,12 @@ public class PlayerData
    {
       // Always returns 4 values, one for each attribute block. Values are stored in blocks of 11
       // components, so component 2 reads indices 2, 13, 24 and 35. Indices outside the stored
-      // list, or equal to 0, give 0.
+      // list give 0.
       List<int> values = new List<int>();
       for (int i = 0; i < 4; i++)
       {
          int value = 0;
-         if ((nComponent + i*11) < m_XiLianAttrValue.Count && (nComponent + i*11) > 0)
+         if ((nComponent + i*11) < m_XiLianAttrValue.Count && (nComponent + i*11) >= 0)
          {
             value = m_XiLianAttrValue[nComponent + i*11];
          }
