@@ -87,7 +87,7 @@ public class PlayerDetailLogic : ComponentBase
         CEventManager.Instance.RegisterEvent<bool>(EEventType.PlayerIsOutLine, SetOutLine);
         CEventManager.Instance.RegisterEvent<FriendUnit>(EEventType.SetPlayerDetailOutLineInfo, SetOutLineInfo);
         // Start is called directly, so the button state is built from n_PlayerGuid before
-        // SetUpdateInfo has stored a player.
+        // SetUpdateInfo has stored a player; both info handlers call it again once one is stored.
         Start();
     }
 
@@ -212,13 +212,15 @@ public class PlayerDetailLogic : ComponentBase
     }
 
     /// <summary>
-    /// Fills the panel for an online player; InitInspector runs again first so the widget fields
-    /// are set even if this event arrives before Awake, and each call adds the click handlers once
-    /// more.
+    /// Fills the panel for an online player; InitInspector runs first only when the widget fields
+    /// are still unset, so the click handlers are added once.
     /// </summary>
     void SetUpdateInfo(string vName, int vLevel, int vId, long vGuid,int nChangeJobLevel)
     {
-        InitInspector();
+        if (m_PlayerName == null)
+        {
+            InitInspector();
+        }
         n_PlayerName = vName;
         n_PlayerLevel = vLevel;
         n_PlayerId = vId;
@@ -242,6 +244,7 @@ public class PlayerDetailLogic : ComponentBase
         // adds an "ID : " prefix.
         m_PlayerId.text = String.Format("{0:X}", vGuid);
         n_PlayerGuid = vGuid;
+        Start();
         // Guild name, class and head decoration come from the shared OtherPlayerData, not from the
         // event arguments, so it must already hold the same player.
         if (String.IsNullOrEmpty(GameManager.gameManager.OtherPlayerData.GuildName))
@@ -281,7 +284,10 @@ public class PlayerDetailLogic : ComponentBase
     /// </summary>
     void SetOutLineInfo(FriendUnit vData)
     {
-        InitInspector();
+        if (m_PlayerName == null)
+        {
+            InitInspector();
+        }
 
         n_PlayerName = vData.Name;
         n_PlayerLevel = vData.Level;
@@ -303,6 +309,7 @@ public class PlayerDetailLogic : ComponentBase
         
         m_PlayerId.text = "ID : " + String.Format("{0:X}", vData.Guid);
         n_PlayerGuid = vData.Guid;
+        Start();
         m_MenPai = vData.Menpai;
         if (String.IsNullOrEmpty(vData.GuildName))
         {
