@@ -136,6 +136,7 @@ public class PopTipStarPicture : ComponentBase
         if (Input.touchCount > 0)
         {
             bool bClose = true;
+            bool bBegan = false;
             for (int i = 0; i < Input.touchCount; ++i)
             {
                 Touch touch = Input.GetTouch(i);
@@ -143,6 +144,7 @@ public class PopTipStarPicture : ComponentBase
                 // root keeps the tooltip open, and any other new touch closes it.
                 if (touch.phase == TouchPhase.Began)
                 {
+                    bBegan = true;
                     RaycastHit[] results = Physics.RaycastAll(UICamera.mainCamera.ScreenPointToRay(touch.position));
                     foreach (var result in results)
                     {
@@ -158,7 +160,7 @@ public class PopTipStarPicture : ComponentBase
                     break;
                 }
             }
-            if (bClose)
+            if (bClose && bBegan)
             {
                 ClosePopStarPictureUI();
             }
