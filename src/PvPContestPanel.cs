@@ -129,6 +129,7 @@ public class PvPContestPanel : ComponentBase
         m_toggleBtn = gos[9].GetComponent<UIToggle>();
         
         m_firstItemCtrl = CheckAndAddComp<UIItemCtrl>(gos[10]);
+        m_fiveItemCtrl = CheckAndAddComp<UIItemCtrl>(gos[11]);
         m_itemCtrl1 = CheckAndAddComp<UIItemCtrl>(gos[12]);
         m_itemCtrl2 = CheckAndAddComp<UIItemCtrl>(gos[13]);
         m_itemCtrl3 = CheckAndAddComp<UIItemCtrl>(gos[14]);
@@ -191,6 +192,9 @@ public class PvPContestPanel : ComponentBase
         m_leftHidePosit = new Vector3(-10000f, -10000f, 0);
         m_leftShowPosit = m_rankWrapContent.transform.localPosition;
         m_rankWrapContent.transform.localPosition = m_leftHidePosit;
+        m_rewardTipsWrapContentHelper = UIWrapContentHelper.Create(m_rewardTipsWrapContent);
+        m_rewardTipsWrapContentHelper.OnRenderEvent = OnRenderRewardTipsWrapContent;
+        m_rightShowPosit = m_rewardTipsWrapContent.transform.localPosition;
 
         Tab_ActivityBase dataRow = DataInstance<Tab_ActivityBase>.Instance.GetDataById(8);
         if (dataRow != null)
