@@ -324,7 +324,7 @@ public class PveCopyEndUI : ComponentBase
     /// <summary>
     /// Routes every result message to its panel. Re-sending the panel that is already current only
     /// re-runs ShowPanel with the new message, because hiding and reopening it at once would leave
-    /// the new view unopened. Otherwise every registered panel except the old current one is hidden
+    /// the new view unopened. Otherwise every registered panel except the new one is hidden
     /// before the switch.
     /// </summary>
     private void SetCurrentPanel(CopyEndBasePanel currPanel, object vObjMsg)
@@ -340,7 +340,7 @@ public class PveCopyEndUI : ComponentBase
         // list is never hidden here.
         foreach (CopyEndBasePanel panel in this.m_allPanels)
         {
-            if (panel != m_currentPanel)
+            if (panel != currPanel)
             {
                 panel.rootObj.SetActive(false);
             }
