@@ -226,17 +226,16 @@ public class QianFaMoKuStageUILogic : ComponentBase
         }
         else if (Damage < Yi)
         {
-            // The remainder is not zero-padded: 120500 gives 500/100 = 5, so it shows "12.5"
-            // rather than "12.05".
-            return (Damage/ ShenWan).ToString() +"."+ Damage % ShenWan/ (ShenWan / 100) + StrDictionary.GetClientDictionaryString("#{1669005}");// "万";
+            // The remainder is zero-padded: 120500 gives 500/100 = 5, so it shows "12.05".
+            return (Damage/ ShenWan).ToString() +"."+ (Damage % ShenWan/ (ShenWan / 100)).ToString("D2") + StrDictionary.GetClientDictionaryString("#{1669005}");// "万";
         }
         else if (Damage < ShenYi)
         {
-            return (Damage / Yi).ToString() + "." + Damage % Yi / (Yi / 100) + StrDictionary.GetClientDictionaryString("#{1669006}");//"亿";
+            return (Damage / Yi).ToString() + "." + (Damage % Yi / (Yi / 100)).ToString("D2") + StrDictionary.GetClientDictionaryString("#{1669006}");//"亿";
         }
         else
         {
-            return (Damage / ShenYi).ToString() + "." + Damage % ShenYi / (ShenYi / 100) + StrDictionary.GetClientDictionaryString("#{1669007}"); //"万亿"
+            return (Damage / ShenYi).ToString() + "." + (Damage % ShenYi / (ShenYi / 100)).ToString("D2") + StrDictionary.GetClientDictionaryString("#{1669007}"); //"万亿"
         }
     }
 
