@@ -146,8 +146,8 @@ public class QianFaRankItem : ComponentBase
 
     /// <summary>
     /// Shortens damage to two truncated decimals with a unit string at 10^4, 10^8 and 10^12, e.g.
-    /// 123456789 gives "1.23" plus the 10^8 unit. Leading zeros in the fraction are dropped: 10050
-    /// gives "1.0", not "1.00".
+    /// 123456789 gives "1.23" plus the 10^8 unit. The fraction always shows two digits: 10050
+    /// gives "1.00".
     /// </summary>
     string ShowDamage(Int64 Damage)
     {
@@ -162,19 +162,19 @@ public class QianFaRankItem : ComponentBase
         else if (Damage < b)
         {
             return (Damage / a).ToString() + "."
-            + (Damage % a / (a / 100)).ToString()
+            + (Damage % a / (a / 100)).ToString("D2")
             + StrDictionary.GetClientDictionaryString("#{1669005}");
         }
         else if (Damage < c)
         {
             return (Damage / b).ToString() + "."
-            + (Damage % b / (b / 100)).ToString()
+            + (Damage % b / (b / 100)).ToString("D2")
             + StrDictionary.GetClientDictionaryString("#{1669006}");
         }
         else
         {
             return (Damage / c).ToString() + "."
-            + (Damage % c / (c / 100)).ToString()
+            + (Damage % c / (c / 100)).ToString("D2")
             + StrDictionary.GetClientDictionaryString("#{1669007}");
         }
     }
