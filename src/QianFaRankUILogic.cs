@@ -224,19 +224,19 @@ public class QianFaRankUILogic : ComponentBase
         else if (Damage < b)
         {
             return (Damage / a).ToString() + "."
-            + (Damage % a / (a / 100)).ToString()
+            + (Damage % a / (a / 100)).ToString("00")
             + StrDictionary.GetClientDictionaryString("#{1669005}");
         }
         else if (Damage < c)
         {
             return (Damage / b).ToString() + "."
-            + (Damage % b / (b / 100)).ToString()
+            + (Damage % b / (b / 100)).ToString("00")
             + StrDictionary.GetClientDictionaryString("#{1669006}");
         }
         else
         {
             return (Damage / c).ToString() + "."
-            + (Damage % c / (c / 100)).ToString()
+            + (Damage % c / (c / 100)).ToString("00")
             + StrDictionary.GetClientDictionaryString("#{1669007}");
         }
     }
