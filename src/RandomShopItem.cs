@@ -27,8 +27,8 @@ public class RandomShopItem : ComponentBase
         m_ShowItem.SetQualityEffect(objList[4]);
         m_ShowItem.SetItemTitle(objList[5]);
         // The existing click handlers of the item button are cleared before adding BtnOnClick, so
-        // repeated InitShopItem calls do not stack duplicates. The buy button handler, by
-        // contrast, is added again on every call.
+        // repeated InitShopItem calls do not stack duplicates. The buy button handler is
+        // added only when it is not already in the list.
         m_ShowItem.rootObj.GetComponent<UIButton>().onClick.Clear();
         m_ShowItem.rootObj.GetComponent<UIButton>().onClick.Add(new EventDelegate(m_ShowItem.BtnOnClick));
         m_BuyBtn = objList[1];
@@ -40,7 +40,7 @@ public class RandomShopItem : ComponentBase
 
         m_ItemIcon = spritList[0];
 
-        btnList[0].onClick.Add(new EventDelegate(OnClickBuyBtn));
+        EventDelegate.Add(btnList[0].onClick, OnClickBuyBtn);
 
     }
 
