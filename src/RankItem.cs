@@ -61,9 +61,8 @@ public class RankItem : ComponentBase
         m_Num2Icon = attrList.m_lstGameObj[11];
         m_Num3Icon = attrList.m_lstGameObj[12];
         m_RankItem = attrList.m_lstGameObj[13].GetComponent<UIWidget>();
-        // Fields are looked up again on each InitItem, so this handler is added once per call;
-        // rows reused with several InitItem calls collect repeated handlers.
-        m_RankItem.GetComponent<UIButton>().onClick.Add(new EventDelegate(RankBtnOnClick));
+        // Fields are looked up again on each InitItem; the handler is only added if not already present.
+        EventDelegate.Add(m_RankItem.GetComponent<UIButton>().onClick, RankBtnOnClick);
         m_DianFengLvl = attrList.m_lstGameObj[14];
         m_VipLvl = attrList.m_lstGameObj[15].GetComponent<UILabel>();
     }
@@ -390,9 +389,9 @@ public class RankItem : ComponentBase
                 {
                     m_MenPaiIcon.gameObject.SetActive(true);
                 }
-                // Ids outside 1..40 would index past the icon array, so the method returns early.
+                // Ids outside 10..49 would index outside the icon array, so the method returns early.
                 // That return also skips the name update below.
-                if (m_Data.IntParam3 <= 0 || m_Data.IntParam3 / 10 > m_professionIcons.Length)
+                if (m_Data.IntParam3 < 10 || m_Data.IntParam3 / 10 > m_professionIcons.Length)
                 {
                     return;
                 }
