@@ -326,7 +326,10 @@ public class RankUILogic : ComponentBase
                 if (nCacheRankeBaseId == 1)                                                                     //进阶榜
                 {
                     var data = DataInstance<Tab_AdvancedBase>.Instance.GetDataById(m_MySelfRank.IntParam1);
-                    m_Other.text = data.Name;
+                    if (data != null)
+                    {
+                        m_Other.text = data.Name;
+                    }
                 }
                 else if (nCacheRankeBaseId == 2)                                                                //化神榜
                 {
@@ -685,9 +688,10 @@ public class RankUILogic : ComponentBase
         {
             if (GameManager.gameManager.RankManager.CacheRankeBaseId != 0)
             {
-                // When a board other than 0 is cached, the id is taken from RankIDList at the
-                // nIndex passed in. Otherwise the type's first id is used.
-                var tabData = DataInstance<Tab_RankBase>.Instance.GetDataById(typeItem.ChartTypeData.RankIDList[nIndex]);
+                // When a board other than 0 is cached, the cached id is used if this type lists it,
+                // else the type's first id. Otherwise the type's first id is used.
+                var nCachedId = GameManager.gameManager.RankManager.CacheRankeBaseId;
+                var tabData = DataInstance<Tab_RankBase>.Instance.GetDataById(typeItem.ChartTypeData.RankIDList.Contains(nCachedId) ? nCachedId : typeItem.ChartTypeData.RankIDList[0]);
                 if (tabData != null)
                 {
                     GameManager.gameManager.RankManager.GetRankList(tabData.ID);
