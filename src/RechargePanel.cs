@@ -305,7 +305,7 @@ public class RechargePanel : ComponentBase
 
     IEnumerator DelayToShow()
     {
-        if (m_parentPanel == null)
+        while (m_parentPanel == null)
         {
             yield return null;
         }
