@@ -179,8 +179,11 @@ public class RedPacketItem : ComponentBase{
     public void OnClickHighRed()
     {
         Tab_SpringFestivalRedPacket vHighInfo = GetInfoByType(2);
-        // GetInfoByType can return null, and GetTime is read before the null check below, so a
-        // missing row throws here.
+        // GetInfoByType can return null, so a missing row returns before GetTime is read.
+        if (null == vHighInfo)
+        {
+            return;
+        }
         System.DateTime vHighTime = GetDateTimeByLong(vHighInfo.GetTime);
 
         // Server time is in milliseconds; multiplying by 10000 gives DateTime ticks of 100 ns.
