@@ -52,6 +52,8 @@ public class RollMissionLogic : ComponentBase
     public override void Dispose()
     {
         HandleOnDisable(rootObj.name);
+        CEventManager.Instance.UnRegisterEvent<string>(EEventType.UI_ShowPrefabComplete, HandleOnEnable);
+        CEventManager.Instance.UnRegisterEvent<string>(EEventType.UI_OnCloseWindow, HandleOnDisable);
         AttributeList vPrefabInspectorVariable = rootObj.GetComponent<AttributeList>();
 
         m_RewardList = null;
