@@ -66,10 +66,12 @@ public class RosefinchItem : ComponentBase
         if (nIndex + 1 > 3)
         {
             m_RankBgIcon.gameObject.SetActive(false);
+            m_RankNum.gameObject.SetActive(true);
         }
         else
         {
             m_RankNum.gameObject.SetActive(false);
+            m_RankBgIcon.gameObject.SetActive(true);
 
             m_RankBgIcon.spriteName = m_NumIcons[nIndex];
         }
