@@ -175,10 +175,10 @@ public class RotateFakeObject : ComponentBase
             Vector2 temLocalPos = hit.collider.transform.InverseTransformPoint(hit.point);
             temRh = temLocalPos.y / temH;
             temRw = temLocalPos.x / temW;
-            // This is the half height of the near plane. Dividing by aspect gives temPX, which is
-            // not the usual height times aspect.
+            // This is the half height of the near plane. Multiplying by aspect gives temPX, the
+            // half width of the near plane.
             temPY = m_FakeObjectCamera.nearClipPlane * Mathf.Tan(m_FakeObjectCamera.fieldOfView / 2.0f * Mathf.Deg2Rad);
-            temPX = temPY / m_FakeObjectCamera.aspect;
+            temPX = temPY * m_FakeObjectCamera.aspect;
             temDirPos = cTransform.position + cTransform.forward * m_FakeObjectCamera.nearClipPlane + cTransform.up * temRh * temPY + cTransform.right * temRw * temPX;
 
             RaycastHit temHit;
