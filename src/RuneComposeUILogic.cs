@@ -174,7 +174,8 @@ internal class RuneComposeUILogic : ComponentBase
 		}
 		// Checked again when sending, since the selection could have been made before a rule
 		// change. The server's answer arrives later through the Rune_Compose event.
-		if (!IsComposeUnLock(CurId))
+		Tab_ItemCompoundBase compoundBase = DataInstance<Tab_ItemCompoundBase>.Instance.GetDataById(CurId);
+		if (compoundBase == null || !IsComposeUnLock(compoundBase.CompoundID))
 		{
 			return;
 		}
@@ -449,7 +450,7 @@ internal class RuneComposeUILogic : ComponentBase
 			}
 			// The item object held by each slot is reused, and cleared before the new id is set.
 			cItem.CleanUp();
-			cItem.ItemId = CurId;
+			cItem.ItemId = dataById.CompoundID;
 			TargetItemCtrl.ChangeItem(cItem);
 			TargetItemCtrl.SetShowGetWay(false);
 			cItem = GoldItemCtrl.Item;
