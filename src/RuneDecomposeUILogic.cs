@@ -167,6 +167,7 @@ internal class RuneDecomposeUILogic : ComponentBase
         ScrollView.ResetPosition();
         OnDecomposeExpChange();
         UIManager.SetLabel(RuneExp, GameManager.gameManager.PlayerDataPool.Money.GetMoney_RuneExp().ToString());
+        UIManager.SetLabel(RuneSpar, GameManager.gameManager.PlayerDataPool.Money.GetMoney_RuneSpar().ToString());
     }
 
     public void OnToggleChange()
@@ -497,9 +498,9 @@ internal class RuneDecomposeUILogic : ComponentBase
         if (itemEffect == null)
         {
             itemEffect = GameObject.Instantiate(DecomposeItemEffectPrefab, DecomposeItemEffectParent) as GameObject;
+            m_DecomposeItemEffectList.Add(itemEffect);
         }
 
-        m_DecomposeItemEffectList.Add(itemEffect);
         return itemEffect;
     }
 
@@ -521,9 +522,11 @@ internal class RuneDecomposeUILogic : ComponentBase
 
     public override void Dispose()
     {
-        // Removes the per-enable listeners. The enable and disable listeners registered in Awake
-        // stay as they are.
+        // Removes the per-enable listeners, then the enable and disable listeners registered in
+        // Awake.
         HandleOnDisable(rootObj.name);
+        CEventManager.Instance.UnRegisterEvent<string>(EEventType.onEnableUI, HandleOnEnable);
+        CEventManager.Instance.UnRegisterEvent<string>(EEventType.onDisableUI, HandleOnDisable);
         RuneItemList = null;
         RuneItemPrefab = null;
         ScrollView = null;
