@@ -390,6 +390,7 @@ public class RunesTreasurePanel : ComponentBase
 
                 nNowSeat++;
                 nNowSeat %= m_ItemList.transform.childCount;
+                i = nNum - 1;
             }
         }
         m_OneMask.SetActive(false);
