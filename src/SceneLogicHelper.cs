@@ -309,6 +309,7 @@ public class SceneLogicHelper : ComponentBase
         }
         CEventManager.Instance.UnRegisterEvent<string>(EEventType.SceneLoaded_Start, HandleOnEnable);
         CEventManager.Instance.UnRegisterEvent<string>(EEventType.SceneLoaded_End, HandleOnDisable);
+        CEventManager.Instance.UnRegisterEvent<bool>(EEventType.Set_SceneEffect_Sound, ActiveSceneEffectShow);
 
         Clear();
     }
