@@ -43,8 +43,8 @@ public class SealCopySceneStageUILogic : ComponentBase
         }
         UpdateCopySceneStage();
         SealTick();
-        // Reset after the refresh, so a stage switch set by the timer takes effect on exactly one
-        // enable.
+        // Reset after the refresh; once the timer has switched to stage two, later enables keep
+        // refreshing it.
         SealNext = false;
     }
 
@@ -113,7 +113,7 @@ public class SealCopySceneStageUILogic : ComponentBase
         // BG2 is resized on every refresh, whichever stage is shown.
         rootTransform.Find("BG2").GetComponent<UISprite>().height = 100;
         rootTransform.Find("BG2").localPosition = new Vector3(0, -16.5f, 0);
-        if ( SealNext )
+        if ( SealNext || m_Frist.transform.localScale == Vector3.zero )
         {
             // Stages are switched by scale, not by activation, so the objects stay active.
             m_Frist.transform.localScale = Vector3.zero;
