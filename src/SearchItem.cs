@@ -103,7 +103,7 @@ public class SearchItem : ComponentBase
     }
 
     /// <summary>
-    /// Called on every SetSearchitem, so the add-button handler is added again each time. The
+    /// Called on every SetSearchitem; the add-button handler is only added once. The
     /// widget order in AttributeList must match the indices used here.
     /// </summary>
     void InitInspector()
@@ -122,7 +122,7 @@ public class SearchItem : ComponentBase
         m_DianFengLvlBg = gameobjList[7].GetComponent<UISprite>();
         m_AddFriendSprite = gameobjList[8].GetComponent<GrayUISprite>();
 
-        attribute.m_lstUIButton[0].onClick.Add(new EventDelegate(AddFriendBtnOnClick));
+        EventDelegate.Add(attribute.m_lstUIButton[0].onClick, AddFriendBtnOnClick);
     }
 
     public void UpdateAddFreiendPanel()
