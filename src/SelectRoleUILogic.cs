@@ -536,11 +536,18 @@ public class SelectRoleUILogic : ComponentBase {
         mTrans = go.transform.Find("NameLabel");
         if (mTrans != null)
         {
+            mTrans.gameObject.SetActive(true);
             UIManager.SetLabel(mTrans.GetComponent<UILabel>(), nUnit.CharName);
         }
 
         //CreateRole
         mTrans = go.transform.Find("CreateRole");
+        if (mTrans != null)
+        {
+            mTrans.gameObject.SetActive(false);
+        }
+        //CreateRoleLabel
+        mTrans = go.transform.Find("CreateRoleLabel");
         if (mTrans != null)
         {
             mTrans.gameObject.SetActive(false);
