@@ -38,11 +38,21 @@ public class SelectSkillListPanel : ComponentBase
 
     /// <summary>
     /// Bagid is stored so both the equip request and the clear request go to the same slot. Each
-    /// call instantiates new rows into the grid without removing earlier ones.
+    /// call removes the rows left from the previous call (named by skill id) before instantiating
+    /// new ones.
     /// </summary>
     public void Init(int Bagid)
     {
         BagIndex = Bagid;
+        for (int c = m_SkillGrid.transform.childCount - 1; c >= 0; c--)
+        {
+            GameObject OldItemObj = m_SkillGrid.transform.GetChild(c).gameObject;
+            int OldSkillId;
+            if (OldItemObj != m_SkillItem && int.TryParse(OldItemObj.name, out OldSkillId))
+            {
+                GameObject.Destroy(OldItemObj);
+            }
+        }
         var SkillIdSetData = DataInstance<Tab_StarSkyPassiveSkill>.Instance;
         var Skillidenum = SkillIdSetData.GetData().GetEnumerator();
         List<KeyValuePair<int, int>> dic = new List<KeyValuePair<int, int>>();
