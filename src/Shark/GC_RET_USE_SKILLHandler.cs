@@ -58,6 +58,9 @@ namespace Shark
                 MessageTipManager.ShowTips(12135);
             }
 
+            if (ret.skillfailType >= 1 && ret.skillfailType <= 7)
+                return;
+
             // Fail types other than 0 to 7 also reach this point; they fall into the cast branch
             // below.
             int skillid = ret.skillId;
@@ -100,7 +103,7 @@ namespace Shark
             }
             else
             {
-                // Any nonzero fail type, including 1 to 7 after its tip, reaches this branch and
+                // Any nonzero fail type other than 1 to 7 reaches this branch and
                 // plays the skill.
                 if (obj_character.ObjType == Games.GlobeDefine.GameDefine_Globe.OBJ_TYPE.OBJ_TYPE_PLAYER)
                 {
