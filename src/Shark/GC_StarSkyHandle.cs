@@ -64,14 +64,13 @@ namespace Shark
                 return;
 
             {
-                // cnt counts slots with SkillId of zero or more; the new skill goes into slot cnt,
-                // so used slots must stay packed at the front, with a negative id marking an empty
-                // one.
-                int cnt = 0;
+                // cnt is the index of the first empty slot (a negative id marks an empty one), or -1
+                // if every slot is used; the new skill goes into slot cnt.
+                int cnt = -1;
                 for (int i = 0; i < GameManager.gameManager.PlayerDataPool.OwnSkillInfo.Length; i++)
                 {
-                    if (GameManager.gameManager.PlayerDataPool.OwnSkillInfo[i].SkillId >= 0)
-                        cnt += 1;
+                    if (cnt < 0 && GameManager.gameManager.PlayerDataPool.OwnSkillInfo[i].SkillId < 0)
+                        cnt = i;
 
                     if (GameManager.gameManager.PlayerDataPool.OwnSkillInfo[i].SkillId == ret.SkillId)
                     {
@@ -90,9 +89,10 @@ namespace Shark
                     own.SkillId = ret.SkillId;
                     own.SkillLevel = ret.Ret;
 
-                    // With 3 of 10 slots used the new skill goes to index 3; if every slot is
-                    // used, cnt equals the length and this index is out of range.
-                    GameManager.gameManager.PlayerDataPool.OwnSkillInfo[cnt] = own;
+                    // The new skill goes to the first empty slot; if every slot is used it is
+                    // not stored.
+                    if (cnt >= 0)
+                        GameManager.gameManager.PlayerDataPool.OwnSkillInfo[cnt] = own;
 
                     CEventManager.Instance.FireEvent<int, int>((EEventType)EUIEvent.SkillInfoChange, ret.SkillId, ret.Ret);
                     GameManager.gameManager.UpAndRedPointManager.CheckUpAndRedPointData();
