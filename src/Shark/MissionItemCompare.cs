@@ -30,26 +30,33 @@ namespace Shark
                 return 0;
             }
 
-            // Advance missions come before everything else; X is checked first, so two advance
-            // missions put X first both ways.
-            if (missionX.MissionType == (int)MissionType.MissionType_Advance) { return -1; }
-            if (missionY.MissionType == (int)MissionType.MissionType_Advance) { return 1; }
+            // Advance missions come before everything else; two advance missions fall through
+            // to the rules below.
+            if (missionX.MissionType == (int)MissionType.MissionType_Advance && missionY.MissionType != (int)MissionType.MissionType_Advance) { return -1; }
+            if (missionY.MissionType == (int)MissionType.MissionType_Advance && missionX.MissionType != (int)MissionType.MissionType_Advance) { return 1; }
 
             // A main-line mission goes to the front, or to the back when it is blocked by level.
-            if (missionX.MissionType == (int)MissionType.MissionType_MainWay)
+            if (missionX.MissionType == (int)MissionType.MissionType_MainWay && missionY.MissionType == (int)MissionType.MissionType_MainWay)
+            {
+                bool limitX = GameManager.gameManager.MissionManager.IsLevelLimitMainMission(vUnitX);
+                if (limitX != GameManager.gameManager.MissionManager.IsLevelLimitMainMission(vUnitY)) { return limitX ? 1 : -1; }
+            }
+            else if (missionX.MissionType == (int)MissionType.MissionType_MainWay)
             {
                 if (GameManager.gameManager.MissionManager.IsLevelLimitMainMission(vUnitX)) { return 1; }
                 return -1;
             }
-            if (missionY.MissionType == (int)MissionType.MissionType_MainWay)
+            else if (missionY.MissionType == (int)MissionType.MissionType_MainWay)
             {
                 if (GameManager.gameManager.MissionManager.IsLevelLimitMainMission(vUnitY)) { return -1; }
                 return 1;
             }
 
             // This stronghand subtask is placed ahead of the remaining types.
-            if (missionX.MissionType == (int)MissionType.MissionType_StronghandTask && missionX.SubId == (int)StronghanTaskSubID.PrentiesTask_ID) { return -1; }
-            if (missionY.MissionType == (int)MissionType.MissionType_StronghandTask && missionY.SubId == (int)StronghanTaskSubID.PrentiesTask_ID) { return 1; }
+            bool prenticeX = missionX.MissionType == (int)MissionType.MissionType_StronghandTask && missionX.SubId == (int)StronghanTaskSubID.PrentiesTask_ID;
+            bool prenticeY = missionY.MissionType == (int)MissionType.MissionType_StronghandTask && missionY.SubId == (int)StronghanTaskSubID.PrentiesTask_ID;
+            if (prenticeX && !prenticeY) { return -1; }
+            if (prenticeY && !prenticeX) { return 1; }
 
             // When both are level-limited, the more recently dirtied one wins only if their times
             // differ by more than 500.
