@@ -731,6 +731,11 @@ namespace Shark
             if (vUnit.IsAutoFindPath && !vMissionBase.IsNeedTransmit)
             {
                 MissionUnit vTmsUnit = GameManager.gameManager.MissionManager.GetMissionUnit(nMissionId);
+                if (vTmsUnit == null)
+                {
+                    IsStopAutoOnAccept = false;
+                    return;
+                }
                 // Local state 0 or 3 is forced to 1 before the click handler runs. The value is
                 // written into the live unit.
                 if (vTmsUnit.State == 0 || vTmsUnit.State == 3)
@@ -746,7 +751,7 @@ namespace Shark
                 }
                 else
                 {
-                    Vector3 busPos = BusConst.BusPos[nBusIndex][BusConst.BusPos.Length];
+                    Vector3 busPos = BusConst.BusPos[nBusIndex][BusConst.BusPos[nBusIndex].Length - 1];
                     float nposx = busPos.x;
                     float nposz = busPos.y;
                     float nposy = busPos.z;
