@@ -163,11 +163,17 @@ namespace Shark
 
     public class GC_SYNC_POS_Handler
     {
+        private static GameObject s_PosSphere;
+
         public static void Execute(object msg, NetConnection conn)
         {
             GC_SYNC_POS ret = msg as GC_SYNC_POS;
 
-            GameObject.CreatePrimitive(PrimitiveType.Sphere).transform.position = new Vector3(ret.posX, 40, ret.posZ);
+            if (null == ret)
+                return;
+            if (null == s_PosSphere)
+                s_PosSphere = GameObject.CreatePrimitive(PrimitiveType.Sphere);
+            s_PosSphere.transform.position = new Vector3(ret.posX, 40, ret.posZ);
         }
     }
 
@@ -333,7 +339,7 @@ namespace Shark
             {
                 return;
             }
-            if (ret.WinSpecified && ret.WinSpecified)
+            if (ret.WinSpecified && ret.Win)
             {
                 GameManager.gameManager.PlayerDataPool.ArtifactData.GetNewArtifactId = ret.ArtifactId;
                 GameManager.gameManager.PlayerDataPool.ArtifactData.ShowArtifactId = ret.ArtifactId;
