@@ -51,14 +51,15 @@ namespace Shark
                     }
                     break;
                 // Week stamp is yy*100 + week of year, e.g. week 2 of 2013 gives 1302. The week
-                // number follows the device culture's week rule and first day of week.
+                // number is counted with Sunday as the first day of week, independent of device
+                // culture.
                 case ERefreshType.ERT_WEEK:
                     {
                         //记录时间年月日周 2013010201
                         int nThisRefreshTime = dtServerTime.Year % 100 * 100
-                        + (System.Globalization.DateTimeFormatInfo.CurrentInfo.Calendar.GetWeekOfYear(dtServerTime,
-                        System.Globalization.DateTimeFormatInfo.CurrentInfo.CalendarWeekRule,
-                        System.Globalization.DateTimeFormatInfo.CurrentInfo.FirstDayOfWeek));
+                        + (System.Globalization.CultureInfo.InvariantCulture.Calendar.GetWeekOfYear(dtServerTime,
+                        System.Globalization.CalendarWeekRule.FirstDay,
+                        DayOfWeek.Sunday));
                         if (nThisRefreshTime != nLastRefreshTime)
                         {
                             nLastRefreshTime = nThisRefreshTime;
@@ -76,9 +77,9 @@ namespace Shark
                         DateTime dtServerTime2 = dtServerTime.AddHours(-5);
                         //记录时间年月日周 2013010201
                         int nThisRefreshTime = dtServerTime2.Year % 100 * 100
-                        + (System.Globalization.DateTimeFormatInfo.CurrentInfo.Calendar.GetWeekOfYear(dtServerTime2,
-                        System.Globalization.DateTimeFormatInfo.CurrentInfo.CalendarWeekRule,
-                        System.Globalization.DateTimeFormatInfo.CurrentInfo.FirstDayOfWeek));
+                        + (System.Globalization.CultureInfo.InvariantCulture.Calendar.GetWeekOfYear(dtServerTime2,
+                        System.Globalization.CalendarWeekRule.FirstDay,
+                        DayOfWeek.Sunday));
                         if (nThisRefreshTime != nLastRefreshTime)
                         {
                             nLastRefreshTime = nThisRefreshTime;
