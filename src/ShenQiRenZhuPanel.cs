@@ -113,6 +113,7 @@ class ShenQiRenZhuPanel : ComponentBase
             {
                 if (ArtifactData.IsArtifactActivated(lastData.RewardId))
                 {
+                    m_TabList.transform.GetChild(lastData.ID - 1).Find("RedPoint").gameObject.SetActive(false);
                     continue;
                 }
                 int nAll = 0;
