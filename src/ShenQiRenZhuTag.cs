@@ -24,7 +24,7 @@ class ShenQiRenZhuTag : ComponentBase
     public int Index;
     /// <summary>
     /// Stage values: 0 not open, 1 claimed, 2 claimable. UpdateStage treats any other value like 0,
-    /// but GetLabelInfo reads live player progress only when the stage is 3.
+    /// but GetLabelInfo reads live player progress only when the stage is 0 or 3.
     /// </summary>
     private int nStage = 0;      // 0 表示未开启， 1表示已领取, 2 表示可开启
 
@@ -134,13 +134,13 @@ class ShenQiRenZhuTag : ComponentBase
     }
 
     /// <summary>
-    /// Builds the "current/goal" text. With stage 3 it reads the player's current values; with any
+    /// Builds the "current/goal" text. With stage 0 or 3 it reads the player's current values; with any
     /// other stage it shows the goal as fully met. An unknown goal type returns an empty string.
     /// </summary>
     public string GetLabelInfo(Tab_ShenQiRenZhuType vTab)       // 获取切换的内容
     {
         int nGoalType = vTab.GoalType;
-        if (nStage == 3)
+        if (nStage == 0 || nStage == 3)
         {
             switch (nGoalType)
             {

@@ -2,8 +2,8 @@ namespace Shark
 {
     public enum EShenQiRenZhuState
     {
-        ESQRZS_CanOpen = 0,
+        ESQRZS_UnOpened = 0,
         ESQRZS_Opened = 1,
-        ESQRZS_UnOpened = 2,
+        ESQRZS_CanOpen = 2,
     }
 }
