@@ -845,7 +845,7 @@ internal class ShenShiKuangMai : ComponentBase
         // Failed parses or lookups return -1, so such rows move forward.
         if (tempdataA.Type == (int)EWorldBossType.Point)
         {
-            return -1;
+            return tempdataB.Type == (int)EWorldBossType.Point ? 0 : -1;
         }
         if (tempdataB.Type == (int)EWorldBossType.Point)
         {
@@ -853,7 +853,7 @@ internal class ShenShiKuangMai : ComponentBase
         }
         if (tempdataA.Type == (int)EWorldBossType.General)
         {
-            return -1;
+            return tempdataB.Type == (int)EWorldBossType.General ? 0 : -1;
         }
         if (tempdataB.Type == (int)EWorldBossType.General)
         {
@@ -861,7 +861,7 @@ internal class ShenShiKuangMai : ComponentBase
         }
         if (tempdataA.Type == (int)EWorldBossType.Dungeon)
         {
-            return -1;
+            return tempdataB.Type == (int)EWorldBossType.Dungeon ? 0 : -1;
         }
         if (tempdataB.Type == (int)EWorldBossType.Dungeon)
         {
