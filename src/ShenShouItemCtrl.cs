@@ -376,8 +376,12 @@ public class ShenShouItemCtrl : ComponentBase
             {
                 return;
             }
-            // tab.Component is used 1-based, so a component of 0 or below, or beyond the list,
-            // throws here.
+            // tab.Component is used 1-based; a component of 0 or below gets no marker, and one
+            // beyond the list throws here.
+            if (tab.Component <= 0)
+            {
+                return;
+            }
             if ((int)tab.Quality < tbl.EquipQualityList[tab.Component - 1])
             {
                 return;
