@@ -98,6 +98,8 @@ public class ShenTongLevelUpLogic : ComponentBase
         UIEventListener.Get(m_ShenTongDesc.transform.Find("ToActiveBtn (1)").gameObject).onClick = OnClickGoToChangeShenTongPanel;
         UIEventListener.Get(m_ShenTongDesc.transform.Find("ShenTongUpBtn").gameObject).onClick = UpgradeSTButtonDidClick;
 
+        GetLearnedSkillList();
+        GetUsedSkillsList();
         Start();
 
         HandleOnEnable(this.rootObj.name);
