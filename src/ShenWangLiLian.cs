@@ -72,6 +72,9 @@ class ShenWangLiLian : ComponentBase
     {
         m_DownLabel_1.text = StrDictionary.GetClientDictionaryString("#{38050}");
         m_DownLabel_2.text = "[ffb966FF]" + StrDictionary.GetClientDictionaryString("#{38051}");
+        m_DownOpened.SetActive(false);
+        m_DownNoOpen.SetActive(false);
+        m_DownCanOpen.SetActive(false);
 
         if (GameManager.gameManager.PlayerDataPool.ArtifactData.IsArtifactActivated(15))
         {
