@@ -30,7 +30,8 @@ public class ShengLingBossDropItem : ComponentBase
 	//初始化
 	public void InitItem(int nItemId)
 	{
-		InitInspector();
+		if(m_ItemCtrl == null)
+			InitInspector();
 		
 		// -1 clears the tile and shows the lock instead of an item.
 		if(nItemId == -1)
