@@ -27,7 +27,7 @@ public class ShengLingItem : ComponentBase
 	void InitInspector()
 	{
 		List<GameObject> objList = rootTransform.GetComponent<AttributeList>().m_lstGameObj;
-		rootTransform.GetComponent<UIButton>().onClick.Add(new EventDelegate(ItemBtnOnClick));
+		EventDelegate.Add(rootTransform.GetComponent<UIButton>().onClick, ItemBtnOnClick);
 		
 		m_ComponentIcon = objList[0];
 		m_LevelRoot = objList[1];
