@@ -15,7 +15,7 @@ public class ShengLingSelectItem : ComponentBase
 
         m_SelectName = infoList[0].GetComponent<UILabel>();
 
-        rootObj.GetComponent<UIButton>().onClick.Add(new EventDelegate(ItemBtnOnClick));
+        EventDelegate.Add(rootObj.GetComponent<UIButton>().onClick, ItemBtnOnClick);
     }
 
     public override void Dispose()
@@ -31,8 +31,8 @@ public class ShengLingSelectItem : ComponentBase
     #region 1.初始化界面
 
     /// <summary>
-    /// Called again on every init, so InitInspector runs here even after Awake; each call appends
-    /// another click handler to the button.
+    /// Called again on every init, so InitInspector runs here even after Awake; the click handler
+    /// is added to the button only once.
     /// </summary>
     public void InitItem(Shark.Tab_ShengLingCopySceneType vData)
     {
