@@ -27,7 +27,7 @@ public class ShengLingSkillItem : ComponentBase
         var itemAttr = rootTransform.GetComponent<AttributeList>();
         var infoList = itemAttr.m_lstGameObj;
 
-        rootTransform.GetComponent<UIButton>().onClick.Add(new EventDelegate(ItemBtnOnClick));
+        EventDelegate.Add(rootTransform.GetComponent<UIButton>().onClick, ItemBtnOnClick);
 
         m_SKillIcon = infoList[0].GetComponent<UISprite>();
         m_LockObj = infoList[1];
