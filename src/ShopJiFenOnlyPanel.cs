@@ -553,7 +553,7 @@ public class ShopJiFenOnlyPanel : ComponentBase
 				}
 			}
 		}
-		else
+		else if (m_GridItem.transform.childCount > 0)
 		{
 			GameObject go = m_GridItem.transform.GetChild(0).gameObject;
 			OnClickNormalItem(go);
