@@ -1104,7 +1104,7 @@ public class ShopChengPanel : ComponentBase
         {
             return;
         }
-        
+        m_BuyKeyBoard.transform.gameObject.SetActive(true);
         if (mbuyKeyBoard == null)
         {
             mbuyKeyBoard = NGUITools.AddChild(m_BuyKeyBoard, m_BuyKeyBoardPref, true);

@@ -1139,6 +1139,7 @@ public class ShopJiFenPanel : ComponentBase
         {
             return;
         }
+        m_BuyKeyBoard.transform.gameObject.SetActive(true);
         if (mbuyKeyBoard == null)
         {
             mbuyKeyBoard = NGUITools.AddChild(m_BuyKeyBoard, m_BuyKeyBoardPref);
