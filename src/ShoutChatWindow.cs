@@ -126,6 +126,9 @@ public class ShoutChatWindow : ComponentBase
             if (data == null)
             {
                 Debug.LogError("Emotion Id Is Not Find !");
+                originString  = currString.Substring(emotionEnd + 1);
+                currString    = currString.Substring(0, emotionStart) + SPACE_STRING + currString.Substring(emotionEnd + 1);
+                continue;
             }
 
             // 如果已经生成了，则从池子里去一个出来.
