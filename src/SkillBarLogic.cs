@@ -575,7 +575,7 @@ public class SkillBarLogic : ComponentBase
         m_Instance = this;
 
         // Cooldowns must exist before HandleOnEnable runs below, because UpdateSkillCoolDown there
-        // indexes SkillCd without a null check.
+        // reads SkillCd.
         InitSkillCoolDownData();
 
         if (GameManager.gameManager.IsAutoCombat)
@@ -1223,6 +1223,11 @@ public class SkillBarLogic : ComponentBase
                     break;
             }
 
+            if (this.SkillCd[i] == null)
+            {
+                continue;
+            }
+
             if (!this.SkillCd[i].IsCoolDown)
             {
                 // During bloodline form, the overlays show even for skills whose normal function
@@ -1703,7 +1708,7 @@ public class SkillBarLogic : ComponentBase
         }
 
         //// 判断是否在冷却，在冷却的话就屏蔽使用
-        if (skillNum > 0 && skillNum < (int)SkillIndex.SI_BOSI && !SkillCd[skillNum - 1].IsCoolDown)
+        if (skillNum > 0 && skillNum < (int)SkillIndex.SI_BOSI && SkillCd[skillNum - 1] != null && !SkillCd[skillNum - 1].IsCoolDown)
         {
             MessageTipManager.ShowTips(StrDictionary.GetSimpleString(1662380));
             return;
