@@ -82,9 +82,10 @@ public class SnowCarnivalItem : ComponentBase
                 GameObject node;
                 // Existing children are reused by slot index and extras cloned, so each call keeps
                 // the cell count no lower than needed.
-                if (i < ItemList.transform.childCount)
+                if (j < ItemList.transform.childCount)
                 {
-                    node = ItemList.transform.GetChild(i).gameObject;
+                    node = ItemList.transform.GetChild(j).gameObject;
+                    node.SetActive(true);
                 }
                 else
                 {
@@ -92,7 +93,7 @@ public class SnowCarnivalItem : ComponentBase
                 }
                 ItemCtrl = this.CheckAndAddComp<UIItemCtrl>(node);
                 ItemCtrl.SetQualityEffect(m_attrlist.m_lstGameObj[3]);
-                node.GetComponent<UIButton>().onClick.Add(new EventDelegate(ItemCtrl.BtnOnClick));
+                EventDelegate.Add(node.GetComponent<UIButton>().onClick, ItemCtrl.BtnOnClick);
 
                 CItem item = new CItem();
                 item.ItemId = Reward.ItemIdList[i];
