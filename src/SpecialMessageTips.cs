@@ -75,6 +75,11 @@ public class SpecialMessageTips : ComponentBase
     {
         m_UsingList.Remove(vItem);
         m_AvailableQueue.Enqueue(vItem);
+        if (m_WaitQueue.Count > 0)
+        {
+            WaitItem wItem = m_WaitQueue.Dequeue();
+            ShowTip(wItem.TipType, wItem.Params);
+        }
     }
 
     private void ShowTip(ESpecialMessageTipType eType, string vParams)
