@@ -201,10 +201,9 @@ public class SpringFestivalMainPanel : ComponentBase
 
         if (!IsOpenActivityReCharge())
         {
-            // Closed activities have their tab destroyed, not hidden. DestroyImmediate makes sure
-            // the Reposition below already leaves it out in this frame, and the tag is gone for
-            // the rest of this window's life.
-            UnityEngine.Object.DestroyImmediate(m_RechargeGiftTag);
+            // Closed activities have their tab hidden, so it can be shown again when the
+            // activity opens later in this window's life.
+            m_RechargeGiftTag.SetActive(false);
         }
         else
         {
@@ -213,7 +212,7 @@ public class SpringFestivalMainPanel : ComponentBase
 
         if (!IsOpenKaiMenLiShi())
         {
-            UnityEngine.Object.DestroyImmediate(m_KaiMenLiShiTag);
+            m_KaiMenLiShiTag.SetActive(false);
         }
         else
         {
@@ -263,7 +262,7 @@ public class SpringFestivalMainPanel : ComponentBase
         {
             // An unknown tab closes the window and leaves the current tab and cache unchanged,
             // with all panels already hidden.
-            UIManager.CloseUI(EUIID.UI_XianYuShengHui);
+            UIManager.CloseUI(EUIID.UI_SpringFestival);
             return;
         }
         RightTabBtns.transform.Find(tabIndex.ToString() + "/ActivityBtn").gameObject.SetActive(true);
