@@ -157,6 +157,8 @@ public class SpringFestivalShopLogic : ComponentBase
     public override void Dispose()
     {
         HandleOnDisable(rootObj.name);
+        CEventManager.Instance.UnRegisterEvent<string>(EEventType.UI_SPRING_FESTIVAL_PANEL_ENABLE, HandleOnEnable);
+        CEventManager.Instance.UnRegisterEvent<string>(EEventType.UI_SPRING_FESTIVAL_PANEL_DISABLE, HandleOnDisable);
 
         m_ShopGrid = null;
         m_ShopScrollView = null;
