@@ -10,6 +10,8 @@ public class StarAttribute : ComponentBase
     public GameObject m_OldAttrInfo;
     public GameObject m_NewAttrInfo;
     public GameObject m_CloseBtn;
+    private Vector3 m_NewAttrInfoPos;
+    private Vector3 m_RealLabelPos;
 
     public override void Awake()
     {
@@ -19,6 +21,8 @@ public class StarAttribute : ComponentBase
         m_OldAttrInfo = lstGameObjects[0];
         m_NewAttrInfo = lstGameObjects[1];
         m_CloseBtn = lstGameObjects[2];
+        m_NewAttrInfoPos = m_NewAttrInfo.transform.localPosition;
+        m_RealLabelPos = m_OldAttrInfo.transform.Find("RealLabel").localPosition;
 
         UIEventListener.Get(m_CloseBtn).onClick = CloseUI;
 
@@ -73,14 +77,15 @@ public class StarAttribute : ComponentBase
             // star order.
             Tab_StarAttribute middle = DataInstance<Tab_StarAttribute>.Instance.GetDataById(item.ID - 1);
 
-            // Above the last tier's StarNum every tier is reached, so that tier becomes the
-            // current one and there is no next tier. A sum exactly equal to a StarNum keeps that
-            // row as the next tier.
-            if (sum > item.StarNum)
+            // At or above the last tier's StarNum every tier is reached, so that tier becomes the
+            // current one and there is no next tier.
+            if (sum >= item.StarNum)
             {
                 middle = item;
                 item = null;
             }
+            m_NewAttrInfo.transform.localPosition = m_NewAttrInfoPos;
+            m_OldAttrInfo.transform.Find("RealLabel").localPosition = m_RealLabelPos;
 
             // Below the first tier: no bonus is active yet, and only the first tier's attributes
             // are listed as the target.
@@ -102,6 +107,7 @@ public class StarAttribute : ComponentBase
                         string attrValue = UIManager.GetAttrValueTxtByAttrAndValue(item.AttrValueList[i] * 100 + item.AttrIDList[i]);
                         string attrStr = DataInstance<Tab_StrDictionary>.Instance.GetDataById(item.AttrIDList[i]).StrDictionary;
                         m_NewAttrInfo.transform.Find("Attr" + (i + 1).ToString()).GetComponent<UILabel>().text = attrStr + "+" + attrValue;
+                        m_NewAttrInfo.transform.Find("Attr" + (i + 1).ToString()).gameObject.SetActive(true);
                         m_OldAttrInfo.transform.Find("Attr" + (i + 1).ToString()).gameObject.SetActive(false);
                     }
                 }
@@ -112,6 +118,8 @@ public class StarAttribute : ComponentBase
                 m_NewAttrInfo.transform.Find("TipLabel").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{2192}");
                 m_NewAttrInfo.transform.Find("TopLabel").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{2193}", item.StarNum);
                 m_NewAttrInfo.transform.Find("EffectLabel").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{2195}");
+                m_NewAttrInfo.transform.Find("TopLabel").gameObject.SetActive(true);
+                m_NewAttrInfo.transform.Find("EffectLabel").gameObject.SetActive(true);
             }
             else if (middle != null && item == null)
             {
@@ -129,6 +137,7 @@ public class StarAttribute : ComponentBase
                         string attrValue = UIManager.GetAttrValueTxtByAttrAndValue(middle.AttrValueList[i] * 100 + middle.AttrIDList[i]);
                         string attrStr = DataInstance<Tab_StrDictionary>.Instance.GetDataById(middle.AttrIDList[i]).StrDictionary;
                         m_OldAttrInfo.transform.Find("Attr" + (i + 1).ToString()).GetComponent<UILabel>().text = attrStr + "+" + attrValue;
+                        m_OldAttrInfo.transform.Find("Attr" + (i + 1).ToString()).gameObject.SetActive(true);
                         m_NewAttrInfo.transform.Find("Attr" + (i + 1).ToString()).gameObject.SetActive(false);
                     }
                 }
@@ -159,6 +168,8 @@ public class StarAttribute : ComponentBase
                         string attrValue2 = UIManager.GetAttrValueTxtByAttrAndValue(item.AttrValueList[i] * 100 + item.AttrIDList[i]);
                         m_OldAttrInfo.transform.Find("Attr" + (i + 1).ToString()).GetComponent<UILabel>().text = attrStr1 + "+" + attrValue1;
                         m_NewAttrInfo.transform.Find("Attr" + (i + 1).ToString()).GetComponent<UILabel>().text = attrStr2 + "+" + attrValue2;
+                        m_OldAttrInfo.transform.Find("Attr" + (i + 1).ToString()).gameObject.SetActive(true);
+                        m_NewAttrInfo.transform.Find("Attr" + (i + 1).ToString()).gameObject.SetActive(true);
 
                     }
 
@@ -166,6 +177,8 @@ public class StarAttribute : ComponentBase
                 m_OldAttrInfo.transform.Find("RealLabel").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{2191}", sum.ToString());
                 m_NewAttrInfo.transform.Find("TipLabel").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{2192}");
                 m_NewAttrInfo.transform.Find("TopLabel").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{2193}", item.StarNum);
+                m_NewAttrInfo.transform.Find("TopLabel").gameObject.SetActive(true);
+                m_NewAttrInfo.transform.Find("EffectLabel").gameObject.SetActive(true);
                 //经过计算小于4阶的时候
                 if (middle.StarNum < 4)
                 {
