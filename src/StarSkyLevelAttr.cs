@@ -79,6 +79,7 @@ public class StarSkyLevelAttr : ComponentBase
                 {
                     string TempValueStr = UIManager.GetAttrValueTxtByAttrAndValue(AttrUpgradeTab.AttrValueList[i] * 100 + AttrUpgradeTab.AttrIdList[i]);
                     string TempName = DataInstance<Tab_StrDictionary>.Instance.GetDataById(AttrUpgradeTab.AttrIdList[i]).StrDictionary;
+                    m_OldAttrInfo.transform.Find("Attr" + (i + 1).ToString()).gameObject.SetActive(true);
                     m_OldAttrInfo.transform.Find("Attr" + (i + 1).ToString()).GetComponent<UILabel>().text = TempName + "+" + TempValueStr;
                     m_NewAttrInfo.transform.Find("Attr" + (i + 1).ToString()).gameObject.SetActive(false);
                 }
@@ -102,7 +103,8 @@ public class StarSkyLevelAttr : ComponentBase
                     // TempValueStrNext holds the attribute name and TempNameNext holds the
                     // formatted value. The concatenation below still reads as name + "+" + value.
                     string TempValueStrNext = DataInstance<Tab_StrDictionary>.Instance.GetDataById(AttrUpgradeTabNext.AttrIdList[i]).StrDictionary;
-                    string TempNameNext = UIManager.GetAttrValueTxtByAttrAndValue(AttrUpgradeTabNext.AttrValueList[i] * 100 + AttrUpgradeTab.AttrIdList[i]);
+                    string TempNameNext = UIManager.GetAttrValueTxtByAttrAndValue(AttrUpgradeTabNext.AttrValueList[i] * 100 + AttrUpgradeTabNext.AttrIdList[i]);
+                    m_OldAttrInfo.transform.Find("Attr" + (i + 1).ToString()).gameObject.SetActive(true);
                     m_OldAttrInfo.transform.Find("Attr" + (i + 1).ToString()).GetComponent<UILabel>().text = TempName + "+" + TempValueStr;
                     m_NewAttrInfo.transform.Find("Attr" + (i + 1).ToString()).GetComponent<UILabel>().text = TempValueStrNext + "+" + TempNameNext;
                 }
