@@ -96,9 +96,8 @@ public class StarSkyTunShi : ComponentBase {
                 UIItemCtrl item = this.CheckAndAddComp<UIItemCtrl>(tm.GetChild(j).gameObject);
                 item.SetQualityEffect(TempList[2]);
                 item.SetItemTitle(TempList[3]);
-                // The click handler is attached to the row object, not to the individual cell, and
-                // it is reassigned once for each cell.
-                UIEventListener.Get(tm.gameObject).onClick = OnItemClick;
+                // The click handler is attached to each individual cell.
+                UIEventListener.Get(tm.GetChild(j).gameObject).onClick = OnItemClick;
             }
         }
 
