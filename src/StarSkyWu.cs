@@ -259,8 +259,8 @@ public class StarSkyWu : ComponentBase
             // Ratio of 1.5 with a value of 3 adds 4.
             allattr += (int)(attr.Ratio * data.AttrValueList[i]);
             // Child i+1 is the row for attribute i, and child 0 is the level header. The name
-            // label is built from the level row's Id, not from the attribute id.
-            go.transform.GetChild(i + 1).GetChild(0).GetComponent<UILabel>().text = UITool.GetFormatAttrName(data.Id);
+            // label is built from the attribute id.
+            go.transform.GetChild(i + 1).GetChild(0).GetComponent<UILabel>().text = UITool.GetFormatAttrName(data.AttrIdList[i]);
             go.transform.GetChild(i + 1).GetChild(1).GetComponent<UILabel>().text = data.AttrValueList[i].ToString();
             if (nextData != null)
             {
@@ -353,12 +353,13 @@ public class StarSkyWu : ComponentBase
             UpdateAttr(int.Parse(go.parent.name), isLevel);
         }
 
-        // Second pass: the bar climbs again from 0 up to the old fill.
-        for (float j = 0; j < oldexp; j += 0.1f)
+        // Second pass: the bar climbs again from 0 up to the new fill.
+        for (float j = 0; j < Mathf.Min(nowexp, 1f); j += 0.1f)
         {
             yield return new WaitForSeconds(0.02f);
             go.fillAmount = j;
         }
+        go.fillAmount = nowexp;
     }
 
     // 更新红点
