@@ -56,8 +56,8 @@ public class StarSkyYang : ComponentBase
     {
         if (!IsEqualObjName(str))
             return;
-        InitRightPanel();
         UpdateSkill();
+        InitRightPanel();
     }
 
     private void Init()
@@ -86,11 +86,11 @@ public class StarSkyYang : ComponentBase
     {
         for (int i = 0; i < m_SkillList.transform.childCount; i++)
         {
-            // Transform.Find tests for the child's existence and ignores whether it is active.
-            // Because of the unconditional break, only the first child is ever checked, and only
-            // when it has no "Lock" child is SelectID set from it.
-            if (m_SkillList.transform.GetChild(i).Find("Lock"))
-                break;
+            // Transform.Find tests for the child's existence and ignores whether it is active, so
+            // the Lock child's active state is checked. The first row whose Lock is inactive sets
+            // SelectID.
+            if (m_SkillList.transform.GetChild(i).Find("Lock").gameObject.activeSelf)
+                continue;
             SelectID = int.Parse(m_SkillList.transform.GetChild(i).name);
             break;
         }
