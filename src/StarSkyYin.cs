@@ -350,9 +350,9 @@ public class StarSkyYin : ComponentBase
             for (int i = 0; i < list.Count; ++i)
             {
 
-                // Each value is param × level + the second positive init entry. For example, 1.5 ×
-                // 4 + 10 gives "16".
-                args[i] = ((list[i] * nLevel) + initlist[1]).ToString();
+                // Each value is param × level + the second positive init entry, or 0 when there is
+                // none. For example, 1.5 × 4 + 10 gives "16".
+                args[i] = ((list[i] * nLevel) + (initlist.Count > 1 ? initlist[1] : 0)).ToString();
             }
         }
         if (args == null)
