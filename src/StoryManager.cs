@@ -166,9 +166,14 @@ public class StoryManager : Singleton<StoryManager>
     /// </summary>
     private IEnumerator WaitUnMountToPlay()
     {
-        while (Singleton<ObjManager>.Instance.MainPlayer.IsOnMount())
+        while (Singleton<ObjManager>.Instance.MainPlayer != null && Singleton<ObjManager>.Instance.MainPlayer.IsOnMount())
         {
             yield return new WaitForEndOfFrame();
+        }
+        if (Singleton<ObjManager>.Instance.MainPlayer == null)
+        {
+            m_StoryAnimation = null;
+            yield break;
         }
         float delay = m_StoryAnimation.Delay;
         bool isOccupationDiff = m_StoryAnimation.IsOccupationDiff;
