@@ -547,6 +547,8 @@ public class StrengthenEquipPanel : ComponentBase
         else
         {
             // Outside strengthening mode the bar snaps to the exact ratio with no animation.
+            if (dataNow == null)
+                return;
             fOld = (float)nNewExp / (float)dataNow.ExpNeed;
             fNow = fOld;
             nOldExp = nNewExp;
@@ -1081,5 +1083,7 @@ public class StrengthenEquipPanel : ComponentBase
     {
         // Unregisters the strengthen events and clears effects on teardown as well.
         HandleOnDisable(rootObj.name);
+        CEventManager.Instance.UnRegisterEvent<string>(EEventType.PanleAnimCompleted, HandleOnEnable);
+        CEventManager.Instance.UnRegisterEvent<string>(EEventType.PanleAnimDisCompleted, HandleOnDisable);
     }
 }
