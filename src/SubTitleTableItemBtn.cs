@@ -4,7 +4,7 @@ using Shark;
 
 /// <summary>
 /// Row button for one title in a category list. Init must run before Selected is set, since
-/// Selected reads m_tb.Type and m_tb must not be null there.
+/// Selected reads m_tb to choose between the text and sprite display.
 /// </summary>
 public class SubTitleTableItemBtn : MonoBehaviour
 {
@@ -56,7 +56,7 @@ public class SubTitleTableItemBtn : MonoBehaviour
                 
                 // Type 0 titles are drawn as text, so the selected and normal labels swap along
                 // with the highlight. Other types show a sprite and keep their labels hidden.
-                if ( m_tb.Type == 0 )
+                if ( m_tb == null || m_tb.Type == 0 )
                 {
                     m_ownedSelectedNameLabel.gameObject.SetActive( m_selected );
                     m_ownedNormalNameLabel.gameObject.SetActive( !m_selected );
@@ -67,7 +67,7 @@ public class SubTitleTableItemBtn : MonoBehaviour
                 m_unOwnedSelectedObj.SetActive( m_selected );
                 m_ownedSelectedObj.SetActive( !m_selected );
                 
-                if ( m_tb.Type == 0 )
+                if ( m_tb == null || m_tb.Type == 0 )
                 {
                     m_unownedSelectedNameLabel.gameObject.SetActive( m_selected );
                     m_unownedNormalNameLabel.gameObject.SetActive( !m_selected );
@@ -147,9 +147,8 @@ public class SubTitleTableItemBtn : MonoBehaviour
             m_ownedNormalNameLabel.text = StrDictionary.GetClientDictionaryString( "#{1667028}" );
         }
         
-        // This reads m_tb even when tb was null in the branch above, so a null tb reaches here and
-        // faults.
-        if ( m_tb.Type == 0 )
+        // A null tb is shown as text, like a type 0 title, using the dictionary string set above.
+        if ( m_tb == null || m_tb.Type == 0 )
         {
             // All four labels copy the text and quality colour of the owned normal label, so
             // owned, unowned and selected states read alike.

@@ -594,7 +594,7 @@ public class WareTitleTableItemBtn : ComponentBase
 
         // Type 0 titles show text in both the selected and unselected states. Other types show the
         // icon sprite, unless an effect name is set, in which case the effect replaces the sprite.
-        if(m_tb.Type == 0)
+        if(m_tb == null || m_tb.Type == 0)
         {
             m_selectedNameLabel.text = m_unSelectedNameLabel.text;
             m_selectedNameLabel.color = m_unSelectedNameLabel.color;
