@@ -209,6 +209,10 @@ public class SystemChatLabel : ComponentBase
         if (index >= 0)
         {
             int num = nFullstring.Substring(index + SPACE.Length).IndexOf("]");
+            if (num < 0)
+            {
+                return nFullstring;
+            }
             string spriteSpace = nFullstring.Substring(index + SPACE.Length, num);
             m_SpriteList.Add(spriteSpace);
             nFullstring = nFullstring.Remove(index + SPACE.Length, spriteSpace.Length + 1);
