@@ -755,6 +755,7 @@ public class TacticsPanel : TattoSubPanelBase
 				if (IPList.transform.childCount > count)
 				{
 					go = IPList.transform.GetChild(count).gameObject;
+					go.SetActive(true);
 				}
 				else
 				{
@@ -909,6 +910,7 @@ public class TacticsPanel : TattoSubPanelBase
 		if (Input.touchCount > 0)
 		{
 			bool bCheckToCloseFlag = true;
+			bool bHasChecked = false;
 			for (int i = 0; i < Input.touchCount; i++)
 			{
 				Touch point = Input.GetTouch(i);
@@ -919,6 +921,7 @@ public class TacticsPanel : TattoSubPanelBase
 					continue;
 				}
 #endif
+				bHasChecked = true;
 				Ray ray = UICamera.mainCamera.ScreenPointToRay(point.position);
 				RaycastHit[] raycastHitSet = Physics.RaycastAll(ray);
 				foreach (RaycastHit raycastHit in raycastHitSet)
@@ -934,7 +937,7 @@ public class TacticsPanel : TattoSubPanelBase
 					break;
 				}
 			}
-			if (bCheckToCloseFlag == true)
+			if (bCheckToCloseFlag == true && bHasChecked == true)
 			{
 				SetImprovePanelFalse();
 			}
