@@ -43,7 +43,7 @@ public class TargetInfoBoardLogic_Other : ComponentBase
         m_DianFengLvl = lstGameObj[8];
         m_HeadpeiShi = lstGameObj[9].GetComponent<UISprite>();
 		
-		tAttrList.m_lstUIButton[0].onClick.Add(new EventDelegate(OnClick));
+		EventDelegate.Add(tAttrList.m_lstUIButton[0].onClick, OnClick);
 	}
 	
 	public override void Awake ()		// 在 OnEnable 之前执行
