@@ -44,8 +44,9 @@ public class TargetItemLogic : ComponentBase
         this.m_Dic = lstLabel[0];
         this.m_Cost = lstLabel[1];
         this.m_ActivityName = lstLabel[2];
-        // This listener is not cleared first, so each call to InitItem (which runs InitInspector)
-        // adds one more OnClickGotoBtn handler to button 0.
+        // This listener is cleared first, so each call to InitItem (which runs InitInspector)
+        // leaves exactly one OnClickGotoBtn handler on button 0.
+        component.m_lstUIButton[0].onClick.Clear();
         component.m_lstUIButton[0].onClick.Add(new EventDelegate(new EventDelegate.Callback(this.OnClickGotoBtn)));
     }
 
