@@ -558,7 +558,8 @@ public class TattooPanel : ComponentBase
 
         SetActiveContentTab(type);
 
-        GameObject obj = RightTabBtns.transform.Find(type.ToString()).gameObject;
+        Transform tabTrans = RightTabBtns.transform.Find(type.ToString());
+        GameObject obj = tabTrans != null ? tabTrans.gameObject : null;
 
         if (obj != null)
         {
@@ -580,7 +581,8 @@ public class TattooPanel : ComponentBase
 
         SetActiveContentTab(type, bIsNormal);
 
-        GameObject obj = RightTabBtns.transform.Find(type.ToString()).gameObject;
+        Transform tabTrans = RightTabBtns.transform.Find(type.ToString());
+        GameObject obj = tabTrans != null ? tabTrans.gameObject : null;
 
         if (obj != null)
         {
