@@ -340,7 +340,7 @@ public class TeZhiItemCtrl : ComponentBase
         }
         else
         {
-            PopTip.Instance.ToPopTeZhiEquipTip(m_TeZhiItem.Id, iconPos, bLeft, m_bIsShowBtn);
+            PopTip.Instance.ToPopTeZhiEquipTip(m_TeZhiData.Id, iconPos, bLeft, m_bIsShowBtn);
         }
     }
 
