@@ -590,8 +590,8 @@ public class TeamPlatformUILogic : ComponentBase
             for (int j = i + 1; j < list.Count; ++j)
             {
                 // Orders by pairwise swaps: entry j moves ahead of entry i when it has more
-                // members or a higher first level. Both members must have a non-empty LevelList.
-                if (list[i].MemPaiList.Count < list[j].MemPaiList.Count || list[i].LevelList[0] < list[j].LevelList[0])
+                // members or a higher first level. Levels are compared only when both are present.
+                if (list[i].MemPaiList.Count < list[j].MemPaiList.Count || (list[i].LevelList.Count > 0 && list[j].LevelList.Count > 0 && list[i].LevelList[0] < list[j].LevelList[0]))
                 {
                     GC_DispatchEventList.GC_SearchFriend_Ret.TeamInfo temp = list[i];
                     list[i] = list[j];
