@@ -76,6 +76,7 @@ public class TemporaryDonateTipPanel : ComponentBase
         mToDonatePlayerGuid = toDonatePlayerId;
         mRequestPlayerName = requestName;
 
+        SetChooseItemStateDefualt();
         GetCanDonateItemIdList(Type);
         SetHaveItemToDonateStateDefualt();
         SetDonateChooseIcon();
