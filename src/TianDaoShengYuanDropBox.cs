@@ -89,6 +89,17 @@ public class TianDaoShengYuanDropBox : ComponentBase
 
         m_MiaoSuLabel.text = StrDictionary.GetClientDictionaryString("#{" + vTab.LabelStrId + "}");
 
+        for (int c = m_Grid.transform.childCount - 1; c >= 0; c--)
+        {
+            Transform child = m_Grid.transform.GetChild(c);
+            if (child.gameObject == m_Item)
+            {
+                continue;
+            }
+            child.parent = null;
+            Object.Destroy(child.gameObject);
+        }
+
         // ItemIDList and ItemNumList are read by the same index, so both lists must be at least as
         // long.
         for (int i = 0; i < dataById.ItemIDList.Count; i++)
@@ -107,8 +118,8 @@ public class TianDaoShengYuanDropBox : ComponentBase
                 item.ItemId = dataById.ItemIDList[i];
                 item.ItemCount = dataById.ItemNumList[i];
                 item.BindFlag = true;
-                // Children are only added here, never removed, so each Init call appends to the
-                // grid.
+                // Previous children are removed at the start of each Init call, so the grid holds
+                // only this call's items.
                 GameObject go = NGUITools.AddChild(m_Grid.gameObject, m_Item, true);
 
                 UIItemCtrl itemCtrl = this.CheckAndAddComp<UIItemCtrl>(go);

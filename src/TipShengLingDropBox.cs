@@ -61,10 +61,19 @@ public class TipShengLingDropBox : ComponentBase
     {
         // The caller's list is sorted in place into descending order.
         vList.Sort((left, right) => (right - left));
+        for (int c = m_DropGrid.transform.childCount - 1; c >= 0; c--)
+        {
+            Transform child = m_DropGrid.transform.GetChild(c);
+            if (child.gameObject == m_DropItem)
+            {
+                continue;
+            }
+            child.parent = null;
+            UnityEngine.Object.Destroy(child.gameObject);
+        }
         for (int i = 0; i < vList.Count; i++)
         {
-            // Each call appends new children and never clears earlier ones, so repeated events add
-            // to the list.
+            // Earlier children are removed above, so repeated events do not add to the list.
             GameObject tmpGo = NGUITools.AddChild(m_DropGrid.gameObject, m_DropItem, true);
             CheckAndAddComp<ShengLingBossDropItem>(tmpGo).InitItem(vList[i]);
         }
