@@ -322,7 +322,7 @@ public class TianDaoShengYuanPanel : ComponentBase
 
         int TimesTemp = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)tempTab.MDId);
         // Checks the count only when it was recorded on the current refresh day.
-        if ((TimeCheckHelp.CheckRefreshTime((TimesTemp / 100), ERefreshType.DayRefresh) == (TimesTemp / 100)) && ((TimesTemp % 100) > tempTab.AttendTimes))
+        if ((TimeCheckHelp.CheckRefreshTime((TimesTemp / 100), ERefreshType.DayRefresh) == (TimesTemp / 100)) && ((TimesTemp % 100) >= tempTab.AttendTimes))
         {
             MessageTipManager.ShowTips(24022);
             return;
