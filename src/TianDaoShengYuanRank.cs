@@ -116,12 +116,16 @@ public class TianDaoShengYuanRank : ComponentBase
                 // repositioned.
                 continue;
             }
+            for (int s = 0; s < 2; s++)
+            {
+                m_GameObjectList[k].transform.Find("Grid/" + s).gameObject.SetActive(false);
+            }
             for (int j = 0; j < di.ItemIDList.Count; j++)
             {
                 if (di.ItemIDList[j] > 0)
                 {
                     // Only reward slots 0 and 1 exist under Grid. Entries with a zero or negative
-                    // id are skipped without hiding their slot.
+                    // id are skipped and their slot stays hidden.
                     if (j >= 2)
                         break;
 
