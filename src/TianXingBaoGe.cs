@@ -37,6 +37,7 @@ public class TianXingBaoGe : ComponentBase
     private Tab_TianXingBaoGe vTab;
     private int nOldExp;
     private IEnumerator m_enum;
+    private bool m_bFlyPoolFilled = false;
 
     public override void Awake()
     {
@@ -124,17 +125,18 @@ public class TianXingBaoGe : ComponentBase
         CEventManager.Instance.RegisterEvent<int, bool>(EEventType.ClanTianTingInfoChange, JianBaoRet);
         CEventManager.Instance.RegisterEvent<List<GC_DispatchEventList.GC_SearchFriend_Ret.SMDTianXingBaoGeRecord>>(EEventType.ClanTianTingInfo, UpdateRecord);
 
-        // The fly pools are filled again on every open, so every open adds all eleven objects to
-        // each queue once more.
+        // The fly pools are filled only on the first open; afterwards each object returns to its
+        // queue through the recycle step.
         for (int m = 0; m < ItemFly1List.Count; m++)
         {
-            m_AvailableItemFly1List.Enqueue(ItemFly1List[m]);
+            if (!m_bFlyPoolFilled) m_AvailableItemFly1List.Enqueue(ItemFly1List[m]);
         }
 
         for (int n = 0; n < ItemFly2List.Count; n++)
         {
-            m_AvailableItemFly2List.Enqueue(ItemFly2List[n]);
+            if (!m_bFlyPoolFilled) m_AvailableItemFly2List.Enqueue(ItemFly2List[n]);
         }
+        m_bFlyPoolFilled = true;
 
         UpdateMoneyInfo();
     }
@@ -275,7 +277,8 @@ public class TianXingBaoGe : ComponentBase
     private IEnumerator Wait()
     {
         yield return new WaitForSeconds(0.2f);
-        OnClickJianBao(null);
+        if (IsAutoJianBao)
+            OnClickJianBao(null);
     }
 
     public void UpdateHighEffect(int nItemId)
