@@ -145,8 +145,9 @@ public class TimerManager
             //玩计时器起始调用加帧数
             if (timer.delayStartTimeOrFrame > 0)
             {
-                timer.delayStartTimeOrFrame -= delataTime;
-                if (timer.delayStartTimeOrFrame - delataTime > 0)
+                float startStep = timer.timerType == TimerType.FRAME ? 1 : delataTime;
+                timer.delayStartTimeOrFrame -= startStep;
+                if (timer.delayStartTimeOrFrame - startStep > 0)
                 { continue; }
             }
 
@@ -160,6 +161,11 @@ public class TimerManager
                 if (timer.delayTimeOrFrame <= 0)
                 {
                     timer.ProgressOneCallBack();
+                    if (!allTimers.Contains(timer))
+                    {
+                        i--;
+                        continue;
+                    }
 
                     timer.curCount++;
                     timer.ReSetDelayTime();
@@ -171,6 +177,7 @@ public class TimerManager
                     {
                         timer.FinishCallBack();
                         RemoveTimer(timer);
+                        i--;
                     }
                 }
             }
@@ -183,6 +190,11 @@ public class TimerManager
                 if (timer.delayTimeOrFrame <= 0)
                 {
                     timer.ProgressOneCallBack();
+                    if (!allTimers.Contains(timer))
+                    {
+                        i--;
+                        continue;
+                    }
 
                     timer.curCount++;
                     timer.ReSetDelayTime();
@@ -193,6 +205,7 @@ public class TimerManager
                     {
                         timer.FinishCallBack();
                         RemoveTimer(timer);
+                        i--;
                     }
                 }
             }
