@@ -23,6 +23,7 @@ public class TipBuyCopySceneCountLogic : ComponentBase
     private GameObject m_BuyBtn;
     private UILabel m_BtnLabel;
     private UISprite m_BgIcon;
+    private int m_BgHeight;
     private GameObject m_MaxVipCount;
     private Tab_CopySceneLimit m_CopySceneData;
     private int nResidue;
@@ -48,6 +49,7 @@ public class TipBuyCopySceneCountLogic : ComponentBase
         m_BuyBtn = objs[10];
         m_BtnLabel = objs[11].GetComponent<UILabel>();
         m_BgIcon = objs[12].GetComponent<UISprite>();
+        if (m_BgHeight == 0) m_BgHeight = m_BgIcon.height;
         m_MaxVipCount = objs[13];
         var btn = list.m_lstUIButton;
         Utils.RegistButtonOnClickEnvent(btn[0], CloseBtnOnClick);
@@ -112,6 +114,9 @@ public class TipBuyCopySceneCountLogic : ComponentBase
 
                 m_CurLabel.text = StrDictionary.GetSimpleString(1662042);
                 m_FullVipObj.SetActive(false);
+                m_NextVipIcon.SetActive(true);
+                m_NextVipLabel.gameObject.SetActive(true);
+                m_NextLabel.gameObject.SetActive(true);
                 int nNextVipLimit = 0;
                 // Finds the first rank with a positive allowance, e.g. VIPList {0,0,1,...} gives
                 // rank 2. If none is positive, rank 0 is shown.
@@ -131,6 +136,8 @@ public class TipBuyCopySceneCountLogic : ComponentBase
             else
             {
                 rootTransform.localPosition = Vector3.zero;
+                m_BuyBtn.SetActive(true);
+                m_BgIcon.height = m_BgHeight;
                 m_BtnLabel.text = StrDictionary.GetClientDictionaryString("#{1662045}");
                 //vip所需增加的次数已经足够购买 或者 次数没满 就隐藏下一个进度
                 int n = data.VIPList.Count - 1;
@@ -165,6 +172,9 @@ public class TipBuyCopySceneCountLogic : ComponentBase
                             }
                         }
                         m_FullVipObj.SetActive(false);
+                        m_NextVipIcon.SetActive(true);
+                        m_NextVipLabel.gameObject.SetActive(true);
+                        m_NextLabel.gameObject.SetActive(true);
                         m_NextVipLabel.text = vipShowNext.ToString();
                         m_NextLabel.text = StrDictionary.GetSimpleString(1662043) +
                         data.VIPList[vipShowNext] + StrDictionary.GetSimpleString(1662044);
