@@ -138,9 +138,9 @@ public class TipEnterCopySceneUILogic : ComponentBase
 
     void SetLabelColor(UILabel label, bool bEnough)
     {
-        // This wraps the label's current text in a colour, so each call nests another colour
-        // around the existing text.
-        string vLabelStr = ChatTool.SetTextColor(bEnough ? ColorManager.ItemQualityColor[0] : ColorManager.ItemQualityColor[5], label.text.ToString()); ;
+        // This strips any earlier colour from the label's current text and wraps it in the new
+        // colour, so repeated calls do not nest colours.
+        string vLabelStr = ChatTool.SetTextColor(bEnough ? ColorManager.ItemQualityColor[0] : ColorManager.ItemQualityColor[5], NGUIText.StripSymbols(label.text.ToString())); ;
         UIManager.SetLabel(label, vLabelStr);
     }
 
