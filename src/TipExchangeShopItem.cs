@@ -32,6 +32,7 @@ public class TipExchangeShopItem : ComponentBase
 	private int m_nConsumItemId;
 	private int m_ConsumMoneyType;
 	private int m_ShopType;
+	private int m_nSizeOffset;
 	private int ShopMoneyId = 150000009;
 	private int ShopBindYuanBaoId = 160000030;    
 	/// <summary>
@@ -180,11 +181,13 @@ public class TipExchangeShopItem : ComponentBase
 	private void UpdateSize()
 	{
 		int num = this.m_ItemSummary.height / 23;
-		// The offset is added to the current position, so each call moves the widgets again from
-		// where they already are.
-		this.m_CostObj.transform.localPosition += new Vector3(0f, (float)(-(float)(num - 1) * 23), 0f);
-		this.m_BuyBtn.transform.localPosition += new Vector3(0f, (float)(-(float)(num - 1) * 23), 0f);
-		this.m_BgIcon.height += (num - 1) * 23;
+		// Only the change from the previously applied offset is added, so repeated calls do not
+		// accumulate.
+		int num2 = (num - 1) * 23 - this.m_nSizeOffset;
+		this.m_nSizeOffset = (num - 1) * 23;
+		this.m_CostObj.transform.localPosition += new Vector3(0f, (float)(-num2), 0f);
+		this.m_BuyBtn.transform.localPosition += new Vector3(0f, (float)(-num2), 0f);
+		this.m_BgIcon.height += num2;
 		// Keeps the background's centre at half its height.
 		this.m_BgIcon.transform.localPosition = new Vector3(0f, (float)(this.m_BgIcon.height / 2), 0f);
 	}
