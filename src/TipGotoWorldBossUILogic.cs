@@ -78,12 +78,13 @@ class TipGotoWorldBossUILogic : ComponentBase
     void InitPanel(WorldBossData.PositionData data)
     {
         vData = data;
+        Del = null;
         ShowEnterCopyScenePanel();
     }
 
     /// <summary>
     /// Only IntParam of the new position record is set, which is all ShowEnterCopyScenePanel needs.
-    /// Del stays set, so a later OK click takes the callback path instead of travelling.
+    /// Del stays set until a plain position record reopens the panel, so OK takes the callback path until then.
     /// </summary>
     void InitPanelWithDel(int nId, OnOkBtnClick del)
     {
@@ -302,8 +303,8 @@ class TipGotoWorldBossUILogic : ComponentBase
 
         int nItemNum = tabBoss.CostNum;
 
-        // Only types 4 and 7 use the escalating cost here, while the display uses it for 9 and 11
-        // as well. Keep the two in step when changing costs.
+        // Types 4, 7, 9 and 11 use the escalating cost here, as the display does. Keep the two in
+        // step when changing costs.
         if (nType == 4)
         {
             int nCount = GameManager.gameManager.PlayerDataPool.WorldBossData.GetCount(EMissionDataId.EMD_WB_BOW_BOSS_DAILY_ENTER_COUNT);
@@ -317,6 +318,24 @@ class TipGotoWorldBossUILogic : ComponentBase
         {
             int nCount = GameManager.gameManager.PlayerDataPool.WorldBossData.GetCount(EMissionDataId.EMD_WB_GATHIA_BOSS_DAILY_ENTER_COUNT);
             Tab_PackageUnlock tUnlock = DataInstance<Tab_PackageUnlock>.Instance.GetDataById(4000 + nCount);
+            if (tUnlock != null)
+            {
+                nItemNum = tUnlock.ItemNum;
+            }
+        }
+        else if (nType == 9)
+        {
+            int nCount = GameManager.gameManager.PlayerDataPool.WorldBossData.GetCount(EMissionDataId.EMD_WB_WENDAO_BOSS_DAILY_ENTER_COUNT);
+            Tab_PackageUnlock tUnlock = DataInstance<Tab_PackageUnlock>.Instance.GetDataById(5000 + nCount);
+            if (tUnlock != null)
+            {
+                nItemNum = tUnlock.ItemNum;
+            }
+        }
+        else if (nType == 11)
+        {
+            int nCount = GameManager.gameManager.PlayerDataPool.WorldBossData.GetCount(EMissionDataId.EMD_WB_CAMPSITE_BOSS_DAILY_ENTER_COUNT);
+            Tab_PackageUnlock tUnlock = DataInstance<Tab_PackageUnlock>.Instance.GetDataById(7000 + nCount);
             if (tUnlock != null)
             {
                 nItemNum = tUnlock.ItemNum;
