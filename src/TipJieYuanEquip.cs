@@ -211,6 +211,7 @@ public class TipJieYuanEquip : ComponentBase
         {
             InitStrengthInfo();
         }
+        m_ButtonObj.SetActive(false);
         // No button on another player's tooltip or an auction tooltip, whatever bIsShowBtn says.
         if (GameManager.gameManager.OtherPlayerData.IsOtherTips == false && GameManager.gameManager.PlayerDataPool.IsAuctionTip == false)
         {
@@ -262,6 +263,7 @@ public class TipJieYuanEquip : ComponentBase
         {
             InitStrengthInfo();
         }
+        m_ButtonObj.SetActive(false);
         if (GameManager.gameManager.OtherPlayerData.IsOtherTips == false && GameManager.gameManager.PlayerDataPool.IsAuctionTip == false)
         {
             if (bIsShowBtn == true)
@@ -275,6 +277,10 @@ public class TipJieYuanEquip : ComponentBase
 
     void InitBaseInfo()
     {
+        if (m_EquipCtrl == null)
+        {
+            InitInspector();
+        }
         m_EquipCtrl.ChangeItem(m_Data.ID);
         m_EquipCtrl.SetLevelLabel(string.Empty);
 
@@ -480,22 +486,22 @@ public class TipJieYuanEquip : ComponentBase
 
     private void InitBaseAttr()
     {
-        // The empty-root check keeps a reused tooltip from generating this block twice; the block
-        // then keeps its first item's values.
+        // A reused tooltip drops the previous block first, so the block shows the current item.
+        ClearChildren(m_BaseAttrRoot);
         if (m_BaseAttrTip != null && m_BaseAttrRoot.transform.childCount == 0)
         {
             //生成基础属性
             GameObject baseAttrCopy = NGUITools.AddChild(m_BaseAttrRoot, m_BaseAttrTip);
             JieYuanBaseAttrTip baseAttr = CheckAndAddComp<JieYuanBaseAttrTip>(baseAttrCopy);
             baseAttr.InitJieYuanBaseAttr(m_Data, m_EquipItem, m_bIsCompare);
-            // The power label is only set here, so it stays unchanged when the block already
-            // exists.
+            // The power label is only set here, when the block is generated.
             m_JieYuanCombatPower.text = ((int)baseAttr.BaseCombatPower).ToString();
         }
     }
 
     private void InitFenJieAttr()
     {
+        ClearChildren(m_FenJieAttrRoot);
         if (m_FenJieAttrTip != null && m_FenJieAttrRoot.transform.childCount == 0)
         {
             //生成分解界面
@@ -513,12 +519,21 @@ public class TipJieYuanEquip : ComponentBase
 
     public void InitSuitAttr()
     {
+        ClearChildren(m_SuitAttrRoot);
         if (m_SuitAttrTip != null && m_SuitAttrRoot.transform.childCount == 0 && m_Data.SuitId != 0)
         {
             //生成套装属性
             GameObject suitAttrCopy = NGUITools.AddChild(m_SuitAttrRoot, m_SuitAttrTip);
             JieYuanSuitAttrTip suitAttr = CheckAndAddComp<JieYuanSuitAttrTip>(suitAttrCopy);
             suitAttr.InitSuitAttr(m_Data, false);
+        }
+    }
+
+    private static void ClearChildren(GameObject root)
+    {
+        for (int i = root.transform.childCount - 1; i >= 0; i--)
+        {
+            UnityEngine.Object.DestroyImmediate(root.transform.GetChild(i).gameObject);
         }
     }
 
