@@ -27,6 +27,7 @@ public class TipJieYuanItem : ComponentBase
     private JieYuanItemCtrl m_ItemCtrl = null;
 
     private bool m_IsShowButton;
+    private Vector3 m_ButtonBasePos;
 
     private GameObject m_ButtonGo = null;
 
@@ -43,6 +44,7 @@ public class TipJieYuanItem : ComponentBase
         List<UIButton> btnList = attrList.m_lstUIButton;
 
         m_ButtonObj = goList[0];
+        m_ButtonBasePos = m_ButtonObj.transform.localPosition;
 
         m_JieYuanCtrl = CheckAndAddComp<JieYuanItemCtrl>(goList[1]);
         m_FenJieTip = CheckAndAddComp<JieYuanFenJieTip>(goList[2]);
@@ -186,9 +188,9 @@ public class TipJieYuanItem : ComponentBase
 
         if (m_IsShowButton)
         {
-			// This subtracts from the current position, so each call moves the button further
-			// down.
-			m_ButtonObj.transform.localPosition -= new Vector3(0, Offset, 0);
+			// This subtracts from the prefab position captured at setup, so repeated calls do not
+			// accumulate.
+			m_ButtonObj.transform.localPosition = m_ButtonBasePos - new Vector3(0, Offset, 0);
         }
         Height += Offset;
         m_BgIcon.GetComponent<UISprite>().height = Height;
