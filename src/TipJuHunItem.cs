@@ -205,6 +205,10 @@ public class TipJuHunItem : ComponentBase
     {
         InitBind();
         m_SelectItem = GameManager.gameManager.PlayerDataPool.TipItem;
+        m_CanEquip = false;
+        m_IsEquiped = false;
+        m_IsCore = false;
+        m_CanDecompose = false;
         m_QualityBg.spriteName = PopTip.GetQualityBg(m_SelectItem.GetQuality());
         // Bag first, then equipped slots; only an equipped hit sets m_IsEquiped. Neither hit means
         // level 1 and no action buttons.
@@ -317,10 +321,7 @@ public class TipJuHunItem : ComponentBase
         }
         // The button bar is hidden before UpdateSize, which reads its active state to shrink the
         // background.
-        if (juHunInBagByGuid == null)
-        {
-            m_ButtonControl.rootObj.SetActive(value: false);
-        }
+        m_ButtonControl.rootObj.SetActive(juHunInBagByGuid != null);
         UpdateSize(vPos, bIsRight);
         // Scale starts after sizing so the anchor widget already has its final height.
         ScaleEffect(bIsRight);
