@@ -89,8 +89,8 @@ public class TipLadderMission : ComponentBase
             {
                 for (int i = 0; i < missionList.Count; i++)
                 {
-                    // Rows are created only here, once at open; later server updates reuse these
-                    // children by index instead of adding more.
+                    // Rows are created here at open; later server updates reuse these children by
+                    // index and add rows for any missions beyond them.
                     GameObject nObj = NGUITools.AddChild(m_MissionGrid.gameObject, m_LadderMissionItemObj, true);
 
                     LadderMissionItem nMissionItem = CheckAndAddComp<LadderMissionItem>(nObj);
@@ -115,12 +115,14 @@ public class TipLadderMission : ComponentBase
                 for (int i = 0; i < missionList.Count; i++)
                 {
 
-                    // Assumes Start already created one grid child per mission; if the server list
-                    // grew since then, GetChild(i) throws past the last existing child.
-                    LadderMissionItem nMissionItem = CheckAndAddComp<LadderMissionItem>(m_MissionGrid.transform.GetChild(i).gameObject);
+                    // Reuses the grid child created at open for this index, or adds a new row when
+                    // the server list has grown beyond the existing children.
+                    GameObject nObj = i < m_MissionGrid.transform.childCount ? m_MissionGrid.transform.GetChild(i).gameObject : NGUITools.AddChild(m_MissionGrid.gameObject, m_LadderMissionItemObj, true);
+                    LadderMissionItem nMissionItem = CheckAndAddComp<LadderMissionItem>(nObj);
                     nMissionItem.InitItem(missionList[i], i);
 
             }
+                m_MissionGrid.Reposition();
 
 
 
