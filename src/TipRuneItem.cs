@@ -204,6 +204,7 @@ public class TipRuneItem : ComponentBase
 
 						str +=  ChatTool.SetTextColor("[ffffffff]", UIManager.GetAttrValueStringIncOrDel(value, (EPropertyType)vRuneTab.AttrIDList[i]));
                     
+                    m_AttrList.transform.GetChild(i).gameObject.SetActive(true);
                     m_AttrList.transform.GetChild(i).GetComponent<UILabel>().text = str;
                 }
                 else
