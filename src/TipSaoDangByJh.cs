@@ -230,14 +230,14 @@ public class TipSaoDangByJh : ComponentBase
 
     void InitMopUpNeedUI(Tab_CopySceneLimit vCopySceneData, Tab_ActivityBase vData)
     {
-        m_Data = vData;
         // Without a mop-up table row the dialog keeps its previous item and labels.
-        Tab_MopUpBase table = DataInstance<Tab_MopUpBase>.Instance.GetDataById(m_Data.MopUpID);
+        Tab_MopUpBase table = DataInstance<Tab_MopUpBase>.Instance.GetDataById(vData.MopUpID);
         if (table == null)
         {
             return;
         }
 
+        m_Data = vData;
         m_CopySceneData = vCopySceneData;
 
         CItem citem = new CItem();
@@ -273,6 +273,7 @@ public class TipSaoDangByJh : ComponentBase
         }
         else
         {
+            m_bCanMopUp = true;
             m_CurLabel.color = "ffffff".GetColorByString();
         }
 
