@@ -107,6 +107,7 @@ public class TipSellItemUILogic : ComponentBase
 
         NGUITools.DestroyChildren(m_SellGrid.transform);
         int listCount = m_CacheList.Count;
+        m_nSellPrice = 0;
         for (int i = 0; i < TOTAL_COUNT; i++)
         {
             GameObject vObj = NGUITools.AddChild(m_SellGrid.gameObject, m_SellItemObj);
@@ -115,10 +116,14 @@ public class TipSellItemUILogic : ComponentBase
                 CItem vItem = m_CacheList[i];
                 CheckAndAddComp<UIItemCtrl>(vObj.transform.Find("Item").gameObject).ChangeItem(vItem);
                 UIEventListener.Get(vObj.transform.Find("Item").gameObject).onClick = CancelItem;
-                // The total accumulates on the existing value and only counts the first
-                // TOTAL_COUNT items. CancelItem later recomputes it over the whole cache.
+                // The total is rebuilt from zero over the whole cache, including items past
+                // TOTAL_COUNT. CancelItem later recomputes it over the whole cache.
                 m_nSellPrice += vItem.GetCommonItemTab.SellPrice;
             }
+        }
+        for (int i = TOTAL_COUNT; i < listCount; i++)
+        {
+            m_nSellPrice += m_CacheList[i].GetCommonItemTab.SellPrice;
         }
         UpdateSellPrice();
 
