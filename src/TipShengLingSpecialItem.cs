@@ -70,11 +70,11 @@ public class TipShengLingSpecialItem : ComponentBase
 
         for (int i = 0; i < m_SkillGrid.transform.childCount; i++)
         {
-            // Slots beyond the filtered list are hidden but never re-shown, so a later event with
-            // more ids leaves those slots hidden.
+            // Slots beyond the filtered list are hidden; slots within it are shown again.
             Transform mItem = m_SkillGrid.GetChild(i);
             if (i < mSkillId.Count)
             {
+                mItem.gameObject.SetActive(true);
                 Shark.Tab_ShengLingLevelUp mData = Shark.DataInstance<Shark.Tab_ShengLingLevelUp>.Instance.GetDataById(mSkillId[i]);
                 if (mData != null)
                 {
