@@ -141,6 +141,7 @@ public class TipStarSoulSkill : ComponentBase
         
         UIManager.SetSprite(Icon, passiveSkillBase.Icon);
         UIManager.SetLabel(Name, passiveSkillBase.Name);
+        CDTime.gameObject.SetActive(true);
         // The cooldown is shown in seconds and never goes below zero. For example, a 1500 ms entry
         // shows "1.5" followed by the unit string.
         UIManager.SetLabel(CDTime, (Mathf.Max(0, GetCoolDownTime(passiveSkillBase.CoolDownTime))) + StrDictionary.GetSimpleString(1662058));
@@ -244,6 +245,7 @@ public class TipStarSoulSkill : ComponentBase
 
         ReplaceDesc.gameObject.SetActive(false);
 
+        CDTime.gameObject.SetActive(true);
         UnLockDesc.gameObject.SetActive(true);
         // 是否未激活
         bool bIsActive = true;
@@ -279,6 +281,7 @@ public class TipStarSoulSkill : ComponentBase
         ReplaceDesc.gameObject.SetActive(false);
 
         UnLockDesc.gameObject.SetActive(false);
+        CDTime.gameObject.SetActive(true);
         //更新坐标
         UpdatePosition(bIsRight, pos);
         m_ButtonGo = go;
@@ -313,9 +316,8 @@ public class TipStarSoulSkill : ComponentBase
         ReplaceDesc.gameObject.SetActive(false);
 
         UnLockDesc.gameObject.SetActive(false);
-        // The CD label is hidden here and only turned off, never back on, in this method. The star
-        // soul, blood and normal passive paths set its text but do not reactivate it, so it stays
-        // hidden on a reused panel.
+        // The CD label is hidden here. The star soul, blood and normal passive paths set its text
+        // and turn it back on, so it shows again on a reused panel.
         CDTime.gameObject.SetActive(false);
         //更新坐标
         UpdatePosition(bIsRight, pos);
@@ -344,8 +346,8 @@ public class TipStarSoulSkill : ComponentBase
         UIManager.SetSprite(Icon, passiveSkillBase.Icon);
         UIManager.SetLabel(Name, passiveSkillBase.Name);
         CDTime.gameObject.SetActive(false);
-        // This path reuses the replace label for the beast skill's own description, but leaves its
-        // active state as the previous call left it.
+        // This path reuses the replace label for the beast skill's own description and shows it.
+        ReplaceDesc.gameObject.SetActive(true);
         Level.gameObject.SetActive(true);
         UIManager.SetLabel(Level, entry.Level.ToString());
         UIManager.SetLabel(SkillDesc, StrDictionary.GetClientDictionaryString("#{" + passiveSkillBase.SkillDescId + "}"));
