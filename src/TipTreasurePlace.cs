@@ -67,6 +67,7 @@ public class TipTreasurePlace : ComponentBase
             if (TabBonus.ItemIDList[1] == -1)
             {
                 m_OneObj.SetActive(true);
+                m_TwoObj.SetActive(false);
                 CItem vItem = new CItem();
                 vItem.ItemId = TabBonus.ItemIDList[0];
                 vItem.ItemCount = TabBonus.ItemNumList[0];
@@ -78,6 +79,7 @@ public class TipTreasurePlace : ComponentBase
             else//两个奖励
             {
                 m_TwoObj.SetActive(true);
+                m_OneObj.SetActive(false);
                 CItem vItem = new CItem();
                 vItem.ItemId = TabBonus.ItemIDList[0];
                 vItem.ItemCount = TabBonus.ItemNumList[0];
