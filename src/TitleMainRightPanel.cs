@@ -375,6 +375,11 @@ public class TitleMainRightPanel : ComponentBase
 
 	private void FillScrollView()
 	{
+		if ( null == m_honorData )
+		{
+			return;
+		}
+
 		if ( m_honorData.TitleList.Count == 0 )
 		{
 			m_noPassivePropertyContainer.SetActive( true );
