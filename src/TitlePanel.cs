@@ -301,6 +301,8 @@ public class TitlePanel : ComponentBase
 	public override void Dispose()
 	{
 		HandleOnDisable( this.rootObj.name );
+		CEventManager.Instance.UnRegisterEvent<string>( EEventType.TitlePanelEnable, new MyEventHandler<string>( HandleOnEnable ) );
+		CEventManager.Instance.UnRegisterEvent<string>( EEventType.TitlePanelDisable, new MyEventHandler<string>( HandleOnDisable ) );
 
 		AttributeList attrList = GetAttrList();
 
