@@ -83,6 +83,8 @@ class TmpSkillUILogic : ComponentBase
     public override void Dispose()
     {
         HandleOnDisable(rootObj.name);
+        CEventManager.Instance.UnRegisterEvent<string>(EEventType.UE_ON_ENABLE, HandleOnEnable);
+        CEventManager.Instance.UnRegisterEvent<string>(EEventType.UE_ON_DISABLE, HandleOnDisable);
     }
 
     /// <summary>
@@ -105,6 +107,7 @@ class TmpSkillUILogic : ComponentBase
             if (item == null)
             {
                 item = GameObject.Instantiate(SkillItem);
+                UIEventListener.Get(item).onClick = UseSkill;
             }
 
             item.SetActive(true);
