@@ -219,9 +219,9 @@ public class TopRightActivityMenuUILogic : ComponentBase
 
         Tab_LimitActivityBroadcast Temp = DataInstance<Tab_LimitActivityBroadcast>.Instance.GetDataById(nId);
         Tab_ActivityBase data = Temp != null ? DataInstance<Tab_ActivityBase>.Instance.GetDataById(Temp.ActivityID) : null;
-        if (Temp != null && data != null)
+        if (Temp != null && data != null && IsContains(data.ID) == false)
         {
-            // This path skips the IsContains guard used elsewhere.
+            // This path uses the same IsContains guard as elsewhere.
             m_RunTimeDataList.Add(data);
         }
 
@@ -245,6 +245,10 @@ public class TopRightActivityMenuUILogic : ComponentBase
         {
             Tab_ActivityBase record = m_RunTimeDataList[i];
             ActivityMenuItem item = GetMenuItem(record.ID);
+            if (item == null)
+            {
+                continue;
+            }
             if (nPreviewItem == i)
             {
                 item.InitItem(record, i, true);
