@@ -79,9 +79,9 @@ public class TopRightMenuUILogic : ComponentBase
         HandleOnEnable(rootObj.name);
         Start();
         CEventManager.Instance.RegisterEvent<string>(EEventType.Event_ForComponentBaseAwake, this.HandleOnEnable);
-        // The OnEnable event is routed to HandleOnDisable, so on that event the menu's listeners
-        // are removed.
-        CEventManager.Instance.RegisterEvent<string>(EEventType.Event_ForComponentBaseOnEnable, this.HandleOnDisable);
+        // The OnEnable event is routed to HandleOnEnable, so on that event the menu's listeners
+        // are registered.
+        CEventManager.Instance.RegisterEvent<string>(EEventType.Event_ForComponentBaseOnEnable, this.HandleOnEnable);
     }
     void Start()
     {
@@ -133,7 +133,7 @@ public class TopRightMenuUILogic : ComponentBase
     {
         HandleOnDisable(rootObj.name);
         CEventManager.Instance.UnRegisterEvent<string>(EEventType.Event_ForComponentBaseAwake, this.HandleOnEnable);
-        CEventManager.Instance.UnRegisterEvent<string>(EEventType.Event_ForComponentBaseOnEnable, this.HandleOnDisable);
+        CEventManager.Instance.UnRegisterEvent<string>(EEventType.Event_ForComponentBaseOnEnable, this.HandleOnEnable);
     }
     void OnOpenMenu()
     {
