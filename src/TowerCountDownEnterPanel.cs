@@ -124,9 +124,9 @@ public class TowerCountDownEnterPanel : ComponentBase
     {
         m_isOnScaling = true;
         m_curNum = GetCountDownTimeNumByLeftSeconds(counter);
-        // Also plays the tick sound for counter + 1 when that is 10 or below, since the sound is
-        // tied to this lookup.
-        var last = GetCountDownTimeNumByLeftSeconds(counter + 1);
+        // Looks up the previous number directly, so no second tick sound plays for it.
+        var lastT = m_countDownContainer.transform.Find((counter + 1).ToString());
+        var last = lastT == null ? null : lastT.gameObject;
         if (last != null && last.activeSelf)
         {
             last.SetActive(false);
