@@ -57,6 +57,7 @@ public class TreasurePlaceBoxItem:ComponentBase
         m_Box_Normal.SetActive(false);              //主箱子可以开启状态
         m_Box_Done.SetActive(false);                //已开启
         m_Box_NoOpen.SetActive(false);              //不能开启状态
+        m_DoneIcon.SetActive(false);
         m_GiftBg_Open.SetActive(false);
         m_GiftBg_NoOpen.SetActive(false);
         m_OpenLine.SetActive(false);
