@@ -166,10 +166,10 @@ public class TreasurePlaceLogic:ComponentBase
         System.TimeSpan endTimeSpan = new System.TimeSpan(endTime.Ticks);
         System.TimeSpan costTimeSpan = endTimeSpan.Subtract(curTimeSpan).Duration();
 
-        // The Hours component ignores whole days, so 1 day 2 h 5 m shows as 2 h 5 m 0 s.
-        if (costTimeSpan.Hours > 0)
+        // Whole days are folded into the hours, so 1 day 2 h 5 m shows as 26 h 5 m 0 s.
+        if ((int)costTimeSpan.TotalHours > 0)
         {
-            m_TimtLimit.text = costTimeSpan.Hours + StrDictionary.GetSimpleString(1662056)
+            m_TimtLimit.text = (int)costTimeSpan.TotalHours + StrDictionary.GetSimpleString(1662056)
                 + costTimeSpan.Minutes + StrDictionary.GetSimpleString(1662057)
                 + costTimeSpan.Seconds + StrDictionary.GetSimpleString(1662058);
         }
