@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Games.Item;
 using UnityEngine;
 using Shark;
@@ -73,9 +74,8 @@ public class TreasureShopPanel : ComponentBase
 		{
 			return;
 		}
-		// The loop bound reads the list entry, not its length, so it runs while the entry's value
-		// is greater than the index; a -1 entry ends it and skips the rest.
-		for (int i = 0; i < vShopClass.TypeIDList[i]; i++)
+		// The loop runs over every list entry; a -1 entry is skipped.
+		for (int i = 0; i < vShopClass.TypeIDList.Count(); i++)
 		{
 			if (vShopClass.TypeIDList[i] != -1)
 			{
