@@ -506,6 +506,10 @@ public class MarryFriendUI : ComponentBase
     {
         if (!this.IsEqualObjName(vStr))
         { return; }
+        if (m_Texture1 == null)
+        {
+            InitAttrbutes();
+        }
         // ClosePlayer is registered only while this panel is active. Child panels fire
         // ET_ChangePlayerInfo with true when they close, which shows the portraits again.
         CEventManager.Instance.RegisterEvent<bool>(EEventType.ET_ChangePlayerInfo, ClosePlayer);
