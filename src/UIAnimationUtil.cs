@@ -131,6 +131,10 @@ public partial class UIAnimationUtil {
             vTweenAlpha.ResetToBeginning();
             vTweenAlpha.SetOnFinished(callback);
         }
+        else if (callback != null)
+        {
+            callback();
+        }
 
         TweenPosition vTweenPosition = vCurWindow.GetComponent<TweenPosition>();
         if (vTweenPosition != null)
