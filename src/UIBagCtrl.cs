@@ -796,19 +796,21 @@ public class UIBagCtrl : ComponentBase
         CItem item = null;
         for (int i = 0; i < _ChildListCount; ++i)
         {
-            itemCtrl = _ALLChildList[i];
-            // If nothing matches, itemCtrl is left at the last slot, and that slot is then given
-            // the lookup result.
-            if (itemCtrl != null && itemCtrl.Item != null && itemCtrl.Item.ItemGuid == item_guid)
+            UIItemCtrl eItemCtrl = _ALLChildList[i];
+            // If nothing matches, itemCtrl stays null and no slot is changed.
+            if (eItemCtrl != null && eItemCtrl.Item != null && eItemCtrl.Item.ItemGuid == item_guid)
             {
+                itemCtrl = eItemCtrl;
                 break;
             }
         }
-        if (itemCtrl == null) return;
-        // A partial delete leaves the item in the bag, so the stack is redrawn. A full delete
-        // returns null and empties the slot.
-        item = this.BackPack.GetItemByGuid(item_guid);
-        itemCtrl.ChangeItem(item);
+        if (itemCtrl != null)
+        {
+            // A partial delete leaves the item in the bag, so the stack is redrawn. A full delete
+            // returns null and empties the slot.
+            item = this.BackPack.GetItemByGuid(item_guid);
+            itemCtrl.ChangeItem(item);
+        }
         GameManager.gameManager.PlayerDataPool.ItemCtrl = null;
 
         // 如果是分解标签页
