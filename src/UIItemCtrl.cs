@@ -990,6 +990,11 @@ public class UIItemCtrl : ComponentBase
             m_TmpTime.text = "";
             return;
         }
+        if (m_Item.ItemData <= 0)
+        {
+            m_TmpTime.text = "";
+            return;
+        }
         string timeStr = null;
         // Remaining time is in milliseconds and is shown in its two largest units. For example,
         // 5,400,000 ms gives 1 hour and 30 minutes, and 90,000 ms gives 1 minute and 30 seconds. A
@@ -1022,7 +1027,8 @@ public class UIItemCtrl : ComponentBase
         }
 
         // Once the whole-unit count reaches 0, the label is emptied and the slot is cleared
-        // through ChangeItem(null). This runs every frame for any slot that has a m_TmpTime label.
+        // through ChangeItem(null). This runs every frame for a temporary item in a slot that has a
+        // m_TmpTime label.
         if(time <= 0)
         {
             m_TmpTime.text = "";
