@@ -1068,7 +1068,7 @@ public partial class UIManager : ComponentBase
         // When the window already has its logic component, for example one reopened from the
         // dictionaries, no second component is added. Types in the _ex table are created through
         // ComponetFactory and driven by Update. The other table adds a plain Unity component.
-        if (!bHasComp)
+        if (!bHasComp && null != curWindow)
         {
             //新的ui逻辑非lua脚本
             if (m_dicUILogic_ex.ContainsKey(curWindow.name))
@@ -1498,7 +1498,7 @@ public partial class UIManager : ComponentBase
         }
         for (int i = 0; i < tempList.Count; i++)
         {
-            ClosePopUI(tempList[i], false);
+            ClosePopUI(tempList[i], false, false);
         }
 
         tempList.Clear();
@@ -1932,11 +1932,11 @@ public partial class UIManager : ComponentBase
             // component is still removed.
             if (pathData.nAnimationType != -1)
             {
-                if (!m_dicPopUI.ContainsKey(curName))
+                if (!curList.ContainsKey(curName))
                 {
                     return;
                 }
-                GameObject curWindow = m_dicPopUI[curName];
+                GameObject curWindow = curList[curName];
                 if (curWindow != null && !curWindow.Equals(null))
                 {
                     TweenAlpha ta = curWindow.GetComponent<TweenAlpha>();
