@@ -69,7 +69,11 @@ public class UIModel : ComponentBase
         // A load that finishes after a newer path was requested is dropped, so a stale model never
         // replaces the current one.
         if (!strPath.Equals(m_strPath))
+        {
+            if (instRes != null)
+                GameObject.Destroy(instRes);
             return;
+        }
         m_ModelObj = instRes;
         FittingTool.ChangeNpcModelColor(instRes, m_nIdCharModel);
         Tab_CharModel charModel = DataInstance<Tab_CharModel>.Instance.GetDataById(m_nIdCharModel);
