@@ -180,6 +180,15 @@ public class FirstRecharge : ComponentBase
 
     public void UpdateItemList()
     {
+        for (int c = m_ItemList.transform.childCount - 1; c >= 0; c--)
+        {
+            Transform _child = m_ItemList.transform.GetChild(c);
+            if (_child.gameObject != m_ItemCtrl)
+            {
+                _child.parent = null;
+                DeleteChildObj(_child.gameObject, false);
+            }
+        }
         Tab_OperationActivityGift _data = DataInstance<Tab_OperationActivityGift>.Instance.GetDataById(600);
         if (_data != null)
         {
@@ -189,8 +198,8 @@ public class FirstRecharge : ComponentBase
                 // index 0 and 20 to index 1. A MenPai below 10 gives a negative index and throws.
                 int id = _data.GiftJobIDList[GameManager.gameManager.PlayerDataPool.AttrData.MenPai / 10 - 1];
                 item.ItemId = id;
-                // Children are added on every Init and nothing here removes the old ones. Each
-                // time the panel is enabled, more items are appended to the grid.
+                // Children are added on every Init. The old ones are removed at the start of
+                // UpdateItemList, so each enable rebuilds the grid.
                 GameObject _goB = NGUITools.AddChild(m_ItemList.gameObject, m_ItemCtrl, true);
                 _goB.name = "0";
                 UIItemCtrl _item = CheckAndAddComp<UIItemCtrl>(_goB, true, null);
