@@ -88,6 +88,9 @@ public class     UnLockNewFuWenPanel : ComponentBase
     IEnumerator StartShowFuWenIcon(List<int> lstItemId)
     {
         yield return new WaitForSeconds(0.2f);
+        m_lstNewFuWen.Clear();
+        ClearChildren(m_grid.transform);
+        ClearChildren(m_effectGrid.transform);
         GameObject go = null;
         NewFuWenItem fuWenItem = null;
         for (int i = 0; i < lstItemId.Count; i++)
@@ -159,6 +162,17 @@ public class     UnLockNewFuWenPanel : ComponentBase
             }
 
             yield return new WaitForSeconds(0.2f);
+        }
+    }
+
+    private void ClearChildren(Transform parent)
+    {
+        while (parent.childCount > 0)
+        {
+            Transform child = parent.GetChild(0);
+            child.gameObject.SetActive(false);
+            child.parent = null;
+            DeleteChildObj(child.gameObject, false);
         }
     }
 
