@@ -534,6 +534,11 @@ public class VIPMainPanel : ComponentBase
 
     private void SetActiveContentTab(EVIPPanelTag tabIndex)
     {
+        // A tab whose button has been removed cannot be shown.
+        if (RightTabBtns.transform.Find(tabIndex.ToString()) == null)
+        {
+            return;
+        }
         // Every content page is hidden first, so exactly one page is visible after the switch.
         CloseAllPanel();
 
@@ -641,7 +646,8 @@ public class VIPMainPanel : ComponentBase
         }
         SetActiveContentTab(type);
         // The lookup relies on the same naming rule as SetActiveContentTab.
-        GameObject tab = RightTabBtns.transform.Find(type.ToString()).gameObject;
+        Transform tabT = RightTabBtns.transform.Find(type.ToString());
+        GameObject tab = tabT == null ? null : tabT.gameObject;
         if (tab != null)
         {
             ProUIButton pb = tab.transform.Find("InactiveBtn").GetComponent<ProUIButton>();
