@@ -142,6 +142,7 @@ public class WingData
 
         WingBigLevel = bigLevel;
         WingSmallLevel = smallLevel;
+        Exp = exp;
 
         // Tip 1303 shows on a level change for every result type except a plain practise.
         if (nType != (int)DispatchEventListDeclare.WING_PRACTISE_RET_TYPE.eEvent_Practise)
