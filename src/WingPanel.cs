@@ -1156,7 +1156,7 @@ public class WingPanel : ComponentBase
         }
         else
         {
-            SetUnLockInfo(m_currentWingTableItem);
+            ChangeWing(m_currentWingTableItem, false);
         }        
     }
 
@@ -2061,10 +2061,15 @@ public class WingPanel : ComponentBase
 
     public void ShowKPJDesctionBtnOnClick()
     {
+        Shark.Tab_WingTransmog vWingTrans = Shark.DataInstance<Shark.Tab_WingTransmog>.Instance.GetDataById(m_onShowWingIdList[m_currentWingIdIndex]);
+        if (vWingTrans == null)
+        {
+            return;
+        }
         StringBuilder strBuilder = new StringBuilder();
-        strBuilder.Append("#{").Append(m_currentWingTableItem.m_wtm.KPJDesStrID).Append("}");
+        strBuilder.Append("#{").Append(vWingTrans.KPJDesStrID).Append("}");
         m_kpjDescLabel.text = StrDictionary.GetClientDictionaryString(strBuilder.ToString());
-        m_kpjTitleLabel.text = m_currentWingTableItem.m_wtm.Name;
+        m_kpjTitleLabel.text = vWingTrans.Name;
         UIAnimationUtil.AddPopUIAnimation((int)UIAnimationUtil.UIPopAniamtionType.FadeAndScale, m_kpjDesctionPanel);        
     }
 
