@@ -17,7 +17,6 @@ class WorldBossAttentionUILogic : ComponentBase
         AttributeList tAtt = this.rootObj.GetComponent<AttributeList>();
         HeadIcon = tAtt.m_lstGameObj[0].GetComponent<UITexture>();
         NameLabel = tAtt.m_lstGameObj[1].GetComponent<UILabel>();
-        OnEnable();
         // The buttons are cleared first so that repeated Awake calls do not stack click handlers.
         tAtt.m_lstUIButton[0].onClick.Clear();
         tAtt.m_lstUIButton[1].onClick.Clear();
