@@ -224,7 +224,7 @@ public class WorldBossData
             BossData = new GC_SearchFriend_Ret.SMDBossData();
             BossData.AttentionInfo = new GC_SearchFriend_Ret.SMDBossAttention();
             BossData.AttentionInfo.BossId = vData.BossId;
-            m_DicWorldBossData.Add(vData.BossId, vData);
+            m_DicWorldBossData.Add(vData.BossId, BossData);
         }
         BossData.BossId = vData.BossId;
         BossData.RespawnTime = vData.RespawnTime;
@@ -1171,9 +1171,9 @@ public class WorldBossData
         {
             PlayerData.MONEY vMoney = GameManager.gameManager.PlayerDataPool.Money;
             long nMoney = vMoney.GetMoneyByType(21) + vMoney.GetMoneyByType(1);
-            // The money check multiplies MoneyCost by (item cost minus current count). With item
-            // cost 5 and count 2, three times MoneyCost is required.
-            int nMoneyCost = nCostNum - nCount;
+            // The money check multiplies MoneyCost by (item cost minus items held). With item
+            // cost 5 and 2 items held, three times MoneyCost is required.
+            int nMoneyCost = nCostNum - nItemCount;
             if (nMoney < tabData.MoneyCost * nMoneyCost)
             {
                 MessageTipManager.ShowTips(3103);
@@ -1239,7 +1239,7 @@ public class WorldBossData
             long nMoney = vMoney.GetMoneyByType(21) + vMoney.GetMoneyByType(1);
             // The same money rule applies as for KuangMai, using the YiLuo count and the
             // 5000-based cost row.
-            int nMoneyCost = nCostNum - nCount;
+            int nMoneyCost = nCostNum - nItemCount;
             if (nMoney < tabData.MoneyCost * nMoneyCost)
             {
                 MessageTipManager.ShowTips(3103);
