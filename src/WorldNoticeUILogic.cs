@@ -28,13 +28,15 @@ public class WorldNoticeUILogic : ComponentBase
 
     public void OnEnable()
     {
+        CEventManager.Instance.UnRegisterEvent<List<GC_SearchFriend_Ret.DropItemNotice>, List<GC_SearchFriend_Ret.DropItemNotice>>(EEventType.UpdateWorldDropNotice, UpdateDropNoticeList);
+        CEventManager.Instance.RegisterEvent<List<GC_SearchFriend_Ret.DropItemNotice>, List<GC_SearchFriend_Ret.DropItemNotice>>(EEventType.UpdateWorldDropNotice, UpdateDropNoticeList);
         SendMessage();
     }
 
     void OnDisable()
     {
-        // Only the event is unregistered here. Registration happens in Awake alone, so a panel
-        // that is disabled and then enabled again no longer receives updates.
+        // Only the event is unregistered here. OnEnable registers it again, so a panel
+        // that is disabled and then enabled again still receives updates.
         CEventManager.Instance.UnRegisterEvent<List<GC_SearchFriend_Ret.DropItemNotice>, List<GC_SearchFriend_Ret.DropItemNotice>>(EEventType.UpdateWorldDropNotice, UpdateDropNoticeList);
     }
 
