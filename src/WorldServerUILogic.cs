@@ -57,8 +57,6 @@ public class WorldServerUILogic : ComponentBase
         gameUIButtons[2].onClick.Add(new EventDelegate(HelpBtnOnClick));
         //给11-3绑定点击，11-3 我的原服 在11-3内了，不知为啥直接绑定不上。
         gameUIButtons[3].onClick.Add(new EventDelegate(m_MyNoRankItem.ItemBtnOnClick));
-        // The same handler is added twice, so a click runs ItemBtnOnClick two times.
-        gameUIButtons[3].onClick.Add(new EventDelegate(m_MyNoRankItem.ItemBtnOnClick));
 
         //给列表中世界服务器绑定OtherWold组件
         int childCount = rootTransform.Find("Center/ServerList").childCount;
