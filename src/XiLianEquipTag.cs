@@ -164,14 +164,14 @@ public class XiLianEquipTag : ComponentBase
         if (bCanOpen)
         {
             nState = 2;
-            // This runs while m_CanOpen is still in its old state. If m_CanOpen, m_NoOpen or
-            // m_NoEquip is active from an earlier Init, the early return leaves the dot hidden.
-            // Otherwise the nState == 2 test lights it.
-            UpdateRedPoint();
+            // The state objects are switched off before UpdateRedPoint runs, so a stale state from
+            // an earlier Init cannot make it return early. Its nState == 2 test then lights the dot.
             m_Open.SetActive(false);
-            m_CanOpen.SetActive(true);
+            m_CanOpen.SetActive(false);
             m_NoOpen.SetActive(false);
             m_NoEquip.SetActive(false);
+            UpdateRedPoint();
+            m_CanOpen.SetActive(true);
             m_ItemState.text = StrDictionary.GetClientDictionaryString("#{9102}");
             return;
         }
