@@ -791,7 +791,6 @@ public class XingZhangData
                 if (tabItem == null)
                     return;
 
-                BagItemList.RemoveAt(i);
 
                 //相同位置已有物品则不放入
                 for (int index = 0; index < SeasonData.Count; index++)
@@ -806,11 +805,12 @@ public class XingZhangData
                             if (t2 != null && t2.Component == tabItem.Component)
                             {
                                 // When the slot is already taken, or no showcase list exists for
-                                // the item's season, the item is left out of every list.
+                                // the item's season, the item stays in the bag.
                                 return;
                             }
                         }
 
+                        BagItemList.RemoveAt(i);
                         tagData.EquipList.Add(item);
                         break;
                     }
@@ -960,13 +960,13 @@ public class XingZhangData
         else
         {
             Tab_XingZhangItemBase currData = DataInstance<Tab_XingZhangItemBase>.Instance.GetDataById(item1.Id);
+            Tab_XingZhangItemBase targetData = DataInstance<Tab_XingZhangItemBase>.Instance.GetDataById(item2.Id);
             if (currData == null)
             {
                 // Items with no config row sort after items that have one.
-                return 1;
+                return (targetData == null) ? 0 : 1;
             }
 
-            Tab_XingZhangItemBase targetData = DataInstance<Tab_XingZhangItemBase>.Instance.GetDataById(item2.Id);
             if (targetData == null)
             {
                 return -1;
@@ -993,9 +993,8 @@ public class XingZhangData
                 {
                     if (currData.Component == 0 && targetData.Component == 0)
                     {
-                        // Two component-0 items always return -1, so the order is not symmetric.
-                        // List.Sort may report an invalid comparer or give an unstable order.
-                        retIndex = -1;
+                        // Two component-0 items compare as equal.
+                        retIndex = 0;
                     }
                     else
                     {
