@@ -201,9 +201,9 @@ public class XingZhangItemCtrl : ComponentBase
     /// </summary>
     void UpdateIcon()
     {
-        // The empty branch needs both fields null. With an item but no table row, the next line
-        // dereferences null data.
-        if (m_Item == null && m_XingZhangData == null)
+        // The empty branch is taken when either field is null, so the next line always has table
+        // data.
+        if (m_Item == null || m_XingZhangData == null)
         {
             UIManager.SetAtlas(m_Icon, null);
             return;
@@ -219,7 +219,7 @@ public class XingZhangItemCtrl : ComponentBase
     {
         // Stars stay hidden unless the unit has a positive level, shown for example as "x3".
         m_StarRoot.SetActive(false);
-        if (m_Item == null && m_XingZhangData == null)
+        if (m_Item == null || m_XingZhangData == null)
         {
             if (m_JieLabel != null && m_LevelLabel != null)
             {
@@ -315,7 +315,7 @@ public class XingZhangItemCtrl : ComponentBase
     /// </summary>
     void UpdateQuality()
     {
-        if (m_Item == null &&  m_XingZhangData == null)
+        if (m_Item == null ||  m_XingZhangData == null)
         {
             m_Quality.enabled = false;
             ClearQualityEffect();
