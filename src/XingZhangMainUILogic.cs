@@ -613,8 +613,7 @@ public class XingZhangMainUILogic : ComponentBase
         }
         season.Dispose();
 
-        // An empty grid only gets the "all" button; season buttons 1..currSession are added only
-        // when the grid already has children.
+        // An empty grid first gets the "all" button; season buttons 1..currSession are then added.
         if (m_SeasonGrid.transform.childCount == 0)
         {
             GameObject btn = NGUITools.AddChild(m_SeasonGrid.gameObject, m_PerfbSiftBtn);
@@ -622,7 +621,6 @@ public class XingZhangMainUILogic : ComponentBase
             btn.name = ((int) EXingZhangSiftStat.All).ToString();
             UIEventListener.Get(btn).onClick = OnSeasonSiftBtnClick;
         }
-        else
         {
             if (!(currSession == 0))
             {
@@ -699,13 +697,13 @@ public class XingZhangMainUILogic : ComponentBase
         {
             if (m_JieGrid.transform.childCount != 0)
             {
+                int step = SiftLimit;
                 for (int i = 0; i < m_JieGrid.transform.childCount - 1; i++)
                 {
                     GameObject btn = m_JieGrid.GetChild(i).gameObject;
-                    btn.name = SiftLimit.ToString();
-                    // This decrements the field itself, so SiftLimit ends ten lower after
-                    // relabelling.
-                    SiftLimit--;
+                    btn.name = step.ToString();
+                    // Counts down from SiftLimit without changing the field.
+                    step--;
                     btn.transform.Find("Label").GetComponent<UILabel>().text = btn.name + StrDictionary.GetClientDictionaryString("#{1671011}");
 
                     UIEventListener.Get(btn).onClick = OnJieSiftBtnClick;
@@ -731,8 +729,7 @@ public class XingZhangMainUILogic : ComponentBase
 
         m_StationBtn.transform.Find("Label").GetComponent<UILabel>().text = go.transform.Find("Label").GetComponent<UILabel>().text;
         CloseStationPanel();
-        // Tier buttons are relabelled after the refresh, so the bag filter uses SiftLimit before
-        // the relabel loop lowers it.
+        // Tier buttons are relabelled after the refresh, counting down from SiftLimit.
         InitJieSiftPanel();
     }
 
