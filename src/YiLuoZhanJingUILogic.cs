@@ -834,10 +834,10 @@ class YiLuoZhanJingUILogic : ComponentBase
         }
 
         // Type is checked on the first item before the second, so two rows of the same leading
-        // type return -1.
+        // type compare as 0.
         if (data1.Type == (int)Shark.WorldBossType.WORLD_BOSS_TYPE_LONGYAO)
         {
-            return -1;
+            return (data2.Type == (int)Shark.WorldBossType.WORLD_BOSS_TYPE_LONGYAO) ? 0 : -1;
         }
 
         if (data2.Type == (int)Shark.WorldBossType.WORLD_BOSS_TYPE_LONGYAO)
@@ -847,7 +847,7 @@ class YiLuoZhanJingUILogic : ComponentBase
 
         if (data1.Type == (int)Shark.WorldBossType.WORLD_BOSS_TYPE_BOSS)
         {
-            return -1;
+            return (data2.Type == (int)Shark.WorldBossType.WORLD_BOSS_TYPE_BOSS) ? 0 : -1;
         }
 
         if (data2.Type == (int)Shark.WorldBossType.WORLD_BOSS_TYPE_BOSS)
@@ -857,7 +857,7 @@ class YiLuoZhanJingUILogic : ComponentBase
 
         if (data1.Type == (int)Shark.WorldBossType.WORLD_BOSS_TYPE_WORLD_BOSS)
         {
-            return -1;
+            return (data2.Type == (int)Shark.WorldBossType.WORLD_BOSS_TYPE_WORLD_BOSS) ? 0 : -1;
         }
 
         if (data2.Type == (int)Shark.WorldBossType.WORLD_BOSS_TYPE_WORLD_BOSS)
