@@ -62,6 +62,9 @@ public class YunGouUILogic : ComponentBase
     private List<GameObject> m_UsingEffectList = new List<GameObject>();
     private List<GameObject> m_ActiveEffectList = new List<GameObject>();
 
+    private List<GameObject> m_BuyGridItems = new List<GameObject>();
+    private List<GameObject> m_GiftGridItems = new List<GameObject>();
+
     //购买名单列表
     public List<GameObject> m_NameList;
 
@@ -290,11 +293,13 @@ public class YunGouUILogic : ComponentBase
 
 
             
-            // Grid items are added on each call, so every init adds another set of reward items
-            // under the grid.
+            // Items from an earlier call are removed before the reward items are added under the
+            // grid.
+            ClearGridItems(m_BuyGridItems);
             for (int i = 0; i < data.RewardList.Count; i++)
             {
                 GameObject obj = NGUITools.AddChild(m_BuyGrid.gameObject, m_YunGouGiftItemObj);
+                m_BuyGridItems.Add(obj);
                 UIItemCtrl giftCtrl = this.CheckAndAddComp<UIItemCtrl>(obj.transform.GetChild(0).gameObject);
 
                 CItem itemMsg101 = new CItem();
@@ -477,6 +482,7 @@ public class YunGouUILogic : ComponentBase
                 m_AfterGrid.Reposition();
             }
 
+            ClearGridItems(m_GiftGridItems);
             if (IsOpen)
             {
                 m_DoneLabel.text = StrDictionary.GetSimpleString(1662473);
@@ -490,6 +496,7 @@ public class YunGouUILogic : ComponentBase
                     for (int i = 0; i < ItemList.Count; i++)
                     {
                         GameObject obj = NGUITools.AddChild(m_GiftGrid.gameObject, m_YunGouGiftItemObj);
+                        m_GiftGridItems.Add(obj);
                         UIItemCtrl giftCtrl = this.CheckAndAddComp<UIItemCtrl>(obj.transform.GetChild(0).gameObject);
 
                         CItem itemMsg101 = new CItem();
@@ -508,6 +515,7 @@ public class YunGouUILogic : ComponentBase
                     for (int i = 0; i < data.RewardList.Count; i++)
                     {
                         GameObject obj = NGUITools.AddChild(m_GiftGrid.gameObject, m_YunGouGiftItemObj);
+                        m_GiftGridItems.Add(obj);
                         UIItemCtrl giftCtrl = this.CheckAndAddComp<UIItemCtrl>(obj.transform.GetChild(0).gameObject);
 
                         CItem itemMsg101 = new CItem();
@@ -530,6 +538,7 @@ public class YunGouUILogic : ComponentBase
                 for (int i = 0; i < data.RewardList.Count; i++)
                 {
                     GameObject obj = NGUITools.AddChild(m_GiftGrid.gameObject, m_YunGouGiftItemObj);
+                    m_GiftGridItems.Add(obj);
                     UIItemCtrl giftCtrl = this.CheckAndAddComp<UIItemCtrl>(obj.transform.GetChild(0).gameObject);
 
                     CItem itemMsg102 = new CItem();
@@ -828,9 +837,8 @@ public class YunGouUILogic : ComponentBase
 
     public void RecycleNameItem()
     {
-        // The label is taken from the tween queue in its fixed child order, not looked up from the
-        // finished tween.
-        GameObject nameItem = m_TweenCacheQue4PlayerName.Dequeue();
+        // The label is the oldest shown one, which is the first whose scroll tween finishes.
+        GameObject nameItem = m_ActiveNameList[0];
         // Resets to the start height of the scroll so the next tween begins from the same spot.
         nameItem.transform.localPosition = new Vector3( 0f, -25f, 0f);
 
@@ -903,14 +911,14 @@ public class YunGouUILogic : ComponentBase
 
     public void RecycleEffectItem()
     {
-        //m_TweenCacheQue4AddEff可能在OnFinish之前手动清除，这里添加保护代码
-        if (m_TweenCacheQue4AddEff == null || m_TweenCacheQue4AddEff.Count <= 0)
+        //m_ActiveEffectList可能为空，这里添加保护代码
+        if (m_ActiveEffectList.Count <= 0)
         {
-            Debug.Log("m_TweenCacheQue4AddEff is null or count <= 0");
+            Debug.Log("m_ActiveEffectList count <= 0");
             return ;
         }
 
-        GameObject AddEffectItem = m_TweenCacheQue4AddEff.Dequeue();
+        GameObject AddEffectItem = m_ActiveEffectList[0];
         // Position and tweens are reset before the effect returns to the free list, so the next
         // use starts from the origin at full alpha.
         AddEffectItem.transform.localPosition = Vector3.zero;
@@ -935,6 +943,19 @@ public class YunGouUILogic : ComponentBase
         m_UsingEffectList.Add(AddEffectItem);
     }
         
+    private void ClearGridItems(List<GameObject> items)
+    {
+        for (int i = 0; i < items.Count; i++)
+        {
+            if (items[i] != null)
+            {
+                items[i].transform.parent = null;
+                GameObject.Destroy(items[i]);
+            }
+        }
+        items.Clear();
+    }
+
     //日期计算获取配置信息
     private Tab_YunGou GetBaoDiYunGouGift()
     {
