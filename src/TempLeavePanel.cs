@@ -50,7 +50,7 @@ public class TempLeavePanel : ComponentBase
         // after Awake, without waiting for an OnEnable event.
         HandlerOnEnable(rootObj.name);
         CEventManager.Instance.RegisterEvent<string>(EEventType.OnEnable, HandlerOnEnable);
-        CEventManager.Instance.RegisterEvent<string>(EEventType.OnEnable, HandlerOnDisable);
+        CEventManager.Instance.RegisterEvent<string>(EEventType.OnDisable, HandlerOnDisable);
     }
 
     public override void Update()
@@ -140,14 +140,15 @@ public class TempLeavePanel : ComponentBase
     private void InitLabel()
     {
         var attack = GameManager.gameManager.PlayerDataPool.AttrData.PMDefence.ToString();
-        var scene = Shark.DataInstance<Shark.Tab_SceneClass>.Instance.GetDataById(MiniMapData.GetPerfectGuaJiSceneId()).
-                                                         Name;
+        var sceneData = Shark.DataInstance<Shark.Tab_SceneClass>.Instance.GetDataById(MiniMapData.GetPerfectGuaJiSceneId());
+        var scene = sceneData != null ? sceneData.Name : string.Empty;
         var miniMap = MiniMapData.GetPerfectGuaJiMiniMapData();
 
         m_OptionLabel.text = Utils.GetClientDictionaryString_WithNameSex("#{11415}");
         // The message is given the PMDefence value, the idle scene's name and the mini-map entry's
         // name, in that order.
-        m_labelText.text = StrDictionary.GetClientDictionaryString("#{1660000}", attack, scene, miniMap.Name);
+        m_labelText.text = StrDictionary.GetClientDictionaryString("#{1660000}", attack, scene,
+                                                                   miniMap != null ? miniMap.Name : string.Empty);
         m_OKButton.SetActive(true);
         m_CancelButton.SetActive(true);
     }
@@ -268,7 +269,7 @@ public class TempLeavePanel : ComponentBase
     {
         HandlerOnDisable(rootObj.name);
         CEventManager.Instance.UnRegisterEvent<string>(EEventType.OnEnable, HandlerOnEnable);
-        CEventManager.Instance.UnRegisterEvent<string>(EEventType.OnEnable, HandlerOnDisable);
+        CEventManager.Instance.UnRegisterEvent<string>(EEventType.OnDisable, HandlerOnDisable);
         m_CloseBtn.GetComponent<UIButton>().onClick.Clear();
         m_OKButton.GetComponent<UIButton>().onClick.Clear();
         m_CancelButton.GetComponent<UIButton>().onClick.Clear();
