@@ -99,7 +99,7 @@ public class BindMoneyCopySceneWin : CopyEndBasePanel
             }
             else
             {
-                m_expLabel.text = m_jingHuaCouter.GetExpString();
+                m_expLabel.text = m_jingHuaSum.GetExpString();
                 m_bIsOnShowJingHuaCount = false;
                 if (Msg != null)
                     AddAndProcessCoroutine(InitBoxInfo(Msg));

@@ -118,9 +118,8 @@ public class TianDaoShengYuanWinPanel : CopyEndBasePanel
 
     /// <summary>
     /// Each frame adds 3% of the total, so the count reaches the total in about 34 frames. For a
-    /// total of 1000 that is 30 per frame, and the last step lands on 1020; the label shows the
-    /// counter, not the total, so the overshoot stays visible. A total of 33 or less adds 1 per
-    /// frame.
+    /// total of 1000 that is 30 per frame, and the counter is held at the total, so the label ends
+    /// on the total. A total of 33 or less adds 1 per frame.
     /// </summary>
     void Update()
     {
@@ -128,12 +127,12 @@ public class TianDaoShengYuanWinPanel : CopyEndBasePanel
         {
             if (m_jingHuaCouter < m_jingHuaSum)
             {
-                m_jingHuaCouter += System.Math.Max(1L, (long)(m_jingHuaSum  * 0.03f));
+                m_jingHuaCouter = Math.Min(m_jingHuaSum, m_jingHuaCouter + Math.Max(1L, (long)(m_jingHuaSum  * 0.03f)));
                 m_ExpNum.text = ixlavo.hotfix.Utils.GetExpString(m_jingHuaCouter);
             }
             else
             {
-                m_ExpNum.text = ixlavo.hotfix.Utils.GetExpString(m_jingHuaCouter);
+                m_ExpNum.text = ixlavo.hotfix.Utils.GetExpString(m_jingHuaSum);
                 m_bIsOnShowJingHuaCount = false;
             }
         }
