@@ -144,8 +144,7 @@ public class TowerNormalWinPanel : CopyEndBasePanel
 
     /// <summary>
     /// Entries not found in the item table are skipped without any wait. The last-section check
-    /// runs only when the final list entry is found in the table, so a missing last entry means the
-    /// buttons never appear.
+    /// runs at the final list entry, whether or not it is found in the table.
     /// </summary>
     IEnumerator StartShowFuWenIcon()
     {
@@ -213,6 +212,10 @@ public class TowerNormalWinPanel : CopyEndBasePanel
                         CheckLastBossLevel();
                     }
                     yield return new WaitForSeconds(0.2f);
+                }
+                else if (i == m_rewardItemId.Count - 1)
+                {
+                    CheckLastBossLevel();
                 }
             }
             Destroy(prfbObj);
