@@ -439,8 +439,9 @@ public class InvestMainPanel : ComponentBase
             RightTabBtns.transform.GetChild(i).Find("ActivityBtn").gameObject.SetActive(false);
             RightTabBtns.transform.GetChild(i).Find("InactiveBtn").gameObject.SetActive(true);
         }
-        // Error means no tab is selected, so all buttons stay in their inactive state.
-        if (m_currentTabIndex != GameDefine_Globe.EXianYuPanelTag.Error)
+        // Error means no tab is selected, so all buttons stay in their inactive state; so do they
+        // when the current tab has been removed.
+        if (m_currentTabIndex != GameDefine_Globe.EXianYuPanelTag.Error && RightTabBtns.transform.Find(m_currentTabIndex.ToString()) != null)
         {
             RightTabBtns.transform.Find(m_currentTabIndex.ToString() + "/ActivityBtn").gameObject.SetActive(true);
             RightTabBtns.transform.Find(m_currentTabIndex.ToString() + "/InactiveBtn").gameObject.SetActive(false);

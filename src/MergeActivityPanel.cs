@@ -602,10 +602,9 @@ public class MergeActivityPanel : ComponentBase
             this.RightTabBtns.transform.GetChild(i).Find("ActivityBtn").gameObject.SetActive(false);
             this.RightTabBtns.transform.GetChild(i).Find("InactiveBtn").gameObject.SetActive(true);
         }
-        if (m_currentTabIndex != GameDefine_Globe.EXianYuPanelTag.XianYuNull)
+        if (m_currentTabIndex != GameDefine_Globe.EXianYuPanelTag.XianYuNull && this.RightTabBtns.transform.Find(m_currentTabIndex.ToString()) != null)
         {
-            // The lookup uses the enum name, so the current tab must also exist as a child, or
-            // this throws.
+            // The lookup uses the enum name; a current tab that has been removed is skipped.
             this.RightTabBtns.transform.Find(m_currentTabIndex.ToString() + "/ActivityBtn").gameObject.SetActive(true);
             this.RightTabBtns.transform.Find(m_currentTabIndex.ToString() + "/InactiveBtn").gameObject.SetActive(false); 
         }

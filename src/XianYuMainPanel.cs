@@ -1323,7 +1323,7 @@ public partial class XianYuMainPanel : ComponentBase
 
 	/// <summary>
 	/// Puts every tab in the unselected look, then highlights the current tab again. When it is
-	/// NONE, all tabs stay unselected.
+	/// NONE or its tab has been removed, all tabs stay unselected.
 	/// </summary>
 	public void RemakeBtn()
 	{
@@ -1332,7 +1332,7 @@ public partial class XianYuMainPanel : ComponentBase
 			RightTabBtns.transform.GetChild(i).Find("ActivityBtn").gameObject.SetActive(false);
 			RightTabBtns.transform.GetChild(i).Find("InactiveBtn").gameObject.SetActive(true);
 		}
-		if (m_currentTabIndex != EXianYuPanelTag.NONE)
+		if (m_currentTabIndex != EXianYuPanelTag.NONE && RightTabBtns.transform.Find(m_currentTabIndex.ToString()) != null)
 		{
 			RightTabBtns.transform.Find(m_currentTabIndex.ToString() + "/ActivityBtn").gameObject.SetActive(true);
 			RightTabBtns.transform.Find(m_currentTabIndex.ToString() + "/InactiveBtn").gameObject.SetActive(false);
