@@ -120,4 +120,17 @@ public class PlayerDataTests
         Assert.Equal("line2", chat.GetMainChatInfoLst()[0].Contents);
         Assert.Equal("line11", chat.GetMainChatInfoLst()[9].Contents);
     }
+
+    // The wing practice of job 11: the server's answer sets the wing's level and experience, which
+    // the wing screen's bar reads.
+    [Fact]
+    public void WingPracticeTakesTheServersExperience()
+    {
+        GameManager gameManager = WorldTests.NewGameManager();
+        WingData wing = gameManager.PlayerDataPool.WingData;
+        wing.Pratise(0, eWingBigLevel.eWT_Eclosion, (eWingSmallLevel)3, 40, 10);
+
+        Assert.Equal((eWingSmallLevel)3, wing.WingSmallLevel);
+        Assert.Equal(40, wing.Exp);
+    }
 }
