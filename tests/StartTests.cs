@@ -116,13 +116,24 @@ public class StartTests
         Assert.Contains("SelectCharGuid=1001", run.Received("CG_SelectChar").Single());
     }
 
+    // Ports handed out in this process: a released probe port can come back to a job run beside
+    // this one before either listens on it, so none is handed out twice.
+    private static readonly System.Collections.Generic.HashSet<int> s_GivenPorts = new System.Collections.Generic.HashSet<int>();
+
     internal static int FreePort()
     {
-        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        return port;
+        lock (s_GivenPorts)
+        {
+            int port;
+            do
+            {
+                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+            } while (!s_GivenPorts.Add(port));
+            return port;
+        }
     }
 
     // The host of the game's web services (GAME_API_HOST) for a run whose stand-in CDN holds port:
