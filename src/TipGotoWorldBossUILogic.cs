@@ -158,46 +158,7 @@ class TipGotoWorldBossUILogic : ComponentBase
 
             //根据已挑战次数分别处理
             int nOwnNum = GameManager.gameManager.PlayerDataPool.BackPack.GetItemCountByDataId(tabBoss.CostItemID);
-            int nItemNum = tabBoss.CostNum;
-            // For types 4, 7, 9 and 11 the cost grows with today's entry count. It is looked up in
-            // Tab_PackageUnlock at a per-type base plus the count, for example 2000 + 3 gives 2003
-            // for type 4. If no row exists, CostNum is used.
-            if (nType == 4)
-            {
-                int nCount = GameManager.gameManager.PlayerDataPool.WorldBossData.GetCount(EMissionDataId.EMD_WB_BOW_BOSS_DAILY_ENTER_COUNT);
-                Tab_PackageUnlock tUnlock = DataInstance<Tab_PackageUnlock>.Instance.GetDataById(2000 + nCount);
-                if (tUnlock != null)
-                {
-                    nItemNum = tUnlock.ItemNum;
-                }
-            }
-            else if (nType == 7)
-            {
-                int nCount = GameManager.gameManager.PlayerDataPool.WorldBossData.GetCount(EMissionDataId.EMD_WB_GATHIA_BOSS_DAILY_ENTER_COUNT);
-                Tab_PackageUnlock tUnlock = DataInstance<Tab_PackageUnlock>.Instance.GetDataById(4000 + nCount);
-                if (tUnlock != null)
-                {
-                    nItemNum = tUnlock.ItemNum;
-                }
-            }
-            else if (nType == 9)
-            {
-                int nCount = GameManager.gameManager.PlayerDataPool.WorldBossData.GetCount(EMissionDataId.EMD_WB_WENDAO_BOSS_DAILY_ENTER_COUNT);
-                Tab_PackageUnlock tUnlock = DataInstance<Tab_PackageUnlock>.Instance.GetDataById(5000 + nCount);
-                if (tUnlock != null)
-                {
-                    nItemNum = tUnlock.ItemNum;
-                }
-            }
-            else if (nType == 11)
-            {
-                int nCount = GameManager.gameManager.PlayerDataPool.WorldBossData.GetCount(EMissionDataId.EMD_WB_CAMPSITE_BOSS_DAILY_ENTER_COUNT);
-                Tab_PackageUnlock tUnlock = DataInstance<Tab_PackageUnlock>.Instance.GetDataById(7000 + nCount);
-                if (tUnlock != null)
-                {
-                    nItemNum = tUnlock.ItemNum;
-                }
-            }
+            int nItemNum = GetEnterCostNum(nType, tabBoss.CostNum);
             string strOwnNum = null;
             // When short of items, each missing item is priced at MoneyCost. For example, owning 1
             // of 3 with MoneyCost 20 shows 40.
@@ -301,46 +262,8 @@ class TipGotoWorldBossUILogic : ComponentBase
 
         int nOwnNum = GameManager.gameManager.PlayerDataPool.BackPack.GetItemCountByDataId(tabBoss.CostItemID);
 
-        int nItemNum = tabBoss.CostNum;
-
-        // Types 4, 7, 9 and 11 use the escalating cost here, as the display does. Keep the two in
-        // step when changing costs.
-        if (nType == 4)
-        {
-            int nCount = GameManager.gameManager.PlayerDataPool.WorldBossData.GetCount(EMissionDataId.EMD_WB_BOW_BOSS_DAILY_ENTER_COUNT);
-            Tab_PackageUnlock tUnlock = DataInstance<Tab_PackageUnlock>.Instance.GetDataById(2000 + nCount);
-            if (tUnlock != null)
-            {
-                nItemNum = tUnlock.ItemNum;
-            }
-        }
-        else if (nType == 7)
-        {
-            int nCount = GameManager.gameManager.PlayerDataPool.WorldBossData.GetCount(EMissionDataId.EMD_WB_GATHIA_BOSS_DAILY_ENTER_COUNT);
-            Tab_PackageUnlock tUnlock = DataInstance<Tab_PackageUnlock>.Instance.GetDataById(4000 + nCount);
-            if (tUnlock != null)
-            {
-                nItemNum = tUnlock.ItemNum;
-            }
-        }
-        else if (nType == 9)
-        {
-            int nCount = GameManager.gameManager.PlayerDataPool.WorldBossData.GetCount(EMissionDataId.EMD_WB_WENDAO_BOSS_DAILY_ENTER_COUNT);
-            Tab_PackageUnlock tUnlock = DataInstance<Tab_PackageUnlock>.Instance.GetDataById(5000 + nCount);
-            if (tUnlock != null)
-            {
-                nItemNum = tUnlock.ItemNum;
-            }
-        }
-        else if (nType == 11)
-        {
-            int nCount = GameManager.gameManager.PlayerDataPool.WorldBossData.GetCount(EMissionDataId.EMD_WB_CAMPSITE_BOSS_DAILY_ENTER_COUNT);
-            Tab_PackageUnlock tUnlock = DataInstance<Tab_PackageUnlock>.Instance.GetDataById(7000 + nCount);
-            if (tUnlock != null)
-            {
-                nItemNum = tUnlock.ItemNum;
-            }
-        }
+        // The same cost as the panel shows.
+        int nItemNum = GetEnterCostNum(nType, tabBoss.CostNum);
 
         int nVipLvl = GameManager.gameManager.PlayerDataPool.VipLvl;
 
@@ -390,6 +313,53 @@ class TipGotoWorldBossUILogic : ComponentBase
         WorldBossData.ExitSceneGotoBoss(vData);
     }
 
+
+    /// <summary>
+    /// The cost in items for entering a boss of type nType. For types 4, 7, 9 and 11 it grows with
+    /// today's entry count and is looked up in Tab_PackageUnlock at a per-type base plus the count,
+    /// for example 2000 + 3 gives 2003 for type 4. If no row exists, nCostNum is used.
+    /// </summary>
+    int GetEnterCostNum(int nType, int nCostNum)
+    {
+        int nItemNum = nCostNum;
+        if (nType == 4)
+        {
+            int nCount = GameManager.gameManager.PlayerDataPool.WorldBossData.GetCount(EMissionDataId.EMD_WB_BOW_BOSS_DAILY_ENTER_COUNT);
+            Tab_PackageUnlock tUnlock = DataInstance<Tab_PackageUnlock>.Instance.GetDataById(2000 + nCount);
+            if (tUnlock != null)
+            {
+                nItemNum = tUnlock.ItemNum;
+            }
+        }
+        else if (nType == 7)
+        {
+            int nCount = GameManager.gameManager.PlayerDataPool.WorldBossData.GetCount(EMissionDataId.EMD_WB_GATHIA_BOSS_DAILY_ENTER_COUNT);
+            Tab_PackageUnlock tUnlock = DataInstance<Tab_PackageUnlock>.Instance.GetDataById(4000 + nCount);
+            if (tUnlock != null)
+            {
+                nItemNum = tUnlock.ItemNum;
+            }
+        }
+        else if (nType == 9)
+        {
+            int nCount = GameManager.gameManager.PlayerDataPool.WorldBossData.GetCount(EMissionDataId.EMD_WB_WENDAO_BOSS_DAILY_ENTER_COUNT);
+            Tab_PackageUnlock tUnlock = DataInstance<Tab_PackageUnlock>.Instance.GetDataById(5000 + nCount);
+            if (tUnlock != null)
+            {
+                nItemNum = tUnlock.ItemNum;
+            }
+        }
+        else if (nType == 11)
+        {
+            int nCount = GameManager.gameManager.PlayerDataPool.WorldBossData.GetCount(EMissionDataId.EMD_WB_CAMPSITE_BOSS_DAILY_ENTER_COUNT);
+            Tab_PackageUnlock tUnlock = DataInstance<Tab_PackageUnlock>.Instance.GetDataById(7000 + nCount);
+            if (tUnlock != null)
+            {
+                nItemNum = tUnlock.ItemNum;
+            }
+        }
+        return nItemNum;
+    }
 
     /// <summary>
     /// param[0] must be a WorldBossData.PositionData. Anything else arrives as null and the panel

@@ -487,7 +487,7 @@ public class TipJieYuanEquip : ComponentBase
     private void InitBaseAttr()
     {
         // A reused tooltip drops the previous block first, so the block shows the current item.
-        ClearChildren(m_BaseAttrRoot);
+        NGUITools.DestroyChildren(m_BaseAttrRoot.transform);
         if (m_BaseAttrTip != null && m_BaseAttrRoot.transform.childCount == 0)
         {
             //生成基础属性
@@ -501,7 +501,7 @@ public class TipJieYuanEquip : ComponentBase
 
     private void InitFenJieAttr()
     {
-        ClearChildren(m_FenJieAttrRoot);
+        NGUITools.DestroyChildren(m_FenJieAttrRoot.transform);
         if (m_FenJieAttrTip != null && m_FenJieAttrRoot.transform.childCount == 0)
         {
             //生成分解界面
@@ -519,21 +519,13 @@ public class TipJieYuanEquip : ComponentBase
 
     public void InitSuitAttr()
     {
-        ClearChildren(m_SuitAttrRoot);
+        NGUITools.DestroyChildren(m_SuitAttrRoot.transform);
         if (m_SuitAttrTip != null && m_SuitAttrRoot.transform.childCount == 0 && m_Data.SuitId != 0)
         {
             //生成套装属性
             GameObject suitAttrCopy = NGUITools.AddChild(m_SuitAttrRoot, m_SuitAttrTip);
             JieYuanSuitAttrTip suitAttr = CheckAndAddComp<JieYuanSuitAttrTip>(suitAttrCopy);
             suitAttr.InitSuitAttr(m_Data, false);
-        }
-    }
-
-    private static void ClearChildren(GameObject root)
-    {
-        for (int i = root.transform.childCount - 1; i >= 0; i--)
-        {
-            UnityEngine.Object.DestroyImmediate(root.transform.GetChild(i).gameObject);
         }
     }
 
