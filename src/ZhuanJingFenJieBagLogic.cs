@@ -129,6 +129,7 @@ public class ZhuanJingFenJieBagLogic : ComponentBase
             return;
         }
         RefreshContent();
+        UpdateFenJiePoint();
         CEventManager.Instance.RegisterEvent<CItem, bool>(EEventType.UIEvent_OnZhuanJingSelect, SelectZhuanJingItem);
     }
 
