@@ -105,7 +105,7 @@ public class ZhuanJingItem : ComponentBase
             bool isCanAdd = XingHunData.CheckLastSkillLimit(m_Data);
             // The add marker needs three things: the prerequisite check passes, the node is below
             // MaxLevel, and enough points are held.
-            if (isCanAdd && zhuanJing < m_Data.MaxLevel)
+            if (isCanAdd && zhuanJing < m_Data.MaxLevel && LevelUpData != null)
             {
                 // The cost is looked up by the total specialization level across all nodes, not by
                 // this node's own level.

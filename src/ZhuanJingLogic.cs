@@ -618,7 +618,7 @@ public class ZhuanJingLogic : ComponentBase
                     // This check uses a strict greater-than, but UpdateCost accepts points equal
                     // to the cost. So a player with exactly enough points can upgrade without this
                     // red point showing.
-                    if (level < enumerator.Current.Value.MaxLevel && GameManager.gameManager.PlayerDataPool.XingHunData.ZhuanJingPoint > costLvl.MoneyCost)
+                    if (level < enumerator.Current.Value.MaxLevel && costLvl != null && GameManager.gameManager.PlayerDataPool.XingHunData.ZhuanJingPoint > costLvl.MoneyCost)
                     {
                         redCountS++;
                     }
