@@ -355,7 +355,7 @@ class GC_SystemBroadcastMsgHandler
                             Tab_ActivityBase activity = DataInstance<Tab_ActivityBase>.Instance.GetDataById(data.ActivityID);
                             // An activity the player cannot insert suppresses the whole message,
                             // not just the tip.
-                            if (!ActivityUtils.CanInsertActivity(activity))
+                            if (activity != null && !ActivityUtils.CanInsertActivity(activity))
                             {
                                 return;
                             }

@@ -850,8 +850,8 @@ namespace alleren
                         if (ActivityUtils.CanInsertActivity(activityData))
                         {
                             // Festival entries are listed only when CheckActivityIsPast returns
-                            // true and their prepare time has triggered.
-                            if (CheckActivityIsPast(activityData))
+                            // false and their prepare time has triggered.
+                            if (!CheckActivityIsPast(activityData))
                             {
                                 if (activityData.ActivityType != -1)
                                 {
