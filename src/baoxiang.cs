@@ -23,6 +23,11 @@ public class baoxiang : ComponentBase
         // Unregisters the box message first, then the dialog events, so no reward message arrives
         // after disposal.
         HandleOnDisable(rootObj.name);
+        if (m_enum != null)
+        {
+            StartCoroutineManager.inst.StopFun(m_enum);
+            m_enum = null;
+        }
 
         CEventManager.Instance.UnRegisterEvent<string>(EEventType.OnDlgEnable, HandleOnEnable);
         CEventManager.Instance.UnRegisterEvent<string>(EEventType.OnDlgDisable, HandleOnDisable);
@@ -159,13 +164,15 @@ public class baoxiang : ComponentBase
             m_MoneyPanel.SetActive(false);
         }
 
+        if (m_enum != null)
+        {
+            StartCoroutineManager.inst.StopFun(m_enum);
+        }
         m_enum = InitBoxInfo(vMsg);
-        StartCoroutineManager.inst.StopFun(m_enum);
 
-        // The enumerator stored in m_enum is a new instance, not the one started below, so StopFun
-        // receives an object that was never run; the coroutine actually started is a separate
-        // InitBoxInfo call.
-        StartCoroutineManager.inst.StartCoroutine(InitBoxInfo(vMsg));
+        // The enumerator stored in m_enum is the one started below, so the next reward message
+        // stops this reveal before starting its own.
+        StartCoroutineManager.inst.StartCoroutine(m_enum);
     }
 
     private IEnumerator m_enum;
@@ -183,6 +190,10 @@ public class baoxiang : ComponentBase
         if (vCount == 0)
         {
             m_BaoXiangItemCtrl.rootObj.SetActive(false);
+        }
+        else
+        {
+            m_BaoXiangItemCtrl.rootObj.SetActive(true);
         }
         BoxId = (int)vMsg.BoxId;
         Games.Item.CItem vItem = m_BaoXiangItemCtrl.Item;
