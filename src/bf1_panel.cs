@@ -222,6 +222,7 @@ public class SingleKindBreakDialog : ComponentBase
     private void OnCloseFinished()
     {
         m_cardTex.mainTexture = null;
+        BuyKeyBoardSubmit(Games.GlobeDefine.EKeyBoardType.BuyConfirmKeyBoard);
         rootObj.SetActive(false);
         this.m_parentPanel.m_cardWholeMask.gameObject.SetActive(false);
     }
