@@ -44,8 +44,7 @@ public class AuctionSaleItem : ComponentBase
 
         m_Item.SetQualityEffect(vGameObj[3]);
         m_Item.SetItemTitle(vGameObj[4]);
-        m_Item.rootObj.GetComponent<UIButton>().onClick.Clear();
-        m_Item.rootObj.GetComponent<UIButton>().onClick.Add(new EventDelegate(m_Item.AuctionItemBtnOnClick));
+        ixlavo.hotfix.Utils.RegistButtonOnClickEnvent(m_Item.rootObj.GetComponent<UIButton>(), m_Item.AuctionItemBtnOnClick);
 
         m_Item_BenYuan = CheckAndAddComp<BenYuanItemCtrl>(vGameObj[1], true, null);
         m_Item_JieYuan = CheckAndAddComp<JieYuanItemCtrl>(vGameObj[2], true, null);

@@ -175,7 +175,7 @@ public class Obj_Init_Data
         m_PartnerGuid = 0;
         m_wingId = 0;
         m_nStarCount = 0;
-        m_KingData = default(GC_DispatchEventList.GC_SearchFriend_Ret.SMDKingAvatarData);
+        m_KingData = null;
         m_nIsChiJiRuMo = false;
         m_nChiJiRankId = 0;
         m_ChangeJobLevel = 0;

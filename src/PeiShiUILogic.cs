@@ -152,7 +152,7 @@ public class PeiShiUILogic : ComponentBase
 
     private void HandleOnEnabel(string objName)
     {
-        if (objName != rootObj.name)
+        if (!IsEqualObjName(objName))
         {
             return;
         }
@@ -161,7 +161,7 @@ public class PeiShiUILogic : ComponentBase
 
     private void HandleOnDisable(string objName)
     {
-        if (objName != rootObj.name)
+        if (!IsEqualObjName(objName))
         {
             return;
         }

@@ -153,9 +153,8 @@ public class PhoneInfoLogic : ComponentBase
         mNetRefreshFrequency -= Time.deltaTime;
         if (mNetRefreshFrequency < 0)
         {
-            RefreshNet = true;
             mNetRefreshFrequency = 30.0f;
-            UpdateNet();
+            SetStartNet();
         }
     }
 

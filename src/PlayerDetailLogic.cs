@@ -212,15 +212,10 @@ public class PlayerDetailLogic : ComponentBase
     }
 
     /// <summary>
-    /// Fills the panel for an online player; InitInspector runs first only when the widget fields
-    /// are still unset, so the click handlers are added once.
+    /// Fills the panel for an online player.
     /// </summary>
     void SetUpdateInfo(string vName, int vLevel, int vId, long vGuid,int nChangeJobLevel)
     {
-        if (m_PlayerName == null)
-        {
-            InitInspector();
-        }
         n_PlayerName = vName;
         n_PlayerLevel = vLevel;
         n_PlayerId = vId;
@@ -284,10 +279,6 @@ public class PlayerDetailLogic : ComponentBase
     /// </summary>
     void SetOutLineInfo(FriendUnit vData)
     {
-        if (m_PlayerName == null)
-        {
-            InitInspector();
-        }
 
         n_PlayerName = vData.Name;
         n_PlayerLevel = vData.Level;

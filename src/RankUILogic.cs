@@ -686,26 +686,14 @@ public class RankUILogic : ComponentBase
         // 缓存当前Type的第一个含有RankID的子菜单-----
         if (typeItem.ChartTypeData != null && typeItem.ChartTypeData.RankIDList[0] != -1)
         {
-            if (GameManager.gameManager.RankManager.CacheRankeBaseId != 0)
+            // A cached board is used if this type lists it, else the type's first id (also when
+            // nothing is cached yet: 0, or -1 before the first open).
+            var nCachedId = GameManager.gameManager.RankManager.CacheRankeBaseId;
+            var tabData = DataInstance<Tab_RankBase>.Instance.GetDataById(nCachedId > 0 && typeItem.ChartTypeData.RankIDList.Contains(nCachedId) ? nCachedId : typeItem.ChartTypeData.RankIDList[0]);
+            if (tabData != null)
             {
-                // When a board other than 0 is cached, the cached id is used if this type lists it,
-                // else the type's first id. Otherwise the type's first id is used.
-                var nCachedId = GameManager.gameManager.RankManager.CacheRankeBaseId;
-                var tabData = DataInstance<Tab_RankBase>.Instance.GetDataById(typeItem.ChartTypeData.RankIDList.Contains(nCachedId) ? nCachedId : typeItem.ChartTypeData.RankIDList[0]);
-                if (tabData != null)
-                {
-                    GameManager.gameManager.RankManager.GetRankList(tabData.ID);
-                    GameManager.gameManager.RankManager.CacheRankeBaseId = tabData.ID;
-                }
-            }
-            else
-            {
-                var tabData = DataInstance<Tab_RankBase>.Instance.GetDataById(typeItem.ChartTypeData.RankIDList[0]);
-                if (tabData != null)
-                {
-                    GameManager.gameManager.RankManager.GetRankList(tabData.ID);
-                    GameManager.gameManager.RankManager.CacheRankeBaseId = tabData.ID;
-                }
+                GameManager.gameManager.RankManager.GetRankList(tabData.ID);
+                GameManager.gameManager.RankManager.CacheRankeBaseId = tabData.ID;
             }
         }
     }

@@ -199,25 +199,10 @@ public class SpringFestivalMainPanel : ComponentBase
 
         CEventManager.Instance.RegisterEvent(EEventType.PlayerAttributeChanged, CheckRedPoint);
 
-        if (!IsOpenActivityReCharge())
-        {
-            // Closed activities have their tab hidden, so it can be shown again when the
-            // activity opens later in this window's life.
-            m_RechargeGiftTag.SetActive(false);
-        }
-        else
-        {
-            m_RechargeGiftTag.SetActive(true);
-        }
-
-        if (!IsOpenKaiMenLiShi())
-        {
-            m_KaiMenLiShiTag.SetActive(false);
-        }
-        else
-        {
-            m_KaiMenLiShiTag.SetActive(true);
-        }
+        // Closed activities have their tab hidden, so it can be shown again when the activity
+        // opens later in this window's life.
+        m_RechargeGiftTag.SetActive(IsOpenActivityReCharge());
+        m_KaiMenLiShiTag.SetActive(IsOpenKaiMenLiShi());
 
         m_Grid.Reposition();
         CEventManager.Instance.RegisterEvent(EEventType.FestivalShopSwitch, SwitchShop);

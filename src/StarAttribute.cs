@@ -86,6 +86,8 @@ public class StarAttribute : ComponentBase
             }
             m_NewAttrInfo.transform.localPosition = m_NewAttrInfoPos;
             m_OldAttrInfo.transform.Find("RealLabel").localPosition = m_RealLabelPos;
+            m_NewAttrInfo.transform.Find("TopLabel").gameObject.SetActive(true);
+            m_NewAttrInfo.transform.Find("EffectLabel").gameObject.SetActive(true);
 
             // Below the first tier: no bonus is active yet, and only the first tier's attributes
             // are listed as the target.
@@ -118,8 +120,6 @@ public class StarAttribute : ComponentBase
                 m_NewAttrInfo.transform.Find("TipLabel").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{2192}");
                 m_NewAttrInfo.transform.Find("TopLabel").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{2193}", item.StarNum);
                 m_NewAttrInfo.transform.Find("EffectLabel").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{2195}");
-                m_NewAttrInfo.transform.Find("TopLabel").gameObject.SetActive(true);
-                m_NewAttrInfo.transform.Find("EffectLabel").gameObject.SetActive(true);
             }
             else if (middle != null && item == null)
             {
@@ -177,8 +177,6 @@ public class StarAttribute : ComponentBase
                 m_OldAttrInfo.transform.Find("RealLabel").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{2191}", sum.ToString());
                 m_NewAttrInfo.transform.Find("TipLabel").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{2192}");
                 m_NewAttrInfo.transform.Find("TopLabel").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{2193}", item.StarNum);
-                m_NewAttrInfo.transform.Find("TopLabel").gameObject.SetActive(true);
-                m_NewAttrInfo.transform.Find("EffectLabel").gameObject.SetActive(true);
                 //经过计算小于4阶的时候
                 if (middle.StarNum < 4)
                 {

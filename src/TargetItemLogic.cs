@@ -46,8 +46,7 @@ public class TargetItemLogic : ComponentBase
         this.m_ActivityName = lstLabel[2];
         // This listener is cleared first, so each call to InitItem (which runs InitInspector)
         // leaves exactly one OnClickGotoBtn handler on button 0.
-        component.m_lstUIButton[0].onClick.Clear();
-        component.m_lstUIButton[0].onClick.Add(new EventDelegate(new EventDelegate.Callback(this.OnClickGotoBtn)));
+        ixlavo.hotfix.Utils.RegistButtonOnClickEnvent(component.m_lstUIButton[0], this.OnClickGotoBtn);
     }
 
     public override void Dispose()

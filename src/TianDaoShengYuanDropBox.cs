@@ -97,7 +97,7 @@ public class TianDaoShengYuanDropBox : ComponentBase
                 continue;
             }
             child.parent = null;
-            Object.Destroy(child.gameObject);
+            DeleteChildObj(child.gameObject, false);
         }
 
         // ItemIDList and ItemNumList are read by the same index, so both lists must be at least as

@@ -127,16 +127,19 @@ public class TianXingBaoGe : ComponentBase
 
         // The fly pools are filled only on the first open; afterwards each object returns to its
         // queue through the recycle step.
-        for (int m = 0; m < ItemFly1List.Count; m++)
+        if (!m_bFlyPoolFilled)
         {
-            if (!m_bFlyPoolFilled) m_AvailableItemFly1List.Enqueue(ItemFly1List[m]);
-        }
+            for (int m = 0; m < ItemFly1List.Count; m++)
+            {
+                m_AvailableItemFly1List.Enqueue(ItemFly1List[m]);
+            }
 
-        for (int n = 0; n < ItemFly2List.Count; n++)
-        {
-            if (!m_bFlyPoolFilled) m_AvailableItemFly2List.Enqueue(ItemFly2List[n]);
+            for (int n = 0; n < ItemFly2List.Count; n++)
+            {
+                m_AvailableItemFly2List.Enqueue(ItemFly2List[n]);
+            }
+            m_bFlyPoolFilled = true;
         }
-        m_bFlyPoolFilled = true;
 
         UpdateMoneyInfo();
     }

@@ -100,6 +100,10 @@ public class TipBuyCopySceneCountLogic : ComponentBase
         var data = Tab_VIPLimit.GetDataById(m_CopySceneData.VIPLimitID);
         if (data != null)
         {
+            // The next rank's widgets show unless a branch below finds no higher rank.
+            m_NextVipIcon.SetActive(true);
+            m_NextVipLabel.gameObject.SetActive(true);
+            m_NextLabel.gameObject.SetActive(true);
             // Rank zero cannot buy; the dialog is moved down and shortened, and only the lowest
             // rank that grants attempts is shown.
             if (nCurVipLevel <= 0)
@@ -114,9 +118,6 @@ public class TipBuyCopySceneCountLogic : ComponentBase
 
                 m_CurLabel.text = StrDictionary.GetSimpleString(1662042);
                 m_FullVipObj.SetActive(false);
-                m_NextVipIcon.SetActive(true);
-                m_NextVipLabel.gameObject.SetActive(true);
-                m_NextLabel.gameObject.SetActive(true);
                 int nNextVipLimit = 0;
                 // Finds the first rank with a positive allowance, e.g. VIPList {0,0,1,...} gives
                 // rank 2. If none is positive, rank 0 is shown.
@@ -172,9 +173,6 @@ public class TipBuyCopySceneCountLogic : ComponentBase
                             }
                         }
                         m_FullVipObj.SetActive(false);
-                        m_NextVipIcon.SetActive(true);
-                        m_NextVipLabel.gameObject.SetActive(true);
-                        m_NextLabel.gameObject.SetActive(true);
                         m_NextVipLabel.text = vipShowNext.ToString();
                         m_NextLabel.text = StrDictionary.GetSimpleString(1662043) +
                         data.VIPList[vipShowNext] + StrDictionary.GetSimpleString(1662044);

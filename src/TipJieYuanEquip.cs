@@ -488,7 +488,7 @@ public class TipJieYuanEquip : ComponentBase
     {
         // A reused tooltip drops the previous block first, so the block shows the current item.
         NGUITools.DestroyChildren(m_BaseAttrRoot.transform);
-        if (m_BaseAttrTip != null && m_BaseAttrRoot.transform.childCount == 0)
+        if (m_BaseAttrTip != null)
         {
             //生成基础属性
             GameObject baseAttrCopy = NGUITools.AddChild(m_BaseAttrRoot, m_BaseAttrTip);
@@ -502,7 +502,7 @@ public class TipJieYuanEquip : ComponentBase
     private void InitFenJieAttr()
     {
         NGUITools.DestroyChildren(m_FenJieAttrRoot.transform);
-        if (m_FenJieAttrTip != null && m_FenJieAttrRoot.transform.childCount == 0)
+        if (m_FenJieAttrTip != null)
         {
             //生成分解界面
             GameObject fenJieAttrCopy = NGUITools.AddChild(m_FenJieAttrRoot, m_FenJieAttrTip);
@@ -520,7 +520,7 @@ public class TipJieYuanEquip : ComponentBase
     public void InitSuitAttr()
     {
         NGUITools.DestroyChildren(m_SuitAttrRoot.transform);
-        if (m_SuitAttrTip != null && m_SuitAttrRoot.transform.childCount == 0 && m_Data.SuitId != 0)
+        if (m_SuitAttrTip != null && m_Data.SuitId != 0)
         {
             //生成套装属性
             GameObject suitAttrCopy = NGUITools.AddChild(m_SuitAttrRoot, m_SuitAttrTip);

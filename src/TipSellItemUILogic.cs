@@ -116,12 +116,11 @@ public class TipSellItemUILogic : ComponentBase
                 CItem vItem = m_CacheList[i];
                 CheckAndAddComp<UIItemCtrl>(vObj.transform.Find("Item").gameObject).ChangeItem(vItem);
                 UIEventListener.Get(vObj.transform.Find("Item").gameObject).onClick = CancelItem;
-                // The total is rebuilt from zero over the whole cache, including items past
-                // TOTAL_COUNT. CancelItem later recomputes it over the whole cache.
-                m_nSellPrice += vItem.GetCommonItemTab.SellPrice;
             }
         }
-        for (int i = TOTAL_COUNT; i < listCount; i++)
+        // The total is rebuilt from zero over the whole cache, including items past TOTAL_COUNT, as
+        // CancelItem does.
+        for (int i = 0; i < listCount; i++)
         {
             m_nSellPrice += m_CacheList[i].GetCommonItemTab.SellPrice;
         }

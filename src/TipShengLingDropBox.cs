@@ -69,7 +69,7 @@ public class TipShengLingDropBox : ComponentBase
                 continue;
             }
             child.parent = null;
-            UnityEngine.Object.Destroy(child.gameObject);
+            DeleteChildObj(child.gameObject, false);
         }
         for (int i = 0; i < vList.Count; i++)
         {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using Games.Item;
 using UnityEngine;
 using Shark;
@@ -75,7 +74,7 @@ public class TreasureShopPanel : ComponentBase
 			return;
 		}
 		// The loop runs over every list entry; a -1 entry is skipped.
-		for (int i = 0; i < vShopClass.TypeIDList.Count(); i++)
+		for (int i = 0; i < vShopClass.TypeIDList.Count; i++)
 		{
 			if (vShopClass.TypeIDList[i] != -1)
 			{

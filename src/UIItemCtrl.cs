@@ -985,12 +985,7 @@ public class UIItemCtrl : ComponentBase
             return;
         }
 
-        if (m_Item == null)
-        {
-            m_TmpTime.text = "";
-            return;
-        }
-        if (m_Item.ItemData <= 0)
+        if (m_Item == null || m_Item.ItemData <= 0)
         {
             m_TmpTime.text = "";
             return;

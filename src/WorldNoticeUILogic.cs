@@ -28,7 +28,6 @@ public class WorldNoticeUILogic : ComponentBase
 
     public void OnEnable()
     {
-        CEventManager.Instance.UnRegisterEvent<List<GC_SearchFriend_Ret.DropItemNotice>, List<GC_SearchFriend_Ret.DropItemNotice>>(EEventType.UpdateWorldDropNotice, UpdateDropNoticeList);
         CEventManager.Instance.RegisterEvent<List<GC_SearchFriend_Ret.DropItemNotice>, List<GC_SearchFriend_Ret.DropItemNotice>>(EEventType.UpdateWorldDropNotice, UpdateDropNoticeList);
         SendMessage();
     }
