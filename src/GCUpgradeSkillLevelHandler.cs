@@ -20,14 +20,14 @@ public class GC_UpgradeSkillLevel_RetHandler
         {
             return;
         }
-        // Counts slots with a valid id so the new skill goes into the slot right after them; this
-        // assumes used slots sit together at the front.
-        int InvaildIdx = 0;
+        // InvaildIdx is the index of the first empty slot (a negative id marks an empty one), or
+        // -1 if every slot is used; the new skill goes into that slot.
+        int InvaildIdx = -1;
         for (int i = 0; i < GameManager.gameManager.PlayerDataPool.OwnSkillInfo.Length; i++)
         {
-            if (GameManager.gameManager.PlayerDataPool.OwnSkillInfo[i].SkillId >= 0)
+            if (InvaildIdx < 0 && GameManager.gameManager.PlayerDataPool.OwnSkillInfo[i].SkillId < 0)
             {
-                InvaildIdx++;
+                InvaildIdx = i;
             }
             // An existing entry is updated in place and the handler returns, so star-sky events
             // fire only for newly learned skills.
@@ -42,7 +42,8 @@ public class GC_UpgradeSkillLevel_RetHandler
         OwnSkillData skillData = new OwnSkillData();
         skillData.SkillId = Msg.SkillId;
         skillData.SkillLevel = Msg.Ret;
-        GameManager.gameManager.PlayerDataPool.OwnSkillInfo[InvaildIdx] = skillData;
+        if (InvaildIdx >= 0)
+            GameManager.gameManager.PlayerDataPool.OwnSkillInfo[InvaildIdx] = skillData;
 
         // Finds the star-sky row whose extended skill matches; only the first match raises its
         // success event.
