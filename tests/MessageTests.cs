@@ -25,7 +25,7 @@ public class MessageTests
     public void ServerMessageDecodesByItsTagsAndEncodesBack()
     {
         // OpenType and vRank are declared in two parts of the partial class (Tower.cs and
-        // GC_DispatchEventList.22.cs): both must land in the one message.
+        // GC_DispatchEventList.LadderRankWorldCup.cs): both must land in the one message.
         var msg = Serializer.Deserialize<GC_DispatchEventList.GC_SearchFriend_Ret.GC_TianDaoShengYuanRank>(
             new MemoryStream(s_RankBytes));
 
