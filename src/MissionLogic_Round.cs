@@ -1,182 +1,234 @@
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEditor;
+using System.Collections;
+using System.Collections.Generic;
+using ixlavo.hotfix;
 using Shark;
 
-//每日任务
-public class MissionLogic_Daily : MissionLogic_Round
+  /// <summary>
+/// The logic of maney tab.
+/// </summary>
+public class MissionLogic_Round : MissionLogic_Base
 {
+    public UILabel m_TipLabel;
+
+    // reward group on unacceptable
+    public GameObject m_RewardGroup;
+
+    // reward group on has get
+    public GameObject m_RewardGet;
+
+    // reward number label
+    public UILabel m_NumLabel;
+
+
+    public UILabel m_TimesLabel;
+
+    protected int m_nNumCount;
+
+    protected int m_nRoundConfigId; 
+
+    // dict sting of todays mission accepted
+    protected string m_timesDict;
+
+    // dict string of today round missions
+    protected string m_RoundsDict;
+
+    public GameObject m_Effect;
+    public GameObject m_EffectRoot;
+
     public override void Awake()
     {
-        base.Awake();
 
-        List<GameObject> objs = rootTransform.GetComponent<AttributeList>().m_lstGameObj;
-        m_MissionInfos = CheckAndAddComp<MissionLogic_Infos>(objs[0]);
-        m_TipLabel = objs[1].GetComponent<UILabel>();
-        m_RewardGroup = objs[2];
-        m_RewardGet = objs[3];
-        m_NumLabel = objs[4].GetComponent<UILabel>();
-        m_TimesLabel = objs[5].GetComponent<UILabel>();
-        m_Effect = objs[6];
-        m_EffectRoot = objs[7];
-
-        // The reward button lives under a child named "Active". If that child is renamed, Find
-        // returns null and this throws.
-        UIEventListener.Get(m_RewardGroup.transform.Find("Active").gameObject).onClick = OnGetRewardClick;
-
-        CEventManager.Instance.RegisterEvent<string>(EEventType.ET_Mission_SetComponentActive, OnEnable_Daily);
-        // Both subclasses pair their own handlers with shared enable and disable events. This
-        // works alongside the base handlers, which match on the same name.
-        CEventManager.Instance.RegisterEvent<string>(EEventType.ET_Mission_SetComponentDisable, OnDisable_Guid);
-        OnEnable_Daily(rootObj.name);
-    }
-
-    public void OnEnable_Daily(string str)
-    {
-        if (!IsEqualObjName(str))
-            return;
-
-        //更新的方式变更为实时刷新，任务状态变更为直接判断
-        CEventManager.Instance.RegisterEvent(EEventType.ET_Mission_DayRoundChange, UpdateMissionLogic);
-        CEventManager.Instance.RegisterEvent<int, int>(EEventType.ET_Mission_DayRoundRewardChange, RefreshReward_Daily);
-    }
-
-    public void OnDisable_Guid(string str)
-    {
-        if (!IsEqualObjName(str))
-            return;
-
-        //更新的方式变更为实时刷新，任务状态变更为直接判断
-        CEventManager.Instance.UnRegisterEvent(EEventType.ET_Mission_DayRoundChange, UpdateMissionLogic);
-        CEventManager.Instance.UnRegisterEvent<int, int>(EEventType.ET_Mission_DayRoundRewardChange, RefreshReward_Daily);
-    }
-
-    //当前界面不显示时，不显示该活动奖励提示界面
-    public void RefreshReward_Daily(int nRoundCofingId, int nReward)
-    {
-        // The reward prompt is skipped while hidden, and is not queued for later.
-        if (!rootObj.gameObject.activeSelf)
-            return;
-
-        base.RefreshReward(nRoundCofingId, nReward);
     }
 
     public override void Dispose()
     {
-        CEventManager.Instance.UnRegisterEvent<string>(EEventType.ET_Mission_SetComponentActive, OnEnable_Daily);
-        CEventManager.Instance.UnRegisterEvent<string>(EEventType.ET_Mission_SetComponentDisable, OnDisable_Guid);
 
-        // Unlike Guild, this does not call base Dispose. The base InfoChange and name handlers
-        // stay registered.
-        OnDisable_Guid(rootObj.name);
+        m_MissionInfos = null;
+        m_CurrentMissionUnit = null;
     }
 
-    public override void UpdateCurrentMissionLogic(EMissionTabState eMissionTabState, int nMissionId, bool bAccept)
+    protected void UpdateRoundInfos()
     {
-        // Refreshes are skipped while inactive. The next enable event triggers a full update
-        // through the base handler.
-        if (!rootObj.gameObject.activeSelf)
+        Tab_MissionRoundConfig tab_MissionRoundConfig = DataInstance<Tab_MissionRoundConfig>.Instance.GetDataById(m_nRoundConfigId);
+        if (tab_MissionRoundConfig == null)
+        {
             return;
+        }
 
-        // Counter and config values are set before the base update, so UpdateRoundInfos reads this
-        // tab's values.
-        m_timesDict = "#{11433}"; //今日已完成次数
-        m_nNumCount = 8;        //默认活动任务最大次数
-        m_nRoundConfigId = 19;  //日常配置
-        m_TipLabel.text = ixlavo.hotfix.Utils.GetClientDictionaryString_WithNameSex("#{11431}");
-        if (m_RewardGet)
-            m_RewardGet.SetActive(false);        //领取按钮一直显示，不可点击
+        // No current mission means the last round is done: the reward shows inactive, and shows as
+        // claimed once every round of every session is used.
+        if (m_CurrentMissionUnit == null)
+        {
+            // last mission;            
+            m_RewardGroup.SetActive(true);            
+            SetBtnActive(m_RewardGroup, false);
+            m_TimesLabel.gameObject.SetActive(false);
 
-        base.UpdateCurrentMissionLogic(eMissionTabState, nMissionId, bAccept);
+            int RoundInCDTime = MissionRoundManager.Instance.GetRoundInCDTime(m_nRoundConfigId);
+            // Total allowed runs = rounds per session * sessions, e.g. 10 * 2 = 20.
+            int totalTimes = tab_MissionRoundConfig.Rounds * tab_MissionRoundConfig.Sessions;
 
-        // 19 matches m_nRoundConfigId. Both must change together.
-        m_CurrentMissionUnit = GameManager.gameManager.MissionManager.GetRoundMission(19);
+            if (RoundInCDTime >= totalTimes)
+            {
+                m_RewardGet.SetActive(true);
+                m_RewardGroup.SetActive(false);
+            }
+
+            return;
+        }
+
+        bool bLast = GameManager.gameManager.MissionManager.IsLastRoundMission(m_CurrentMissionUnit.MissionId);        
+        m_RewardGroup.SetActive(true);       
+        SetBtnActive(m_RewardGroup, bLast);
+    }
+
+    public virtual void RefreshReward(int nRoundCofingId, int nReward)
+    {
+        OnRefreshReward(nRoundCofingId, nReward);
+
+        // The counter animates with the stored config id, not the id passed in; OnRefreshReward is
+        // the hook for subclasses to set it first.
+        UpdateNum(m_nRoundConfigId, nReward);
+
+        Tab_MissionRoundConfig tab_MissionRoundConfig = DataInstance<Tab_MissionRoundConfig>.Instance.GetDataById(m_nRoundConfigId);
+        if (tab_MissionRoundConfig == null)
+        {
+            return;
+        }
+        int nRoundInCDTime = MissionRoundManager.Instance.GetRoundInCDTime(m_nRoundConfigId);
+        int totalTimes = tab_MissionRoundConfig.Rounds * tab_MissionRoundConfig.Sessions;
+
+        if (nRoundInCDTime >= totalTimes)
+        {
+            m_RewardGet.SetActive(true);
+            m_RewardGroup.SetActive(false);
+        }
 
         UpdateMissionInfos();
-        UpdateRoundInfos();   //外部需要使用
-
     }
-}
 
-//帮派任务
-public class MissionLogic_Guild : MissionLogic_Round
-{
-    public override void Awake()
+    public virtual void OnRefreshReward(int nRoundCofingId, int nReward)
     {
-        base.Awake();
-
-        List<GameObject> objs = GetAttrList().m_lstGameObj;
-        m_MissionInfos = CheckAndAddComp<MissionLogic_Infos>(objs[0]);
-        m_TipLabel = objs[1].GetComponent<UILabel>();
-        m_RewardGroup = objs[2];
-        m_RewardGet = objs[3];
-        m_NumLabel = objs[4].GetComponent<UILabel>();
-        m_TimesLabel = objs[5].GetComponent<UILabel>();
-        m_Effect = objs[6];
-        m_EffectRoot = objs[7];
-
-        UIEventListener.Get(m_RewardGroup.transform.Find("Active").gameObject).onClick = OnGetRewardClick;
-        CEventManager.Instance.RegisterEvent<string>(EEventType.ET_Mission_SetComponentActive, OnEnable_Guild);
-        CEventManager.Instance.RegisterEvent<string>(EEventType.ET_Mission_SetComponentDisable, OnDisable_Guild);
-        OnEnable_Guild(rootObj.name);
     }
 
-    public void OnEnable_Guild(string str)
+    /// <summary>
+    /// Plays the summary of mission with number animation
+    /// </summary>
+    /// <param name="nMissionId"></param>
+    /// <param name="nReward"></param>
+    protected void UpdateNum(int nMissionId, int nReward)
     {
-        if (!IsEqualObjName(str))
-            return;
-
-        //更新的方式变更为实时刷新，任务状态变更为直接判断
-        CEventManager.Instance.RegisterEvent(EEventType.ET_Mission_GuildRoundChange, UpdateMissionLogic);
-        CEventManager.Instance.RegisterEvent<int, int>(EEventType.ET_Mission_GuildRoundRewardChange, RefreshReward_Guild);
+        if (m_NumLabel)
+        {
+            AddAndProcessCoroutine(UpdateNumPerFrame(nMissionId, nReward));
+        }    
     }
 
-    public void OnDisable_Guild(string str)
+    /// <summary>
+    /// Fixes the width: longer numbers keep their last nLength digits, shorter ones get leading
+    /// zeros, e.g. 42 at width 6 gives "000042".
+    /// </summary>
+    private string GetNumStr(int nReward, int nLength)
     {
-        if (!IsEqualObjName(str))
-            return;
+        string strReward = nReward.ToString();
 
-        //更新的方式变更为实时刷新，任务状态变更为直接判断
-        CEventManager.Instance.UnRegisterEvent(EEventType.ET_Mission_GuildRoundChange, UpdateMissionLogic);
-        CEventManager.Instance.UnRegisterEvent<int, int>(EEventType.ET_Mission_GuildRoundRewardChange, RefreshReward_Guild);
+        if (strReward.Length > nLength)
+        {
+            strReward = strReward.Substring(strReward.Length - nLength, nLength);
+        }
+        else
+        {
+            strReward = strReward.PadLeft(nLength, '0');
+        }
+        return strReward;
+    
     }
 
-    public void RefreshReward_Guild(int nRoundCofingId, int nReward)
+    private IEnumerator UpdateNumPerFrame(int nMissionId, int nReward)
     {
-        if (!rootObj.gameObject.activeSelf)
-            return;
+        int nCur = 0;
+        int nPow = 0;
+        m_NumLabel.text = GetNumStr(nCur, m_nNumCount);
+        while (nCur < nReward)
+        {
+            // Config 11 pays the other currency and shows 6 digits; every other config shows 8.
+            if (nMissionId == 11)
+                m_nNumCount = 6;
+            else
+                m_nNumCount = 8;
 
-        base.RefreshReward(nRoundCofingId, nReward);
+            yield return new WaitForEndOfFrame();
+            // Counts up digit by digit from the lowest: for 305, 5 frames reach 5, then the tens
+            // already match, then 3 hundreds, giving 305.
+            if (nCur < nReward % (int)Mathf.Pow(10, nPow + 1))
+            {
+                nCur += (int)Mathf.Pow(10, nPow);
+            }
+            else
+            {
+                nPow += 1;
+            }
+            m_NumLabel.text = GetNumStr(nCur, m_nNumCount);
+        }
+
+        if (nMissionId == 11)
+        {
+            EffectManager.Instance.CreateEffect("UIEffect/BG_ui_richang_02", m_NumLabel.gameObject, 0, "BG_ui_richang_01", 1000);
+            MessageTipManager.ShowMoneyTips(HotUtils.GetMoneyName(Shark.MONEYTYPE.MONEY_TCOIN),
+                HotUtils.GetMoneyIcon(Shark.MONEYTYPE.MONEY_TCOIN), 7, nReward);
+            GameManager.gameManager.ChatManager.AddPersonMessage(ESystemMessageType.ESystemMessageType_MissionRew,
+                                                                    Shark.MONEYTYPE.MONEY_TCOIN, nReward);
+        }            
+        else
+        {
+            EffectManager.Instance.CreateEffect("UIEffect/BG_ui_richang_01", m_NumLabel.gameObject, 0, "BG_ui_richang_01", 1000);
+            MessageTipManager.ShowMoneyTips(HotUtils.GetMoneyName(Shark.MONEYTYPE.MONEY_COIN),
+                HotUtils.GetMoneyIcon(Shark.MONEYTYPE.MONEY_COIN), 7, nReward);
+            GameManager.gameManager.ChatManager.AddPersonMessage(ESystemMessageType.ESystemMessageType_MissionRew,
+                                                                    Shark.MONEYTYPE.MONEY_COIN, nReward);
+        }
+
     }
 
-    public override void Dispose()
+    private void SetBtnActive(GameObject vParent, bool bActive)
     {
-        OnDisable_Guild(rootObj.name);
-        CEventManager.Instance.UnRegisterEvent<string>(EEventType.ET_Mission_SetComponentActive, OnEnable_Guild);
-        CEventManager.Instance.UnRegisterEvent<string>(EEventType.ET_Mission_SetComponentDisable, OnDisable_Guild);
+        Transform tran = vParent.transform.Find("Active");
+        if (tran)
+        {
+            tran.gameObject.SetActive(bActive);
+        }
 
+        tran = vParent.transform.Find("DeActive");
+        if (tran)
+        {
+            tran.gameObject.SetActive(!bActive);
+        }
+
+        // Adds the button effect only while the root holds a single child, so it is created at
+        // most once.
+        if (m_EffectRoot.transform.childCount == 1)
+        {
+            EffectManager.Instance.CreateEffect("UIEffect/BG_UI_richangrnewulingqu_anniu_01", m_EffectRoot, 0, "BG_FirstEffect");
+        }
+        
+       
     }
 
-    public override void UpdateCurrentMissionLogic(EMissionTabState eMissionTabState, int nMissionId, bool bAccept)
-    {
-        if (!rootObj.gameObject.activeSelf)
-            return;
 
-        m_timesDict = "#{11434}"; //今日已完成次数
-        m_nNumCount = 6;        //默认活动任务最大次数
-        m_nRoundConfigId = 11;  //帮派配置
-        m_TipLabel.text = ixlavo.hotfix.Utils.GetClientDictionaryString_WithNameSex("#{11432}");
-        if (m_RewardGet)
-            m_RewardGet.SetActive(false);        //领取按钮一直显示，不可点击
+    #region Ongetreward on
 
-        base.UpdateCurrentMissionLogic(eMissionTabState, nMissionId, bAccept);
+    /// <summary>
+    /// Sends nothing when there is no current mission.
+    /// </summary>
+    public void OnGetRewardClick(GameObject m_Go)
+    {   if (m_CurrentMissionUnit != null)
+        {
+            GC_DispatchEventList.GC_SearchFriend_Ret.CG_GetRoundMissionReward_Ask vAsk = new GC_DispatchEventList.GC_SearchFriend_Ret.CG_GetRoundMissionReward_Ask();
+            vAsk.MissionId = m_CurrentMissionUnit.MissionId;
+            Shark.NetworkSystem.Instance.SendMessage(vAsk);
 
-        // 11 matches m_nRoundConfigId. Both must change together.
-        m_CurrentMissionUnit = GameManager.gameManager.MissionManager.GetRoundMission(11);
-
-        UpdateMissionInfos();
-        UpdateRoundInfos();   //外部需要使用
-
+        }
     }
-
+    #endregion
 }

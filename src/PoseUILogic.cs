@@ -1,241 +1,257 @@
+using System;
 using System.Collections.Generic;
-using Games.Scene;
-using UnityEngine;
+using System.Linq;
 using Shark;
-using Games.GlobeDefine;
+using UnityEngine;
+using Object = UnityEngine.Object;
+using ixlavo.hotfix;
 
-public class PoseItem : ComponentBase
+/// <summary>
+/// Paged gallery of poses: one page object and one indicator point per page, built once from the
+/// pose table and refilled on each enable.
+/// </summary>
+public class PoseUILogic : ComponentBase
 {
-    public UILabel m_PoseName;
-    public UISprite m_PoseIcon;
-    public UISprite m_Mask;
-    public UISprite m_CDIcon;
-    public UISprite m_LockIcon;
+    // 每页显示Icon数量
+    public int m_IconCountPerPage = 12;
+    public GameObject m_Page;
+    public GameObject m_Container;
+    public UIPanel m_Panel;
 
-    Tab_PoseBase m_PoseBase;
-    bool m_bIsLocked;
+    public GameObject m_PagePoint;
+    public GameObject m_PointContainer;
+    // 状态提示
+    public GameObject m_PoseTip;
+    public UISprite m_TipPoseIcon;
+    public  UILabel m_TipNameLabel;
+    public  UILabel m_TipDescLabel;
 
-    /// <summary>
-    /// Every pose item shares cooldown 202, so one pose use puts all items into cooldown together.
-    /// </summary>
-    const int POSE_COOLDOWN_ID = 202;
+    private List<PosePage> m_PageList = new List<PosePage>();
+    private List<UIToggle> m_PointList = new List<UIToggle>();
+    private int m_nCurrentPage = 0;
 
-    CCoolDownData m_CooldownData
-    {
-        get
-        {
-            return GameManager.gameManager.PlayerDataPool.CoolDownData;
-        }
-    }
-
-    bool m_bIsCD = false;
-
-    const string CANNOT_PLAY_POSE_DICT = "#{5999}";
-    PoseUILogic m_PoseUILogic;
-    FreeViewCameraLogic m_freeViewCameraLogic;
-
+    private int m_nCurrentLockPoseId = -1;
+    // Use this for initialization
     public override void Awake()
     {
-        AttributeList atts = GetAttrList();
-        m_PoseName = atts.m_lstLabel[0];
-        m_PoseIcon = atts.m_lstSprite[0];
-        m_Mask = atts.m_lstSprite[1];
-        m_CDIcon = atts.m_lstSprite[2];
-        m_LockIcon = atts.m_lstSprite[3];
+        AttributeList attrList = GetAttrList();
+        m_PageList = new List<PosePage>();
+        m_PointList = new List<UIToggle>();
+        m_Page = attrList.m_lstGameObj[0];
+        m_Container = attrList.m_lstGameObj[1];
+        m_Panel = attrList.m_lstGameObj[2].GetComponent<UIPanel>();
+        m_PagePoint = attrList.m_lstGameObj[3];
+        m_PointContainer = attrList.m_lstGameObj[4];
+
+        m_PoseTip = attrList.m_lstGameObj[5];
+        m_TipPoseIcon = attrList.m_lstGameObj[6].GetComponent<UISprite>();
+        m_TipNameLabel = attrList.m_lstLabel[0];
+        m_TipDescLabel = attrList.m_lstLabel[1];
+        InitComponents();
+
+        CEventManager.Instance.RegisterEvent<string>(EEventType.OnUIEnable, HandleOnEnable);
+        CEventManager.Instance.RegisterEvent<string>(EEventType.OnUIDisable, HandleOnDisable);
+
     }
 
     public override void Dispose()
     {
-
+        // Runs the disable handler first so the pose update listener is dropped before the UI
+        // events stop arriving.
+        HandleOnDisable(rootObj.name);
+        CEventManager.Instance.UnRegisterEvent<string>(EEventType.OnUIEnable, HandleOnEnable);
+        CEventManager.Instance.UnRegisterEvent<string>(EEventType.OnUIDisable, HandleOnDisable);
     }
 
-    /// <summary>
-    /// While cooling down the mask shows the fraction of time left; when it ends the fill goes back
-    /// to 1 and the mask hides.
-    /// </summary>
-    public override void Update()
+    private void HandleOnEnable(string str)
     {
-        if (m_bIsCD)
-        {
-             m_Mask.fillAmount = GetAmount();
-
-             if (m_CooldownData.WhetherOutCd(POSE_COOLDOWN_ID))
-             {
-                 m_bIsCD = false;
-                 m_Mask.fillAmount = 1;
-                 m_Mask.gameObject.SetActive(false);
-             }
-        }
-    }
-
-    public void Init(object obj, Tab_PoseBase vPoseBase)
-    {
-        if (obj is PoseUILogic)
-        {
-            m_PoseUILogic = (PoseUILogic)obj;
-        }
-        else
-        {
-            // Anything other than a PoseUILogic is cast to FreeViewCameraLogic, and an object of
-            // neither type throws here.
-            m_freeViewCameraLogic = (FreeViewCameraLogic)obj;
-        }
-        m_PoseBase = vPoseBase;
-        m_PoseName.text = vPoseBase.Name;
-        m_PoseIcon.spriteName = vPoseBase.IconPath;
-        // Without a main player, the lock state is left as it was before.
-        if (Singleton<ObjManager>.Instance.MainPlayer != null)
-        {
-            if (!Singleton<ObjManager>.Instance.MainPlayer.IsPoseUnLock(vPoseBase.Id))
-            {
-                m_LockIcon.gameObject.SetActive(true);
-                m_bIsLocked = true;
-            }
-            else
-            {
-                 m_LockIcon.gameObject.SetActive(false);
-                 m_bIsLocked = false;
-            }
-        }
-        if (m_PoseUILogic != null)
-        {
-            UIEventListener.Get(rootObj).onClick = m_PoseUILogic.OnClick;
-        }
-        else
-        {
-            UIEventListener.Get(rootObj).onClick = m_freeViewCameraLogic.PoseItemOnClick;
-        }
-        UpdateCD();
-    }
-
-    public void UpdateCD()
-    {
-        // Locked items never show the cooldown mask.
-        if (m_bIsLocked)
+        if (!IsEqualObjName(str))
         {
             return;
         }
 
-        if(!m_CooldownData.WhetherOutCd(POSE_COOLDOWN_ID))
-        {
-            m_bIsCD = true;
-            m_Mask.fillAmount = GetAmount();
-            m_Mask.gameObject.SetActive(true);
-        }
+        Refresh();
+        // Pose updates are only listened to while this screen is shown; HandleOnDisable removes
+        // the same listener.
+        CEventManager.Instance.RegisterEvent(EEventType.OnPoseUpdate, UpdatePose);
     }
 
-    float GetAmount()
+    private void HandleOnDisable(string str)
     {
-        // Fraction of cooldown left, e.g. 3 of 10 s gives 0.3; a zero total gives a non-number
-        // result.
-        return m_CooldownData.GetCdTimeLeft(POSE_COOLDOWN_ID) / (float)m_CooldownData.GetCdTime(POSE_COOLDOWN_ID);
-    }
-
-    public void OnItemClick()
-    {
-        // A locked item skips the cooldown message so its unlock tip can still show.
-        if (!m_CooldownData.WhetherOutCd(POSE_COOLDOWN_ID) && !m_bIsLocked)
+        if (!IsEqualObjName(str))
         {
-            CEventManager.Instance.FireEvent(EEventType.OnShowMessageFromServer, ixlavo.hotfix.Utils.GetClientDictionaryString_WithNameSex("#{5998}"));
             return;
         }
+        CEventManager.Instance.UnRegisterEvent(EEventType.OnPoseUpdate, UpdatePose);
+    }
 
-        if (m_PoseBase != null)
+    public void Refresh()
+    {
+        InitPoseItems();
+        m_PoseTip.SetActive(false);
+    }
+
+	public override void Update ()
+    {
+        // 当前页改变，调整页数显示
+        int page = 0;
+	    // Page index comes from how far the panel has scrolled left, in whole panel widths; e.g. x
+	    // = -960 with width 480 gives page 2. The cast truncates toward zero, so a partial drag
+	    // still counts as the earlier page.
+	    page = (int) (-(m_Panel.transform.localPosition.x/m_Panel.width));
+        if (page != m_nCurrentPage)
         {
-            if (!m_bIsLocked)
-            {
-                if (Singleton<ObjManager>.Instance.MainPlayer != null)
-                {
-                    if (Singleton<ObjManager>.Instance.MainPlayer.IsCanPlayPose())
-                    {
-                        GC_DispatchEventList.GC_SearchFriend_Ret.CG_PlayPose ttemp = new GC_DispatchEventList.GC_SearchFriend_Ret.CG_PlayPose();
-                        ttemp.PoseId = m_PoseBase.Id;
-                        Shark.NetworkSystem.Instance.SendMessage(ttemp);
+            m_nCurrentPage = page;
+            OnPageChange();
+        }
+	}
 
-                        // Items set up by the camera logic leave that field null; photo mode
-                        // closes its own pose panel.
-                        if (m_PoseUILogic != null)
-                        {
-                            m_PoseUILogic.rootObj.SetActive(false);
-                        }
-                    }
-                    else
-                    {
-                        CEventManager.Instance.FireEvent(EEventType.OnShowMessageFromServer, StrDictionary.GetClientDictionaryString(CANNOT_PLAY_POSE_DICT));
-                        return;
-                    }
-                }
+    public void OnClose()
+    {
+        rootObj.SetActive(false);
+    }
+
+    private void InitComponents()
+    {
+        Dictionary<int, Tab_PoseBase> tabPoseBase = DataInstance<Tab_PoseBase>.Instance.GetData();
+        // Pages round up and the last page holds the remainder; e.g. 30 poses at 12 per page gives
+        // 3 pages, the last with 6 items.
+        int pageCount = Mathf.CeilToInt((float)tabPoseBase.Count/m_IconCountPerPage);
+        int pageLeftItemCount = tabPoseBase.Count % m_IconCountPerPage;
+        // An exact multiple leaves a remainder of 0, which would make the last page empty, so it
+        // gets a full page instead.
+        if (pageLeftItemCount == 0)
+        {
+            pageLeftItemCount = m_IconCountPerPage;
+        }
+        // 添加页数指示点
+        for (int i =0; i < pageCount; ++i)
+        {
+            GameObject point = NGUITools.AddChild(m_PointContainer, m_PagePoint);
+            point.SetActive(true);
+            m_PointList.Add(point.GetComponent<UIToggle>());
+        }
+
+        // 添加页
+        for (int i= 0; i < pageCount; ++i)
+        {
+            GameObject pageObj = NGUITools.AddChild(m_Container, m_Page);
+            pageObj.SetActive(true);
+            var page = CheckAndAddComp<PosePage>(pageObj);
+            if (i == pageCount-1)
+            {
+                page.Init(this, pageLeftItemCount);
             }
             else
             {
-                if (m_PoseUILogic != null)
-                {
-                    m_PoseUILogic.ShowTip(rootTransform.position,m_PoseBase.Id);
-                }
-                else
-                {
-                    CEventManager.Instance.FireEvent(EEventType.OnShowMessageFromServer, StrDictionary.GetClientDictionaryString("#{15003}"));
-                }
+                page.Init(this, m_IconCountPerPage);
             }
+            
+            m_PageList.Add(page);
         }
     }
-}
 
-public class PosePage : ComponentBase
-{
-    public int PageIndex
+    public void InitPoseItems()
     {
-        get;
-        set;
-    }
-
-    public GameObject m_ItemConatiner;
-
-    public GameObject m_Item;
-
-    List<PoseItem> vItems = new List<PoseItem>();
-
-    PoseUILogic m_PoseUILogic;
-    public override void Awake()
-    {
-        AttributeList atts = GetAttrList();
-
-        m_ItemConatiner = atts.m_lstGameObj[0];
-        m_Item = atts.m_lstGameObj[1];
-    }
-
-    /// <summary>
-    /// Item instances are cloned from the template once; calling this again adds more items instead
-    /// of replacing them.
-    /// </summary>
-    public void Init(PoseUILogic vPoseUILogic,int nCount)
-    {
-        for (int i = 0; i < nCount; i++)
+        // Items are placed in the table's enumeration order, and the page built for a slot must
+        // exist, so the table should not grow after InitComponents has sized the pages.
+        Dictionary<int, Tab_PoseBase>.ValueCollection.Enumerator tabEnum = DataInstance<Tab_PoseBase>.Instance.GetData().Values.GetEnumerator();
+        int index = 0;
+        while (tabEnum.MoveNext())
         {
-            GameObject obj =  NGUITools.AddChild(m_ItemConatiner, m_Item);
-            obj.SetActive(true);
-           
-            vItems.Add(CheckAndAddComp<PoseItem>(obj));
+            Tab_PoseBase data = tabEnum.Current;
+            int pageIndex = index/m_IconCountPerPage;
+            int indexInPage = index%m_IconCountPerPage;
+            m_PageList[pageIndex].SetItem(indexInPage, data);
+            index++;
         }
-
-        m_PoseUILogic = vPoseUILogic;
+        SetPage(0);
     }
 
-
-    public void SetItem(int nIndex,Tab_PoseBase vPoseBase)
+    void UpdatePose()
     {
-        // Indices outside the created items are ignored.
-        if (nIndex >= 0 && nIndex < vItems.Count)
+        for (int i = 0; i < m_PageList.Count; ++i)
         {
-            vItems[nIndex].Init(m_PoseUILogic,vPoseBase);
+            m_PageList[i].UpdatePose();
         }
     }
 
-    public void UpdatePose()
+    public void OnClick(GameObject go)
     {
-        for (int i = 0; i < vItems.Count; i++)
+        PoseItem item = CheckAndAddComp<PoseItem>(go);
+        if (item == null)
         {
-            vItems[i].UpdateCD();
+            return;
         }
+
+        item.OnItemClick();
+    }
+
+    public void OnPageChange()
+    {
+        SetPage(m_nCurrentPage);
+    }
+
+    private void SetPage(int nIndex)
+    {
+        if (nIndex < 0 || nIndex >= m_PointList.Count)
+        {
+            return;
+        }
+        m_PointList[nIndex].Set(true);
+    }
+
+    public void OnLinkClick()
+    {
+        // -1 means no locked pose has had its tip opened yet.
+        if (m_nCurrentLockPoseId == -1)
+        {
+            return;
+        }
+        Tab_PoseBase data = DataInstance<Tab_PoseBase>.Instance.GetDataById(m_nCurrentLockPoseId);
+        if (data == null)
+        {
+            return;
+
+        }
+        if (data.AchievementID == -1)
+        {
+            return;
+        }
+        // The achievement screen is opened with the pose's achievement id, and the callback passes
+        // the first returned object on as the detail id, or -1 when nothing comes back.
+        UIManager.ShowUI(16, (bSuccess, objs) =>
+        {
+            CEventManager.Instance.FireEvent<int>(EEventType.OnAchievementDetailOpen, (objs == null || objs.Length == 0) ? -1 : (int)objs[0]);
+            
+        }, data.AchievementID);
+        m_PoseTip.SetActive(false);
+
+    }
+
+    public void ShowTip(Vector3 vPos, int nId)
+    {
+        // The id is stored before the lookup, so a failed lookup still leaves it set for the link
+        // button.
+        m_nCurrentLockPoseId = nId;
+        Tab_PoseBase data = DataInstance<Tab_PoseBase>.Instance.GetDataById(nId);
+        if (data == null)
+        {
+            return;
+        }
+        m_PoseTip.transform.position = vPos;
+        m_PoseTip.SetActive(true);
+        // 设置tip的内容
+        m_TipPoseIcon.spriteName = data.IconPath;
+        m_TipNameLabel.text = data.Name;
+
+        // Builds a "#{id}" key for the client string dictionary; e.g. UnlockID 5 gives "#{5}".
+        string sDestWord = string.Format("#{{{0}}}", data.UnlockID);
+        m_TipDescLabel.text = StrDictionary.GetClientDictionaryString(sDestWord);
+    }
+
+    public void CloseTip()
+    {
+        m_PoseTip.SetActive(false);
     }
 }
