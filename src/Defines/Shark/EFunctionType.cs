@@ -1,8 +1,8 @@
 namespace Shark
 {
     // Function events (FuncEventManager) as the code numbers them: 0 the relive notice and 1 the
-    // temp bag (Obj_MainPlayer), 3 team invites (GC_TeamInviteHandler, DropDownList), 4 guild
-    // invites (DropDownList), 13 mail (GC_Sync_MailDataHandler), 15 a marriage proposal
+    // temp bag (Obj_MainPlayer), 3 team invites (GC_TeamInviteHandler, TipInvite), 4 guild
+    // invites (TipInvite), 13 mail (GC_Sync_MailDataHandler), 15 a marriage proposal
     // (EventItem.Update clears 15); the members without such a use keep values of their own.
     public enum EFunctionType
     {

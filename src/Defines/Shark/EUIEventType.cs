@@ -2,7 +2,7 @@ namespace Shark
 {
     // The first five are function events (FuncEventManager.AddCacheEventQueue), numbered as
     // EFunctionType numbers them: team and guild invites 3 and 4 (GC_TeamInviteHandler,
-    // DropDownList), the activity tip 14 (EFT_ActivityTips), the idle devour result 7 (its
+    // TipInvite), the activity tip 14 (EFT_ActivityTips), the idle devour result 7 (its
     // GuaJiTunShiData, as EventQueueUILogic's 7 and GC_EquipTunSHiByGuaJi_Ret_Handler read it);
     // friend points take a value of their own, clear of the relive (0) and temp bag (1) events.
     // The others are the new-event panel's (FuncEventManager.AddNewEventQueue), numbered as
