@@ -63,7 +63,7 @@ class ChatSoundContainer
 
     public void CleanUpSoundInfo()
     {
-        m_SoundSendChannal = (EChannalType)0;
+        m_SoundSendChannal = EChannalType.Channal_Null;
         m_SoundSendTarget = -1;
         // The begin time is set to the current time, so GetSpeechTime reads near 0 after a reset
         // instead of counting from the previous recording.
@@ -148,7 +148,7 @@ class ChatSoundContainer
     {
         if (!m_dicSoundDataLength.ContainsKey(nGuid))
         {
-            return (EChannalType)0;
+            return EChannalType.Channal_Null;
         }
         return m_dicSoundDataLength[nGuid].ChannalType;
     }
@@ -266,7 +266,7 @@ class ChatSoundContainer
         }
 
         // 无效信道不发送
-        if (tmpSendChannal == (EChannalType)0)
+        if (tmpSendChannal == EChannalType.Channal_Null)
         {
             return;
         }

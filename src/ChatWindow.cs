@@ -216,7 +216,7 @@ public class ChatWindow : ComponentBase
 
     private void InitAttr()
     {
-        CurrentChannel = (EChannalType)0;
+        CurrentChannel = EChannalType.Channal_Null;
 
         NormalListView = CheckAndAddComp<ChatListView>(rootTransform.Find("ChatRoom/Bg/Talk/Scroll View/ListView").gameObject);
         NormalListView.Init(200, true, ChatListView.MoveDirection.UP, 10, 20, 0, ChatListView.InsertPosition.FRONT, new Vector2(0, 6));
