@@ -466,7 +466,7 @@ public class GuildChooseTabUI : ComponentBase {
         }
         CEventManager.Instance.RegisterEvent((EEventType)280, new MyEventHandler(CloseBtnOnClick));
         CEventManager.Instance.RegisterEvent((EEventType)333, new MyEventHandler(SetWarningSprite));
-        CEventManager.Instance.RegisterEvent<int, int, long>((EEventType)282, new MyEventHandler<int, int, long>(SwitchAppointToTeamPanel));
+        CEventManager.Instance.RegisterEvent<int, int, long>(EEventType.UIGuild_ChangeTabType, new MyEventHandler<int, int, long>(SwitchAppointToTeamPanel));
         CEventManager.Instance.RegisterEvent<bool>((EEventType)281, new MyEventHandler<bool>(SwitchRightTabBtns));
         CEventManager.Instance.RegisterEvent<int>((EEventType)643, new MyEventHandler<int>(SetActiveTabBGByCallBack));
         CEventManager.Instance.RegisterEvent((EEventType)642, new MyEventHandler(SwitchWelfareTab));
@@ -482,7 +482,7 @@ public class GuildChooseTabUI : ComponentBase {
         }
         CEventManager.Instance.UnRegisterEvent((EEventType)280, new MyEventHandler(CloseBtnOnClick));
         CEventManager.Instance.UnRegisterEvent((EEventType)333, new MyEventHandler(SetWarningSprite));
-        CEventManager.Instance.UnRegisterEvent<int, int, long>((EEventType)282, new MyEventHandler<int, int, long>(SwitchAppointToTeamPanel));
+        CEventManager.Instance.UnRegisterEvent<int, int, long>(EEventType.UIGuild_ChangeTabType, new MyEventHandler<int, int, long>(SwitchAppointToTeamPanel));
         CEventManager.Instance.UnRegisterEvent<bool>((EEventType)281, new MyEventHandler<bool>(SwitchRightTabBtns));
         CEventManager.Instance.UnRegisterEvent<int>((EEventType)643, new MyEventHandler<int>(SetActiveTabBGByCallBack));
         CEventManager.Instance.UnRegisterEvent((EEventType)642, new MyEventHandler(SwitchWelfareTab));

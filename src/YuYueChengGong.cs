@@ -78,7 +78,7 @@ public class YuYueChengGong : ComponentBase
 
         // The label text waits for event 1189, which carries the wedding id; it is registered only
         // while this panel is enabled.
-        CEventManager.Instance.RegisterEvent<int>((EEventType)1189, InitLabelInfo);
+        CEventManager.Instance.RegisterEvent<int>(EEventType.MSG_MarrayEnter, InitLabelInfo);
     }
 
     public void HandleOnDisable(string vStr)
@@ -88,7 +88,7 @@ public class YuYueChengGong : ComponentBase
             return;
         }
 
-        CEventManager.Instance.UnRegisterEvent<int>((EEventType)1189, InitLabelInfo);
+        CEventManager.Instance.UnRegisterEvent<int>(EEventType.MSG_MarrayEnter, InitLabelInfo);
     }
 
     public override void Dispose()
