@@ -681,7 +681,7 @@ public class OtherPlayerPropertyUILogic : ComponentBase
     public void UpdateNormalPropertyLine(eNormalPropIndex propertyIndex, Int64 value)
     {
         // -1 stays only if an index has no case below.
-        EPropertyType propertyType = (EPropertyType)(-1);
+        EPropertyType propertyType = EPropertyType.EPT_Invaild;
         switch (propertyIndex)
         {                      
             //基础攻击
@@ -739,7 +739,7 @@ public class OtherPlayerPropertyUILogic : ComponentBase
 
     public void UpdateAdvancedPropertyLine(eAdvancedPropIndex adPropertyIndex, int value)
     {
-        EPropertyType propertyType = (EPropertyType)(-1);
+        EPropertyType propertyType = EPropertyType.EPT_Invaild;
         switch (adPropertyIndex)
         {
             case eAdvancedPropIndex.ADP_AttackSpeed:

@@ -2308,7 +2308,7 @@ public partial class UIManager : ComponentBase
                 // nValue. A level of zero or less shows the attribute name followed by "????".
                 if (nLevel > 0)
                 {
-                    Shark.EPropertyType eRealType = (Shark.EPropertyType)(-1);
+                    Shark.EPropertyType eRealType = Shark.EPropertyType.EPT_Invaild;
                     ret = Shark.GameDefineItem.GetRMBAttrValue(eType, nLevel, ref eRealType).ToString();
                     ret = StrDictionary.GetClientDictionaryString("#{" + (int)eType + "}") + "：" + ret;
                 }
