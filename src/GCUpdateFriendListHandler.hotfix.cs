@@ -9,8 +9,7 @@ public class GCUpdateFriendListHandler
 	public static void Execute(object msg, NetConnection conn)
 	{
 		GC_DispatchEventList.GC_UpdateFriendList gC_UpdateFriendList = msg as GC_DispatchEventList.GC_UpdateFriendList;
-		bool flag = gC_UpdateFriendList == null;
-		if (!flag)
+		if (gC_UpdateFriendList != null)
 		{
 			// The list type is passed through so the manager knows which list the units replace or
 			// update.

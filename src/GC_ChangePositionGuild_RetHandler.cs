@@ -9,12 +9,10 @@ public class GC_ChangePositionGuild_RetHandler
 	public static void Execute(object msg, NetConnection conn)
 	{
 		GC_DispatchEventList.GC_ChangePositionGuild_Ret gC_ChangePositionGuild_Ret = msg as GC_DispatchEventList.GC_ChangePositionGuild_Ret;
-		bool flag = gC_ChangePositionGuild_Ret == null;
-		if (!flag)
+		if (gC_ChangePositionGuild_Ret != null)
 		{
 			// On success, moves positions locally and closes the leader choice window.
-			bool flag2 = gC_ChangePositionGuild_Ret.Result == 0;
-			if (flag2)
+			if (gC_ChangePositionGuild_Ret.Result == 0)
 			{
 				GameManager.gameManager.GuildManager.ChangeMemberPosition(gC_ChangePositionGuild_Ret.GuildPosition, gC_ChangePositionGuild_Ret.UpPlayerId, gC_ChangePositionGuild_Ret.DownPlayerId);
 				UIManager.CloseUI(UIInfo.GuildLeaderChooseUI, true, false, null, new object[0]);
@@ -22,8 +20,7 @@ public class GC_ChangePositionGuild_RetHandler
 			// Fired on every result with the position and the demoted player id.
 			CEventManager.Instance.FireEvent<int, int, long>(EEventType.ON_GC_ChangePositionGuild_Ret, gC_ChangePositionGuild_Ret.Result, gC_ChangePositionGuild_Ret.GuildPosition, gC_ChangePositionGuild_Ret.DownPlayerId);
 			// The title refresh is guarded in case player data is not set up.
-			bool flag3 = GameManager.gameManager.PlayerDataPool != null;
-			if (flag3)
+			if (GameManager.gameManager.PlayerDataPool != null)
 			{
 				GameManager.gameManager.PlayerDataPool.HonorData.UpdateGuildTile();
 			}

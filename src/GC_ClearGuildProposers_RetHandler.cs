@@ -9,11 +9,9 @@ public class GC_ClearGuildProposers_RetHandler
 	public static void Execute(object msg, NetConnection conn)
 	{
 		GC_DispatchEventList.GC_ClearGuildProposers_Ret gC_ClearGuildProposers_Ret = msg as GC_DispatchEventList.GC_ClearGuildProposers_Ret;
-		bool flag = gC_ClearGuildProposers_Ret == null;
-		if (!flag)
+		if (gC_ClearGuildProposers_Ret != null)
 		{
-			bool flag2 = gC_ClearGuildProposers_Ret.Result == 0;
-			if (flag2)
+			if (gC_ClearGuildProposers_Ret.Result == 0)
 			{
 				GameManager.gameManager.GuildManager.SetGuildProposersClear();
 			}

@@ -9,8 +9,7 @@ public class GC_EquipHandMade_RetHandler
 	public static void Execute(object msg, NetConnection conn)
 	{
 		GC_DispatchEventList.GC_EquipHandMade_Ret gC_EquipHandMade_Ret = msg as GC_DispatchEventList.GC_EquipHandMade_Ret;
-		bool flag = gC_EquipHandMade_Ret == null;
-		if (!flag)
+		if (gC_EquipHandMade_Ret != null)
 		{
 			// The result, equipment id and guid are forwarded unchanged; no local data changes
 			// here.

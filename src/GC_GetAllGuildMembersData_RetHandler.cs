@@ -11,13 +11,11 @@ public class GC_GetAllGuildMembersData_RetHandler
 	public static void Execute(object msg, NetConnection conn)
 	{
 		GC_DispatchEventList.GC_GetAllGuildMembersData_Ret gC_GetAllGuildMembersData_Ret = msg as GC_DispatchEventList.GC_GetAllGuildMembersData_Ret;
-		bool flag = gC_GetAllGuildMembersData_Ret == null;
-		if (!flag)
+		if (gC_GetAllGuildMembersData_Ret != null)
 		{
 			// Code 105 with a real guild guid (not -1) refreshes member data, alerts and lucky
 			// packets without opening a window.
-			bool flag2 = gC_GetAllGuildMembersData_Ret.Result == 105 && gC_GetAllGuildMembersData_Ret.GuildData.Guid != -1L;
-			if (flag2)
+			if (gC_GetAllGuildMembersData_Ret.Result == 105 && gC_GetAllGuildMembersData_Ret.GuildData.Guid != -1L)
 			{
 				GameManager.gameManager.GuildManager.SetGuildMemberData(gC_GetAllGuildMembersData_Ret.GuildData);
 				// Red points are worked out after the member data is stored, since they depend on
@@ -35,20 +33,18 @@ public class GC_GetAllGuildMembersData_RetHandler
 				CEventManager.Instance.FireEvent<bool>(EEventType.ON_GULILD_LUCKYPACKET_STATE_CHANGE, GuildLuckyPacketUI.CheckGuildLuckyPacketAlert());
 			}
 			// Result 0 stores the data and opens the guild window if it is not already showing.
-			bool flag3 = gC_GetAllGuildMembersData_Ret.Result == 0;
-			if (flag3)
+			if (gC_GetAllGuildMembersData_Ret.Result == 0)
 			{
 				GameManager.gameManager.GuildManager.SetGuildMemberData(gC_GetAllGuildMembersData_Ret.GuildData);
 				GameManager.gameManager.PlayerDataPool.GuildBossId = gC_GetAllGuildMembersData_Ret.GuildData.GuildBossId;
 				GameManager.gameManager.UpAndRedPointManager.CheckUpAndRedPointData();
 				// The base-attribute request goes out only when the window is newly opened, not on
 				// every refresh.
-				bool flag4 = !UIManager.GetUIByUIInfo(UIInfo.GuildTabUI);
-				if (flag4)
+				if (!UIManager.GetUIByUIInfo(UIInfo.GuildTabUI))
 				{
 					UIManager.ShowUI(UIInfo.GuildTabUI, null, new object[0]);
-					GC_DispatchEventList.CG_GetNewBaseAttr msg2 = new GC_DispatchEventList.CG_GetNewBaseAttr();
-					NetworkSystem.Instance.SendMessage(msg2);
+					GC_DispatchEventList.CG_GetNewBaseAttr getNewBaseAttrMsg = new GC_DispatchEventList.CG_GetNewBaseAttr();
+					NetworkSystem.Instance.SendMessage(getNewBaseAttrMsg);
 				}
 			}
 			// Fired for every result, including failures and code 105.

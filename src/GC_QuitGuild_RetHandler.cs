@@ -9,13 +9,11 @@ public class GC_QuitGuild_RetHandler
 	public static void Execute(object msg, NetConnection conn)
 	{
 		GC_DispatchEventList.GC_QuitGuild_Ret gC_QuitGuild_Ret = msg as GC_DispatchEventList.GC_QuitGuild_Ret;
-		bool flag = gC_QuitGuild_Ret == null;
-		if (!flag)
+		if (gC_QuitGuild_Ret != null)
 		{
 			CEventManager.Instance.FireEvent<int>(EEventType.ON_GC_QuitGuild_Ret, gC_QuitGuild_Ret.Result);
 			// The null check guards the title refresh in case player data is not yet set up.
-			bool flag2 = GameManager.gameManager.PlayerDataPool != null;
-			if (flag2)
+			if (GameManager.gameManager.PlayerDataPool != null)
 			{
 				GameManager.gameManager.PlayerDataPool.HonorData.UpdateGuildTile();
 			}

@@ -9,8 +9,7 @@ public class GC_SearchFriendRetHandler
 	public static void Execute(object msg, NetConnection conn)
 	{
 		GC_DispatchEventList.GC_SearchFriend_Ret gC_SearchFriend_Ret = msg as GC_DispatchEventList.GC_SearchFriend_Ret;
-		bool flag = gC_SearchFriend_Ret == null;
-		if (!flag)
+		if (gC_SearchFriend_Ret != null)
 		{
 			// The search type is forwarded so results can be matched to the search that asked for
 			// them.

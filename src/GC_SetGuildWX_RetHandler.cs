@@ -9,8 +9,7 @@ public class GC_SetGuildWX_RetHandler
 	public static void Execute(object msg, NetConnection conn)
 	{
 		GC_DispatchEventList.GC_SetGuildWx_Ret gC_SetGuildWx_Ret = msg as GC_DispatchEventList.GC_SetGuildWx_Ret;
-		bool flag = gC_SetGuildWx_Ret == null;
-		if (!flag)
+		if (gC_SetGuildWx_Ret != null)
 		{
 			CEventManager.Instance.FireEvent<int>(EEventType.ON_GC_SetGuildWX_Ret, gC_SetGuildWx_Ret.Result);
 		}

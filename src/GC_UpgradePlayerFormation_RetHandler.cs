@@ -9,27 +9,22 @@ public class GC_UpgradePlayerFormation_RetHandler
 	public static void Execute(object msg, NetConnection conn)
 	{
 		GC_DispatchEventList.GC_UpgradePlayerFormation_Ret gC_UpgradePlayerFormation_Ret = msg as GC_DispatchEventList.GC_UpgradePlayerFormation_Ret;
-		bool flag = gC_UpgradePlayerFormation_Ret == null;
-		if (!flag)
+		if (gC_UpgradePlayerFormation_Ret != null)
 		{
 			// Codes 1, 60, 63 and 56 each show a fixed tip; other failure codes show nothing.
-			bool flag2 = gC_UpgradePlayerFormation_Ret.Result == 1;
-			if (flag2)
+			if (gC_UpgradePlayerFormation_Ret.Result == 1)
 			{
 				CEventManager.Instance.FireEvent<string>(EEventType.ON_MESSAGETIPS, StrDictionary.GetClientDictionaryString("#{3539}", new object[0]));
 			}
-			bool flag3 = gC_UpgradePlayerFormation_Ret.Result == 60;
-			if (flag3)
+			if (gC_UpgradePlayerFormation_Ret.Result == 60)
 			{
 				CEventManager.Instance.FireEvent<string>(EEventType.ON_MESSAGETIPS, StrDictionary.GetClientDictionaryString("#{3536}", new object[0]));
 			}
-			bool flag4 = gC_UpgradePlayerFormation_Ret.Result == 63;
-			if (flag4)
+			if (gC_UpgradePlayerFormation_Ret.Result == 63)
 			{
 				CEventManager.Instance.FireEvent<string>(EEventType.ON_MESSAGETIPS, StrDictionary.GetClientDictionaryString("#{3537}", new object[0]));
 			}
-			bool flag5 = gC_UpgradePlayerFormation_Ret.Result == 56;
-			if (flag5)
+			if (gC_UpgradePlayerFormation_Ret.Result == 56)
 			{
 				// Code 56 fills the tip with the name of the currency given by MoneyType.
 				CEventManager.Instance.FireEvent<string>(EEventType.ON_MESSAGETIPS, StrDictionary.GetClientDictionaryString("#{3535}", new object[]
@@ -38,8 +33,7 @@ public class GC_UpgradePlayerFormation_RetHandler
 				}));
 			}
 			// Result 0 shows success, plays the sound and raises that formation's level by one.
-			bool flag6 = gC_UpgradePlayerFormation_Ret.Result == 0;
-			if (flag6)
+			if (gC_UpgradePlayerFormation_Ret.Result == 0)
 			{
 				CEventManager.Instance.FireEvent<string>(EEventType.ON_MESSAGETIPS, StrDictionary.GetClientDictionaryString("#{85010}", new object[0]));
 				GameManager.gameManager.SoundManager.PlaySoundEffect(21038, 1f);
