@@ -193,12 +193,12 @@ public class MainPlayerPropertyPanel : ComponentBase
 		functionOpen.m_HideObjList.Add(this.m_mainPlanel.transform.Find("QiPaoBtn").gameObject);
 		functionOpen.m_HideObjList.Add(this.m_mainPlanel.transform.Find("TouXiangKuangBtn").gameObject);
 		functionOpen.CheckFunctionOpen();
-		FunctionOpen functionOpen2 = this.CheckAndAddComp<FunctionOpen>(this.RightTabBtns, true, null);
-		functionOpen2.m_HideObjList = new List<GameObject>();
-		functionOpen2.m_HideObjList.Add(this.RightTabBtns.transform.Find("GodEngineryTab").gameObject);
-		functionOpen2.m_HideObjList.Add(this.RightTabBtns.transform.Find("JuHunTab").gameObject);
-		functionOpen2.m_HideObjList.Add(this.RightTabBtns.transform.Find("LingBaoTab").gameObject);
-		functionOpen2.CheckFunctionOpen();
+		FunctionOpen tabFunctionOpen = this.CheckAndAddComp<FunctionOpen>(this.RightTabBtns, true, null);
+		tabFunctionOpen.m_HideObjList = new List<GameObject>();
+		tabFunctionOpen.m_HideObjList.Add(this.RightTabBtns.transform.Find("GodEngineryTab").gameObject);
+		tabFunctionOpen.m_HideObjList.Add(this.RightTabBtns.transform.Find("JuHunTab").gameObject);
+		tabFunctionOpen.m_HideObjList.Add(this.RightTabBtns.transform.Find("LingBaoTab").gameObject);
+		tabFunctionOpen.CheckFunctionOpen();
 	}
 
 	private void InitVariables()
@@ -237,17 +237,15 @@ public class MainPlayerPropertyPanel : ComponentBase
 		// Locates the tab button by the enum name. If no button has that name, the tab strip is
 		// left as it is.
 		Transform tabBtn = this.RightTabBtns.transform.Find(type.ToString());
-		GameObject gameObject = (tabBtn != null) ? tabBtn.gameObject : null;
-		bool flag = gameObject != null;
-		if (flag)
+		GameObject tabObj = (tabBtn != null) ? tabBtn.gameObject : null;
+		if (tabObj != null)
 		{
-			ProUIButton component = gameObject.transform.Find("InactiveBtn").GetComponent<ProUIButton>();
-			bool flag2 = component != null && component.onClickObj != null;
-			if (flag2)
+			ProUIButton inactiveBtn = tabObj.transform.Find("InactiveBtn").GetComponent<ProUIButton>();
+			if (inactiveBtn != null && inactiveBtn.onClickObj != null)
 			{
 				// Invokes the inactive button's click handler so the tab strip's visual state
 				// matches the content that was just activated.
-				component.onClickObj(component);
+				inactiveBtn.onClickObj(inactiveBtn);
 			}
 		}
 	}
@@ -255,15 +253,13 @@ public class MainPlayerPropertyPanel : ComponentBase
 	private void Start()
 	{
 		int cacheUIInfo = UIManager.GetCacheUIInfo();
-		bool flag = cacheUIInfo > 0;
-		if (flag)
+		if (cacheUIInfo > 0)
 		{
 			// The cached UI info packs two things. The ones digit is the tab to restore, and the
 			// tens digit set by OnChangeNameBtnClick (which adds 10) reopens the rename screen.
 			// For example, 12 restores tab 2 and then reopens rename.
 			this.SwitchTab((GameDefine_Globe.MainProperUITabType)(cacheUIInfo % 10));
-			bool flag2 = cacheUIInfo / 10 > 0;
-			if (flag2)
+			if (cacheUIInfo / 10 > 0)
 			{
 				this.OnChangeNameBtnClick();
 			}
@@ -272,8 +268,7 @@ public class MainPlayerPropertyPanel : ComponentBase
 		{
 			this.SetActiveContentTab(GameDefine_Globe.MainProperUITabType.MAIN_PROPERTY_TAB_TYPE);
 		}
-		bool flag3 = this.m_FakeObject != null;
-		if (flag3)
+		if (this.m_FakeObject != null)
 		{
 			this.m_FakeObject.ShowFakeObj();
 		}
@@ -286,21 +281,17 @@ public class MainPlayerPropertyPanel : ComponentBase
 
 	private void UpdateAnima()
 	{
-		bool flag = (double)this.AnimaTime >= (double)Time.time;
-		if (!flag)
+		if (!((double)this.AnimaTime >= (double)Time.time))
 		{
-			bool flag2 = this.m_FakeObject == null;
-			if (!flag2)
+			if (this.m_FakeObject != null)
 			{
 				// The animation logic is fetched lazily because the preview model may still be
 				// loading. Nothing plays until it exists.
-				bool flag3 = this.AnimaLogic == null && this.m_FakeObject.ObjAnim != null && this.m_FakeObject.ObjAnim.AnimLogic != null;
-				if (flag3)
+				if (this.AnimaLogic == null && this.m_FakeObject.ObjAnim != null && this.m_FakeObject.ObjAnim.AnimLogic != null)
 				{
 					this.AnimaLogic = this.m_FakeObject.ObjAnim.AnimLogic;
 				}
-				bool flag4 = this.AnimaLogic != null;
-				if (flag4)
+				if (this.AnimaLogic != null)
 				{
 					// Plays animation 4, then waits 15 s before retrying. AnimaTime also throttles
 					// the null checks while the logic is missing.
@@ -313,15 +304,14 @@ public class MainPlayerPropertyPanel : ComponentBase
 
 	private void CreatFakeObject()
 	{
-		bool flag = this.m_FakeObject == null;
-		if (flag)
+		if (this.m_FakeObject == null)
 		{
 			this.m_FakeObject = new FakeObject();
 		}
 		// The preview model id is derived from the class as MenPai*100+1. For example, MenPai 3
 		// gives 301.
-		int num = Singleton<ObjManager>.Instance.MainPlayer.MenPai * 100 + 1;
-		this.m_FakeObject.initFakeObject(num, GameManager.gameManager.ActiveScene.FakeObjTrans, GameDefine_Globe.EFakeObjType.PERSON_TYPE, -1, GameManager.gameManager.PlayerDataPool.MainPlayerBaseAttr.WingId, GameManager.gameManager.PlayerDataPool.AttrData.MenPai, GameManager.gameManager.PlayerDataPool.EquipPack.GetEquipStarCount(), GameManager.gameManager.PlayerDataPool.OldStarCount, -1, GameManager.gameManager.PlayerDataPool.ActivityAvatarData.CurActiveActivityAvatarId, EFakeObjActivityAvatarType.ACTIVITY_WING);
+		int modelId = Singleton<ObjManager>.Instance.MainPlayer.MenPai * 100 + 1;
+		this.m_FakeObject.initFakeObject(modelId, GameManager.gameManager.ActiveScene.FakeObjTrans, GameDefine_Globe.EFakeObjType.PERSON_TYPE, -1, GameManager.gameManager.PlayerDataPool.MainPlayerBaseAttr.WingId, GameManager.gameManager.PlayerDataPool.AttrData.MenPai, GameManager.gameManager.PlayerDataPool.EquipPack.GetEquipStarCount(), GameManager.gameManager.PlayerDataPool.OldStarCount, -1, GameManager.gameManager.PlayerDataPool.ActivityAvatarData.CurActiveActivityAvatarId, EFakeObjActivityAvatarType.ACTIVITY_WING);
 		// The preview texture shows whatever the scene's preview camera renders, so it needs that
 		// camera's target texture.
 		this.m_TexFakeObj.mainTexture = GameManager.gameManager.ActiveScene.FakeObjRoot.GetComponent<Camera>().targetTexture;
@@ -334,8 +324,7 @@ public class MainPlayerPropertyPanel : ComponentBase
 
 	private void OnDestroy()
 	{
-		bool flag = this.m_FakeObject != null;
-		if (flag)
+		if (this.m_FakeObject != null)
 		{
 			this.m_FakeObject.HideFakeObj(true);
 		}
@@ -357,32 +346,29 @@ public class MainPlayerPropertyPanel : ComponentBase
 		int serverLevel = GameManager.gameManager.PlayerDataPool.ServerLevel;
 		int level = GameManager.gameManager.PlayerDataPool.MainPlayerBaseAttr.Level;
 		this.m_worldLevelLabel.text = new StringBuilder().Append(serverLevel).Append("级").ToString();
-		int num = 0;
+		int extraExpRate = 0;
 		// The extra-exp rate is only queried when the world level is at least 150 and the player
 		// is at least 110. Otherwise the label shows 0%.
-		bool flag = serverLevel >= 150 && level >= 110;
-		if (flag)
+		if (serverLevel >= 150 && level >= 110)
 		{
-			GameManager.gameManager.PlayerDataPool.GetExtraExpRate(level, ref num);
+			GameManager.gameManager.PlayerDataPool.GetExtraExpRate(level, ref extraExpRate);
 		}
 		// The rate is kept in hundredths of a percent, and integer division drops the fraction.
 		// For example, 2550 shows as 25%.
-		this.m_expPercentLabel.text = new StringBuilder().Append(num / 100).Append("%").ToString();
+		this.m_expPercentLabel.text = new StringBuilder().Append(extraExpRate / 100).Append("%").ToString();
 		this.m_worldTips3Label.gameObject.SetActive(false);
 		// Below level 110 the third tip previews the rate the player would get at 110, and only if
 		// that rate is positive.
-		bool flag2 = level < 110;
-		if (flag2)
+		if (level < 110)
 		{
-			int num2 = 0;
-			GameManager.gameManager.PlayerDataPool.GetExtraExpRate(110, ref num2);
-			bool flag3 = num2 > 0;
-			if (flag3)
+			int extraExpRateAt110 = 0;
+			GameManager.gameManager.PlayerDataPool.GetExtraExpRate(110, ref extraExpRateAt110);
+			if (extraExpRateAt110 > 0)
 			{
 				this.m_worldTips3Label.gameObject.SetActive(true);
 				UIManager.SetLabel(this.m_worldTips3Label, StrDictionary.GetClientDictionaryString("#{7021}", new object[]
 				{
-					num2 / 100
+					extraExpRateAt110 / 100
 				}));
 			}
 		}
@@ -396,23 +382,20 @@ public class MainPlayerPropertyPanel : ComponentBase
 	private void CheckExpUpdate(object o)
 	{
 		// Does nothing once the shown value reaches the target, but the timer keeps running.
-		bool flag = this.m_curExp != this.m_tgtExp;
-		if (flag)
+		if (this.m_curExp != this.m_tgtExp)
 		{
 			// Moves the shown exp one step toward the target. It is clamped to the target on
 			// overshoot and to zero on underflow so the bar never leaves the 0..target range.
-			long num = this.m_curExp + this.m_detaExp;
-			bool flag2 = (this.m_detaExp > 0L && num > this.m_tgtExp) || (this.m_detaExp < 0L && num < this.m_tgtExp);
-			if (flag2)
+			long nextExp = this.m_curExp + this.m_detaExp;
+			if ((this.m_detaExp > 0L && nextExp > this.m_tgtExp) || (this.m_detaExp < 0L && nextExp < this.m_tgtExp))
 			{
-				num = this.m_tgtExp;
+				nextExp = this.m_tgtExp;
 			}
-			bool flag3 = num < 0L;
-			if (flag3)
+			if (nextExp < 0L)
 			{
-				num = 0L;
+				nextExp = 0L;
 			}
-			this.UpdateExp(num, this.m_maxExp);
+			this.UpdateExp(nextExp, this.m_maxExp);
 		}
 	}
 
@@ -421,8 +404,7 @@ public class MainPlayerPropertyPanel : ComponentBase
 		// Only one repeating timer is ever created per panel lifetime. Later calls just retarget
 		// it. The flag is never reset here, so removing the timer elsewhere does not allow a new
 		// one.
-		bool flag = !this.m_isExpUpdateInvoked;
-		if (flag)
+		if (!this.m_isExpUpdateInvoked)
 		{
 			this.m_isExpUpdateInvoked = true;
 			// Fires every 0.08 s with a repeat count of -1. The timer is removed by name in
@@ -432,8 +414,7 @@ public class MainPlayerPropertyPanel : ComponentBase
 		this.m_tgtExp = curValue;
 		// The target equals the shown value while the level cap changes, which happens on
 		// level-up. The bar restarts from zero so it refills against the new maximum.
-		bool flag2 = this.m_tgtExp == this.m_curExp && this.m_maxExp != maxValue;
-		if (flag2)
+		if (this.m_tgtExp == this.m_curExp && this.m_maxExp != maxValue)
 		{
 			this.m_curExp = 0L;
 		}
@@ -445,8 +426,7 @@ public class MainPlayerPropertyPanel : ComponentBase
 		this.m_detaExp = (long)((float)(this.m_tgtExp - this.m_curExp) * this.EXP_UPDATE_PERCENT);
 		// A gap under 5 rounds the step to 0. Forcing it to 1 keeps the bar moving toward the
 		// target instead of stalling.
-		bool flag3 = this.m_detaExp == 0L;
-		if (flag3)
+		if (this.m_detaExp == 0L)
 		{
 			this.m_detaExp = 1L;
 		}
@@ -454,33 +434,31 @@ public class MainPlayerPropertyPanel : ComponentBase
 
 	private void SetExp(long curValue, long maxValue)
 	{
-		GameObject gameObject = this.m_exp.transform.Find("Bar").gameObject;
-		UILabel component = this.m_exp.transform.Find("ValueLabel").GetComponent<UILabel>();
-		float num = 0f;
+		GameObject barObj = this.m_exp.transform.Find("Bar").gameObject;
+		UILabel valueLabel = this.m_exp.transform.Find("ValueLabel").GetComponent<UILabel>();
+		float barValue = 0f;
 		// A maximum of -1 marks the top of the level range. The bar is drawn full with a
 		// dictionary caption instead of numbers, and the shown value is not updated.
-		bool flag = maxValue == -1L;
-		if (flag)
+		if (maxValue == -1L)
 		{
-			num = 1f;
-			component.text = StrDictionary.GetClientDictionaryString("#{1667022}", new object[0]);
+			barValue = 1f;
+			valueLabel.text = StrDictionary.GetClientDictionaryString("#{1667022}", new object[0]);
 		}
 		else
 		{
 			this.m_curExp = curValue;
-			num = (float)this.m_curExp / (float)maxValue;
+			barValue = (float)this.m_curExp / (float)maxValue;
 			// 0/0 gives NaN, and the slider would not accept it. A nonzero value over a zero
 			// maximum gives infinity, which is not caught here.
-			bool flag2 = float.IsNaN(num);
-			if (flag2)
+			if (float.IsNaN(barValue))
 			{
-				num = 0f;
+				barValue = 0f;
 			}
 			StringBuilder stringBuilder = new StringBuilder();
 			stringBuilder.Append(Utils.GetHpString(this.m_curExp, true)).Append("/").Append(Utils.GetHpString(maxValue, true));
-			component.text = stringBuilder.ToString();
+			valueLabel.text = stringBuilder.ToString();
 		}
-		this.m_exp.value = num;
+		this.m_exp.value = barValue;
 	}
 
 	private void UpdateRealmLevel(eBigLevel bigLevel)
@@ -594,32 +572,30 @@ public class MainPlayerPropertyPanel : ComponentBase
 		{
 			// Each row is renamed to its index so the click handlers can recover it with
 			// int.Parse(vGo.name). The row name must stay numeric.
-			GameObject gameObject = this.m_normalPropertyContainer.transform.GetChild(i).gameObject;
-			this.m_lstNormalPropertyValueLabel.Add(gameObject.transform.Find("ValueLabel").GetComponent<UILabel>());
-			gameObject.name = i.ToString();
+			GameObject normalItem = this.m_normalPropertyContainer.transform.GetChild(i).gameObject;
+			this.m_lstNormalPropertyValueLabel.Add(normalItem.transform.Find("ValueLabel").GetComponent<UILabel>());
+			normalItem.name = i.ToString();
 		}
 		for (int j = 0; j < this.m_advancePropertyNameId.Length; j++)
 		{
-			GameObject gameObject2 = this.m_advanceGridContainer.transform.GetChild(j).gameObject;
-			this.m_lstAdvPropertyValueLabel.Add(gameObject2.transform.Find("ValueLabel").GetComponent<UILabel>());
-			gameObject2.name = j.ToString();
+			GameObject advanceItem = this.m_advanceGridContainer.transform.GetChild(j).gameObject;
+			this.m_lstAdvPropertyValueLabel.Add(advanceItem.transform.Find("ValueLabel").GetComponent<UILabel>());
+			advanceItem.name = j.ToString();
 		}
 	}
 
 	private void NormalPropertyLabelOnClick(GameObject vGo)
 	{
-		bool flag = vGo == null;
-		if (!flag)
+		if (vGo != null)
 		{
-			int num = int.Parse(vGo.name);
+			int rowIndex = int.Parse(vGo.name);
 			// The description string id is the name id plus 20000. For example, name id 31 reads
 			// entry 20031. A missing entry shows no tip.
-			Tab_StrDictionary dataById = DataInstance<Tab_StrDictionary>.Instance.GetDataById(this.m_basePropertyNameId[num] + this.PROPERTY_DESC_STR_DICT_ID_STA);
-			bool flag2 = dataById == null;
-			if (!flag2)
+			Tab_StrDictionary dataById = DataInstance<Tab_StrDictionary>.Instance.GetDataById(this.m_basePropertyNameId[rowIndex] + this.PROPERTY_DESC_STR_DICT_ID_STA);
+			if (dataById != null)
 			{
 				string strMsg = dataById.StrDictionary;
-				this.ShowTips(vGo, strMsg, num);
+				this.ShowTips(vGo, strMsg, rowIndex);
 			}
 		}
 	}
@@ -628,31 +604,29 @@ public class MainPlayerPropertyPanel : ComponentBase
 	{
 		// Even-index rows (left column) offset the tip by the collider width minus 65, and odd
 		// rows move to the left of the row. With a width of 200, x is 135 or -340.
-		int num = (int)vGo.transform.GetComponent<BoxCollider>().size.x;
-		int x = num - 65;
+		int colliderWidth = (int)vGo.transform.GetComponent<BoxCollider>().size.x;
+		int x = colliderWidth - 65;
 		if (nIndex % 2 == 0)
 		{
-			x = num - 65;
+			x = colliderWidth - 65;
 		}
 		else
 		{
-			x = -num - 140;
+			x = -colliderWidth - 140;
 		}
 		this.ShowProperDescTips(vGo, strMsg, new Vector3((float)x, 0f, 0f));
 	}
 
 	private void AdvancedPropertyLabelOnClick(GameObject vGo)
 	{
-		bool flag = vGo == null;
-		if (!flag)
+		if (vGo != null)
 		{
-			int num = int.Parse(vGo.name);
-			Tab_StrDictionary dataById = DataInstance<Tab_StrDictionary>.Instance.GetDataById(this.m_advancePropertyNameId[num] + this.PROPERTY_DESC_STR_DICT_ID_STA);
-			bool flag2 = dataById == null;
-			if (!flag2)
+			int rowIndex = int.Parse(vGo.name);
+			Tab_StrDictionary dataById = DataInstance<Tab_StrDictionary>.Instance.GetDataById(this.m_advancePropertyNameId[rowIndex] + this.PROPERTY_DESC_STR_DICT_ID_STA);
+			if (dataById != null)
 			{
 				string strMsg = dataById.StrDictionary;
-				this.ShowTips(vGo, strMsg, num);
+				this.ShowTips(vGo, strMsg, rowIndex);
 			}
 		}
 	}
@@ -695,8 +669,7 @@ public class MainPlayerPropertyPanel : ComponentBase
 
 	private void SetNormalProperties()
 	{
-		bool flag = this.m_RoleBaseAttr.AttackType == 0;
-		if (flag)
+		if (this.m_RoleBaseAttr.AttackType == 0)
 		{
 			// The second name id depends on the attack type, so the attack label switches its text
 			// between the two. The array is changed in place, and the loop below reads it, so this
@@ -711,9 +684,9 @@ public class MainPlayerPropertyPanel : ComponentBase
 		}
 		for (int i = 0; i < this.m_basePropertyNameId.Length; i++)
 		{
-			UILabel component = this.m_normalPropertyContainer.transform.GetChild(i).Find("NameLabel").gameObject.GetComponent<UILabel>();
-			component.text = StrDictionary.GetClientDictionaryString("#{" + this.m_basePropertyNameId[i] + "}", new object[0]);
-			this.AdjustLabelXSpace(component);
+			UILabel nameLabel = this.m_normalPropertyContainer.transform.GetChild(i).Find("NameLabel").gameObject.GetComponent<UILabel>();
+			nameLabel.text = StrDictionary.GetClientDictionaryString("#{" + this.m_basePropertyNameId[i] + "}", new object[0]);
+			this.AdjustLabelXSpace(nameLabel);
 		}
 		this.UpdateNormalPropertyLine(MainPlayerPropertyPanel.eNormalPropIndex.NP_Defence, this.m_roleAttrData.PMDefence);
 		this.UpdateNormalPropertyLine(MainPlayerPropertyPanel.eNormalPropIndex.NP_HpMax, this.m_roleAttrData.MaxHP);
@@ -755,9 +728,9 @@ public class MainPlayerPropertyPanel : ComponentBase
 	{
 		for (int i = 0; i < this.m_advancePropertyNameId.Length; i++)
 		{
-			UILabel component = this.m_advanceGridContainer.transform.GetChild(i).Find("NameLabel").gameObject.GetComponent<UILabel>();
-			component.text = StrDictionary.GetClientDictionaryString("#{" + this.m_advancePropertyNameId[i] + "}", new object[0]);
-			this.AdjustLabelXSpace(component);
+			UILabel nameLabel = this.m_advanceGridContainer.transform.GetChild(i).Find("NameLabel").gameObject.GetComponent<UILabel>();
+			nameLabel.text = StrDictionary.GetClientDictionaryString("#{" + this.m_advancePropertyNameId[i] + "}", new object[0]);
+			this.AdjustLabelXSpace(nameLabel);
 		}
 	}
 
@@ -806,8 +779,7 @@ public class MainPlayerPropertyPanel : ComponentBase
 		}
 		// The bounds check keeps event-driven updates from throwing if fewer grid children exist
 		// than enum values. The normal-line update has no such check.
-		bool flag = (int)adPropertyIndex >= 0 && (int)adPropertyIndex < this.m_lstAdvPropertyValueLabel.Count;
-		if (flag)
+		if ((int)adPropertyIndex >= 0 && (int)adPropertyIndex < this.m_lstAdvPropertyValueLabel.Count)
 		{
 			this.m_lstAdvPropertyValueLabel[(int)adPropertyIndex].text = UIManager.GetAttrValueTxt(value, propertyId, 0);
 		}
@@ -817,15 +789,13 @@ public class MainPlayerPropertyPanel : ComponentBase
 	{
 		// Widens letter spacing for two- and three-character names so short names fill the column.
 		// Other lengths keep whatever spacing they had.
-		bool flag = vLabel.text.Length == 2;
-		if (flag)
+		if (vLabel.text.Length == 2)
 		{
 			vLabel.floatSpacingX = 36f;
 		}
 		else
 		{
-			bool flag2 = vLabel.text.Length == 3;
-			if (flag2)
+			if (vLabel.text.Length == 3)
 			{
 				vLabel.floatSpacingX = 10f;
 			}
@@ -930,8 +900,7 @@ public class MainPlayerPropertyPanel : ComponentBase
 		// A tab switch only runs when the page currently active in the tab strip is a known tab.
 		// An unnamed or unknown page makes the click do nothing.
 		string name = this.RightTabAttributePage.curActivePage.gameObject.name;
-		bool flag = this.GetMainProperUITabType(name) == GameDefine_Globe.MainProperUITabType.INVALID_TYPE;
-		if (!flag)
+		if (this.GetMainProperUITabType(name) != GameDefine_Globe.MainProperUITabType.INVALID_TYPE)
 		{
 			this.SetActiveContentTab(GameDefine_Globe.MainProperUITabType.MAIN_PROPERTY_TAB_TYPE);
 		}
@@ -940,14 +909,12 @@ public class MainPlayerPropertyPanel : ComponentBase
 	public void SwitchAchievementTab()
 	{
 		// The achievement list is requested again only when coming from the god-weapon tab.
-		bool flag = this.m_currentTabIndex == GameDefine_Globe.MainProperUITabType.GOD_ENGINERY_TAB_TYPE;
-		if (flag)
+		if (this.m_currentTabIndex == GameDefine_Globe.MainProperUITabType.GOD_ENGINERY_TAB_TYPE)
 		{
 			GameManager.gameManager.PlayerDataPool.HonorData.RequestAchievementList();
 		}
 		string name = this.RightTabAttributePage.curActivePage.gameObject.name;
-		bool flag2 = this.GetMainProperUITabType(name) == GameDefine_Globe.MainProperUITabType.INVALID_TYPE;
-		if (!flag2)
+		if (this.GetMainProperUITabType(name) != GameDefine_Globe.MainProperUITabType.INVALID_TYPE)
 		{
 			this.SetActiveContentTab(GameDefine_Globe.MainProperUITabType.ACHIEVEMENT_TAB_TYPE);
 		}
@@ -956,8 +923,7 @@ public class MainPlayerPropertyPanel : ComponentBase
 	public void SwitchTitleTab()
 	{
 		string name = this.RightTabAttributePage.curActivePage.gameObject.name;
-		bool flag = this.GetMainProperUITabType(name) == GameDefine_Globe.MainProperUITabType.INVALID_TYPE;
-		if (!flag)
+		if (this.GetMainProperUITabType(name) != GameDefine_Globe.MainProperUITabType.INVALID_TYPE)
 		{
 			this.SetActiveContentTab(GameDefine_Globe.MainProperUITabType.TITLE_TAB_TYPE);
 		}
@@ -966,8 +932,7 @@ public class MainPlayerPropertyPanel : ComponentBase
 	public void SwitchGodEngineryTag()
 	{
 		string name = this.RightTabAttributePage.curActivePage.gameObject.name;
-		bool flag = this.GetMainProperUITabType(name) == GameDefine_Globe.MainProperUITabType.INVALID_TYPE;
-		if (!flag)
+		if (this.GetMainProperUITabType(name) != GameDefine_Globe.MainProperUITabType.INVALID_TYPE)
 		{
 			this.SetActiveContentTab(GameDefine_Globe.MainProperUITabType.GOD_ENGINERY_TAB_TYPE);
 		}
@@ -976,8 +941,7 @@ public class MainPlayerPropertyPanel : ComponentBase
 	public void SwitchJuHunTag()
 	{
 		string name = this.RightTabAttributePage.curActivePage.gameObject.name;
-		bool flag = this.GetMainProperUITabType(name) == GameDefine_Globe.MainProperUITabType.INVALID_TYPE;
-		if (!flag)
+		if (this.GetMainProperUITabType(name) != GameDefine_Globe.MainProperUITabType.INVALID_TYPE)
 		{
 			this.SetActiveContentTab(GameDefine_Globe.MainProperUITabType.JUHUN_TAB_TYPE);
 		}
@@ -986,8 +950,7 @@ public class MainPlayerPropertyPanel : ComponentBase
 	public void SwitchLingBaoTag()
 	{
 		string name = this.RightTabAttributePage.curActivePage.gameObject.name;
-		bool flag = this.GetMainProperUITabType(name) == GameDefine_Globe.MainProperUITabType.INVALID_TYPE;
-		if (!flag)
+		if (this.GetMainProperUITabType(name) != GameDefine_Globe.MainProperUITabType.INVALID_TYPE)
 		{
 			this.SetActiveContentTab(GameDefine_Globe.MainProperUITabType.LINGBAO_TAB_TYPE);
 		}
@@ -995,30 +958,29 @@ public class MainPlayerPropertyPanel : ComponentBase
 
 	private GameDefine_Globe.MainProperUITabType GetMainProperUITabType(string tab_Name)
 	{
-		string text = tab_Name;
-		if (text != null)
+		if (tab_Name != null)
 		{
-			if (text == "MainPropertyTab")
+			if (tab_Name == "MainPropertyTab")
 			{
 				return GameDefine_Globe.MainProperUITabType.MAIN_PROPERTY_TAB_TYPE;
 			}
-			if (text == "AchievementTab")
+			if (tab_Name == "AchievementTab")
 			{
 				return GameDefine_Globe.MainProperUITabType.ACHIEVEMENT_TAB_TYPE;
 			}
-			if (text == "TitleTab")
+			if (tab_Name == "TitleTab")
 			{
 				return GameDefine_Globe.MainProperUITabType.TITLE_TAB_TYPE;
 			}
-			if (text == "GodEngineryTab")
+			if (tab_Name == "GodEngineryTab")
 			{
 				return GameDefine_Globe.MainProperUITabType.GOD_ENGINERY_TAB_TYPE;
 			}
-			if (text == "JuHunTab")
+			if (tab_Name == "JuHunTab")
 			{
 				return GameDefine_Globe.MainProperUITabType.GOD_ENGINERY_TAB_TYPE;
 			}
-			if (text == "LingBaoTab")
+			if (tab_Name == "LingBaoTab")
 			{
 				return GameDefine_Globe.MainProperUITabType.LINGBAO_TAB_TYPE;
 			}
@@ -1032,8 +994,7 @@ public class MainPlayerPropertyPanel : ComponentBase
 		// Above level 370 the icon is shown and the label counts from 370. For example, level 375
 		// shows as lv.5, with the "lv." prefix colored fully transparent so only the number is
 		// visible.
-		bool flag = nLevel > 370;
-		if (flag)
+		if (nLevel > 370)
 		{
 			this.m_dianFengIcon.gameObject.SetActive(true);
 			stringBuilder.Append("[00000000]lv.[-]").Append(nLevel - 370);
@@ -1091,10 +1052,9 @@ public class MainPlayerPropertyPanel : ComponentBase
 
 	public void UpdateGodEngineryRedPoint()
 	{
-		bool flag = false;
+		bool showRedPoint = false;
 		Dictionary<int, Tab_GodWeaponBase> data = DataInstance<Tab_GodWeaponBase>.Instance.GetData();
-		bool flag2 = data != null;
-		if (flag2)
+		if (data != null)
 		{
 			using (Dictionary<int, Tab_GodWeaponBase>.Enumerator enumerator = data.GetEnumerator())
 			{
@@ -1107,28 +1067,26 @@ public class MainPlayerPropertyPanel : ComponentBase
 						// stack of 10 or more and that weapon's level is still under 600. Levels
 						// and exp are read at index ID - 1, so table IDs are taken to start at 1
 						// and run without gaps.
-						bool flag3 = (long)GameManager.gameManager.PlayerDataPool.BackPack.GetItemCountByDataId(value.ItemIDList[i]) >= 10L && GameManager.gameManager.PlayerDataPool.GodEngineryLvl[value.ID - 1] < 600;
-						if (flag3)
+						if ((long)GameManager.gameManager.PlayerDataPool.BackPack.GetItemCountByDataId(value.ItemIDList[i]) >= 10L && GameManager.gameManager.PlayerDataPool.GodEngineryLvl[value.ID - 1] < 600)
 						{
-							flag = true;
+							showRedPoint = true;
 						}
 					}
 					// Level-table key is weapon ID times 10000 plus current level. For example,
 					// weapon 3 at level 45 looks up 30045. A missing row simply raises no flag.
-					int num = value.ID * 10000 + GameManager.gameManager.PlayerDataPool.GodEngineryLvl[value.ID - 1];
-					Tab_GodWeaponLevel dataById = DataInstance<Tab_GodWeaponLevel>.Instance.GetDataById(num);
+					int levelKey = value.ID * 10000 + GameManager.gameManager.PlayerDataPool.GodEngineryLvl[value.ID - 1];
+					Tab_GodWeaponLevel dataById = DataInstance<Tab_GodWeaponLevel>.Instance.GetDataById(levelKey);
 					// A second reason for the dot is that stored exp already covers the cost of
 					// the current level row.
-					bool flag4 = dataById != null && (long)dataById.Exp <= GameManager.gameManager.PlayerDataPool.GodEngineryExp[value.ID - 1];
-					if (flag4)
+					if (dataById != null && (long)dataById.Exp <= GameManager.gameManager.PlayerDataPool.GodEngineryExp[value.ID - 1])
 					{
-						flag = true;
+						showRedPoint = true;
 					}
 				}
 			}
 		}
 		// Stays hidden when the weapon table is null or empty.
-		this.GodEngineryRedPoint.SetActive(flag);
+		this.GodEngineryRedPoint.SetActive(showRedPoint);
 	}
 
 	public void ShowIntroBtnOnClick()
@@ -1180,8 +1138,7 @@ public class MainPlayerPropertyPanel : ComponentBase
 
 	private void HandleOnEnable(string str)
 	{
-		bool flag = !base.IsEqualObjName(str);
-		if (!flag)
+		if (base.IsEqualObjName(str))
 		{
 			CEventManager.Instance.RegisterEvent(EEventType.ET_ON_CHANGE_CATEGORY_LEVEL, new MyEventHandler(this.UpdateServerLevel));
 			CEventManager.Instance.RegisterEvent<int>(EEventType.ET_ON_CHANGE_LEVEL, new MyEventHandler<int>(this.UpdateLevel));
@@ -1198,8 +1155,7 @@ public class MainPlayerPropertyPanel : ComponentBase
 			CEventManager.Instance.RegisterEvent(EEventType.ET_UI_CENTER_OPT_RESUME_INFO, new MyEventHandler(this.UpdateProperties));
 			CEventManager.Instance.RegisterEvent(EEventType.ET_UPDATE_LINGBAO_REDPOINT, new MyEventHandler(this.UpdateLingBaoRedPoint));
 			CEventManager.Instance.RegisterEvent(EEventType.ET_UPDATE_BLESSING_RED, new MyEventHandler(this.UpdateBlessingRed));
-			bool flag2 = this.m_FakeObject != null;
-			if (flag2)
+			if (this.m_FakeObject != null)
 			{
 				this.m_FakeObject.ShowFakeObj();
 			}
@@ -1214,8 +1170,7 @@ public class MainPlayerPropertyPanel : ComponentBase
 
 	private void HandleOnDisable(string str)
 	{
-		bool flag = !base.IsEqualObjName(str);
-		if (!flag)
+		if (base.IsEqualObjName(str))
 		{
 			CEventManager.Instance.UnRegisterEvent(EEventType.ET_ON_CHANGE_CATEGORY_LEVEL, new MyEventHandler(this.UpdateServerLevel));
 			CEventManager.Instance.UnRegisterEvent<int>(EEventType.ET_ON_CHANGE_LEVEL, new MyEventHandler<int>(this.UpdateLevel));
@@ -1238,8 +1193,7 @@ public class MainPlayerPropertyPanel : ComponentBase
 			{
 				base.RemoveTimer("CheckExpUpdate");
 			}
-			bool flag2 = this.m_FakeObject != null;
-			if (flag2)
+			if (this.m_FakeObject != null)
 			{
 				this.m_FakeObject.HideFakeObj(false);
 			}
@@ -1257,15 +1211,13 @@ public class MainPlayerPropertyPanel : ComponentBase
 
 	private void ChangeShader()
 	{
-		bool flag = this.m_TexFakeObj != null;
-		if (flag)
+		if (this.m_TexFakeObj != null)
 		{
 			// Hides the preview texture and combat effect when the panel closes, so they do not
 			// show during the close transition.
 			this.m_TexFakeObj.gameObject.SetActive(false);
 		}
-		bool flag2 = this.m_combatEffectPoint != null;
-		if (flag2)
+		if (this.m_combatEffectPoint != null)
 		{
 			this.m_combatEffectPoint.gameObject.SetActive(false);
 		}
@@ -1312,54 +1264,48 @@ public class MainPlayerPropertyPanel : ComponentBase
 
 	private void UpdateBlessingRed()
 	{
-		bool flag = false;
-		bool flag2 = this.isBlessingOpen;
-		if (flag2)
+		bool showRedPoint = false;
+		if (this.isBlessingOpen)
 		{
 			// Returns early without touching either dot when the level has no table row, so their
 			// previous state stays as it was.
 			Tab_LevelSealAttr dataById = DataInstance<Tab_LevelSealAttr>.Instance.GetDataById(GameManager.gameManager.PlayerDataPool.BlessingLevel);
-			bool flag3 = dataById == null;
-			if (flag3)
+			if (dataById == null)
 			{
 				return;
 			}
 			// Checks three consecutive item ids starting at this base. Holding any one of them
 			// raises the blessing dot.
-			int num = 103000710;
+			int itemId = 103000710;
 			for (int i = 0; i < 3; i++)
 			{
-				bool flag4 = GameManager.gameManager.PlayerDataPool.BackPack.GetItemCountByDataId(num) > 0;
-				if (flag4)
+				if (GameManager.gameManager.PlayerDataPool.BackPack.GetItemCountByDataId(itemId) > 0)
 				{
 					this.m_expBlessRedPoint.transform.localScale = Vector3.one;
-					flag = true;
+					showRedPoint = true;
 				}
-				num++;
+				itemId++;
 			}
 			// Pending blessing exp plus current exp reaching this level's requirement also raises
 			// the dot.
-			bool flag5 = GameManager.gameManager.PlayerDataPool.BlessingExp + GameManager.gameManager.PlayerDataPool.curBlessingExp >= dataById.Exp;
-			if (flag5)
+			if (GameManager.gameManager.PlayerDataPool.BlessingExp + GameManager.gameManager.PlayerDataPool.curBlessingExp >= dataById.Exp)
 			{
 				this.m_expBlessRedPoint.transform.localScale = Vector3.one;
-				flag = true;
+				showRedPoint = true;
 			}
 		}
 		// At blessing level 1000 or above the dot is always cleared, even if items or exp qualify.
-		bool flag6 = GameManager.gameManager.PlayerDataPool.BlessingLevel >= 1000;
-		if (flag6)
+		if (GameManager.gameManager.PlayerDataPool.BlessingLevel >= 1000)
 		{
-			flag = false;
+			showRedPoint = false;
 		}
 		// The inner dot is hidden by scaling it to zero, not by deactivating it. It is only scaled
 		// back up when a condition passes.
-		bool flag7 = !flag;
-		if (flag7)
+		if (!showRedPoint)
 		{
 			this.m_expBlessRedPoint.transform.localScale = Vector3.zero;
 		}
-		this.MainPropertyRedPoint.SetActive(flag);
+		this.MainPropertyRedPoint.SetActive(showRedPoint);
 	}
 
 	public void TouXiangKuangBtnOnClick()
@@ -1394,8 +1340,7 @@ public class MainPlayerPropertyPanel : ComponentBase
 	{
 		// FixedUpdate is driven from Update here, so the idle animation check runs once per frame.
 		this.FixedUpdate();
-		bool flag = this.m_FakeObject != null;
-		if (flag)
+		if (this.m_FakeObject != null)
 		{
 			this.m_FakeObject.Update();
 		}
