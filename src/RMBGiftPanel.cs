@@ -79,9 +79,9 @@ public class RMBGiftPanel : ComponentBase
 
     private void InitPanel()
     {
-        // Counts added tags from -1, so after the loop num is the zero-based index of the last
+        // Counts added tags from -1, so after the loop lastTagIndex is the zero-based index of the last
         // tag. It stays -1 when none were added.
-        int num = -1;
+        int lastTagIndex = -1;
         NGUITools.DestroyChildren(m_TagList.transform);
         using (Dictionary<int, Tab_RMB>.Enumerator enumerator = DataInstance<Tab_RMB>.Instance.GetData().GetEnumerator())
         {
@@ -92,21 +92,21 @@ public class RMBGiftPanel : ComponentBase
                 // limit is used up, instead of being shown greyed out.
                 if (current != null && current.ShopId == 2 && CanShowItemByLvl(current) && CanShowItemByTime(current) && (current.RefreshType != 4 || CanShowItemByBuyTime(current)))
                 {
-                    GameObject gameObject = NGUITools.AddChild(m_TagList.gameObject, m_Tag);
-                    InitTag(gameObject, current);
-                    gameObject.SetActive(true);
-                    num++;
-                    UIEventListener.Get(gameObject).onClick = OnClickTag;
+                    GameObject tagObj = NGUITools.AddChild(m_TagList.gameObject, m_Tag);
+                    InitTag(tagObj, current);
+                    tagObj.SetActive(true);
+                    lastTagIndex++;
+                    UIEventListener.Get(tagObj).onClick = OnClickTag;
                 }
             }
         }
         UpdateAllRedPoint();
         // Background row i is shown when at least 4*i+1 tags exist, i.e. four tags per row. For
-        // example, 9 tags give num 8, so rows 0 to 2 are shown. Rows 1 and 2 are then forced on so
+        // example, 9 tags give lastTagIndex 8, so rows 0 to 2 are shown. Rows 1 and 2 are then forced on so
         // that at least three rows always appear.
         for (int i = 0; i <= 5; i++)
         {
-            m_TagList.transform.parent.Find("List/" + i.ToString()).gameObject.SetActive(i <= num / 4);
+            m_TagList.transform.parent.Find("List/" + i.ToString()).gameObject.SetActive(i <= lastTagIndex / 4);
         }
         m_TagList.transform.parent.Find("List/1").gameObject.SetActive(true);
         m_TagList.transform.parent.Find("List/2").gameObject.SetActive(true);
@@ -121,11 +121,11 @@ public class RMBGiftPanel : ComponentBase
         // The tag name carries the Tab_RMB ID. UpdateTime and OnClickTag parse it back with
         // int.Parse.
         vObj.name = vRMB.ID.ToString();
-        int num = 0;
-        if (!CanBuyItemByLimit(vRMB, out num))
+        int limitStage = 0;
+        if (!CanBuyItemByLimit(vRMB, out limitStage))
         {
             vObj.transform.Find("LimitInfo").gameObject.SetActive(true);
-            switch (num)
+            switch (limitStage)
             {
                 case 1:
                     vObj.transform.Find("LimitInfo/Label").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{64005}", vRMB.BuyVipLimit);
@@ -408,30 +408,30 @@ public class RMBGiftPanel : ComponentBase
     {
         for (int i = 0; i < m_TagList.transform.childCount; i++)
         {
-            GameObject gameObject = m_TagList.transform.GetChild(i).gameObject;
-            if (!(gameObject == null))
+            GameObject tagObj = m_TagList.transform.GetChild(i).gameObject;
+            if (!(tagObj == null))
             {
-                Tab_RMB dataById = DataInstance<Tab_RMB>.Instance.GetDataById(int.Parse(gameObject.name));
+                Tab_RMB dataById = DataInstance<Tab_RMB>.Instance.GetDataById(int.Parse(tagObj.name));
                 if (dataById != null)
                 {
-                    int num = -1;
-                    int num2 = -1;
-                    int num3 = -1;
+                    int maxNum = -1;
+                    int nowNum = -1;
+                    int refreshType = -1;
                     // When a pack is sold out for this period, the tag is greyed and shows the
                     // time until the next reset. Type 4 packs, and any other type, keep a zero
                     // span.
-                    if (!CanBuyItemByRefresh(dataById, out num, out num2, out num3))
+                    if (!CanBuyItemByRefresh(dataById, out maxNum, out nowNum, out refreshType))
                     {
-                        gameObject.transform.Find("BaseInfo/Icon").GetComponent<UISprite>().color = Color.gray;
-                        gameObject.transform.Find("PriceInfo/DisCount").GetComponent<UISprite>().color = Color.gray;
-                        gameObject.transform.Find("Bg/BottomBg").GetComponent<UISprite>().color = Color.gray;
-                        gameObject.transform.Find("Sprite").gameObject.SetActive(true);
-                        gameObject.transform.Find("PriceInfo/LimitNum_1").gameObject.SetActive(true);
-                        gameObject.transform.Find("PriceInfo/LimitNum_2").gameObject.SetActive(false);
+                        tagObj.transform.Find("BaseInfo/Icon").GetComponent<UISprite>().color = Color.gray;
+                        tagObj.transform.Find("PriceInfo/DisCount").GetComponent<UISprite>().color = Color.gray;
+                        tagObj.transform.Find("Bg/BottomBg").GetComponent<UISprite>().color = Color.gray;
+                        tagObj.transform.Find("Sprite").gameObject.SetActive(true);
+                        tagObj.transform.Find("PriceInfo/LimitNum_1").gameObject.SetActive(true);
+                        tagObj.transform.Find("PriceInfo/LimitNum_2").gameObject.SetActive(false);
                         DateTime now = new DateTime(ServerTimeHelper.CurServerTime * 10000L);
                         // Zero span as the default for refresh types that have no reset countdown.
                         TimeSpan vTimeSpan = now - now;
-                        switch (num3)
+                        switch (refreshType)
                         {
                             case 1:
                                 vTimeSpan = GetNextDayDate() - now;
@@ -443,34 +443,34 @@ public class RMBGiftPanel : ComponentBase
                                 vTimeSpan = GetNextMonthDate() - now;
                                 break;
                         }
-                        SetTimeByLabel(gameObject.transform.Find("PriceInfo/LimitNum_1").GetComponent<UILabel>(), vTimeSpan);
+                        SetTimeByLabel(tagObj.transform.Find("PriceInfo/LimitNum_1").GetComponent<UILabel>(), vTimeSpan);
                     }
                     else
                     {
-                        gameObject.transform.Find("BaseInfo/Icon").GetComponent<UISprite>().color = Color.white;
-                        gameObject.transform.Find("PriceInfo/DisCount").GetComponent<UISprite>().color = Color.white;
-                        gameObject.transform.Find("Bg/BottomBg").GetComponent<UISprite>().color = Color.white;
-                        gameObject.transform.Find("Sprite").gameObject.SetActive(false);
-                        gameObject.transform.Find("PriceInfo/LimitNum_1").gameObject.SetActive(false);
-                        gameObject.transform.Find("PriceInfo/LimitNum_2").gameObject.SetActive(true);
-                        switch (num3)
+                        tagObj.transform.Find("BaseInfo/Icon").GetComponent<UISprite>().color = Color.white;
+                        tagObj.transform.Find("PriceInfo/DisCount").GetComponent<UISprite>().color = Color.white;
+                        tagObj.transform.Find("Bg/BottomBg").GetComponent<UISprite>().color = Color.white;
+                        tagObj.transform.Find("Sprite").gameObject.SetActive(false);
+                        tagObj.transform.Find("PriceInfo/LimitNum_1").gameObject.SetActive(false);
+                        tagObj.transform.Find("PriceInfo/LimitNum_2").gameObject.SetActive(true);
+                        switch (refreshType)
                         {
                             // A value of -1 cannot come from CanBuyItemByRefresh, which always
                             // writes the table's RefreshType.
                             case -1:
-                                gameObject.transform.Find("PriceInfo/LimitNum_2").gameObject.SetActive(false);
+                                tagObj.transform.Find("PriceInfo/LimitNum_2").gameObject.SetActive(false);
                                 break;
                             case 1:
-                                gameObject.transform.Find("PriceInfo/LimitNum_2").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{64000}", num2, num);
+                                tagObj.transform.Find("PriceInfo/LimitNum_2").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{64000}", nowNum, maxNum);
                                 break;
                             case 2:
-                                gameObject.transform.Find("PriceInfo/LimitNum_2").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{64001}", num2, num);
+                                tagObj.transform.Find("PriceInfo/LimitNum_2").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{64001}", nowNum, maxNum);
                                 break;
                             case 3:
-                                gameObject.transform.Find("PriceInfo/LimitNum_2").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{64002}", num2, num);
+                                tagObj.transform.Find("PriceInfo/LimitNum_2").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{64002}", nowNum, maxNum);
                                 break;
                             case 4:
-                                gameObject.transform.Find("PriceInfo/LimitNum_2").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{64003}", num2, num);
+                                tagObj.transform.Find("PriceInfo/LimitNum_2").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{64003}", nowNum, maxNum);
                                 break;
                         }
                     }
@@ -481,8 +481,8 @@ public class RMBGiftPanel : ComponentBase
 
     public void OnClickTag(GameObject m_Go)
     {
-        int num = int.Parse(m_Go.name);
-        Tab_RMB dataById = DataInstance<Tab_RMB>.Instance.GetDataById(num);
+        int rmbId = int.Parse(m_Go.name);
+        Tab_RMB dataById = DataInstance<Tab_RMB>.Instance.GetDataById(rmbId);
         if (dataById == null)
         {
             return;
@@ -502,7 +502,7 @@ public class RMBGiftPanel : ComponentBase
         {
             GameManager.gameManager.PlayerDataPool.RMBGiftRedPoint_18yuan = false;
         }
-        UpdateTruePanel(num);
+        UpdateTruePanel(rmbId);
         UpdateAllRedPoint();
     }
 
@@ -539,11 +539,11 @@ public class RMBGiftPanel : ComponentBase
             cItem.ItemId = dataById.MenPaiItemIdList[GameManager.gameManager.PlayerDataPool.AttrData.MenPai / 10 - 1];
             cItem.ItemCount = dataById.MenPaiItemCount;
             cItem.BindFlag = true;
-            GameObject gameObject = NGUITools.AddChild(m_SmallPanel.transform.Find("ItemList/Scrollview/Grid").gameObject, m_SmallPanel.transform.Find("Item").gameObject);
-            gameObject.SetActive(true);
-            this.CheckAndAddComp<UIItemCtrl>(gameObject).ChangeItem(cItem);
-            this.CheckAndAddComp<UIItemCtrl>(gameObject).m_ShowGetPath = false;
-            this.CheckAndAddComp<UIItemCtrl>(gameObject).SetShowGetWay(false);
+            GameObject menPaiItemObj = NGUITools.AddChild(m_SmallPanel.transform.Find("ItemList/Scrollview/Grid").gameObject, m_SmallPanel.transform.Find("Item").gameObject);
+            menPaiItemObj.SetActive(true);
+            this.CheckAndAddComp<UIItemCtrl>(menPaiItemObj).ChangeItem(cItem);
+            this.CheckAndAddComp<UIItemCtrl>(menPaiItemObj).m_ShowGetPath = false;
+            this.CheckAndAddComp<UIItemCtrl>(menPaiItemObj).SetShowGetWay(false);
         }
         for (int i = 0; i < dataById.ItemIdList.Count; i++)
         {
@@ -554,11 +554,11 @@ public class RMBGiftPanel : ComponentBase
                 // ItemCountList must be at least as long as ItemIdList.
                 cItem2.ItemCount = dataById.ItemCountList[i];
                 cItem2.BindFlag = true;
-                GameObject gameObject2 = NGUITools.AddChild(m_SmallPanel.transform.Find("ItemList/Scrollview/Grid").gameObject, m_SmallPanel.transform.Find("Item").gameObject);
-                gameObject2.SetActive(true);
-                this.CheckAndAddComp<UIItemCtrl>(gameObject2).ChangeItem(cItem2);
-                this.CheckAndAddComp<UIItemCtrl>(gameObject2).m_ShowGetPath = false;
-                this.CheckAndAddComp<UIItemCtrl>(gameObject2).SetShowGetWay(false);
+                GameObject itemObj = NGUITools.AddChild(m_SmallPanel.transform.Find("ItemList/Scrollview/Grid").gameObject, m_SmallPanel.transform.Find("Item").gameObject);
+                itemObj.SetActive(true);
+                this.CheckAndAddComp<UIItemCtrl>(itemObj).ChangeItem(cItem2);
+                this.CheckAndAddComp<UIItemCtrl>(itemObj).m_ShowGetPath = false;
+                this.CheckAndAddComp<UIItemCtrl>(itemObj).SetShowGetWay(false);
             }
         }
         m_SmallPanel.transform.Find("ItemList/Scrollview/Grid").GetComponent<UIGrid>().Reposition();
@@ -648,13 +648,13 @@ public class RMBGiftPanel : ComponentBase
         dateTime = dateTime.AddSeconds(-dateTime.Second);
         // Sunday gives -1 and is mapped to 6. The result is then the Monday of the current week
         // plus 7 days, at midnight.
-        int num = (int)(dateTime.DayOfWeek - DayOfWeek.Monday);
-        if (num == -1)
+        int daysSinceMonday = (int)(dateTime.DayOfWeek - DayOfWeek.Monday);
+        if (daysSinceMonday == -1)
         {
-            num = 6;
+            daysSinceMonday = 6;
         }
-        TimeSpan value = new TimeSpan(num, 0, 0, 0);
-        // For example, Wednesday: num is 2, back to Monday, plus 7 gives next Monday 00:00.
+        TimeSpan value = new TimeSpan(daysSinceMonday, 0, 0, 0);
+        // For example, Wednesday: daysSinceMonday is 2, back to Monday, plus 7 gives next Monday 00:00.
         return dateTime.Subtract(value).AddDays(7.0);
     }
 
