@@ -75,48 +75,48 @@ public class EnterModelPanelLogic : ComponentBase
 			this.m_BuyAddBtn.SetActive(false);
 		}
 		this.m_TimeLimit.text = this.m_Data.TimeDesc;
-		int missionDataById = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)this.m_CopySceneData.MDId);
-		int missionDataById2 = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)this.m_CopySceneData.BuyAttendTimesMDID);
-		int num = TimeCheckHelp.CheckRefreshTime(missionDataById / 100, ERefreshType.ERefreshType_Day);
-		int num2 = this.GetAddJoninCount();
+		int usedMissionData = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)this.m_CopySceneData.MDId);
+		int boughtMissionData = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)this.m_CopySceneData.BuyAttendTimesMDID);
+		int todayStamp = TimeCheckHelp.CheckRefreshTime(usedMissionData / 100, ERefreshType.ERefreshType_Day);
+		int addJoinCount = this.GetAddJoninCount();
 		// Each mission-data counter packs a day stamp in value / 100 and a count in value % 100. A
 		// counter whose stamp differs from today's refresh stamp is treated as stale and counts as
 		// zero. For example, 2000503 is stamp 20005 with count 3.
-		if (missionDataById / 100 != num)
+		if (usedMissionData / 100 != todayStamp)
 		{
-			if (missionDataById2 / 100 != num)
+			if (boughtMissionData / 100 != todayStamp)
 			{
 				// Nothing is used or bought today, so the remaining entries equal the total, which
 				// is Rounds plus the entries added by items.
-				this.m_CountLimit.text = string.Concat(vData.Rounds + num2, "/", vData.Rounds + num2);
+				this.m_CountLimit.text = string.Concat(vData.Rounds + addJoinCount, "/", vData.Rounds + addJoinCount);
 			}
 			else
 			{
 				// Entries bought today raise both the remaining count and the total.
-				this.m_CountLimit.text = string.Concat(vData.Rounds + num2 + missionDataById2 % 100, "/", vData.Rounds + missionDataById2 % 100 + num2);
+				this.m_CountLimit.text = string.Concat(vData.Rounds + addJoinCount + boughtMissionData % 100, "/", vData.Rounds + boughtMissionData % 100 + addJoinCount);
 			}
 		}
-		else if (missionDataById2 / 100 != num)
+		else if (boughtMissionData / 100 != todayStamp)
 		{
 			// Entries used today reduce the remaining count. The result is floored at zero so the
 			// label never shows a negative count.
-			int num3 = vData.Rounds + num2 - missionDataById % 100;
-			if (num3 < 0)
+			int remaining = vData.Rounds + addJoinCount - usedMissionData % 100;
+			if (remaining < 0)
 			{
-				num3 = 0;
+				remaining = 0;
 			}
-			this.m_CountLimit.text = string.Concat(num3, "/", vData.Rounds + num2);
+			this.m_CountLimit.text = string.Concat(remaining, "/", vData.Rounds + addJoinCount);
 		}
 		else
 		{
 			// Used and bought are both current: remaining = Rounds + item + bought - used. For
 			// example, 3 + 0 + 2 - 4 gives 1/5.
-			int num4 = vData.Rounds + num2 + missionDataById2 % 100 - missionDataById % 100;
-			if (num4 < 0)
+			int remaining = vData.Rounds + addJoinCount + boughtMissionData % 100 - usedMissionData % 100;
+			if (remaining < 0)
 			{
-				num4 = 0;
+				remaining = 0;
 			}
-			this.m_CountLimit.text = string.Concat(num4, "/", vData.Rounds + missionDataById2 % 100 + num2);
+			this.m_CountLimit.text = string.Concat(remaining, "/", vData.Rounds + boughtMissionData % 100 + addJoinCount);
 		}
 		this.m_CopySceneName.text = this.m_CopySceneData.Name;
 		this.m_TypeLimit.text = this.m_Data.ActivityTxtType;
@@ -153,13 +153,13 @@ public class EnterModelPanelLogic : ComponentBase
 		// Strips every bracketed token, such as NGUI colour tags like [ff0a0a] or [-], from the
 		// description. This also removes any bracketed text that is not a tag.
 		Regex regex = new Regex("\\[[^\\[\\]]+\\]", RegexOptions.IgnoreCase);
-		string text = StrDictionary.GetClientDictionaryString(string.Concat(new object[]
+		string intro = StrDictionary.GetClientDictionaryString(string.Concat(new object[]
 		{
 			"#{",
 			this.m_Data.IntroduceId,
 			"}"
 		}));
-		this.m_CopySceneDesc.text = regex.Replace(text, string.Empty);
+		this.m_CopySceneDesc.text = regex.Replace(intro, string.Empty);
 		// Clears the old reward icons first, so that reopening the panel does not stack
 		// duplicates.
 		NGUITools.DestroyChildren(this.m_CopySceneGrid.transform);
@@ -301,11 +301,11 @@ public class EnterModelPanelLogic : ComponentBase
 			return 0;
 		}
 		int missionDataById = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)this.m_CopySceneData.UseItemAddCountID);
-		int num = TimeCheckHelp.CheckRefreshTime(missionDataById / 100, ERefreshType.ERefreshType_Day);
+		int todayStamp = TimeCheckHelp.CheckRefreshTime(missionDataById / 100, ERefreshType.ERefreshType_Day);
 		int result = 0;
 		// Uses the same day-stamp packing as the counters: a counter from a previous day adds
 		// nothing.
-		if (missionDataById / 100 != num)
+		if (missionDataById / 100 != todayStamp)
 		{
 			result = 0;
 		}

@@ -139,22 +139,22 @@ public class GuildDuoMaoMao : ComponentBase
         DateTime now = new DateTime(ServerTimeHelper.CurServerTime * 10000L);
         // Today's date packed as six digits, YYMMDD with a two-digit year. This always stays below
         // 1,000,000.
-        int num = now.Year % 100 * 10000 + now.Month * 100 + now.Day;
+        int todayStamp = now.Year % 100 * 10000 + now.Month * 100 + now.Day;
         // Each mission data value packs count × 1,000,000 + YYMMDD. Only a stamp matching today
         // counts; any other day reads as 0 used. Example: 3 uses today is stored as 3,000,000 plus
         // today's YYMMDD.
-        if (num == GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)(dataById.LimitIndex + 685)) % 1000000)
+        if (todayStamp == GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)(dataById.LimitIndex + 685)) % 1000000)
         {
-            string str2 = "";
+            string highColor = "";
             if (GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)(dataById.LimitIndex + 685)) / 1000000 >= dataById.LimitNum)
             {
-                str2 = "[ff0a0a]";
+                highColor = "[ff0a0a]";
             }
             else
             {
-                str2 = "[00C200]";
+                highColor = "[00C200]";
             }
-            this.HighNum.text = str2 + (GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)(dataById.LimitIndex + 685)) / 1000000).ToString() + "/" + dataById.LimitNum.ToString();
+            this.HighNum.text = highColor + (GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)(dataById.LimitIndex + 685)) / 1000000).ToString() + "/" + dataById.LimitNum.ToString();
         }
         else
         {
@@ -165,19 +165,19 @@ public class GuildDuoMaoMao : ComponentBase
         {
             return;
         }
-        if (num == GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)(dataById2.LimitIndex + 685)) % 1000000)
+        if (todayStamp == GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)(dataById2.LimitIndex + 685)) % 1000000)
         {
-            string str3 = "";
+            string lowColor = "";
             if (GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)(dataById2.LimitIndex + 685)) / 1000000 >= dataById2.LimitNum)
             {
-                str3 = "[ff0a0a]";
+                lowColor = "[ff0a0a]";
             }
             else
             {
-                str3 = "[00C200]";
+                lowColor = "[00C200]";
             }
             // The low counter shows only the count, without the limit.
-            this.LowNum.text = str3 + (GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)(dataById2.LimitIndex + 685)) / 1000000).ToString();
+            this.LowNum.text = lowColor + (GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)(dataById2.LimitIndex + 685)) / 1000000).ToString();
         }
         else
         {

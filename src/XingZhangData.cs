@@ -120,10 +120,10 @@ public class XingZhangData
     /// </summary>
     public int GetXingZhangItemCountById(int id)
     {
-        int num = 0;
+        int count = 0;
         if (id < 0)
         {
-            return num;
+            return count;
         }
         for (int j = 0; j < BagItemList.Count; j++)
         {
@@ -132,7 +132,7 @@ public class XingZhangData
             {
                 if (id == item.Id)
                 {
-                    num++;
+                    count++;
                 }
             }
         }
@@ -144,12 +144,12 @@ public class XingZhangData
             {
                 if (id == item.Id)
                 {
-                    num++;
+                    count++;
                 }
             }
         }
 
-        return num;
+        return count;
     }
 
     /// <summary>
