@@ -104,22 +104,22 @@ public class FindRewardPanel : ComponentBase
     private void UpdateFindReward()
     {
         this.nStage = 1;
-        bool flag = false;
+        bool hasData = false;
         for (int i = 751; i <= 780; i++)
         {
             if (GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)i) != 0)
             {
-                flag = true;
+                hasData = true;
             }
         }
         for (int i = 161; i <= 190; i++)
         {
             if (GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)i) != 0)
             {
-                flag = true;
+                hasData = true;
             }
         }
-        if (!flag)
+        if (!hasData)
         {
             this.m_NoActivitySprite.SetActive(true);
             this.m_ActivitySprite.SetActive(false);
@@ -181,10 +181,10 @@ public class FindRewardPanel : ComponentBase
         {
             if (GameManager.gameManager.MissionManager.Missions.GetMissionFlagById(i))
             {
-                int num = i - EMissionFlagId.TianDaoShengYuan1;
-                if (result < num)
+                int flagIndex = i - EMissionFlagId.TianDaoShengYuan1;
+                if (result < flagIndex)
                 {
-                    result = num;
+                    result = flagIndex;
                 }
             }
         }
@@ -192,10 +192,10 @@ public class FindRewardPanel : ComponentBase
         {
             if (GameManager.gameManager.MissionManager.Missions.GetMissionFlagById(i))
             {
-                int num = i - EMissionFlagId.TianDaoZhuFu1;
-                if (result < num)
+                int flagIndex = i - EMissionFlagId.TianDaoZhuFu1;
+                if (result < flagIndex)
                 {
-                    result = num;
+                    result = flagIndex;
                 }
             }
         }
@@ -214,15 +214,15 @@ public class FindRewardPanel : ComponentBase
                 // Each counter packs two values, value / 100 and value % 100. Example: 305 gives 3
                 // and 5. The normal and VIP counters are read the same way.
                 int num = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)dataById.MDId) / 100;
-                int num2 = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)dataById.MDId) % 100;
+                int maxCount = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)dataById.MDId) % 100;
                 int num3 = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)dataById.VipMDId) / 100;
                 int vipMaxCount = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)dataById.VipMDId) % 100;
                 // Rows with both parts nonzero are placed first; the second pass adds rows whose %
                 // 100 parts are both zero, so those sort to the bottom.
-                if (num + num3 != 0 && num2 + vipMaxCount != 0)
+                if (num + num3 != 0 && maxCount + vipMaxCount != 0)
                 {
                     GameObject gameObject = NGUITools.AddChild(this.m_FindGrid.gameObject, this.m_FindRewardTag, true);
-                    base.CheckAndAddComp<FindReward>(gameObject, true, null).Init(findList[i], num2, this.nStage, vipMaxCount);
+                    base.CheckAndAddComp<FindReward>(gameObject, true, null).Init(findList[i], maxCount, this.nStage, vipMaxCount);
                     // Names are the index in the find list, not the display order.
                     gameObject.name = i.ToString();
                 }
@@ -287,15 +287,15 @@ public class FindRewardPanel : ComponentBase
     /// </summary>
     private void UpdateFindRewardPanel()
     {
-        bool flag = false;
+        bool hasData = false;
         for (int i = 751; i <= 780; i++)
         {
             if (GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)i) != 0)
             {
-                flag = true;
+                hasData = true;
             }
         }
-        if (!flag)
+        if (!hasData)
         {
             this.m_NoActivitySprite.SetActive(true);
             this.m_ActivitySprite.SetActive(false);

@@ -32,12 +32,12 @@ public class MergeExpAddAct : ComponentBase
 
     public override void Dispose()
     {
-        AttributeList component = this.rootObj.GetComponent<AttributeList>();
+        AttributeList attrList = this.rootObj.GetComponent<AttributeList>();
         // Only the first button gets its click handlers removed, so the prefab needs at least one
         // UIButton in its list.
         for (int i = 0; i < 1; i++)
         {
-            ixlavo.hotfix.Utils.RemoveButtonOnClickEnvent(component.m_lstUIButton[i]);
+            ixlavo.hotfix.Utils.RemoveButtonOnClickEnvent(attrList.m_lstUIButton[i]);
         }
         this.m_Icon = null;
         this.m_DicInfo = null;
@@ -100,8 +100,8 @@ public class MergeExpAddAct : ComponentBase
     {
         // Function 84 must be unlocked; otherwise its locked tip is shown when the table row
         // exists.
-        bool flag = BitOperator.GetBitFlag(GameManager.gameManager.PlayerDataPool.FunctionOpen, 84);
-        if (!flag)
+        bool isOpen = BitOperator.GetBitFlag(GameManager.gameManager.PlayerDataPool.FunctionOpen, 84);
+        if (!isOpen)
         {
             Tab_FunctionBase dataById = DataInstance<Tab_FunctionBase>.Instance.GetDataById(84);
             if (dataById != null)
@@ -109,7 +109,7 @@ public class MergeExpAddAct : ComponentBase
                 MessageTipManager.ShowTips(dataById.LockedTipsID, new object[0]);
             }
         }
-        return flag;
+        return isOpen;
     }
     
     public void OnClickEchange()

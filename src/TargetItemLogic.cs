@@ -25,8 +25,8 @@ public class TargetItemLogic : ComponentBase
 
     private void InitInspector()
     {
-        AttributeList component = this.rootTransform.GetComponent<AttributeList>();
-        List<GameObject> lstGameObj = component.m_lstGameObj;
+        AttributeList attrList = this.rootTransform.GetComponent<AttributeList>();
+        List<GameObject> lstGameObj = attrList.m_lstGameObj;
         // The AttributeList slots are fixed by the prefab: objects 0 goto button, 1 item, 2
         // claimed marker, 3 quality effect, 4 item title; labels 0 description, 1 score, 2
         // activity name.
@@ -40,22 +40,22 @@ public class TargetItemLogic : ComponentBase
         this.m_GotoBtn = lstGameObj[0];
         this.m_ShowItem = base.CheckAndAddComp<UIItemCtrl>(lstGameObj[1], true, null);
         this.m_YiLingQuBtn = lstGameObj[2];
-        List<UILabel> lstLabel = component.m_lstLabel;
+        List<UILabel> lstLabel = attrList.m_lstLabel;
         this.m_Dic = lstLabel[0];
         this.m_Cost = lstLabel[1];
         this.m_ActivityName = lstLabel[2];
         // This listener is cleared first, so each call to InitItem (which runs InitInspector)
         // leaves exactly one OnClickGotoBtn handler on button 0.
-        ixlavo.hotfix.Utils.RegistButtonOnClickEnvent(component.m_lstUIButton[0], this.OnClickGotoBtn);
+        ixlavo.hotfix.Utils.RegistButtonOnClickEnvent(attrList.m_lstUIButton[0], this.OnClickGotoBtn);
     }
 
     public override void Dispose()
     {
-        AttributeList component = this.rootObj.GetComponent<AttributeList>();
+        AttributeList attrList = this.rootObj.GetComponent<AttributeList>();
         // Only button 0 gets a listener in InitInspector, so only that one is cleared here.
         for (int i = 0; i < 1; i++)
         {
-            ixlavo.hotfix.Utils.RemoveButtonOnClickEnvent(component.m_lstUIButton[i]);
+            ixlavo.hotfix.Utils.RemoveButtonOnClickEnvent(attrList.m_lstUIButton[i]);
         }
         this.m_ShowItem = null;
         this.m_GotoBtn = null;
@@ -130,10 +130,10 @@ public class TargetItemLogic : ComponentBase
             }
             else
             {
-                bool flag = GameManager.gameManager.PlayerDataPool.RealmData.AdvancedData.ID >= vData.JoinLimit;
+                bool realmReached = GameManager.gameManager.PlayerDataPool.RealmData.AdvancedData.ID >= vData.JoinLimit;
                 // The realm row is looked up only to name the required stage in the tip.
                 Tab_AdvancedBase dataById = DataInstance<Tab_AdvancedBase>.Instance.GetDataById(vData.JoinLimit);
-                if (!flag)
+                if (!realmReached)
                 {
                     MessageTipManager.ShowTips(dataById.Name + StrDictionary.GetClientDictionaryString("#{1671025}", new object[0]));
                     return false;
