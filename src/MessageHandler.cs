@@ -20,7 +20,7 @@ public class GC_SynActivityQuestionDataHandler
         {
             return;
         }
-        int num = 0;
+        int scoreGain = 0;
         GameManager.gameManager.QuestionManagers.CorrectAnswerNum = gc_SynActivityQuestionData.CorrectAnswerNum;
         GameManager.gameManager.QuestionManagers.GainMoney = gc_SynActivityQuestionData.GainMoney;
         GameManager.gameManager.QuestionManagers.GainExp = gc_SynActivityQuestionData.GainExp;
@@ -32,7 +32,7 @@ public class GC_SynActivityQuestionDataHandler
         // lower or equal total, such as after a reset, reports 0 instead of a negative number.
         if (gc_SynActivityQuestionData.GainScore > GameManager.gameManager.QuestionManagers.GainScore)
         {
-            num = (gc_SynActivityQuestionData.GainScore - (int)GameManager.gameManager.QuestionManagers.GainScore);
+            scoreGain = (gc_SynActivityQuestionData.GainScore - (int)GameManager.gameManager.QuestionManagers.GainScore);
         }
         // The old score has to be read before it is overwritten here, or the delta above would
         // always be 0.
@@ -40,7 +40,7 @@ public class GC_SynActivityQuestionDataHandler
         GameManager.gameManager.QuestionManagers.RefreshAnswerNum(gc_SynActivityQuestionData.AnswerNum);
         GameManager.gameManager.QuestionManagers.LastBackwordTime = gc_SynActivityQuestionData.LastBackwordTime;
         // Listeners receive only the points gained since the last sync, not the running total.
-        CEventManager.Instance.FireEvent<int>(EEventType.EVENT_UPDATE_ACTIVITY_QUESTION, num);
+        CEventManager.Instance.FireEvent<int>(EEventType.EVENT_UPDATE_ACTIVITY_QUESTION, scoreGain);
         Debug.Log("UpdateQuestion! :" + gc_SynActivityQuestionData.GainScore);
     }
 
@@ -474,15 +474,15 @@ public class GC_ExpEncourage_RetHandler
         // example counters 2 and 1 give a buff of 3 and the value 30.
         if (gC_ExpEncourage_Ret.Result == 0)
         {
-            int missionDataById = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.eMDID_GoldTask4a);
-            int missionDataById2 = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.eMDID_GoldTask4b);
-            int num = missionDataById + missionDataById2;
+            int task4aCount = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.eMDID_GoldTask4a);
+            int task4bCount = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.eMDID_GoldTask4b);
+            int buff = task4aCount + task4bCount;
             MessageTipManager.ShowTips(StrDictionary.GetClientDictionaryString("#{50024}", new object[]
             {
-            num * 10
+            buff * 10
             }));
-            Debug.Log("buff层数：" + num);
-            GameManager.gameManager.PlayerDataPool.ExpCSData.Buff = num;
+            Debug.Log("buff层数：" + buff);
+            GameManager.gameManager.PlayerDataPool.ExpCSData.Buff = buff;
             CEventManager.Instance.FireEvent(EEventType.EVENT_REFRESH_DYNAMIC_COPYSCENE_DATA);
             // The extra top tip is raised only when the buff reaches exactly 5.
             if (GameManager.gameManager.PlayerDataPool.ExpCSData.Buff == 5)
@@ -515,13 +515,13 @@ public class GC_ExpEncourage_RetHandler
             // number.
             if (gC_ExpEncourage_Ret.Type == 3)
             {
-                int missionDataById3 = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.eMDID_GoldTask4a);
-                int missionDataById4 = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.eMDID_GoldTask4b);
-                int num2 = missionDataById3 + missionDataById4;
-                GameManager.gameManager.PlayerDataPool.ExpCSData.Buff = num2;
+                int task4aCount = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.eMDID_GoldTask4a);
+                int task4bCount = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.eMDID_GoldTask4b);
+                int buff = task4aCount + task4bCount;
+                GameManager.gameManager.PlayerDataPool.ExpCSData.Buff = buff;
                 CEventManager.Instance.FireEvent(EEventType.EVENT_REFRESH_DYNAMIC_COPYSCENE_DATA);
 
-                if (num2 == 0)
+                if (buff == 0)
                 {
                     MessageTipManager.ShowTips(StrDictionary.GetClientDictionaryString("#{50043}", new object[0]));
                 }
@@ -529,7 +529,7 @@ public class GC_ExpEncourage_RetHandler
                 {
                     MessageTipManager.ShowTips(StrDictionary.GetClientDictionaryString("#{50042}", new object[]
                     {
-                    num2 * 10
+                    buff * 10
                     }));
                 }
             }

@@ -131,12 +131,12 @@ public class TitlePanel : ComponentBase
 		SetActivePanel( ePanelType.TOTAL );
 			
 		// 二级菜单一直存在
-		int num = DataInstance<Tab_TitleClass>.Instance.GetData().Count;
+		int classCount = DataInstance<Tab_TitleClass>.Instance.GetData().Count;
 	
 		// Button list position equals category ID, which UpdateRedPoints relies on.
 		Tab_TitleClass tb;
 		
-		for ( int i = 0; i < num; i++ )
+		for ( int i = 0; i < classCount; i++ )
 		{
 			tb = DataInstance<Tab_TitleClass>.Instance.GetDataById( i + 1 );
 			
