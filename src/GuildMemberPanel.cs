@@ -431,10 +431,10 @@ public class GuildMemberPanel : GuildTabTypeBase
 	public void HelpTipsBtnOnClick()
 	{
 		GameManager.gameManager.SoundManager.PlaySoundEffect(22003);
-		string text = StrDictionary.GetClientDictionaryString("#{3239}");
-		text = text.Replace("\\n", "\n");
-		string text2 = StrDictionary.GetClientDictionaryString("#{3238}");
-		HelpTipsUI.OpenWaitBox(text, text2);
+		string helpText = StrDictionary.GetClientDictionaryString("#{3239}");
+		helpText = helpText.Replace("\\n", "\n");
+		string title = StrDictionary.GetClientDictionaryString("#{3238}");
+		HelpTipsUI.OpenWaitBox(helpText, title);
 	}
 
 	/// <summary>
@@ -642,9 +642,9 @@ public class GuildMemberPanel : GuildTabTypeBase
 		GameManager.gameManager.GuildManager.SortGuildMemberByType(sortType);
 		if (isDownSort)
 		{
-			for (int num = GameManager.gameManager.GuildManager.m_GuildContainerForMem.GuildMembers.Count - 1; num >= 0; num--)
+			for (int i = GameManager.gameManager.GuildManager.m_GuildContainerForMem.GuildMembers.Count - 1; i >= 0; i--)
 			{
-				mGuildAllMems.Add(GameManager.gameManager.GuildManager.m_GuildContainerForMem.GuildMembers[num]);
+				mGuildAllMems.Add(GameManager.gameManager.GuildManager.m_GuildContainerForMem.GuildMembers[i]);
 			}
 			return;
 		}
@@ -717,19 +717,19 @@ public class GuildMemberPanel : GuildTabTypeBase
 	/// </summary>
 	private string GetPositionName(int position, int groupId)
 	{
-		string text = null;
+		string positionName = null;
 		Shark.Tab_GuildPermission dataById = Shark.DataInstance<Shark.Tab_GuildPermission>.Instance.GetDataById(position);
 		if (dataById == null)
 		{
 			UnityEngine.Debug.LogError("未找到，职位是否正确");
-			return text;
+			return positionName;
 		}
-		text = dataById.Name;
+		positionName = dataById.Name;
 		if (position == 5 || position == 4)
 		{
-			text = StrDictionary.GetClientDictionaryString("#{1663089}") + groupId + StrDictionary.GetClientDictionaryString("#{1663090}") + text;
+			positionName = StrDictionary.GetClientDictionaryString("#{1663089}") + groupId + StrDictionary.GetClientDictionaryString("#{1663090}") + positionName;
 		}
-		return text;
+		return positionName;
 	}
 
 	/// <summary>
@@ -737,12 +737,12 @@ public class GuildMemberPanel : GuildTabTypeBase
 	/// </summary>
 	private string GetRealmName(int bigLevel, int smallLevel)
 	{
-		string text = null;
+		string realmName = null;
 		Shark.Tab_AdvancedBase advancedDataByLevel = RealmData.GetAdvancedDataByLevel((Shark.eBigLevel)bigLevel);
 		if (advancedDataByLevel == null)
 		{
 			UnityEngine.Debug.LogError("未能成功获取境界名字");
-			return text;
+			return realmName;
 		}
 		return advancedDataByLevel.Name;
 	}
@@ -857,9 +857,9 @@ public class GuildMemberPanel : GuildTabTypeBase
 				// Announcements are added newest first by walking the list backwards, and each
 				// keeps its original index for striping. When the list is empty, old rows are not
 				// destroyed; only the empty hint is shown.
-				for (int num = guildAnnouncement.Count - 1; num >= 0; num--)
+				for (int i = guildAnnouncement.Count - 1; i >= 0; i--)
 				{
-					LoadActivityPrefeb(guildAnnouncement[num], num);
+					LoadActivityPrefeb(guildAnnouncement[i], i);
 				}
 				m_ActivityGrid.GetComponent<UIGrid>().Reposition();
 			}
@@ -874,100 +874,100 @@ public class GuildMemberPanel : GuildTabTypeBase
 		}
 	}
 
-	private void LoadApplyPrefeb(Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDGuildProposer proposers, int j)
+	private void LoadApplyPrefeb(Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDGuildProposer proposer, int j)
 	{
-		GameObject gameObject = NGUITools.AddChild(m_ApplyGrid, m_ApplyUnit);
-		gameObject.name = proposers.CharGuid.ToString();
-		gameObject.transform.Find("Names/jobIcon").GetComponent<UISprite>().spriteName = GuildChooseTabUI.GetMenPaiIconName(proposers.MenPai, true);
-		gameObject.transform.Find("Names/Name").GetComponent<UILabel>().text = proposers.CharName;
-		CheckAndAddComp<GuildApplyItem>(gameObject);
+		GameObject applyItem = NGUITools.AddChild(m_ApplyGrid, m_ApplyUnit);
+		applyItem.name = proposer.CharGuid.ToString();
+		applyItem.transform.Find("Names/jobIcon").GetComponent<UISprite>().spriteName = GuildChooseTabUI.GetMenPaiIconName(proposer.MenPai, true);
+		applyItem.transform.Find("Names/Name").GetComponent<UILabel>().text = proposer.CharName;
+		CheckAndAddComp<GuildApplyItem>(applyItem);
 		// Realm icons use two-digit names: level 7 gives "JJ07", level 12 gives "JJ12".
-		if (proposers.RealmBigLevel < 10)
+		if (proposer.RealmBigLevel < 10)
 		{
-			gameObject.transform.Find("Names/RealmIcon").GetComponent<UISprite>().spriteName = "JJ0" + proposers.RealmBigLevel;
+			applyItem.transform.Find("Names/RealmIcon").GetComponent<UISprite>().spriteName = "JJ0" + proposer.RealmBigLevel;
 		}
 		else
 		{
-			gameObject.transform.Find("Names/RealmIcon").GetComponent<UISprite>().spriteName = "JJ" + proposers.RealmBigLevel;
+			applyItem.transform.Find("Names/RealmIcon").GetComponent<UISprite>().spriteName = "JJ" + proposer.RealmBigLevel;
 		}
-		gameObject.transform.Find("Names/Level").GetComponent<UILabel>().text = ixlavo.hotfix.Utils.GetLvlString(proposers.CharLevel, true);
+		applyItem.transform.Find("Names/Level").GetComponent<UILabel>().text = ixlavo.hotfix.Utils.GetLvlString(proposer.CharLevel, true);
 		// The job name key is the sum of MenPai and ChangeJobLevel.
-		gameObject.transform.Find("Names/MenPai").GetComponent<UILabel>().text = GuildManager.GetMenPaiName(proposers.MenPai + proposers.ChangeJobLevel);
+		applyItem.transform.Find("Names/MenPai").GetComponent<UILabel>().text = GuildManager.GetMenPaiName(proposer.MenPai + proposer.ChangeJobLevel);
 		// The ID shows the guid in uppercase hex, for example 255 is shown as "FF".
-		gameObject.transform.Find("Names/ID").GetComponent<UILabel>().text = string.Format("{0:X}", proposers.CharGuid);
-		UIEventListener.Get(gameObject.transform.Find("Names/Ok").gameObject).onClick = OnClickApplyOkBtn;
-		UIEventListener.Get(gameObject.transform.Find("Names/Refuse").gameObject).onClick = OnClickApplyRefuseBtn;
+		applyItem.transform.Find("Names/ID").GetComponent<UILabel>().text = string.Format("{0:X}", proposer.CharGuid);
+		UIEventListener.Get(applyItem.transform.Find("Names/Ok").gameObject).onClick = OnClickApplyOkBtn;
+		UIEventListener.Get(applyItem.transform.Find("Names/Refuse").gameObject).onClick = OnClickApplyRefuseBtn;
 		if (j % 2 == 0)
 		{
-			gameObject.transform.Find("BGOdd").gameObject.SetActive(false);
-			gameObject.transform.Find("BGEven").gameObject.SetActive(true);
+			applyItem.transform.Find("BGOdd").gameObject.SetActive(false);
+			applyItem.transform.Find("BGEven").gameObject.SetActive(true);
 		}
 		else
 		{
-			gameObject.transform.Find("BGOdd").gameObject.SetActive(true);
-			gameObject.transform.Find("BGEven").gameObject.SetActive(false);
+			applyItem.transform.Find("BGOdd").gameObject.SetActive(true);
+			applyItem.transform.Find("BGEven").gameObject.SetActive(false);
 		}
 	}
 
-	private void LoadActivityPrefeb(Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDGuildAnnouncement proposers, int j)
+	private void LoadActivityPrefeb(Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDGuildAnnouncement announcement, int j)
 	{
-		GameObject gameObject = NGUITools.AddChild(m_ActivityGrid, m_ActivityDetails);
+		GameObject eventItem = NGUITools.AddChild(m_ActivityGrid, m_ActivityDetails);
 		// Time is read as .NET ticks, not a Unix timestamp.
-		DateTime dateTime = new DateTime(proposers.Time);
-		gameObject.transform.Find("Time").GetComponent<UILabel>().text = dateTime.ToString("yyyy-MM-dd");
+		DateTime dateTime = new DateTime(announcement.Time);
+		eventItem.transform.Find("Time").GetComponent<UILabel>().text = dateTime.ToString("yyyy-MM-dd");
 		// Event types not listed here, such as 7, 11 and 12, leave the Detail label as it is in
 		// the prefab.
-		switch (proposers.EventType)
+		switch (announcement.EventType)
 		{
 		case 1:
-			gameObject.transform.Find("Detail").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{1620002}", proposers.MemberNameOne);
+			eventItem.transform.Find("Detail").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{1620002}", announcement.MemberNameOne);
 			break;
 		case 2:
-			gameObject.transform.Find("Detail").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{1620003}", proposers.MemberNameOne);
+			eventItem.transform.Find("Detail").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{1620003}", announcement.MemberNameOne);
 			break;
 		case 3:
-			gameObject.transform.Find("Detail").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{1620004}", proposers.MemberNameOne, proposers.MemberNameTwo);
+			eventItem.transform.Find("Detail").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{1620004}", announcement.MemberNameOne, announcement.MemberNameTwo);
 			break;
 		case 4:
-			gameObject.transform.Find("Detail").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{1620005}", proposers.MemberNameTwo, proposers.MemberNameOne);
+			eventItem.transform.Find("Detail").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{1620005}", announcement.MemberNameTwo, announcement.MemberNameOne);
 			break;
 		case 6:
-			gameObject.transform.Find("Detail").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{1620006}", proposers.MemberNameOne, proposers.MemberNameTwo, proposers.Reason);
+			eventItem.transform.Find("Detail").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{1620006}", announcement.MemberNameOne, announcement.MemberNameTwo, announcement.Reason);
 			break;
 		case 5:
-			gameObject.transform.Find("Detail").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{1620007}", proposers.MemberNameOne);
+			eventItem.transform.Find("Detail").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{1620007}", announcement.MemberNameOne);
 			break;
 		case 8:
-			gameObject.transform.Find("Detail").GetComponent<UILabel>().text = "[7d4012]" + proposers.Content;
+			eventItem.transform.Find("Detail").GetComponent<UILabel>().text = "[7d4012]" + announcement.Content;
 			break;
 		case 9:
-			gameObject.transform.Find("Detail").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{1620008}", proposers.MemberNameOne);
+			eventItem.transform.Find("Detail").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{1620008}", announcement.MemberNameOne);
 			break;
 		case 10:
-			gameObject.transform.Find("Detail").GetComponent<UILabel>().text = "[7d4012]" + proposers.Content;
+			eventItem.transform.Find("Detail").GetComponent<UILabel>().text = "[7d4012]" + announcement.Content;
 			break;
 		case 13:
 		{
 			// Content holds an index into ItemQualityColor for this event type; a non-numeric or
 			// out-of-range value throws.
-			string color = ColorManager.ItemQualityColor[int.Parse(proposers.Content)];
-			gameObject.transform.Find("Detail").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{1620009}", color + proposers.MemberNameOne + "[-]", proposers.MemberNameTwo);
+			string color = ColorManager.ItemQualityColor[int.Parse(announcement.Content)];
+			eventItem.transform.Find("Detail").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{1620009}", color + announcement.MemberNameOne + "[-]", announcement.MemberNameTwo);
 			break;
 		}
 		case 14:
-			gameObject.transform.Find("Detail").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{1620010}", proposers.MemberNameOne, proposers.MemberNameTwo);
+			eventItem.transform.Find("Detail").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{1620010}", announcement.MemberNameOne, announcement.MemberNameTwo);
 			break;
 		}
 		// Striping is the reverse of the proposer list: an even index shows BGOdd here.
 		if (j % 2 == 0)
 		{
-			gameObject.transform.Find("BGOdd").gameObject.SetActive(true);
-			gameObject.transform.Find("BGEven").gameObject.SetActive(false);
+			eventItem.transform.Find("BGOdd").gameObject.SetActive(true);
+			eventItem.transform.Find("BGEven").gameObject.SetActive(false);
 		}
 		else
 		{
-			gameObject.transform.Find("BGOdd").gameObject.SetActive(false);
-			gameObject.transform.Find("BGEven").gameObject.SetActive(true);
+			eventItem.transform.Find("BGOdd").gameObject.SetActive(false);
+			eventItem.transform.Find("BGEven").gameObject.SetActive(true);
 		}
 	}
 
