@@ -403,19 +403,19 @@ public class DiamondChaiJieUI : ComponentBase
         // Only two material slots exist, so vDic must hold at most two distinct item ids. Slot
         // order follows the dictionary's enumeration order.
         var chaiJieDic = vDic.GetEnumerator();
-        int num = 0;
+        int slot = 0;
         while (chaiJieDic.MoveNext())
         {
             CItem item = new CItem();
             item.ItemId = chaiJieDic.Current.Key;
-            m_MaterialItem[num].ChangeItem(item);
-            m_MaterialItem[num].SetShowGetWay(false);
-            m_MaterialItem[num].SetCountLabel(chaiJieDic.Current.Value.ToString());
-            m_NumLabel[num].gameObject.SetActive(true);
-            m_Material_Confirm[num].ChangeItem(item);
-            m_Material_Confirm[num].SetCountLabel(chaiJieDic.Current.Value.ToString());
-            m_Material_Confirm[num].SetShowGetWay(false);
-            num++;
+            m_MaterialItem[slot].ChangeItem(item);
+            m_MaterialItem[slot].SetShowGetWay(false);
+            m_MaterialItem[slot].SetCountLabel(chaiJieDic.Current.Value.ToString());
+            m_NumLabel[slot].gameObject.SetActive(true);
+            m_Material_Confirm[slot].ChangeItem(item);
+            m_Material_Confirm[slot].SetCountLabel(chaiJieDic.Current.Value.ToString());
+            m_Material_Confirm[slot].SetShowGetWay(false);
+            slot++;
         }
 
         m_ChaiJieBtn.isEnabled = true;
