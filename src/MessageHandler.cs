@@ -114,15 +114,15 @@ public class GC_SynAnswerInfoToAlluserHandler
         {
             // AnswerId is 1-based: answer 1 maps to AnswerList[0]. An id of 0 or one above the
             // list length is out of range.
-            string clientDictionaryString_WithNameSex = ixlavo.hotfix.Utils.GetClientDictionaryString_WithNameSex("#{" + dataById.AnswerList[gc_SynAnswerInfoToAlluser.AnswerId - 1] + "}", new object[0]);
+            string answerText = ixlavo.hotfix.Utils.GetClientDictionaryString_WithNameSex("#{" + dataById.AnswerList[gc_SynAnswerInfoToAlluser.AnswerId - 1] + "}", new object[0]);
             // The answering user and the resolved answer text are passed in this order as the
             // arguments of the tip string.
-            string clientDictionaryString_WithNameSex2 = ixlavo.hotfix.Utils.GetClientDictionaryString_WithNameSex("#{90007}", new object[]
+            string tipText = ixlavo.hotfix.Utils.GetClientDictionaryString_WithNameSex("#{90007}", new object[]
             {
             gc_SynAnswerInfoToAlluser.AnswerUser,
-            clientDictionaryString_WithNameSex
+            answerText
             });
-            CEventManager.Instance.FireEvent<string>(EEventType.EVENT_ANSWER_QUESTION_TIPS, clientDictionaryString_WithNameSex2);
+            CEventManager.Instance.FireEvent<string>(EEventType.EVENT_ANSWER_QUESTION_TIPS, tipText);
         }
     }
 }
@@ -225,29 +225,29 @@ public class GC_SynCsData_AskHandler
         // still inside: the parameter list is replaced in full rather than merged.
         if (!gC_SynCsData_Ask.IsLeaveCsSpecified)
         {
-            PlayerData playerDataPool2 = GameManager.gameManager.PlayerDataPool;
-            playerDataPool2.CopySceneParam.Clear();
-            playerDataPool2.CopySceneParam.AddRange(gC_SynCsData_Ask.CopySceneParam);
-            playerDataPool2.IsInMoneyCopyScene = true;
+            PlayerData playerDataPool = GameManager.gameManager.PlayerDataPool;
+            playerDataPool.CopySceneParam.Clear();
+            playerDataPool.CopySceneParam.AddRange(gC_SynCsData_Ask.CopySceneParam);
+            playerDataPool.IsInMoneyCopyScene = true;
             CEventManager.Instance.FireEvent(EEventType.EVENT_REFRESH_DYNAMIC_COPYSCENE_DATA);
             return;
         }
         if (!gC_SynCsData_Ask.IsLeaveCs)
         {
-            PlayerData playerDataPool3 = GameManager.gameManager.PlayerDataPool;
-            playerDataPool3.CopySceneParam.Clear();
-            playerDataPool3.CopySceneParam.AddRange(gC_SynCsData_Ask.CopySceneParam);
-            playerDataPool3.IsInMoneyCopyScene = true;
+            PlayerData playerDataPool = GameManager.gameManager.PlayerDataPool;
+            playerDataPool.CopySceneParam.Clear();
+            playerDataPool.CopySceneParam.AddRange(gC_SynCsData_Ask.CopySceneParam);
+            playerDataPool.IsInMoneyCopyScene = true;
             CEventManager.Instance.FireEvent(EEventType.EVENT_REFRESH_DYNAMIC_COPYSCENE_DATA);
         }
         else
         {
             // On leaving, the end time is reset to 0 and the parameters are cleared, so later
             // readers see no active scene.
-            PlayerData playerDataPool4 = GameManager.gameManager.PlayerDataPool;
-            playerDataPool4.CurCopySceneEndTime = 0L;
-            playerDataPool4.IsInMoneyCopyScene = false;
-            playerDataPool4.CopySceneParam.Clear();
+            PlayerData playerDataPool = GameManager.gameManager.PlayerDataPool;
+            playerDataPool.CurCopySceneEndTime = 0L;
+            playerDataPool.IsInMoneyCopyScene = false;
+            playerDataPool.CopySceneParam.Clear();
         }
         CEventManager.Instance.FireEvent<bool>(EEventType.EVENT_DYNAMIC_COPYSCENE_ACTIVITY_STATE, !gC_SynCsData_Ask.IsLeaveCs);
         // The stage table key is CopySceneId * 100 + CopySceneStage, so scene 702 at stage 3 looks
@@ -434,7 +434,7 @@ public class GC_SyncExpCSDataHandler
         }
         if (gC_SyncExpCSData.Start)
         {
-            Tab_CopySceneLimit dataById5 = DataInstance<Tab_CopySceneLimit>.Instance.GetDataById(702);
+            Tab_CopySceneLimit copySceneLimit = DataInstance<Tab_CopySceneLimit>.Instance.GetDataById(702);
         }
         CEventManager.Instance.FireEvent(EEventType.EVENT_REFRESH_DYNAMIC_COPYSCENE_DATA);
     }
