@@ -81,9 +81,9 @@ public class GuildDuoMaoMao : ComponentBase
         }
         // Stored times are milliseconds. Multiplying by 10000 gives ticks, and 1,200,000,000 ticks
         // adds 120 seconds, so the countdown ends two minutes after the stored time.
-        DateTime dateTime = new DateTime(GameManager.gameManager.PlayerDataPool.GuildDuoMaoMaoLowTime * 10000L + 1200000000L);
-        DateTime dateTime2 = new DateTime(ServerTimeHelper.CurServerTime * 10000L);
-        TimeSpan timeSpan = dateTime - dateTime2;
+        DateTime endTime = new DateTime(GameManager.gameManager.PlayerDataPool.GuildDuoMaoMaoLowTime * 10000L + 1200000000L);
+        DateTime now = new DateTime(ServerTimeHelper.CurServerTime * 10000L);
+        TimeSpan timeSpan = endTime - now;
         if (timeSpan.TotalSeconds < 0)
         {
             this.LowTimeNum.text = "00:00";
@@ -94,8 +94,8 @@ public class GuildDuoMaoMao : ComponentBase
             // the deadline, the low timer holds at 00:00.
             this.LowTimeNum.text = timeSpan.Minutes.ToString("00") + ":" + timeSpan.Seconds.ToString("00");
         }
-        dateTime = new DateTime(GameManager.gameManager.PlayerDataPool.GuildDuoMaoMaoHighTime * 10000L + 1200000000L);
-        timeSpan = dateTime - dateTime2;
+        endTime = new DateTime(GameManager.gameManager.PlayerDataPool.GuildDuoMaoMaoHighTime * 10000L + 1200000000L);
+        timeSpan = endTime - now;
         if (timeSpan.TotalSeconds < 0)
         {
             this.HighTimeNum.text = "00:00";

@@ -771,22 +771,22 @@ using UnityEngine;
                 lockPanel.gameObject.SetActive(bLocked);
                 if (juHunUnitData == null)
                 {
-                    Transform transform1 = lockPanel.Find("UnLockLevel");
-                    if (transform1 != null)
+                    Transform unLockLevel = lockPanel.Find("UnLockLevel");
+                    if (unLockLevel != null)
                     {
-                        UIManager.SetLabel(transform1.GetComponent<UILabel>(), GetUnLockLevel(nIndex));
+                        UIManager.SetLabel(unLockLevel.GetComponent<UILabel>(), GetUnLockLevel(nIndex));
                     }
                 }
             }
             //</锁>
 
             //<可升级>
-            Transform transform2 = trans.Find("RedPoint");
-            if (transform2 != null)
+            Transform redPoint = trans.Find("RedPoint");
+            if (redPoint != null)
             {
                 // The red point marks a slot that can level up, or an empty slot when any bag item
                 // can be equipped.
-                transform2.gameObject.SetActive(bLevelUp || (bEmpty && JuHunData.CanEquipJuHunAny()));
+                redPoint.gameObject.SetActive(bLevelUp || (bEmpty && JuHunData.CanEquipJuHunAny()));
             }
             //</可升级>
 
