@@ -148,8 +148,8 @@ public class FindRewardPanel : ComponentBase
                 if (value.MinLvl == -1 && value.CSLvl == -1)
                 {
                     Tab_FindRewardBase dataById = DataInstance<Tab_FindRewardBase>.Instance.GetDataById(value.BaseID);
-                    Tab_ActivityBase dataById2 = DataInstance<Tab_ActivityBase>.Instance.GetDataById(dataById.ActicityBaseIDList[0]);
-                    if (dataById2 != null && GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.WLLevel) % 1000 >= dataById2.JoinLimit)
+                    Tab_ActivityBase activityData = DataInstance<Tab_ActivityBase>.Instance.GetDataById(dataById.ActicityBaseIDList[0]);
+                    if (activityData != null && GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.WLLevel) % 1000 >= activityData.JoinLimit)
                     {
                         list.Add(value);
                     }
