@@ -94,7 +94,7 @@ namespace Games.Item
             {
                 CItem item = lstItems[i];
                 // Component 10 items are excluded from the bulk scan, matching the exclusion in
-                // ChackCombatInQueue.
+                // CheckCombatInQueue.
                 if (item.GetEquipAttrTab != null && item.GetEquipAttrTab.Component != 10)
                 {
                     AddEquip(lstItems[i], nMenPai, nLevel, nAdvLevel);
@@ -190,7 +190,7 @@ namespace Games.Item
                 List<CItem> lstEquip = equip.GetEquipedListByComponent(tabEquip.Component);
                 if (lstEquip.Count <= 0)
                 {
-                    if (!ChackCombatInQueue(vItem))
+                    if (!CheckCombatInQueue(vItem))
                     {   // 没有装备
                         AddEquip(vItem.ItemGuid);                        
                     }
@@ -210,7 +210,7 @@ namespace Games.Item
                                 AddShowEquip(vItem.ItemGuid);
                                 return;
                             }
-                            if (!ChackCombatInQueue(vItem))
+                            if (!CheckCombatInQueue(vItem))
                             {   // 有装备但是该物品战斗力较高   
                                 AddEquip(vItem.ItemGuid);
                                 break;
@@ -320,7 +320,7 @@ namespace Games.Item
         /// combat value is at least this item's. Queued component-10 items never count. GUIDs no
         /// longer in the backpack are skipped.
         /// </summary>
-        private bool ChackCombatInQueue(CItem item)
+        private bool CheckCombatInQueue(CItem item)
         {
             bool bIsExist = false;
             var it = m_Equip.GetEnumerator();
@@ -354,25 +354,25 @@ namespace Games.Item
         /// </summary>
         public bool CombatIsHeighInEquipedItem(CItem item)
         {
-            bool bIsHeigh = false;
+            bool bIsHigher = false;
             CItemContainer equipContainer = GameManager.gameManager.PlayerDataPool.EquipPack;
             if(item.GetEquipAttrTab == null)
             {
-                return bIsHeigh;
+                return bIsHigher;
             }
-            CItem itemEquiped = equipContainer.GetEquipedItemByComponent(item.GetEquipAttrTab.Component);
-            if (itemEquiped == null)
+            CItem itemEquipped = equipContainer.GetEquipedItemByComponent(item.GetEquipAttrTab.Component);
+            if (itemEquipped == null)
             {
-                bIsHeigh = true;
+                bIsHigher = true;
             }
             else
             {
-                if (item.GetCombatValue() > itemEquiped.GetCombatValue())
+                if (item.GetCombatValue() > itemEquipped.GetCombatValue())
                 {
-                    bIsHeigh = true;
+                    bIsHigher = true;
                 }
             }
-            return bIsHeigh;
+            return bIsHigher;
         }
 
         #region 获得自动处理队列

@@ -364,9 +364,9 @@ namespace Games.Item
                 // and quality 12345 % 10 = 5.
                 int lvl = m_Items[i].ItemId % 1000 / 10;
                 int quality = m_Items[i].ItemId % 10;
-                int compent = m_Items[i].GetEquipAttrTab.Component;
+                int nComponent = m_Items[i].GetEquipAttrTab.Component;
                 // 坐骑，飞行器，魔女之心除外
-                if (compent == 8 || compent == 9 || compent == 10 || compent == 2)
+                if (nComponent == 8 || nComponent == 9 || nComponent == 10 || nComponent == 2)
                 {
                     continue;
                 }

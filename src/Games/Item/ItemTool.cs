@@ -82,10 +82,10 @@ namespace Games.Item
             }
             else if (eType == EItemClass.JIEYUAN)
             {
-                Tab_JieYuanBase jieyuam = DataInstance<Tab_JieYuanBase>.Instance.GetDataById(nItemId);
-                if (jieyuam != null)
+                Tab_JieYuanBase jieyuan = DataInstance<Tab_JieYuanBase>.Instance.GetDataById(nItemId);
+                if (jieyuan != null)
                 {
-                    return jieyuam.Quality;
+                    return jieyuan.Quality;
                 }
             }
             else if (eType == EItemClass.STARSOUL)

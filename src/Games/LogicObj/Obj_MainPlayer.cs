@@ -3532,7 +3532,7 @@ namespace Games.LogicObj
                 }
                 else if (vCommonItem.ClassID == 10)
                 {
-                    MessageBoxLogic.OpenOKCancelBox(StrDictionary.GetClientDictionaryString("#{11648}", DataInstance<Tab_Impact>.Instance.GetDataById(tmpClientImpactInfo.ImpactId).Name, m_strAdditions), null, UseItemImpaceOK, UseItemImpactCancel, vItem, vItem, NGUIText.Alignment.Left, 10, -1, StrDictionary.GetClientDictionaryString("#{1672000}"), StrDictionary.GetClientDictionaryString("#{1672002}"));
+                    MessageBoxLogic.OpenOKCancelBox(StrDictionary.GetClientDictionaryString("#{11648}", DataInstance<Tab_Impact>.Instance.GetDataById(tmpClientImpactInfo.ImpactId).Name, m_strAdditions), null, UseItemImpactOK, UseItemImpactCancel, vItem, vItem, NGUIText.Alignment.Left, 10, -1, StrDictionary.GetClientDictionaryString("#{1672000}"), StrDictionary.GetClientDictionaryString("#{1672002}"));
                 }
                 else
                     SendUseItemMsg(vItem, nNum);
@@ -3547,7 +3547,7 @@ namespace Games.LogicObj
 
         }
 
-        private void UseItemImpaceOK(object param)
+        private void UseItemImpactOK(object param)
         {
             if (param is CItem)
             {
@@ -3748,7 +3748,7 @@ namespace Games.LogicObj
         public bool CheckAddBackPackCapacity(int addCount)
         {
             PlayerData tmpDataTool = GameManager.gameManager.PlayerDataPool;
-            int BagSizeYBUnligth = tmpDataTool.BagSizeYBUnlock;
+            int nBagSizeYBUnlock = tmpDataTool.BagSizeYBUnlock;
             int TotalBagSize = tmpDataTool.TotalBagSize;
 
             // Two caps: the total bag size stays at or below 255, and the paid unlock count stays
@@ -3758,7 +3758,7 @@ namespace Games.LogicObj
                 MessageTipManager.ShowTips(11613);
                 return false;
             }
-            if (addCount + BagSizeYBUnligth > 120)
+            if (addCount + nBagSizeYBUnlock > 120)
             {
                 MessageTipManager.ShowTips(11613);
                 return false;
@@ -4411,7 +4411,7 @@ namespace Games.LogicObj
             this.SetFollowObj();
 
             // Compared with squared distances, so the 2-unit radius becomes 4.
-            if (this.GetTargetDestance() <= m_fTestRadius * m_fTestRadius)
+            if (this.GetTargetSqrDistance() <= m_fTestRadius * m_fTestRadius)
             {
                 if (m_TeamFollowTarget == null)
                 {
@@ -4506,7 +4506,7 @@ namespace Games.LogicObj
             return true;
         }
 
-        private float GetTargetDestance()
+        private float GetTargetSqrDistance()
         {
             if (m_TeamFollowTarget == null)
             {
@@ -4526,7 +4526,7 @@ namespace Games.LogicObj
             }
         }
 
-        private bool RequestChangeFlyState(bool bDestance)
+        private bool RequestChangeFlyState(bool bCloseToLeader)
         {
             if (m_TeamFollowTarget == null)
             {
@@ -4540,7 +4540,7 @@ namespace Games.LogicObj
 
             // true when close to the leader: land or take off to match. When far away, the code
             // only takes off, so a flying follower stays in the air while catching up.
-            if (bDestance)
+            if (bCloseToLeader)
             {
                 if (IsCanFlyStateChange)
                 {

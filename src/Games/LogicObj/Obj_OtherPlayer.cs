@@ -561,7 +561,7 @@ namespace Games.LogicObj
             OtherPlayerMoveTag = string.Empty;
             UpdateRecreations();
             UpdateWingEffect();
-            UdpateBlood();
+            UpdateBlood();
         }
 
         protected override void UpdateTargetMove()
@@ -1116,25 +1116,25 @@ namespace Games.LogicObj
             return mountNameBoardHeight;
         }
 
-        public float GetMountNameBoardHeight(Tab_CharMount nCharMoudel, int nMenPai)
+        public float GetMountNameBoardHeight(Tab_CharMount tabCharMount, int nMenPai)
         {
-            float fAddHight = 0f;
+            float fAddHeight = 0f;
             switch((Games.GlobeDefine.GameDefine_Globe.EMenPaiType)nMenPai)
             {
                 case Games.GlobeDefine.GameDefine_Globe.EMenPaiType.EMenPai_10:
-                    fAddHight = nCharMoudel.HeadInfoAddHeightList[0];
+                    fAddHeight = tabCharMount.HeadInfoAddHeightList[0];
                     break;
                 case Games.GlobeDefine.GameDefine_Globe.EMenPaiType.EMenPai_20:
-                    fAddHight = nCharMoudel.HeadInfoAddHeightList[1];
+                    fAddHeight = tabCharMount.HeadInfoAddHeightList[1];
                     break;
                 case Games.GlobeDefine.GameDefine_Globe.EMenPaiType.EMenPai_30:
-                    fAddHight = nCharMoudel.HeadInfoAddHeightList[2];
+                    fAddHeight = tabCharMount.HeadInfoAddHeightList[2];
                     break;
                 case Games.GlobeDefine.GameDefine_Globe.EMenPaiType.EMenPai_40:
-                    fAddHight = nCharMoudel.HeadInfoAddHeightList[3];
+                    fAddHeight = tabCharMount.HeadInfoAddHeightList[3];
                     break;
             }
-            return fAddHight;
+            return fAddHeight;
         }
 
         public bool CanShowAwakeIcon()
@@ -1511,9 +1511,9 @@ namespace Games.LogicObj
             // Visibility is captured before the base call changes it, so the hidden-to-shown
             // transition can be detected. Only that transition resets the animation and rides a
             // pending mount.
-            bool isVisble = m_bVisibleModel;
+            bool isVisible = m_bVisibleModel;
             base.SetVisible(bShowModel, bShowEffect);
-            if (!isVisble && bShowModel)
+            if (!isVisible && bShowModel)
             {
                 ResetObjAnimState(GameDefine_Globe.OBJ_ANIMSTATE.OBJANIM_INVALID, -1);
                 if (MountID > 0 && m_MountObj == null)
@@ -1522,7 +1522,7 @@ namespace Games.LogicObj
                 }
             }
 
-            if (isVisble != bShowModel)
+            if (isVisible != bShowModel)
             {
                 // The guardian follows model visibility, except while it is hidden for photo
                 // taking.
@@ -1817,7 +1817,7 @@ namespace Games.LogicObj
             }
         }
 
-        private void UdpateBlood()
+        private void UpdateBlood()
         {
             // -1 means no automatic end is pending.
             if (m_BloodAwakenEndTime < 0)
@@ -3920,9 +3920,9 @@ namespace Games.LogicObj
             Position = dest;
 		}
 
-        private void FlyMoveForLand(Vector3 downDir, Vector3 fowardDir, float downSpeed, float fowardSpeed)
+        private void FlyMoveForLand(Vector3 downDir, Vector3 forwardDir, float downSpeed, float forwardSpeed)
         {
-            Vector3 dest = Position + downDir * downSpeed * Time.deltaTime + fowardDir * fowardSpeed * Time.deltaTime;
+            Vector3 dest = Position + downDir * downSpeed * Time.deltaTime + forwardDir * forwardSpeed * Time.deltaTime;
 			Position = dest;
         }
 

@@ -71,10 +71,10 @@ namespace Games.LogicObj
             {
                 if (PlayerPreferenceData.SystemHidePlayerModel)
                 {
-                    Obj_MainPlayer curmainplayer = Singleton<ObjManager>.Instance.MainPlayer;
+                    Obj_MainPlayer curMainPlayer = Singleton<ObjManager>.Instance.MainPlayer;
                     // With no main player the model stays visible. When the setting is on, only
                     // the owner sees it.
-                    if (curmainplayer != null && curmainplayer.ServerID != m_OwnerObjId)
+                    if (curMainPlayer != null && curMainPlayer.ServerID != m_OwnerObjId)
                     {
                         Result = false;
                     }
@@ -88,8 +88,8 @@ namespace Games.LogicObj
             bool Result = true;
             if (PlayerPreferenceData.SystemPlayerEffect)
             {
-                Obj_MainPlayer curmainplayer = Singleton<ObjManager>.Instance.MainPlayer;
-                if (curmainplayer != null && curmainplayer.ServerID != m_OwnerObjId)
+                Obj_MainPlayer curMainPlayer = Singleton<ObjManager>.Instance.MainPlayer;
+                if (curMainPlayer != null && curMainPlayer.ServerID != m_OwnerObjId)
                 {
                     Result = false;
                 }

@@ -474,12 +474,12 @@ namespace Games.Pet
         //更新
         private void UpdateSkill(Tab_ShengLingLevelUp vData, int nIndex)
         {
-            int nJie = GetJieComponet(vData.Id);
+            int nJie = GetJieComponent(vData.Id);
             m_CacheCurSkillDict[nJie][nIndex] = vData.IsActiveList[nIndex];
         }
 
         //得到阶级组成
-        private int GetJieComponet(int nId)
+        private int GetJieComponent(int nId)
         {
             // Recovers the unit id from a level-up row id built as base + Id * 1000 + n. It works
             // for both the 100000 and 200000 ranges while n stays below 1000. Example: 209004 %
@@ -493,7 +493,7 @@ namespace Games.Pet
             bool bUpdate = false;
 
             //判断是否需要开启激活的Shader特效
-            int nJie = GetJieComponet(vData.Id);
+            int nJie = GetJieComponent(vData.Id);
             // Rows whose unit id is not 8, 9 or 10 never trigger the effect.
             if (!m_CacheCurSkillDict.ContainsKey(nJie))
             {
