@@ -3378,11 +3378,11 @@ namespace Games.LogicObj
                         //物品类型皮肤，展示效果
                         else if (!vCommonItem.IsUseOnGet)
                         {
-                            var item2 = DataInstance<Tab_PlayerSkinBase>.Instance.GetDataById(classId);
+                            var skinBase = DataInstance<Tab_PlayerSkinBase>.Instance.GetDataById(classId);
                             // EquipType 1 plays the fitting preview: the player stops, dismounts
                             // and closes UI, and the use message is sent 1.5 s later by
                             // UseAvatarItem.
-                            if (item2 != null && item2.EquipType == 1)
+                            if (skinBase != null && skinBase.EquipType == 1)
                             {
                                 if (GameManager.gameManager.AutoSearch.IsAutoSearching)
                                 {
