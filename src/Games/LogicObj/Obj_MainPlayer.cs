@@ -2052,11 +2052,10 @@ namespace Games.LogicObj
             UpdateUseDrug();
             // The GameManager root follows the player every frame.
             m_GameManagerTrans.position = ObjTransform.position;
-            // Despite its name, this private method runs inside Update, once per frame.
-            FixedUpdate();
+            UpdateEveryFrame();
         }
 
-        private void FixedUpdate()
+        private void UpdateEveryFrame()
         {
             TeamFollowUpdate();
             UpdateNextBehavior();

@@ -552,10 +552,10 @@ namespace Games.LogicObj
             {
                 m_XingHunObj.ProcessUpdate();
             }
-            FixedUpdate();
+            UpdateEveryFrame();
         }
 
-        private void FixedUpdate()
+        private void UpdateEveryFrame()
         {
             // The move tag is cleared every frame.
             OtherPlayerMoveTag = string.Empty;
