@@ -151,7 +151,7 @@ namespace Games.Item
 
             long combat_new = vItem.GetCombatValue();
 
-            bool oldEquiped = false;
+            bool oldEquipped = false;
 
             CItemContainer equippack = GameManager.gameManager.PlayerDataPool.EquipPack;
 
@@ -165,7 +165,7 @@ namespace Games.Item
                     // upgrade, so with two rings, beating either one is enough.
                     if (vItem.GetEquipAttrTab.Component == item.GetEquipAttrTab.Component)
                     {
-                        oldEquiped = true;//已经穿上装备了
+                        oldEquipped = true;//已经穿上装备了
 
                         if (combat_new > item.GetCombatValue())
                         {
@@ -176,7 +176,7 @@ namespace Games.Item
             }
 
             // With nothing worn in that component, any wearable item counts as an upgrade.
-            return !oldEquiped;//没有穿装备的情况下,默认可以提升战力
+            return !oldEquipped;//没有穿装备的情况下,默认可以提升战力
         }
 
         /// <summary>
@@ -479,10 +479,10 @@ namespace Games.Item
                 Tab_ChangeJobBase tblimit = DataInstance<Tab_ChangeJobBase>.Instance.GetDataById(comItem.MenPaiRequire);
                 if (tblimit != null)
                 {
-                    Tab_MissionBase tbMisson = DataInstance<Tab_MissionBase>.Instance.GetDataById(tblimit.OpenMissionID);
-                    if (tbMisson != null)
+                    Tab_MissionBase tbMission = DataInstance<Tab_MissionBase>.Instance.GetDataById(tblimit.OpenMissionID);
+                    if (tbMission != null)
                     {
-                        Tab_MissionLimit tbLimit = DataInstance<Tab_MissionLimit>.Instance.GetDataById(tbMisson.LimitID);
+                        Tab_MissionLimit tbLimit = DataInstance<Tab_MissionLimit>.Instance.GetDataById(tbMission.LimitID);
                         if (tbLimit != null)
                         {
                            if (bShowTips){

@@ -2386,9 +2386,9 @@ namespace Games.LogicObj
             }
 
             CEventManager.Instance.FireEvent<Action>(EEventType.FaceIn, OnMainUIMask);
-            Vector3 vBegionPosition = Camera.main.transform.position;
+            Vector3 vBeginPosition = Camera.main.transform.position;
             Vector3 front = Camera.main.transform.forward.normalized;
-            Vector3 vDestPosition = vBegionPosition + front * 100.0f;
+            Vector3 vDestPosition = vBeginPosition + front * 100.0f;
             fDelay = 0;
 
             rootTransform.LookAt(vDestPosition + front * 100.0f);
@@ -2406,7 +2406,7 @@ namespace Games.LogicObj
             while (fDelay < 1)
             {
                 fDelay = fDelay + 1f * Time.deltaTime;
-                Camera.main.transform.position = Vector3.Lerp(vBegionPosition, vDestPosition, fDelay);
+                Camera.main.transform.position = Vector3.Lerp(vBeginPosition, vDestPosition, fDelay);
                 // The player is kept ahead of the camera: the distance grows from 2 to 12 units
                 // along the forward axis while the up offset shrinks from -2 to 0.
                 Vector3 vMoveToPosition = Camera.main.transform.position + Camera.main.transform.forward * fDelay * (8 + 2 * fDelay) + Camera.main.transform.forward * 2.0f + Camera.main.transform.up * 2.0f * (fDelay - 1);
@@ -3767,13 +3767,13 @@ namespace Games.LogicObj
 
         public int GetSumOfRequireValue(int f_id, int t_id)
         {
-            int nResault = 0;
+            int nResult = 0;
 
             DataInstance<Tab_PackageUnlock> ptuTable = DataInstance<Tab_PackageUnlock>.Instance;
             if (ptuTable == null)
             {
                 Debug.LogError("Obj_MainPlayer.GetSumOfRequireValue : Data is null .");
-                return nResault;
+                return nResult;
             }
 
             // Both ends are inclusive. f_id 3 to t_id 5 sums rows 3, 4 and 5, and missing rows add
@@ -3782,10 +3782,10 @@ namespace Games.LogicObj
             {
                 Tab_PackageUnlock pTab_PackageUnlock = ptuTable.GetDataById(index);
                 if (pTab_PackageUnlock != null)
-                    nResault += pTab_PackageUnlock.RequireValue;
+                    nResult += pTab_PackageUnlock.RequireValue;
             }
 
-            return nResault;
+            return nResult;
         }
 
 
@@ -5411,34 +5411,34 @@ namespace Games.LogicObj
         /// <summary>
         /// 判断指定的目标是否可以攻击（是否死亡、出生中、阵营、飞行等）
         /// </summary>
-        /// <param name="targeObjCharacter">指定的目标</param>
+        /// <param name="targetObjCharacter">指定的目标</param>
         /// <returns>是否可以攻击指定的目标</returns>
-        bool IsCanAttackObj(Obj_Character targeObjCharacter)
+        bool IsCanAttackObj(Obj_Character targetObjCharacter)
         {
-            if (targeObjCharacter == null)
+            if (targetObjCharacter == null)
             {
                 return false;
             }
 
-            if (targeObjCharacter.IsDie())
+            if (targetObjCharacter.IsDie())
             {
                 return false;
             }
 
-            if (targeObjCharacter.IsBorning())
+            if (targetObjCharacter.IsBorning())
             {
                 return false;
             }
 
             // Only enemies or neutrals count. Flying other players are also excluded.
-            if (!Reputation.IsEnemy(targeObjCharacter) && !Reputation.IsNeutral(targeObjCharacter))
+            if (!Reputation.IsEnemy(targetObjCharacter) && !Reputation.IsNeutral(targetObjCharacter))
             {
                 return false;
             }
 
-            if (targeObjCharacter.ObjType == GameDefine_Globe.OBJ_TYPE.OBJTYPE_OTHERPLAYER)
+            if (targetObjCharacter.ObjType == GameDefine_Globe.OBJ_TYPE.OBJTYPE_OTHERPLAYER)
             {
-                Obj_OtherPlayer pPlayerObj = targeObjCharacter as Obj_OtherPlayer;
+                Obj_OtherPlayer pPlayerObj = targetObjCharacter as Obj_OtherPlayer;
                 if (pPlayerObj != null && pPlayerObj.IsFlying)
                 {
                     return false;

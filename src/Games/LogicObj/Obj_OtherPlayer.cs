@@ -2743,18 +2743,18 @@ namespace Games.LogicObj
 
         public void InitFly(FlyData m_InitFlyData)
         {
-            Tab_SceneClass sceceTable = DataInstance<Tab_SceneClass>.Instance.GetDataById(GameManager.gameManager.RunningScene);
+            Tab_SceneClass sceneTable = DataInstance<Tab_SceneClass>.Instance.GetDataById(GameManager.gameManager.RunningScene);
  
-            FlyLineMin    = sceceTable.FlyHeightMin;
-            FlyLineMax    = sceceTable.FlyHeightMax;
-            FlyLineDefault = sceceTable.FlyHeightDefault;
-            FlyLinePathMin = sceceTable.FlyPathMin;
+            FlyLineMin    = sceneTable.FlyHeightMin;
+            FlyLineMax    = sceneTable.FlyHeightMax;
+            FlyLineDefault = sceneTable.FlyHeightDefault;
+            FlyLinePathMin = sceneTable.FlyPathMin;
 
 
-            m_fFlyXMin = -sceceTable.OffX;
-            m_fFlyXMax = sceceTable.Width;
-            m_fFlyZMin = -sceceTable.OffZ;
-            m_fFlyZMax = sceceTable.Length;
+            m_fFlyXMin = -sceneTable.OffX;
+            m_fFlyXMax = sceneTable.Width;
+            m_fFlyZMin = -sceneTable.OffZ;
+            m_fFlyZMax = sceneTable.Length;
 			
 			Tab_Effect speedEffect = DataInstance<Tab_Effect>.Instance.GetDataById(ACCELERATE_EFFECT_ID);
 			m_AccelerateEffectPath = speedEffect.Path;
@@ -4133,14 +4133,14 @@ namespace Games.LogicObj
 				return false;
 			}
 
-            Tab_SceneClass sceceTable = DataInstance<Tab_SceneClass>.Instance.GetDataById(GameManager.gameManager.RunningScene);
-            if(null == sceceTable)
+            Tab_SceneClass sceneTable = DataInstance<Tab_SceneClass>.Instance.GetDataById(GameManager.gameManager.RunningScene);
+            if(null == sceneTable)
             {
                 return false;
             }
 
             // Scene 600 bypasses the scene table's fly flag and uses the pool's IsCanFly instead.
-            if(!sceceTable.IsCanFly && GameManager.gameManager.RunningScene != 600)
+            if(!sceneTable.IsCanFly && GameManager.gameManager.RunningScene != 600)
             {
                 return false;
             }
@@ -4376,9 +4376,9 @@ namespace Games.LogicObj
                 {
                     sk.gameObject.layer = layer;
                 }
-                Obj_Wing wilkCompont = CheckAndAddComp<Obj_Wing>(m_WingGo, true);
-                wilkCompont.Init(wingTable, this);
-                Wing = wilkCompont;
+                Obj_Wing wingComponent = CheckAndAddComp<Obj_Wing>(m_WingGo, true);
+                wingComponent.Init(wingTable, this);
+                Wing = wingComponent;
                 // The caller's follow-up, for example HideWing or SwitchWing, runs only after the
                 // wing is attached.
                 if (vAction != null)
