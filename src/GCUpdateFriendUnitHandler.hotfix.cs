@@ -10,8 +10,7 @@ public class GCUpdateFriendUnitHandler
 	{
 		GC_DispatchEventList.GC_UpdateFriendUnit gC_UpdateFriendUnit = msg as GC_DispatchEventList.GC_UpdateFriendUnit;
 		// A message of any other type fails the cast and is ignored without touching friend data.
-		bool flag = gC_UpdateFriendUnit == null;
-		if (!flag)
+		if (gC_UpdateFriendUnit != null)
 		{
 			GameManager.gameManager.FriendManager.UpdateFriendUnitResponse(gC_UpdateFriendUnit.FriendUnit);
 		}

@@ -9,13 +9,11 @@ public class GC_CreateGuild_RetHandler
 	public static void Execute(object msg, NetConnection conn)
 	{
 		GC_DispatchEventList.GC_CreateGuild_Ret gC_CreateGuild_Ret = msg as GC_DispatchEventList.GC_CreateGuild_Ret;
-		bool flag = gC_CreateGuild_Ret == null;
-		if (!flag)
+		if (gC_CreateGuild_Ret != null)
 		{
 			// Only on success are member data, red points and boss id set; the event still fires
 			// for every code.
-			bool flag2 = gC_CreateGuild_Ret.Result == 0;
-			if (flag2)
+			if (gC_CreateGuild_Ret.Result == 0)
 			{
 				GameManager.gameManager.GuildManager.SetGuildMemberData(gC_CreateGuild_Ret.GuildData);
 				GameManager.gameManager.UpAndRedPointManager.CheckUpAndRedPointData();

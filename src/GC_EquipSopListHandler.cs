@@ -9,8 +9,7 @@ public class GC_EquipSopListHandler
 	public static void Execute(object msg, NetConnection conn)
 	{
 		GC_EquipSopList gC_EquipSopList = msg as GC_EquipSopList;
-		bool flag = gC_EquipSopList == null;
-		if (!flag)
+		if (gC_EquipSopList != null)
 		{
 			PlayerData playerDataPool = GameManager.gameManager.PlayerDataPool;
 		}

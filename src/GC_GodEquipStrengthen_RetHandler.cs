@@ -9,8 +9,7 @@ internal class GC_GodEquipStrengthen_RetHandler
 	public static void Execute(object msg, NetConnection conn)
 	{
 		GC_DispatchEventList.GC_GodEquipStrengthen_Ret gC_GodEquipStrengthen_Ret = msg as GC_DispatchEventList.GC_GodEquipStrengthen_Ret;
-		bool flag = gC_GodEquipStrengthen_Ret == null;
-		if (!flag)
+		if (gC_GodEquipStrengthen_Ret != null)
 		{
 			// EquipPart is used directly as the list index, so it must lie within
 			// GodEquipStrengthenList or the write throws.

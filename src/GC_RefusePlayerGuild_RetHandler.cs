@@ -9,11 +9,9 @@ public class GC_RefusePlayerGuild_RetHandler
 	public static void Execute(object msg, NetConnection conn)
 	{
 		GC_DispatchEventList.GC_RefusePlayerGuild_Ret gC_RefusePlayerGuild_Ret = msg as GC_DispatchEventList.GC_RefusePlayerGuild_Ret;
-		bool flag = gC_RefusePlayerGuild_Ret == null;
-		if (!flag)
+		if (gC_RefusePlayerGuild_Ret != null)
 		{
-			bool flag2 = gC_RefusePlayerGuild_Ret.Result == 0;
-			if (flag2)
+			if (gC_RefusePlayerGuild_Ret.Result == 0)
 			{
 				GameManager.gameManager.GuildManager.SetGuildProposers(gC_RefusePlayerGuild_Ret.Proposers);
 			}

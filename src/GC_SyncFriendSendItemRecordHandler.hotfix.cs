@@ -11,8 +11,7 @@ public class GC_SyncFriendSendItemRecordHandler
 		GC_DispatchEventList.GC_SearchFriend_Ret.GC_SyncFriendSendItemRecord gC_SyncFriendSendItemRecord = msg as GC_DispatchEventList.GC_SearchFriend_Ret.GC_SyncFriendSendItemRecord;
 		// The message type is nested under the search reply type, so the cast must name that full
 		// path.
-		bool flag = gC_SyncFriendSendItemRecord == null;
-		if (!flag)
+		if (gC_SyncFriendSendItemRecord != null)
 		{
 			GameManager.gameManager.FriendManager.SyncSendItemRecord(gC_SyncFriendSendItemRecord.Record);
 		}

@@ -10,12 +10,10 @@ public class GC_Sync_GuildBaseDataHandler
 	public static void Execute(object msg, NetConnection conn)
 	{
 		GC_DispatchEventList.GC_Sync_GuildBaseData gC_Sync_GuildBaseData = msg as GC_DispatchEventList.GC_Sync_GuildBaseData;
-		bool flag = gC_Sync_GuildBaseData == null;
-		if (!flag)
+		if (gC_Sync_GuildBaseData != null)
 		{
 			// Type 1 is the guild id; a negative id also clears the lucky packet alert.
-			bool flag2 = gC_Sync_GuildBaseData.DataType == 1;
-			if (flag2)
+			if (gC_Sync_GuildBaseData.DataType == 1)
 			{
 				GameManager.gameManager.PlayerDataPool.GuildId = gC_Sync_GuildBaseData.GuildId;
 				CEventManager.Instance.FireEvent(EEventType.ON_GC_GUILD_ID_CHANGE);
@@ -26,29 +24,25 @@ public class GC_Sync_GuildBaseDataHandler
                 }
 			}
 			// Type 10 is the current contribution.
-			bool flag3 = gC_Sync_GuildBaseData.DataType == 10;
-			if (flag3)
+			if (gC_Sync_GuildBaseData.DataType == 10)
 			{
 				GameManager.gameManager.PlayerDataPool.CurrentGuildContribute = gC_Sync_GuildBaseData.CurContribute;
 			}
 			// Type 11 is the frozen contribution.
-			bool flag4 = gC_Sync_GuildBaseData.DataType == 11;
-			if (flag4)
+			if (gC_Sync_GuildBaseData.DataType == 11)
 			{
 				GameManager.gameManager.PlayerDataPool.FrozenContribute = gC_Sync_GuildBaseData.FrozenContribute;
 			}
 			// Type 5 updates member and group alerts; welfare is kept from local data since this
 			// message does not set it.
-			bool flag5 = gC_Sync_GuildBaseData.DataType == 5;
-			if (flag5)
+			if (gC_Sync_GuildBaseData.DataType == 5)
 			{
 				// GuildAlertType is first recomputed from stored flags, then compared against the
 				// value with the new member and group flags.
 				GameManager.gameManager.PlayerDataPool.GuildAlertType = (GameManager.gameManager.PlayerDataPool.GuildAlert.MemberAlert || GameManager.gameManager.PlayerDataPool.GuildAlert.GroupAlert || GameManager.gameManager.PlayerDataPool.GuildAlert.WelfareAlert);
-				bool flag6 = GameManager.gameManager.PlayerDataPool.GuildAlertType != (gC_Sync_GuildBaseData.GuildAlert.GroupAlert || gC_Sync_GuildBaseData.GuildAlert.MemberAlert || GameManager.gameManager.PlayerDataPool.GuildAlert.WelfareAlert);
 				// The main-UI badge event fires only when the combined alert state changes, not on
 				// every sync.
-				if (flag6)
+				if (GameManager.gameManager.PlayerDataPool.GuildAlertType != (gC_Sync_GuildBaseData.GuildAlert.GroupAlert || gC_Sync_GuildBaseData.GuildAlert.MemberAlert || GameManager.gameManager.PlayerDataPool.GuildAlert.WelfareAlert))
 				{
 					GameManager.gameManager.PlayerDataPool.GuildAlertType = (gC_Sync_GuildBaseData.GuildAlert.GroupAlert || gC_Sync_GuildBaseData.GuildAlert.MemberAlert || GameManager.gameManager.PlayerDataPool.GuildAlert.WelfareAlert);
 					CEventManager.Instance.FireEvent<bool>(EEventType.MAINUI_OPENTOOLBAGUILD, gC_Sync_GuildBaseData.GuildAlert.MemberAlert || gC_Sync_GuildBaseData.GuildAlert.GroupAlert || GameManager.gameManager.PlayerDataPool.GuildAlert.WelfareAlert);
@@ -66,14 +60,12 @@ public class GC_Sync_GuildBaseDataHandler
 				CEventManager.Instance.FireEvent<bool, System.Collections.Generic.List<int>>(EEventType.GUIDLD_GROU_APPLY_ALARM_STATE_CHANGE, gC_Sync_GuildBaseData.GuildAlert.GroupAlert, gC_Sync_GuildBaseData.GuildAlert.GroupList);
 			}
 			// Type 9 updates only the welfare alert; member and group come from local data.
-			bool flag7 = gC_Sync_GuildBaseData.DataType == 9;
-			if (flag7)
+			if (gC_Sync_GuildBaseData.DataType == 9)
 			{
 				// Same pattern as type 5: recompute, compare with the new welfare flag, badge
 				// event only on change.
 				GameManager.gameManager.PlayerDataPool.GuildAlertType = (GameManager.gameManager.PlayerDataPool.GuildAlert.MemberAlert || GameManager.gameManager.PlayerDataPool.GuildAlert.GroupAlert || GameManager.gameManager.PlayerDataPool.GuildAlert.WelfareAlert);
-				bool flag8 = GameManager.gameManager.PlayerDataPool.GuildAlertType != (GameManager.gameManager.PlayerDataPool.GuildAlert.MemberAlert || GameManager.gameManager.PlayerDataPool.GuildAlert.GroupAlert || gC_Sync_GuildBaseData.GuildAlert.WelfareAlert);
-				if (flag8)
+				if (GameManager.gameManager.PlayerDataPool.GuildAlertType != (GameManager.gameManager.PlayerDataPool.GuildAlert.MemberAlert || GameManager.gameManager.PlayerDataPool.GuildAlert.GroupAlert || gC_Sync_GuildBaseData.GuildAlert.WelfareAlert))
 				{
 					GameManager.gameManager.PlayerDataPool.GuildAlertType = (GameManager.gameManager.PlayerDataPool.GuildAlert.MemberAlert || GameManager.gameManager.PlayerDataPool.GuildAlert.GroupAlert || gC_Sync_GuildBaseData.GuildAlert.WelfareAlert);
 					CEventManager.Instance.FireEvent<bool>(EEventType.MAINUI_OPENTOOLBAGUILD, GameManager.gameManager.PlayerDataPool.GuildAlert.MemberAlert || GameManager.gameManager.PlayerDataPool.GuildAlert.GroupAlert || gC_Sync_GuildBaseData.GuildAlert.WelfareAlert);
@@ -85,28 +77,24 @@ public class GC_Sync_GuildBaseDataHandler
 				CEventManager.Instance.FireEvent<bool>(EEventType.ON_GUILD_WELFARE_ALARM_STATE_CHANGE, gC_Sync_GuildBaseData.GuildAlert.WelfareAlert);
 			}
 			// Type 4 is the guild scene instance id.
-			bool flag9 = gC_Sync_GuildBaseData.DataType == 4;
-			if (flag9)
+			if (gC_Sync_GuildBaseData.DataType == 4)
 			{
 				GameManager.gameManager.PlayerDataPool.GuildSceneInstId = gC_Sync_GuildBaseData.GuildSceneInstId;
 			}
 			// Type 2 is the guild name.
-			bool flag10 = gC_Sync_GuildBaseData.DataType == 2;
-			if (flag10)
+			if (gC_Sync_GuildBaseData.DataType == 2)
 			{
 				GameManager.gameManager.PlayerDataPool.GuildName = gC_Sync_GuildBaseData.GuildName;
 			}
 			// Type 3 is the guild position; the honor title is refreshed because it depends on
 			// position.
-			bool flag11 = gC_Sync_GuildBaseData.DataType == 3;
-			if (flag11)
+			if (gC_Sync_GuildBaseData.DataType == 3)
 			{
 				GameManager.gameManager.PlayerDataPool.GuildPosition = gC_Sync_GuildBaseData.GuildPosition;
 				GameManager.gameManager.PlayerDataPool.HonorData.UpdateGuildTile();
 			}
 			// Type 12 is the guild level.
-			bool flag12 = gC_Sync_GuildBaseData.DataType == 12;
-			if (flag12)
+			if (gC_Sync_GuildBaseData.DataType == 12)
 			{
 				GameManager.gameManager.PlayerDataPool.GuildLevel = gC_Sync_GuildBaseData.GuildLevel;
 			}
