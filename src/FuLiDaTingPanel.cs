@@ -98,19 +98,19 @@ public class FuLiDaTingPanel : ComponentBase                     // 福利大厅
             Tab_FuLiDaTing tab_FuLiDaTing = fuLiDataList[i];
             if (!GameManager.gameManager.MissionManager.Missions.GetMissionFlagById((EMissionFlagId)tab_FuLiDaTing.MFId))
             {
-                GameObject gameObject = NGUITools.AddChild(this.m_Grid.gameObject, this.m_FuLiDaTingUnitPrefab, true);
-                FuLiDaTingUnit fuLiDaTingUnit = base.CheckAndAddComp<FuLiDaTingUnit>(gameObject, true, null);
+                GameObject unitObject = NGUITools.AddChild(this.m_Grid.gameObject, this.m_FuLiDaTingUnitPrefab, true);
+                FuLiDaTingUnit fuLiDaTingUnit = base.CheckAndAddComp<FuLiDaTingUnit>(unitObject, true, null);
                 fuLiDaTingUnit.SetContent(tab_FuLiDaTing, this.b_IsBindYuanBaoTake);
             }
         }
         for (int j = 0; j < count; j++)
         {
-            Tab_FuLiDaTing tab_FuLiDaTing2 = fuLiDataList[j];
-            if (GameManager.gameManager.MissionManager.Missions.GetMissionFlagById((EMissionFlagId)tab_FuLiDaTing2.MFId))
+            Tab_FuLiDaTing tab_FuLiDaTing = fuLiDataList[j];
+            if (GameManager.gameManager.MissionManager.Missions.GetMissionFlagById((EMissionFlagId)tab_FuLiDaTing.MFId))
             {
-                GameObject gameObject2 = NGUITools.AddChild(this.m_Grid.gameObject, this.m_FuLiDaTingUnitPrefab, true);
-                FuLiDaTingUnit fuLiDaTingUnit2 = base.CheckAndAddComp<FuLiDaTingUnit>(gameObject2, true, null);
-                fuLiDaTingUnit2.SetContent(tab_FuLiDaTing2, this.b_IsBindYuanBaoTake);
+                GameObject unitObject = NGUITools.AddChild(this.m_Grid.gameObject, this.m_FuLiDaTingUnitPrefab, true);
+                FuLiDaTingUnit fuLiDaTingUnit = base.CheckAndAddComp<FuLiDaTingUnit>(unitObject, true, null);
+                fuLiDaTingUnit.SetContent(tab_FuLiDaTing, this.b_IsBindYuanBaoTake);
             }
         }
         this.m_Grid.Reposition();

@@ -74,12 +74,12 @@ public class MergeActivityPanel : ComponentBase
         // The cached UI info is reduced modulo 20 and cast to a tab value. For a non-negative
         // cache the modulo result is never negative, so the else branch runs only when the cached
         // value is negative, for example -3 % 20 = -3.
-        int num = UIManager.GetCacheUIInfo() % 20;
-        if (num >= 0)
+        int cachedTab = UIManager.GetCacheUIInfo() % 20;
+        if (cachedTab >= 0)
         {
             // A restored tab that has no matching child under RightTabBtns makes
             // SetActiveContentTab close the UI instead.
-            this.SwitchTab((GameDefine_Globe.EXianYuPanelTag)num);
+            this.SwitchTab((GameDefine_Globe.EXianYuPanelTag)cachedTab);
         }
         else
         {
@@ -795,22 +795,22 @@ public class MergeActivityPanel : ComponentBase
         }
         // Every red-dot check also re-requests activity data from the server.
         GetActivityRankData();
-        bool flag = GameManager.gameManager.UpAndRedPointManager.CheckMeActivityReCharge();
+        bool showRechargeGiftRedPoint = GameManager.gameManager.UpAndRedPointManager.CheckMeActivityReCharge();
         // The red-dot objects are checked for null here, since the show handler may already have
         // destroyed their parent tags.
         if (this.m_RechargeGiftRedPoint != null)
         {
-            this.m_RechargeGiftRedPoint.SetActive(flag);
+            this.m_RechargeGiftRedPoint.SetActive(showRechargeGiftRedPoint);
         }
         GameManager.gameManager.UpAndRedPointManager.CheckActivityAllPeople();
         GameManager.gameManager.UpAndRedPointManager.CheckOneRechargeRedPoint();
         GameManager.gameManager.UpAndRedPointManager.CheckOneConsumeRedPoint();
         GameManager.gameManager.UpAndRedPointManager.CheckTotalRechargeRedPoint();
         GameManager.gameManager.UpAndRedPointManager.CheckTotalConsumeRedPoint();
-        bool flag4 = GameManager.gameManager.UpAndRedPointManager.CheckMeFestivalSignIn();
+        bool showFestivalSignInRedPoint = GameManager.gameManager.UpAndRedPointManager.CheckMeFestivalSignIn();
         if (this.m_FestivalSignInRedPoint != null)
         {
-            this.m_FestivalSignInRedPoint.SetActive(flag4);
+            this.m_FestivalSignInRedPoint.SetActive(showFestivalSignInRedPoint);
         }
         GameManager.gameManager.UpAndRedPointManager.CheckFestivalShop();
         GameManager.gameManager.UpAndRedPointManager.CheckTreasurePlace();
