@@ -141,9 +141,9 @@ public class BinKeGuanLi : ComponentBase
         }
         else
         {
-            string str = StrDictionary.GetClientDictionaryString("#{34579}", 5);
-            string str2 = StrDictionary.GetClientDictionaryString("#{34580}");
-            MessageBoxLogic.OpenOptionOkCancelBox(str, null, SrueOpen, null, str2, NGUIText.Alignment.Left, -1, -1, null, null, true);
+            string contentText = StrDictionary.GetClientDictionaryString("#{34579}", 5);
+            string optionText = StrDictionary.GetClientDictionaryString("#{34580}");
+            MessageBoxLogic.OpenOptionOkCancelBox(contentText, null, SrueOpen, null, optionText, NGUIText.Alignment.Left, -1, -1, null, null, true);
         }
     }
 

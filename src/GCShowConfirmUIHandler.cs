@@ -44,9 +44,9 @@ using Games.Item;
                             }
                             else
                             {
-                                Tab_TeamPlatform tab2 = DataInstance<Tab_TeamPlatform>.Instance.GetDataById(retMsg.Param1);
-                                if (tab2 != null)
-                                    MessageBoxLogic.OpenOKCancelBox(StrDictionary.GetClientDictionaryString("#{8527}", tab2.Name, retMsg.Param2), "", ShowAutoMatch, null, retMsg.Param1);
+                                Tab_TeamPlatform teamPlatform = DataInstance<Tab_TeamPlatform>.Instance.GetDataById(retMsg.Param1);
+                                if (teamPlatform != null)
+                                    MessageBoxLogic.OpenOKCancelBox(StrDictionary.GetClientDictionaryString("#{8527}", teamPlatform.Name, retMsg.Param2), "", ShowAutoMatch, null, retMsg.Param1);
                             }
                             break;
                         }
@@ -57,9 +57,9 @@ using Games.Item;
                         break;
                     case GCConfirmType.eGCT_ShowPlatformActivityTime:
                         {
-                            Tab_TeamPlatform tab3 = DataInstance<Tab_TeamPlatform>.Instance.GetDataById(retMsg.Param1);
-                            if (tab3 != null)
-                                MessageBoxLogic.OpenOKCancelBox(StrDictionary.GetClientDictionaryString("#{8527}", tab3.Name, retMsg.Param2), null, ShowTeamPlatform, null, retMsg.Param1);
+                            Tab_TeamPlatform teamPlatform = DataInstance<Tab_TeamPlatform>.Instance.GetDataById(retMsg.Param1);
+                            if (teamPlatform != null)
+                                MessageBoxLogic.OpenOKCancelBox(StrDictionary.GetClientDictionaryString("#{8527}", teamPlatform.Name, retMsg.Param2), null, ShowTeamPlatform, null, retMsg.Param1);
                         }
                         break;
                     case GCConfirmType.eGCT_EnterCopyScene:

@@ -294,13 +294,13 @@ public class KingMoBaiUILogic : ComponentBase
 		}
 		// Each lookup can miss, and the model is then simply not shown. The other info still
 		// shows.
-		Tab_PlayerSkinBase dataById = DataInstance<Tab_PlayerSkinBase>.Instance.GetDataById(m_KingAvatarData.ClothAvatarUnit.Id);
-		if (dataById == null)
+		Tab_PlayerSkinBase skin = DataInstance<Tab_PlayerSkinBase>.Instance.GetDataById(m_KingAvatarData.ClothAvatarUnit.Id);
+		if (skin == null)
 		{
 			return;
 		}
-		Tab_CharModel dataById2 = DataInstance<Tab_CharModel>.Instance.GetDataById(dataById.ModelID);
-		if (dataById2 == null)
+		Tab_CharModel charModel = DataInstance<Tab_CharModel>.Instance.GetDataById(skin.ModelID);
+		if (charModel == null)
 		{
 			return;
 		}
@@ -360,15 +360,15 @@ public class KingMoBaiUILogic : ComponentBase
 				// in milliseconds, and integer division drops the remainder. For example 2500 ms
 				// gives 2, shown as 3, so the label never reads 0 while time remains. Under 1000
 				// ms counts as no cooldown.
-				int num = GameManager.gameManager.PlayerDataPool.CoolDownData.GetCdTimeLeft(40002) / 1000;
-				if (num > 0)
+				int cdSecondsLeft = GameManager.gameManager.PlayerDataPool.CoolDownData.GetCdTimeLeft(40002) / 1000;
+				if (cdSecondsLeft > 0)
 				{
 					this.m_bIsCD = true;
 					if (!this.m_CDIcon.activeSelf)
 					{
 						this.m_CDIcon.SetActive(true);
 					}
-					this.m_CDLabel.text = StrDictionary.GetSimpleString(1662267, new object[0]) + (num + 1) + ")";
+					this.m_CDLabel.text = StrDictionary.GetSimpleString(1662267, new object[0]) + (cdSecondsLeft + 1) + ")";
 				}
 				else
 				{
@@ -382,15 +382,15 @@ public class KingMoBaiUILogic : ComponentBase
 			}
 			else if (this.m_KingIndex == 1)
 			{
-				int num2 = GameManager.gameManager.PlayerDataPool.CoolDownData.GetCdTimeLeft(40003) / 1000;
-				if (num2 > 0)
+				int cdSecondsLeft = GameManager.gameManager.PlayerDataPool.CoolDownData.GetCdTimeLeft(40003) / 1000;
+				if (cdSecondsLeft > 0)
 				{
 					this.m_bIsCD = true;
 					if (!this.m_CDIcon.activeSelf)
 					{
 						this.m_CDIcon.SetActive(true);
 					}
-					this.m_CDLabel.text = StrDictionary.GetSimpleString(1662267, new object[0]) + (num2 + 1) + ")";
+					this.m_CDLabel.text = StrDictionary.GetSimpleString(1662267, new object[0]) + (cdSecondsLeft + 1) + ")";
 				}
 				else
 				{
@@ -404,15 +404,15 @@ public class KingMoBaiUILogic : ComponentBase
 			}
 			else if (this.m_KingIndex == 2)
 			{
-				int num3 = GameManager.gameManager.PlayerDataPool.CoolDownData.GetCdTimeLeft(40004) / 1000;
-				if (num3 > 0)
+				int cdSecondsLeft = GameManager.gameManager.PlayerDataPool.CoolDownData.GetCdTimeLeft(40004) / 1000;
+				if (cdSecondsLeft > 0)
 				{
 					this.m_bIsCD = true;
 					if (!this.m_CDIcon.activeSelf)
 					{
 						this.m_CDIcon.SetActive(true);
 					}
-					this.m_CDLabel.text = StrDictionary.GetSimpleString(1662267, new object[0]) + (num3 + 1) + ")";
+					this.m_CDLabel.text = StrDictionary.GetSimpleString(1662267, new object[0]) + (cdSecondsLeft + 1) + ")";
 				}
 				else
 				{

@@ -297,8 +297,8 @@ internal class SoundChatLabel : ComponentBase
         {
             float x = isKuaFu ? KuaFuPosX : NormalPosX;
             x *= chatInfo.IsMainPlayerSend ? -1 : 1;
-            Vector3 vector = new Vector3(x, 0, 0);
-            m_NameParent.localPosition = vector;
+            Vector3 namePosition = new Vector3(x, 0, 0);
+            m_NameParent.localPosition = namePosition;
         }
 
         if (m_FriendLvl != null)
@@ -355,18 +355,18 @@ internal class SoundChatLabel : ComponentBase
             // SendTime is read as DateTime ticks; the label shows hours and minutes zero-padded,
             // e.g. 9:05 as "09:05".
             DateTime SendTime = new DateTime(chatInfo.SendTime);
-            string str = SendTime.Hour.ToString();
+            string hourText = SendTime.Hour.ToString();
             if (SendTime.Hour < 10)
             {
-                str = "0" + str;
+                hourText = "0" + hourText;
             }
-            string str2 = SendTime.Minute.ToString();
+            string minuteText = SendTime.Minute.ToString();
             if (SendTime.Minute < 10)
             {
-                str2 = "0" + str2;
+                minuteText = "0" + minuteText;
             }
-            string str3 = str + ":" + str2;
-            UIManager.SetLabel(m_SendTime, str3);
+            string timeText = hourText + ":" + minuteText;
+            UIManager.SetLabel(m_SendTime, timeText);
             UIManager.SetLabelColor(m_SendTime, ColorManager.ChatNameColor[colorType]);
         }
     }
