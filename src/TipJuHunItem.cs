@@ -222,7 +222,7 @@ public class TipJuHunItem : ComponentBase
             }
         }
         // Level used in the attribute formulas below; 1 when the item is not owned.
-        int num = ((juHunInBagByGuid == null) ? 1 : juHunInBagByGuid.Level);
+        int juHunLevel = ((juHunInBagByGuid == null) ? 1 : juHunInBagByGuid.Level);
         m_ItemCtrl = GameManager.gameManager.PlayerDataPool.ItemCtrl;
         if (m_ItemCtrl != null)
         {
@@ -237,22 +237,22 @@ public class TipJuHunItem : ComponentBase
             return;
         }
         m_JuHunItemCtrl.ChangeItem(m_SelectItem);
-        m_JuHunItemCtrl.SetCountLabel($"Lv{num}");
-        Tab_JuHunAttr dataById = DataInstance<Tab_JuHunAttr>.Instance.GetDataById(m_SelectItem.ItemId);
-        if (dataById == null)
+        m_JuHunItemCtrl.SetCountLabel($"Lv{juHunLevel}");
+        Tab_JuHunAttr juHunAttr = DataInstance<Tab_JuHunAttr>.Instance.GetDataById(m_SelectItem.ItemId);
+        if (juHunAttr == null)
         {
             return;
         }
         // LevelupType > 0 marks an equippable JuHun; types 0 and 3 are the decomposable kinds.
-        if (dataById.LevelupType > 0)
+        if (juHunAttr.LevelupType > 0)
         {
             m_CanEquip = true;
         }
-        if (JuHunData.IsCore(dataById))
+        if (JuHunData.IsCore(juHunAttr))
         {
             m_IsCore = true;
         }
-        if (dataById.Type == 3 || dataById.Type == 0)
+        if (juHunAttr.Type == 3 || juHunAttr.Type == 0)
         {
             m_CanDecompose = true;
         }
@@ -261,7 +261,7 @@ public class TipJuHunItem : ComponentBase
         CanNotEquip.SetActive(!m_CanEquip);
         if (m_CanEquip)
         {
-            UIManager.SetLabel(m_JuHunLevel, num.ToString());
+            UIManager.SetLabel(m_JuHunLevel, juHunLevel.ToString());
             UIManager.SetLabel(m_JuHunPos, GetPos(m_IsCore));
         }
         CanDecompose.SetActive(m_CanDecompose);
@@ -270,8 +270,8 @@ public class TipJuHunItem : ComponentBase
         {
             // Decomposable items show only the first attribute; a negative id shows a fixed string
             // instead.
-            int num2 = dataById.AttrIDList[0];
-            if (num2 < 0)
+            int attrId = juHunAttr.AttrIDList[0];
+            if (attrId < 0)
             {
                 UIManager.SetLabel(DeAttr, StrDictionary.GetSimpleString(1662020));
             }
@@ -279,32 +279,32 @@ public class TipJuHunItem : ComponentBase
             {
                 // Value at level n = base + inc*(n-1) + range*(n-1)*n/2; with base 10, inc 2,
                 // range 1 at level 3: 10 + 4 + 3 = 17, truncated to int.
-                int num3 = (int)((float)dataById.AttrValueList[0] + (float)dataById.AttrValueIncList[0] * (float)(num - 1) + (float)dataById.AttrValueIncRangeList[0] * (float)(num - 1) * (float)num / 2f);
-                UIManager.SetLabel(DeAttr, StrDictionary.GetClientDictionaryString("#{" + num2 + "}") + " " + UIManager.GetAttrValueStringIncOrDel(num3, (EPropertyType)num2));
+                int attrValue = (int)((float)juHunAttr.AttrValueList[0] + (float)juHunAttr.AttrValueIncList[0] * (float)(juHunLevel - 1) + juHunAttr.AttrValueIncRangeList[0] * (float)(juHunLevel - 1) * (float)juHunLevel / 2f);
+                UIManager.SetLabel(DeAttr, StrDictionary.GetClientDictionaryString("#{" + attrId + "}") + " " + UIManager.GetAttrValueStringIncOrDel(attrValue, (EPropertyType)attrId));
             }
             UIManager.SetLabel(DeExp, JuHunData.GetJuHunDecomposeExp(m_SelectItem.ItemId, m_SelectItem.ItemCount).ToString());
         }
         else
         {
-            int num4 = 0;
-            for (int i = 0; i < dataById.AttrIDList.Count; i++)
+            int shownAttrCount = 0;
+            for (int i = 0; i < juHunAttr.AttrIDList.Count; i++)
             {
-                int num5 = dataById.AttrIDList[i];
+                int attrId = juHunAttr.AttrIDList[i];
                 // Labels for negative attribute ids are hidden; NotDeAttr has three slots, so
                 // AttrIDList must not hold more than three entries.
-                NotDeAttr[i].gameObject.SetActive(num5 >= 0);
-                if (num5 < 0)
+                NotDeAttr[i].gameObject.SetActive(attrId >= 0);
+                if (attrId < 0)
                 {
                     continue;
                 }
-                num4++;
-                int num6 = (int)((float)dataById.AttrValueList[i] + (float)dataById.AttrValueIncList[i] * (float)(num - 1) + (float)dataById.AttrValueIncRangeList[i] * (float)(num - 1) * (float)num / 2f);
-                UIManager.SetLabel(NotDeAttr[i], StrDictionary.GetClientDictionaryString("#{" + num5 + "}") + " " + UIManager.GetAttrValueStringIncOrDel(num6, (EPropertyType)num5));
+                shownAttrCount++;
+                int attrValue = (int)((float)juHunAttr.AttrValueList[i] + (float)juHunAttr.AttrValueIncList[i] * (float)(juHunLevel - 1) + juHunAttr.AttrValueIncRangeList[i] * (float)(juHunLevel - 1) * (float)juHunLevel / 2f);
+                UIManager.SetLabel(NotDeAttr[i], StrDictionary.GetClientDictionaryString("#{" + attrId + "}") + " " + UIManager.GetAttrValueStringIncOrDel(attrValue, (EPropertyType)attrId));
             }
             Vector3 localPosition = NotDeGetPath.localPosition;
             // The path block moves down 25 units per shown attribute beyond two; 3 shown gives
             // -265 - 25 = -290.
-            localPosition.y = m_GetPathY + m_DetalY * Math.Max(0, num4 - 2);
+            localPosition.y = m_GetPathY + m_DetalY * Math.Max(0, shownAttrCount - 2);
             NotDeGetPath.transform.localPosition = localPosition;
         }
         m_RedPoint.SetActive(value: false);
@@ -369,11 +369,11 @@ public class TipJuHunItem : ComponentBase
         {
             Debug.LogError("UIRoot is null !");
         }
-        float num = (float)(uIRoot.manualHeight / 2);
+        float halfRootHeight = (float)(uIRoot.manualHeight / 2);
         // Same bottom-edge clamp as the BenYuan tip; there is no horizontal clamp here.
-        if (pos.y + num < (float)m_TipBgIcon.height)
+        if (pos.y + halfRootHeight < (float)m_TipBgIcon.height)
         {
-            pos.y = (float)m_TipBgIcon.height - num;
+            pos.y = (float)m_TipBgIcon.height - halfRootHeight;
         }
         rootTransform.localPosition = pos;
     }
@@ -386,35 +386,35 @@ public class TipJuHunItem : ComponentBase
     {
         if (Input.touchCount > 0)
         {
-            bool flag = true;
+            bool shouldClose = true;
             for (int i = 0; i < Input.touchCount; i++)
             {
                 Touch touch = Input.GetTouch(i);
                 if (touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Stationary)
                 {
-                    flag = false;
+                    shouldClose = false;
                     break;
                 }
-                RaycastHit[] array = Physics.RaycastAll(UICamera.mainCamera.ScreenPointToRay(touch.position));
-                foreach (RaycastHit raycastHit in array)
+                RaycastHit[] hits = Physics.RaycastAll(UICamera.mainCamera.ScreenPointToRay(touch.position));
+                foreach (RaycastHit raycastHit in hits)
                 {
                     if (raycastHit.collider.gameObject == m_TipBgIcon.gameObject)
                     {
-                        flag = false;
+                        shouldClose = false;
                         break;
                     }
                     if (m_ButtonGo != null && raycastHit.collider.gameObject == m_ButtonGo)
                     {
-                        flag = false;
+                        shouldClose = false;
                         break;
                     }
                 }
-                if (!flag)
+                if (!shouldClose)
                 {
                     break;
                 }
             }
-            if (flag)
+            if (shouldClose)
             {
                 ClosePopItemUI();
             }
