@@ -202,7 +202,7 @@ public class FescarnicalItem : ComponentBase
                     }
                     if (GameManager.gameManager.PlayerDataPool.FuLiDaTing.IsFuLiDaTingActivity(vReward.ActivityId))
                     {
-                        UIManager.ShowUI((int)EUIID.WelfareUI, delegate(bool bSync, object[] vParam)
+                        UIManager.ShowUI(EUIID.WelfareUI, delegate(bool bSync, object[] vParam)
                         {
                             CEventManager.Instance.FireEvent(EEventType.FullDaTingOpenTab, (int)EWelfareSubType.ActivityCenter);
                         });
@@ -213,10 +213,10 @@ public class FescarnicalItem : ComponentBase
                     // it has opened.
                     if (vReward.LogicId == (int)ETargetLogidID.ID_RiChangShiLian)
                     {
-                        UIManager.CloseUI((int)EUIID.UI_NewActivityUI, true);
+                        UIManager.CloseUI(EUIID.UI_NewActivityUI, true);
                         UIManager.ClearAllCacheUI();
                     }
-                    UIManager.ShowUI((int)EUIID.WelfareUI, delegate(bool bSync, object[] vParam)
+                    UIManager.ShowUI(EUIID.WelfareUI, delegate(bool bSync, object[] vParam)
                     {
                         CEventManager.Instance.FireEvent(EEventType.FullDaTingOpenTab, vReward.ActivityId);
                         //这1个patch可以随时移走
@@ -277,7 +277,7 @@ public class FescarnicalItem : ComponentBase
             {
                 return;
             }
-            UIManager.ShowUI( (int)EUIID.UI_Mall, delegate(bool bSucc, object[] param)
+            UIManager.ShowUI( EUIID.UI_Mall, delegate(bool bSucc, object[] param)
             {
                 CEventManager.Instance.FireEvent(EEventType.SendOpenStoreMessage, ConstStore.StoreID_YuanBao, ConstStore.Store_YuanBao_Recharge);
             });
@@ -291,7 +291,7 @@ public class FescarnicalItem : ComponentBase
             {
                 return;
             }
-            UIManager.ShowUI( (int)EUIID.UI_Mall, delegate(bool bSucc, object[] param)
+            UIManager.ShowUI( EUIID.UI_Mall, delegate(bool bSucc, object[] param)
             {
                 CEventManager.Instance.FireEvent(EEventType.SendOpenStoreMessage, ConstStore.StoreID_YuanBao, ConstStore.Store_YuanBao_BindYuanBao);
             });
@@ -329,7 +329,7 @@ public class FescarnicalItem : ComponentBase
                 return;
             // The activity screen is closed and the UI cache dropped before the boss screen opens
             // with the boss type.
-            UIManager.CloseUI((int)EUIID.UI_NewActivityUI, true);
+            UIManager.CloseUI(EUIID.UI_NewActivityUI, true);
             UIManager.ClearAllCacheUI();
             UIManager.ShowUI(vReward.UIID, WorldBossUILogic.OnItemBtnClick,Type);
         }
@@ -353,7 +353,7 @@ public class FescarnicalItem : ComponentBase
         {
             if (!CheckFunctionOpen())
                 return;
-            UIManager.ShowUI((int)EUIID.UI_EquipTongBaoMain, delegate (bool bSync, object[] vParam) {
+            UIManager.ShowUI(EUIID.UI_EquipTongBaoMain, delegate (bool bSync, object[] vParam) {
                 // The tab ID is put in the UI cache so the equipment screen opens on the
                 // strengthen tab.
                 UIManager.AddCacheUIInfo((int)EEquipTongBaoMainTab.equipSrengthen);
@@ -369,8 +369,8 @@ public class FescarnicalItem : ComponentBase
         {
             if (!CheckFunctionOpen())
                 return;
-            UIManager.CloseUI((int)EUIID.WelfareUI);
-            UIManager.ShowUI((int)EUIID.LargeRecharge,delegate(bool bSync, object[] vParam) {
+            UIManager.CloseUI(EUIID.WelfareUI);
+            UIManager.ShowUI(EUIID.LargeRecharge,delegate(bool bSync, object[] vParam) {
                 CEventManager.Instance.FireEvent(EEventType.LargeRecharge, (int)ELargeRechargeType.SuperReward);
             });
         }
@@ -380,17 +380,17 @@ public class FescarnicalItem : ComponentBase
             if (!CheckFunctionOpen())
                 return;
            
-            if (vReward.UIID == (int)EUIID.UI_UniversalExchange) //跳转到兑换
+            if (vReward.UIID == EUIID.UI_UniversalExchange) //跳转到兑换
             {
                 // LogicId 14 opens the exchange screen on its default tab; other rows open it on
                 // the blessing exchange tab.
                 if(vReward.LogicId == 14)
                 {
-                    UIManager.ShowUI((int)EUIID.UI_UniversalExchange);
+                    UIManager.ShowUI(EUIID.UI_UniversalExchange);
                 }
                 else
                 {
-                    UIManager.ShowUI((int)EUIID.UI_UniversalExchange, delegate (bool bSync, object[] vParam)
+                    UIManager.ShowUI(EUIID.UI_UniversalExchange, delegate (bool bSync, object[] vParam)
                     {
                         UIManager.AddCacheUIInfo((int)EUniversalExchangeTab.BlessingExchange);
                     });
@@ -408,8 +408,8 @@ public class FescarnicalItem : ComponentBase
                 return;
             if (GameManager.gameManager.PlayerDataPool.GuildId >= 1)
             {
-                UIManager.CloseUI((int)EUIID.WelfareUI);
-                UIManager.ShowUI((int)EUIID.GuildBattle, delegate(bool bSync, object[] vParam)
+                UIManager.CloseUI(EUIID.WelfareUI);
+                UIManager.ShowUI(EUIID.GuildBattle, delegate(bool bSync, object[] vParam)
                 {
                     UIManager.AddCacheUIInfo((int)EGuildBattleTab.GuildBattle);
                 });
@@ -426,7 +426,7 @@ public class FescarnicalItem : ComponentBase
                 return;
             if (GameManager.gameManager.PlayerDataPool.GuildId >= 1)
             {
-                UIManager.CloseUI((int)EUIID.WelfareUI);
+                UIManager.CloseUI(EUIID.WelfareUI);
                 GC_DispatchEventList.CG_GetGuildBossData msg = new GC_DispatchEventList.CG_GetGuildBossData();
                 NetworkSystem.Instance.SendMessage(msg);
             }
@@ -440,8 +440,8 @@ public class FescarnicalItem : ComponentBase
         {
             if (!CheckFunctionOpen())
                 return;
-            UIManager.CloseUI((int)EUIID.WelfareUI);
-            UIManager.ShowUI((int)EUIID.UI_EquipTongBaoMain, delegate(bool bSync, object[] vParam)
+            UIManager.CloseUI(EUIID.WelfareUI);
+            UIManager.ShowUI(EUIID.UI_EquipTongBaoMain, delegate(bool bSync, object[] vParam)
             {
                 UIManager.AddCacheUIInfo((int)EEquipTongBaoMainTab.equipRefine);
             });

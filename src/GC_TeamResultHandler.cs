@@ -22,7 +22,7 @@ internal class GC_TeamResultHandler
                     TeamMemberUnit memberByGuid = null;
                     // The raw result value is cast straight to OperateResult; any value without a
                     // case here falls to default and does nothing.
-                    OperateResult result2 = (OperateResult)((int)result.Result);
+                    OperateResult result2 = (OperateResult)result.Result;
                     switch (result2)
                     {
                         case OperateResult.OR_KickOut:

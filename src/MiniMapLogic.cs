@@ -241,7 +241,7 @@ public class MiniMapLogic : ComponentBase
 		GameObject gameObject = NGUITools.AddChild(this.m_npcPointContainer.gameObject, this.m_prfbNpcPoint);
 		gameObject.name = tData.Id.ToString();
 		gameObject.GetComponent<UIWidget>().depth = this.m_npcPointContainer.GetComponent<UIWidget>().depth + 1;
-		gameObject.transform.localPosition = this.WorldPositConvertToPanelLocalPosit((float)tData.PosX, (float)tData.PosZ);
+		gameObject.transform.localPosition = this.WorldPositConvertToPanelLocalPosit(tData.PosX, tData.PosZ);
 	}
 
 	/// <summary>
@@ -273,7 +273,7 @@ public class MiniMapLogic : ComponentBase
 		gameObject2.name = id.ToString();
 		// Depth is one above the container so the point draws over the map background.
 		gameObject2.GetComponent<UIWidget>().depth = gameObject.GetComponent<UIWidget>().depth + 1;
-		gameObject2.transform.localPosition = this.WorldPositConvertToPanelLocalPosit((float)x, (float)z);
+		gameObject2.transform.localPosition = this.WorldPositConvertToPanelLocalPosit(x, z);
 		if (type == 1)
 		{
 			// Dynamically added monster points show only the icon, with no name label.
@@ -324,7 +324,7 @@ public class MiniMapLogic : ComponentBase
 					component.depth = this.m_monsterPointContainer.GetComponent<UIWidget>().depth + 1;
 					component.text = current.Name;
 				}
-				gameObject.transform.localPosition = this.WorldPositConvertToPanelLocalPosit((float)current.PosX, (float)current.PosZ);
+				gameObject.transform.localPosition = this.WorldPositConvertToPanelLocalPosit(current.PosX, current.PosZ);
 			}
 		}
 	}
@@ -344,7 +344,7 @@ public class MiniMapLogic : ComponentBase
                     component.depth = this.m_transferPointContainer.GetComponent<UIWidget>().depth + 1;
                     component.text = current.Name;
                 }
-                gameObject.transform.localPosition = this.WorldPositConvertToPanelLocalPosit((float)current.PosX, (float)current.PosZ);
+                gameObject.transform.localPosition = this.WorldPositConvertToPanelLocalPosit(current.PosX, current.PosZ);
             }
         }
     }

@@ -441,7 +441,7 @@ internal class SoundChatLabel : ComponentBase
             }
             else
             {
-                m_BackGround.height = 80 + (((int)m_Label.height) / LabelHeight - 1) * LabelHeight;
+                m_BackGround.height = 80 + (m_Label.height / LabelHeight - 1) * LabelHeight;
             }
             // Re-enabled after measuring so a reused bubble shows its label again next time.
             m_Label.enabled = true;

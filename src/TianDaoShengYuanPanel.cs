@@ -358,7 +358,7 @@ public class TianDaoShengYuanPanel : ComponentBase
 
     public void OnClickClose()
     {
-        UIManager.CloseUI((int)EUIID.UI_TIANDAOSHENGYUAN_PANEL);
+        UIManager.CloseUI(EUIID.UI_TIANDAOSHENGYUAN_PANEL);
     }
 
     public void OnClickShaoDang()
@@ -487,7 +487,7 @@ public class TianDaoShengYuanPanel : ComponentBase
 
         // Fires the data event only after the auto-clear window has loaded, so its handlers are
         // registered.
-        UIManager.ShowUI((int)EUIID.UI_TIANDAOSHENGYUAN_SHAODANG, delegate (bool bSync, object[] vParam)
+        UIManager.ShowUI(EUIID.UI_TIANDAOSHENGYUAN_SHAODANG, delegate (bool bSync, object[] vParam)
         {
             CEventManager.Instance.FireEvent(EEventType.UI_TIANDAOSHENGYUAN_SHAODANG, tempTab, vActivityBase, 0);
         });
