@@ -238,10 +238,10 @@ public class MiniMapLogic : ComponentBase
 	/// </summary>
 	private void AddOneNpcPoint(Tab_MiniMap tData)
 	{
-		GameObject gameObject = NGUITools.AddChild(this.m_npcPointContainer.gameObject, this.m_prfbNpcPoint);
-		gameObject.name = tData.Id.ToString();
-		gameObject.GetComponent<UIWidget>().depth = this.m_npcPointContainer.GetComponent<UIWidget>().depth + 1;
-		gameObject.transform.localPosition = this.WorldPositConvertToPanelLocalPosit(tData.PosX, tData.PosZ);
+		GameObject npcPoint = NGUITools.AddChild(this.m_npcPointContainer.gameObject, this.m_prfbNpcPoint);
+		npcPoint.name = tData.Id.ToString();
+		npcPoint.GetComponent<UIWidget>().depth = this.m_npcPointContainer.GetComponent<UIWidget>().depth + 1;
+		npcPoint.transform.localPosition = this.WorldPositConvertToPanelLocalPosit(tData.PosX, tData.PosZ);
 	}
 
 	/// <summary>
@@ -254,30 +254,30 @@ public class MiniMapLogic : ComponentBase
 		{
 			return;
 		}
-		GameObject gameObject = null;
+		GameObject container = null;
 		GameObject original = null;
 		if (type == 0)
-		{gameObject =this.m_npcPointContainer;
+		{container =this.m_npcPointContainer;
 			original = this.m_prfbNpcPoint;
 		}
 		else
-		{gameObject = this.m_monsterPointContainer;
+		{container = this.m_monsterPointContainer;
 			original = this.m_prfbChiefMonsterPoint;
 		}
-		Transform transform = gameObject.transform.Find(id.ToString());
-		if (transform != null)
+		Transform existingPoint = container.transform.Find(id.ToString());
+		if (existingPoint != null)
 		{
 			return;
 		}
-		GameObject gameObject2 = NGUITools.AddChild(gameObject.gameObject, original);
-		gameObject2.name = id.ToString();
+		GameObject point = NGUITools.AddChild(container.gameObject, original);
+		point.name = id.ToString();
 		// Depth is one above the container so the point draws over the map background.
-		gameObject2.GetComponent<UIWidget>().depth = gameObject.GetComponent<UIWidget>().depth + 1;
-		gameObject2.transform.localPosition = this.WorldPositConvertToPanelLocalPosit(x, z);
+		point.GetComponent<UIWidget>().depth = container.GetComponent<UIWidget>().depth + 1;
+		point.transform.localPosition = this.WorldPositConvertToPanelLocalPosit(x, z);
 		if (type == 1)
 		{
 			// Dynamically added monster points show only the icon, with no name label.
-			gameObject2.transform.Find("Label").gameObject.SetActive(false);
+			point.transform.Find("Label").gameObject.SetActive(false);
 		}
 	}
 
@@ -291,60 +291,60 @@ public class MiniMapLogic : ComponentBase
 		{
 			return;
 		}
-		GameObject gameObject = (type != 0) ? this.m_monsterPointContainer : this.m_npcPointContainer;
-		Transform transform = gameObject.transform.Find(id.ToString());
-		if (transform != null)
+		GameObject container = (type != 0) ? this.m_monsterPointContainer : this.m_npcPointContainer;
+		Transform existingPoint = container.transform.Find(id.ToString());
+		if (existingPoint != null)
 		{
-			UnityEngine.Object.Destroy(transform.gameObject);
+			UnityEngine.Object.Destroy(existingPoint.gameObject);
 		}
 	}
 
 	private void DrawMonsterPoints()
 	{
-		foreach (Tab_MiniMap current in this.m_lstMinimapData)
+		foreach (Tab_MiniMap mapPoint in this.m_lstMinimapData)
 		{
-			if (current.Type == 1)
+			if (mapPoint.Type == 1)
 			{
-				GameObject gameObject = NGUITools.AddChild(this.m_monsterPointContainer.gameObject, this.m_prfbChiefMonsterPoint);
-				gameObject.GetComponent<UIWidget>().depth = this.m_monsterPointContainer.GetComponent<UIWidget>().depth + 1;
-				UILabel component = gameObject.transform.Find("Label").GetComponent<UILabel>();
+				GameObject point = NGUITools.AddChild(this.m_monsterPointContainer.gameObject, this.m_prfbChiefMonsterPoint);
+				point.GetComponent<UIWidget>().depth = this.m_monsterPointContainer.GetComponent<UIWidget>().depth + 1;
+				UILabel nameLabel = point.transform.Find("Label").GetComponent<UILabel>();
 				// ShowType 0 shows the icon only. Any other value clears the sprite and shows the
 				// name label instead.
-				if (current.ShowType == 0)
+				if (mapPoint.ShowType == 0)
 				{
-					if (component)
+					if (nameLabel)
 					{
-						component.enabled = false;
+						nameLabel.enabled = false;
 					}
 				}
-				else if (component)
+				else if (nameLabel)
 				{
-					gameObject.GetComponent<UISprite>().spriteName = "";
-					component.enabled = true;
-					component.depth = this.m_monsterPointContainer.GetComponent<UIWidget>().depth + 1;
-					component.text = current.Name;
+					point.GetComponent<UISprite>().spriteName = "";
+					nameLabel.enabled = true;
+					nameLabel.depth = this.m_monsterPointContainer.GetComponent<UIWidget>().depth + 1;
+					nameLabel.text = mapPoint.Name;
 				}
-				gameObject.transform.localPosition = this.WorldPositConvertToPanelLocalPosit(current.PosX, current.PosZ);
+				point.transform.localPosition = this.WorldPositConvertToPanelLocalPosit(mapPoint.PosX, mapPoint.PosZ);
 			}
 		}
 	}
 
     private void DrawTransferPoints()
     {
-        foreach (Tab_MiniMap current in this.m_lstMinimapData)
+        foreach (Tab_MiniMap mapPoint in this.m_lstMinimapData)
         {
-            if (current.Type == 2)
+            if (mapPoint.Type == 2)
             {
-                GameObject gameObject = NGUITools.AddChild(this.m_transferPointContainer.gameObject, this.m_prfbTransfer);
-                gameObject.GetComponent<UIWidget>();
-                gameObject.GetComponent<UIWidget>().depth = this.m_transferPointContainer.GetComponent<UIWidget>().depth + 1;
-                UILabel component = gameObject.transform.Find("Label").GetComponent<UILabel>();
-                if (component)
+                GameObject point = NGUITools.AddChild(this.m_transferPointContainer.gameObject, this.m_prfbTransfer);
+                point.GetComponent<UIWidget>();
+                point.GetComponent<UIWidget>().depth = this.m_transferPointContainer.GetComponent<UIWidget>().depth + 1;
+                UILabel nameLabel = point.transform.Find("Label").GetComponent<UILabel>();
+                if (nameLabel)
                 {
-                    component.depth = this.m_transferPointContainer.GetComponent<UIWidget>().depth + 1;
-                    component.text = current.Name;
+                    nameLabel.depth = this.m_transferPointContainer.GetComponent<UIWidget>().depth + 1;
+                    nameLabel.text = mapPoint.Name;
                 }
-                gameObject.transform.localPosition = this.WorldPositConvertToPanelLocalPosit(current.PosX, current.PosZ);
+                point.transform.localPosition = this.WorldPositConvertToPanelLocalPosit(mapPoint.PosX, mapPoint.PosZ);
             }
         }
     }
@@ -392,16 +392,16 @@ public class MiniMapLogic : ComponentBase
     /// </summary>
     private Transform FindPointTransById(bool isNpc, int serverId)
     {
-        GameObject gameObject = null;
+        GameObject container = null;
         if (isNpc)
         {
-            gameObject = m_npcPointContainer;
+            container = m_npcPointContainer;
         }
         else
         {
-            gameObject = m_monsterPointContainer;
+            container = m_monsterPointContainer;
         }
-        return gameObject.transform.Find(serverId.ToString());
+        return container.transform.Find(serverId.ToString());
     }
 
     /// <summary>
@@ -444,22 +444,22 @@ public class MiniMapLogic : ComponentBase
     /// </summary>
     private string getStrTime()
     {
-        StringBuilder stringBuilder = new StringBuilder();
-        stringBuilder.Append(DateTime.Now.Hour);
+        StringBuilder timeBuilder = new StringBuilder();
+        timeBuilder.Append(DateTime.Now.Hour);
         if (DateTime.Now.Hour < 10)
         {
-            stringBuilder.Insert(0, "0");
+            timeBuilder.Insert(0, "0");
         }
-        StringBuilder stringBuilder2 = new StringBuilder();
-        stringBuilder2.Append(DateTime.Now.Minute);
+        StringBuilder minuteBuilder = new StringBuilder();
+        minuteBuilder.Append(DateTime.Now.Minute);
         if (DateTime.Now.Minute < 10)
         {
-            stringBuilder2.Insert(0, "0");
+            minuteBuilder.Insert(0, "0");
         }
-        stringBuilder.Append(":");
-        stringBuilder.Append(stringBuilder2);
-        stringBuilder2 = null;
-        return stringBuilder.ToString();
+        timeBuilder.Append(":");
+        timeBuilder.Append(minuteBuilder);
+        minuteBuilder = null;
+        return timeBuilder.ToString();
     }
 
     /// <summary>
@@ -582,9 +582,9 @@ public class MiniMapLogic : ComponentBase
 	/// </summary>
 	private Vector3 WorldPositConvertToPanelLocalPosit(float worldX, float worldZ)
 	{
-		float num = (float)this.m_miniMapBgTexture.width * worldX / this.m_sceneLogicWidth;
-		float num2 = (float)this.m_miniMapBgTexture.height * worldZ / this.m_sceneLogicHeight;
-		return new Vector3(num, -((float)this.m_miniMapBgTexture.height) + num2, 0f);
+		float mapX = (float)this.m_miniMapBgTexture.width * worldX / this.m_sceneLogicWidth;
+		float mapY = (float)this.m_miniMapBgTexture.height * worldZ / this.m_sceneLogicHeight;
+		return new Vector3(mapX, -((float)this.m_miniMapBgTexture.height) + mapY, 0f);
 	}
 
     private void myUpdate(object o)
