@@ -41,13 +41,13 @@ public class FuLiDaTingUnit : ComponentBase                     // 福利大厅
         this.m_MoneyType = vFuLi.MoneyType;
         this.m_MoneyCost = vFuLi.MoneyCost;
         this.m_ActivityName.text = vFuLi.Name;
-        Tab_ActivityBase dataById = DataInstance<Tab_ActivityBase>.Instance.GetDataById(vFuLi.ActivityId);
+        Tab_ActivityBase activity = DataInstance<Tab_ActivityBase>.Instance.GetDataById(vFuLi.ActivityId);
         // If the activity is not in the table, the points label keeps its prefab text.
-        if (dataById!=null)
+        if (activity!=null)
         {
             this.m_ActivityCount.text = StrDictionary.GetClientDictionaryString("#{1663026}", new object[]
             {
-                dataById.TotalPoint
+                activity.TotalPoint
             });
         }
         bool missionFlagById = GameManager.gameManager.MissionManager.Missions.GetMissionFlagById((EMissionFlagId)vFuLi.MFId);
@@ -84,10 +84,10 @@ public class FuLiDaTingUnit : ComponentBase                     // 福利大厅
         {
             long param = 0L;
             int level = GameManager.gameManager.PlayerDataPool.MainPlayerBaseAttr.Level;
-            Tab_ActivityBonus dataById2 = DataInstance<Tab_ActivityBonus>.Instance.GetDataById(level);
-            if (dataById2!=null && vFuLi.ExpIndex < dataById2.ParamList.Count)
+            Tab_ActivityBonus activityBonus = DataInstance<Tab_ActivityBonus>.Instance.GetDataById(level);
+            if (activityBonus!=null && vFuLi.ExpIndex < activityBonus.ParamList.Count)
             {
-                param = dataById2.ParamList[vFuLi.ExpIndex];
+                param = activityBonus.ParamList[vFuLi.ExpIndex];
             }
             if (bIsBind)
             {
@@ -97,48 +97,48 @@ public class FuLiDaTingUnit : ComponentBase                     // 福利大厅
             {
                 param = (long)(param * GameManager.gameManager.PlayerDataPool.ExpRate);
             }
-            GameObject gameObject = NGUITools.AddChild(this.m_Grid.gameObject, this.m_ItemPrefab, true);
-            FuLiDaTingReward fuLiDaTingReward = base.CheckAndAddComp<FuLiDaTingReward>(gameObject, true, null);
+            GameObject rewardObject = NGUITools.AddChild(this.m_Grid.gameObject, this.m_ItemPrefab, true);
+            FuLiDaTingReward fuLiDaTingReward = base.CheckAndAddComp<FuLiDaTingReward>(rewardObject, true, null);
             if (fuLiDaTingReward!=null)
             {
                 fuLiDaTingReward.Init_FindRewardItem(160000022, param, false);
                 fuLiDaTingReward.ShowGetPath(false);
             }
         }
-        List<int> list = bIsBind ? vFuLi.YBItemIdList : vFuLi.NormalItemIdList;
-        List<int> list2 = bIsBind ? vFuLi.YBItemCountList : vFuLi.NormalItemCountList;
+        List<int> itemIds = bIsBind ? vFuLi.YBItemIdList : vFuLi.NormalItemIdList;
+        List<int> itemCounts = bIsBind ? vFuLi.YBItemCountList : vFuLi.NormalItemCountList;
         // Ids are paired with counts by index, stopping at the shorter list. Negative ids are
         // skipped, but 0 is shown.
-        for (int num = 0; num < list.Count; num++)
+        for (int i = 0; i < itemIds.Count; i++)
         {
-            if (num >= list2.Count)
+            if (i >= itemCounts.Count)
             {
                 break;
             }
-            if (list[num] >= 0)
+            if (itemIds[i] >= 0)
             {
-                GameObject gameObject2 = NGUITools.AddChild(this.m_Grid.gameObject, this.m_ItemPrefab, true);
-                FuLiDaTingReward fuLiDaTingReward2 = base.CheckAndAddComp<FuLiDaTingReward>(gameObject2, true, null);
-                if (fuLiDaTingReward2!=null)
+                GameObject rewardObject = NGUITools.AddChild(this.m_Grid.gameObject, this.m_ItemPrefab, true);
+                FuLiDaTingReward fuLiDaTingReward = base.CheckAndAddComp<FuLiDaTingReward>(rewardObject, true, null);
+                if (fuLiDaTingReward!=null)
                 {
-                    fuLiDaTingReward2.Init_FindRewardItem(list[num], (long)list2[num], true);
-                    fuLiDaTingReward2.ShowGetPath(false);
+                    fuLiDaTingReward.Init_FindRewardItem(itemIds[i], (long)itemCounts[i], true);
+                    fuLiDaTingReward.ShowGetPath(false);
                 }
             }
         }
         int id = bIsBind ? vFuLi.YBMoneyType : vFuLi.NormalMoneyType;
-        long num2 = bIsBind ? ((long)vFuLi.YBMoneyCost) : ((long)vFuLi.NormalMoneyCost);
-        int id2 = bIsBind ? vFuLi.YBMoneyShow : vFuLi.NormalMoneyShow;
+        long moneyCount = bIsBind ? ((long)vFuLi.YBMoneyCost) : ((long)vFuLi.NormalMoneyCost);
+        int moneyShowId = bIsBind ? vFuLi.YBMoneyShow : vFuLi.NormalMoneyShow;
         // The currency cell appears only for a positive money type. Its icon uses the separate
         // MoneyShow id, and its count never gets the unit text.
         if (id > 0)
         {
-            GameObject gameObject3 = NGUITools.AddChild(this.m_Grid.gameObject, this.m_ItemPrefab, true);
-            FuLiDaTingReward fuLiDaTingReward3 = base.CheckAndAddComp<FuLiDaTingReward>(gameObject3, true, null);
-            if (fuLiDaTingReward3!=null)
+            GameObject rewardObject = NGUITools.AddChild(this.m_Grid.gameObject, this.m_ItemPrefab, true);
+            FuLiDaTingReward fuLiDaTingReward = base.CheckAndAddComp<FuLiDaTingReward>(rewardObject, true, null);
+            if (fuLiDaTingReward!=null)
             {
-                fuLiDaTingReward3.Init_FindRewardItem(id2, num2, false);
-                fuLiDaTingReward3.ShowGetPath(false);
+                fuLiDaTingReward.Init_FindRewardItem(moneyShowId, moneyCount, false);
+                fuLiDaTingReward.ShowGetPath(false);
             }
         }
         this.m_Grid.Reposition();
