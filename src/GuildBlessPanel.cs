@@ -200,18 +200,18 @@ public class GuildBlessPanel : ComponentBase
 			{
 				return;
 			}
-			Tab_PlayerSkinBase dataById = DataInstance<Tab_PlayerSkinBase>.Instance.GetDataById(leaderAvatarData.ClothAvatarUnit.Id);
-			if (dataById == null)
+			Tab_PlayerSkinBase skin = DataInstance<Tab_PlayerSkinBase>.Instance.GetDataById(leaderAvatarData.ClothAvatarUnit.Id);
+			if (skin == null)
 			{
 				return;
 			}
-			if (DataInstance<Tab_CharModel>.Instance.GetDataById(dataById.ModelID) == null)
+			if (DataInstance<Tab_CharModel>.Instance.GetDataById(skin.ModelID) == null)
 			{
 				return;
 			}
 			// Champion model id is MenPai * 100 + 6, e.g. MenPai 3 gives model 306.
-			int num = leaderAvatarData.MenPai * 100 + 6;
-			this.m_BigIcon.initFakeObject(num, GameManager.gameManager.ActiveScene.FakeObjTrans, Games.GlobeDefine.GameDefine_Globe.EFakeObjType.FOT_NPC, -1, leaderAvatarData.WingId, leaderAvatarData.MenPai, leaderAvatarData.StartNum, leaderAvatarData.StartNum, -1, -1, Games.GlobeDefine.EFakeObjActivityAvatarType.EAT_GUILD_BATTLE_LIFE);
+			int modelId = leaderAvatarData.MenPai * 100 + 6;
+			this.m_BigIcon.initFakeObject(modelId, GameManager.gameManager.ActiveScene.FakeObjTrans, Games.GlobeDefine.GameDefine_Globe.EFakeObjType.FOT_NPC, -1, leaderAvatarData.WingId, leaderAvatarData.MenPai, leaderAvatarData.StartNum, leaderAvatarData.StartNum, -1, -1, Games.GlobeDefine.EFakeObjActivityAvatarType.EAT_GUILD_BATTLE_LIFE);
 			this.m_TexFakeObj.mainTexture = GameManager.gameManager.ActiveScene.FakeObjRoot.GetComponent<Camera>().targetTexture;
 		}
 	}
@@ -247,31 +247,31 @@ public class GuildBlessPanel : ComponentBase
 		this.m_TipsButton.text = StrDictionary.GetClientDictionaryString("#{" + 14035.ToString() + "}", new object[0]);
 		// The shown streak is at least 2; a higher WinCount replaces it only when the champion's
 		// avatar, guild name and leader name are all present.
-		int num = 2;
+		int shownWinCount = 2;
 		GC_DispatchEventList.GC_SearchFriend_Ret.SMDGuildBattleChampion champion = GameManager.gameManager.GuildManager.GuildBattle.Champion;
-		if (champion.LeaderAvatarData != null && champion.LeaderAvatarData.GuildName != null && champion.LeaderAvatarData.Name != null && champion.WinCount >= num)
+		if (champion.LeaderAvatarData != null && champion.LeaderAvatarData.GuildName != null && champion.LeaderAvatarData.Name != null && champion.WinCount >= shownWinCount)
 		{
-			num = champion.WinCount;
+			shownWinCount = champion.WinCount;
 		}
-		this.m_WinInfo.text = StrDictionary.GetClientDictionaryString("#{1663075}", new object[0]) + num.ToString() + StrDictionary.GetClientDictionaryString("#{1663072}", new object[0]);
-		int num2 = 0;
+		this.m_WinInfo.text = StrDictionary.GetClientDictionaryString("#{1663075}", new object[0]) + shownWinCount.ToString() + StrDictionary.GetClientDictionaryString("#{1663072}", new object[0]);
+		int blessRowId = 0;
 		// Streak-ending reward rows are keyed by WinCount + 100, clamped to at least 100, e.g. 5
 		// wins reads row 105; a negative count still reads row 100.
-		num2 = champion.WinCount + 100;
-		if (num2 < 100)
+		blessRowId = champion.WinCount + 100;
+		if (blessRowId < 100)
 		{
-			num2 = 100;
+			blessRowId = 100;
 		}
-		Tab_GuildBlessBase dataById = DataInstance<Tab_GuildBlessBase>.Instance.GetDataById(num2);
-		if (dataById != null)
+		Tab_GuildBlessBase blessRow = DataInstance<Tab_GuildBlessBase>.Instance.GetDataById(blessRowId);
+		if (blessRow != null)
 		{
-			this.m_buffInfo.text = StrDictionary.GetClientDictionaryString("#{" + dataById.DictID.ToString() + "}", new object[0]);
-			for (int i = 0; i < dataById.RewardIDList.Count; i++)
+			this.m_buffInfo.text = StrDictionary.GetClientDictionaryString("#{" + blessRow.DictID.ToString() + "}", new object[0]);
+			for (int i = 0; i < blessRow.RewardIDList.Count; i++)
 			{
-				if (dataById.RewardIDList[i] != -1)
+				if (blessRow.RewardIDList[i] != -1)
 				{
-					GameObject gameObject = NGUITools.AddChild(this.m_ShutDownGiftGrid.gameObject, this.m_ShutDownGiftTypeObj, true);
-					UIItemCtrl uIItemCtrl = base.CheckAndAddComp<UIItemCtrl>(gameObject, true, null);
+					GameObject rewardObject = NGUITools.AddChild(this.m_ShutDownGiftGrid.gameObject, this.m_ShutDownGiftTypeObj, true);
+					UIItemCtrl uIItemCtrl = base.CheckAndAddComp<UIItemCtrl>(rewardObject, true, null);
 					// Slots 11 and 12 of the root's object list hold the quality effect and item
 					// title templates shared by every reward icon.
 					List<GameObject> lstGameObj = base.rootTransform.GetComponent<AttributeList>().m_lstGameObj;
@@ -283,35 +283,35 @@ public class GuildBlessPanel : ComponentBase
 					uIItemCtrl.rootObj.GetComponent<UIButton>().onClick.Add(new EventDelegate(new EventDelegate.Callback(uIItemCtrl.BtnOnClick)));
 					CItem citem = new CItem();
 					citem.ItemShowGetPath = false;
-					citem.ItemId = dataById.RewardIDList[i];
-					citem.ItemCount = dataById.RewardNumList[i];
+					citem.ItemId = blessRow.RewardIDList[i];
+					citem.ItemCount = blessRow.RewardNumList[i];
 					uIItemCtrl.ChangeItem(citem);
 					uIItemCtrl.m_ShowGetPath = false;
 					this.m_ShutDownGiftGrid.Reposition();
 				}
 			}
 		}
-		Tab_ActivityBonus dataById2 = DataInstance<Tab_ActivityBonus>.Instance.GetDataById(GameManager.gameManager.PlayerDataPool.ServerLevel);
-		if (dataById2 != null)
+		Tab_ActivityBonus activityBonus = DataInstance<Tab_ActivityBonus>.Instance.GetDataById(GameManager.gameManager.PlayerDataPool.ServerLevel);
+		if (activityBonus != null)
 		{
 			// Only columns 24 and 25 of the server-level bonus row are listed here; -1 marks an
 			// empty slot and these items carry no count.
 			for (int j = 24; j <= 25; j++)
 			{
-				if (dataById2.ParamList[j] != -1L)
+				if (activityBonus.ParamList[j] != -1L)
 				{
-					GameObject gameObject2 = NGUITools.AddChild(this.m_ShutDownGiftGrid.gameObject, this.m_ShutDownGiftTypeObj, true);
-					UIItemCtrl uIItemCtrl2 = base.CheckAndAddComp<UIItemCtrl>(gameObject2, true, null);
-					List<GameObject> lstGameObj2 = base.rootTransform.GetComponent<AttributeList>().m_lstGameObj;
-					uIItemCtrl2.SetQualityEffect(lstGameObj2[11]);
-					uIItemCtrl2.SetItemTitle(lstGameObj2[12]);
-					uIItemCtrl2.rootObj.GetComponent<UIButton>().onClick.Clear();
-					uIItemCtrl2.rootObj.GetComponent<UIButton>().onClick.Add(new EventDelegate(new EventDelegate.Callback(uIItemCtrl2.BtnOnClick)));
-					CItem citem2 = new CItem();
-					citem2.ItemShowGetPath = false;
-					citem2.ItemId = (int)dataById2.ParamList[j];
-					uIItemCtrl2.ChangeItem(citem2);
-					uIItemCtrl2.m_ShowGetPath = false;
+					GameObject rewardObject = NGUITools.AddChild(this.m_ShutDownGiftGrid.gameObject, this.m_ShutDownGiftTypeObj, true);
+					UIItemCtrl uIItemCtrl = base.CheckAndAddComp<UIItemCtrl>(rewardObject, true, null);
+					List<GameObject> lstGameObj = base.rootTransform.GetComponent<AttributeList>().m_lstGameObj;
+					uIItemCtrl.SetQualityEffect(lstGameObj[11]);
+					uIItemCtrl.SetItemTitle(lstGameObj[12]);
+					uIItemCtrl.rootObj.GetComponent<UIButton>().onClick.Clear();
+					uIItemCtrl.rootObj.GetComponent<UIButton>().onClick.Add(new EventDelegate(new EventDelegate.Callback(uIItemCtrl.BtnOnClick)));
+					CItem citem = new CItem();
+					citem.ItemShowGetPath = false;
+					citem.ItemId = (int)activityBonus.ParamList[j];
+					uIItemCtrl.ChangeItem(citem);
+					uIItemCtrl.m_ShowGetPath = false;
 					this.m_ShutDownGiftGrid.Reposition();
 				}
 			}
@@ -330,8 +330,8 @@ public class GuildBlessPanel : ComponentBase
 	{
 		// The stored value is the last claim time; if refreshing it by the midnight daily rule
 		// leaves it unchanged, today's reward is taken already.
-		int missionDataById = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.GUILD_BLESS_DAILY_REWARD);
-		if (TimeCheckHelp.CheckRefreshTime(missionDataById, ERefreshType.RT_BY_DAY_0) == missionDataById)
+		int lastClaimTime = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.GUILD_BLESS_DAILY_REWARD);
+		if (TimeCheckHelp.CheckRefreshTime(lastClaimTime, ERefreshType.RT_BY_DAY_0) == lastClaimTime)
 		{
 			return false;
 		}
@@ -342,9 +342,9 @@ public class GuildBlessPanel : ComponentBase
 
 	public void RefreshLingqu()
 	{
-		bool flag = GuildBlessPanel.IsLingQu();
-		this.LingquBtn.SetActive(flag);
-		this.NoLingqu.SetActive(!flag);
+		bool canClaim = GuildBlessPanel.IsLingQu();
+		this.LingquBtn.SetActive(canClaim);
+		this.NoLingqu.SetActive(!canClaim);
 	}
 
 	public void InitBlessPanel()
@@ -354,17 +354,17 @@ public class GuildBlessPanel : ComponentBase
 		// Hides the streak tips popup so the panel always opens without it.
 		this.OnClickCloseTips();
 		// Row 1 of the bless table holds the daily blessing rewards and info text.
-		Tab_GuildBlessBase dataById = DataInstance<Tab_GuildBlessBase>.Instance.GetDataById(1);
-		if (dataById != null)
+		Tab_GuildBlessBase blessRow = DataInstance<Tab_GuildBlessBase>.Instance.GetDataById(1);
+		if (blessRow != null)
 		{
-			for (int i = 0; i < dataById.RewardIDList.Count; i++)
+			for (int i = 0; i < blessRow.RewardIDList.Count; i++)
 			{
 				// A reward id of -1 marks an unused slot; counts are read from RewardNumList at
 				// the same index.
-				if (dataById.RewardIDList[i] != -1)
+				if (blessRow.RewardIDList[i] != -1)
 				{
-					GameObject gameObject = NGUITools.AddChild(this.m_GiftGrid.gameObject, this.m_GiftTypeObj, true);
-					UIItemCtrl uIItemCtrl = base.CheckAndAddComp<UIItemCtrl>(gameObject, true, null);
+					GameObject rewardObject = NGUITools.AddChild(this.m_GiftGrid.gameObject, this.m_GiftTypeObj, true);
+					UIItemCtrl uIItemCtrl = base.CheckAndAddComp<UIItemCtrl>(rewardObject, true, null);
 					List<GameObject> lstGameObj = base.rootTransform.GetComponent<AttributeList>().m_lstGameObj;
 					uIItemCtrl.SetQualityEffect(lstGameObj[11]);
 					uIItemCtrl.SetItemTitle(lstGameObj[12]);
@@ -372,8 +372,8 @@ public class GuildBlessPanel : ComponentBase
 					uIItemCtrl.rootObj.GetComponent<UIButton>().onClick.Add(new EventDelegate(new EventDelegate.Callback(uIItemCtrl.BtnOnClick)));
 					CItem citem = new CItem();
 					citem.ItemShowGetPath = false;
-					citem.ItemId = dataById.RewardIDList[i];
-					citem.ItemCount = dataById.RewardNumList[i];
+					citem.ItemId = blessRow.RewardIDList[i];
+					citem.ItemCount = blessRow.RewardNumList[i];
 					uIItemCtrl.ChangeItem(citem);
 					uIItemCtrl.m_ShowGetPath = false;
 					this.m_GiftGrid.Reposition();
@@ -381,7 +381,7 @@ public class GuildBlessPanel : ComponentBase
 			}
 		}
 		this.m_TipInfo.text = StrDictionary.GetClientDictionaryString("#{" + 14201.ToString() + "}", new object[0]);
-		this.m_InfoLabel.text = StrDictionary.GetClientDictionaryString("#{" + dataById.DictID.ToString() + "}", new object[0]);
+		this.m_InfoLabel.text = StrDictionary.GetClientDictionaryString("#{" + blessRow.DictID.ToString() + "}", new object[0]);
 	}
 
 	public void SetChampionInfo()
