@@ -22,14 +22,14 @@ internal class GC_TeamResultHandler
                     TeamMemberUnit memberByGuid = null;
                     // The raw result value is cast straight to OperateResult; any value without a
                     // case here falls to default and does nothing.
-                    OperateResult result2 = (OperateResult)result.Result;
-                    switch (result2)
+                    OperateResult operateResult = (OperateResult)result.Result;
+                    switch (operateResult)
                     {
                         case OperateResult.OR_KickOut:
                             MessageTipManager.ShowTips(0x3e9, new object[0]);
                             return;
                     }
-                    switch (result2)
+                    switch (operateResult)
                     {
                         case OperateResult.OR_CreateExistTeamFail:
                             MessageTipManager.ShowTips(0x3ea, new object[0]);
@@ -106,8 +106,8 @@ internal class GC_TeamResultHandler
                             if ((memberByGuid != null) && result.ParamStringSpecified)
                             {
                                 MessageTipManager.ShowTips(0x402, new object[] { result.ParamString, memberByGuid.Name });
-                                long num2 = teamManager.GetMemberGuidByName(result.ParamString);
-                                ChatTool.AddTeamInfoChat(0x402, new object[] { result.ParamString, num2, memberByGuid.Name, memberByGuid.CharGuid });
+                                long memberGuid = teamManager.GetMemberGuidByName(result.ParamString);
+                                ChatTool.AddTeamInfoChat(0x402, new object[] { result.ParamString, memberGuid, memberByGuid.Name, memberByGuid.CharGuid });
                             }
                             break;
 
@@ -165,8 +165,8 @@ internal class GC_TeamResultHandler
                         case OperateResult.OR_PlayerOffline:
                             if (result.ParamStringSpecified)
                             {
-                                long num3 = teamManager.GetMemberGuidByName(result.ParamString);
-                                ChatTool.AddTeamInfoChat(0x43a, new object[] { result.ParamString, num3 });
+                                long memberGuid = teamManager.GetMemberGuidByName(result.ParamString);
+                                ChatTool.AddTeamInfoChat(0x43a, new object[] { result.ParamString, memberGuid });
                                 if (result.ParamBoolSpecified)
                                 {
                                     MessageTipManager.ShowTips(0x43a, new object[] { result.ParamString });
@@ -193,8 +193,8 @@ internal class GC_TeamResultHandler
                                 {
                                     MessageTipManager.ShowTips(0x5dc2, new object[] { result.ParamString });
                                 }
-                                long num4 = teamManager.GetMemberGuidByName(result.ParamString);
-                                ChatTool.AddTeamInfoChat(0x5dc2, new object[] { result.ParamString, num4 });
+                                long memberGuid = teamManager.GetMemberGuidByName(result.ParamString);
+                                ChatTool.AddTeamInfoChat(0x5dc2, new object[] { result.ParamString, memberGuid });
                                 return;
                             }
                             if (result.ParamLongSpecified)
@@ -215,8 +215,8 @@ internal class GC_TeamResultHandler
                             {
                                 break;
                             }
-                            long num6 = teamManager.GetMemberGuidByName(result.ParamString);
-                            ChatTool.AddTeamInfoChat(0x5dc0, new object[] { result.ParamString, num6 });
+                            long memberGuid = teamManager.GetMemberGuidByName(result.ParamString);
+                            ChatTool.AddTeamInfoChat(0x5dc0, new object[] { result.ParamString, memberGuid });
                             return;
                         }
                         case OperateResult.OR_GiveConfirm:
@@ -246,8 +246,8 @@ internal class GC_TeamResultHandler
                                 ChatTool.AddTeamInfoChat(0x43e, new object[] { mainPlayer.BaseAttr.RoleName, mainPlayer.GUID });
                                 break;
                             }
-                            long num5 = teamManager.GetMemberGuidByName(result.ParamString);
-                            ChatTool.AddTeamInfoChat(0x43e, new object[] { result.ParamString, num5 });
+                            long memberGuid = teamManager.GetMemberGuidByName(result.ParamString);
+                            ChatTool.AddTeamInfoChat(0x43e, new object[] { result.ParamString, memberGuid });
                             return;
                         }
                         // The position is read before the member lookup and the entry event fires
@@ -335,99 +335,99 @@ internal class GC_TeamResultHandler
     /// </summary>
     public static void ShowTips(ECSCheckResult vResult, string strUserName, long lGuid)
     {
-        int num = -1;
+        int tipId = -1;
         if (vResult == ECSCheckResult.ECS_Failed_Laid_Yet)
         {
-            num = 0x2149;
+            tipId = 0x2149;
         }
         else if (vResult == ECSCheckResult.ECS_Failed_Buff_Forbidden)
         {
-            num = 0x214b;
+            tipId = 0x214b;
         }
         else if (vResult == ECSCheckResult.ECS_Failed_OnFly)
         {
-            num = 0x2172;
+            tipId = 0x2172;
         }
         else if (vResult == ECSCheckResult.ECS_Failed_OnBoat)
         {
-            num = 0x214c;
+            tipId = 0x214c;
         }
         else if (vResult == ECSCheckResult.ECS_Failed_RideWizard_Silver_Already)
         {
-            num = 0x21fd;
+            tipId = 0x21fd;
         }
         else if (vResult == ECSCheckResult.ECS_Failed_RideWizard_Gold_Already)
         {
-            num = 0x214e;
+            tipId = 0x214e;
         }
         else if (vResult == ECSCheckResult.ECS_Failed_RideWizard_Diamond_Already)
         {
-            num = 0x2151;
+            tipId = 0x2151;
         }
         else if (vResult == ECSCheckResult.ECS_Failed_RideWizard_NightmareMount_Already)
         {
-            num = 0x13ba;
+            tipId = 0x13ba;
         }
         else if (vResult == ECSCheckResult.ECS_Failed_RideWizard_NightmareMountSkill_Already)
         {
-            num = 0x13bc;
+            tipId = 0x13bc;
         }
         else if (vResult == ECSCheckResult.ECS_Failed_RideWizard_GambleMount_Already)
         {
-            num = 0x13bb;
+            tipId = 0x13bb;
         }
         else if (vResult == ECSCheckResult.ECS_Failed_Ride_Already)
         {
-            num = 0x2164;
+            tipId = 0x2164;
         }
         else if (vResult == ECSCheckResult.ECS_Failed_Ride_Action_Prohibition)
         {
-            num = 0x2165;
+            tipId = 0x2165;
         }
         else if (vResult == ECSCheckResult.ECS_Failed_Ride_Back_Seat_Full)
         {
-            num = 0x2166;
+            tipId = 0x2166;
         }
         else if (vResult == ECSCheckResult.ECS_Failed_Ride_Flag)
         {
-            num = 0x1583d2;
+            tipId = 0x1583d2;
         }
         else if (vResult == ECSCheckResult.ECS_Failed_Ride_Low_Level)
         {
-            num = 0x422;
+            tipId = 0x422;
         }
         else if (vResult == ECSCheckResult.ECS_Failed_Ride_Continous_Jump)
         {
-            num = 0x2167;
+            tipId = 0x2167;
         }
         else if (vResult == ECSCheckResult.ECS_Failed_Wizard_Forbiden)
         {
-            num = 0x420;
+            tipId = 0x420;
         }
         else if (vResult == ECSCheckResult.ECS_Failed_Wizard_NotOnGround)
         {
-            num = 0x41f;
+            tipId = 0x41f;
         }
         else if (vResult == ECSCheckResult.ECS_Failed_Ride_NotOnGround)
         {
-            num = 0x182b9;
+            tipId = 0x182b9;
         }
         else if (vResult == ECSCheckResult.ECS_Failed_Ride_IsSlip)
         {
-            num = 0x423;
+            tipId = 0x423;
         }
         else if (vResult == ECSCheckResult.ECS_Failed_FaZhenJiHuo)
         {
-            num = 0x16f40;
+            tipId = 0x16f40;
         }
         else if (vResult == ECSCheckResult.ECS_Failed_Wizard_Forbidden_Scene)
         {
-            num = 0x408b;
+            tipId = 0x408b;
         }
-        if (num > 0)
+        if (tipId > 0)
         {
-            MessageTipManager.ShowTips(num, new object[] { strUserName });
-            ChatTool.AddTeamInfoChat(num, new object[] { strUserName, lGuid });
+            MessageTipManager.ShowTips(tipId, new object[] { strUserName });
+            ChatTool.AddTeamInfoChat(tipId, new object[] { strUserName, lGuid });
         }
     }
 }
