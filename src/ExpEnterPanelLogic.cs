@@ -110,36 +110,36 @@ public class ExpEnterPanelLogic : EnterModelPanelLogic
 			this.m_bIsEnougth = true;
 			this.m_MenPiaoCost.text = string.Concat(itemCountByDataId, "/", this.m_CopySceneData.CostNum);
 		}
-		int missionDataById = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)this.m_CopySceneData.MDId);
-		int missionDataById2 = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)this.m_CopySceneData.BuyAttendTimesMDID);
-		int num = TimeCheckHelp.CheckRefreshTime(missionDataById / 100, ERefreshType.ERefreshType_Day);
-		int num2 = this.GetAddJoninCount();
-		int num3 = 0;
-		// Repeats the base class count arithmetic without the zero floor, because only num3 == 0
+		int joinRecord = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)this.m_CopySceneData.MDId);
+		int buyRecord = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)this.m_CopySceneData.BuyAttendTimesMDID);
+		int today = TimeCheckHelp.CheckRefreshTime(joinRecord / 100, ERefreshType.ERefreshType_Day);
+		int addJoinCount = this.GetAddJoninCount();
+		int leftCount = 0;
+		// Repeats the base class count arithmetic without the zero floor, because only leftCount == 0
 		// is tested here. A negative result counts as joinable.
-		if (missionDataById / 100 != num)
+		if (joinRecord / 100 != today)
 		{
-			if (missionDataById2 / 100 != num)
+			if (buyRecord / 100 != today)
 			{
-				num3 = vData.Rounds + num2;
+				leftCount = vData.Rounds + addJoinCount;
 			}
 			else
 			{
-				num3 = vData.Rounds + num2 + missionDataById2 % 100;
+				leftCount = vData.Rounds + addJoinCount + buyRecord % 100;
 			}
 		}
-		else if (missionDataById2 / 100 != num)
+		else if (buyRecord / 100 != today)
 		{
-			num3 = vData.Rounds + num2 - missionDataById % 100;
+			leftCount = vData.Rounds + addJoinCount - joinRecord % 100;
 		}
 		else
 		{
-			num3 = vData.Rounds + num2 + missionDataById2 % 100 - missionDataById % 100;
+			leftCount = vData.Rounds + addJoinCount + buyRecord % 100 - joinRecord % 100;
 		}
 		// The cooldown is refreshed before the join state is set. When no entries remain, the
 		// cooldown widget is hidden even if ClearCopySceneCD has just shown it.
 		this.ClearCopySceneCD();
-		if (num3 == 0)
+		if (leftCount == 0)
 		{
 			this.m_CDObj.SetActive(false);
 			this.m_bCanJoin = false;
@@ -164,20 +164,20 @@ public class ExpEnterPanelLogic : EnterModelPanelLogic
 		// CurServerTime is treated as milliseconds. Multiplying by 10000 gives 100-ns DateTime
 		// ticks.
 		DateTime dateTime = new DateTime(ServerTimeHelper.CurServerTime * 10000L);
-		int missionDataById = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)this.m_CopySceneData.CoolDownTimeMDID);
-		int num = 0;
+		int cdStamp = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)this.m_CopySceneData.CoolDownTimeMDID);
+		int day = 0;
 		// The cooldown counter packs MMDDhhmmss as a decimal. For example, 612143005 is June 12,
 		// 14:30:05. The year is taken from the server clock, so a stamp from across a year
 		// boundary resolves to the wrong year.
-		if (missionDataById != 0)
+		if (cdStamp != 0)
 		{
 			int year = dateTime.Year;
-			int num2 = missionDataById / 100000000;
-			num = missionDataById % 100000000 / 1000000;
-			int hour = missionDataById % 1000000 / 10000;
-			int minute = missionDataById % 10000 / 100;
-			int second = missionDataById % 100;
-			DateTime t = new DateTime(year, num2, num, hour, minute, second);
+			int month = cdStamp / 100000000;
+			day = cdStamp % 100000000 / 1000000;
+			int hour = cdStamp % 1000000 / 10000;
+			int minute = cdStamp % 10000 / 100;
+			int second = cdStamp % 100;
+			DateTime t = new DateTime(year, month, day, hour, minute, second);
 			// Duration() makes the gap absolute. Any gap of an hour or more ends the cooldown, so
 			// this only works while CoolDownTime is under an hour.
 			TimeSpan timeSpan = dateTime.Subtract(t).Duration();
@@ -190,8 +190,8 @@ public class ExpEnterPanelLogic : EnterModelPanelLogic
 			{
 				this.m_bIsCD = true;
 				this.m_CDObj.SetActive(true);
-				int num3 = this.m_CopySceneData.CoolDownTime - (timeSpan.Minutes * 60 + timeSpan.Seconds);
-				this.m_CDTime = num3;
+				int cdSecondsLeft = this.m_CopySceneData.CoolDownTime - (timeSpan.Minutes * 60 + timeSpan.Seconds);
+				this.m_CDTime = cdSecondsLeft;
 				// m_IsCD guards against starting a second one-second timer while one is already
 				// running.
 				if (!this.m_IsCD)
@@ -217,9 +217,9 @@ public class ExpEnterPanelLogic : EnterModelPanelLogic
 
 	public void CoolDown(object o)
 	{
-		int num = this.m_CDTime / 60;
-		int num2 = this.m_CDTime % 60;
-		this.m_CDLabel.text = StrDictionary.GetSimpleString(1662068) + ((num >= 10) ? num.ToString() : ("0" + num)) + ":" + ((num2 >= 10) ? num2.ToString() : ("0" + num2));
+		int minutes = this.m_CDTime / 60;
+		int seconds = this.m_CDTime % 60;
+		this.m_CDLabel.text = StrDictionary.GetSimpleString(1662068) + ((minutes >= 10) ? minutes.ToString() : ("0" + minutes)) + ":" + ((seconds >= 10) ? seconds.ToString() : ("0" + seconds));
 		// The label shows 00:00 once before the timer is removed. The decrement afterwards leaves
 		// m_CDTime at -1.
 		if (this.m_CDTime == 0)
@@ -243,37 +243,37 @@ public class ExpEnterPanelLogic : EnterModelPanelLogic
 		{
 			return;
 		}
-		int missionDataById = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)this.m_CopySceneData.MDId);
-		int missionDataById2 = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)this.m_CopySceneData.BuyAttendTimesMDID);
-		int num = TimeCheckHelp.CheckRefreshTime(missionDataById / 100, ERefreshType.ERefreshType_Day);
-		int num2 = this.GetAddJoninCount();
-		int num3 = 0;
-		if (missionDataById / 100 != num)
+		int joinRecord = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)this.m_CopySceneData.MDId);
+		int buyRecord = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)this.m_CopySceneData.BuyAttendTimesMDID);
+		int today = TimeCheckHelp.CheckRefreshTime(joinRecord / 100, ERefreshType.ERefreshType_Day);
+		int addJoinCount = this.GetAddJoninCount();
+		int leftCount = 0;
+		if (joinRecord / 100 != today)
 		{
-			if (missionDataById2 / 100 != num)
+			if (buyRecord / 100 != today)
 			{
-				num3 = this.m_Data.Rounds + num2;
-				this.m_CountLimit.text = string.Concat(this.m_Data.Rounds + num2, "/", this.m_Data.Rounds + num2);
+				leftCount = this.m_Data.Rounds + addJoinCount;
+				this.m_CountLimit.text = string.Concat(this.m_Data.Rounds + addJoinCount, "/", this.m_Data.Rounds + addJoinCount);
 			}
 			else
 			{
-				num3 = this.m_Data.Rounds + num2 + missionDataById2 % 100;
-				this.m_CountLimit.text = string.Concat(this.m_Data.Rounds + num2 + missionDataById2 % 100, "/", this.m_Data.Rounds + missionDataById2 % 100 + num2);
+				leftCount = this.m_Data.Rounds + addJoinCount + buyRecord % 100;
+				this.m_CountLimit.text = string.Concat(this.m_Data.Rounds + addJoinCount + buyRecord % 100, "/", this.m_Data.Rounds + buyRecord % 100 + addJoinCount);
 			}
 		}
-		else if (missionDataById2 / 100 != num)
+		else if (buyRecord / 100 != today)
 		{
-			num3 = this.m_Data.Rounds + num2 - missionDataById % 100;
-			this.m_CountLimit.text = string.Concat(this.m_Data.Rounds + num2 - missionDataById % 100, "/", this.m_Data.Rounds + num2);
+			leftCount = this.m_Data.Rounds + addJoinCount - joinRecord % 100;
+			this.m_CountLimit.text = string.Concat(this.m_Data.Rounds + addJoinCount - joinRecord % 100, "/", this.m_Data.Rounds + addJoinCount);
 		}
 		else
 		{
-			num3 = this.m_Data.Rounds + num2 + missionDataById2 % 100 - missionDataById % 100;
-			this.m_CountLimit.text = string.Concat(this.m_Data.Rounds + num2 + missionDataById2 % 100 - missionDataById % 100, "/", this.m_Data.Rounds + missionDataById2 % 100 + num2);
+			leftCount = this.m_Data.Rounds + addJoinCount + buyRecord % 100 - joinRecord % 100;
+			this.m_CountLimit.text = string.Concat(this.m_Data.Rounds + addJoinCount + buyRecord % 100 - joinRecord % 100, "/", this.m_Data.Rounds + buyRecord % 100 + addJoinCount);
 		}
 		// Unlike the base class display, this path does not floor at zero, so the label can show a
 		// negative count.
-		if (num3 == 0)
+		if (leftCount == 0)
 		{
 			this.m_bCanJoin = false;
 		}
@@ -369,8 +369,8 @@ public class ExpEnterPanelLogic : EnterModelPanelLogic
 	{
 		GameManager.gameManager.SoundManager.PlaySoundEffect(22003, 1f);
 		base.Btn3OnClick();
-		Tab_SceneClass dataById = DataInstance<Tab_SceneClass>.Instance.GetDataById(GameManager.gameManager.RunningScene);
-		if (dataById == null)
+		Tab_SceneClass sceneClass = DataInstance<Tab_SceneClass>.Instance.GetDataById(GameManager.gameManager.RunningScene);
+		if (sceneClass == null)
 		{
 			return;
 		}
@@ -382,7 +382,7 @@ public class ExpEnterPanelLogic : EnterModelPanelLogic
 			}));
 			return;
 		}
-		if (!dataById.CanEnterCopyScene)
+		if (!sceneClass.CanEnterCopyScene)
 		{
 			MessageTipManager.ShowTips(8562, new object[]
 			{
@@ -390,7 +390,7 @@ public class ExpEnterPanelLogic : EnterModelPanelLogic
 			});
 			return;
 		}
-		if (dataById.Type == 2 || dataById.SceneID == 0x65)
+		if (sceneClass.Type == 2 || sceneClass.SceneID == 0x65)
 		{
 			MessageTipManager.ShowTips(24021, new object[0]);
 			return;
@@ -415,12 +415,12 @@ public class ExpEnterPanelLogic : EnterModelPanelLogic
 				// are not seen until the panel is initialised again.
 				if (!this.m_bIsEnougth)
 				{
-					Tab_CommonItem dataById2 = DataInstance<Tab_CommonItem>.Instance.GetDataById(this.m_CopySceneData.CostItemID);
-					if (dataById2 != null)
+					Tab_CommonItem costItem = DataInstance<Tab_CommonItem>.Instance.GetDataById(this.m_CopySceneData.CostItemID);
+					if (costItem != null)
 					{
 						MessageTipManager.ShowTips(StrDictionary.GetClientDictionaryString("#{24014}", new object[]
 						{
-							dataById2.Name
+							costItem.Name
 						}));
 					}
 					return;
