@@ -47,8 +47,8 @@ internal class RuneComposeUILogic : ComponentBase
 		// instead of being instantiated again.
 		Effect = UnityEngine.Object.Instantiate<GameObject>(EffectPrefab, EffectParent);
 		Effect.SetActive(false);
-		Renderer[] array = Effect.GetComponentsInChildren<Renderer>(true);
-		foreach (Renderer renderer in array)
+		Renderer[] renderers = Effect.GetComponentsInChildren<Renderer>(true);
+		foreach (Renderer renderer in renderers)
 		{
 			// All renderers, inactive ones included, are moved to the popup sorting layer so the
 			// effect draws above the panel.
@@ -137,14 +137,14 @@ internal class RuneComposeUILogic : ComponentBase
 		{
 			return;
 		}
-		Tab_ItemCompoundBase dataById = DataInstance<Tab_ItemCompoundBase>.Instance.GetDataById(result);
-		if (dataById == null)
+		Tab_ItemCompoundBase compound = DataInstance<Tab_ItemCompoundBase>.Instance.GetDataById(result);
+		if (compound == null)
 		{
 			return;
 		}
 		// CompoundID is the rune that is produced, and its rune attribute row holds the tower
 		// floor that unlocks it. A locked click shows a tip and keeps the current selection.
-		if (!IsComposeUnLock(dataById.CompoundID))
+		if (!IsComposeUnLock(compound.CompoundID))
 		{
 			return;
 		}
@@ -152,13 +152,13 @@ internal class RuneComposeUILogic : ComponentBase
 		{
 			LastClickButton.isEnabled = true;
 		}
-		UIButton component = go.GetComponent<UIButton>();
-		if (component != null)
+		UIButton button = go.GetComponent<UIButton>();
+		if (button != null)
 		{
 			// The selected entry is disabled to mark it, and the previously selected one is
 			// enabled again.
-			component.isEnabled = false;
-			LastClickButton = component;
+			button.isEnabled = false;
+			LastClickButton = button;
 		}
 		CurId = result;
 		InitComposePanel();
@@ -204,33 +204,33 @@ internal class RuneComposeUILogic : ComponentBase
 		Dictionary<int, Tab_ItemCompoundBase>.Enumerator enumerator = DataInstance<Tab_ItemCompoundBase>.Instance.GetData().GetEnumerator();
 		while (enumerator.MoveNext())
 		{
-			KeyValuePair<int, Tab_ItemCompoundBase> current = enumerator.Current;
+			KeyValuePair<int, Tab_ItemCompoundBase> entry = enumerator.Current;
 			// Only compound types whose hundreds digit is 3 are rune recipes. For example 301 and
 			// 312 qualify, 201 does not.
-			if (current.Value.Type / 100 == 3)
+			if (entry.Value.Type / 100 == 3)
 			{
 				bool bNew = false;
 				// Groups are found by type name, so all recipes of one type share a header. Their
 				// order follows the order the dictionary enumerates.
-				Transform transform = RuneComposeList.transform.Find(current.Value.Type.ToString());
-				if (transform == null)
+				Transform groupTrans = RuneComposeList.transform.Find(entry.Value.Type.ToString());
+				if (groupTrans == null)
 				{
-					GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(RuneComposeItemPrefab, RuneComposeList.transform);
-					gameObject.name = current.Value.Type.ToString();
-					ResetRuneComposeParent(gameObject.transform, current.Value.Type);
+					GameObject groupObject = UnityEngine.Object.Instantiate<GameObject>(RuneComposeItemPrefab, RuneComposeList.transform);
+					groupObject.name = entry.Value.Type.ToString();
+					ResetRuneComposeParent(groupObject.transform, entry.Value.Type);
 					bNew = true;
-					transform = gameObject.transform;
-					Transform transform2 = transform.Find("ChildList");
-					if (transform2 != null)
+					groupTrans = groupObject.transform;
+					Transform newChildList = groupTrans.Find("ChildList");
+					if (newChildList != null)
 					{
 						// Groups start collapsed until their header is clicked.
-						transform2.gameObject.SetActive(false);
+						newChildList.gameObject.SetActive(false);
 					}
 				}
-				Transform transform3 = transform.Find("ChildList");
-				if (transform3 != null)
+				Transform childList = groupTrans.Find("ChildList");
+				if (childList != null)
 				{
-					ResetRuneComposeItem(transform3, current.Value, bNew);
+					ResetRuneComposeItem(childList, entry.Value, bNew);
 				}
 			}
 		}
@@ -240,21 +240,21 @@ internal class RuneComposeUILogic : ComponentBase
 
 	private void ResetRuneComposeParent(Transform trans, int nId)
 	{
-		Tab_ItemCompoundType dataById = DataInstance<Tab_ItemCompoundType>.Instance.GetDataById(nId);
-		if (dataById == null)
+		Tab_ItemCompoundType compoundType = DataInstance<Tab_ItemCompoundType>.Instance.GetDataById(nId);
+		if (compoundType == null)
 		{
 			return;
 		}
-		Transform transform = trans.Find("Name");
-		if (transform != null)
+		Transform nameTrans = trans.Find("Name");
+		if (nameTrans != null)
 		{
-			UIManager.SetLabel(transform.GetComponent<UILabel>(), dataById.Name);
+			UIManager.SetLabel(nameTrans.GetComponent<UILabel>(), compoundType.Name);
 		}
-		UIButton component = trans.GetComponent<UIButton>();
-		if (component != null)
+		UIButton button = trans.GetComponent<UIButton>();
+		if (button != null)
 		{
-			component.onClick.Clear();
-			UIEventListener.Get(component.gameObject).onClick = OnRuneComposeParentBtnClick;
+			button.onClick.Clear();
+			UIEventListener.Get(button.gameObject).onClick = OnRuneComposeParentBtnClick;
 		}
 	}
 
@@ -264,64 +264,64 @@ internal class RuneComposeUILogic : ComponentBase
 		{
 			return;
 		}
-		Tab_RuneAttr dataById = DataInstance<Tab_RuneAttr>.Instance.GetDataById(data.CompoundID);
-		if (dataById == null)
+		Tab_RuneAttr runeAttr = DataInstance<Tab_RuneAttr>.Instance.GetDataById(data.CompoundID);
+		if (runeAttr == null)
 		{
 			return;
 		}
-		Tab_CommonItem dataById2 = DataInstance<Tab_CommonItem>.Instance.GetDataById(dataById.ID);
-		if (dataById2 == null)
+		Tab_CommonItem runeItem = DataInstance<Tab_CommonItem>.Instance.GetDataById(runeAttr.ID);
+		if (runeItem == null)
 		{
 			return;
 		}
-		GameObject gameObject = null;
+		GameObject itemObject = null;
 		if (bNew)
 		{
 			// A fresh group uses the template child that already exists in its list for the first
 			// recipe. Later recipes clone that child, so the template must stay at index 0.
-			gameObject = list.GetChild(0).gameObject;
+			itemObject = list.GetChild(0).gameObject;
 		}
 		else
 		{
-			gameObject = UnityEngine.Object.Instantiate<GameObject>(list.GetChild(0).gameObject, list);
+			itemObject = UnityEngine.Object.Instantiate<GameObject>(list.GetChild(0).gameObject, list);
 		}
-		gameObject.name = data.ID.ToString();
-		bool flag = true;
+		itemObject.name = data.ID.ToString();
+		bool isUnlocked = true;
 		MissionManager missionManager = GameManager.gameManager.MissionManager;
-		int missionDataById = missionManager.Missions.GetMissionDataById(EMissionDataId.EMDID_GameScenePassHighestID);
+		int highestPassedTower = missionManager.Missions.GetMissionDataById(EMissionDataId.EMDID_GameScenePassHighestID);
 		// An unlock tower id below zero means always unlocked. Otherwise the highest cleared floor
 		// must be at least that id.
-		flag = ((dataById.UnLockTowerId < 0) || (missionDataById >= dataById.UnLockTowerId));
-		Transform transform = gameObject.transform.Find("Active");
-		if (transform != null)
+		isUnlocked = ((runeAttr.UnLockTowerId < 0) || (highestPassedTower >= runeAttr.UnLockTowerId));
+		Transform stateTrans = itemObject.transform.Find("Active");
+		if (stateTrans != null)
 		{
-			transform.gameObject.SetActive(flag);
-			Transform transform2 = transform.Find("Name");
-			if (transform2 != null)
+			stateTrans.gameObject.SetActive(isUnlocked);
+			Transform nameTrans = stateTrans.Find("Name");
+			if (nameTrans != null)
 			{
-				UIManager.SetLabel(transform2.GetComponent<UILabel>(), dataById2.Name);
+				UIManager.SetLabel(nameTrans.GetComponent<UILabel>(), runeItem.Name);
 			}
 		}
-		transform = gameObject.transform.Find("Lock");
-		if (transform != null)
+		stateTrans = itemObject.transform.Find("Lock");
+		if (stateTrans != null)
 		{
-			transform.gameObject.SetActive(!flag);
-			Transform transform3 = transform.Find("Name");
-			if (transform3 != null)
+			stateTrans.gameObject.SetActive(!isUnlocked);
+			Transform labelTrans = stateTrans.Find("Name");
+			if (labelTrans != null)
 			{
-				UIManager.SetLabel(transform3.GetComponent<UILabel>(), dataById2.Name);
+				UIManager.SetLabel(labelTrans.GetComponent<UILabel>(), runeItem.Name);
 			}
-			transform3 = transform.Find("Desc");
-			if (transform3 != null)
+			labelTrans = stateTrans.Find("Desc");
+			if (labelTrans != null)
 			{
-				UIManager.SetLabel(transform3.GetComponent<UILabel>(), GetTowerName(dataById.UnLockTowerId));
+				UIManager.SetLabel(labelTrans.GetComponent<UILabel>(), GetTowerName(runeAttr.UnLockTowerId));
 			}
 		}
-		UIButton component = gameObject.GetComponent<UIButton>();
-		if (component != null)
+		UIButton button = itemObject.GetComponent<UIButton>();
+		if (button != null)
 		{
-			component.onClick.Clear();
-			UIEventListener.Get(component.gameObject).onClick = OnRuneComposeItemBtnClick;
+			button.onClick.Clear();
+			UIEventListener.Get(button.gameObject).onClick = OnRuneComposeItemBtnClick;
 		}
 	}
 
@@ -349,23 +349,23 @@ internal class RuneComposeUILogic : ComponentBase
 
 	private void SetComposeParentActive(Transform trans, bool bActive)
 	{
-		UIButton component = trans.GetComponent<UIButton>();
-		if (component != null)
+		UIButton button = trans.GetComponent<UIButton>();
+		if (button != null)
 		{
 			// An expanded group's header is disabled so it shows as selected and cannot be clicked
 			// again.
-			component.isEnabled = !bActive;
+			button.isEnabled = !bActive;
 		}
-		Transform transform = trans.Find("ChildList");
-		if (transform != null)
+		Transform childList = trans.Find("ChildList");
+		if (childList != null)
 		{
-			transform.gameObject.SetActive(bActive);
+			childList.gameObject.SetActive(bActive);
 			if (bActive)
 			{
-				UIGrid component2 = transform.GetComponent<UIGrid>();
-				if (component2 != null)
+				UIGrid grid = childList.GetComponent<UIGrid>();
+				if (grid != null)
 				{
-					component2.Reposition();
+					grid.Reposition();
 				}
 			}
 		}
@@ -377,33 +377,33 @@ internal class RuneComposeUILogic : ComponentBase
 	/// </summary>
 	private bool IsComposeUnLock(int nId)
 	{
-		Tab_RuneAttr dataById = DataInstance<Tab_RuneAttr>.Instance.GetDataById(nId);
-		if (dataById == null)
+		Tab_RuneAttr runeAttr = DataInstance<Tab_RuneAttr>.Instance.GetDataById(nId);
+		if (runeAttr == null)
 		{
 			return false;
 		}
-		if (dataById.UnLockTowerId < 0)
+		if (runeAttr.UnLockTowerId < 0)
 		{
 			return true;
 		}
 		MissionManager missionManager = GameManager.gameManager.MissionManager;
-		int missionDataById = missionManager.Missions.GetMissionDataById(EMissionDataId.EMDID_GameScenePassHighestID);
-		if (missionDataById >= dataById.UnLockTowerId)
+		int highestPassedTower = missionManager.Missions.GetMissionDataById(EMissionDataId.EMDID_GameScenePassHighestID);
+		if (highestPassedTower >= runeAttr.UnLockTowerId)
 		{
 			return true;
 		}
-		MessageTipManager.ShowTips(4905, GetTowerName(dataById.UnLockTowerId));
+		MessageTipManager.ShowTips(4905, GetTowerName(runeAttr.UnLockTowerId));
 		return false;
 	}
 
 	private string GetTowerName(int nId)
 	{
-		Tab_CopySceneTower dataById = DataInstance<Tab_CopySceneTower>.Instance.GetDataById(nId);
-		if (dataById != null)
+		Tab_CopySceneTower tower = DataInstance<Tab_CopySceneTower>.Instance.GetDataById(nId);
+		if (tower != null)
 		{
 			// The tower name and the floor name are joined into one label text. An unknown tower
 			// gives an empty string.
-			return dataById.TowerName + dataById.Name;
+			return tower.TowerName + tower.Name;
 		}
 		return "";
 	}
@@ -436,8 +436,8 @@ internal class RuneComposeUILogic : ComponentBase
 				SetItemCtrlActive(ComposeItemCtrl[k].rootTransform.parent, true);
 			}
 			ComposeBtn.gameObject.SetActive(true);
-			Tab_ItemCompoundBase dataById = DataInstance<Tab_ItemCompoundBase>.Instance.GetDataById(CurId);
-			if (dataById == null)
+			Tab_ItemCompoundBase compound = DataInstance<Tab_ItemCompoundBase>.Instance.GetDataById(CurId);
+			if (compound == null)
 			{
 				// The slots are already switched to active before this check, so an unknown CurId
 				// leaves them active with stale contents.
@@ -450,7 +450,7 @@ internal class RuneComposeUILogic : ComponentBase
 			}
 			// The item object held by each slot is reused, and cleared before the new id is set.
 			cItem.CleanUp();
-			cItem.ItemId = dataById.CompoundID;
+			cItem.ItemId = compound.CompoundID;
 			TargetItemCtrl.ChangeItem(cItem);
 			TargetItemCtrl.SetShowGetWay(false);
 			cItem = GoldItemCtrl.Item;
@@ -462,117 +462,117 @@ internal class RuneComposeUILogic : ComponentBase
 			// This item id is used only as the icon for the gold cost slot.
 			cItem.ItemId = 160000023;
 			GoldItemCtrl.ChangeItem(cItem);
-			// flag turns false if the player lacks gold or any rune. It then disables the combine
+			// canCompose turns false if the player lacks gold or any rune. It then disables the combine
 			// button while the panel is still shown.
-			bool flag = true;
-			string text = "";
-			long moneyByType = GameManager.gameManager.PlayerDataPool.Money.GetMoneyByType(dataById.CostType);
-			if (moneyByType < dataById.CostValue)
+			bool canCompose = true;
+			string countText = "";
+			long moneyByType = GameManager.gameManager.PlayerDataPool.Money.GetMoneyByType(compound.CostType);
+			if (moneyByType < compound.CostValue)
 			{
-				text = ChatTool.SetTextColor(ColorManager.UINeedGoldColor[1], moneyByType.ToString());
-				flag = false;
+				countText = ChatTool.SetTextColor(ColorManager.UINeedGoldColor[1], moneyByType.ToString());
+				canCompose = false;
 			}
 			else
 			{
-				text = moneyByType.ToString();
+				countText = moneyByType.ToString();
 			}
-			GoldItemCtrl.SetCountLabel(text + "/" + dataById.CostValue);
-			int num = 0;
+			GoldItemCtrl.SetCountLabel(countText + "/" + compound.CostValue);
+			int totalExp = 0;
 			for (int l = 0; l < ComposeItemCtrl.Length; l++)
 			{
 				// Only as many rune slots are filled as the recipe lists. The rest keep their
 				// earlier contents.
-				if (l >= dataById.RequireIDList.Count)
+				if (l >= compound.RequireIDList.Count)
 				{
 					break;
 				}
-				int num2 = dataById.RequireIDList[l];
+				int requireId = compound.RequireIDList[l];
 				cItem = ComposeItemCtrl[l].Item;
 				if (cItem == null)
 				{
 					cItem = new CItem();
 				}
 				cItem.CleanUp();
-				cItem.ItemId = dataById.RequireIDList[l];
+				cItem.ItemId = compound.RequireIDList[l];
 				ComposeItemCtrl[l].ChangeItem(cItem);
-				SMDRuneDataUnit highestLevelRuneUnit = RuneData.GetHighestLevelRuneUnit(num2);
+				SMDRuneDataUnit highestLevelRuneUnit = RuneData.GetHighestLevelRuneUnit(requireId);
 				if (highestLevelRuneUnit != null)
 				{
 					// The projected exp adds up the exp of the highest-level owned unit of each
 					// required rune. A rune the player does not own adds nothing.
-					num += RuneData.GetRuneComposeExp(highestLevelRuneUnit);
+					totalExp += RuneData.GetRuneComposeExp(highestLevelRuneUnit);
 				}
-				int runeCountById = RuneData.GetRuneCountById(num2);
-				if (runeCountById < dataById.RequireNumList[l])
+				int runeCountById = RuneData.GetRuneCountById(requireId);
+				if (runeCountById < compound.RequireNumList[l])
 				{
-					text = ChatTool.SetTextColor(ColorManager.UINeedGoldColor[1], runeCountById.ToString());
-					flag = false;
+					countText = ChatTool.SetTextColor(ColorManager.UINeedGoldColor[1], runeCountById.ToString());
+					canCompose = false;
 				}
 				else
 				{
-					text = runeCountById.ToString();
+					countText = runeCountById.ToString();
 				}
-				ComposeItemCtrl[l].SetCountLabel(text + "/" + dataById.RequireNumList[l]);
-				Transform transform = ComposeItemCtrl[l].rootTransform.Find("Name");
-				if (transform != null)
+				ComposeItemCtrl[l].SetCountLabel(countText + "/" + compound.RequireNumList[l]);
+				Transform nameTrans = ComposeItemCtrl[l].rootTransform.Find("Name");
+				if (nameTrans != null)
 				{
-					UILabel component = transform.GetComponent<UILabel>();
+					UILabel nameLabel = nameTrans.GetComponent<UILabel>();
 					// A rune that is not owned is shown as level 1.
-					UIManager.SetLabel(component, cItem.GetName() + " lv." + ((highestLevelRuneUnit == null) ? 1 : highestLevelRuneUnit.Level));
-					UIManager.SetLabelColorByQuality(component, cItem.GetQuality());
+					UIManager.SetLabel(nameLabel, cItem.GetName() + " lv." + ((highestLevelRuneUnit == null) ? 1 : highestLevelRuneUnit.Level));
+					UIManager.SetLabelColorByQuality(nameLabel, cItem.GetQuality());
 				}
 			}
-			int runeLevelByExp = RuneData.GetRuneLevelByExp(dataById.CompoundID, num);
-			Tab_CommonItem dataById2 = DataInstance<Tab_CommonItem>.Instance.GetDataById(dataById.CompoundID);
-			if (dataById2 != null)
+			int runeLevelByExp = RuneData.GetRuneLevelByExp(compound.CompoundID, totalExp);
+			Tab_CommonItem targetItem = DataInstance<Tab_CommonItem>.Instance.GetDataById(compound.CompoundID);
+			if (targetItem != null)
 			{
-				UIManager.SetLabel(TargetName, dataById2.Name + " lv." + runeLevelByExp);
-				UIManager.SetLabelColorByQuality(TargetName, dataById2.Quality);
+				UIManager.SetLabel(TargetName, targetItem.Name + " lv." + runeLevelByExp);
+				UIManager.SetLabelColorByQuality(TargetName, targetItem.Quality);
 			}
-			Tab_RuneAttr dataById3 = DataInstance<Tab_RuneAttr>.Instance.GetDataById(dataById.CompoundID);
-			if (dataById3 != null)
+			Tab_RuneAttr runeAttr = DataInstance<Tab_RuneAttr>.Instance.GetDataById(compound.CompoundID);
+			if (runeAttr != null)
 			{
-				for (int m = 0; m < dataById3.AttrIDList.Count; m++)
+				for (int m = 0; m < runeAttr.AttrIDList.Count; m++)
 				{
 					if (m >= RuneAttr.Length)
 					{
 						break;
 					}
-					if (dataById3.AttrIDList[m] < 0)
+					if (runeAttr.AttrIDList[m] < 0)
 					{
 						RuneAttr[m].gameObject.SetActive(false);
 						continue;
 					}
 					RuneAttr[m].gameObject.SetActive(true);
-					UIManager.SetLabel(RuneAttr[m], StrDictionary.GetClientDictionaryString("#{" + dataById3.AttrIDList[m] + "}"));
-					Transform transform2 = RuneAttr[m].transform.Find("Value");
-					if (transform2 != null)
+					UIManager.SetLabel(RuneAttr[m], StrDictionary.GetClientDictionaryString("#{" + runeAttr.AttrIDList[m] + "}"));
+					Transform valueTrans = RuneAttr[m].transform.Find("Value");
+					if (valueTrans != null)
 					{
 						// The attribute value grows linearly with the level. For example base 10,
 						// increment 2 and level 4 give 10 + 2×3 = 16.
-						string attrValueStringIncOrDel = UIManager.GetAttrValueStringIncOrDel(dataById3.AttrValueList[m] + dataById3.AttrValueIncList[m] * (runeLevelByExp - 1), (EPropertyType)dataById3.AttrIDList[m]);
-						UIManager.SetLabel(transform2.GetComponent<UILabel>(), attrValueStringIncOrDel);
+						string attrValueStringIncOrDel = UIManager.GetAttrValueStringIncOrDel(runeAttr.AttrValueList[m] + runeAttr.AttrValueIncList[m] * (runeLevelByExp - 1), (EPropertyType)runeAttr.AttrIDList[m]);
+						UIManager.SetLabel(valueTrans.GetComponent<UILabel>(), attrValueStringIncOrDel);
 					}
 				}
 			}
 			// Rate is stored in hundredths of a percent and integer division drops the fraction.
 			// For example 7550 shows as 75 %.
-			UIManager.SetLabel(RateLabel, StrDictionary.GetClientDictionaryString("#{1667063}") + dataById.Rate / 100 + " % ");
-			ComposeBtn.isEnabled = flag;
+			UIManager.SetLabel(RateLabel, StrDictionary.GetClientDictionaryString("#{1667063}") + compound.Rate / 100 + " % ");
+			ComposeBtn.isEnabled = canCompose;
 		}
 	}
 
 	private void SetItemCtrlActive(Transform trans, bool bActive)
 	{
-		Transform transform = trans.Find("Active");
-		if (transform != null)
+		Transform stateTrans = trans.Find("Active");
+		if (stateTrans != null)
 		{
-			transform.gameObject.SetActive(bActive);
+			stateTrans.gameObject.SetActive(bActive);
 		}
-		transform = trans.Find("Lock");
-		if (transform != null)
+		stateTrans = trans.Find("Lock");
+		if (stateTrans != null)
 		{
-			transform.gameObject.SetActive(!bActive);
+			stateTrans.gameObject.SetActive(!bActive);
 		}
 	}
 
