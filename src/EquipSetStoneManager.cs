@@ -59,7 +59,7 @@ public class EquipSetStoneManager
         CG_EquipSuitStone_Ask vNetData = new CG_EquipSuitStone_Ask();
         vNetData.Type = 1;
         vNetData.Index = m_CacheSelectHoleIndex;
-        vNetData.Component = (int)GameManager.gameManager.PlayerDataPool.EquipPack.GetEquipComponetByGuId(m_CacheSelectEquip.ItemGuid);
+        vNetData.Component = GameManager.gameManager.PlayerDataPool.EquipPack.GetEquipComponetByGuId(m_CacheSelectEquip.ItemGuid);
         NetworkSystem.Instance.SendMessage(vNetData);
     }
 
@@ -77,7 +77,7 @@ public class EquipSetStoneManager
         CG_EquipSuitStone_Ask vNetData = new CG_EquipSuitStone_Ask();
         vNetData.Type = 0;
         vNetData.Index = m_CacheSelectHoleIndex;
-        vNetData.Component = (int)GameManager.gameManager.PlayerDataPool.EquipPack.GetEquipComponetByGuId(m_CacheSelectEquip.ItemGuid);
+        vNetData.Component = GameManager.gameManager.PlayerDataPool.EquipPack.GetEquipComponetByGuId(m_CacheSelectEquip.ItemGuid);
         NetworkSystem.Instance.SendMessage(vNetData);
     }
 
@@ -196,7 +196,7 @@ public class EquipSetStoneManager
             Debug.LogError("m_CacheSelectEquip is Null Or ItemGuid <= 0");
             return null;
         }
-        int vComponet = (int)GameManager.gameManager.PlayerDataPool.EquipPack.GetEquipComponetByGuId(m_CacheSelectEquip.ItemGuid);
+        int vComponet = GameManager.gameManager.PlayerDataPool.EquipPack.GetEquipComponetByGuId(m_CacheSelectEquip.ItemGuid);
         Tab_EquipSlotSet eessData = DataInstance<Tab_EquipSlotSet>.Instance.GetDataById(vComponet);
         if (eessData == null) return null;
         return eessData;
@@ -217,7 +217,7 @@ public class EquipSetStoneManager
             Debug.LogError("m_CacheSelectHoleIndex is " + m_CacheSelectHoleIndex);
             return null;
         }
-        int vComponet = (int)GameManager.gameManager.PlayerDataPool.EquipPack.GetEquipComponetByGuId(m_CacheSelectEquip.ItemGuid);
+        int vComponet = GameManager.gameManager.PlayerDataPool.EquipPack.GetEquipComponetByGuId(m_CacheSelectEquip.ItemGuid);
         Tab_EquipSlotSet eessData = DataInstance<Tab_EquipSlotSet>.Instance.GetDataById(vComponet);
         if (eessData == null) return null;
         Tab_EquipSlotSetAttr eessaData = DataInstance<Tab_EquipSlotSetAttr>.Instance.GetDataById(eessData.SetTypeList[m_CacheSelectHoleIndex]);
@@ -237,7 +237,7 @@ public class EquipSetStoneManager
             Debug.LogError("m_CacheSelectHoleIndex is " + m_CacheSelectHoleIndex);
             return null;
         }
-        int vComponet = (int)GameManager.gameManager.PlayerDataPool.EquipPack.GetEquipComponetByGuId(m_CacheSelectEquip.ItemGuid);
+        int vComponet = GameManager.gameManager.PlayerDataPool.EquipPack.GetEquipComponetByGuId(m_CacheSelectEquip.ItemGuid);
         return GameManager.gameManager.PlayerDataPool.GetEquipSuitStone(vComponet)[m_CacheSelectHoleIndex];
     }
 
@@ -301,7 +301,7 @@ public class EquipSetStoneManager
             cache_dict.Add(id, vList);
         }
 
-        int nComponent = (int)GameManager.gameManager.PlayerDataPool.EquipPack.GetEquipComponetByGuId(m_CacheSelectEquip.ItemGuid);
+        int nComponent = GameManager.gameManager.PlayerDataPool.EquipPack.GetEquipComponetByGuId(m_CacheSelectEquip.ItemGuid);
         // 先更新之前的等级。
         if (cache_dict.ContainsKey(nComponent))
         {
@@ -543,7 +543,7 @@ public class EquipSetStoneManager
     public static bool CheckEquipSlotStone(long lEquipGuid)
     {
         Dictionary<int, List<EquipSetStone>> vEquipSuitStone = GameManager.gameManager.PlayerDataPool.EquipSuitStoneData;
-        int vComonent = (int)GameManager.gameManager.PlayerDataPool.EquipPack.GetEquipComponetByGuId(lEquipGuid);
+        int vComonent = GameManager.gameManager.PlayerDataPool.EquipPack.GetEquipComponetByGuId(lEquipGuid);
         if (vEquipSuitStone.ContainsKey(vComonent))
         {
             List<EquipSetStone> vStoneList = vEquipSuitStone[vComonent];
