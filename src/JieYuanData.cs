@@ -919,8 +919,8 @@ public class JieYuanData
 	/// </summary>
 	public bool CheckEquipRedPoint()
 	{
-		List<EJieYuanComponent> list1 = new List<EJieYuanComponent>();
-		List<EJieYuanComponent> list2 = new List<EJieYuanComponent>();
+		List<EJieYuanComponent> equippedComponents = new List<EJieYuanComponent>();
+		List<EJieYuanComponent> emptyComponents = new List<EJieYuanComponent>();
 
 		for (int i = 0; i < this.EquipList.Count; i++)
 		{
@@ -930,7 +930,7 @@ public class JieYuanData
 				Tab_JieYuanBase unitInfo = DataInstance<Tab_JieYuanBase>.Instance.GetDataById(unit.Id);
 				if (unitInfo != null)
 				{
-					list1.Add((EJieYuanComponent)unitInfo.Component);
+					equippedComponents.Add((EJieYuanComponent)unitInfo.Component);
 				}
 			}
 		}
@@ -938,20 +938,20 @@ public class JieYuanData
 		for (int i = 1; i <= 10; i++)
 		{
 			EJieYuanComponent component = (EJieYuanComponent)i;
-			if ((component >= EJieYuanComponent.eAgile && component < EJieYuanComponent.eMax) && !list1.Contains(component))
+			if ((component >= EJieYuanComponent.eAgile && component < EJieYuanComponent.eMax) && !equippedComponents.Contains(component))
 			{
-				list2.Add((EJieYuanComponent)i);
+				emptyComponents.Add((EJieYuanComponent)i);
 			}
 		}
 
-		if (list2.Count == 0)
+		if (emptyComponents.Count == 0)
 		{
 			return false;
 		}
 
-		for (int i = 0; i < list2.Count; i++)
+		for (int i = 0; i < emptyComponents.Count; i++)
 		{
-			EJieYuanComponent nComponent = list2[i];
+			EJieYuanComponent nComponent = emptyComponents[i];
 
 			for (int j = 0; j < this.BagList.Count; j++)
 			{
