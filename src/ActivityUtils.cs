@@ -45,34 +45,34 @@ public class ActivityUtils
 	/// </summary>
 	public static bool CanInsertActivity(Tab_ActivityBase vData)
 	{
-		bool flag = false;
+		bool canInsert = false;
 		switch (vData.OpenType)
 		{
 		case -1:
-			flag = true;
+			canInsert = true;
 			break;
 		case 0:
 			if (!ActivityUtils.IsOpenOtherWorld())
 			{
-				flag = true;
+				canInsert = true;
 			}
 			break;
 		case 1:
 			if (ActivityUtils.IsOpenOtherWorld())
 			{
-				flag = true;
+				canInsert = true;
 			}
 			break;
 		}
 		if (vData.MinLvlLimit != -1 && GameManager.gameManager.PlayerDataPool.AttrData.Level < vData.MinLvlLimit)
 		{
-			flag = false;
+			canInsert = false;
 		}
 		if (vData.MaxLvlLimit != -1 && GameManager.gameManager.PlayerDataPool.AttrData.Level > vData.MaxLvlLimit)
 		{
-			flag = false;
+			canInsert = false;
 		}
-		return flag;
+		return canInsert;
 	}
 
 	/// <summary>
@@ -107,81 +107,81 @@ public class ActivityUtils
 					}
 					// Mission data packs two values: count in the low three digits, a day or week
 					// stamp above them. Example: 4512003 gives count 3 and stamp 4512.
-					int num = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)tab_ActivityBase.AddActivityId) % 1000;
-					int num2 = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)tab_ActivityBase.AddActivityId) / 1000;
+					int joinCount = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)tab_ActivityBase.AddActivityId) % 1000;
+					int recordStamp = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)tab_ActivityBase.AddActivityId) / 1000;
 					// If the stored stamp is not the current refresh period, the count is stale,
 					// so -1 marks no progress. RefreshType 1 resets weekly, any other value daily.
 					if (tab_ActivityBase.RefreshType == 1)
 					{
-						int num3 = TimeCheckHelp.CheckRefreshTime(num2, ERefreshType.ERefreshType_Week);
-						if (num2 != num3)
+						int weekStamp = TimeCheckHelp.CheckRefreshTime(recordStamp, ERefreshType.ERefreshType_Week);
+						if (recordStamp != weekStamp)
 						{
-							num = -1;
+							joinCount = -1;
 						}
 					}
 					else
 					{
-						int num4 = TimeCheckHelp.CheckRefreshTime(num2, ERefreshType.ERefreshType_Day);
-						if (num2 != num4)
+						int dayStamp = TimeCheckHelp.CheckRefreshTime(recordStamp, ERefreshType.ERefreshType_Day);
+						if (recordStamp != dayStamp)
 						{
-							num = -1;
+							joinCount = -1;
 						}
 					}
 					// One entry per time slot whose open and end are both set; a slot with either
 					// value at -1 is skipped entirely.
-					List<bool> list = new List<bool>();
+					List<bool> slotOpenStates = new List<bool>();
 					for (int j = 0; j < tab_ActivityBase.OpenTimeList.Count; j++)
 					{
 						if (tab_ActivityBase.OpenTimeList[j] != -1 && tab_ActivityBase.EndTimeList[j] != -1)
 						{
 							if (TimeCheckHelp.Instance.IsTrigger_BeginTime((ETimeType)tab_ActivityBase.OpenTimeType, tab_ActivityBase.OpenTimeList[j]) && TimeCheckHelp.Instance.IsTrigger_EndTime((ETimeType)tab_ActivityBase.OpenTimeType, tab_ActivityBase.EndTimeList[j]))
 							{
-								list.Add(true);
+								slotOpenStates.Add(true);
 							}
 							else
 							{
-								list.Add(false);
+								slotOpenStates.Add(false);
 							}
 						}
 					}
 					// True if any listed slot is open now. With no usable slots the activity
 					// counts as closed.
-					bool flag = false;
-					for (int k = 0; k < list.Count; k++)
+					bool isOpenNow = false;
+					for (int k = 0; k < slotOpenStates.Count; k++)
 					{
-						if (list[k])
+						if (slotOpenStates[k])
 						{
-							flag = true;
+							isOpenNow = true;
 							break;
 						}
-						flag = false;
+						isOpenNow = false;
 					}
-					// An unknown JoinLimitType leaves flag2 false, so the activity is never added.
-					bool flag2 = false;
+					// An unknown JoinLimitType leaves meetsJoinLimit false, so the activity is never added.
+					bool meetsJoinLimit = false;
 					switch (tab_ActivityBase.JoinLimitType)
 					{
 					case 0:
-						flag2 = (GameManager.gameManager.PlayerDataPool.AttrData.Level >= tab_ActivityBase.JoinLimit);
+						meetsJoinLimit = (GameManager.gameManager.PlayerDataPool.AttrData.Level >= tab_ActivityBase.JoinLimit);
 						break;
 					case 1:
-						flag2 = (GameManager.gameManager.PlayerDataPool.RealmData.AdvancedData.ID >= tab_ActivityBase.JoinLimit);
+						meetsJoinLimit = (GameManager.gameManager.PlayerDataPool.RealmData.AdvancedData.ID >= tab_ActivityBase.JoinLimit);
 						break;
 					case 2:
 						// Only the last decimal digit of ChangeJobId is compared, e.g. 1023
 						// compares 3 against JoinLimit.
-						flag2 = (GameManager.gameManager.PlayerDataPool.ChangeJobId % 10 >= tab_ActivityBase.JoinLimit);
+						meetsJoinLimit = (GameManager.gameManager.PlayerDataPool.ChangeJobId % 10 >= tab_ActivityBase.JoinLimit);
 						break;
 					}
-					if (flag && flag2)
+					if (isOpenNow && meetsJoinLimit)
 					{
 						// Point-capped activities stay joinable while count times points per round
 						// is below the cap. Example: 2 rounds at 10 points under a cap of 50 still
 						// qualifies.
-						if (tab_ActivityBase.TotalPoint != 0 && num * tab_ActivityBase.ActivityPoint < tab_ActivityBase.TotalPoint)
+						if (tab_ActivityBase.TotalPoint != 0 && joinCount * tab_ActivityBase.ActivityPoint < tab_ActivityBase.TotalPoint)
 						{
 							vCanJoinList.Add(tab_ActivityBase);
 						}
-						else if (num < tab_ActivityBase.Rounds)
+						else if (joinCount < tab_ActivityBase.Rounds)
 						{
 							vCanJoinList.Add(tab_ActivityBase);
 						}
@@ -216,69 +216,69 @@ public class ActivityUtils
 				}
 				else if (ActivityUtils.CanJoinAfterSomeDayOpen(tab_ActivityBase.ID) && tab_ActivityBase.OpenTimeType != 6)
 				{
-					int num = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)tab_ActivityBase.AddActivityId) % 1000;
-					int num2 = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)tab_ActivityBase.AddActivityId) / 1000;
+					int joinCount = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)tab_ActivityBase.AddActivityId) % 1000;
+					int recordStamp = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)tab_ActivityBase.AddActivityId) / 1000;
 					if (tab_ActivityBase.RefreshType == 1)
 					{
-						int num3 = TimeCheckHelp.CheckRefreshTime(num2, ERefreshType.ERefreshType_Week);
-						if (num2 != num3)
+						int weekStamp = TimeCheckHelp.CheckRefreshTime(recordStamp, ERefreshType.ERefreshType_Week);
+						if (recordStamp != weekStamp)
 						{
-							num = -1;
+							joinCount = -1;
 						}
 					}
 					else
 					{
-						int num4 = TimeCheckHelp.CheckRefreshTime(num2, ERefreshType.ERefreshType_Day);
-						if (num2 != num4)
+						int dayStamp = TimeCheckHelp.CheckRefreshTime(recordStamp, ERefreshType.ERefreshType_Day);
+						if (recordStamp != dayStamp)
 						{
-							num = -1;
+							joinCount = -1;
 						}
 					}
-					List<bool> list = new List<bool>();
+					List<bool> slotOpenStates = new List<bool>();
 					for (int j = 0; j < tab_ActivityBase.OpenTimeList.Count; j++)
 					{
 						if (tab_ActivityBase.OpenTimeList[j] != -1 && tab_ActivityBase.EndTimeList[j] != -1)
 						{
 							if (TimeCheckHelp.Instance.IsTrigger_BeginTime((ETimeType)tab_ActivityBase.OpenTimeType, tab_ActivityBase.OpenTimeList[j]) && TimeCheckHelp.Instance.IsTrigger_EndTime((ETimeType)tab_ActivityBase.OpenTimeType, tab_ActivityBase.EndTimeList[j]))
 							{
-								list.Add(true);
+								slotOpenStates.Add(true);
 							}
 							else
 							{
-								list.Add(false);
+								slotOpenStates.Add(false);
 							}
 						}
 					}
-					bool flag = false;
-					for (int k = 0; k < list.Count; k++)
+					bool isOpenNow = false;
+					for (int k = 0; k < slotOpenStates.Count; k++)
 					{
-						if (list[k])
+						if (slotOpenStates[k])
 						{
-							flag = true;
+							isOpenNow = true;
 							break;
 						}
-						flag = false;
+						isOpenNow = false;
 					}
-					bool flag2 = false;
+					bool meetsJoinLimit = false;
 					switch (tab_ActivityBase.JoinLimitType)
 					{
 					case 0:
-						flag2 = (GameManager.gameManager.PlayerDataPool.AttrData.Level >= tab_ActivityBase.JoinLimit);
+						meetsJoinLimit = (GameManager.gameManager.PlayerDataPool.AttrData.Level >= tab_ActivityBase.JoinLimit);
 						break;
 					case 1:
-						flag2 = (GameManager.gameManager.PlayerDataPool.RealmData.AdvancedData.ID >= tab_ActivityBase.JoinLimit);
+						meetsJoinLimit = (GameManager.gameManager.PlayerDataPool.RealmData.AdvancedData.ID >= tab_ActivityBase.JoinLimit);
 						break;
 					case 2:
-						flag2 = (GameManager.gameManager.PlayerDataPool.ChangeJobId % 10 >= tab_ActivityBase.JoinLimit);
+						meetsJoinLimit = (GameManager.gameManager.PlayerDataPool.ChangeJobId % 10 >= tab_ActivityBase.JoinLimit);
 						break;
 					}
-					if (flag && flag2)
+					if (isOpenNow && meetsJoinLimit)
 					{
-						if (tab_ActivityBase.TotalPoint != 0 && num * tab_ActivityBase.ActivityPoint < tab_ActivityBase.TotalPoint)
+						if (tab_ActivityBase.TotalPoint != 0 && joinCount * tab_ActivityBase.ActivityPoint < tab_ActivityBase.TotalPoint)
 						{
 							vCanJoinList.Add(tab_ActivityBase);
 						}
-						else if (num < tab_ActivityBase.Rounds)
+						else if (joinCount < tab_ActivityBase.Rounds)
 						{
 							vCanJoinList.Add(tab_ActivityBase);
 						}
@@ -306,35 +306,35 @@ public class ActivityUtils
 	{
 		if (BitOperator.GetBitFlag(GameManager.gameManager.PlayerDataPool.FunctionOpen, 183))
 		{
-			bool flag = false;
-			int num = TimeCheckHelp.CheckRefreshTime(0, ERefreshType.ERefreshType_Day);
-			int num2 = 0;
-			int num3 = 0;
+			bool hasStaleRow = false;
+			int today = TimeCheckHelp.CheckRefreshTime(0, ERefreshType.ERefreshType_Day);
+			int totalPoint = 0;
+			int gainedPoint = 0;
 			List<Tab_FuLiDaTing> fuLiDataList = GameManager.gameManager.PlayerDataPool.FuLiDaTing.FuLiDataList;
 			for (int i = 0; i < fuLiDataList.Count; i++)
 			{
-				Tab_ActivityBase dataById = DataInstance<Tab_ActivityBase>.Instance.GetDataById(fuLiDataList[i].ActivityId);
-				if (dataById != null)
+				Tab_ActivityBase activity = DataInstance<Tab_ActivityBase>.Instance.GetDataById(fuLiDataList[i].ActivityId);
+				if (activity != null)
 				{
-					num2 += dataById.TotalPoint;
-					// Once any row's stamp is not today, flag stays true and no later rows add
+					totalPoint += activity.TotalPoint;
+					// Once any row's stamp is not today, hasStaleRow stays true and no later rows add
 					// progress, although their TotalPoint is still summed.
-					int num4 = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)dataById.AddActivityId) / 1000;
-					if (num4 != num)
+					int rowStamp = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)activity.AddActivityId) / 1000;
+					if (rowStamp != today)
 					{
-						flag = true;
+						hasStaleRow = true;
 					}
 					// Unlike the other readers here, this takes the count modulo 100 rather than
 					// 1000.
-					int num5 = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)dataById.AddActivityId) % 100;
-					if (!flag)
+					int rowCount = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)activity.AddActivityId) % 100;
+					if (!hasStaleRow)
 					{
-						num3 += num5 * dataById.ActivityPoint;
+						gainedPoint += rowCount * activity.ActivityPoint;
 					}
 				}
 			}
 			// An empty list gives 0 >= 0, which counts as done.
-			return num3 >= num2;
+			return gainedPoint >= totalPoint;
 		}
 		return false;
 	}
@@ -348,17 +348,17 @@ public class ActivityUtils
 
 	public static bool IsChiJiActivityTime()
 	{
-		Tab_ActivityBase dataById = DataInstance<Tab_ActivityBase>.Instance.GetDataById(63);
-		if (dataById == null)
+		Tab_ActivityBase activity = DataInstance<Tab_ActivityBase>.Instance.GetDataById(63);
+		if (activity == null)
 		{
 			return false;
 		}
-		for (int i = 0; i < dataById.OpenTimeList.Count; i++)
+		for (int i = 0; i < activity.OpenTimeList.Count; i++)
 		{
-			int num = dataById.OpenTimeList[i];
-			int num2 = dataById.EndTimeList[i];
+			int openTime = activity.OpenTimeList[i];
+			int endTime = activity.EndTimeList[i];
 			// Negative slot values are skipped here, while the other checks skip only -1.
-			if (num >= 0 && num2 >= 0 && TimeCheckHelp.Instance.IsTrigger_BeginTime((ETimeType)dataById.OpenTimeType, num) && TimeCheckHelp.Instance.IsTrigger_EndTime((ETimeType)dataById.OpenTimeType, num2))
+			if (openTime >= 0 && endTime >= 0 && TimeCheckHelp.Instance.IsTrigger_BeginTime((ETimeType)activity.OpenTimeType, openTime) && TimeCheckHelp.Instance.IsTrigger_EndTime((ETimeType)activity.OpenTimeType, endTime))
 			{
 				return true;
 			}
@@ -368,28 +368,28 @@ public class ActivityUtils
 
 	public static bool IsActivityTime(int nActivityID)
 	{
-		Tab_ActivityBase dataById = DataInstance<Tab_ActivityBase>.Instance.GetDataById(nActivityID);
-		if (dataById != null)
+		Tab_ActivityBase activity = DataInstance<Tab_ActivityBase>.Instance.GetDataById(nActivityID);
+		if (activity != null)
 		{
-			List<bool> list = new List<bool>();
-			for (int i = 0; i < dataById.OpenTimeList.Count; i++)
+			List<bool> slotOpenStates = new List<bool>();
+			for (int i = 0; i < activity.OpenTimeList.Count; i++)
 			{
-				if (dataById.OpenTimeList[i] != -1 && dataById.EndTimeList[i] != -1)
+				if (activity.OpenTimeList[i] != -1 && activity.EndTimeList[i] != -1)
 				{
-					if (TimeCheckHelp.Instance.IsTrigger_BeginTime((ETimeType)dataById.OpenTimeType, dataById.OpenTimeList[i]) && TimeCheckHelp.Instance.IsTrigger_EndTime((ETimeType)dataById.OpenTimeType, dataById.EndTimeList[i]))
+					if (TimeCheckHelp.Instance.IsTrigger_BeginTime((ETimeType)activity.OpenTimeType, activity.OpenTimeList[i]) && TimeCheckHelp.Instance.IsTrigger_EndTime((ETimeType)activity.OpenTimeType, activity.EndTimeList[i]))
 					{
-						list.Add(true);
+						slotOpenStates.Add(true);
 					}
 					else
 					{
-						list.Add(false);
+						slotOpenStates.Add(false);
 					}
 				}
 			}
 			bool result = false;
-			for (int j = 0; j < list.Count; j++)
+			for (int j = 0; j < slotOpenStates.Count; j++)
 			{
-				if (list[j])
+				if (slotOpenStates[j])
 				{
 					result = true;
 					break;
@@ -407,8 +407,8 @@ public class ActivityUtils
 	/// </summary>
 	public static bool IsCanJoinActivity(int nActivityId)
 	{
-		Tab_ActivityBase dataById = DataInstance<Tab_ActivityBase>.Instance.GetDataById(nActivityId);
-		if (dataById == null)
+		Tab_ActivityBase activity = DataInstance<Tab_ActivityBase>.Instance.GetDataById(nActivityId);
+		if (activity == null)
 		{
 			return false;
 		}
@@ -417,77 +417,77 @@ public class ActivityUtils
 			return false;
 		}
 		// OpenTimeType 6 is never joinable through this path.
-		if (dataById.OpenTimeType == 6)
+		if (activity.OpenTimeType == 6)
 		{
 			return false;
 		}
-		int num = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)dataById.AddActivityId) % 1000;
-		int num2 = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)dataById.AddActivityId) / 1000;
-		if (dataById.RefreshType == 1)
+		int joinCount = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)activity.AddActivityId) % 1000;
+		int recordStamp = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)activity.AddActivityId) / 1000;
+		if (activity.RefreshType == 1)
 		{
-			int num3 = TimeCheckHelp.CheckRefreshTime(num2, ERefreshType.ERefreshType_Week);
-			if (num2 != num3)
+			int weekStamp = TimeCheckHelp.CheckRefreshTime(recordStamp, ERefreshType.ERefreshType_Week);
+			if (recordStamp != weekStamp)
 			{
-				num = -1;
+				joinCount = -1;
 			}
 		}
 		else
 		{
-			int num4 = TimeCheckHelp.CheckRefreshTime(num2, ERefreshType.ERefreshType_Day);
-			if (num2 != num4)
+			int dayStamp = TimeCheckHelp.CheckRefreshTime(recordStamp, ERefreshType.ERefreshType_Day);
+			if (recordStamp != dayStamp)
 			{
-				num = -1;
+				joinCount = -1;
 			}
 		}
-		List<bool> list = new List<bool>();
-		for (int i = 0; i < dataById.OpenTimeList.Count; i++)
+		List<bool> slotOpenStates = new List<bool>();
+		for (int i = 0; i < activity.OpenTimeList.Count; i++)
 		{
-			if (dataById.OpenTimeList[i] != -1 && dataById.EndTimeList[i] != -1)
+			if (activity.OpenTimeList[i] != -1 && activity.EndTimeList[i] != -1)
 			{
-				if (TimeCheckHelp.Instance.IsTrigger_BeginTime((ETimeType)dataById.OpenTimeType, dataById.OpenTimeList[i]) && TimeCheckHelp.Instance.IsTrigger_EndTime((ETimeType)dataById.OpenTimeType, dataById.EndTimeList[i]))
+				if (TimeCheckHelp.Instance.IsTrigger_BeginTime((ETimeType)activity.OpenTimeType, activity.OpenTimeList[i]) && TimeCheckHelp.Instance.IsTrigger_EndTime((ETimeType)activity.OpenTimeType, activity.EndTimeList[i]))
 				{
-					list.Add(true);
+					slotOpenStates.Add(true);
 				}
 				else
 				{
-					list.Add(false);
+					slotOpenStates.Add(false);
 				}
 			}
 		}
-		bool flag = false;
-		for (int j = 0; j < list.Count; j++)
+		bool isOpenNow = false;
+		for (int j = 0; j < slotOpenStates.Count; j++)
 		{
-			if (list[j])
+			if (slotOpenStates[j])
 			{
-				flag = true;
+				isOpenNow = true;
 				break;
 			}
-			flag = false;
+			isOpenNow = false;
 		}
-		bool flag2 = false;
-		switch (dataById.JoinLimitType)
+		bool meetsJoinLimit = false;
+		switch (activity.JoinLimitType)
 		{
 		case 0:
-			flag2 = (GameManager.gameManager.PlayerDataPool.AttrData.Level >= dataById.JoinLimit);
+			meetsJoinLimit = (GameManager.gameManager.PlayerDataPool.AttrData.Level >= activity.JoinLimit);
 			break;
 		case 1:
-			flag2 = (GameManager.gameManager.PlayerDataPool.RealmData.AdvancedData.ID >= dataById.JoinLimit);
+			meetsJoinLimit = (GameManager.gameManager.PlayerDataPool.RealmData.AdvancedData.ID >= activity.JoinLimit);
 			break;
 		case 2:
-			flag2 = (GameManager.gameManager.PlayerDataPool.ChangeJobId % 10 >= dataById.JoinLimit);
+			meetsJoinLimit = (GameManager.gameManager.PlayerDataPool.ChangeJobId % 10 >= activity.JoinLimit);
 			break;
 		}
-		if (flag && flag2)
+		if (isOpenNow && meetsJoinLimit)
 		{
-			if (dataById.TotalPoint != 0 && num * dataById.ActivityPoint < dataById.TotalPoint)
+			if (activity.TotalPoint != 0 && joinCount * activity.ActivityPoint < activity.TotalPoint)
 			{
 				return true;
 			}
-			if (num < dataById.Rounds)
+			if (joinCount < activity.Rounds)
 			{
 				return true;
 			}
-			if (((dataById.TotalPoint == 0 && dataById.Rounds == 0) || dataById.Rounds == 0) || dataById.InitLogic == 7)
+			if (((activity.TotalPoint == 0 && activity.Rounds == 0) || activity.Rounds == 0) || activity.InitLogic == 7)
 			{
 				return true;
 			}
@@ -589,13 +589,13 @@ public class ActivityUtils
 				else
 				{
 					UIManager.CloseUI(142, true, false, null, new object[0]);
-					Shark.MissionUnit roundMission2 = GameManager.gameManager.MissionManager.GetRoundMission(m_Data.MissionID);
-					if (roundMission2 == null)
+					Shark.MissionUnit roundMission = GameManager.gameManager.MissionManager.GetRoundMission(m_Data.MissionID);
+					if (roundMission == null)
 					{
 						GameManager.gameManager.MissionManager.Mission_Accept(-1, null, m_Data.MissionID);
 						return;
 					}
-					GameManager.gameManager.MissionManager.OnMissionPathSearch(roundMission2, false, false);
+					GameManager.gameManager.MissionManager.OnMissionPathSearch(roundMission, false, false);
 					return;
 				}
 			}
@@ -727,16 +727,16 @@ public class ActivityUtils
 	public static bool CanJoinAfterSomeDayOpen(int nActivityId)
 	{
 		bool result = false;
-		Tab_ActivityBase dataById = DataInstance<Tab_ActivityBase>.Instance.GetDataById(nActivityId);
-		if (dataById != null)
+		Tab_ActivityBase activity = DataInstance<Tab_ActivityBase>.Instance.GetDataById(nActivityId);
+		if (activity != null)
 		{
-			if (dataById.AfterSomeDayOpen != -1)
+			if (activity.AfterSomeDayOpen != -1)
 			{
 				long ticks = ServerTimeHelper.CurServerTime * (long)10000;
 				DateTime serverOpenDate = GameManager.gameManager.ServerCfg.ServerOpenDate;
-				DateTime dateTime = serverOpenDate.AddDays((double)dataById.AfterSomeDayOpen);
-				long ticks2 = dateTime.Ticks;
-				if (ticks > ticks2)
+				DateTime dateTime = serverOpenDate.AddDays((double)activity.AfterSomeDayOpen);
+				long openTicks = dateTime.Ticks;
+				if (ticks > openTicks)
 				{
 					result = true;
 				}
@@ -751,25 +751,25 @@ public class ActivityUtils
 
 	public static List<Tab_CangBaoHuiAward> GetCutLayerGift()
 	{
-		List<Tab_CangBaoHuiAward> list = new List<Tab_CangBaoHuiAward>();
-		int missionDataById = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.EMDI_TreasureOfLayerId);
+		List<Tab_CangBaoHuiAward> awards = new List<Tab_CangBaoHuiAward>();
+		int layerId = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.EMDI_TreasureOfLayerId);
 		int treasurePlaceNumOfIndex = GameManager.gameManager.ServerCfg.TreasurePlaceNumOfIndex;
 		int treasurePlaceWorldLvl = GameManager.gameManager.ServerCfg.TreasurePlaceWorldLvl;
 		using (Dictionary<int, Tab_CangBaoHuiAward>.Enumerator enumerator = DataInstance<Tab_CangBaoHuiAward>.Instance.GetData().GetEnumerator())
 		{
 			while (enumerator.MoveNext())
 			{
-				KeyValuePair<int, Tab_CangBaoHuiAward> current = enumerator.Current;
-				if (current.Value.LayerId == missionDataById && current.Value.AwardIndex == treasurePlaceNumOfIndex && current.Value.MinLevel <= treasurePlaceWorldLvl && current.Value.MaxLevel >= treasurePlaceWorldLvl)
+				KeyValuePair<int, Tab_CangBaoHuiAward> entry = enumerator.Current;
+				if (entry.Value.LayerId == layerId && entry.Value.AwardIndex == treasurePlaceNumOfIndex && entry.Value.MinLevel <= treasurePlaceWorldLvl && entry.Value.MaxLevel >= treasurePlaceWorldLvl)
 				{
-					list.Add(current.Value);
+					awards.Add(entry.Value);
 				}
 			}
 		}
 		// Ordered by ascending TargetPoint. Subtraction is used as the comparer, so the values are
 		// assumed small.
-		list.Sort((Tab_CangBaoHuiAward left, Tab_CangBaoHuiAward right) => left.TargetPoint - right.TargetPoint);
-		return list;
+		awards.Sort((Tab_CangBaoHuiAward left, Tab_CangBaoHuiAward right) => left.TargetPoint - right.TargetPoint);
+		return awards;
 	}
 
 	/// <summary>
@@ -777,13 +777,13 @@ public class ActivityUtils
 	/// </summary>
 	public static bool IsJoinRewareDone()
 	{
-		int missionDataById = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.EMDI_ActivitySearchRewardReceiveTimes);
-		int num = TimeCheckHelp.CheckRefreshTime(0, ERefreshType.ERefreshType_Day);
-		if (missionDataById / 1000 != num)
+		int record = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.EMDI_ActivitySearchRewardReceiveTimes);
+		int today = TimeCheckHelp.CheckRefreshTime(0, ERefreshType.ERefreshType_Day);
+		if (record / 1000 != today)
 		{
 			return false;
 		}
-		if (missionDataById % 1000 == 0)
+		if (record % 1000 == 0)
 		{
 			return false;
 		}
@@ -792,48 +792,48 @@ public class ActivityUtils
 
 	public static int GetMemoryChallengeFindCount()
 	{
-		int missionDataById = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.EMDI_MemoryChallengeFindFingerNum);
-		int num = TimeCheckHelp.CheckRefreshTime(0, ERefreshType.ERefreshType_Day);
-		if (missionDataById / 1000 != num)
+		int record = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.EMDI_MemoryChallengeFindFingerNum);
+		int today = TimeCheckHelp.CheckRefreshTime(0, ERefreshType.ERefreshType_Day);
+		if (record / 1000 != today)
 		{
 			return 0;
 		}
-		return missionDataById % 1000;
+		return record % 1000;
 	}
 
 	/// <summary>
-	/// Round numbers other than 1 to 3 leave num at -1, which is treated as a stale stamp and
+	/// Round numbers other than 1 to 3 leave record at -1, which is treated as a stale stamp and
 	/// yields 0.
 	/// </summary>
 	public static int GetRountFingerCout(int nRound)
 	{
-		int num = -1;
-		int num2 = TimeCheckHelp.CheckRefreshTime(0, ERefreshType.ERefreshType_Day);
+		int record = -1;
+		int today = TimeCheckHelp.CheckRefreshTime(0, ERefreshType.ERefreshType_Day);
 		switch (nRound)
 		{
 		case 1:
-			num = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.EMDI_MemoryChallengeFindFingerNum_Round1);
+			record = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.EMDI_MemoryChallengeFindFingerNum_Round1);
 			break;
 		case 2:
-			num = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.EMDI_MemoryChallengeFindFingerNum_Round2);
+			record = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.EMDI_MemoryChallengeFindFingerNum_Round2);
 			break;
 		case 3:
-			num = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.EMDI_MemoryChallengeFindFingerNum_Round3);
+			record = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.EMDI_MemoryChallengeFindFingerNum_Round3);
 			break;
 		}
-		if (num / 1000 != num2)
+		if (record / 1000 != today)
 		{
 			return 0;
 		}
-		return num % 1000;
+		return record % 1000;
 	}
 
 	public static int GetRoundFingerLimit(int nRound)
 	{
-		Tab_JiYiBase dataById = DataInstance<Tab_JiYiBase>.Instance.GetDataById(nRound);
-		if (dataById != null)
+		Tab_JiYiBase jiYi = DataInstance<Tab_JiYiBase>.Instance.GetDataById(nRound);
+		if (jiYi != null)
 		{
-			return dataById.LimitFinger;
+			return jiYi.LimitFinger;
 		}
 		return 0;
 	}
@@ -844,31 +844,31 @@ public class ActivityUtils
 	/// </summary>
 	public static int GetDoneRounCout()
 	{
-		int num = 0;
+		int doneRounds = 0;
 		if (ActivityUtils.GetRountFingerCout(1) != 0 && ActivityUtils.GetRountFingerCout(1) <= ActivityUtils.GetRoundFingerLimit(1) && GameManager.gameManager.MissionManager.Missions.GetMissionFlagById(EMissionFlagId.EMFI_KeepFingerRound_1))
 		{
-			num++;
+			doneRounds++;
 		}
 		if (ActivityUtils.GetRountFingerCout(2) != 0 && ActivityUtils.GetRountFingerCout(2) <= ActivityUtils.GetRoundFingerLimit(2) && GameManager.gameManager.MissionManager.Missions.GetMissionFlagById(EMissionFlagId.EMFI_KeepFingerRound_2))
 		{
-			num++;
+			doneRounds++;
 		}
 		if (ActivityUtils.GetRountFingerCout(3) != 0 && ActivityUtils.GetRountFingerCout(3) <= ActivityUtils.GetRoundFingerLimit(3) && GameManager.gameManager.MissionManager.Missions.GetMissionFlagById(EMissionFlagId.EMFI_KeepFingerRound_3))
 		{
-			num++;
+			doneRounds++;
 		}
-		return num;
+		return doneRounds;
 	}
 
 	public static bool IsRoundRewardDone()
 	{
-		int missionDataById = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.EMDI_RewardRoundCountLevel);
-		int num = TimeCheckHelp.CheckRefreshTime(0, ERefreshType.ERefreshType_Day);
-		if (missionDataById / 1000 != num)
+		int record = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.EMDI_RewardRoundCountLevel);
+		int today = TimeCheckHelp.CheckRefreshTime(0, ERefreshType.ERefreshType_Day);
+		if (record / 1000 != today)
 		{
 			return false;
 		}
-		if (missionDataById % 1000 == 0)
+		if (record % 1000 == 0)
 		{
 			return false;
 		}
@@ -877,24 +877,24 @@ public class ActivityUtils
 
 	public static int GetMemoryChallengeRound()
 	{
-		int missionDataById = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.EMDI_MemoryChallengeFindRoundNum);
-		int num = TimeCheckHelp.CheckRefreshTime(0, ERefreshType.ERefreshType_Day);
+		int record = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.EMDI_MemoryChallengeFindRoundNum);
+		int today = TimeCheckHelp.CheckRefreshTime(0, ERefreshType.ERefreshType_Day);
 		// This counter uses a two-digit count field, so the stamp is divided by 100.
-		if (missionDataById / 100 != num)
+		if (record / 100 != today)
 		{
 			return 0;
 		}
-		return missionDataById % 100;
+		return record % 100;
 	}
 
 	public static bool IsBagEnough()
 	{
 		// At least two free bag slots are required; otherwise a tip is shown.
-		bool flag = GameManager.gameManager.PlayerDataPool.BackPack.GetCanContainerSize() >= 2;
-		if (!flag)
+		bool hasSpace = GameManager.gameManager.PlayerDataPool.BackPack.GetCanContainerSize() >= 2;
+		if (!hasSpace)
 		{
 			MessageTipManager.ShowTips(StrDictionary.GetSimpleString(1662032, new object[0]));
 		}
-		return flag;
+		return hasSpace;
 	}
 }
