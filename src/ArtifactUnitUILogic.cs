@@ -143,7 +143,7 @@ internal class ArtifactUnitUILogic : ComponentBase
     }
     private void InitAttr()
     {
-        AttributeList component = rootObj.GetComponent<AttributeList>();
+        AttributeList attributeList = rootObj.GetComponent<AttributeList>();
         DescPanel = rootTransform.Find("Bg/DescPanel").gameObject;
         TitleList = new UnityEngine.GameObject[5];
         TitleList[0] = rootTransform.Find("Bg/Title/1").gameObject;
@@ -177,7 +177,7 @@ internal class ArtifactUnitUILogic : ComponentBase
         BGLAddVipBtn = rootTransform.Find("Bg/DescPanel/BtnPanel/GoToVipBtn").gameObject;
         BGLUnActiveLabel = rootTransform.Find("Bg/DescPanel/DescPanel/SkillDescBaGuaLu/AttrPanel/ExpBg/UnActiveLabel").GetComponent<UILabel>();
         BGLUnActiveDesc = rootTransform.Find("Bg/DescPanel/DescPanel/SkillDescBaGuaLu/UnActiveDesc").GetComponent<UILabel>();
-        BGLExpEffectPrefab = component.m_lstGameObj[0];
+        BGLExpEffectPrefab = attributeList.m_lstGameObj[0];
         BGLExpEffectRoot = rootTransform.Find("Bg/DescPanel/DescPanel/SkillDescBaGuaLu/AttrPanel/ExpBg/Exp/EffectRoot");
         LevelUpPanel = rootTransform.Find("Bg/LevelUpPanel").gameObject;
         CombatValue = rootTransform.Find("Bg/LevelUpPanel/Combat/CombatList").GetComponent<UIGrid>();
@@ -190,7 +190,7 @@ internal class ArtifactUnitUILogic : ComponentBase
         AttrList[2] = rootTransform.Find("Bg/LevelUpPanel/AttrValuePanel/Attr3");
         ItemCtrl = this.CheckAndAddComp<UIItemCtrl>(rootTransform.Find("Bg/LevelUpPanel/Button/Item").gameObject);
         ItemCtrl.SetParam(false, false, true, true);
-        ItemCtrl.SetQualityEffect(component.m_lstGameObj[7]);
+        ItemCtrl.SetQualityEffect(attributeList.m_lstGameObj[7]);
         ButtonGo = rootTransform.Find("Bg/LevelUpPanel/Button").gameObject;
         MaxLevel = rootTransform.Find("Bg/LevelUpPanel/MaxLevel").gameObject;
         FirstSkill = rootTransform.Find("Bg/LevelUpPanel/SkillList/FirstSkill");
@@ -209,18 +209,18 @@ internal class ArtifactUnitUILogic : ComponentBase
         GrowUpTitle = rootTransform.Find("Bg/LevelUpPanel/GrowUpTitle").gameObject;
         LevelUpItemTitle = rootTransform.Find("Bg/LevelUpPanel/Button/ItemTitle").gameObject;
         GrowUpItemTitle = rootTransform.Find("Bg/LevelUpPanel/Button/GrowUpItemTitle").gameObject;
-        CombatEffectPrefab = component.m_lstGameObj[1];
+        CombatEffectPrefab = attributeList.m_lstGameObj[1];
         CombatEffectParent = rootTransform.Find("Bg/LevelUpPanel/Combat");
-        AttrEffectPrefab = component.m_lstGameObj[2];
+        AttrEffectPrefab = attributeList.m_lstGameObj[2];
         AttrEffectParent = new UnityEngine.Transform[4];
         AttrEffectParent[0] = rootTransform.Find("Bg/LevelUpPanel/AttrValuePanel/Level");
         AttrEffectParent[1] = rootTransform.Find("Bg/LevelUpPanel/AttrValuePanel/Attr1");
         AttrEffectParent[2] = rootTransform.Find("Bg/LevelUpPanel/AttrValuePanel/Attr2");
         AttrEffectParent[3] = rootTransform.Find("Bg/LevelUpPanel/AttrValuePanel/Attr3");
-        DelItemEffectPrefab = component.m_lstGameObj[3];
+        DelItemEffectPrefab = attributeList.m_lstGameObj[3];
         DelItemEffectParent = rootTransform.Find("Bg/LevelUpPanel/Button/Item");
-        SkillUnLockEffectPrefab = component.m_lstGameObj[4];
-        LevelUpEffectPrefab = component.m_lstGameObj[5];
+        SkillUnLockEffectPrefab = attributeList.m_lstGameObj[4];
+        LevelUpEffectPrefab = attributeList.m_lstGameObj[5];
         LevelUpEffectParent = rootTransform.Find("Bg/Texture");
         DescTab = rootTransform.Find("Bg/RightBtn/DescTabBtn");
         LevelUpTab = rootTransform.Find("Bg/RightBtn/LevelUpTabBtn").gameObject;
@@ -229,7 +229,7 @@ internal class ArtifactUnitUILogic : ComponentBase
         RightBtn = rootTransform.Find("Bg/Right").gameObject;
         GotoCopySceneBtn = rootTransform.Find("Bg/DescPanel/BtnPanel/GoToCopySceneBtn").gameObject;
         AlphaTween = rootTransform.Find("Bg").GetComponent<TweenAlpha>();
-        GoToBtnEffectPrefab = component.m_lstGameObj[6];
+        GoToBtnEffectPrefab = attributeList.m_lstGameObj[6];
         IsClock = true;
         LadderPanel = rootTransform.Find("Bg/LadderPanel").gameObject;
         BeginPanel = rootTransform.Find("Bg/LadderPanel/DescPanel/BeginPanel").gameObject;
@@ -256,20 +256,20 @@ internal class ArtifactUnitUILogic : ComponentBase
     }
     private void InitButton()
     {
-        AttributeList component = rootTransform.GetComponent<AttributeList>();
-        EventDelegate.Add(component.m_lstUIButton[0].onClick, new EventDelegate.Callback(OnUnitLeftBtnClick));
-        EventDelegate.Add(component.m_lstUIButton[1].onClick, new EventDelegate.Callback(OnUnitRightBtnClick));
-        EventDelegate.Add(component.m_lstUIButton[2].onClick, new EventDelegate.Callback(OnGotoCopySceneBtnClick));
-        EventDelegate.Add(component.m_lstUIButton[3].onClick, new EventDelegate.Callback(OnDescTabBtnClick));
-        EventDelegate.Add(component.m_lstUIButton[4].onClick, new EventDelegate.Callback(OnLevelUpTabBtnClick));
-        EventDelegate.Add(component.m_lstUIButton[5].onClick, new EventDelegate.Callback(OnLevelUpBtnClick));
-        EventDelegate.Add(component.m_lstUIButton[11].onClick, new EventDelegate.Callback(OnGotoVIPBtnClick));
-        EventDelegate.Add(component.m_lstUIButton[12].onClick, new EventDelegate.Callback(OnLevelUpBtnClick));
+        AttributeList attributeList = rootTransform.GetComponent<AttributeList>();
+        EventDelegate.Add(attributeList.m_lstUIButton[0].onClick, new EventDelegate.Callback(OnUnitLeftBtnClick));
+        EventDelegate.Add(attributeList.m_lstUIButton[1].onClick, new EventDelegate.Callback(OnUnitRightBtnClick));
+        EventDelegate.Add(attributeList.m_lstUIButton[2].onClick, new EventDelegate.Callback(OnGotoCopySceneBtnClick));
+        EventDelegate.Add(attributeList.m_lstUIButton[3].onClick, new EventDelegate.Callback(OnDescTabBtnClick));
+        EventDelegate.Add(attributeList.m_lstUIButton[4].onClick, new EventDelegate.Callback(OnLevelUpTabBtnClick));
+        EventDelegate.Add(attributeList.m_lstUIButton[5].onClick, new EventDelegate.Callback(OnLevelUpBtnClick));
+        EventDelegate.Add(attributeList.m_lstUIButton[11].onClick, new EventDelegate.Callback(OnGotoVIPBtnClick));
+        EventDelegate.Add(attributeList.m_lstUIButton[12].onClick, new EventDelegate.Callback(OnLevelUpBtnClick));
         // Buttons 6 to 10 are skill icons and share one handler that reads the skill id from the
         // object name.
         for (int i = 6; i < 11; i++)
         {
-            UIEventListener.Get(component.m_lstUIButton[i].gameObject).onClick = OnSkillBtnClick;
+            UIEventListener.Get(attributeList.m_lstUIButton[i].gameObject).onClick = OnSkillBtnClick;
         }
     }
     public override void Dispose()
@@ -376,15 +376,15 @@ internal class ArtifactUnitUILogic : ComponentBase
         LadderEndDesc = null;
         LadderBeginTitle = null;
         LadderEndTitle = null;
-        AttributeList component = rootTransform.GetComponent<AttributeList>();
-        component.m_lstUIButton[0].onClick.Clear();
-        component.m_lstUIButton[1].onClick.Clear();
-        component.m_lstUIButton[2].onClick.Clear();
-        component.m_lstUIButton[3].onClick.Clear();
-        component.m_lstUIButton[4].onClick.Clear();
-        component.m_lstUIButton[5].onClick.Clear();
-        component.m_lstUIButton[11].onClick.Clear();
-        component.m_lstUIButton[12].onClick.Clear();
+        AttributeList attributeList = rootTransform.GetComponent<AttributeList>();
+        attributeList.m_lstUIButton[0].onClick.Clear();
+        attributeList.m_lstUIButton[1].onClick.Clear();
+        attributeList.m_lstUIButton[2].onClick.Clear();
+        attributeList.m_lstUIButton[3].onClick.Clear();
+        attributeList.m_lstUIButton[4].onClick.Clear();
+        attributeList.m_lstUIButton[5].onClick.Clear();
+        attributeList.m_lstUIButton[11].onClick.Clear();
+        attributeList.m_lstUIButton[12].onClick.Clear();
     }
     public override void Update()
     {
@@ -441,12 +441,12 @@ internal class ArtifactUnitUILogic : ComponentBase
     public void OnUnitLeftBtnClick()
     {
         GameManager.gameManager.SoundManager.PlaySoundEffect(22021, 1f);
-        Shark.Tab_ArtifactBase dataById = Shark.DataInstance<Shark.Tab_ArtifactBase>.Instance.GetDataById(CurId);
-        if (dataById == null)
+        Shark.Tab_ArtifactBase artifact = Shark.DataInstance<Shark.Tab_ArtifactBase>.Instance.GetDataById(CurId);
+        if (artifact == null)
         {
             return;
         }
-        int num = -1;
+        int prevId = -1;
         // This walks the table in dictionary order and keeps the last key of the same class that
         // is smaller than the current id, stopping when it reaches the current one. Left therefore
         // means the largest smaller id met before the current entry. If there is none, nothing
@@ -454,36 +454,36 @@ internal class ArtifactUnitUILogic : ComponentBase
         Dictionary<int, Shark.Tab_ArtifactBase>.Enumerator enumerator = Shark.DataInstance<Shark.Tab_ArtifactBase>.Instance.GetData().GetEnumerator();
         while (enumerator.MoveNext())
         {
-            if (enumerator.Current.Value.Class == dataById.Class)
+            if (enumerator.Current.Value.Class == artifact.Class)
             {
-                if (enumerator.Current.Key < dataById.Id)
+                if (enumerator.Current.Key < artifact.Id)
                 {
-                    num = enumerator.Current.Key;
+                    prevId = enumerator.Current.Key;
                 }
-                if (enumerator.Current.Key == dataById.Id)
+                if (enumerator.Current.Key == artifact.Id)
                 {
                     break;
                 }
             }
         }
         enumerator.Dispose();
-        if (num < 0)
+        if (prevId < 0)
         {
             return;
         }
-        Init(num, true);
+        Init(prevId, true);
     }
     public void OnUnitRightBtnClick()
     {
         GameManager.gameManager.SoundManager.PlaySoundEffect(22021, 1f);
-        Shark.Tab_ArtifactBase dataById = Shark.DataInstance<Shark.Tab_ArtifactBase>.Instance.GetDataById(CurId);
-        if (dataById == null)
+        Shark.Tab_ArtifactBase artifact = Shark.DataInstance<Shark.Tab_ArtifactBase>.Instance.GetDataById(CurId);
+        if (artifact == null)
         {
             return;
         }
         Shark.Tab_ArtifactBase ladderBeginData = ixlavo.hotfix.Utils.GetLadderBeginData();
-        int num = -1;
-        bool flag = false;
+        int nextId = -1;
+        bool passedCurrent = false;
         Dictionary<int, Shark.Tab_ArtifactBase>.Enumerator enumerator = Shark.DataInstance<Shark.Tab_ArtifactBase>.Instance.GetData().GetEnumerator();
         // Entries of the ladder-start class with an Index beyond the ladder-start artifact are
         // skipped, so Right never steps past that artifact into its class.
@@ -499,27 +499,27 @@ internal class ArtifactUnitUILogic : ComponentBase
                     }
                 }
             }
-            if (enumerator.Current.Value.Class == dataById.Class)
+            if (enumerator.Current.Value.Class == artifact.Class)
             {
                 // The first entry of the same class found after the current one is the target. If
-                // the current one is last, num stays -1 and nothing happens.
-                if (enumerator.Current.Key == dataById.Id)
+                // the current one is last, nextId stays -1 and nothing happens.
+                if (enumerator.Current.Key == artifact.Id)
                 {
-                    flag = true;
+                    passedCurrent = true;
                 }
-                else if (flag)
+                else if (passedCurrent)
                 {
-                    num = enumerator.Current.Key;
+                    nextId = enumerator.Current.Key;
                     break;
                 }
             }
         }
         enumerator.Dispose();
-        if (num < 0)
+        if (nextId < 0)
         {
             return;
         }
-        Init(num, true);
+        Init(nextId, true);
     }
     public void OnGotoCopySceneBtnClick()
     {
@@ -534,14 +534,14 @@ internal class ArtifactUnitUILogic : ComponentBase
         {
             return;
         }
-        Shark.Tab_ArtifactBase dataById = Shark.DataInstance<Shark.Tab_ArtifactBase>.Instance.GetDataById(CurId);
-        if (dataById == null)
+        Shark.Tab_ArtifactBase artifact = Shark.DataInstance<Shark.Tab_ArtifactBase>.Instance.GetDataById(CurId);
+        if (artifact == null)
         {
             return;
         }
-        if (dataById.LevelLimit > GameManager.gameManager.PlayerDataPool.MainPlayerBaseAttr.Level)
+        if (artifact.LevelLimit > GameManager.gameManager.PlayerDataPool.MainPlayerBaseAttr.Level)
         {
-            MessageTipManager.ShowTips(24015, dataById.LevelLimit);
+            MessageTipManager.ShowTips(24015, artifact.LevelLimit);
             return;
         }
         // AttributeLess opens its own warning window when stats are too low, so a true result just
@@ -573,13 +573,13 @@ internal class ArtifactUnitUILogic : ComponentBase
         if (artifactUnitById == null)
         {
             // For an artifact that is not owned, the tip names the mission that grants it.
-            Shark.Tab_ArtifactBase dataById = Shark.DataInstance<Shark.Tab_ArtifactBase>.Instance.GetDataById(CurId);
-            if (dataById != null)
+            Shark.Tab_ArtifactBase artifact = Shark.DataInstance<Shark.Tab_ArtifactBase>.Instance.GetDataById(CurId);
+            if (artifact != null)
             {
-                Shark.Tab_MissionDictionary dataById2 = Shark.DataInstance<Shark.Tab_MissionDictionary>.Instance.GetDataById(dataById.MissionID);
-                if (dataById2 != null)
+                Shark.Tab_MissionDictionary missionDict = Shark.DataInstance<Shark.Tab_MissionDictionary>.Instance.GetDataById(artifact.MissionID);
+                if (missionDict != null)
                 {
-                    MessageTipManager.ShowTips(11911, dataById2.MissionName);
+                    MessageTipManager.ShowTips(11911, missionDict.MissionName);
                 }
             }
         }
@@ -607,20 +607,20 @@ internal class ArtifactUnitUILogic : ComponentBase
         }
         GameManager.gameManager.SoundManager.PlaySoundEffect(22003, 1f);
         bool bIsLeft = true;
-        UnityEngine.Vector3 vector = UIRoot.list[0].transform.InverseTransformPoint(go.transform.position);
+        UnityEngine.Vector3 tipPos = UIRoot.list[0].transform.InverseTransformPoint(go.transform.position);
         // The tip opens toward the screen centre: buttons right of centre are shifted 32 units
         // left, others 32 right, and all of them 32 up.
-        if (vector.x > 0f)
+        if (tipPos.x > 0f)
         {
-            vector.x -= 32f;
+            tipPos.x -= 32f;
             bIsLeft = false;
         }
         else
         {
-            vector.x += 32f;
+            tipPos.x += 32f;
         }
-        vector.y += 32f;
-        PopTip.Instance.ToPopNormalPassiveSkillTips(nPassiveSkillId, bIsLeft, vector, go.transform.parent.gameObject);
+        tipPos.y += 32f;
+        PopTip.Instance.ToPopNormalPassiveSkillTips(nPassiveSkillId, bIsLeft, tipPos, go.transform.parent.gameObject);
     }
     public void OnGotoVIPBtnClick()
     {
@@ -637,14 +637,14 @@ internal class ArtifactUnitUILogic : ComponentBase
         {
             return;
         }
-        Shark.Tab_ArtifactBase dataById = Shark.DataInstance<Shark.Tab_ArtifactBase>.Instance.GetDataById(CurId);
-        if (dataById == null)
+        Shark.Tab_ArtifactBase artifact = Shark.DataInstance<Shark.Tab_ArtifactBase>.Instance.GetDataById(CurId);
+        if (artifact == null)
         {
             return;
         }
         InitPanel();
         // This type (LevelUpType 2) refreshes its panel without the level-up effects.
-        if (dataById.LevelUpType == 2)
+        if (artifact.LevelUpType == 2)
         {
             return;
         }
@@ -659,19 +659,19 @@ internal class ArtifactUnitUILogic : ComponentBase
         {
             return;
         }
-        UnityEngine.Transform transform = null;
+        UnityEngine.Transform unlockedSkill = null;
         // The skill slot whose unlock level equals the new level gets the unlock effect. If
         // several match, the last one wins.
-        for (int i = 0; i < dataById.LevelConditionList.Count; i++)
+        for (int i = 0; i < artifact.LevelConditionList.Count; i++)
         {
-            if (dataById.LevelConditionList[i] == artifactUnitById.Level)
+            if (artifact.LevelConditionList[i] == artifactUnitById.Level)
             {
-                transform = SkillList[i];
+                unlockedSkill = SkillList[i];
             }
         }
-        if (transform != null)
+        if (unlockedSkill != null)
         {
-            SkillUnLockEffect.transform.parent = transform;
+            SkillUnLockEffect.transform.parent = unlockedSkill;
             SkillUnLockEffect.transform.localPosition = UnityEngine.Vector3.zero;
             SkillUnLockEffect.transform.localScale = UnityEngine.Vector3.one;
             SkillUnLockEffect.SetActive(false);
@@ -682,13 +682,13 @@ internal class ArtifactUnitUILogic : ComponentBase
         // Level-up rows are keyed as artifact id * 1000 + level, e.g. artifact 12 at level 5 reads
         // row 12005 and the previous level reads 12004. Levels must therefore stay below 1000 or
         // the key runs into the next artifact.
-        Shark.Tab_ArtifactBaseLevelUp dataById2 = Shark.DataInstance<Shark.Tab_ArtifactBaseLevelUp>.Instance.GetDataById(CurId * 1000 + artifactUnitById.Level);
-        Shark.Tab_ArtifactBaseLevelUp dataById3 = Shark.DataInstance<Shark.Tab_ArtifactBaseLevelUp>.Instance.GetDataById(CurId * 1000 + artifactUnitById.Level - 1);
-        if (dataById3 != null && dataById2 != null)
+        Shark.Tab_ArtifactBaseLevelUp curLevelUp = Shark.DataInstance<Shark.Tab_ArtifactBaseLevelUp>.Instance.GetDataById(CurId * 1000 + artifactUnitById.Level);
+        Shark.Tab_ArtifactBaseLevelUp prevLevelUp = Shark.DataInstance<Shark.Tab_ArtifactBaseLevelUp>.Instance.GetDataById(CurId * 1000 + artifactUnitById.Level - 1);
+        if (prevLevelUp != null && curLevelUp != null)
         {
             // A slot flashes only if its value rose from the previous level. Slot j maps to
             // AttrEffect[j + 1] because AttrEffect[0] belongs to the level row.
-            for (int j = 0; j < dataById2.AttrIdList.Count; j++)
+            for (int j = 0; j < curLevelUp.AttrIdList.Count; j++)
             {
                 // Only three attribute effects exist after the level slot, so any fourth attribute
                 // in the table is ignored.
@@ -696,7 +696,7 @@ internal class ArtifactUnitUILogic : ComponentBase
                 {
                     break;
                 }
-                if (dataById2.AttrIdList[j] >= 0 && dataById2.AttrValueList[j] > dataById3.AttrValueList[j])
+                if (curLevelUp.AttrIdList[j] >= 0 && curLevelUp.AttrValueList[j] > prevLevelUp.AttrValueList[j])
                 {
                     AttrEffect[j + 1].SetActive(false);
                     AttrEffect[j + 1].SetActive(true);
@@ -706,22 +706,22 @@ internal class ArtifactUnitUILogic : ComponentBase
     }
     private void InitPanel()
     {
-        Shark.Tab_ArtifactBase dataById = Shark.DataInstance<Shark.Tab_ArtifactBase>.Instance.GetDataById(CurId);
-        if (dataById == null)
+        Shark.Tab_ArtifactBase artifact = Shark.DataInstance<Shark.Tab_ArtifactBase>.Instance.GetDataById(CurId);
+        if (artifact == null)
         {
             return;
         }
-        UIManager.SetSprite(ArtifactName, dataById.NameSprite);
-        InitFakeObj(dataById.FakeobjID);
+        UIManager.SetSprite(ArtifactName, artifact.NameSprite);
+        InitFakeObj(artifact.FakeobjID);
         ResetLeftAndRightBtn();
         // Class 1 to 5 selects title 0 to 4. A class outside that range leaves every title hidden.
-        SetTitleTrue(dataById.Class - 1);
+        SetTitleTrue(artifact.Class - 1);
         bool active = ArtifactData.CanShowRedPoint(CurId);
         TabRedPonit.SetActive(active);
         LevelUpTab.SetActive(true);
         // Only class 1 has a level-up tab. Other classes fall back from the level-up view to the
         // description view.
-        if (dataById.Class != 1)
+        if (artifact.Class != 1)
         {
             LevelUpTab.SetActive(false);
             if (PanelState == 1)
@@ -730,7 +730,7 @@ internal class ArtifactUnitUILogic : ComponentBase
             }
         }
         // Class 3 always shows the ladder panel, overriding any tab state.
-        if (dataById.Class == 3)
+        if (artifact.Class == 3)
         {
             LevelUpTab.SetActive(false);
             PanelState = 2;
@@ -770,35 +770,35 @@ internal class ArtifactUnitUILogic : ComponentBase
     private void SetButtonActive(UnityEngine.Transform trans, bool bActive)
     {
         // Tabs have an active and an inactive child, and exactly one of them is shown.
-        UnityEngine.Transform transform = trans.Find("InActiveBtn");
-        if (transform != null)
+        UnityEngine.Transform btnTrans = trans.Find("InActiveBtn");
+        if (btnTrans != null)
         {
-            transform.gameObject.SetActive(!bActive);
+            btnTrans.gameObject.SetActive(!bActive);
         }
-        transform = trans.Find("ActiveBtn");
-        if (transform != null)
+        btnTrans = trans.Find("ActiveBtn");
+        if (btnTrans != null)
         {
-            transform.gameObject.SetActive(bActive);
+            btnTrans.gameObject.SetActive(bActive);
         }
     }
     private void ShowDescPanel()
     {
         SetButtonActive(DescTab, true);
-        Shark.Tab_ArtifactBase dataById = Shark.DataInstance<Shark.Tab_ArtifactBase>.Instance.GetDataById(CurId);
-        if (dataById == null)
+        Shark.Tab_ArtifactBase artifact = Shark.DataInstance<Shark.Tab_ArtifactBase>.Instance.GetDataById(CurId);
+        if (artifact == null)
         {
             return;
         }
         DescPanel.SetActive(true);
-        UIManager.SetLabel(ArtifactTitle, dataById.Title);
-        UIManager.SetLabel(ArtifactSubTitle, dataById.SubTitle);
-        UIManager.SetLabel(ArtifactDesc, StrDictionary.GetClientDictionaryString("#{" + dataById.DescId + "}"));
+        UIManager.SetLabel(ArtifactTitle, artifact.Title);
+        UIManager.SetLabel(ArtifactSubTitle, artifact.SubTitle);
+        UIManager.SetLabel(ArtifactDesc, StrDictionary.GetClientDictionaryString("#{" + artifact.DescId + "}"));
         // The VIP button is hidden here, and the BaGuaLu branch sets it again only for its own
         // case.
         BGLAddVipBtn.SetActive(false);
         // LevelUpType 2 uses the BaGuaLu layout with exp and VIP gating; every other type uses the
         // normal skill layout.
-        if (dataById.LevelUpType == 2)
+        if (artifact.LevelUpType == 2)
         {
             ShowBaGuaLuSkillDescPanel();
         }
@@ -811,91 +811,91 @@ internal class ArtifactUnitUILogic : ComponentBase
     }
     private void ShowNormalSkillDescPanel()
     {
-        Shark.Tab_ArtifactBase dataById = Shark.DataInstance<Shark.Tab_ArtifactBase>.Instance.GetDataById(CurId);
-        if (dataById == null)
+        Shark.Tab_ArtifactBase artifact = Shark.DataInstance<Shark.Tab_ArtifactBase>.Instance.GetDataById(CurId);
+        if (artifact == null)
         {
             return;
         }
         SkillDescPanel.SetActive(true);
         SkillDescBaGuaLuPanel.SetActive(false);
-        Shark.Tab_PassiveSkillBase dataById2 = Shark.DataInstance<Shark.Tab_PassiveSkillBase>.Instance.GetDataById(dataById.PassiveSkillList[0]);
-        if (dataById2 == null)
+        Shark.Tab_PassiveSkillBase passiveSkill = Shark.DataInstance<Shark.Tab_PassiveSkillBase>.Instance.GetDataById(artifact.PassiveSkillList[0]);
+        if (passiveSkill == null)
         {
             return;
         }
-        UIManager.SetLabel(SkillName, dataById2.Name);
-        UIManager.SetSprite(SkillIcon, dataById2.Icon);
-        string passiveDesc = UITool.GetPassiveDesc(dataById2);
+        UIManager.SetLabel(SkillName, passiveSkill.Name);
+        UIManager.SetSprite(SkillIcon, passiveSkill.Icon);
+        string passiveDesc = UITool.GetPassiveDesc(passiveSkill);
         UIManager.SetLabel(SkillDesc, passiveDesc);
-        UIManager.SetLabel(ArtifactGetPath, dataById.Getpath);
+        UIManager.SetLabel(ArtifactGetPath, artifact.Getpath);
     }
     private void ShowBaGuaLuSkillDescPanel()
     {
-        Shark.Tab_ArtifactBase dataById = Shark.DataInstance<Shark.Tab_ArtifactBase>.Instance.GetDataById(CurId);
-        if (dataById == null)
+        Shark.Tab_ArtifactBase artifact = Shark.DataInstance<Shark.Tab_ArtifactBase>.Instance.GetDataById(CurId);
+        if (artifact == null)
         {
             return;
         }
         SkillDescPanel.SetActive(false);
         SkillDescBaGuaLuPanel.SetActive(true);
-        Shark.Tab_PassiveSkillBase dataById2 = Shark.DataInstance<Shark.Tab_PassiveSkillBase>.Instance.GetDataById(dataById.PassiveSkillList[0]);
-        if (dataById2 == null)
+        Shark.Tab_PassiveSkillBase passiveSkill = Shark.DataInstance<Shark.Tab_PassiveSkillBase>.Instance.GetDataById(artifact.PassiveSkillList[0]);
+        if (passiveSkill == null)
         {
             return;
         }
-        UIManager.SetLabel(SkillName, dataById2.Name);
-        UIManager.SetSprite(SkillIcon, dataById2.Icon);
-        string passiveDesc = UITool.GetPassiveDesc(dataById2);
+        UIManager.SetLabel(SkillName, passiveSkill.Name);
+        UIManager.SetSprite(SkillIcon, passiveSkill.Icon);
+        string passiveDesc = UITool.GetPassiveDesc(passiveSkill);
         UIManager.SetLabel(BGLSkillDesc, passiveDesc);
-        UIManager.SetLabel(BGLArtifactGetPath, dataById.Getpath);
-        int num = 0;
-        long num2 = 0L;
+        UIManager.SetLabel(BGLArtifactGetPath, artifact.Getpath);
+        int artifactLevel = 0;
+        long artifactExp = 0L;
         Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDArtifactUnit artifactUnitById = ArtifactData.GetArtifactUnitById(CurId);
         if (artifactUnitById != null)
         {
-            num = artifactUnitById.Level;
-            num2 = artifactUnitById.Exp;
+            artifactLevel = artifactUnitById.Level;
+            artifactExp = artifactUnitById.Exp;
         }
         bool flag = ArtifactData.IsArtifactActivated(CurId);
         // Players below VIP level 4 cannot advance this artifact.
         bool flag2 = GameManager.gameManager.PlayerDataPool.VipLvl < 4;
-        UIManager.SetLabel(BGLLevel, num.ToString());
+        UIManager.SetLabel(BGLLevel, artifactLevel.ToString());
         // These rows use a different key, artifact id * 10000 + level, e.g. artifact 12 at level 3
         // reads row 120003. The next level is read as Id + 1, so the rows of one artifact must be
         // consecutive.
-        Shark.Tab_ArtifactBaseLevelUpSpecial dataById3 = Shark.DataInstance<Shark.Tab_ArtifactBaseLevelUpSpecial>.Instance.GetDataById(CurId * 10000 + num);
-        if (dataById3 == null)
+        Shark.Tab_ArtifactBaseLevelUpSpecial curLevel = Shark.DataInstance<Shark.Tab_ArtifactBaseLevelUpSpecial>.Instance.GetDataById(CurId * 10000 + artifactLevel);
+        if (curLevel == null)
         {
             return;
         }
-        Shark.Tab_ArtifactBaseLevelUpSpecial dataById4 = Shark.DataInstance<Shark.Tab_ArtifactBaseLevelUpSpecial>.Instance.GetDataById(dataById3.Id + 1);
-        bool flag3 = dataById4 == null;
+        Shark.Tab_ArtifactBaseLevelUpSpecial nextLevel = Shark.DataInstance<Shark.Tab_ArtifactBaseLevelUpSpecial>.Instance.GetDataById(curLevel.Id + 1);
+        bool isMaxLevel = nextLevel == null;
         // Fill ratio is current exp over the exp needed for this level, e.g. 250 / 1000 gives
         // 0.25.
-        float num3 = num2 / (float)dataById3.Exp;
-        BGLExp.Set(num3);
+        float expRatio = artifactExp / (float)curLevel.Exp;
+        BGLExp.Set(expRatio);
         // With no next row the artifact is at max level, so the bar is drawn full whatever the exp
         // is.
-        if (flag3)
+        if (isMaxLevel)
         {
             BGLExp.Set(1f);
         }
         // The glow follows the fill edge: minWidth + (width - minWidth) * ratio, e.g. with
         // minWidth 10, width 210 and ratio 0.25 it sits at x = 60. It uses the raw ratio, not the
         // max-level value of 1.
-        BGLExpEffect.transform.localPosition = new UnityEngine.Vector3(BGLCurExp.minWidth + (BGLCurExp.width - BGLCurExp.minWidth) * num3, 0f, 0f);
+        BGLExpEffect.transform.localPosition = new UnityEngine.Vector3(BGLCurExp.minWidth + (BGLCurExp.width - BGLCurExp.minWidth) * expRatio, 0f, 0f);
         // At zero exp the glow is hidden.
-        BGLExpEffect.SetActive(num3 > float.Epsilon);
-        UIManager.SetLabel(BGLExpLabel, ixlavo.hotfix.Utils.GetHpString(num2) + "/" + ixlavo.hotfix.Utils.GetHpString(dataById3.Exp));
+        BGLExpEffect.SetActive(expRatio > float.Epsilon);
+        UIManager.SetLabel(BGLExpLabel, ixlavo.hotfix.Utils.GetHpString(artifactExp) + "/" + ixlavo.hotfix.Utils.GetHpString(curLevel.Exp));
         // The exp text is shown only when there is a next level and the VIP level is high enough.
-        BGLExpLabel.gameObject.SetActive(!flag3 && !flag2);
-        UIManager.SetLabel(BGLCurAttrValue, dataById3.AttrValueList[0].ToString());
-        BGLNextAttrValue.gameObject.SetActive(!flag3);
-        if (!flag3)
+        BGLExpLabel.gameObject.SetActive(!isMaxLevel && !flag2);
+        UIManager.SetLabel(BGLCurAttrValue, curLevel.AttrValueList[0].ToString());
+        BGLNextAttrValue.gameObject.SetActive(!isMaxLevel);
+        if (!isMaxLevel)
         {
             // The bonus for the next level is shown as a difference, e.g. 120 now and 150 next
             // displays "+30".
-            UIManager.SetLabel(BGLNextAttrValue, "+" + (dataById4.AttrValueList[0] - dataById3.AttrValueList[0]));
+            UIManager.SetLabel(BGLNextAttrValue, "+" + (nextLevel.AttrValueList[0] - curLevel.AttrValueList[0]));
         }
         UIManager.SetLabel(BGLDesc, StrDictionary.GetClientDictionaryString("#{11914}"));
         // The locked notice and the VIP button appear only for an activated artifact when the VIP
@@ -911,14 +911,14 @@ internal class ArtifactUnitUILogic : ComponentBase
     }
     private void SetGetState(int nId)
     {
-        Shark.Tab_ArtifactBase dataById = Shark.DataInstance<Shark.Tab_ArtifactBase>.Instance.GetDataById(nId);
-        if (dataById == null)
+        Shark.Tab_ArtifactBase artifact = Shark.DataInstance<Shark.Tab_ArtifactBase>.Instance.GetDataById(nId);
+        if (artifact == null)
         {
             return;
         }
         int level = GameManager.gameManager.PlayerDataPool.MainPlayerBaseAttr.Level;
         string nameColor = ColorManager.ItemQualityColor[5];
-        string text = null;
+        string getStateText = null;
         if (ArtifactData.IsArtifactActivated(nId))
         {
             ArtifactGetState.gameObject.SetActive(false);
@@ -927,33 +927,33 @@ internal class ArtifactUnitUILogic : ComponentBase
             return;
         }
         ArtifactGetState.gameObject.SetActive(true);
-        BGLArtifactGetState.gameObject.SetActive(dataById.LevelUpType == 2);
+        BGLArtifactGetState.gameObject.SetActive(artifact.LevelUpType == 2);
         ArtifactActived.gameObject.SetActive(false);
         // The predecessor is the same-class entry whose Index is one less.
         Shark.Tab_ArtifactBase lastArtifact = GetLastArtifact(nId);
         // An unactivated predecessor blocks this artifact, and the text names it.
-        if (lastArtifact != null && lastArtifact.Class == dataById.Class && !ArtifactData.IsArtifactActivated(lastArtifact.Id))
+        if (lastArtifact != null && lastArtifact.Class == artifact.Class && !ArtifactData.IsArtifactActivated(lastArtifact.Id))
         {
-            text = StrDictionary.GetClientDictionaryString("#{11906}", lastArtifact.Name);
+            getStateText = StrDictionary.GetClientDictionaryString("#{11906}", lastArtifact.Name);
         }
-        else if (dataById.Class == 1)
+        else if (artifact.Class == 1)
         {
             // An open challenge that the level allows is shown in the normal quality colour; every
             // other state keeps the red-quality colour.
-            if (CanGotoCopyScene(CurId) && dataById.LevelLimit <= level)
+            if (CanGotoCopyScene(CurId) && artifact.LevelLimit <= level)
             {
-                text = StrDictionary.GetClientDictionaryString("#{11905}");
+                getStateText = StrDictionary.GetClientDictionaryString("#{11905}");
                 nameColor = ColorManager.ItemQualityColor[0];
             }
             else if (lastArtifact == null)
             {
-                Shark.Tab_MissionBase dataById2 = Shark.DataInstance<Shark.Tab_MissionBase>.Instance.GetDataById(dataById.MissionID);
-                if (dataById2 != null)
+                Shark.Tab_MissionBase mission = Shark.DataInstance<Shark.Tab_MissionBase>.Instance.GetDataById(artifact.MissionID);
+                if (mission != null)
                 {
-                    Shark.Tab_MissionLimit dataById3 = Shark.DataInstance<Shark.Tab_MissionLimit>.Instance.GetDataById(dataById2.LimitID);
-                    if (dataById3 != null)
+                    Shark.Tab_MissionLimit missionLimit = Shark.DataInstance<Shark.Tab_MissionLimit>.Instance.GetDataById(mission.LimitID);
+                    if (missionLimit != null)
                     {
-                        text = StrDictionary.GetClientDictionaryString("#{11910}", dataById3.LowLevel);
+                        getStateText = StrDictionary.GetClientDictionaryString("#{11910}", missionLimit.LowLevel);
                     }
                 }
             }
@@ -961,46 +961,46 @@ internal class ArtifactUnitUILogic : ComponentBase
             {
                 if (Shark.DataInstance<Shark.Tab_MissionBase>.Instance.GetDataById(lastArtifact.MissionID) != null)
                 {
-                    Shark.Tab_MissionDictionary dataById4 = Shark.DataInstance<Shark.Tab_MissionDictionary>.Instance.GetDataById(lastArtifact.MissionID);
-                    if (dataById4 != null)
+                    Shark.Tab_MissionDictionary missionDict = Shark.DataInstance<Shark.Tab_MissionDictionary>.Instance.GetDataById(lastArtifact.MissionID);
+                    if (missionDict != null)
                     {
-                        text = StrDictionary.GetClientDictionaryString("#{11913}", dataById4.MissionName);
+                        getStateText = StrDictionary.GetClientDictionaryString("#{11913}", missionDict.MissionName);
                     }
                 }
             }
             else
             {
-                text = StrDictionary.GetClientDictionaryString("#{11907}", ixlavo.hotfix.Utils.GetLvlString(dataById.LevelLimit));
+                getStateText = StrDictionary.GetClientDictionaryString("#{11907}", ixlavo.hotfix.Utils.GetLvlString(artifact.LevelLimit));
             }
         }
-        else if (dataById.Class == 2)
+        else if (artifact.Class == 2)
         {
             // Class 2 depends on the unlock level of function 145.
-            Shark.Tab_FunctionBase dataById5 = Shark.DataInstance<Shark.Tab_FunctionBase>.Instance.GetDataById(145);
-            if (dataById5 != null)
+            Shark.Tab_FunctionBase functionBase = Shark.DataInstance<Shark.Tab_FunctionBase>.Instance.GetDataById(145);
+            if (functionBase != null)
             {
-                if (dataById5.UnlockParam > level)
+                if (functionBase.UnlockParam > level)
                 {
-                    text = StrDictionary.GetClientDictionaryString("#{11909}", dataById5.UnlockParam);
+                    getStateText = StrDictionary.GetClientDictionaryString("#{11909}", functionBase.UnlockParam);
                 }
                 else
                 {
-                    text = StrDictionary.GetClientDictionaryString("#{11908}");
+                    getStateText = StrDictionary.GetClientDictionaryString("#{11908}");
                 }
             }
         }
         // BaGuaLu artifacts write their state to their own label.
-        if (dataById.LevelUpType == 2)
+        if (artifact.LevelUpType == 2)
         {
-            UIManager.SetLabel(BGLArtifactGetState, ChatTool.SetTextColor(nameColor, "(" + text + ")"));
+            UIManager.SetLabel(BGLArtifactGetState, ChatTool.SetTextColor(nameColor, "(" + getStateText + ")"));
             return;
         }
-        UIManager.SetLabel(ArtifactGetState, ChatTool.SetTextColor(nameColor, "(" + text + ")"));
+        UIManager.SetLabel(ArtifactGetState, ChatTool.SetTextColor(nameColor, "(" + getStateText + ")"));
     }
     private Shark.Tab_ArtifactBase GetLastArtifact(int nId)
     {
-        Shark.Tab_ArtifactBase dataById = Shark.DataInstance<Shark.Tab_ArtifactBase>.Instance.GetDataById(nId);
-        if (dataById == null)
+        Shark.Tab_ArtifactBase artifact = Shark.DataInstance<Shark.Tab_ArtifactBase>.Instance.GetDataById(nId);
+        if (artifact == null)
         {
             return null;
         }
@@ -1008,9 +1008,9 @@ internal class ArtifactUnitUILogic : ComponentBase
         Dictionary<int, Shark.Tab_ArtifactBase>.Enumerator enumerator = Shark.DataInstance<Shark.Tab_ArtifactBase>.Instance.GetData().GetEnumerator();
         while (enumerator.MoveNext())
         {
-            if (enumerator.Current.Value.Class == dataById.Class)
+            if (enumerator.Current.Value.Class == artifact.Class)
             {
-                if (enumerator.Current.Value.Index == dataById.Index - 1)
+                if (enumerator.Current.Value.Index == artifact.Index - 1)
                 {
                     result = enumerator.Current.Value;
                     break;
@@ -1024,36 +1024,36 @@ internal class ArtifactUnitUILogic : ComponentBase
     {
         SetButtonActive(LevelUpTab.transform, true);
         LevelUpPanel.SetActive(true);
-        Shark.Tab_ArtifactBase dataById = Shark.DataInstance<Shark.Tab_ArtifactBase>.Instance.GetDataById(CurId);
-        if (dataById == null || dataById.Class != 1)
+        Shark.Tab_ArtifactBase artifact = Shark.DataInstance<Shark.Tab_ArtifactBase>.Instance.GetDataById(CurId);
+        if (artifact == null || artifact.Class != 1)
         {
             return;
         }
         // An artifact that is not owned previews its level 1 row.
-        int num = 1;
+        int artifactLevel = 1;
         Shark.GC_DispatchEventList.GC_SearchFriend_Ret.SMDArtifactUnit artifactUnitById = ArtifactData.GetArtifactUnitById(CurId);
         if (artifactUnitById != null)
         {
-            num = artifactUnitById.Level;
+            artifactLevel = artifactUnitById.Level;
         }
         LevelUpTitle.SetActive(artifactUnitById != null);
         UnLockTitle.SetActive(artifactUnitById == null);
         GrowUpTitle.SetActive(false);
         // Same id * 1000 + level key as OnLevelUp, e.g. 12 at level 1 gives 12001. A missing next
         // row means max level.
-        int id = CurId * 1000 + num;
-        Shark.Tab_ArtifactBaseLevelUp dataById2 = Shark.DataInstance<Shark.Tab_ArtifactBaseLevelUp>.Instance.GetDataById(id);
-        if (dataById2 == null)
+        int id = CurId * 1000 + artifactLevel;
+        Shark.Tab_ArtifactBaseLevelUp curLevelUp = Shark.DataInstance<Shark.Tab_ArtifactBaseLevelUp>.Instance.GetDataById(id);
+        if (curLevelUp == null)
         {
             return;
         }
-        Shark.Tab_ArtifactBaseLevelUp dataById3 = Shark.DataInstance<Shark.Tab_ArtifactBaseLevelUp>.Instance.GetDataById(id + 1);
-        bool flag = dataById3 == null;
-        UIManager.SetLabel(LevelLabel, num.ToString());
-        NextLevel.gameObject.SetActive(!flag);
-        if (!flag)
+        Shark.Tab_ArtifactBaseLevelUp nextLevelUp = Shark.DataInstance<Shark.Tab_ArtifactBaseLevelUp>.Instance.GetDataById(id + 1);
+        bool isMaxLevel = nextLevelUp == null;
+        UIManager.SetLabel(LevelLabel, artifactLevel.ToString());
+        NextLevel.gameObject.SetActive(!isMaxLevel);
+        if (!isMaxLevel)
         {
-            UIManager.SetLabel(NextLevel, (num + 1).ToString());
+            UIManager.SetLabel(NextLevel, (artifactLevel + 1).ToString());
         }
         UnLockSkillDesc.gameObject.SetActive(false);
         LevelUpBtn.SetActive(true);
@@ -1062,11 +1062,11 @@ internal class ArtifactUnitUILogic : ComponentBase
         GrowUpItemTitle.SetActive(false);
         // When the next level unlocks a skill, the level-up controls are swapped for the grow-up
         // ones.
-        if (!flag)
+        if (!isMaxLevel)
         {
-            for (int i = 0; i < dataById.LevelConditionList.Count; i++)
+            for (int i = 0; i < artifact.LevelConditionList.Count; i++)
             {
-                if (dataById.LevelConditionList[i] == num + 1)
+                if (artifact.LevelConditionList[i] == artifactLevel + 1)
                 {
                     UnLockSkillDesc.gameObject.SetActive(true);
                     LevelUpBtn.SetActive(false);
@@ -1078,64 +1078,64 @@ internal class ArtifactUnitUILogic : ComponentBase
                 }
             }
         }
-        int num2 = 0;
-        float num3 = 0f;
+        int shownAttrCount = 0;
+        float combat = 0f;
         // Each row is switched on first; rows with no attribute or a negative attribute id keep
-        // their old text, and num2 counts only the rows that were filled.
+        // their old text, and shownAttrCount counts only the rows that were filled.
         for (int j = 0; j < AttrList.Length; j++)
         {
             AttrList[j].gameObject.SetActive(true);
-            if (j >= dataById2.AttrIdList.Count)
+            if (j >= curLevelUp.AttrIdList.Count)
             {
                 continue;
             }
-            int num4 = dataById2.AttrIdList[j];
-            if (num4 < 0)
+            int attrId = curLevelUp.AttrIdList[j];
+            if (attrId < 0)
             {
                 continue;
             }
-            int num5 = dataById2.AttrValueList[j];
-            int num6 = 0;
-            if (!flag)
+            int attrValue = curLevelUp.AttrValueList[j];
+            int attrIncrease = 0;
+            if (!isMaxLevel)
             {
                 // The next-level gain is a plain difference and is shown only when it is positive.
-                num6 = dataById3.AttrValueList[j] - num5;
+                attrIncrease = nextLevelUp.AttrValueList[j] - attrValue;
             }
-            num2++;
-            UnityEngine.Transform transform = AttrList[j].Find("Attr");
-            if (transform != null)
+            shownAttrCount++;
+            UnityEngine.Transform attrTrans = AttrList[j].Find("Attr");
+            if (attrTrans != null)
             {
-                UIManager.SetLabel(transform.GetComponent<UILabel>(), UITool.GetFormatAttrName(num4));
+                UIManager.SetLabel(attrTrans.GetComponent<UILabel>(), UITool.GetFormatAttrName(attrId));
             }
-            transform = AttrList[j].Find("Value");
-            if (transform != null)
+            attrTrans = AttrList[j].Find("Value");
+            if (attrTrans != null)
             {
-                UIManager.SetLabel(transform.GetComponent<UILabel>(), UIManager.GetAttrValueTxt(num5, (Shark.EPropertyType)num4, 0));
+                UIManager.SetLabel(attrTrans.GetComponent<UILabel>(), UIManager.GetAttrValueTxt(attrValue, (Shark.EPropertyType)attrId, 0));
             }
-            transform = AttrList[j].Find("Next");
-            if (transform != null)
+            attrTrans = AttrList[j].Find("Next");
+            if (attrTrans != null)
             {
-                transform.gameObject.SetActive(num6 > 0 && !flag);
-                if (!flag && num6 > 0)
+                attrTrans.gameObject.SetActive(attrIncrease > 0 && !isMaxLevel);
+                if (!isMaxLevel && attrIncrease > 0)
                 {
-                    UIManager.SetLabel(transform.GetComponent<UILabel>(), UIManager.GetAttrValueStringIncOrDel(num6, (Shark.EPropertyType)num4));
+                    UIManager.SetLabel(attrTrans.GetComponent<UILabel>(), UIManager.GetAttrValueStringIncOrDel(attrIncrease, (Shark.EPropertyType)attrId));
                 }
             }
             // Combat is the sum of value * ratio, e.g. 100 attack at ratio 2.5 plus 50 defence at
             // ratio 1 gives 300, truncated to an int.
-            num3 += (float)num5 * Shark.DataInstance<Shark.Tab_AttrPowerBase>.Instance.GetDataById(num4).Ratio;
+            combat += (float)attrValue * Shark.DataInstance<Shark.Tab_AttrPowerBase>.Instance.GetDataById(attrId).Ratio;
         }
-        // Rows from num2 onward are hidden to match the number of attributes filled.
-        for (int k = num2; k < AttrList.Length; k++)
+        // Rows from shownAttrCount onward are hidden to match the number of attributes filled.
+        for (int k = shownAttrCount; k < AttrList.Length; k++)
         {
             AttrList[k].gameObject.SetActive(false);
         }
-        UITool.SetCombat((int)num3, CombatValue);
-        MaxLevel.SetActive(flag);
-        ButtonGo.SetActive(!flag);
-        if (!flag)
+        UITool.SetCombat((int)combat, CombatValue);
+        MaxLevel.SetActive(isMaxLevel);
+        ButtonGo.SetActive(!isMaxLevel);
+        if (!isMaxLevel)
         {
-            int itemCountByDataId = GameManager.gameManager.PlayerDataPool.BackPack.GetItemCountByDataId(dataById2.CostItemId);
+            int itemCountByDataId = GameManager.gameManager.PlayerDataPool.BackPack.GetItemCountByDataId(curLevelUp.CostItemId);
             Games.Item.CItem cItem = ItemCtrl.Item;
             // The control's existing item is reused when it has one and rebuilt from the cost id
             // and the count in the bag.
@@ -1144,42 +1144,42 @@ internal class ArtifactUnitUILogic : ComponentBase
                 cItem = new Games.Item.CItem();
             }
             cItem.CleanUp();
-            cItem.ItemId = dataById2.CostItemId;
+            cItem.ItemId = curLevelUp.CostItemId;
             cItem.ItemCount = itemCountByDataId;
             ItemCtrl.SetNeedCount(1, true);
             ItemCtrl.ChangeItem(cItem);
             ItemCtrl.SetDefaultButtonClick();
-            string text;
+            string countText;
             // Owned count is coloured red-quality when short, e.g. "3/5".
-            if (itemCountByDataId < dataById2.CostItemCount)
+            if (itemCountByDataId < curLevelUp.CostItemCount)
             {
-                text = ChatTool.SetTextColor(ColorManager.ItemQualityColor[5], itemCountByDataId.ToString());
+                countText = ChatTool.SetTextColor(ColorManager.ItemQualityColor[5], itemCountByDataId.ToString());
             }
             else
             {
-                text = itemCountByDataId.ToString();
+                countText = itemCountByDataId.ToString();
             }
-            ItemCtrl.SetCountLabel(text + "/" + dataById2.CostItemCount);
+            ItemCtrl.SetCountLabel(countText + "/" + curLevelUp.CostItemCount);
         }
-        Shark.Tab_PassiveSkillBase dataById4 = Shark.DataInstance<Shark.Tab_PassiveSkillBase>.Instance.GetDataById(dataById.PassiveSkillList[0]);
-        if (dataById4 != null)
+        Shark.Tab_PassiveSkillBase passiveSkill = Shark.DataInstance<Shark.Tab_PassiveSkillBase>.Instance.GetDataById(artifact.PassiveSkillList[0]);
+        if (passiveSkill != null)
         {
-            FirstSkill.name = dataById4.ID.ToString();
-            UnityEngine.Transform transform = FirstSkill.Find("Icon");
-            if (transform != null)
+            FirstSkill.name = passiveSkill.ID.ToString();
+            UnityEngine.Transform skillTrans = FirstSkill.Find("Icon");
+            if (skillTrans != null)
             {
-                UIManager.SetSprite(transform.GetComponent<UISprite>(), dataById4.Icon);
+                UIManager.SetSprite(skillTrans.GetComponent<UISprite>(), passiveSkill.Icon);
             }
-            transform = FirstSkill.Find("Lock");
-            if (transform != null)
+            skillTrans = FirstSkill.Find("Lock");
+            if (skillTrans != null)
             {
                 // The first skill comes with the artifact, locked only until it is owned. Its
                 // label reads level 1.
-                transform.gameObject.SetActive(artifactUnitById == null);
-                UnityEngine.Transform transform2 = transform.Find("Level");
-                if (transform2 != null)
+                skillTrans.gameObject.SetActive(artifactUnitById == null);
+                UnityEngine.Transform levelTrans = skillTrans.Find("Level");
+                if (levelTrans != null)
                 {
-                    UIManager.SetLabel(transform2.GetComponent<UILabel>(), 1.ToString() + StrDictionary.GetClientDictionaryString("#{1669144}"));
+                    UIManager.SetLabel(levelTrans.GetComponent<UILabel>(), 1.ToString() + StrDictionary.GetClientDictionaryString("#{1669144}"));
                 }
             }
         }
@@ -1187,29 +1187,29 @@ internal class ArtifactUnitUILogic : ComponentBase
         // loop stops.
         for (int l = 0; l < SkillList.Length; l++)
         {
-            if (l < dataById.LevelAddPassiveSkillList.Count)
+            if (l < artifact.LevelAddPassiveSkillList.Count)
             {
-                int num7 = dataById.LevelAddPassiveSkillList[l];
-                SkillList[l].name = num7.ToString();
-                dataById4 = Shark.DataInstance<Shark.Tab_PassiveSkillBase>.Instance.GetDataById(num7);
-                if (dataById4 != null)
+                int skillId = artifact.LevelAddPassiveSkillList[l];
+                SkillList[l].name = skillId.ToString();
+                passiveSkill = Shark.DataInstance<Shark.Tab_PassiveSkillBase>.Instance.GetDataById(skillId);
+                if (passiveSkill != null)
                 {
-                    UnityEngine.Transform transform = SkillList[l].Find("Icon");
-                    if (transform != null)
+                    UnityEngine.Transform skillTrans = SkillList[l].Find("Icon");
+                    if (skillTrans != null)
                     {
-                        UIManager.SetSprite(transform.GetComponent<UISprite>(), dataById4.Icon);
+                        UIManager.SetSprite(skillTrans.GetComponent<UISprite>(), passiveSkill.Icon);
                     }
-                    transform = SkillList[l].Find("Lock");
-                    if (transform != null)
+                    skillTrans = SkillList[l].Find("Lock");
+                    if (skillTrans != null)
                     {
                         // A skill stays locked while the level is below its condition.
                         // LevelConditionList is read by the same index, so it must be at least as
                         // long.
-                        transform.gameObject.SetActive(num < dataById.LevelConditionList[l]);
-                        UnityEngine.Transform transform2 = transform.Find("Level");
-                        if (transform2 != null)
+                        skillTrans.gameObject.SetActive(artifactLevel < artifact.LevelConditionList[l]);
+                        UnityEngine.Transform levelTrans = skillTrans.Find("Level");
+                        if (levelTrans != null)
                         {
-                            UIManager.SetLabel(transform2.GetComponent<UILabel>(), StrDictionary.GetClientDictionaryString("#{1672035}", dataById.LevelConditionList[l]));
+                            UIManager.SetLabel(levelTrans.GetComponent<UILabel>(), StrDictionary.GetClientDictionaryString("#{1672035}", artifact.LevelConditionList[l]));
                         }
                     }
                 }
@@ -1225,13 +1225,13 @@ internal class ArtifactUnitUILogic : ComponentBase
         // The ladder panel lights the description tab, since class 3 has no level-up tab.
         SetButtonActive(DescTab.transform, true);
         LadderPanel.SetActive(true);
-        Shark.Tab_ArtifactBase dataById = Shark.DataInstance<Shark.Tab_ArtifactBase>.Instance.GetDataById(CurId);
-        if (dataById == null)
+        Shark.Tab_ArtifactBase artifact = Shark.DataInstance<Shark.Tab_ArtifactBase>.Instance.GetDataById(CurId);
+        if (artifact == null)
         {
             return;
         }
-        UIManager.SetLabel(LadderArtifactTitle, dataById.Title);
-        UIManager.SetLabel(LadderArtifactDesc, StrDictionary.GetClientDictionaryString("#{" + dataById.DescId + "}"));
+        UIManager.SetLabel(LadderArtifactTitle, artifact.Title);
+        UIManager.SetLabel(LadderArtifactDesc, StrDictionary.GetClientDictionaryString("#{" + artifact.DescId + "}"));
         BeginPanel.SetActive(false);
         EndPanel.SetActive(false);
         AttrPanel.SetActive(false);
@@ -1255,68 +1255,68 @@ internal class ArtifactUnitUILogic : ComponentBase
         AttrPanel.SetActive(true);
         // Ladder rows are keyed by the unit level, and ShenQiLevel then selects the level-up row,
         // e.g. artifact 12 with ShenQiLevel 7 reads 12007.
-        Shark.Tab_Ladder dataById2 = Shark.DataInstance<Shark.Tab_Ladder>.Instance.GetDataById(artifactUnitById.Level);
-        if (dataById2 == null)
+        Shark.Tab_Ladder ladder = Shark.DataInstance<Shark.Tab_Ladder>.Instance.GetDataById(artifactUnitById.Level);
+        if (ladder == null)
         {
             return;
         }
-        UIManager.SetLabel(LadderLevel, dataById2.Name);
+        UIManager.SetLabel(LadderLevel, ladder.Name);
         UIManager.SetLabel(LadderScore, artifactUnitById.Score.ToString());
-        UIManager.SetSprite(LadderIcon, dataById2.RankIcon);
+        UIManager.SetSprite(LadderIcon, ladder.RankIcon);
         // Rank is passed into the text only when the server set it.
         if (artifactUnitById.RankSpecified)
         {
-            UIManager.SetLabel(LadderDesc, StrDictionary.GetClientDictionaryString("#{" + dataById2.DescStrId + "}", artifactUnitById.Rank));
+            UIManager.SetLabel(LadderDesc, StrDictionary.GetClientDictionaryString("#{" + ladder.DescStrId + "}", artifactUnitById.Rank));
         }
         else
         {
-            UIManager.SetLabel(LadderDesc, StrDictionary.GetClientDictionaryString("#{" + dataById2.DescStrId + "}"));
+            UIManager.SetLabel(LadderDesc, StrDictionary.GetClientDictionaryString("#{" + ladder.DescStrId + "}"));
         }
-        Shark.Tab_ArtifactBaseLevelUp dataById3 = Shark.DataInstance<Shark.Tab_ArtifactBaseLevelUp>.Instance.GetDataById(CurId * 1000 + dataById2.ShenQiLevel);
-        if (dataById3 == null)
+        Shark.Tab_ArtifactBaseLevelUp levelUp = Shark.DataInstance<Shark.Tab_ArtifactBaseLevelUp>.Instance.GetDataById(CurId * 1000 + ladder.ShenQiLevel);
+        if (levelUp == null)
         {
             return;
         }
-        int num = 0;
+        int shownCount = 0;
         // The first three attributes are normal ones; indices 3 and 4 are the special attributes
         // below.
         for (int i = 0; i < LadderAttr.Length; i++)
         {
-            if (i >= dataById3.AttrIdList.Count)
+            if (i >= levelUp.AttrIdList.Count)
             {
                 break;
             }
-            int num2 = dataById3.AttrIdList[i];
-            if (num2 >= 0)
+            int attrId = levelUp.AttrIdList[i];
+            if (attrId >= 0)
             {
                 LadderAttr[i].gameObject.SetActive(true);
-                UIManager.SetLabel(LadderAttr[i], StrDictionary.GetClientDictionaryString("#{" + num2 + "}") + " " + UIManager.GetAttrValueStringIncOrDel(dataById3.AttrValueList[i], (Shark.EPropertyType)num2));
-                num++;
+                UIManager.SetLabel(LadderAttr[i], StrDictionary.GetClientDictionaryString("#{" + attrId + "}") + " " + UIManager.GetAttrValueStringIncOrDel(levelUp.AttrValueList[i], (Shark.EPropertyType)attrId));
+                shownCount++;
             }
         }
-        for (int j = num; j < LadderAttr.Length; j++)
+        for (int j = shownCount; j < LadderAttr.Length; j++)
         {
             LadderAttr[j].gameObject.SetActive(false);
         }
-        num = 0;
+        shownCount = 0;
         for (int k = 0; k < LadderSpecialAttr.Length; k++)
         {
-            int num3 = k + 3;
-            if (num3 >= dataById3.AttrIdList.Count)
+            int attrIndex = k + 3;
+            if (attrIndex >= levelUp.AttrIdList.Count)
             {
                 break;
             }
-            int num4 = dataById3.AttrIdList[num3];
-            if (num4 >= 0)
+            int attrId = levelUp.AttrIdList[attrIndex];
+            if (attrId >= 0)
             {
                 LadderSpecialAttr[k].gameObject.SetActive(true);
-                UIManager.SetLabel(LadderSpecialAttr[k], StrDictionary.GetClientDictionaryString("#{" + num4 + "}") + " " + UIManager.GetAttrValueStringIncOrDel(dataById3.AttrValueList[num3], (Shark.EPropertyType)num4));
-                num++;
+                UIManager.SetLabel(LadderSpecialAttr[k], StrDictionary.GetClientDictionaryString("#{" + attrId + "}") + " " + UIManager.GetAttrValueStringIncOrDel(levelUp.AttrValueList[attrIndex], (Shark.EPropertyType)attrId));
+                shownCount++;
             }
         }
         // The special title shows only if at least one special attribute is shown.
-        LadderSpecialAttrTitle.SetActive(num > 0);
-        for (int l = num; l < LadderSpecialAttr.Length; l++)
+        LadderSpecialAttrTitle.SetActive(shownCount > 0);
+        for (int l = shownCount; l < LadderSpecialAttr.Length; l++)
         {
             LadderSpecialAttr[l].gameObject.SetActive(false);
         }
@@ -1352,12 +1352,12 @@ internal class ArtifactUnitUILogic : ComponentBase
     /// </summary>
     private bool CanGotoCopyScene(int nId)
     {
-        Shark.Tab_ArtifactBase dataById = Shark.DataInstance<Shark.Tab_ArtifactBase>.Instance.GetDataById(nId);
-        if (dataById == null)
+        Shark.Tab_ArtifactBase artifact = Shark.DataInstance<Shark.Tab_ArtifactBase>.Instance.GetDataById(nId);
+        if (artifact == null)
         {
             return false;
         }
-        if (!GameManager.gameManager.MissionManager.IsHaveMission(dataById.MissionID))
+        if (!GameManager.gameManager.MissionManager.IsHaveMission(artifact.MissionID))
         {
             return false;
         }
@@ -1365,34 +1365,34 @@ internal class ArtifactUnitUILogic : ComponentBase
     }
     private bool AttributeLess()
     {
-        Shark.Tab_ArtifactBase dataById = Shark.DataInstance<Shark.Tab_ArtifactBase>.Instance.GetDataById(CurId);
-        if (dataById == null)
+        Shark.Tab_ArtifactBase artifact = Shark.DataInstance<Shark.Tab_ArtifactBase>.Instance.GetDataById(CurId);
+        if (artifact == null)
         {
             return false;
         }
-        Shark.Tab_AttributeLess dataById2 = Shark.DataInstance<Shark.Tab_AttributeLess>.Instance.GetDataById(dataById.AttributeLessId);
-        if (dataById2 == null)
+        Shark.Tab_AttributeLess attributeLess = Shark.DataInstance<Shark.Tab_AttributeLess>.Instance.GetDataById(artifact.AttributeLessId);
+        if (attributeLess == null)
         {
             return false;
         }
         RoleAttrData attrData = GameManager.gameManager.PlayerDataPool.AttrData;
-        int num = attrData.PAttack;
+        int attack = attrData.PAttack;
         int pMDefence = attrData.PMDefence;
         long combatValue = attrData.CombatValue;
-        Shark.Tab_OccupationBase dataById3 = Shark.DataInstance<Shark.Tab_OccupationBase>.Instance.GetDataById(attrData.MenPai);
-        if (dataById3 != null)
+        Shark.Tab_OccupationBase occupation = Shark.DataInstance<Shark.Tab_OccupationBase>.Instance.GetDataById(attrData.MenPai);
+        if (occupation != null)
         {
-            Shark.Tab_RoleBaseAttr dataById4 = Shark.DataInstance<Shark.Tab_RoleBaseAttr>.Instance.GetDataById(dataById3.RoleBaseId);
+            Shark.Tab_RoleBaseAttr roleBaseAttr = Shark.DataInstance<Shark.Tab_RoleBaseAttr>.Instance.GetDataById(occupation.RoleBaseId);
             // Roles with AttackType 1 are checked on magic attack instead of physical attack.
-            if (dataById4 != null && dataById4.AttackType == 1)
+            if (roleBaseAttr != null && roleBaseAttr.AttackType == 1)
             {
-                num = attrData.MAttack;
+                attack = attrData.MAttack;
             }
         }
         // Falling short on any one of attack, defence or combat power is enough to warn.
-        if (num < dataById2.Attack || pMDefence < dataById2.Defence || combatValue < dataById2.CombatPower)
+        if (attack < attributeLess.Attack || pMDefence < attributeLess.Defence || combatValue < attributeLess.CombatPower)
         {
-            UIManager.ShowUI(249, TipEnterCopySceneUILogic.OnOpenUI, Games.GlobeDefine.GameDefine_Globe.AttrLessCopySceneType.Artifact, CurId, dataById.AttributeLessId);
+            UIManager.ShowUI(249, TipEnterCopySceneUILogic.OnOpenUI, Games.GlobeDefine.GameDefine_Globe.AttrLessCopySceneType.Artifact, CurId, artifact.AttributeLessId);
             return true;
         }
         return false;
