@@ -9,8 +9,7 @@ public class GC_EnterGuildScene_RetHandler
 	public static void Execute(object msg, NetConnection conn)
 	{
 		GC_DispatchEventList.GC_EnterGuildScene_Ret gC_EnterGuildScene_Ret = msg as GC_DispatchEventList.GC_EnterGuildScene_Ret;
-		bool flag = gC_EnterGuildScene_Ret == null;
-		if (!flag)
+		if (gC_EnterGuildScene_Ret != null)
 		{
 			CEventManager.Instance.FireEvent<int>(EEventType.ON_GC_EnterGuildScene_Ret, gC_EnterGuildScene_Ret.Result);
 			// The boss id event fires on every result, not only on success.

@@ -9,12 +9,10 @@ public class GC_GetAllGuildData_RetHandler
 	public static void Execute(object msg, NetConnection conn)
 	{
 		GC_DispatchEventList.GC_GetAllGuildData_Ret gC_GetAllGuildData_Ret = msg as GC_DispatchEventList.GC_GetAllGuildData_Ret;
-		bool flag = gC_GetAllGuildData_Ret == null;
-		if (!flag)
+		if (gC_GetAllGuildData_Ret != null)
 		{
 			// Result 0 is success; on any other code the stored guild data is left as it was.
-			bool flag2 = gC_GetAllGuildData_Ret.Result == 0;
-			if (flag2)
+			if (gC_GetAllGuildData_Ret.Result == 0)
 			{
 				GameManager.gameManager.GuildManager.SetGuildsData(gC_GetAllGuildData_Ret.GuildData);
 			}

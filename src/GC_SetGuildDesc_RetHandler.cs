@@ -9,8 +9,7 @@ public class GC_SetGuildDesc_RetHandler
 	public static void Execute(object msg, NetConnection conn)
 	{
 		GC_DispatchEventList.GC_SetGuildDesc_Ret gC_SetGuildDesc_Ret = msg as GC_DispatchEventList.GC_SetGuildDesc_Ret;
-		bool flag = gC_SetGuildDesc_Ret == null;
-		if (!flag)
+		if (gC_SetGuildDesc_Ret != null)
 		{
 			CEventManager.Instance.FireEvent<int>(EEventType.ON_GC_SetGuildDesc_Ret, gC_SetGuildDesc_Ret.Result);
 		}

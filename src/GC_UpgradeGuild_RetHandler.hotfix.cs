@@ -10,34 +10,28 @@ public class GC_UpgradeGuild_RetHandler
 	public static void Execute(object msg, NetConnection conn)
 	{
 		GC_DispatchEventList.GC_UpgradeGuild_Ret gC_UpgradeGuild_Ret = msg as GC_DispatchEventList.GC_UpgradeGuild_Ret;
-		bool flag = gC_UpgradeGuild_Ret == null;
-		if (!flag)
+		if (gC_UpgradeGuild_Ret != null)
 		{
 			// Codes 1, 56, 60 and 59 each show a fixed tip; other failure codes show nothing.
-			bool flag2 = gC_UpgradeGuild_Ret.Result == 1;
-			if (flag2)
+			if (gC_UpgradeGuild_Ret.Result == 1)
 			{
 				CEventManager.Instance.FireEvent<string>(EEventType.ON_MESSAGETIPS, StrDictionary.GetClientDictionaryString("#{3539}", new object[0]));
 			}
-			bool flag3 = gC_UpgradeGuild_Ret.Result == 56;
-			if (flag3)
+			if (gC_UpgradeGuild_Ret.Result == 56)
 			{
 				CEventManager.Instance.FireEvent<string>(EEventType.ON_MESSAGETIPS, StrDictionary.GetClientDictionaryString("#{1663134}", new object[0]));
 			}
-			bool flag4 = gC_UpgradeGuild_Ret.Result == 60;
-			if (flag4)
+			if (gC_UpgradeGuild_Ret.Result == 60)
 			{
 				CEventManager.Instance.FireEvent<string>(EEventType.ON_MESSAGETIPS, StrDictionary.GetClientDictionaryString("#{1663136}", new object[0]));
 			}
-			bool flag5 = gC_UpgradeGuild_Ret.Result == 59;
-			if (flag5)
+			if (gC_UpgradeGuild_Ret.Result == 59)
 			{
 				CEventManager.Instance.FireEvent<string>(EEventType.ON_MESSAGETIPS, StrDictionary.GetClientDictionaryString("#{1663137}", new object[0]));
 			}
 			// On success, the new level and capital are written to the current guild, then the
 			// recruit hall is told.
-			bool flag6 = gC_UpgradeGuild_Ret.Result == 0;
-			if (flag6)
+			if (gC_UpgradeGuild_Ret.Result == 0)
 			{
 				CEventManager.Instance.FireEvent<string>(EEventType.ON_MESSAGETIPS, StrDictionary.GetClientDictionaryString("#{85010}", new object[0]));
 				GameManager.gameManager.SoundManager.PlaySoundEffect(21037, 1f);
