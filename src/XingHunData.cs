@@ -44,28 +44,28 @@ public class XingHunData
             {
                 continue;
             }
-            bool flag = true;
+            bool canUnlock = true;
             // UnLockTypeList and UnLockParamList are parallel lists. A negative type is a slot
             // with no condition. Type 1 needs a star-soul level, type 2 needs an owned
             // specialisation unit, and type 3 needs a backpack item count.
             for (int index = 0; index < unitBase.UnLockTypeList.Count; index++)
             {
-                int num2 = unitBase.UnLockTypeList[index];
-                if (num2 >= 0)
+                int unlockType = unitBase.UnLockTypeList[index];
+                if (unlockType >= 0)
                 {
-                    switch (num2)
+                    switch (unlockType)
                     {
                         case 1:
                             if (xingHunLvl < unitBase.UnLockParamList[index])
                             {
-                                flag = false;
+                                canUnlock = false;
                             }
                             break;
 
                         case 2:
                             if (GameManager.gameManager.PlayerDataPool.XingHunData.GetZhuanJingUnit(unitBase.UnLockParamList[index]) == null)
                             {
-                                flag = false;
+                                canUnlock = false;
                             }
                             break;
 
@@ -74,18 +74,18 @@ public class XingHunData
                             // param[1], whatever index the type itself sits at.
                             if (GameManager.gameManager.PlayerDataPool.BackPack.GetItemCountByDataId(unitBase.UnLockParamList[0]) < unitBase.UnLockParamList[1])
                             {
-                                flag = false;
+                                canUnlock = false;
                             }
                             break;
                     }
-                    if (!flag)
+                    if (!canUnlock)
                     {
                         break;
                     }
                 }
             }
             // One unlockable unit is enough to show the marker.
-            if (flag)
+            if (canUnlock)
             {
                 return true;
             }
@@ -101,12 +101,12 @@ public class XingHunData
             Tab_XingHunItemBase dataById = DataInstance<Tab_XingHunItemBase>.Instance.GetDataById(item.Id);
             for (int j = 0; j < this.m_TeZhiBagList.Count; j++)
             {
-                GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiItem item2 = this.m_TeZhiBagList[j];
-                Tab_XingHunItemBase base3 = DataInstance<Tab_XingHunItemBase>.Instance.GetDataById(item2.Id);
+                GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiItem bagItem = this.m_TeZhiBagList[j];
+                Tab_XingHunItemBase bagItemBase = DataInstance<Tab_XingHunItemBase>.Instance.GetDataById(bagItem.Id);
                 // Here "better" means higher table Quality, unlike CheckTeZhiBetterRedPoint, which
                 // compares combat value. The equipped row is used without a null check, so every
                 // equipped id is expected to have a table row.
-                if (((base3 != null) && (dataById.Component == base3.Component)) && (base3.Quality > dataById.Quality))
+                if (((bagItemBase != null) && (dataById.Component == bagItemBase.Component)) && (bagItemBase.Quality > dataById.Quality))
                 {
                     return true;
                 }
@@ -118,17 +118,17 @@ public class XingHunData
     public bool CheckTeZhiBetterRedPoint(int nComponent)
     {
         GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiItem item = null;
-        int num = 0;
+        int equipCombatValue = 0;
         for (int i = 0; i < this.m_TeZhiEquipList.Count; i++)
         {
-            GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiItem item2 = this.m_TeZhiEquipList[i];
-            Tab_XingHunItemBase dataById = DataInstance<Tab_XingHunItemBase>.Instance.GetDataById(item2.Id);
+            GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiItem equipItem = this.m_TeZhiEquipList[i];
+            Tab_XingHunItemBase dataById = DataInstance<Tab_XingHunItemBase>.Instance.GetDataById(equipItem.Id);
             // Only the first equipped item of the component is compared. There is no marker if
             // nothing is equipped there; CheckTeZhiComponeRedPoint covers that case.
             if ((dataById != null) && (dataById.Component == nComponent))
             {
-                item = item2;
-                num = GetCombatValue(dataById);
+                item = equipItem;
+                equipCombatValue = GetCombatValue(dataById);
                 break;
             }
         }
@@ -138,12 +138,12 @@ public class XingHunData
         }
         for (int j = 0; j < this.m_TeZhiBagList.Count; j++)
         {
-            GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiItem item3 = this.m_TeZhiBagList[j];
-            Tab_XingHunItemBase base3 = DataInstance<Tab_XingHunItemBase>.Instance.GetDataById(item3.Id);
-            if ((base3 != null) && (base3.Component == nComponent))
+            GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiItem bagItem = this.m_TeZhiBagList[j];
+            Tab_XingHunItemBase bagItemBase = DataInstance<Tab_XingHunItemBase>.Instance.GetDataById(bagItem.Id);
+            if ((bagItemBase != null) && (bagItemBase.Component == nComponent))
             {
-                int combatValue = GetCombatValue(base3);
-                if (num < combatValue)
+                int combatValue = GetCombatValue(bagItemBase);
+                if (equipCombatValue < combatValue)
                 {
                     return true;
                 }
@@ -170,9 +170,9 @@ public class XingHunData
         }
         for (int j = 0; j < this.m_TeZhiBagList.Count; j++)
         {
-            GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiItem item2 = this.m_TeZhiBagList[j];
-            Tab_XingHunItemBase base3 = DataInstance<Tab_XingHunItemBase>.Instance.GetDataById(item2.Id);
-            if ((base3 != null) && (base3.Component == nComponent))
+            GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiItem bagItem = this.m_TeZhiBagList[j];
+            Tab_XingHunItemBase bagItemBase = DataInstance<Tab_XingHunItemBase>.Instance.GetDataById(bagItem.Id);
+            if ((bagItemBase != null) && (bagItemBase.Component == nComponent))
             {
                 return true;
             }
@@ -195,11 +195,11 @@ public class XingHunData
                 {
                     return true;
                 }
-                GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiItem item2 = this.GetEquipedTeZhiBuComponent(dataById.Component);
-                if (item2 != null)
+                GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiItem equipedItem = this.GetEquipedTeZhiBuComponent(dataById.Component);
+                if (equipedItem != null)
                 {
-                    Tab_XingHunItemBase base3 = DataInstance<Tab_XingHunItemBase>.Instance.GetDataById(item2.Id);
-                    if ((base3 != null) && (dataById.Quality <= base3.Quality))
+                    Tab_XingHunItemBase equipedItemBase = DataInstance<Tab_XingHunItemBase>.Instance.GetDataById(equipedItem.Id);
+                    if ((equipedItemBase != null) && (dataById.Quality <= equipedItemBase.Quality))
                     {
                         return true;
                     }
@@ -211,20 +211,20 @@ public class XingHunData
 
     public bool CheckTeZhiRedPoint()
     {
-        bool flag = this.CheckTeZhiComponeRedPoint(1);
-        bool flag2 = this.CheckTeZhiComponeRedPoint(2);
-        bool flag3 = this.CheckTeZhiComponeRedPoint(3);
-        bool flag4 = this.CheckTeZhiComponeRedPoint(4);
-        bool flag5 = this.CheckTeZhiStrengthRedPoint();
-        bool flag6 = this.CheckTeZhiBetterRedPoint(1);
-        bool flag7 = this.CheckTeZhiBetterRedPoint(2);
-        bool flag8 = this.CheckTeZhiBetterRedPoint(3);
-        bool flag9 = this.CheckTeZhiBetterRedPoint(4);
-        bool flag10 = this.CheckTeZhiFenJieRedPoint();
-        bool flag11 = this.CheckTeZhiBagRedPoint();
+        bool isEmpty1 = this.CheckTeZhiComponeRedPoint(1);
+        bool isEmpty2 = this.CheckTeZhiComponeRedPoint(2);
+        bool isEmpty3 = this.CheckTeZhiComponeRedPoint(3);
+        bool isEmpty4 = this.CheckTeZhiComponeRedPoint(4);
+        bool canStrengthen = this.CheckTeZhiStrengthRedPoint();
+        bool hasBetter1 = this.CheckTeZhiBetterRedPoint(1);
+        bool hasBetter2 = this.CheckTeZhiBetterRedPoint(2);
+        bool hasBetter3 = this.CheckTeZhiBetterRedPoint(3);
+        bool hasBetter4 = this.CheckTeZhiBetterRedPoint(4);
+        bool canDecompose = this.CheckTeZhiFenJieRedPoint();
+        bool hasBetterInBag = this.CheckTeZhiBagRedPoint();
         // All checks are evaluated, with no short-circuit, before they are combined. Components
         // are expected to be 1 to 4.
-        return ((((flag || flag2) || flag3) || flag4) || flag5) || ((((flag6 || flag7) || flag8) || flag9) || flag10) || flag11;
+        return ((((isEmpty1 || isEmpty2) || isEmpty3) || isEmpty4) || canStrengthen) || ((((hasBetter1 || hasBetter2) || hasBetter3) || hasBetter4) || canDecompose) || hasBetterInBag;
     }
 
     public bool CheckTeZhiStrengthRedPoint()
@@ -324,7 +324,7 @@ public class XingHunData
         // Position 1 is always unlocked. With UnLockType 2 every listed prerequisite position must
         // reach its value (AND). Otherwise any single one that does is enough (OR). Negative
         // entries are skipped, and if no entry is checked the result stays false.
-        bool flag = false;
+        bool isUnlocked = false;
         if (vData.Position == 1)
         {
             return true;
@@ -339,24 +339,24 @@ public class XingHunData
                 {
                     if (zhuanJingUnitByPosition == null)
                     {
-                        flag = false;
+                        isUnlocked = false;
                         break;
                     }
                     if (zhuanJingUnitByPosition.Level < vData.UnLockValueList[i])
                     {
-                        flag = false;
+                        isUnlocked = false;
                         break;
                     }
-                    flag = true;
+                    isUnlocked = true;
                 }
                 else if ((zhuanJingUnitByPosition != null) && (zhuanJingUnitByPosition.Level >= vData.UnLockValueList[i]))
                 {
-                    flag = true;
+                    isUnlocked = true;
                     break;
                 }
             }
         }
-        return flag;
+        return isUnlocked;
     }
 
     public bool CheckZhuanJingFenJieRedPoint()
@@ -394,9 +394,9 @@ public class XingHunData
 
     public bool CheckZhuanJingRedPoint()
     {
-        bool flag = this.CheckZhuanJingFenJieRedPoint();
-        bool flag2 = this.CheckZhuanJingLevelUpRedPoint();
-        return (flag || flag2);
+        bool canDecompose = this.CheckZhuanJingFenJieRedPoint();
+        bool canLevelUp = this.CheckZhuanJingLevelUpRedPoint();
+        return (canDecompose || canLevelUp);
     }
 
     public void DecomposeTeZhiItem(List<long> vList)
@@ -423,11 +423,11 @@ public class XingHunData
         // refresh events always fire, even if nothing was removed.
         for (int i = 0; i < vList.Count; i++)
         {
-            long num2 = vList[i];
+            long guid = vList[i];
             int index = 0;
             while (index < this.m_TeZhiBagList.Count)
             {
-                if (this.m_TeZhiBagList[index].Guid != num2)
+                if (this.m_TeZhiBagList[index].Guid != guid)
                 {
                     index++;
                     continue;
@@ -484,12 +484,12 @@ public class XingHunData
 
     public int GetAllTeZhiStrengthLvl()
     {
-        int num = 0;
+        int totalLevel = 0;
         for (int i = 0; i < this.m_TeZhiStrengthenList.Count; i++)
         {
-            num += this.m_TeZhiStrengthenList[i].Level;
+            totalLevel += this.m_TeZhiStrengthenList[i].Level;
         }
-        return num;
+        return totalLevel;
     }
 
     /// <summary>
@@ -501,36 +501,36 @@ public class XingHunData
         List<TeZhiAttr> list = new List<TeZhiAttr>();
         Dictionary<int, int> dictionary = new Dictionary<int, int>();
         int key = -1;
-        int num2 = -1;
+        int value = -1;
         for (int i = 0; i < vData.AttrIdList.Count; i++)
         {
             key = vData.AttrIdList[i];
-            num2 = vData.AttrValueList[i];
+            value = vData.AttrValueList[i];
             if (key != -1)
             {
                 if (dictionary.ContainsKey(key))
                 {
-                    dictionary[key] += num2;
+                    dictionary[key] += value;
                 }
                 else
                 {
-                    dictionary.Add(key, num2);
+                    dictionary.Add(key, value);
                 }
             }
         }
         for (int j = 0; j < vLevelData.AttrIdList.Count; j++)
         {
             key = vLevelData.AttrIdList[j];
-            num2 = vLevelData.AttrValueList[j];
+            value = vLevelData.AttrValueList[j];
             if (key != -1)
             {
                 if (dictionary.ContainsKey(key))
                 {
-                    dictionary[key] += num2;
+                    dictionary[key] += value;
                 }
                 else
                 {
-                    dictionary.Add(key, num2);
+                    dictionary.Add(key, value);
                 }
             }
         }
@@ -538,10 +538,10 @@ public class XingHunData
         while (enumerator.MoveNext())
         {
             key = enumerator.Current.Key;
-            num2 = enumerator.Current.Value;
+            value = enumerator.Current.Value;
             TeZhiAttr item = new TeZhiAttr();
             item.AttrId = key;
-            item.AttrValue = num2;
+            item.AttrValue = value;
             list.Add(item);
         }
         enumerator.Dispose();
@@ -561,7 +561,7 @@ public class XingHunData
         List<TeZhiAttr> list = new List<TeZhiAttr>();
         Dictionary<int, int> dictionary = new Dictionary<int, int>();
         int key = -1;
-        int num2 = -1;
+        int value = -1;
         for (int i = 0; i < this.m_TeZhiEquipList.Count; i++)
         {
             GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiItem item = this.m_TeZhiEquipList[i];
@@ -573,16 +573,16 @@ public class XingHunData
             for (int j = 0; j < dataById.AttrIdList.Count; j++)
             {
                 key = dataById.AttrIdList[j];
-                num2 = dataById.AttrValueList[j];
+                value = dataById.AttrValueList[j];
                 if (key != -1)
                 {
                     if (dictionary.ContainsKey(key))
                     {
-                        dictionary[key] += num2;
+                        dictionary[key] += value;
                     }
                     else
                     {
-                        dictionary.Add(key, num2);
+                        dictionary.Add(key, value);
                     }
                 }
             }
@@ -609,16 +609,16 @@ public class XingHunData
                     for (int k = 0; k < up.AttrIdList.Count; k++)
                     {
                         key = up.AttrIdList[k];
-                        num2 = up.AttrValueList[k];
+                        value = up.AttrValueList[k];
                         if (key != -1)
                         {
                             if (dictionary.ContainsKey(key))
                             {
-                                dictionary[key] += num2;
+                                dictionary[key] += value;
                             }
                             else
                             {
-                                dictionary.Add(key, num2);
+                                dictionary.Add(key, value);
                             }
                         }
                     }
@@ -629,10 +629,10 @@ public class XingHunData
         while (enumerator.MoveNext())
         {
             key = enumerator.Current.Key;
-            num2 = enumerator.Current.Value;
+            value = enumerator.Current.Value;
             TeZhiAttr attr = new TeZhiAttr();
             attr.AttrId = key;
-            attr.AttrValue = num2;
+            attr.AttrValue = value;
             list.Add(attr);
         }
         enumerator.Dispose();
@@ -647,14 +647,14 @@ public class XingHunData
         float attrValue = 0f;
         for (int i = 0; i < vData.AttrIdList.Count; i++)
         {
-            int num2 = vData.AttrIdList[i];
-            int num3 = vData.AttrValueList[i];
-            if (num2 != -1)
+            int attrId = vData.AttrIdList[i];
+            int value = vData.AttrValueList[i];
+            if (attrId != -1)
             {
                 // Combat value is the sum of each attribute value times its power ratio, truncated
                 // to int. Example: 100 x 1.5 + 20 x 2.0 = 190. Attribute id -1 marks an unused
                 // slot.
-                attrValue += num3 * DataInstance<Tab_AttrPowerBase>.Instance.GetDataById(num2).Ratio;
+                attrValue += value * DataInstance<Tab_AttrPowerBase>.Instance.GetDataById(attrId).Ratio;
             }
         }
         return (int) attrValue;
@@ -733,17 +733,17 @@ public class XingHunData
 
     public int GetTotalZhuanJingLevel()
     {
-        int num = 0;
+        int totalLevel = 0;
         for (int i = 0; i < this.m_ZhuanJingList.Count; i++)
         {
-            num += this.m_ZhuanJingList[i].Level;
+            totalLevel += this.m_ZhuanJingList[i].Level;
         }
-        return num;
+        return totalLevel;
     }
 
     private int GetZhuanJingMaxLvl()
     {
-        int num = 0;
+        int maxLevel = 0;
         // Integer division then multiplication drops the last digit of the job id, e.g. 137
         // becomes 130, so every job variant maps to its base MenPai row.
         int menPai = (GameManager.gameManager.PlayerDataPool.ChangeJobId / 10) * 10;
@@ -753,11 +753,11 @@ public class XingHunData
             Tab_XingHunZhuanJingBase zhuanJingBase = enumerator.Current.Value;
             if (zhuanJingBase.MenPai == menPai)
             {
-                num += zhuanJingBase.MaxLevel;
+                maxLevel += zhuanJingBase.MaxLevel;
             }
         }
         enumerator.Dispose();
-        return num;
+        return maxLevel;
     }
 
     public bool IsEquiped(long lGuid)
@@ -869,24 +869,24 @@ public class XingHunData
             return false;
         }
         int missionDataById = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.EMDI_XingHun_LvlUp_Killed_Monster);
-        int num = missionDataById % 100;
+        int levelUpKills = missionDataById % 100;
         // Each mission value packs a day stamp times 100 plus a count in the low two digits. For
         // 1234505, the stamp is 12345 and the count is 5. When the stamp is not the current
         // refresh day, the count is stale and is treated as 0.
         if (TimeCheckHelp.CheckRefreshTime(missionDataById / 100, ERefreshType.Refresh_Day) != (missionDataById / 100))
         {
-            num = 0;
+            levelUpKills = 0;
         }
-        int num4 = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.EMDI_XingHun_Day_Killed_Monster);
-        int num2 = num4 % 100;
-        if (TimeCheckHelp.CheckRefreshTime(num4 / 100, ERefreshType.Refresh_Day) != (num4 / 100))
+        int dayMissionData = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.EMDI_XingHun_Day_Killed_Monster);
+        int dayKills = dayMissionData % 100;
+        if (TimeCheckHelp.CheckRefreshTime(dayMissionData / 100, ERefreshType.Refresh_Day) != (dayMissionData / 100))
         {
-            num2 = 0;
+            dayKills = 0;
         }
         // The marker shows while today's kill count minus the kill count already spent on
         // levelling, plus 3, is above zero. Example: 2 kills and 4 spent give 3 + (2 - 4) = 1, so
         // the marker shows.
-        if ((3 + (num2 - num)) > 0)
+        if ((3 + (dayKills - levelUpKills)) > 0)
         {
             attackTimes = true;
         }
@@ -932,7 +932,7 @@ public class XingHunData
     /// </summary>
     public void UpateTeZhiEquip(GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiItem vEquip, bool bIsEquip, GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiItem vEquip2 = null)
     {
-        bool flag = true;
+        bool needsMove = true;
         if (bIsEquip)
         {
             int index = 0;
@@ -943,35 +943,35 @@ public class XingHunData
                     index++;
                     continue;
                 }
-                flag = false;
+                needsMove = false;
                 break;
             }
-            if (flag)
+            if (needsMove)
             {
                 this.m_TeZhiEquipList.Add(vEquip);
-                int num2 = 0;
-                while (num2 < this.m_TeZhiBagList.Count)
+                int bagIndex = 0;
+                while (bagIndex < this.m_TeZhiBagList.Count)
                 {
-                    if (this.m_TeZhiBagList[num2].Guid != vEquip.Guid)
+                    if (this.m_TeZhiBagList[bagIndex].Guid != vEquip.Guid)
                     {
-                        num2++;
+                        bagIndex++;
                         continue;
                     }
-                    this.m_TeZhiBagList.RemoveAt(num2);
+                    this.m_TeZhiBagList.RemoveAt(bagIndex);
                     break;
                 }
                 if (vEquip2 != null)
                 {
                     this.m_TeZhiBagList.Add(vEquip2);
-                    int num3 = 0;
-                    while (num3 < this.m_TeZhiEquipList.Count)
+                    int equipIndex = 0;
+                    while (equipIndex < this.m_TeZhiEquipList.Count)
                     {
-                        if (this.m_TeZhiEquipList[num3].Guid != vEquip2.Guid)
+                        if (this.m_TeZhiEquipList[equipIndex].Guid != vEquip2.Guid)
                         {
-                            num3++;
+                            equipIndex++;
                             continue;
                         }
-                        this.m_TeZhiEquipList.RemoveAt(num3);
+                        this.m_TeZhiEquipList.RemoveAt(equipIndex);
                         break;
                     }
                 }
@@ -979,29 +979,29 @@ public class XingHunData
         }
         else
         {
-            int num4 = 0;
-            while (num4 < this.m_TeZhiBagList.Count)
+            int bagIndex = 0;
+            while (bagIndex < this.m_TeZhiBagList.Count)
             {
-                if (this.m_TeZhiBagList[num4].Guid != vEquip.Guid)
+                if (this.m_TeZhiBagList[bagIndex].Guid != vEquip.Guid)
                 {
-                    num4++;
+                    bagIndex++;
                     continue;
                 }
-                flag = false;
+                needsMove = false;
                 break;
             }
-            if (flag)
+            if (needsMove)
             {
                 this.m_TeZhiBagList.Add(vEquip);
-                int num5 = 0;
-                while (num5 < this.m_TeZhiEquipList.Count)
+                int equipIndex = 0;
+                while (equipIndex < this.m_TeZhiEquipList.Count)
                 {
-                    if (this.m_TeZhiEquipList[num5].Guid != vEquip.Guid)
+                    if (this.m_TeZhiEquipList[equipIndex].Guid != vEquip.Guid)
                     {
-                        num5++;
+                        equipIndex++;
                         continue;
                     }
-                    this.m_TeZhiEquipList.RemoveAt(num5);
+                    this.m_TeZhiEquipList.RemoveAt(equipIndex);
                     break;
                 }
             }
@@ -1012,18 +1012,18 @@ public class XingHunData
     {
         // Updates the record for the component if it exists, otherwise adds it; one record per
         // component is kept.
-        bool flag = true;
+        bool isNew = true;
         for (int i = 0; i < this.m_TeZhiStrengthenList.Count; i++)
         {
             GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiStrengthenData data = this.m_TeZhiStrengthenList[i];
             if (data.Component == vData.Component)
             {
                 data.Level = vData.Level;
-                flag = false;
+                isNew = false;
                 break;
             }
         }
-        if (flag)
+        if (isNew)
         {
             this.m_TeZhiStrengthenList.Add(vData);
         }
@@ -1037,17 +1037,17 @@ public class XingHunData
     public void UpdateZhuanJingUnit(GC_DispatchEventList.GC_SearchFriend_Ret.SMDZhuanJingUnitData vData)
     {
         // Merges by id. Only Level is copied onto an existing entry.
-        bool flag = false;
+        bool found = false;
         for (int i = 0; i < this.m_ZhuanJingList.Count; i++)
         {
             if (this.m_ZhuanJingList[i].Id == vData.Id)
             {
                 this.m_ZhuanJingList[i].Level = vData.Level;
-                flag = true;
+                found = true;
                 break;
             }
         }
-        if (!flag)
+        if (!found)
         {
             this.m_ZhuanJingList.Add(vData);
             // The same first-unit id rule as in IsStarSoulSkillLearn. Only the first creation of
