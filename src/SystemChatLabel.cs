@@ -153,25 +153,24 @@ public class SystemChatLabel : ComponentBase
         {
             string urlDataStr = "";
             int urlDataStart = m_UrlData[i].StartPos;
-            int num1 = urlDataStart;
-            int num2 = 0;
+            int offset = 0;
             // Collects the link's displayed text from the message starting at StartPos; characters
             // that do not match ShowStr are kept but do not advance the match, so embedded markup
             // is carried along.
             for (int j = 0; j < m_UrlData[i].ShowStr.Length; j++)
             {
-                if (urlDataStart + num2 >= strText.Length)
+                if (urlDataStart + offset >= strText.Length)
                 {
                     break;
                 }
-                urlDataStr += strText[urlDataStart + num2].ToString();
-                if (!strText[urlDataStart + num2].Equals(m_UrlData[i].ShowStr[j]))
+                urlDataStr += strText[urlDataStart + offset].ToString();
+                if (!strText[urlDataStart + offset].Equals(m_UrlData[i].ShowStr[j]))
                 {
                     j -= 1;
                 }
-                num2 += 1;
+                offset += 1;
             }
-            int num3 = strText.Length;
+            int lengthBefore = strText.Length;
 
             m_UrlData[i].ShowStr = urlDataStr;
             strText = strText.Remove(m_UrlData[i].StartPos, m_UrlData[i].ShowStr.Length);
@@ -179,9 +178,9 @@ public class SystemChatLabel : ComponentBase
             m_UrlData[i].ShowStr = urlDataStr;
             strText = strText.Insert(m_UrlData[i].StartPos, ChatTool.GetFullUrlString(m_UrlData[i]));
 
-            int num4 = strText.Length;
+            int lengthAfter = strText.Length;
             // Later links are shifted by how much this replacement changed the text length.
-            ChatTool.ResetUrlDataStartPosition(m_UrlData, i + 1, m_UrlData[i].StartPos, num4 - num3);
+            ChatTool.ResetUrlDataStartPosition(m_UrlData, i + 1, m_UrlData[i].StartPos, lengthAfter - lengthBefore);
         }
         return strText;
     }
@@ -208,12 +207,12 @@ public class SystemChatLabel : ComponentBase
         int index = nFullstring.IndexOf(SPACE);
         if (index >= 0)
         {
-            int num = nFullstring.Substring(index + SPACE.Length).IndexOf("]");
-            if (num < 0)
+            int nameLength = nFullstring.Substring(index + SPACE.Length).IndexOf("]");
+            if (nameLength < 0)
             {
                 return nFullstring;
             }
-            string spriteSpace = nFullstring.Substring(index + SPACE.Length, num);
+            string spriteSpace = nFullstring.Substring(index + SPACE.Length, nameLength);
             m_SpriteList.Add(spriteSpace);
             nFullstring = nFullstring.Remove(index + SPACE.Length, spriteSpace.Length + 1);
         }
@@ -227,15 +226,15 @@ public class SystemChatLabel : ComponentBase
             return;
         }
         Vector2 position = Vector2.zero;
-        string text = NGUIText.StripSymbols(nFullstring);
+        string plainText = NGUIText.StripSymbols(nFullstring);
         ChatTool.SetUpNGUIText(m_Label);
         for (int i = 0; i < m_SpriteList.Count; i++)
         {
-            position = GetSpritePosition(text);
+            position = GetSpritePosition(plainText);
             CreateSprite(position, i);
             // Drops text up to and including the marker so the next search finds the following
             // marker.
-            text = text.Substring(text.IndexOf(SPACE) + 1);
+            plainText = plainText.Substring(plainText.IndexOf(SPACE) + 1);
         }
     }
     /// <summary>
@@ -245,39 +244,39 @@ public class SystemChatLabel : ComponentBase
     private Vector2 GetSpritePosition(string nText)
     {
         Vector2 localPos = Vector2.zero;
-        int num1 = nText.IndexOf(SPACE);
+        int spaceIndex = nText.IndexOf(SPACE);
 
-        int num2 = 0;
-        for (int i = 0; i <= num1; i++)
+        int lineStart = 0;
+        for (int i = 0; i <= spaceIndex; i++)
         {
-            string str1 = nText.Substring(num2, i + 1 - num2);
-            string str2 = str1 + SPACE;
-            float num3 = NGUIText.CalculatePrintedSize(str1).y;
-            if (i == num1)
+            string lineText = nText.Substring(lineStart, i + 1 - lineStart);
+            string lineWithSpace = lineText + SPACE;
+            float lineHeight = NGUIText.CalculatePrintedSize(lineText).y;
+            if (i == spaceIndex)
             {
-                if (num3 > HEIGHT)
+                if (lineHeight > HEIGHT)
                 {
                     localPos.y += HEIGHT;
-                    num2 = i;
-                    localPos.x = NGUIText.CalculatePrintedSize(nText.Substring(num2, i - num2)).x;
+                    lineStart = i;
+                    localPos.x = NGUIText.CalculatePrintedSize(nText.Substring(lineStart, i - lineStart)).x;
                 }
-                else if (NGUIText.CalculatePrintedSize(str2).y > HEIGHT)
+                else if (NGUIText.CalculatePrintedSize(lineWithSpace).y > HEIGHT)
                 {
                     localPos.y += HEIGHT;
                     localPos.x = 0;
                 }
                 else
                 {
-                    localPos.x = NGUIText.CalculatePrintedSize(nText.Substring(num2, i - num2)).x;
+                    localPos.x = NGUIText.CalculatePrintedSize(nText.Substring(lineStart, i - lineStart)).x;
                 }
                 // One line height is always added so y is measured to the bottom of the marker's
                 // line, matching the BottomLeft pivot used in CreateSprite.
                 localPos.y += HEIGHT;
             }
-            else if (num3 > HEIGHT)
+            else if (lineHeight > HEIGHT)
             {
                 localPos.y += HEIGHT;
-                num2 = i + 1;
+                lineStart = i + 1;
             }
         }
         return localPos;
