@@ -18,18 +18,18 @@ public class NewStarSoulBaseAttrTip : ComponentBase
 
 	private void InitInspector()
 	{
-		AttributeList component = this.rootTransform.GetComponent<AttributeList>();
+		AttributeList attributeList = this.rootTransform.GetComponent<AttributeList>();
 		// Without AttributeList the fields stay null, so later calls on this tip will throw.
-		if (component == null)
+		if (attributeList == null)
 		{
 			Debug.LogError(this.rootObj.name + "缺失 AttributeList");
 			return;
 		}
 		this.m_AttrList = new List<GameObject>();
-		this.m_AttrList.Add(component.m_lstGameObj[0]);
-		this.m_AttrList.Add(component.m_lstGameObj[1]);
-		this.m_AttrList.Add(component.m_lstGameObj[2]);
-		this.m_Line = component.m_lstGameObj[3];
+		this.m_AttrList.Add(attributeList.m_lstGameObj[0]);
+		this.m_AttrList.Add(attributeList.m_lstGameObj[1]);
+		this.m_AttrList.Add(attributeList.m_lstGameObj[2]);
+		this.m_Line = attributeList.m_lstGameObj[3];
 	}
 
 	public override void Awake()
@@ -58,29 +58,29 @@ public class NewStarSoulBaseAttrTip : ComponentBase
 		GameManager.gameManager.PlayerDataPool.XingHunData.GetXingHunAllAttr(vData, vLevelData);
 		// The row is looked up again by ID and that copy supplies the lists, not vLevelData
 		// itself.
-		int num = vLevelData.ID;
-		Tab_XingHunLevelUp dataById = DataInstance<Tab_XingHunLevelUp>.Instance.GetDataById(num);
+		int levelId = vLevelData.ID;
+		Tab_XingHunLevelUp dataById = DataInstance<Tab_XingHunLevelUp>.Instance.GetDataById(levelId);
 		// Bonuses beyond the three slots are neither shown nor counted; unused slots are hidden.
 		for (int i = 0; i < this.m_AttrList.Count; i++)
 		{
-			GameObject gameObject = this.m_AttrList[i];
+			GameObject attrObj = this.m_AttrList[i];
 			if (i < dataById.AttrIdList.Count)
 			{
-				gameObject.SetActive(true);
+				attrObj.SetActive(true);
 				this.BaseAttrHeight += 25;
-				int num2 = dataById.AttrIdList[i];
-				int num3 = dataById.AttrValueList[i];
-				UILabel component = gameObject.transform.Find("AttrName").GetComponent<UILabel>();
-				UILabel component2 = gameObject.transform.Find("AttrValue").GetComponent<UILabel>();
-				component.text = StrDictionary.GetClientDictionaryString("#{" + num2 + "}", new object[0]) + ":";
-				component2.text = "[10FF00FF]+" + UIManager.GetAttrValueTxt(num3, (EPropertyType)num2, 0);
+				int attrId = dataById.AttrIdList[i];
+				int attrValue = dataById.AttrValueList[i];
+				UILabel nameLabel = attrObj.transform.Find("AttrName").GetComponent<UILabel>();
+				UILabel valueLabel = attrObj.transform.Find("AttrValue").GetComponent<UILabel>();
+				nameLabel.text = StrDictionary.GetClientDictionaryString("#{" + attrId + "}", new object[0]) + ":";
+				valueLabel.text = "[10FF00FF]+" + UIManager.GetAttrValueTxt(attrValue, (EPropertyType)attrId, 0);
 				// Accumulates without resetting, so calling SetAttr alone adds onto the previous
 				// total.
-				this.BaseCombatPower += MyUtility.CalcCombatPowerByAdd(num3, num2);
+				this.BaseCombatPower += MyUtility.CalcCombatPowerByAdd(attrValue, attrId);
 			}
 			else
 			{
-				gameObject.SetActive(false);
+				attrObj.SetActive(false);
 			}
 		}
 	}

@@ -109,18 +109,18 @@ public class TipShenQi : ComponentBase
 					m_AnchorWidget.transform.GetChild(j).localPosition = new Vector3(-m_AnchorWidget.width / 2, 0f, 0f);
 				}
 			}
-			TweenScale component = m_AnchorWidget.gameObject.GetComponent<TweenScale>();
-			if (component == null)
+			TweenScale tweenScale = m_AnchorWidget.gameObject.GetComponent<TweenScale>();
+			if (tweenScale == null)
 			{
-				component = m_AnchorWidget.gameObject.AddComponent<TweenScale>();
+				tweenScale = m_AnchorWidget.gameObject.AddComponent<TweenScale>();
 			}
-			component.from = Vector3.zero;
-			component.to = new Vector3(1f, 1f, 1f);
-			component.style = UITweener.Style.Once;
-			component.duration = 0.25f;
-			component.delay = 0f;
-			component.ignoreTimeScale = true;
-			component.animationCurve = new AnimationCurve(new Keyframe(0f, 0.001708984f, 2.513753f, 2.513753f), new Keyframe(0.25f, 0.65f, 2.32096f, 1.031073f), new Keyframe(1f, 1f, 0.09053117f, 0.09053117f));
+			tweenScale.from = Vector3.zero;
+			tweenScale.to = new Vector3(1f, 1f, 1f);
+			tweenScale.style = UITweener.Style.Once;
+			tweenScale.duration = 0.25f;
+			tweenScale.delay = 0f;
+			tweenScale.ignoreTimeScale = true;
+			tweenScale.animationCurve = new AnimationCurve(new Keyframe(0f, 0.001708984f, 2.513753f, 2.513753f), new Keyframe(0.25f, 0.65f, 2.32096f, 1.031073f), new Keyframe(1f, 1f, 0.09053117f, 0.09053117f));
 		}
 	}
 
@@ -197,8 +197,8 @@ public class TipShenQi : ComponentBase
 	/// </summary>
 	private void InitAddCombatValue()
 	{
-		int num = (int)(m_fAddCombatPower + m_fBaseCombatPower);
-		m_EquipCombatValue.text = num.ToString();
+		int combatValue = (int)(m_fAddCombatPower + m_fBaseCombatPower);
+		m_EquipCombatValue.text = combatValue.ToString();
 	}
 
 	private void InitBaseInfo(int nQuality)
@@ -216,36 +216,36 @@ public class TipShenQi : ComponentBase
 	/// </summary>
 	private void UpdateSize(Vector3 pos, bool bIsRight)
 	{
-		int num = 172;
-		int num2 = 0;
+		int height = 172;
+		int bodyHeight = 0;
 		if (m_BaseAttrRoot.transform.childCount != 0)
 		{
 			BaseAttrTip baseAttrTip = this.CheckAndAddComp<BaseAttrTip>(m_BaseAttrRoot.transform.GetChild(0).gameObject);
-			num2 += baseAttrTip.BaseAttrHeight;
+			bodyHeight += baseAttrTip.BaseAttrHeight;
 		}
 		if (m_MiracleAttrRoot.transform.childCount != 0)
 		{
-			num2 += 20;
-			m_MiracleAttrRoot.transform.localPosition = new Vector3(0f, -num2, 0f);
+			bodyHeight += 20;
+			m_MiracleAttrRoot.transform.localPosition = new Vector3(0f, -bodyHeight, 0f);
 			MiracleOrXiLianAttrTip miracleOrXiLianAttrTip = this.CheckAndAddComp<MiracleOrXiLianAttrTip>(m_MiracleAttrRoot.transform.GetChild(0).gameObject);
-			num2 += miracleOrXiLianAttrTip.MiracleAttrHeight;
+			bodyHeight += miracleOrXiLianAttrTip.MiracleAttrHeight;
 		}
-		num2 += 20;
-		m_DescRoot.transform.localPosition = new Vector3(0f, -num2, 0f);
-		num2 += 40;
-		num += num2 + 30;
-		m_BgIcon.GetComponent<UISprite>().height = num;
-		float num3 = m_BgIcon.GetComponent<UISprite>().width;
-		float num4 = num;
+		bodyHeight += 20;
+		m_DescRoot.transform.localPosition = new Vector3(0f, -bodyHeight, 0f);
+		bodyHeight += 40;
+		height += bodyHeight + 30;
+		m_BgIcon.GetComponent<UISprite>().height = height;
+		float bgWidth = m_BgIcon.GetComponent<UISprite>().width;
+		float bgHeight = height;
 		// pos is the tooltip's centre, so it is shifted half the background width to sit beside
 		// the item on the chosen side.
 		if (bIsRight)
 		{
-			pos.x += num3 / 2f;
+			pos.x += bgWidth / 2f;
 		}
 		else
 		{
-			pos.x -= num3 / 2f;
+			pos.x -= bgWidth / 2f;
 		}
 		UIRoot uIRoot = UIRoot.list[0];
 		if (uIRoot == null)
@@ -255,10 +255,10 @@ public class TipShenQi : ComponentBase
 		// If the top edge (pos.y) is closer to the bottom of the screen than the tooltip's height,
 		// the tooltip is raised so its bottom stays on screen. This assumes a centred root whose
 		// manual height is the screen height.
-		float num5 = uIRoot.manualHeight / 2;
-		if (pos.y + num5 < num4)
+		float halfScreenHeight = uIRoot.manualHeight / 2;
+		if (pos.y + halfScreenHeight < bgHeight)
 		{
-			pos.y = num4 - num5;
+			pos.y = bgHeight - halfScreenHeight;
 		}
 		rootObj.transform.localPosition = pos;
 	}
@@ -271,8 +271,8 @@ public class TipShenQi : ComponentBase
 		{
 			return;
 		}
-		GameObject gameObject = NGUITools.AddChild(m_BaseAttrRoot, m_BaseAttrTip);
-		BaseAttrTip baseAttrTip = this.CheckAndAddComp<BaseAttrTip>(gameObject);
+		GameObject baseAttrObj = NGUITools.AddChild(m_BaseAttrRoot, m_BaseAttrTip);
+		BaseAttrTip baseAttrTip = this.CheckAndAddComp<BaseAttrTip>(baseAttrObj);
 		baseAttrTip.InitShenQiBaseAttr(itemT.UseParam, m_EquipItem.ShenQiLvl);
 		m_fBaseCombatPower += baseAttrTip.BaseCombatPower;
 		m_fAddCombatPower += baseAttrTip.AddCombatPower;
@@ -286,8 +286,8 @@ public class TipShenQi : ComponentBase
 		}
 		if (m_MiracleAttrRoot.transform.childCount == 0)
 		{
-			GameObject gameObject = NGUITools.AddChild(m_MiracleAttrRoot, m_MiracleOrXiLianAttrTip);
-			MiracleOrXiLianAttrTip miracleOrXiLianAttrTip = this.CheckAndAddComp<MiracleOrXiLianAttrTip>(gameObject);
+			GameObject miracleAttrObj = NGUITools.AddChild(m_MiracleAttrRoot, m_MiracleOrXiLianAttrTip);
+			MiracleOrXiLianAttrTip miracleOrXiLianAttrTip = this.CheckAndAddComp<MiracleOrXiLianAttrTip>(miracleAttrObj);
 			miracleOrXiLianAttrTip.InitShenQiAttr(itemT.UseParam, m_EquipItem.ShenQiLvl);
 			m_fBaseCombatPower += miracleOrXiLianAttrTip.BaseCombatPower;
 		}
@@ -300,8 +300,8 @@ public class TipShenQi : ComponentBase
 	private bool CheckShenQiSpecialAttr()
 	{
 		bool result = false;
-		int num = itemT.UseParam * 1000 + m_EquipItem.ShenQiLvl;
-		Tab_ArtifactBaseLevelUp dataById = DataInstance<Tab_ArtifactBaseLevelUp>.Instance.GetDataById(num);
+		int levelUpId = itemT.UseParam * 1000 + m_EquipItem.ShenQiLvl;
+		Tab_ArtifactBaseLevelUp dataById = DataInstance<Tab_ArtifactBaseLevelUp>.Instance.GetDataById(levelUpId);
 		if (dataById != null && dataById.AttrIdList[3] != -1)
 		{
 			result = true;
@@ -320,35 +320,35 @@ public class TipShenQi : ComponentBase
 		{
 			return;
 		}
-		bool flag = true;
+		bool shouldClose = true;
 		for (int i = 0; i < Input.touchCount; i++)
 		{
 			Touch touch = Input.GetTouch(i);
 			if (touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Stationary)
 			{
-				flag = false;
+				shouldClose = false;
 				break;
 			}
-			RaycastHit[] array = Physics.RaycastAll(UICamera.mainCamera.ScreenPointToRay(touch.position));
-			foreach (RaycastHit raycastHit in array)
+			RaycastHit[] hits = Physics.RaycastAll(UICamera.mainCamera.ScreenPointToRay(touch.position));
+			foreach (RaycastHit raycastHit in hits)
 			{
 				if (raycastHit.collider.gameObject == m_BgIcon)
 				{
-					flag = false;
+					shouldClose = false;
 					break;
 				}
 				if (m_ButtonGo != null && raycastHit.collider.gameObject == m_ButtonGo)
 				{
-					flag = false;
+					shouldClose = false;
 					break;
 				}
 			}
-			if (!flag)
+			if (!shouldClose)
 			{
 				break;
 			}
 		}
-		if (flag)
+		if (shouldClose)
 		{
 			ClosePopEquipUI();
 		}
