@@ -217,10 +217,10 @@ public class ChiJiMatchUI : ComponentBase
 
     public void OnHelpBtnClick()
     {
-        string str = StrDictionary.GetClientDictionaryString("#{1663176}").Replace("\\n", "\n");
-        string str2 = StrDictionary.GetClientDictionaryString("#{1663175}");
+        string helpText = StrDictionary.GetClientDictionaryString("#{1663176}").Replace("\\n", "\n");
+        string title = StrDictionary.GetClientDictionaryString("#{1663175}");
 
-        HelpTipsUI.OpenWaitBox(str, str2, NGUIText.Alignment.Left);
+        HelpTipsUI.OpenWaitBox(helpText, title, NGUIText.Alignment.Left);
     }
 
     //Shop

@@ -68,16 +68,16 @@ public class GuildGroupMemTip : ComponentBase
 		this.m_PlayerLevel.text = guildMemberdata.CharLevel.ToString();
 		// JoinTime and LastLoginTime are taken as DateTime ticks (100 ns units since 0001-01-01),
 		// not Unix seconds.
-		DateTime value = new DateTime(guildMemberdata.JoinTime);
-		this.m_PlayerLoginTime.text = value.ToString("yyyy-MM-dd");
+		DateTime joinTime = new DateTime(guildMemberdata.JoinTime);
+		this.m_PlayerLoginTime.text = joinTime.ToString("yyyy-MM-dd");
 		if (guildMemberdata.IsOnline)
 		{
             this.m_PlayerNowState.text = StrDictionary.GetClientDictionaryString("#{1663092}", new object[0]);
 		}
 		else
 		{
-			DateTime value2 = new DateTime(guildMemberdata.LastLoginTime);
-			this.m_PlayerNowState.text = value2.ToString("yyyy-MM-dd");
+			DateTime lastLoginTime = new DateTime(guildMemberdata.LastLoginTime);
+			this.m_PlayerNowState.text = lastLoginTime.ToString("yyyy-MM-dd");
 		}
 		// On the player's own card all three buttons are hidden. Other members show chat and
 		// add-friend.
@@ -100,15 +100,15 @@ public class GuildGroupMemTip : ComponentBase
 	/// </summary>
 	private void SetBGSize()
 	{
-		int num = 0;
+		int shownCount = 0;
 		for (int i = 0; i < this.m_Gird.transform.childCount; i++)
 		{
 			if (this.m_Gird.transform.GetChild(i).gameObject.activeSelf)
 			{
-				num++;
+				shownCount++;
 			}
 		}
-		switch (num)
+		switch (shownCount)
 		{
 		case 0:
 			this.m_BGIcon.transform.GetComponent<UISprite>().height = 86;
@@ -138,10 +138,10 @@ public class GuildGroupMemTip : ComponentBase
 		Tab_OccupationBase dataById = DataInstance<Tab_OccupationBase>.Instance.GetDataById(m_MenPai);
 		if (dataById != null && dataById.RoleBaseId != -1)
 		{
-			Tab_RoleBaseAttr dataById2 = DataInstance<Tab_RoleBaseAttr>.Instance.GetDataById(dataById.RoleBaseId);
-			if (dataById2 != null && dataById2.CharModelID != -1)
+			Tab_RoleBaseAttr roleBaseAttr = DataInstance<Tab_RoleBaseAttr>.Instance.GetDataById(dataById.RoleBaseId);
+			if (roleBaseAttr != null && roleBaseAttr.CharModelID != -1)
 			{
-				return DataInstance<Tab_CharModel>.Instance.GetDataById(dataById2.CharModelID).HeadPic;
+				return DataInstance<Tab_CharModel>.Instance.GetDataById(roleBaseAttr.CharModelID).HeadPic;
 			}
 		}
 		return null;
@@ -174,26 +174,26 @@ public class GuildGroupMemTip : ComponentBase
 	{
 		if (Input.touchCount > 0)
 		{
-			bool flag = true;
+			bool shouldClose = true;
 			for (int i = 0; i < Input.touchCount; i++)
 			{
 				Touch touch = Input.GetTouch(i);
-				RaycastHit[] array = Physics.RaycastAll(UICamera.mainCamera.ScreenPointToRay(touch.position));
-				for (int j = 0; j < array.Length; j++)
+				RaycastHit[] hits = Physics.RaycastAll(UICamera.mainCamera.ScreenPointToRay(touch.position));
+				for (int j = 0; j < hits.Length; j++)
 				{
-					RaycastHit raycastHit = array[j];
+					RaycastHit raycastHit = hits[j];
 					if (raycastHit.collider.gameObject == this.rootTransform.GetChild(0).gameObject || raycastHit.collider.transform.parent == this.m_Gird.transform)
 					{
-						flag = false;
+						shouldClose = false;
 						break;
 					}
 				}
-				if (!flag)
+				if (!shouldClose)
 				{
 					break;
 				}
 			}
-			if (flag)
+			if (shouldClose)
 			{
 				this.CloseGuildTeamMemberPopUI();
 			}
@@ -230,10 +230,10 @@ public class GuildGroupMemTip : ComponentBase
 		{
 			Debug.LogError("UIRoot is null !");
 		}
-		float num = (float)(uIRoot.manualHeight / 2);
-		if (localPosition.y + num < height)
+		float halfScreenHeight = (float)(uIRoot.manualHeight / 2);
+		if (localPosition.y + halfScreenHeight < height)
 		{
-			localPosition.y = height - num;
+			localPosition.y = height - halfScreenHeight;
 		}
 		this.rootTransform.localPosition = localPosition;
 	}
