@@ -355,7 +355,7 @@ public class FirstRecharge : ComponentBase
         // Item names are parsed back into integers here, so every child added to m_ItemList must
         // keep a numeric name. Both class items are named "0", and the shared gifts are named
         // 1..n.
-        int str = int.Parse(Go.name);
+        int itemNumber = int.Parse(Go.name);
         int width = 0;
         const float height = 3.5f;
 
@@ -525,18 +525,18 @@ public class TipRecharge : ComponentBase
     {
         AttributeList _attrlist = GetAttrList();
 
-        List<GameObject> list1 = _attrlist.m_lstGameObj;
-        List<UILabel> list2 = _attrlist.m_lstLabel;
-        List<UIButton> list3 = _attrlist.m_lstUIButton;
-        RechargePanel = list1[0];
-        VipPanel = list1[1];
+        List<GameObject> gameObjs = _attrlist.m_lstGameObj;
+        List<UILabel> labels = _attrlist.m_lstLabel;
+        List<UIButton> buttons = _attrlist.m_lstUIButton;
+        RechargePanel = gameObjs[0];
+        VipPanel = gameObjs[1];
 
-        VipDesc = list2[0];
-        VipLabel = list2[1];
+        VipDesc = labels[0];
+        VipLabel = labels[1];
 
-        list3[0].onClick.Add(new EventDelegate(OnRechargeBtnClick));
-        list3[1].onClick.Add(new EventDelegate(OnGoToVIPBtnClick));
-        list3[2].onClick.Add(new EventDelegate(OnCloseBtnClick));
+        buttons[0].onClick.Add(new EventDelegate(OnRechargeBtnClick));
+        buttons[1].onClick.Add(new EventDelegate(OnGoToVIPBtnClick));
+        buttons[2].onClick.Add(new EventDelegate(OnCloseBtnClick));
     }
 
     public override void Awake()
