@@ -91,7 +91,7 @@ public class ChiJiMatchUI : ComponentBase
         int nAttendTimes = copyData.AttendTimes;
         // The mission value packs a day stamp and a count: value / 100 is the day and value % 100
         // is the count, e.g. 1234503 gives day 12345 and 3 joins.
-        int nValue = (int)GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)copyData.MDId);
+        int nValue = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)copyData.MDId);
         int nFixedTime = TimeCheckHelp.CheckRefreshTime(nValue / 100, ERefreshType.Day);
         int nCurrentTimes = 0;
         // A stored day that no longer matches the current refresh day means the count belongs to
@@ -118,7 +118,7 @@ public class ChiJiMatchUI : ComponentBase
         m_TipLabel.text = StrDictionary.GetSimpleString(1663177);
 
         //报名信息
-        int nValue1 = (int)GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.EMDI_ChiJiStatisticsId);
+        int nValue1 = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.EMDI_ChiJiStatisticsId);
         int nValue2 = nValue1 / 100;
         int nFixedTime1 = TimeCheckHelp.CheckRefreshTime(nValue2, ERefreshType.Day);
 
@@ -259,7 +259,7 @@ public class ChiJiMatchUI : ComponentBase
         }
 
         int nAttendTimes = tabCopyScene.AttendTimes;
-        int nValue = (int)GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)tabCopyScene.MDId);
+        int nValue = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)tabCopyScene.MDId);
         int nFixedTime = TimeCheckHelp.CheckRefreshTime(nValue / 100, ERefreshType.Day);
         int nCurrentTimes = 0;
         // Same day-stamp decode as in InitContent: a count from an earlier day counts as 0.

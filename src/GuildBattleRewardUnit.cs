@@ -51,7 +51,7 @@ public class GuildBattleRewardUnit : ComponentBase
         CItem item1 = new CItem();
         // Indices 24 and 25 of ParamList hold the two reward item ids; ParamList must have at
         // least 26 entries.
-        item1.ItemId = (int)bonus.ParamList[24];
+        item1.ItemId = bonus.ParamList[24];
         item1.ItemCount = 1;
         m_itemCtrl1.ChangeItem(item1);
 
@@ -60,7 +60,7 @@ public class GuildBattleRewardUnit : ComponentBase
         {
             m_Reward2.SetActive(true);
             CItem item2 = new CItem();
-            item2.ItemId = (int)bonus.ParamList[25];
+            item2.ItemId = bonus.ParamList[25];
             item2.ItemCount = 1;
             m_itemCtrl2.ChangeItem(item2);
         }
