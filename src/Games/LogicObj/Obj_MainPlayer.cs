@@ -938,7 +938,7 @@ namespace Games.LogicObj
                 objTarget = SelectTarget;
             }
 
-            var list_0 = new List<Obj_NPC>();
+            var enemyNpcs = new List<Obj_NPC>();
             {
                 var enumerator = Singleton<ObjManager>.GetInstance().ObjPools.GetEnumerator();
                 
@@ -955,13 +955,13 @@ namespace Games.LogicObj
                             pNPC.DisToPlayer = Vector3.Distance(pNPC.Position, Position);
                             if (pNPC.DisToPlayer < 15)
                             {
-                                list_0.Add(pNPC);
+                                enemyNpcs.Add(pNPC);
                             }
                         }
                     }
                 }
             }
-            list_0.Sort((x, y) =>
+            enemyNpcs.Sort((x, y) =>
             {
                 if (x.DisToPlayer < y.DisToPlayer)
                 {
@@ -974,27 +974,27 @@ namespace Games.LogicObj
                 else
                     return 1;
             });
-            for (int i = 0; i < list_0.Count; i++)
+            for (int i = 0; i < enemyNpcs.Count; i++)
             {
-                if (!list_0[i].HasSelected)
+                if (!enemyNpcs[i].HasSelected)
                 {
-                    retValue = list_0[i];
+                    retValue = enemyNpcs[i];
                     retValue.HasSelected = true;
                     break;
                 }
             }
             //已经是最近的了，那么
-            if (retValue == null && list_0.Count > 0)
+            if (retValue == null && enemyNpcs.Count > 0)
             {
                 if (SelectTarget != null)
                 {
                     SelectTarget.HasSelected = false;
                 }
-                for (int i = 1; i < list_0.Count; i++)
+                for (int i = 1; i < enemyNpcs.Count; i++)
                 {
-                    list_0[i].HasSelected = false;
+                    enemyNpcs[i].HasSelected = false;
                 }
-                retValue = list_0[0];
+                retValue = enemyNpcs[0];
                 retValue.HasSelected = true;
             }
 
@@ -1023,9 +1023,9 @@ namespace Games.LogicObj
             System.Collections.Generic.Dictionary<int, Obj>.Enumerator enumerator =
                 Singleton<ObjManager>.GetInstance().ObjPools.GetEnumerator();
 
-            List<Obj_OtherPlayer> list_of_other_player_0 = new List<Obj_OtherPlayer>();
-            List<Obj_NPC> list_of_npc_0 = new List<Obj_NPC>();
-            List<Obj_Character> list_of_character_0 = new List<Obj_Character>();
+            List<Obj_OtherPlayer> otherPlayers = new List<Obj_OtherPlayer>();
+            List<Obj_NPC> enemyNpcs = new List<Obj_NPC>();
+            List<Obj_Character> candidates = new List<Obj_Character>();
 
             // 创建排序列表
             while (enumerator.MoveNext())
@@ -1050,9 +1050,9 @@ namespace Games.LogicObj
                                 // straight into the final list ahead of the NPC grouping step.
                                 if (GameManager.gameManager.PlayerDataPool.FocusOtherPlayer != null &&
                                     GameManager.gameManager.PlayerDataPool.FocusOtherPlayer.rootObj.name == pOtherPlayer.rootObj.name)
-                                    list_of_character_0.Add(pOtherPlayer);
+                                    candidates.Add(pOtherPlayer);
                                 else
-                                    list_of_other_player_0.Add(pOtherPlayer);
+                                    otherPlayers.Add(pOtherPlayer);
                             }
                         }
                     }
@@ -1070,7 +1070,7 @@ namespace Games.LogicObj
                             pNPC.DisToPlayer = Vector3.Distance(pNPC.Position, Position);
                             if (pNPC.DisToPlayer < 15)
                             {
-                                list_of_npc_0.Add(pNPC);
+                                enemyNpcs.Add(pNPC);
                             }
                         }
                     }
@@ -1078,7 +1078,7 @@ namespace Games.LogicObj
             }
 
             // NPC 列表按照种类重新排序
-            list_of_npc_0.Sort((x, y) =>
+            enemyNpcs.Sort((x, y) =>
             {
                 if ((int) x.NPCType < (int) y.NPCType)
                 {
@@ -1093,45 +1093,45 @@ namespace Games.LogicObj
             });
 
             // 轮询NPC列表
-            if (list_of_npc_0.Count == 0)
+            if (enemyNpcs.Count == 0)
             {
                 // 列表里面是空的，那么直接把OtherPlayer列表原封不动的压入备选列表中
-                for (int i = 0; i < list_of_other_player_0.Count; i++)
+                for (int i = 0; i < otherPlayers.Count; i++)
                 {
-                    list_of_character_0.Add(list_of_other_player_0[i]);
+                    candidates.Add(otherPlayers[i]);
                 }
             }
             else
             {
                 // 列表里不是空的.
-                bool flag_0 = false;
-                for (int i = 0; i < list_of_npc_0.Count; i++)
+                bool otherPlayersAdded = false;
+                for (int i = 0; i < enemyNpcs.Count; i++)
                 {
                     // NPCTypes 2 and 3 are added on their own. Other players are added just once,
                     // before the first NPC of any other type. With no such NPC, other players are
                     // never added.
-                    if ((int) list_of_npc_0[i].NPCType > 1 && (int) list_of_npc_0[i].NPCType < 4)
+                    if ((int) enemyNpcs[i].NPCType > 1 && (int) enemyNpcs[i].NPCType < 4)
                     {
-                        list_of_character_0.Add(list_of_npc_0[i]);
+                        candidates.Add(enemyNpcs[i]);
                     }
                     else
                     {
-                        if (flag_0 == false)
+                        if (otherPlayersAdded == false)
                         {
-                            for (int j = 0; j < list_of_other_player_0.Count; j++)
+                            for (int j = 0; j < otherPlayers.Count; j++)
                             {
-                                list_of_character_0.Add(list_of_other_player_0[j]);
+                                candidates.Add(otherPlayers[j]);
                             }
 
-                            flag_0 = true;
+                            otherPlayersAdded = true;
                         }
 
-                        list_of_character_0.Add(list_of_npc_0[i]);
+                        candidates.Add(enemyNpcs[i]);
                     }
                 }
             }
 
-            list_of_character_0.Sort((x, y) =>
+            candidates.Sort((x, y) =>
             {
                 if (x.DisToPlayer < y.DisToPlayer)
                 {
@@ -1145,30 +1145,30 @@ namespace Games.LogicObj
                     return 1;
             });
 
-            for (int i = 0; i < list_of_character_0.Count; i++)
+            for (int i = 0; i < candidates.Count; i++)
             {
-                if (!list_of_character_0[i].HasSelected)
+                if (!candidates[i].HasSelected)
                 {
-                    retValue = list_of_character_0[i];
+                    retValue = candidates[i];
                     retValue.HasSelected = true;
                     break;
                 }
             }
 
             //已经是最近的了，那么
-            if (retValue == null && list_of_character_0.Count > 0)
+            if (retValue == null && candidates.Count > 0)
             {
                 if (SelectTarget != null)
                 {
                     SelectTarget.HasSelected = false;
                 }
 
-                for (int i = 1; i < list_of_character_0.Count; i++)
+                for (int i = 1; i < candidates.Count; i++)
                 {
-                    list_of_character_0[i].HasSelected = false;
+                    candidates[i].HasSelected = false;
                 }
 
-                retValue = list_of_character_0[0];
+                retValue = candidates[0];
                 retValue.HasSelected = true;
             }
 
