@@ -2138,7 +2138,7 @@ namespace Games.LogicObj
             // The half-second wait lets the level-up label open after whatever triggered it.
             // Closing first restarts the label if it is already open.
             yield return new WaitForSeconds(0.5f);
-            UIManager.CloseUI((int) UIInfo.LevelUp, true, false);
+            UIManager.CloseUI(UIInfo.LevelUp, true, false);
             UIManager.ShowUI(UIInfo.LevelUp, LevelUpLabelLogic.OnShowUI, false);
         }
 
