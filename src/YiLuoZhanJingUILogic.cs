@@ -865,21 +865,21 @@ class YiLuoZhanJingUILogic : ComponentBase
             return 1;
         }
 
-        Shark.Tab_RoleBaseAttr data3 = Shark.DataInstance<Shark.Tab_RoleBaseAttr>.Instance.GetDataById(data1.Param);
-        if (data3 == null)
+        Shark.Tab_RoleBaseAttr roleAttr1 = Shark.DataInstance<Shark.Tab_RoleBaseAttr>.Instance.GetDataById(data1.Param);
+        if (roleAttr1 == null)
         {
             return -1;
         }
-        Shark.Tab_RoleBaseAttr data4 = Shark.DataInstance<Shark.Tab_RoleBaseAttr>.Instance.GetDataById(data2.Param);
-        if (data4 == null)
+        Shark.Tab_RoleBaseAttr roleAttr2 = Shark.DataInstance<Shark.Tab_RoleBaseAttr>.Instance.GetDataById(data2.Param);
+        if (roleAttr2 == null)
         {
             return -1;
         }
-        if (data3.Level < data4.Level)
+        if (roleAttr1.Level < roleAttr2.Level)
         {
             return -1;
         }
-        else if (data3.Level == data4.Level)
+        else if (roleAttr1.Level == roleAttr2.Level)
         {
             return 0;
         }
@@ -900,17 +900,17 @@ class YiLuoZhanJingUILogic : ComponentBase
 
             if (AnimaLogic != null)
             {
-                Shark.Tab_WorldBoss data1 = Shark.DataInstance<Shark.Tab_WorldBoss>.Instance.GetDataById(CurSelectId);
-                if (data1 != null)
+                Shark.Tab_WorldBoss worldBoss = Shark.DataInstance<Shark.Tab_WorldBoss>.Instance.GetDataById(CurSelectId);
+                if (worldBoss != null)
                 {
-                    Shark.Tab_RoleBaseAttr data2 = Shark.DataInstance<Shark.Tab_RoleBaseAttr>.Instance.GetDataById(data1.Param);
-                    if (data2 != null)
+                    Shark.Tab_RoleBaseAttr roleBaseAttr = Shark.DataInstance<Shark.Tab_RoleBaseAttr>.Instance.GetDataById(worldBoss.Param);
+                    if (roleBaseAttr != null)
                     {
                         // The start motion of the boss's first skill is what plays.
-                        Shark.Tab_SkillEx data3 = Shark.DataInstance<Shark.Tab_SkillEx>.Instance.GetDataById(data2.SkillIdList[0]);
-                        if (data3 != null)
+                        Shark.Tab_SkillEx skill = Shark.DataInstance<Shark.Tab_SkillEx>.Instance.GetDataById(roleBaseAttr.SkillIdList[0]);
+                        if (skill != null)
                         {
-                            AnimaLogic.Play(data3.SatrtMotionId);
+                            AnimaLogic.Play(skill.SatrtMotionId);
                         }
                     }
                 }
