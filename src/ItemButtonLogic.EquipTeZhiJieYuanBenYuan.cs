@@ -84,7 +84,7 @@ public partial class ItemButtonLogic : ComponentBase {
 					m_JustOne = ItemButtonLogic.EItemLeftBtnType.Type_EquipSplit;
 				}
 			}
-			var uILabel = m_LeftBtn.transform.GetChild(0).GetComponent<UILabel>();
+			var leftBtnLabel = m_LeftBtn.transform.GetChild(0).GetComponent<UILabel>();
 			// An empty grid hides the left button, for example an unequipped item that cannot be
 			// sold, thrown, auctioned or split.
 			if(m_BtnGrid.transform.childCount == 0) {
@@ -104,7 +104,7 @@ public partial class ItemButtonLogic : ComponentBase {
 					m_Arrow.SetActive(true);
 					// With two or more actions, the left button becomes a "more" button that opens
 					// the grid.
-					uILabel.text = StrDictionary.GetSimpleString(1662126);
+					leftBtnLabel.text = StrDictionary.GetSimpleString(1662126);
 					UIEventListener.Get(m_LeftBtn).onClick = new UIEventListener.VoidDelegate(this.MoreBtnonClick);
 				}
 			}
@@ -268,7 +268,7 @@ public partial class ItemButtonLogic : ComponentBase {
 				UIEventListener.Get(qhBtn).onClick = new UIEventListener.VoidDelegate(this.JieYuanQHBtnOnClick);
 				m_JustOne = ItemButtonLogic.EItemLeftBtnType.Type_JieYuanQH;
 			}
-			var uILabel2 = m_LeftBtn.transform.GetChild(0).GetComponent<UILabel>();
+			var leftBtnLabel = m_LeftBtn.transform.GetChild(0).GetComponent<UILabel>();
 			if(m_BtnGrid.transform.childCount == 0) {
 				m_LeftBtn.SetActive(false);
 				return;
@@ -283,7 +283,7 @@ public partial class ItemButtonLogic : ComponentBase {
 					m_BtnScrollView.gameObject.SetActive(false);
 					m_LeftBtn.SetActive(true);
 					m_Arrow.SetActive(true);
-					uILabel2.text = StrDictionary.GetSimpleString(1662126);
+					leftBtnLabel.text = StrDictionary.GetSimpleString(1662126);
 					UIEventListener.Get(m_LeftBtn).onClick = new UIEventListener.VoidDelegate(this.MoreBtnonClick);
 				}
 			}
@@ -450,7 +450,7 @@ public partial class ItemButtonLogic : ComponentBase {
 					m_JustOne = ItemButtonLogic.EItemLeftBtnType.Type_BenYuanSell;
 				}
 			}
-			var uILabel2 = m_LeftBtn.transform.GetChild(0).GetComponent<UILabel>();
+			var leftBtnLabel = m_LeftBtn.transform.GetChild(0).GetComponent<UILabel>();
 			if(m_BtnGrid.transform.childCount == 0) {
 				m_LeftBtn.SetActive(false);
 				return;
@@ -465,7 +465,7 @@ public partial class ItemButtonLogic : ComponentBase {
 					m_BtnScrollView.gameObject.SetActive(false);
 					m_LeftBtn.SetActive(true);
 					m_Arrow.SetActive(true);
-					uILabel2.text = StrDictionary.GetSimpleString(1662126);
+					leftBtnLabel.text = StrDictionary.GetSimpleString(1662126);
 					UIEventListener.Get(m_LeftBtn).onClick = new UIEventListener.VoidDelegate(this.MoreBtnonClick);
 				}
 			}
