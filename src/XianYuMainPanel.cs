@@ -1585,72 +1585,72 @@ public partial class XianYuMainPanel : ComponentBase
 
 		// Every red-dot refresh also sends the activity 4 request again.
 		GetActivityRankData();
-        bool tmpFlag = GameManager.gameManager.UpAndRedPointManager.CheckActivityReCharge();
+        bool showRechargeGift = GameManager.gameManager.UpAndRedPointManager.CheckActivityReCharge();
 		// The dot object may no longer exist after HandleOnEnable destroyed tags, so it is only
 		// set when present.
 		if (m_RechargeGiftRedPoint != null)
 		{
-			m_RechargeGiftRedPoint.SetActive(tmpFlag);
+			m_RechargeGiftRedPoint.SetActive(showRechargeGift);
 		}
 		
-		bool tmpFlag1 = GameManager.gameManager.UpAndRedPointManager.CheckActivityAllPeople();
+		bool showAllPeople = GameManager.gameManager.UpAndRedPointManager.CheckActivityAllPeople();
 		if (m_AllPeopleRedPoint != null)
 		{
-			m_AllPeopleRedPoint.SetActive(tmpFlag1);
+			m_AllPeopleRedPoint.SetActive(showAllPeople);
 		}
 		
-		bool tmp1 = GameManager.gameManager.UpAndRedPointManager.CheckOneRechargeRedPoint();
+		bool showOneRecharge = GameManager.gameManager.UpAndRedPointManager.CheckOneRechargeRedPoint();
 		if (m_OneRechargeRedPoint != null)
 		{
-			m_OneRechargeRedPoint.SetActive(tmp1);
+			m_OneRechargeRedPoint.SetActive(showOneRecharge);
 		}
-		bool tmp2 = GameManager.gameManager.UpAndRedPointManager.CheckOneConsumeRedPoint();
+		bool showOneConsume = GameManager.gameManager.UpAndRedPointManager.CheckOneConsumeRedPoint();
 		if (m_OneConsumeRedPoint != null)
 		{
-			m_OneConsumeRedPoint.SetActive(tmp2);
+			m_OneConsumeRedPoint.SetActive(showOneConsume);
 		}
-		bool tmp3 = GameManager.gameManager.UpAndRedPointManager.CheckTotalRechargeRedPoint();
+		bool showTotalRecharge = GameManager.gameManager.UpAndRedPointManager.CheckTotalRechargeRedPoint();
 		if (m_TotalRechargeRedPoint != null)
 		{
-			m_TotalRechargeRedPoint.SetActive(tmp3);
+			m_TotalRechargeRedPoint.SetActive(showTotalRecharge);
 		}
-		bool tmp4 = GameManager.gameManager.UpAndRedPointManager.CheckTotalConsumeRedPoint();
+		bool showTotalConsume = GameManager.gameManager.UpAndRedPointManager.CheckTotalConsumeRedPoint();
 		if (m_TotalConsumeRedPoint != null)
 		{
-			m_TotalConsumeRedPoint.SetActive(tmp4);
+			m_TotalConsumeRedPoint.SetActive(showTotalConsume);
 		}	
 		
-		bool tmp5 = GameManager.gameManager.UpAndRedPointManager.CheckFestivalSignIn();
+		bool showFestivalSignIn = GameManager.gameManager.UpAndRedPointManager.CheckFestivalSignIn();
 		if (m_FestivalSignInRedPoint != null)
 		{
-			m_FestivalSignInRedPoint.SetActive(tmp5);
+			m_FestivalSignInRedPoint.SetActive(showFestivalSignIn);
 		}
 		
-		bool tmp6 = GameManager.gameManager.UpAndRedPointManager.CheckFescarnical();
+		bool showCarnical = GameManager.gameManager.UpAndRedPointManager.CheckFescarnical();
 		if (m_CarnicalRedPoint != null)
 		{
-			m_CarnicalRedPoint.SetActive(tmp6);
+			m_CarnicalRedPoint.SetActive(showCarnical);
 		}
 		
-		bool tmp7 = GameManager.gameManager.UpAndRedPointManager.CheckFestivalShop();
+		bool showFestivalShop = GameManager.gameManager.UpAndRedPointManager.CheckFestivalShop();
 		if (m_FestivalShopRedPoint != null)
 		{
-			m_FestivalShopRedPoint.SetActive(tmp7);
+			m_FestivalShopRedPoint.SetActive(showFestivalShop);
 		}
-		bool tmp8 = GameManager.gameManager.UpAndRedPointManager.CheckTreasurePlace();
+		bool showTreasurePlace = GameManager.gameManager.UpAndRedPointManager.CheckTreasurePlace();
 		if (m_TreasurePlaceRedPoint != null)
 		{
-			m_TreasurePlaceRedPoint.SetActive(tmp8);
+			m_TreasurePlaceRedPoint.SetActive(showTreasurePlace);
 		}
-		bool tmp9 = GameManager.gameManager.UpAndRedPointManager.CheckRollMission();
+		bool showRollMission = GameManager.gameManager.UpAndRedPointManager.CheckRollMission();
 		if (m_RollMissionRedPoint != null)
 		{
-			m_RollMissionRedPoint.SetActive(tmp9);
+			m_RollMissionRedPoint.SetActive(showRollMission);
 		}
-		bool tmp10 = GameManager.gameManager.UpAndRedPointManager.CheckLuckyRoll();
+		bool showLuckyRoll = GameManager.gameManager.UpAndRedPointManager.CheckLuckyRoll();
 		if (m_LuckyRollRedPoint != null)
 		{
-			m_LuckyRollRedPoint.SetActive(tmp10);
+			m_LuckyRollRedPoint.SetActive(showLuckyRoll);
 		}
 	}
 	public override void Dispose()
