@@ -462,12 +462,12 @@ public class ChatEmotionForFriend : ComponentBase
 		List<CItem> lstItem = new List<CItem> ();
 		lstItem.AddRange(GameManager.gameManager.PlayerDataPool.EquipPack.GetList());
 		int nEquipCount = lstItem.Count;
-		List<CItem> lstItem2 = new List<CItem>();
-		lstItem2.AddRange(GameManager.gameManager.PlayerDataPool.BackPack.GetList());
+		List<CItem> lstBagItem = new List<CItem>();
+		lstBagItem.AddRange(GameManager.gameManager.PlayerDataPool.BackPack.GetList());
 		// Only the bag items are sorted. Equipped items stay first, so an index below nEquipCount
 		// marks a row as equipped.
-		ItemTool.ItemSort(lstItem2);
-		lstItem.AddRange(lstItem2);
+		ItemTool.ItemSort(lstBagItem);
+		lstItem.AddRange(lstBagItem);
 
 		Transform traGrid = this.ItemGrid.transform;
 		for (int i = 0; i < lstItem.Count; ++i) {
@@ -904,8 +904,8 @@ public class ChatEmotionForFriend : ComponentBase
 			return;
 		}
 
-		UILabel label2 = go.transform.GetChild (0).GetComponent<UILabel>();
-		if (label2 == null) {
+		UILabel missionLabel = go.transform.GetChild (0).GetComponent<UILabel>();
+		if (missionLabel == null) {
 			return;
 		}
 
@@ -914,7 +914,7 @@ public class ChatEmotionForFriend : ComponentBase
 		outpacket.MsgType = (byte)EChannalType.Current;
 		// The sent text is the bracketed mission type plus the row label. A single mission link
 		// covers the whole text from position 0.
-		outpacket.Message = "【"+GetMissionType(missionBase.MissionType)+"】" + label2.text;
+		outpacket.Message = "【"+GetMissionType(missionBase.MissionType)+"】" + missionLabel.text;
 		outpacket.UrlData.Add (ChatTool.CreateUrlData (outpacket.Message, 0, EChatUrlType.Mission, nID.ToString ()));
 
 		outpacket.TargetId = ChatRoom.CacheGuid;

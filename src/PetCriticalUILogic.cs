@@ -57,10 +57,10 @@ public class PetCriticalUILogic : ComponentBase
     {
         m_attrlist = rootTransform.GetComponent<AttributeList>();
 
-        var go1 = m_attrlist.m_lstGameObj;
+        var gameObjs = m_attrlist.m_lstGameObj;
         var but = m_attrlist.m_lstUIButton;
-        Desc = go1[0].GetComponent<UILabel>();
-        FakeTex = go1[1].GetComponent<UITexture>();
+        Desc = gameObjs[0].GetComponent<UILabel>();
+        FakeTex = gameObjs[1].GetComponent<UITexture>();
 
         but[0].onClick.Clear();
         EventDelegate.Add(but[0].onClick, OnCloseBtnClick);
