@@ -180,17 +180,17 @@ public class YingYanUILogic : ComponentBase
             m_nGameHeight = widget.height;
         }
 
-        GameObject vGo = GameObject.Instantiate(m_RewardEffect);
+        GameObject countRewardEffect = GameObject.Instantiate(m_RewardEffect);
         Transform vParent = m_BtnCountReward.transform.Find("Effect");
-        vGo.transform.parent = vParent;
-        vGo.transform.localPosition = Vector3.zero;
-        vGo.transform.localScale = Vector3.one;
+        countRewardEffect.transform.parent = vParent;
+        countRewardEffect.transform.localPosition = Vector3.zero;
+        countRewardEffect.transform.localScale = Vector3.one;
         vParent.gameObject.SetActive(false);
-        GameObject vGo1 = GameObject.Instantiate(m_RewardEffect);
+        GameObject winRewardEffect = GameObject.Instantiate(m_RewardEffect);
         vParent = m_BtnWinReward.transform.Find("Effect");
-        vGo1.transform.parent = vParent;
-        vGo1.transform.localPosition = Vector3.zero;
-        vGo1.transform.localScale = Vector3.one;
+        winRewardEffect.transform.parent = vParent;
+        winRewardEffect.transform.localPosition = Vector3.zero;
+        winRewardEffect.transform.localScale = Vector3.one;
         vParent.gameObject.SetActive(false);
 
         UIPanel panelScroll = m_Scroll.GetComponent<UIPanel>();
