@@ -1326,7 +1326,7 @@ public class UpAndRedPointManager
             var slk_iterator = mDictCopyScene.GetEnumerator();
             while (slk_iterator.MoveNext())
             {
-                Tab_CopySceneShop element = (Tab_CopySceneShop)(slk_iterator.Current.Value);
+                Tab_CopySceneShop element = slk_iterator.Current.Value;
 
                 Tab_CommonItem tabCommonItem = DataInstance<Tab_CommonItem>.Instance.GetDataById(element.AwardItemId);
 
@@ -1390,7 +1390,7 @@ public class UpAndRedPointManager
         var slk_iterator = mDictCopyScene.GetEnumerator();
         while (slk_iterator.MoveNext())
         {
-            Tab_CopySceneShop element = (Tab_CopySceneShop)(slk_iterator.Current.Value);
+            Tab_CopySceneShop element = slk_iterator.Current.Value;
 
             Tab_CommonItem tabCommonItem = DataInstance<Tab_CommonItem>.Instance.GetDataById(element.AwardItemId);
 
@@ -2057,7 +2057,7 @@ public class UpAndRedPointManager
             var slk_iterator = mDictCopyScene.GetEnumerator();
             while (slk_iterator.MoveNext())
             {
-                Tab_CopySceneShop element = (Tab_CopySceneShop)(slk_iterator.Current.Value);
+                Tab_CopySceneShop element = slk_iterator.Current.Value;
 
                 int nTempComponent = element.Component;
                 CItem cTempItem = GameManager.gameManager.PlayerDataPool.EquipPack.GetEquipedItemByComponent(nTempComponent);
