@@ -135,10 +135,10 @@ public class GuildGroupMemTip : ComponentBase
 	/// </summary>
 	private string GetHeadIconName(int m_MenPai)
 	{
-		Tab_OccupationBase dataById = DataInstance<Tab_OccupationBase>.Instance.GetDataById(m_MenPai);
-		if (dataById != null && dataById.RoleBaseId != -1)
+		Tab_OccupationBase occupation = DataInstance<Tab_OccupationBase>.Instance.GetDataById(m_MenPai);
+		if (occupation != null && occupation.RoleBaseId != -1)
 		{
-			Tab_RoleBaseAttr roleBaseAttr = DataInstance<Tab_RoleBaseAttr>.Instance.GetDataById(dataById.RoleBaseId);
+			Tab_RoleBaseAttr roleBaseAttr = DataInstance<Tab_RoleBaseAttr>.Instance.GetDataById(occupation.RoleBaseId);
 			if (roleBaseAttr != null && roleBaseAttr.CharModelID != -1)
 			{
 				return DataInstance<Tab_CharModel>.Instance.GetDataById(roleBaseAttr.CharModelID).HeadPic;
@@ -163,7 +163,7 @@ public class GuildGroupMemTip : ComponentBase
 		this.m_AddFriendBtn.gameObject.SetActive(true);
 		long guid = Singleton<ObjManager>.Instance.MainPlayer.GUID;
 		int positionInGuild = GameManager.gameManager.GuildManager.GetPositionInGuild(guid);
-		Tab_GuildPermission dataById = DataInstance<Tab_GuildPermission>.Instance.GetDataById(positionInGuild);
+		Tab_GuildPermission permission = DataInstance<Tab_GuildPermission>.Instance.GetDataById(positionInGuild);
 	}
 
 	/// <summary>

@@ -59,17 +59,17 @@ public class NewStarSoulBaseAttrTip : ComponentBase
 		// The row is looked up again by ID and that copy supplies the lists, not vLevelData
 		// itself.
 		int levelId = vLevelData.ID;
-		Tab_XingHunLevelUp dataById = DataInstance<Tab_XingHunLevelUp>.Instance.GetDataById(levelId);
+		Tab_XingHunLevelUp levelUp = DataInstance<Tab_XingHunLevelUp>.Instance.GetDataById(levelId);
 		// Bonuses beyond the three slots are neither shown nor counted; unused slots are hidden.
 		for (int i = 0; i < this.m_AttrList.Count; i++)
 		{
 			GameObject attrObj = this.m_AttrList[i];
-			if (i < dataById.AttrIdList.Count)
+			if (i < levelUp.AttrIdList.Count)
 			{
 				attrObj.SetActive(true);
 				this.BaseAttrHeight += 25;
-				int attrId = dataById.AttrIdList[i];
-				int attrValue = dataById.AttrValueList[i];
+				int attrId = levelUp.AttrIdList[i];
+				int attrValue = levelUp.AttrValueList[i];
 				UILabel nameLabel = attrObj.transform.Find("AttrName").GetComponent<UILabel>();
 				UILabel valueLabel = attrObj.transform.Find("AttrValue").GetComponent<UILabel>();
 				nameLabel.text = StrDictionary.GetClientDictionaryString("#{" + attrId + "}", new object[0]) + ":";

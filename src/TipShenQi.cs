@@ -301,8 +301,8 @@ public class TipShenQi : ComponentBase
 	{
 		bool result = false;
 		int levelUpId = itemT.UseParam * 1000 + m_EquipItem.ShenQiLvl;
-		Tab_ArtifactBaseLevelUp dataById = DataInstance<Tab_ArtifactBaseLevelUp>.Instance.GetDataById(levelUpId);
-		if (dataById != null && dataById.AttrIdList[3] != -1)
+		Tab_ArtifactBaseLevelUp levelUp = DataInstance<Tab_ArtifactBaseLevelUp>.Instance.GetDataById(levelUpId);
+		if (levelUp != null && levelUp.AttrIdList[3] != -1)
 		{
 			result = true;
 		}

@@ -98,7 +98,7 @@ public class XingHunData
         for (int i = 0; i < this.m_TeZhiEquipList.Count; i++)
         {
             GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiItem item = this.m_TeZhiEquipList[i];
-            Tab_XingHunItemBase dataById = DataInstance<Tab_XingHunItemBase>.Instance.GetDataById(item.Id);
+            Tab_XingHunItemBase equipItemBase = DataInstance<Tab_XingHunItemBase>.Instance.GetDataById(item.Id);
             for (int j = 0; j < this.m_TeZhiBagList.Count; j++)
             {
                 GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiItem bagItem = this.m_TeZhiBagList[j];
@@ -106,7 +106,7 @@ public class XingHunData
                 // Here "better" means higher table Quality, unlike CheckTeZhiBetterRedPoint, which
                 // compares combat value. The equipped row is used without a null check, so every
                 // equipped id is expected to have a table row.
-                if (((bagItemBase != null) && (dataById.Component == bagItemBase.Component)) && (bagItemBase.Quality > dataById.Quality))
+                if (((bagItemBase != null) && (equipItemBase.Component == bagItemBase.Component)) && (bagItemBase.Quality > equipItemBase.Quality))
                 {
                     return true;
                 }
@@ -122,13 +122,13 @@ public class XingHunData
         for (int i = 0; i < this.m_TeZhiEquipList.Count; i++)
         {
             GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiItem equipItem = this.m_TeZhiEquipList[i];
-            Tab_XingHunItemBase dataById = DataInstance<Tab_XingHunItemBase>.Instance.GetDataById(equipItem.Id);
+            Tab_XingHunItemBase equipItemBase = DataInstance<Tab_XingHunItemBase>.Instance.GetDataById(equipItem.Id);
             // Only the first equipped item of the component is compared. There is no marker if
             // nothing is equipped there; CheckTeZhiComponeRedPoint covers that case.
-            if ((dataById != null) && (dataById.Component == nComponent))
+            if ((equipItemBase != null) && (equipItemBase.Component == nComponent))
             {
                 item = equipItem;
-                equipCombatValue = GetCombatValue(dataById);
+                equipCombatValue = GetCombatValue(equipItemBase);
                 break;
             }
         }
@@ -162,8 +162,8 @@ public class XingHunData
         for (int i = 0; i < this.m_TeZhiEquipList.Count; i++)
         {
             GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiItem item = this.m_TeZhiEquipList[i];
-            Tab_XingHunItemBase dataById = DataInstance<Tab_XingHunItemBase>.Instance.GetDataById(item.Id);
-            if ((dataById != null) && (dataById.Component == nComponent))
+            Tab_XingHunItemBase equipItemBase = DataInstance<Tab_XingHunItemBase>.Instance.GetDataById(item.Id);
+            if ((equipItemBase != null) && (equipItemBase.Component == nComponent))
             {
                 return false;
             }
@@ -185,21 +185,21 @@ public class XingHunData
         for (int i = 0; i < this.m_TeZhiBagList.Count; i++)
         {
             GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiItem item = this.m_TeZhiBagList[i];
-            Tab_XingHunItemBase dataById = DataInstance<Tab_XingHunItemBase>.Instance.GetDataById(item.Id);
-            if (dataById != null)
+            Tab_XingHunItemBase itemBase = DataInstance<Tab_XingHunItemBase>.Instance.GetDataById(item.Id);
+            if (itemBase != null)
             {
                 // Component 0 items cannot be equipped, so they always count as decomposable.
                 // Other items count when they are no better in Quality than what already fills
                 // their slot.
-                if (dataById.Component == 0)
+                if (itemBase.Component == 0)
                 {
                     return true;
                 }
-                GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiItem equipedItem = this.GetEquipedTeZhiBuComponent(dataById.Component);
+                GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiItem equipedItem = this.GetEquipedTeZhiBuComponent(itemBase.Component);
                 if (equipedItem != null)
                 {
                     Tab_XingHunItemBase equipedItemBase = DataInstance<Tab_XingHunItemBase>.Instance.GetDataById(equipedItem.Id);
-                    if ((equipedItemBase != null) && (dataById.Quality <= equipedItemBase.Quality))
+                    if ((equipedItemBase != null) && (itemBase.Quality <= equipedItemBase.Quality))
                     {
                         return true;
                     }
@@ -232,11 +232,11 @@ public class XingHunData
         for (int i = 0; i < this.m_TeZhiEquipList.Count; i++)
         {
             GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiItem item = this.m_TeZhiEquipList[i];
-            Tab_XingHunItemBase dataById = DataInstance<Tab_XingHunItemBase>.Instance.GetDataById(item.Id);
-            if (dataById != null)
+            Tab_XingHunItemBase itemBase = DataInstance<Tab_XingHunItemBase>.Instance.GetDataById(item.Id);
+            if (itemBase != null)
             {
                 int level = 0;
-                GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiStrengthenData data = this.GetTeZhiStrengthenDataByComponent(dataById.Component);
+                GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiStrengthenData data = this.GetTeZhiStrengthenDataByComponent(itemBase.Component);
                 if (data == null)
                 {
                     level = 0;
@@ -248,10 +248,10 @@ public class XingHunData
                 // The level-up table key is Component * 1000 + current level, e.g. component 3 at
                 // level 7 reads row 3007. This only stays unambiguous while levels are below 1000.
                 // A component with no strengthen record counts as level 0.
-                Tab_XingHunTeZhiLevelUp up = DataInstance<Tab_XingHunTeZhiLevelUp>.Instance.GetDataById((dataById.Component * 0x3e8) + level);
+                Tab_XingHunTeZhiLevelUp up = DataInstance<Tab_XingHunTeZhiLevelUp>.Instance.GetDataById((itemBase.Component * 0x3e8) + level);
                 // A missing row (no next level) or a level already at the item's MaxLevel never
                 // raises the marker, even with enough points.
-                if (((up != null) && (level < dataById.MaxLevel)) && (this.m_TeZhiPoint >= up.MoneyCost))
+                if (((up != null) && (level < itemBase.MaxLevel)) && (this.m_TeZhiPoint >= up.MoneyCost))
                 {
                     return true;
                 }
@@ -294,23 +294,23 @@ public class XingHunData
 
     public static bool CheckNextSkillLimit(int nPosition, int nNextSkillId)
     {
-        Tab_XingHunZhuanJingBase dataById = DataInstance<Tab_XingHunZhuanJingBase>.Instance.GetDataById(nNextSkillId);
-        if (dataById == null)
+        Tab_XingHunZhuanJingBase zhuanJingBase = DataInstance<Tab_XingHunZhuanJingBase>.Instance.GetDataById(nNextSkillId);
+        if (zhuanJingBase == null)
         {
             return false;
         }
         // Looks only for the requirement tied to the given position. A position that is not
         // listed, or a unit that is missing, yields false.
-        for (int i = 0; i < dataById.UnLockIdList.Count; i++)
+        for (int i = 0; i < zhuanJingBase.UnLockIdList.Count; i++)
         {
-            if (dataById.UnLockIdList[i] == nPosition)
+            if (zhuanJingBase.UnLockIdList[i] == nPosition)
             {
                 GC_DispatchEventList.GC_SearchFriend_Ret.SMDZhuanJingUnitData zhuanJingUnitByPosition = GameManager.gameManager.PlayerDataPool.XingHunData.GetZhuanJingUnitByPosition(nPosition);
                 if (zhuanJingUnitByPosition == null)
                 {
                     return false;
                 }
-                if (zhuanJingUnitByPosition.Level >= dataById.UnLockValueList[i])
+                if (zhuanJingUnitByPosition.Level >= zhuanJingBase.UnLockValueList[i])
                 {
                     return true;
                 }
@@ -384,12 +384,12 @@ public class XingHunData
         {
             return false;
         }
-        Tab_XingHunZhuanJingLevelUp dataById = DataInstance<Tab_XingHunZhuanJingLevelUp>.Instance.GetDataById(totalZhuanJingLevel);
-        if (dataById == null)
+        Tab_XingHunZhuanJingLevelUp levelUp = DataInstance<Tab_XingHunZhuanJingLevelUp>.Instance.GetDataById(totalZhuanJingLevel);
+        if (levelUp == null)
         {
             return false;
         }
-        return (this.ZhuanJingPoint >= dataById.MoneyCost);
+        return (this.ZhuanJingPoint >= levelUp.MoneyCost);
     }
 
     public bool CheckZhuanJingRedPoint()
@@ -565,15 +565,15 @@ public class XingHunData
         for (int i = 0; i < this.m_TeZhiEquipList.Count; i++)
         {
             GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiItem item = this.m_TeZhiEquipList[i];
-            Tab_XingHunItemBase dataById = DataInstance<Tab_XingHunItemBase>.Instance.GetDataById(item.Id);
-            if (dataById == null)
+            Tab_XingHunItemBase itemBase = DataInstance<Tab_XingHunItemBase>.Instance.GetDataById(item.Id);
+            if (itemBase == null)
             {
                 continue;
             }
-            for (int j = 0; j < dataById.AttrIdList.Count; j++)
+            for (int j = 0; j < itemBase.AttrIdList.Count; j++)
             {
-                key = dataById.AttrIdList[j];
-                value = dataById.AttrValueList[j];
+                key = itemBase.AttrIdList[j];
+                value = itemBase.AttrValueList[j];
                 if (key != -1)
                 {
                     if (dictionary.ContainsKey(key))
@@ -586,15 +586,15 @@ public class XingHunData
                     }
                 }
             }
-            GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiStrengthenData data = this.GetTeZhiStrengthenDataByComponent(dataById.Component);
+            GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiStrengthenData data = this.GetTeZhiStrengthenDataByComponent(itemBase.Component);
             if (data != null)
             {
                 int level = 0;
                 // The strengthen level belongs to the component slot, not to the item, so it
                 // survives swapping items in that slot.
-                if (data.Level > dataById.MaxLevel)
+                if (data.Level > itemBase.MaxLevel)
                 {
-                    level = dataById.MaxLevel;
+                    level = itemBase.MaxLevel;
                 }
                 else
                 {
@@ -603,7 +603,7 @@ public class XingHunData
                 // The level is clamped to the item's MaxLevel before the lookup, so a component
                 // strengthened past what the equipped item allows only contributes the capped row.
                 // Example: stored level 12 and MaxLevel 10 read row Component*1000+10.
-                Tab_XingHunTeZhiLevelUp up = DataInstance<Tab_XingHunTeZhiLevelUp>.Instance.GetDataById((dataById.Component * 0x3e8) + level);
+                Tab_XingHunTeZhiLevelUp up = DataInstance<Tab_XingHunTeZhiLevelUp>.Instance.GetDataById((itemBase.Component * 0x3e8) + level);
                 if (up != null)
                 {
                     for (int k = 0; k < up.AttrIdList.Count; k++)
@@ -667,8 +667,8 @@ public class XingHunData
             for (int i = 0; i < this.m_TeZhiEquipList.Count; i++)
             {
                 GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiItem item = this.m_TeZhiEquipList[i];
-                Tab_XingHunItemBase dataById = DataInstance<Tab_XingHunItemBase>.Instance.GetDataById(item.Id);
-                if ((dataById != null) && (dataById.Component == nComponent))
+                Tab_XingHunItemBase itemBase = DataInstance<Tab_XingHunItemBase>.Instance.GetDataById(item.Id);
+                if ((itemBase != null) && (itemBase.Component == nComponent))
                 {
                     return item;
                 }
@@ -708,8 +708,8 @@ public class XingHunData
     {
         for (int i = 0; i < this.m_ZhuanJingList.Count; i++)
         {
-            Tab_XingHunZhuanJingBase dataById = DataInstance<Tab_XingHunZhuanJingBase>.Instance.GetDataById(this.m_ZhuanJingList[i].Id);
-            if ((dataById != null) && (dataById.Position == nPosition))
+            Tab_XingHunZhuanJingBase zhuanJingBase = DataInstance<Tab_XingHunZhuanJingBase>.Instance.GetDataById(this.m_ZhuanJingList[i].Id);
+            if ((zhuanJingBase != null) && (zhuanJingBase.Position == nPosition))
             {
                 return this.m_ZhuanJingList[i];
             }
@@ -777,8 +777,8 @@ public class XingHunData
         for (int i = 0; i < this.m_TeZhiEquipList.Count; i++)
         {
             GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiItem item = this.m_TeZhiEquipList[i];
-            Tab_XingHunItemBase dataById = DataInstance<Tab_XingHunItemBase>.Instance.GetDataById(item.Id);
-            if ((dataById != null) && (dataById.Component == nComponent))
+            Tab_XingHunItemBase itemBase = DataInstance<Tab_XingHunItemBase>.Instance.GetDataById(item.Id);
+            if ((itemBase != null) && (itemBase.Component == nComponent))
             {
                 return true;
             }
@@ -793,12 +793,12 @@ public class XingHunData
         if (BitOperator.GetBitFlag(GameManager.gameManager.PlayerDataPool.FunctionOpen, 0xc5))
         {
             int menPai = GameManager.gameManager.PlayerDataPool.AttrData.MenPai;
-            Tab_OccupationBase dataById = DataInstance<Tab_OccupationBase>.Instance.GetDataById(menPai);
-            if (dataById == null)
+            Tab_OccupationBase occupation = DataInstance<Tab_OccupationBase>.Instance.GetDataById(menPai);
+            if (occupation == null)
             {
                 return false;
             }
-            int starSoulSkillId = dataById.StarSoulSkillId;
+            int starSoulSkillId = occupation.StarSoulSkillId;
             if (DataInstance<Tab_SkillEx>.Instance.GetDataById(starSoulSkillId) == null)
             {
                 return false;
@@ -839,18 +839,18 @@ public class XingHunData
     /// </summary>
     public bool IsBetter(int nItemId)
     {
-        Tab_XingHunItemBase dataById = DataInstance<Tab_XingHunItemBase>.Instance.GetDataById(nItemId);
-        if (dataById == null)
+        Tab_XingHunItemBase itemBase = DataInstance<Tab_XingHunItemBase>.Instance.GetDataById(nItemId);
+        if (itemBase == null)
         {
             return false;
         }
-        GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiItem equipedTeZhiBuComponent = this.GetEquipedTeZhiBuComponent(dataById.Component);
+        GC_DispatchEventList.GC_SearchFriend_Ret.SMDTeZhiItem equipedTeZhiBuComponent = this.GetEquipedTeZhiBuComponent(itemBase.Component);
         if (equipedTeZhiBuComponent == null)
         {
             return true;
         }
         int combatValue = GetCombatValue(DataInstance<Tab_XingHunItemBase>.Instance.GetDataById(equipedTeZhiBuComponent.Id));
-        return (GetCombatValue(dataById) > combatValue);
+        return (GetCombatValue(itemBase) > combatValue);
     }
 
     public bool JudgeLevelUpRedPoint()
@@ -858,13 +858,13 @@ public class XingHunData
         bool attackTimes = false;
         bool hasItem = false;
         int xingHunLvl = GameManager.gameManager.PlayerDataPool.XingHunData.XingHunLvl;
-        Tab_XingHunLevelUp dataById = DataInstance<Tab_XingHunLevelUp>.Instance.GetDataById(xingHunLvl);
-        if (dataById == null)
+        Tab_XingHunLevelUp levelUp = DataInstance<Tab_XingHunLevelUp>.Instance.GetDataById(xingHunLvl);
+        if (levelUp == null)
         {
             return false;
         }
         // Step 20, sub-level 9 is treated as the top level: no level-up marker there.
-        if ((dataById.Step == 20) && (dataById.SubLevel == 9))
+        if ((levelUp.Step == 20) && (levelUp.SubLevel == 9))
         {
             return false;
         }
