@@ -224,14 +224,14 @@ public class ChatEmotionForFriend : ComponentBase
 	}
 
 	public void ResetFloorBtn(Transform trans, Tab_EmotionClass data){
-		Transform trans2 = trans.Find ("Icon");
-		if (trans2 != null) {
-			UIManager.SetSprite (trans2.GetComponent<UISprite> (), data.SpriteName);
-			trans2.gameObject.SetActive (EmotionData.IsEmotionClassActive(data.ID));
+		Transform child = trans.Find ("Icon");
+		if (child != null) {
+			UIManager.SetSprite (child.GetComponent<UISprite> (), data.SpriteName);
+			child.gameObject.SetActive (EmotionData.IsEmotionClassActive(data.ID));
 		}
-		trans2 = trans.Find ("Lock");
-		if (trans2 != null) {
-			trans2.gameObject.SetActive (!EmotionData.IsEmotionClassActive(data.ID));
+		child = trans.Find ("Lock");
+		if (child != null) {
+			child.gameObject.SetActive (!EmotionData.IsEmotionClassActive(data.ID));
 		}
 		//active and inactive same listener
 		UIEventListener.Get (trans.Find ("InActive").gameObject).onClick = OnEmotionFloorChildBtnClick;
@@ -255,13 +255,13 @@ public class ChatEmotionForFriend : ComponentBase
 		int nIndex = 0;
 		Transform trans = null;
 		for (int i = 0; i < this.EmotionList.transform.childCount; ++i) {
-			Transform trans2 = this.EmotionList.transform.GetChild (i);
+			Transform child = this.EmotionList.transform.GetChild (i);
 			int nClass = -1;
 			// Reselects the floor remembered in m_EmotionFloorId. If no unit name parses to it,
 			// this falls back to unit 0.
-			if ((int.TryParse (trans2.name, out nClass)) && (nClass == this.m_EmotionFloorId)) {
+			if ((int.TryParse (child.name, out nClass)) && (nClass == this.m_EmotionFloorId)) {
 				nIndex = i;
-				trans = trans2;
+				trans = child;
 				break;
 			}
 		}

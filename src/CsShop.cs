@@ -561,9 +561,9 @@ public class CsShop : ComponentBase
         }
 
         int nSelfLevel = GameManager.gameManager.PlayerDataPool.AttrData.Level;
-        int nSelfMenPai1 = GameManager.gameManager.PlayerDataPool.ChangeJobId;
-        if ((data_Item.MenPaiRequire > 0) && nSelfMenPai1 >= data_Item.MenPaiRequire
-            && (nSelfMenPai1 / 10) == (data_Item.MenPaiRequire / 10))
+        int nSelfMenPai = GameManager.gameManager.PlayerDataPool.ChangeJobId;
+        if ((data_Item.MenPaiRequire > 0) && nSelfMenPai >= data_Item.MenPaiRequire
+            && (nSelfMenPai / 10) == (data_Item.MenPaiRequire / 10))
         {
         }
         else

@@ -790,13 +790,13 @@ public partial class XianYuMainPanel : ComponentBase
                 // The mission data value picks the reward row whose name labels this tab. If
                 // either row is missing, the labels keep their prefab text.
                 int index = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)data.RewardMD);
-                var data1 = DataInstance<Tab_RechargeAndConsumeReward>.Instance.GetDataById(index);
-                if (data1 != null)
+                var rewardData = DataInstance<Tab_RechargeAndConsumeReward>.Instance.GetDataById(index);
+                if (rewardData != null)
                 {
                     // Both the unselected and the selected button show the same reward name. Both
                     // paths end in "InactiveTxt".
-                    m_OneRechargeTag.transform.Find("InactiveBtn/InactiveTxt").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{" + data1.NameStrId + "}");
-                    m_OneRechargeTag.transform.Find("ActivityBtn/InactiveTxt").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{" + data1.NameStrId + "}");
+                    m_OneRechargeTag.transform.Find("InactiveBtn/InactiveTxt").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{" + rewardData.NameStrId + "}");
+                    m_OneRechargeTag.transform.Find("ActivityBtn/InactiveTxt").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{" + rewardData.NameStrId + "}");
                 }
             }
         }
@@ -811,11 +811,11 @@ public partial class XianYuMainPanel : ComponentBase
             if (data != null)
             {
                 int index = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)data.RewardMD);
-                var data1 = DataInstance<Tab_RechargeAndConsumeReward>.Instance.GetDataById(index);
-                if (data1 != null)
+                var rewardData = DataInstance<Tab_RechargeAndConsumeReward>.Instance.GetDataById(index);
+                if (rewardData != null)
                 {
-                    m_OneConsumeTag.transform.Find("InactiveBtn/InactiveTxt").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{" + data1.NameStrId + "}");
-                    m_OneConsumeTag.transform.Find("ActivityBtn/InactiveTxt").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{" + data1.NameStrId + "}");
+                    m_OneConsumeTag.transform.Find("InactiveBtn/InactiveTxt").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{" + rewardData.NameStrId + "}");
+                    m_OneConsumeTag.transform.Find("ActivityBtn/InactiveTxt").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{" + rewardData.NameStrId + "}");
                 }
             }
         }
@@ -830,11 +830,11 @@ public partial class XianYuMainPanel : ComponentBase
             if (data != null)
             {
                 int index = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)data.RewardMD);
-                var data1 = DataInstance<Tab_RechargeAndConsumeReward>.Instance.GetDataById(index);
-                if (data1 != null)
+                var rewardData = DataInstance<Tab_RechargeAndConsumeReward>.Instance.GetDataById(index);
+                if (rewardData != null)
                 {
-                    m_TotalRechargeTag.transform.Find("InactiveBtn/InactiveTxt").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{" + data1.NameStrId + "}");
-                    m_TotalRechargeTag.transform.Find("ActivityBtn/InactiveTxt").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{" + data1.NameStrId + "}");
+                    m_TotalRechargeTag.transform.Find("InactiveBtn/InactiveTxt").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{" + rewardData.NameStrId + "}");
+                    m_TotalRechargeTag.transform.Find("ActivityBtn/InactiveTxt").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{" + rewardData.NameStrId + "}");
                 }
             }
         }
@@ -849,11 +849,11 @@ public partial class XianYuMainPanel : ComponentBase
             if (data != null)
             {
                 int index = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)data.RewardMD);
-                var data1 = DataInstance<Tab_RechargeAndConsumeReward>.Instance.GetDataById(index);
-                if (data1 != null)
+                var rewardData = DataInstance<Tab_RechargeAndConsumeReward>.Instance.GetDataById(index);
+                if (rewardData != null)
                 {
-                    m_TotalConsumeTag.transform.Find("InactiveBtn/InactiveTxt").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{" + data1.NameStrId + "}");
-                    m_TotalConsumeTag.transform.Find("ActivityBtn/InactiveTxt").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{" + data1.NameStrId + "}");
+                    m_TotalConsumeTag.transform.Find("InactiveBtn/InactiveTxt").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{" + rewardData.NameStrId + "}");
+                    m_TotalConsumeTag.transform.Find("ActivityBtn/InactiveTxt").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{" + rewardData.NameStrId + "}");
                 }
             }
         }
