@@ -34,18 +34,18 @@ class ShenWangLiLian : ComponentBase
     public override void Awake()
     {
         UIEventListener.Get(m_DownCanOpen).onClick = OnClickBtn;
-        var obj = CheckAndAddComp<ShenWangLiLianTag>(m_Tag, false);
-        obj.m_ItemCtrl = m_Tag.transform.Find("Item").gameObject;
-        obj.m_Grid = m_Tag.transform.Find("ItemList").GetComponent<UITable>();
-        obj.m_DicStrLabel = m_Tag.transform.Find("Top/DicStr").GetComponent<UILabel>();
-        obj.m_IconSprite = m_Tag.transform.Find("Top/Icon").GetComponent<UISprite>();
-        obj.m_GoalLabel = m_Tag.transform.Find("Top/Label").GetComponent<UILabel>();
-        obj.m_DicStrLabel_2 = m_Tag.transform.Find("Top/MoneyNum").GetComponent<UILabel>();
-        obj.m_CanOpen = m_Tag.transform.Find("Right/CanOpen").gameObject;
-        obj.m_Opened = m_Tag.transform.Find("Right/Opened").gameObject;
-        obj.m_NoOpen = m_Tag.transform.Find("Right/NoOpen").gameObject;
-        obj.m_Effect = m_Effect;
-        obj.ProcessInit();
+        var liLianTag = CheckAndAddComp<ShenWangLiLianTag>(m_Tag, false);
+        liLianTag.m_ItemCtrl = m_Tag.transform.Find("Item").gameObject;
+        liLianTag.m_Grid = m_Tag.transform.Find("ItemList").GetComponent<UITable>();
+        liLianTag.m_DicStrLabel = m_Tag.transform.Find("Top/DicStr").GetComponent<UILabel>();
+        liLianTag.m_IconSprite = m_Tag.transform.Find("Top/Icon").GetComponent<UISprite>();
+        liLianTag.m_GoalLabel = m_Tag.transform.Find("Top/Label").GetComponent<UILabel>();
+        liLianTag.m_DicStrLabel_2 = m_Tag.transform.Find("Top/MoneyNum").GetComponent<UILabel>();
+        liLianTag.m_CanOpen = m_Tag.transform.Find("Right/CanOpen").gameObject;
+        liLianTag.m_Opened = m_Tag.transform.Find("Right/Opened").gameObject;
+        liLianTag.m_NoOpen = m_Tag.transform.Find("Right/NoOpen").gameObject;
+        liLianTag.m_Effect = m_Effect;
+        liLianTag.ProcessInit();
 
         HandleOnEnable(rootObj.name);
         CEventManager.Instance.RegisterEvent<string>(EEventType.EventUISetupFinish, HandleOnEnable);
@@ -215,39 +215,39 @@ class ShenWangLiLian : ComponentBase
 		
         while (ie1.MoveNext())
         {
-            Tab_ShenWangLiLian data1 = ie1.Current.Value;
-            if (null != data1)
+            Tab_ShenWangLiLian liLianData = ie1.Current.Value;
+            if (null != liLianData)
             {
                 ALLTypeNum++;
 
                 int nCurType = 0;
-                if (BitOperator.GetBitFlag(GameManager.gameManager.MissionManager.Missions.GetMissionDataById((int)EMissionDataId.MDI_ShenWangAward), data1.ID))
+                if (BitOperator.GetBitFlag(GameManager.gameManager.MissionManager.Missions.GetMissionDataById((int)EMissionDataId.MDI_ShenWangAward), liLianData.ID))
                 {
                     nMark++;
                     nCurType = 1;
                 }
                 else
                 {
-                    nCurType = GetStage(data1.GoalType, data1.GoalNum);
+                    nCurType = GetStage(liLianData.GoalType, liLianData.GoalNum);
                 }
                 if (nCurType == 2)
                 {
                     GameObject go_choose = NGUITools.AddChild(m_Grid.gameObject, m_Tag);
                     go_choose.SetActive(true);
-                    var obj1 = CheckAndAddComp<ShenWangLiLianTag>(go_choose, false);
-                    obj1.m_ItemCtrl = go_choose.transform.Find("Item").gameObject;
-                    obj1.m_Grid = go_choose.transform.Find("ItemList").GetComponent<UITable>();
-                    obj1.m_DicStrLabel = go_choose.transform.Find("Top/DicStr").GetComponent<UILabel>();
-                    obj1.m_IconSprite = go_choose.transform.Find("Top/Icon").GetComponent<UISprite>();
-                    obj1.m_GoalLabel = go_choose.transform.Find("Top/Label").GetComponent<UILabel>();
-                    obj1.m_DicStrLabel_2 = go_choose.transform.Find("Top/MoneyNum").GetComponent<UILabel>();
-                    obj1.m_CanOpen = go_choose.transform.Find("Right/CanOpen").gameObject;
-                    obj1.m_Opened = go_choose.transform.Find("Right/Opened").gameObject;
-                    obj1.m_NoOpen = go_choose.transform.Find("Right/NoOpen").gameObject;
-                    obj1.m_Effect = m_Effect;
+                    var liLianTag = CheckAndAddComp<ShenWangLiLianTag>(go_choose, false);
+                    liLianTag.m_ItemCtrl = go_choose.transform.Find("Item").gameObject;
+                    liLianTag.m_Grid = go_choose.transform.Find("ItemList").GetComponent<UITable>();
+                    liLianTag.m_DicStrLabel = go_choose.transform.Find("Top/DicStr").GetComponent<UILabel>();
+                    liLianTag.m_IconSprite = go_choose.transform.Find("Top/Icon").GetComponent<UISprite>();
+                    liLianTag.m_GoalLabel = go_choose.transform.Find("Top/Label").GetComponent<UILabel>();
+                    liLianTag.m_DicStrLabel_2 = go_choose.transform.Find("Top/MoneyNum").GetComponent<UILabel>();
+                    liLianTag.m_CanOpen = go_choose.transform.Find("Right/CanOpen").gameObject;
+                    liLianTag.m_Opened = go_choose.transform.Find("Right/Opened").gameObject;
+                    liLianTag.m_NoOpen = go_choose.transform.Find("Right/NoOpen").gameObject;
+                    liLianTag.m_Effect = m_Effect;
 					
-                    obj1.ProcessInit();
-                    obj1.InitTag(nCurType, data1.ID);
+                    liLianTag.ProcessInit();
+                    liLianTag.InitTag(nCurType, liLianData.ID);
                 }
             }
         }
@@ -255,37 +255,37 @@ class ShenWangLiLian : ComponentBase
         ie1 = DataInstance<Tab_ShenWangLiLian>.Instance.GetData().GetEnumerator();
         while (ie1.MoveNext())
         {
-            Tab_ShenWangLiLian data1 = ie1.Current.Value;
-            if (null != data1)
+            Tab_ShenWangLiLian liLianData = ie1.Current.Value;
+            if (null != liLianData)
             {
                 int nCurType = 0;
 
-                if (BitOperator.GetBitFlag(GameManager.gameManager.MissionManager.Missions.GetMissionDataById((int)EMissionDataId.MDI_ShenWangAward), data1.ID))
+                if (BitOperator.GetBitFlag(GameManager.gameManager.MissionManager.Missions.GetMissionDataById((int)EMissionDataId.MDI_ShenWangAward), liLianData.ID))
                 {
                     nCurType = 1;
                 }
                 else
                 {
-                    nCurType = GetStage(data1.GoalType, data1.GoalNum);
+                    nCurType = GetStage(liLianData.GoalType, liLianData.GoalNum);
                 }
                 if (nCurType == 3)
                 {
                     GameObject go_choose = NGUITools.AddChild(m_Grid.gameObject, m_Tag);
                     go_choose.SetActive(true);
-                    var obj1 = CheckAndAddComp<ShenWangLiLianTag>(go_choose, false);
-                    obj1.m_ItemCtrl = go_choose.transform.Find("Item").gameObject;
-                    obj1.m_Grid = go_choose.transform.Find("ItemList").GetComponent<UITable>();
-                    obj1.m_DicStrLabel = go_choose.transform.Find("Top/DicStr").GetComponent<UILabel>();
-                    obj1.m_IconSprite = go_choose.transform.Find("Top/Icon").GetComponent<UISprite>();
-                    obj1.m_GoalLabel = go_choose.transform.Find("Top/Label").GetComponent<UILabel>();
-                    obj1.m_DicStrLabel_2 = go_choose.transform.Find("Top/MoneyNum").GetComponent<UILabel>();
-                    obj1.m_CanOpen = go_choose.transform.Find("Right/CanOpen").gameObject;
-                    obj1.m_Opened = go_choose.transform.Find("Right/Opened").gameObject;
-                    obj1.m_NoOpen = go_choose.transform.Find("Right/NoOpen").gameObject;
-                    obj1.m_Effect = m_Effect;
+                    var liLianTag = CheckAndAddComp<ShenWangLiLianTag>(go_choose, false);
+                    liLianTag.m_ItemCtrl = go_choose.transform.Find("Item").gameObject;
+                    liLianTag.m_Grid = go_choose.transform.Find("ItemList").GetComponent<UITable>();
+                    liLianTag.m_DicStrLabel = go_choose.transform.Find("Top/DicStr").GetComponent<UILabel>();
+                    liLianTag.m_IconSprite = go_choose.transform.Find("Top/Icon").GetComponent<UISprite>();
+                    liLianTag.m_GoalLabel = go_choose.transform.Find("Top/Label").GetComponent<UILabel>();
+                    liLianTag.m_DicStrLabel_2 = go_choose.transform.Find("Top/MoneyNum").GetComponent<UILabel>();
+                    liLianTag.m_CanOpen = go_choose.transform.Find("Right/CanOpen").gameObject;
+                    liLianTag.m_Opened = go_choose.transform.Find("Right/Opened").gameObject;
+                    liLianTag.m_NoOpen = go_choose.transform.Find("Right/NoOpen").gameObject;
+                    liLianTag.m_Effect = m_Effect;
 				
-                    obj1.ProcessInit();
-                    obj1.InitTag(nCurType, data1.ID);
+                    liLianTag.ProcessInit();
+                    liLianTag.InitTag(nCurType, liLianData.ID);
                 }
 
             }
@@ -294,31 +294,31 @@ class ShenWangLiLian : ComponentBase
         ie1 = DataInstance<Tab_ShenWangLiLian>.Instance.GetData().GetEnumerator();
         while (ie1.MoveNext())
         {
-            Tab_ShenWangLiLian data1 = ie1.Current.Value;
-            if (null != data1)
+            Tab_ShenWangLiLian liLianData = ie1.Current.Value;
+            if (null != liLianData)
             {
                 int nCurType = 0;
 
-                if (BitOperator.GetBitFlag(GameManager.gameManager.MissionManager.Missions.GetMissionDataById((int)EMissionDataId.MDI_ShenWangAward), data1.ID))
+                if (BitOperator.GetBitFlag(GameManager.gameManager.MissionManager.Missions.GetMissionDataById((int)EMissionDataId.MDI_ShenWangAward), liLianData.ID))
                 {
                     nCurType = 1;
 
                     GameObject go_choose = NGUITools.AddChild(m_Grid.gameObject, m_Tag);
                     go_choose.SetActive(true);
-                    var obj1 = CheckAndAddComp<ShenWangLiLianTag>(go_choose, false);
-                    obj1.m_ItemCtrl = go_choose.transform.Find("Item").gameObject;
-                    obj1.m_Grid = go_choose.transform.Find("ItemList").GetComponent<UITable>();
-                    obj1.m_DicStrLabel = go_choose.transform.Find("Top/DicStr").GetComponent<UILabel>();
-                    obj1.m_IconSprite = go_choose.transform.Find("Top/Icon").GetComponent<UISprite>();
-                    obj1.m_GoalLabel = go_choose.transform.Find("Top/Label").GetComponent<UILabel>();
-                    obj1.m_DicStrLabel_2 = go_choose.transform.Find("Top/MoneyNum").GetComponent<UILabel>();
-                    obj1.m_CanOpen = go_choose.transform.Find("Right/CanOpen").gameObject;
-                    obj1.m_Opened = go_choose.transform.Find("Right/Opened").gameObject;
-                    obj1.m_NoOpen = go_choose.transform.Find("Right/NoOpen").gameObject;
-                    obj1.m_Effect = m_Effect;
+                    var liLianTag = CheckAndAddComp<ShenWangLiLianTag>(go_choose, false);
+                    liLianTag.m_ItemCtrl = go_choose.transform.Find("Item").gameObject;
+                    liLianTag.m_Grid = go_choose.transform.Find("ItemList").GetComponent<UITable>();
+                    liLianTag.m_DicStrLabel = go_choose.transform.Find("Top/DicStr").GetComponent<UILabel>();
+                    liLianTag.m_IconSprite = go_choose.transform.Find("Top/Icon").GetComponent<UISprite>();
+                    liLianTag.m_GoalLabel = go_choose.transform.Find("Top/Label").GetComponent<UILabel>();
+                    liLianTag.m_DicStrLabel_2 = go_choose.transform.Find("Top/MoneyNum").GetComponent<UILabel>();
+                    liLianTag.m_CanOpen = go_choose.transform.Find("Right/CanOpen").gameObject;
+                    liLianTag.m_Opened = go_choose.transform.Find("Right/Opened").gameObject;
+                    liLianTag.m_NoOpen = go_choose.transform.Find("Right/NoOpen").gameObject;
+                    liLianTag.m_Effect = m_Effect;
 
-                    obj1.ProcessInit();
-                    obj1.InitTag(nCurType, data1.ID);
+                    liLianTag.ProcessInit();
+                    liLianTag.InitTag(nCurType, liLianData.ID);
                 }
 
             }
