@@ -215,7 +215,7 @@ public class SelectDiamondListPane : ComponentBase
 		for(int i = 0; i < listDiamond.Count; ++i )
 		{
 			GameObject diamondItem = NGUITools.AddChild(this.m_grid.gameObject, this.m_prfbDiamondTableItem);
-			DiamondTableItem comDiamondTableItem = this.CheckAndAddComp<DiamondTableItem>(diamondItem) as DiamondTableItem;
+			DiamondTableItem comDiamondTableItem = this.CheckAndAddComp<DiamondTableItem>(diamondItem);
 			if(comDiamondTableItem != null)
 			{
 				UIEventListener.Get(diamondItem).onClick = this.DiamondTableItemOnClick;
@@ -254,7 +254,7 @@ public class SelectDiamondListPane : ComponentBase
 			return;
 		}
 
-		DiamondTableItem comDiamondTableItem = this.CheckAndAddComp<DiamondTableItem>(vGo) as DiamondTableItem;
+		DiamondTableItem comDiamondTableItem = this.CheckAndAddComp<DiamondTableItem>(vGo);
 		if(comDiamondTableItem == null)
 		{
 			return;
