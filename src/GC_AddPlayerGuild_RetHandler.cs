@@ -9,8 +9,7 @@ public class GC_AddPlayerGuild_RetHandler
     public static void Execute(object msg, NetConnection conn)
 	{
 		GC_DispatchEventList.GC_AddPlayerGuild_Ret gC_AddPlayerGuild_Ret = msg as GC_DispatchEventList.GC_AddPlayerGuild_Ret;
-		bool flag = gC_AddPlayerGuild_Ret == null;
-		if (!flag)
+		if (gC_AddPlayerGuild_Ret != null)
 		{
             if (gC_AddPlayerGuild_Ret.Result == 0)
 			{

@@ -10,11 +10,9 @@ public class GC_DeletePlayerGuild_RetHandler
 	public static void Execute(object msg, NetConnection conn)
 	{
 		GC_DispatchEventList.GC_DeletePlayerGuild_Ret gC_DeletePlayerGuild_Ret = msg as GC_DispatchEventList.GC_DeletePlayerGuild_Ret;
-		bool flag = gC_DeletePlayerGuild_Ret == null;
-		if (!flag)
+		if (gC_DeletePlayerGuild_Ret != null)
 		{
-			bool flag2 = gC_DeletePlayerGuild_Ret.Result == 0;
-			if (flag2)
+			if (gC_DeletePlayerGuild_Ret.Result == 0)
 			{
 				GameManager.gameManager.GuildManager.SetGuildMemberData(gC_DeletePlayerGuild_Ret.GuildData);
 				UIManager.CloseUI(UIInfo.GuildLeaderChooseUI, true, false, null, new object[0]);

@@ -9,8 +9,7 @@ public class GC_GetGuildAnnouncement_RetHandler
 	public static void Execute(object msg, NetConnection conn)
 	{
 		GC_DispatchEventList.GC_GetGuildAnnouncement_Ret gC_GetGuildAnnouncement_Ret = msg as GC_DispatchEventList.GC_GetGuildAnnouncement_Ret;
-		bool flag = gC_GetGuildAnnouncement_Ret == null;
-		if (!flag)
+		if (gC_GetGuildAnnouncement_Ret != null)
 		{
 			// No result check here, so a failed reply still overwrites the stored announcement.
 			GameManager.gameManager.GuildManager.SetGuildAnnouncement(gC_GetGuildAnnouncement_Ret.Announcement);

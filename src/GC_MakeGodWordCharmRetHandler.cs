@@ -9,8 +9,7 @@ public class GC_MakeGodWordCharmRetHandler
 	public static void Execute(object msg, NetConnection conn)
 	{
 		GC_DispatchEventList.GC_SearchFriend_Ret.GC_MakeGodWordCharmRet gC_MakeGodWordCharmRet = msg as GC_DispatchEventList.GC_SearchFriend_Ret.GC_MakeGodWordCharmRet;
-		bool flag = gC_MakeGodWordCharmRet == null;
-		if (!flag)
+		if (gC_MakeGodWordCharmRet != null)
 		{
 			CEventManager.Instance.FireEvent(EEventType.GC_MakeGodWordCharmRET);
 		}
