@@ -302,9 +302,9 @@ public class ActivityMenuItem : ComponentBase
                         // The stored mission value divided by 1000 holds a day stamp. It must
                         // equal the current daily refresh stamp for the reward to count as
                         // today's.
-                        int missionDataId = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.Mission_PVP_RankingData) / 1000;
-                        int num = TimeCheckHelp.CheckRefreshTime(missionDataId, ERefreshType.RefreshType_Day);
-                        if (missionDataId == num && !GameManager.gameManager.MissionManager.Missions.GetMissionFlagById(EMissionFlagId.Mission_PVPIsReward) && !m_RedPoint.activeSelf)
+                        int rankingDayStamp = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.Mission_PVP_RankingData) / 1000;
+                        int todayStamp = TimeCheckHelp.CheckRefreshTime(rankingDayStamp, ERefreshType.RefreshType_Day);
+                        if (rankingDayStamp == todayStamp && !GameManager.gameManager.MissionManager.Missions.GetMissionFlagById(EMissionFlagId.Mission_PVPIsReward) && !m_RedPoint.activeSelf)
                         {
                             m_RedPoint.SetActive(true);
                         }
@@ -592,17 +592,17 @@ public class ActivityMenuItem : ComponentBase
             m_EffectRoot.SetActive(false);
             // Only the first end time is used. Its last four digits are read as HHMM, so 2130
             // gives 21:30 today on the server clock.
-            int num = vData.EndTimeList[0] % 10000;
-            DateTime dateTime2 = new DateTime(dateTime.Year, dateTime.Month, dateTime.Day, num / 100, num % 100, 0);
+            int endHhmm = vData.EndTimeList[0] % 10000;
+            DateTime todayEnd = new DateTime(dateTime.Year, dateTime.Month, dateTime.Day, endHhmm / 100, endHhmm % 100, 0);
             // If today's end time has already passed, the item recycles itself at once. The return
             // also skips FormatTime and the positioning below.
-            if (dateTime.Ticks > dateTime2.Ticks)
+            if (dateTime.Ticks > todayEnd.Ticks)
             {
                 TimeOut();
                 return;
             }
             TimeSpan timeSpan = new TimeSpan(dateTime.Ticks);
-            TimeSpan timeSpan2 = new TimeSpan(dateTime2.Ticks);
+            TimeSpan timeSpan2 = new TimeSpan(todayEnd.Ticks);
             TimeSpan timeSpan3 = timeSpan2.Subtract(timeSpan);
             // Duration() makes the span positive, so the countdown is never negative here even if
             // the end is in the past.
@@ -762,18 +762,18 @@ public class ActivityMenuItem : ComponentBase
         // Starting from 1970 makes this the latest of the two configured end times. If neither is
         // later than that, the result is the seconds from now back to 1970, which is negative, and
         // Update times the item out on its first frame.
-        DateTime dateTime = new DateTime(1970, 1, 1);
-        DateTime dateTime2 = new DateTime(ServerTimeHelper.CurServerTime * 10000);
+        DateTime latestEnd = new DateTime(1970, 1, 1);
+        DateTime now = new DateTime(ServerTimeHelper.CurServerTime * 10000);
         ServerConfig serverCfg = GameManager.gameManager.ServerCfg;
-        if (dateTime < serverCfg.MergeSignInEndTime)
+        if (latestEnd < serverCfg.MergeSignInEndTime)
         {
-            dateTime = serverCfg.MergeSignInEndTime;
+            latestEnd = serverCfg.MergeSignInEndTime;
         }
-        if (dateTime < serverCfg.MergeReChargeEndTime)
+        if (latestEnd < serverCfg.MergeReChargeEndTime)
         {
-            dateTime = serverCfg.MergeReChargeEndTime;
+            latestEnd = serverCfg.MergeReChargeEndTime;
         }
-        return (dateTime - dateTime2).TotalSeconds;
+        return (latestEnd - now).TotalSeconds;
     }
 
     public double GetRemainTime(int ActivityBaseId)
@@ -781,112 +781,112 @@ public class ActivityMenuItem : ComponentBase
         // This is the latest end time among the listed activities, starting from 1970. Any
         // configured end later than that wins. With none set, the result is negative and the item
         // expires on its first Update.
-        DateTime dateTime = new DateTime(1970, 1, 1);
-        DateTime dateTime2 = new DateTime(ServerTimeHelper.CurServerTime * 10000);
+        DateTime latestEnd = new DateTime(1970, 1, 1);
+        DateTime now = new DateTime(ServerTimeHelper.CurServerTime * 10000);
         ServerConfig serverCfg = GameManager.gameManager.ServerCfg;
         // For 1014, only the seal end counts, and only when the configured seal id is 1014. Every
         // other id takes the maximum over the shared list.
         if (ActivityBaseId != 1014)
         {
-            if (dateTime < serverCfg.ActivityRechargeEnd)
+            if (latestEnd < serverCfg.ActivityRechargeEnd)
             {
-                dateTime = serverCfg.ActivityRechargeEnd;
+                latestEnd = serverCfg.ActivityRechargeEnd;
             }
-            if (dateTime < serverCfg.ActivityFireWorksEnd)
+            if (latestEnd < serverCfg.ActivityFireWorksEnd)
             {
-                dateTime = serverCfg.ActivityFireWorksEnd;
+                latestEnd = serverCfg.ActivityFireWorksEnd;
             }
-            if (dateTime < serverCfg.ActivityAllPeopleEnd)
+            if (latestEnd < serverCfg.ActivityAllPeopleEnd)
             {
-                dateTime = serverCfg.ActivityAllPeopleEnd;
+                latestEnd = serverCfg.ActivityAllPeopleEnd;
             }
-            if (dateTime < serverCfg.ActivityRankEnd)
+            if (latestEnd < serverCfg.ActivityRankEnd)
             {
-                dateTime = serverCfg.ActivityRankEnd;
+                latestEnd = serverCfg.ActivityRankEnd;
             }
-            if (dateTime < serverCfg.TreasurePlaceEndTime)
+            if (latestEnd < serverCfg.TreasurePlaceEndTime)
             {
-                dateTime = serverCfg.TreasurePlaceEndTime;
+                latestEnd = serverCfg.TreasurePlaceEndTime;
             }
-            if (dateTime < serverCfg.OneRechargeEndTime)
+            if (latestEnd < serverCfg.OneRechargeEndTime)
             {
-                dateTime = serverCfg.OneRechargeEndTime;
+                latestEnd = serverCfg.OneRechargeEndTime;
             }
-            if (dateTime < serverCfg.OneConsumeEndTime)
+            if (latestEnd < serverCfg.OneConsumeEndTime)
             {
-                dateTime = serverCfg.OneConsumeEndTime;
+                latestEnd = serverCfg.OneConsumeEndTime;
             }
-            if (dateTime < serverCfg.TotalRechargeEndTime)
+            if (latestEnd < serverCfg.TotalRechargeEndTime)
             {
-                dateTime = serverCfg.TotalRechargeEndTime;
+                latestEnd = serverCfg.TotalRechargeEndTime;
             }
-            if (dateTime < serverCfg.TotalConsumeEndTime)
+            if (latestEnd < serverCfg.TotalConsumeEndTime)
             {
-                dateTime = serverCfg.TotalConsumeEndTime;
+                latestEnd = serverCfg.TotalConsumeEndTime;
             }
             // The TianXingBaoGe end time only counts for players at level 60 or higher.
-            if (dateTime < serverCfg.TianXingBaoGeEndTime && GameManager.gameManager.PlayerDataPool.AttrData.Level >= 60)
+            if (latestEnd < serverCfg.TianXingBaoGeEndTime && GameManager.gameManager.PlayerDataPool.AttrData.Level >= 60)
             {
-                dateTime = serverCfg.TianXingBaoGeEndTime;
+                latestEnd = serverCfg.TianXingBaoGeEndTime;
             }
-            if (dateTime < serverCfg.XianShiQiangGouEndTime)
+            if (latestEnd < serverCfg.XianShiQiangGouEndTime)
             {
-                dateTime = serverCfg.XianShiQiangGouEndTime;
+                latestEnd = serverCfg.XianShiQiangGouEndTime;
             }
-            if (dateTime < serverCfg.FestivalSignInEnd)
+            if (latestEnd < serverCfg.FestivalSignInEnd)
             {
-                dateTime = serverCfg.FestivalSignInEnd;
+                latestEnd = serverCfg.FestivalSignInEnd;
             }
-            if (dateTime < serverCfg.LuckyRollEndTime)
+            if (latestEnd < serverCfg.LuckyRollEndTime)
             {
-                dateTime = serverCfg.LuckyRollEndTime;
+                latestEnd = serverCfg.LuckyRollEndTime;
             }
-            if (dateTime < serverCfg.FestivalMonsterEnd)
+            if (latestEnd < serverCfg.FestivalMonsterEnd)
             {
-                dateTime = serverCfg.FestivalMonsterEnd;
+                latestEnd = serverCfg.FestivalMonsterEnd;
             }
-            if (dateTime < serverCfg.FestivalDropEnd)
+            if (latestEnd < serverCfg.FestivalDropEnd)
             {
-                dateTime = serverCfg.FestivalDropEnd;
+                latestEnd = serverCfg.FestivalDropEnd;
             }
-            if (dateTime < serverCfg.FestivalShopEnd)
+            if (latestEnd < serverCfg.FestivalShopEnd)
             {
-                dateTime = serverCfg.FestivalShopEnd;
+                latestEnd = serverCfg.FestivalShopEnd;
             }
-            if (dateTime < serverCfg.SpringFestivalShopEndTime)
+            if (latestEnd < serverCfg.SpringFestivalShopEndTime)
             {
-                dateTime = serverCfg.SpringFestivalShopEndTime;
+                latestEnd = serverCfg.SpringFestivalShopEndTime;
             }
-            if (dateTime < serverCfg.FesCarnivalEndTime)
+            if (latestEnd < serverCfg.FesCarnivalEndTime)
             {
-                dateTime = serverCfg.FesCarnivalEndTime;
+                latestEnd = serverCfg.FesCarnivalEndTime;
             }
-            if (dateTime < serverCfg.FesGroupPointEndTime)
+            if (latestEnd < serverCfg.FesGroupPointEndTime)
             {
-                dateTime = serverCfg.FesGroupPointEndTime;
+                latestEnd = serverCfg.FesGroupPointEndTime;
             }
-            if (dateTime < serverCfg.FesRandomShopEndTime)
+            if (latestEnd < serverCfg.FesRandomShopEndTime)
             {
-                dateTime = serverCfg.FesRandomShopEndTime;
+                latestEnd = serverCfg.FesRandomShopEndTime;
             }
-            if (dateTime < serverCfg.MergeExpAddEndTime)
+            if (latestEnd < serverCfg.MergeExpAddEndTime)
             {
-                dateTime = serverCfg.MergeExpAddEndTime;
+                latestEnd = serverCfg.MergeExpAddEndTime;
             }
-            if (dateTime < serverCfg.ExpAddEndTime)
+            if (latestEnd < serverCfg.ExpAddEndTime)
             {
-                dateTime = serverCfg.ExpAddEndTime;
+                latestEnd = serverCfg.ExpAddEndTime;
             }
-            if (dateTime < serverCfg.SnowCarvinalEndTime)
+            if (latestEnd < serverCfg.SnowCarvinalEndTime)
             {
-                dateTime = serverCfg.SnowCarvinalEndTime;
+                latestEnd = serverCfg.SnowCarvinalEndTime;
             }
         }
-        else if (dateTime < serverCfg.SealEnd && serverCfg.SealActivityBaseId == ActivityBaseId)
+        else if (latestEnd < serverCfg.SealEnd && serverCfg.SealActivityBaseId == ActivityBaseId)
         {
-            dateTime = serverCfg.SealEnd;
+            latestEnd = serverCfg.SealEnd;
         }
-        return (dateTime - dateTime2).TotalSeconds;
+        return (latestEnd - now).TotalSeconds;
     }
 
     public void FormatTime()
@@ -894,35 +894,35 @@ public class ActivityMenuItem : ComponentBase
         // Above 24 hours only whole hours show: 90000 s gives "25h".
         if (m_fResidueTime / 60.0 / 60.0 > 24.0)
         {
-            int num = (int)m_fResidueTime / 60 / 60;
-            m_TimeLimit.text = num + "h";
+            int hours = (int)m_fResidueTime / 60 / 60;
+            m_TimeLimit.text = hours + "h";
         }
         else if (m_fResidueTime / 60.0 / 60.0 > 1.0)
         {
-            int num2 = (int)m_fResidueTime / 60;
-            int num3 = num2 / 60;
-            int num4 = num2 % 60;
-            if (num3 > 0)
+            int totalMinutes = (int)m_fResidueTime / 60;
+            int hours = totalMinutes / 60;
+            int minutes = totalMinutes % 60;
+            if (hours > 0)
             {
-                m_TimeLimit.text = num3 + "h" + ((num4 > 9) ? (num4 + "m") : ("0" + num4 + "m"));
+                m_TimeLimit.text = hours + "h" + ((minutes > 9) ? (minutes + "m") : ("0" + minutes + "m"));
             }
             else
             {
-                m_TimeLimit.text = num4 + "m";
+                m_TimeLimit.text = minutes + "m";
             }
         }
         else
         {
-            int num5 = (int)m_fResidueTime;
-            int num6 = num5 / 60;
-            int num7 = num5 % 60;
-            if (num6 > 0)
+            int totalSeconds = (int)m_fResidueTime;
+            int minutes = totalSeconds / 60;
+            int seconds = totalSeconds % 60;
+            if (minutes > 0)
             {
-                m_TimeLimit.text = num6 + "m" + ((num7 > 9) ? (num7 + "s") : ("0" + num7 + "s"));
+                m_TimeLimit.text = minutes + "m" + ((seconds > 9) ? (seconds + "s") : ("0" + seconds + "s"));
             }
             else
             {
-                m_TimeLimit.text = num7 + "s";
+                m_TimeLimit.text = seconds + "s";
             }
         }
     }
@@ -1037,22 +1037,22 @@ public class ActivityMenuItem : ComponentBase
                             {
                                 return;
                             }
-                            int num9 = -1;
+                            int openIndex = -1;
                             // The last open window that is active now is kept, and -1 means none
                             // is open.
                             for (int i = 0; i < dataById5.OpenTimeList.Count; i++)
                             {
                                 if (dataById5.OpenTimeList[i] != -1 && dataById5.EndTimeList[i] != -1 && TimeCheck.IsTrigger_BeginTime((ETriggerType)dataById5.OpenTimeType, dataById5.OpenTimeList[i]) && TimeCheck.IsTrigger_EndTime((ETriggerType)dataById5.OpenTimeType, dataById5.EndTimeList[i]))
                                 {
-                                    num9 = i;
+                                    openIndex = i;
                                 }
                             }
-                            if (num9 != -1)
+                            if (openIndex != -1)
                             {
                                 // An offset of 3 is added to the open time. Inside that later part
                                 // of the window a question request goes to the server; earlier,
                                 // the screen opens.
-                                if (TimeCheck.IsTrigger_BeginTime((ETriggerType)dataById5.OpenTimeType, dataById5.OpenTimeList[num9] + 3) && TimeCheck.IsTrigger_EndTime((ETriggerType)dataById5.OpenTimeType, dataById5.EndTimeList[num9]))
+                                if (TimeCheck.IsTrigger_BeginTime((ETriggerType)dataById5.OpenTimeType, dataById5.OpenTimeList[openIndex] + 3) && TimeCheck.IsTrigger_EndTime((ETriggerType)dataById5.OpenTimeType, dataById5.EndTimeList[openIndex]))
                                 {
                                     GC_DispatchEventList.GC_SearchFriend_Ret.CG_JugleQuestionAct message = new GC_DispatchEventList.GC_SearchFriend_Ret.CG_JugleQuestionAct();
                                     NetworkSystem.Instance.SendMessage(message);
@@ -1226,11 +1226,11 @@ public class ActivityMenuItem : ComponentBase
         {
             if (m_Data.ID == 1000)
             {
-                bool flag = CheckRedPoing_Activity();
+                bool showRedPoint = CheckRedPoing_Activity();
                 // For 1000, the dot also lights for the activity avatar's open-system flag, level
                 // up, or unlock.
-                flag = (flag || GameManager.gameManager.PlayerDataPool.ActivityAvatarData.OpenSystenRedPoint || GameManager.gameManager.PlayerDataPool.ActivityAvatarData.CanLevelUp() || GameManager.gameManager.PlayerDataPool.ActivityAvatarData.CanUnLock());
-                m_RedPoint.SetActive(flag);
+                showRedPoint = (showRedPoint || GameManager.gameManager.PlayerDataPool.ActivityAvatarData.OpenSystenRedPoint || GameManager.gameManager.PlayerDataPool.ActivityAvatarData.CanLevelUp() || GameManager.gameManager.PlayerDataPool.ActivityAvatarData.CanUnLock());
+                m_RedPoint.SetActive(showRedPoint);
             }
             ServerConfig serverCfg = GameManager.gameManager.ServerCfg;
             if (m_Data.ID == serverCfg.OneRechargeActivityBaseId)
@@ -1326,98 +1326,98 @@ public class ActivityMenuItem : ComponentBase
         // The first type reporting find-reward or treasure returns at once. Otherwise the joinable
         // lists are gathered, then the daily points rewards are checked.
         Dictionary<int, Tab_ActivityType>.Enumerator enumerator = DataInstance<Tab_ActivityType>.Instance.GetData().GetEnumerator();
-        List<Tab_ActivityBase> list = new List<Tab_ActivityBase>();
-        bool flag = false;
-        bool flag2 = false;
+        List<Tab_ActivityBase> activityList = new List<Tab_ActivityBase>();
+        bool hasFindReward = false;
+        bool hasTreasureReward = false;
         while (enumerator.MoveNext())
         {
             Tab_ActivityType value = enumerator.Current.Value;
-            List<Tab_ActivityBase> list2 = null;
+            List<Tab_ActivityBase> typeList = null;
             switch ((EActivityType)value.Id)
             {
                 case EActivityType.Type_Daily:
-                    list2 = GetDailtActivityItemList(value.ActiveIDList);
+                    typeList = GetDailtActivityItemList(value.ActiveIDList);
                     break;
                 case EActivityType.Type_Festival:
-                    list2 = GetTimeLimitActivityItemList(value.ActiveIDList);
+                    typeList = GetTimeLimitActivityItemList(value.ActiveIDList);
                     break;
                 case EActivityType.Type_TimeLimit:
-                    list2 = GetFestivalActivityItemList(value.ActiveIDList);
+                    typeList = GetFestivalActivityItemList(value.ActiveIDList);
                     break;
                 case EActivityType.Type_FindReward:
-                    flag = FindRedPoint();
+                    hasFindReward = FindRedPoint();
                     break;
                 case EActivityType.Type_YongHengBaoKu:
-                    flag2 = EternalTreasureUILogic.IsCanReward();
+                    hasTreasureReward = EternalTreasureUILogic.IsCanReward();
                     break;
             }
-            if (flag)
+            if (hasFindReward)
             {
                 return true;
             }
-            if (flag2)
+            if (hasTreasureReward)
             {
                 return true;
             }
-            if (list2 != null)
+            if (typeList != null)
             {
-                list.AddRange(list2);
+                activityList.AddRange(typeList);
             }
         }
-        if (list.Count > 0)
+        if (activityList.Count > 0)
         {
-            List<Tab_ActivityBase> list3 = new List<Tab_ActivityBase>();
-            ActivityUtils.CheckCanJoinList(list, ref list3);
-            if (list3.Count > 0)
+            List<Tab_ActivityBase> joinableList = new List<Tab_ActivityBase>();
+            ActivityUtils.CheckCanJoinList(activityList, ref joinableList);
+            if (joinableList.Count > 0)
             {
                 return true;
             }
         }
-        int missionDataId = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.Mission_Active);
+        int activeMissionValue = GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.Mission_Active);
         // The Mission_Active value packs a day stamp in value / 1000 and points in value % 1000.
         // 123045 gives stamp 123 and 45 points. Points only count when the stamp matches today's
         // refresh.
-        int num = missionDataId / 1000;
-        int num2 = TimeCheckHelp.CheckRefreshTime(num, ERefreshType.RefreshType_Day);
-        if (num == num2)
+        int dayStamp = activeMissionValue / 1000;
+        int todayStamp = TimeCheckHelp.CheckRefreshTime(dayStamp, ERefreshType.RefreshType_Day);
+        if (dayStamp == todayStamp)
         {
-            float num3 = missionDataId % 1000f;
-            if (num3 != 0f)
+            float points = activeMissionValue % 1000f;
+            if (points != 0f)
             {
-                Dictionary<int, Tab_ActivityPoint>.Enumerator enumerator2 = DataInstance<Tab_ActivityPoint>.Instance.GetData().GetEnumerator();
-                while (enumerator2.MoveNext())
+                Dictionary<int, Tab_ActivityPoint>.Enumerator pointEnumerator = DataInstance<Tab_ActivityPoint>.Instance.GetData().GetEnumerator();
+                while (pointEnumerator.MoveNext())
                 {
-                    Tab_ActivityPoint value2 = enumerator2.Current.Value;
-                    switch (value2.ID)
+                    Tab_ActivityPoint pointTab = pointEnumerator.Current.Value;
+                    switch (pointTab.ID)
                     {
                         case 1:
                             // A reward tier lights the dot when the points reach its RewardPoint
                             // and the tier's mission value has zero low two digits.
-                            if (num3 >= value2.RewardPoint && GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.Mission_TurnPlate) % 100 == 0)
+                            if (points >= pointTab.RewardPoint && GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.Mission_TurnPlate) % 100 == 0)
                             {
                                 return true;
                             }
                             break;
                         case 2:
-                            if (num3 >= value2.RewardPoint && GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.Mission_UpLevel) % 100 == 0)
+                            if (points >= pointTab.RewardPoint && GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.Mission_UpLevel) % 100 == 0)
                             {
                                 return true;
                             }
                             break;
                         case 3:
-                            if (num3 >= value2.RewardPoint && GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.Mission_1YuanPurchase) % 100 == 0)
+                            if (points >= pointTab.RewardPoint && GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.Mission_1YuanPurchase) % 100 == 0)
                             {
                                 return true;
                             }
                             break;
                         case 4:
-                            if (num3 >= value2.RewardPoint && GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.Mission_DevilEggsitemsBox) % 100 == 0)
+                            if (points >= pointTab.RewardPoint && GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.Mission_DevilEggsitemsBox) % 100 == 0)
                             {
                                 return true;
                             }
                             break;
                         case 5:
-                            if (num3 >= value2.RewardPoint && GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.Mission_SignIn) % 100 == 0)
+                            if (points >= pointTab.RewardPoint && GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.Mission_SignIn) % 100 == 0)
                             {
                                 return true;
                             }
@@ -1453,19 +1453,19 @@ public class ActivityMenuItem : ComponentBase
             }
             if (dataById.ActivityType != -1 && (!dataById.IsRedPoint || !GameManager.gameManager.PlayerDataPool.CacheActivityIds.Contains(dataById.ID)))
             {
-                bool flag = false;
+                bool canShow = false;
                 switch (dataById.ShowType)
                 {
                     case 0:
                         // ShowType 0 compares against the player's level, and 1 against the realm
                         // id. Any other ShowType never shows.
-                        flag = (GameManager.gameManager.PlayerDataPool.AttrData.Level >= dataById.ShowLevel);
+                        canShow = (GameManager.gameManager.PlayerDataPool.AttrData.Level >= dataById.ShowLevel);
                         break;
                     case 1:
-                        flag = (GameManager.gameManager.PlayerDataPool.RealmData.AdvancedData.ID >= dataById.ShowLevel);
+                        canShow = (GameManager.gameManager.PlayerDataPool.RealmData.AdvancedData.ID >= dataById.ShowLevel);
                         break;
                 }
-                if (flag)
+                if (canShow)
                 {
                     list.Add(dataById);
                 }
@@ -1489,43 +1489,43 @@ public class ActivityMenuItem : ComponentBase
                 continue;
             }
             // Each active open/end pair adds one flag. The activity is listed if any flag is true.
-            List<bool> list2 = new List<bool>();
+            List<bool> windowOpenList = new List<bool>();
             for (int j = 0; j < dataById.OpenTimeList.Count; j++)
             {
                 if (dataById.OpenTimeList[j] != -1 && dataById.EndTimeList[j] != -1)
                 {
-                    bool flag = false;
+                    bool canShow = false;
                     switch (dataById.ShowType)
                     {
                         case 0:
-                            flag = (GameManager.gameManager.PlayerDataPool.AttrData.Level >= dataById.ShowLevel);
+                            canShow = (GameManager.gameManager.PlayerDataPool.AttrData.Level >= dataById.ShowLevel);
                             break;
                         case 1:
-                            flag = (GameManager.gameManager.PlayerDataPool.RealmData.AdvancedData.ID >= dataById.ShowLevel);
+                            canShow = (GameManager.gameManager.PlayerDataPool.RealmData.AdvancedData.ID >= dataById.ShowLevel);
                             break;
                     }
-                    if (flag && TimeCheckHelp.Instance.IsTrigger_BeginTime((ETimeType)dataById.OpenTimeType, dataById.OpenTimeList[j]))
+                    if (canShow && TimeCheckHelp.Instance.IsTrigger_BeginTime((ETimeType)dataById.OpenTimeType, dataById.OpenTimeList[j]))
                     {
-                        list2.Add(true);
+                        windowOpenList.Add(true);
                     }
                     else
                     {
-                        list2.Add(false);
+                        windowOpenList.Add(false);
                     }
                 }
             }
-            bool flag2 = false;
-            for (int k = 0; k < list2.Count; k++)
+            bool anyWindowOpen = false;
+            for (int k = 0; k < windowOpenList.Count; k++)
             {
-                if (list2[k])
+                if (windowOpenList[k])
                 {
-                    flag2 = true;
+                    anyWindowOpen = true;
                     break;
                 }
-                flag2 = false;
+                anyWindowOpen = false;
             }
             // OpenTimeType -1 lists the activity with no time check.
-            if (flag2 || dataById.OpenTimeType == -1)
+            if (anyWindowOpen || dataById.OpenTimeType == -1)
             {
                 list.Add(dataById);
             }
@@ -1551,19 +1551,19 @@ public class ActivityMenuItem : ComponentBase
             {
                 continue;
             }
-            bool flag = false;
+            bool canShow = false;
             switch (dataById.ShowType)
             {
                 case 0:
-                    flag = (GameManager.gameManager.PlayerDataPool.AttrData.Level >= dataById.ShowLevel);
+                    canShow = (GameManager.gameManager.PlayerDataPool.AttrData.Level >= dataById.ShowLevel);
                     break;
                 case 1:
-                    flag = (GameManager.gameManager.PlayerDataPool.RealmData.AdvancedData.ID >= dataById.ShowLevel);
+                    canShow = (GameManager.gameManager.PlayerDataPool.RealmData.AdvancedData.ID >= dataById.ShowLevel);
                     break;
             }
             // A festival activity is listed once its PrepareTime has begun and the show
             // requirement is met.
-            if (TimeCheckHelp.Instance.IsTrigger_BeginTime(ETimeType.EFixedTime, dataById.PrepareTime) && flag)
+            if (TimeCheckHelp.Instance.IsTrigger_BeginTime(ETimeType.EFixedTime, dataById.PrepareTime) && canShow)
             {
                 list.Add(dataById);
             }
