@@ -549,29 +549,29 @@ public partial class TipEquipTunShi : ComponentBase
 	/// </summary>
 	private List<CItem> GetTunShiList()
 	{
-		List<CItem> list = GameManager.gameManager.PlayerDataPool.BackPack.GetList();
-		List<CItem> list2 = new List<CItem>();
-		List<CItem> list3 = new List<CItem>();
-		for (int i = 0; i < list.Count; i++)
+		List<CItem> backPackList = GameManager.gameManager.PlayerDataPool.BackPack.GetList();
+		List<CItem> expItemList = new List<CItem>();
+		List<CItem> equipList = new List<CItem>();
+		for (int i = 0; i < backPackList.Count; i++)
 		{
-			CItem cItem = list[i];
+			CItem cItem = backPackList[i];
 			if (cItem.GetCommonItemTab.ClassID == 12)
 			{
-				list2.Add(cItem);
+				expItemList.Add(cItem);
 			}
 			if (cItem.IsEquipMent() && cItem.GetQuality() >= 3 && cItem.GetCommonItemTab.MenPaiRequire != -1 && cItem.GetEquipAttrTab.RMBAttribute == -1)
 			{
-				list3.Add(cItem);
+				equipList.Add(cItem);
 			}
 		}
-		TunShiItemCompare comparer = new TunShiItemCompare();
-		list2.Sort(comparer);
-		TunShiEquipCompare comparer2 = new TunShiEquipCompare();
-		list3.Sort(comparer2);
-		List<CItem> list4 = new List<CItem>();
-		list4.AddRange(list2);
-		list4.AddRange(list3);
-		return list4;
+		TunShiItemCompare itemComparer = new TunShiItemCompare();
+		expItemList.Sort(itemComparer);
+		TunShiEquipCompare equipComparer = new TunShiEquipCompare();
+		equipList.Sort(equipComparer);
+		List<CItem> tunShiList = new List<CItem>();
+		tunShiList.AddRange(expItemList);
+		tunShiList.AddRange(equipList);
+		return tunShiList;
 	}
 
 	private bool IsBetterThanEquiped(CItem vItem)
@@ -588,13 +588,13 @@ public partial class TipEquipTunShi : ComponentBase
 		{
 			return false;
 		}
-		List<CItem> list = GameManager.gameManager.PlayerDataPool.EquipPack.GetList();
-		for (int i = 0; i < list.Count; i++)
+		List<CItem> equipedList = GameManager.gameManager.PlayerDataPool.EquipPack.GetList();
+		for (int i = 0; i < equipedList.Count; i++)
 		{
-			Tab_EquipAttr equipAttrTab = list[i].GetEquipAttrTab;
+			Tab_EquipAttr equipAttrTab = equipedList[i].GetEquipAttrTab;
 			// True if any equipped piece in the same slot has a lower combat value, so the item
 			// could still be an upgrade and must not be auto-absorbed.
-			if (equipAttrTab != null && equipAttrTab.Component == getEquipAttrTab.Component && list[i].GetCombatValue() < vItem.GetCombatValue())
+			if (equipAttrTab != null && equipAttrTab.Component == getEquipAttrTab.Component && equipedList[i].GetCombatValue() < vItem.GetCombatValue())
 			{
 				result = true;
 				break;
@@ -642,22 +642,22 @@ public partial class TipEquipTunShi : ComponentBase
 				{
 					continue;
 				}
-				bool flag = false;
-				bool flag2 = false;
-				bool flag3 = false;
-				bool flag4 = false;
+				bool qualityMatches = false;
+				bool jieMatches = false;
+				bool starMatches = false;
+				bool notBetterThanEquiped = false;
 				// Quality is matched as an upper bound: red takes 5 and below, orange 4 and below,
 				// purple only 3. Items below 3 never reach this list.
 				switch (m_QualitySort)
 				{
 				case 0:
-					flag = item.GetQuality() <= 5;
+					qualityMatches = item.GetQuality() <= 5;
 					break;
 				case 1:
-					flag = item.GetQuality() <= 4;
+					qualityMatches = item.GetQuality() <= 4;
 					break;
 				case 2:
-					flag = item.GetQuality() == 3;
+					qualityMatches = item.GetQuality() == 3;
 					break;
 				}
 				// A tier N keeps items with JieLvl up to N; tier 1 needs exactly 1 and tier 0
@@ -665,66 +665,66 @@ public partial class TipEquipTunShi : ComponentBase
 				switch (m_JieSort)
 				{
 				case 15:
-					flag2 = item.GetEquipAttrTab.JieLvl <= 15;
+					jieMatches = item.GetEquipAttrTab.JieLvl <= 15;
 					break;
 				case 14:
-					flag2 = item.GetEquipAttrTab.JieLvl <= 14;
+					jieMatches = item.GetEquipAttrTab.JieLvl <= 14;
 					break;
 				case 13:
-					flag2 = item.GetEquipAttrTab.JieLvl <= 13;
+					jieMatches = item.GetEquipAttrTab.JieLvl <= 13;
 					break;
 				case 12:
-					flag2 = item.GetEquipAttrTab.JieLvl <= 12;
+					jieMatches = item.GetEquipAttrTab.JieLvl <= 12;
 					break;
 				case 11:
-					flag2 = item.GetEquipAttrTab.JieLvl <= 11;
+					jieMatches = item.GetEquipAttrTab.JieLvl <= 11;
 					break;
 				case 10:
-					flag2 = item.GetEquipAttrTab.JieLvl <= 10;
+					jieMatches = item.GetEquipAttrTab.JieLvl <= 10;
 					break;
 				case 9:
-					flag2 = item.GetEquipAttrTab.JieLvl <= 9;
+					jieMatches = item.GetEquipAttrTab.JieLvl <= 9;
 					break;
 				case 8:
-					flag2 = item.GetEquipAttrTab.JieLvl <= 8;
+					jieMatches = item.GetEquipAttrTab.JieLvl <= 8;
 					break;
 				case 7:
-					flag2 = item.GetEquipAttrTab.JieLvl <= 7;
+					jieMatches = item.GetEquipAttrTab.JieLvl <= 7;
 					break;
 				case 6:
-					flag2 = item.GetEquipAttrTab.JieLvl <= 6;
+					jieMatches = item.GetEquipAttrTab.JieLvl <= 6;
 					break;
 				case 5:
-					flag2 = item.GetEquipAttrTab.JieLvl <= 5;
+					jieMatches = item.GetEquipAttrTab.JieLvl <= 5;
 					break;
 				case 4:
-					flag2 = item.GetEquipAttrTab.JieLvl <= 4;
+					jieMatches = item.GetEquipAttrTab.JieLvl <= 4;
 					break;
 				case 3:
-					flag2 = item.GetEquipAttrTab.JieLvl <= 3;
+					jieMatches = item.GetEquipAttrTab.JieLvl <= 3;
 					break;
 				case 2:
-					flag2 = item.GetEquipAttrTab.JieLvl <= 2;
+					jieMatches = item.GetEquipAttrTab.JieLvl <= 2;
 					break;
 				case 1:
-					flag2 = item.GetEquipAttrTab.JieLvl == 1;
+					jieMatches = item.GetEquipAttrTab.JieLvl == 1;
 					break;
 				case 0:
-					flag2 = true;
+					jieMatches = true;
 					break;
 				}
 				// Without the star toggle only unstarred gear is picked; with it, one-star gear is
 				// picked too.
 				if (m_bIsStarSelect)
 				{
-					flag3 = item.StartCount <= 1;
+					starMatches = item.StartCount <= 1;
 				}
 				else
 				{
-					flag3 = item.StartCount == 0;
+					starMatches = item.StartCount == 0;
 				}
-				flag4 = !IsBetterThanEquiped(item);
-				if (flag && flag2 && flag3 && flag4)
+				notBetterThanEquiped = !IsBetterThanEquiped(item);
+				if (qualityMatches && jieMatches && starMatches && notBetterThanEquiped)
 				{
 					m_CacheItemList[j].SetSelect(true);
 					m_CacheSelectList.Add(item);
@@ -738,18 +738,18 @@ public partial class TipEquipTunShi : ComponentBase
 	{
 		if (m_CacheSelectList.Count > 0)
 		{
-			long num = 0L;
+			long totalExp = 0L;
 			for (int i = 0; i < m_CacheSelectList.Count; i++)
 			{
 				// Total = UseParam × stack count, summed. With VIP 4 or higher, integer half is
 				// added: 1001 becomes 1501.
-				num += m_CacheSelectList[i].GetCommonItemTab.UseParam * m_CacheSelectList[i].ItemCount;
+				totalExp += m_CacheSelectList[i].GetCommonItemTab.UseParam * m_CacheSelectList[i].ItemCount;
 			}
 			if (GameManager.gameManager.PlayerDataPool.VipLvl >= 4)
 			{
-				num += num / 2;
+				totalExp += totalExp / 2;
 			}
-			m_Explabel.text = num.ToString();
+			m_Explabel.text = totalExp.ToString();
 		}
 		else
 		{
@@ -760,76 +760,76 @@ public partial class TipEquipTunShi : ComponentBase
 	private void SetSelectBtnName(int nQualitySort, int nJieSort)
 	{
 		// Both buttons need a child named "Label"; Find returns null without it.
-		UILabel component = m_QualityBtn.transform.Find("Label").GetComponent<UILabel>();
-		UILabel component2 = m_JieBtn.transform.Find("Label").GetComponent<UILabel>();
+		UILabel qualityLabel = m_QualityBtn.transform.Find("Label").GetComponent<UILabel>();
+		UILabel jieLabel = m_JieBtn.transform.Find("Label").GetComponent<UILabel>();
 		switch (nQualitySort)
 		{
 		case 0:
-			component.text = StrDictionary.GetSimpleString(1662383);
+			qualityLabel.text = StrDictionary.GetSimpleString(1662383);
 			break;
 		case 1:
-			component.text = StrDictionary.GetSimpleString(1662384);
+			qualityLabel.text = StrDictionary.GetSimpleString(1662384);
 			break;
 		case 2:
-			component.text = StrDictionary.GetSimpleString(1662385);
+			qualityLabel.text = StrDictionary.GetSimpleString(1662385);
 			break;
 		case 3:
-			component.text = StrDictionary.GetSimpleString(1662386);
+			qualityLabel.text = StrDictionary.GetSimpleString(1662386);
 			break;
 		}
 		switch (nJieSort)
 		{
 		case 15:
-			component2.text = StrDictionary.GetSimpleString(1662387);
+			jieLabel.text = StrDictionary.GetSimpleString(1662387);
 			break;
 		case 14:
-			component2.text = StrDictionary.GetSimpleString(1662388);
+			jieLabel.text = StrDictionary.GetSimpleString(1662388);
 			break;
 		case 13:
-			component2.text = StrDictionary.GetSimpleString(1662389);
+			jieLabel.text = StrDictionary.GetSimpleString(1662389);
 			break;
 		case 12:
-			component2.text = StrDictionary.GetSimpleString(1662390);
+			jieLabel.text = StrDictionary.GetSimpleString(1662390);
 			break;
 		case 11:
-			component2.text = StrDictionary.GetSimpleString(1662391);
+			jieLabel.text = StrDictionary.GetSimpleString(1662391);
 			break;
 		case 10:
-			component2.text = StrDictionary.GetSimpleString(1662392);
+			jieLabel.text = StrDictionary.GetSimpleString(1662392);
 			break;
 		case 9:
-			component2.text = StrDictionary.GetSimpleString(1662393);
+			jieLabel.text = StrDictionary.GetSimpleString(1662393);
 			break;
 		case 8:
-			component2.text = StrDictionary.GetSimpleString(1662394);
+			jieLabel.text = StrDictionary.GetSimpleString(1662394);
 			break;
 		case 7:
-			component2.text = StrDictionary.GetSimpleString(1662395);
+			jieLabel.text = StrDictionary.GetSimpleString(1662395);
 			break;
 		case 6:
-			component2.text = StrDictionary.GetSimpleString(1662396);
+			jieLabel.text = StrDictionary.GetSimpleString(1662396);
 			break;
 		case 5:
-			component2.text = StrDictionary.GetSimpleString(1662397);
+			jieLabel.text = StrDictionary.GetSimpleString(1662397);
 			break;
 		case 4:
-			component2.text = StrDictionary.GetSimpleString(1662398);
+			jieLabel.text = StrDictionary.GetSimpleString(1662398);
 			break;
 		case 3:
-			component2.text = StrDictionary.GetSimpleString(1662399);
+			jieLabel.text = StrDictionary.GetSimpleString(1662399);
 			break;
 		case 2:
-			component2.text = StrDictionary.GetSimpleString(1662400);
+			jieLabel.text = StrDictionary.GetSimpleString(1662400);
 			break;
 		case 1:
-			component2.text = StrDictionary.GetSimpleString(1662091);
+			jieLabel.text = StrDictionary.GetSimpleString(1662091);
 			break;
 		case 0:
-			component2.text = StrDictionary.GetSimpleString(1662090);
+			jieLabel.text = StrDictionary.GetSimpleString(1662090);
 			break;
 		case -1:
 			// The cancel tier shows the same text as the cancel quality (1662386).
-			component2.text = StrDictionary.GetSimpleString(1662386);
+			jieLabel.text = StrDictionary.GetSimpleString(1662386);
 			break;
 		}
 	}
@@ -876,18 +876,18 @@ public partial class TipEquipTunShi : ComponentBase
 		GameManager.gameManager.SoundManager.PlaySoundEffect(22003, 1f);
 		if (m_CacheSelectList.Count > 0)
 		{
-			bool flag = false;
+			bool needsWarning = false;
 			for (int i = 0; i < m_CacheSelectList.Count; i++)
 			{
 				// Warns before absorbing gear with two or more stars or an RMBAttribute above 0.
 				// Experience items never trigger the warning.
 				if (m_CacheSelectList[i].IsEquipMent() && (m_CacheSelectList[i].StartCount >= 2 || m_CacheSelectList[i].GetEquipAttrTab.RMBAttribute > 0))
 				{
-					flag = true;
+					needsWarning = true;
 					break;
 				}
 			}
-			if (flag)
+			if (needsWarning)
 			{
 				string simpleString = StrDictionary.GetSimpleString(1662401);
 				MessageBoxLogic.OpenOKCancelBox(StrDictionary.GetClientDictionaryString("#{11814}"), simpleString, new MessageBoxLogic.OnOKClick(SendTunShi), null, NGUIText.Alignment.Left, -1, -1, null, null, null);
@@ -908,13 +908,13 @@ public partial class TipEquipTunShi : ComponentBase
 		// Only GUIDs are sent; the server recomputes the result, and the dialog closes without
 		// waiting for a reply.
 		CG_EquipTunShi_Ask cG_EquipTunShi_Ask = new CG_EquipTunShi_Ask();
-		List<long> list = new List<long>();
+		List<long> guidList = new List<long>();
 		for (int i = 0; i < m_CacheSelectList.Count; i++)
 		{
 			CItem cItem = m_CacheSelectList[i];
-			list.Add(cItem.ItemGuid);
+			guidList.Add(cItem.ItemGuid);
 		}
-		cG_EquipTunShi_Ask.ItemGuid.AddRange(list);
+		cG_EquipTunShi_Ask.ItemGuid.AddRange(guidList);
 		NetworkSystem.Instance.SendMessage(cG_EquipTunShi_Ask);
 		CloseUIBtnOnClick();
 	}
