@@ -49,7 +49,7 @@ namespace ixlavo.hotfix
                 return null;
             }
             // The result has one slot per entry in nTypeList; unfilled slots stay null.
-            string[] array = new string[nTypeList.Length];
+            string[] fields = new string[nTypeList.Length];
             int count = 0;
             int i = 0;
             // i may reach str.Length, so a trailing separator still produces a final empty field.
@@ -58,38 +58,38 @@ namespace ixlavo.hotfix
                 int sepPos = str.IndexOf(regix, i);
                 if (sepPos < 0)
                 {
-                    string text = str.Substring(i);
+                    string lastField = str.Substring(i);
                     // Empty fields become "--" unless the column type is "string", where they
                     // become empty text. Example: "a,,3" with types string,int,int and "," gives
                     // ["a","--","3"].
-                    if (string.IsNullOrEmpty(text) && nTypeList[count].ToLower() != "string")
+                    if (string.IsNullOrEmpty(lastField) && nTypeList[count].ToLower() != "string")
                     {
-                        array[count++] = "--";
+                        fields[count++] = "--";
                         break;
                     }
-                    array[count++] = text;
+                    fields[count++] = lastField;
                     break;
                 }
                 else if (i == sepPos)
                 {
                     if (nTypeList[count].ToLower() != "string")
                     {
-                        array[count++] = "--";
+                        fields[count++] = "--";
                     }
                     else
                     {
-                        array[count++] = string.Empty;
+                        fields[count++] = string.Empty;
                     }
                 }
                 else
                 {
-                    array[count++] = str.Substring(i, sepPos - i);
+                    fields[count++] = str.Substring(i, sepPos - i);
                 }
                 // Advances one character past the match, so the separator is expected to be a
                 // single character.
                 i = sepPos + 1;
             }
-            return array;
+            return fields;
         }
 
         public static GameObject BindObjToParent(GameObject resObject, GameObject parentObject, string name = null)
@@ -370,20 +370,20 @@ namespace ixlavo.hotfix
             {
                 return;
             }
-            string[] array = targetPath.Split(new char[]
+            string[] parts = targetPath.Split(new char[]
             {
                 '/'
             });
-            string text = string.Empty;
+            string partPath = string.Empty;
             int i = 0;
-            int partCount = array.Length;
+            int partCount = parts.Length;
             // Creates each prefix in turn, so every missing parent exists before its child.
             while (i < partCount)
             {
-                text = text + array[i] + "/";
-                if (!Directory.Exists(text))
+                partPath = partPath + parts[i] + "/";
+                if (!Directory.Exists(partPath))
                 {
-                    Directory.CreateDirectory(text);
+                    Directory.CreateDirectory(partPath);
                 }
                 i++;
             }
@@ -548,13 +548,13 @@ namespace ixlavo.hotfix
 
         public static bool GetFileInt(string path, out int retInt)
         {
-            bool result2;
+            bool result;
             try
             {
                 if (!File.Exists(path))
                 {
                     retInt = 0;
-                    result2 = false;
+                    result = false;
                 }
                 else
                 {
@@ -571,11 +571,11 @@ namespace ixlavo.hotfix
                     if (!int.TryParse(s, out retInt))
                     {
                         LogModule.ErrorLog("parse int error path:" + path, new object[0]);
-                        result2 = false;
+                        result = false;
                     }
                     else
                     {
-                        result2 = true;
+                        result = true;
                     }
                 }
             }
@@ -583,9 +583,9 @@ namespace ixlavo.hotfix
             {
                 LogModule.ErrorLog(ex.ToString(), new object[0]);
                 retInt = 0;
-                result2 = false;
+                result = false;
             }
-            return result2;
+            return result;
         }
 
         public static string GetFileString(string path)
@@ -1308,8 +1308,8 @@ namespace ixlavo.hotfix
 
         public static void OnEquipStarCountChange(GameObject objGo, int nOld, int nNew, int nMenPai)
         {
-            Dictionary<int, Tab_EquipStarEffect> dictionary = Utils.AnalyzeEquipStarEffect(nOld);
-            Dictionary<int, Tab_EquipStarEffect> dictionary2 = Utils.AnalyzeEquipStarEffect(nNew);
+            Dictionary<int, Tab_EquipStarEffect> oldEffects = Utils.AnalyzeEquipStarEffect(nOld);
+            Dictionary<int, Tab_EquipStarEffect> newEffects = Utils.AnalyzeEquipStarEffect(nNew);
             // Converts the menpai value to a list index: 10 gives 0, 20 gives 1, 30 gives 2 and 40
             // gives 3. The same index selects from EffectPathList here, in AddEquipStarEffect and
             // in OnLoadEquipStarEffect, so each lookup builds the same child name.
@@ -1317,7 +1317,7 @@ namespace ixlavo.hotfix
             // Old effects are found by the path they were mounted under, "Model" + MountPoint +
             // "/" + effect name. The path must match the one OnLoadEquipStarEffect parents them
             // to.
-            using (Dictionary<int, Tab_EquipStarEffect>.Enumerator enumerator = dictionary.GetEnumerator())
+            using (Dictionary<int, Tab_EquipStarEffect>.Enumerator enumerator = oldEffects.GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {
@@ -1332,14 +1332,14 @@ namespace ixlavo.hotfix
             // Shader rim and light values are reset before the new effects are added. If a mount
             // point "zuoqi_guadian_CK" sits under Model, only the four mount-point subtrees are
             // reset. Renderers whose name contains "chibang" are never touched.
-            Transform transform2 = objGo.transform.Find("Model");
-            if (transform2 != null)
+            Transform model = objGo.transform.Find("Model");
+            if (model != null)
             {
-                if (transform2.transform.Find("zuoqi_guadian_CK") == null)
+                if (model.transform.Find("zuoqi_guadian_CK") == null)
                 {
-                    if (transform2 != null)
+                    if (model != null)
                     {
-                        Renderer[] componentsInChildren = transform2.GetComponentsInChildren<Renderer>(true);
+                        Renderer[] componentsInChildren = model.GetComponentsInChildren<Renderer>(true);
                         for (int i = 0; i < componentsInChildren.Length; i++)
                         {
                             if (componentsInChildren[i].name.IndexOf("chibang") == -1)
@@ -1352,10 +1352,10 @@ namespace ixlavo.hotfix
                 }
                 else
                 {
-                    transform2 = objGo.transform.Find("Model/zuoqi_guadian_CK");
-                    if (transform2 != null)
+                    model = objGo.transform.Find("Model/zuoqi_guadian_CK");
+                    if (model != null)
                     {
-                        Renderer[] componentsInChildren2 = transform2.GetComponentsInChildren<Renderer>(true);
+                        Renderer[] componentsInChildren2 = model.GetComponentsInChildren<Renderer>(true);
                         for (int j = 0; j < componentsInChildren2.Length; j++)
                         {
                             if (componentsInChildren2[j].name.IndexOf("chibang") == -1)
@@ -1365,10 +1365,10 @@ namespace ixlavo.hotfix
                             }
                         }
                     }
-                    transform2 = objGo.transform.Find("Model/zuoqi_guadian_QK");
-                    if (transform2 != null)
+                    model = objGo.transform.Find("Model/zuoqi_guadian_QK");
+                    if (model != null)
                     {
-                        Renderer[] componentsInChildren3 = transform2.GetComponentsInChildren<Renderer>(true);
+                        Renderer[] componentsInChildren3 = model.GetComponentsInChildren<Renderer>(true);
                         for (int k = 0; k < componentsInChildren3.Length; k++)
                         {
                             if (componentsInChildren3[k].name.IndexOf("chibang") == -1)
@@ -1378,10 +1378,10 @@ namespace ixlavo.hotfix
                             }
                         }
                     }
-                    transform2 = objGo.transform.Find("Model/zuoqi_guadian_JK");
-                    if (transform2 != null)
+                    model = objGo.transform.Find("Model/zuoqi_guadian_JK");
+                    if (model != null)
                     {
-                        Renderer[] componentsInChildren4 = transform2.GetComponentsInChildren<Renderer>(true);
+                        Renderer[] componentsInChildren4 = model.GetComponentsInChildren<Renderer>(true);
                         for (int l = 0; l < componentsInChildren4.Length; l++)
                         {
                             if (componentsInChildren4[l].name.IndexOf("chibang") == -1)
@@ -1391,10 +1391,10 @@ namespace ixlavo.hotfix
                             }
                         }
                     }
-                    transform2 = objGo.transform.Find("Model/zuoqi_guadian_LL");
-                    if (transform2 != null)
+                    model = objGo.transform.Find("Model/zuoqi_guadian_LL");
+                    if (model != null)
                     {
-                        Renderer[] componentsInChildren5 = transform2.GetComponentsInChildren<Renderer>(true);
+                        Renderer[] componentsInChildren5 = model.GetComponentsInChildren<Renderer>(true);
                         for (int m = 0; m < componentsInChildren5.Length; m++)
                         {
                             if (componentsInChildren5[m].name.IndexOf("chibang") == -1)
@@ -1408,7 +1408,7 @@ namespace ixlavo.hotfix
             }
             // New effects are requested only after the old ones are removed and the shaders reset.
             // The load callback then applies the new shader values on top.
-            using (Dictionary<int, Tab_EquipStarEffect>.Enumerator enumerator = dictionary2.GetEnumerator())
+            using (Dictionary<int, Tab_EquipStarEffect>.Enumerator enumerator = newEffects.GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {
@@ -1535,19 +1535,19 @@ namespace ixlavo.hotfix
             // The menpai index travels through AddEffectData's param slot, set in
             // AddEquipStarEffect.
             int menPaiIndex = (int)addEffectData._param;
-            Transform transform = addEffectData._parentObj.transform.Find("Model" + tab_EquipStarEffect.MountPoint);
-            if (transform == null)
+            Transform mountPoint = addEffectData._parentObj.transform.Find("Model" + tab_EquipStarEffect.MountPoint);
+            if (mountPoint == null)
             {
                 GameManager.gameManager.ABManager.Recycle(instGo);
                 return;
             }
-            Transform transform2 = instGo.transform;
+            Transform effectTransform = instGo.transform;
             // An effect whose name already exists under the mount point is recycled instead of
             // attached, so repeated loads never stack the same effect twice.
             bool exists = false;
-            for (int i = 0; i < transform.childCount; i++)
+            for (int i = 0; i < mountPoint.childCount; i++)
             {
-                if (transform.GetChild(i).name.Equals(tab_EquipStarEffect.EffectPathList[menPaiIndex]))
+                if (mountPoint.GetChild(i).name.Equals(tab_EquipStarEffect.EffectPathList[menPaiIndex]))
                 {
                     exists = true;
                     break;
@@ -1555,29 +1555,29 @@ namespace ixlavo.hotfix
             }
             if (!exists)
             {
-                transform2.parent = transform;
-                transform2.localScale = Vector3.one;
-                transform2.localPosition = Vector3.zero;
-                transform2.localRotation = Quaternion.identity;
+                effectTransform.parent = mountPoint;
+                effectTransform.localScale = Vector3.one;
+                effectTransform.localPosition = Vector3.zero;
+                effectTransform.localRotation = Quaternion.identity;
             }
             else
             {
                 GameManager.gameManager.ABManager.Recycle(instGo);
             }
-            Transform transform3 = addEffectData._parentObj.transform.Find("Model");
-            if (transform3 == null)
+            Transform model = addEffectData._parentObj.transform.Find("Model");
+            if (model == null)
             {
                 return;
             }
             // If Model's first child is not one of the CK/JK/LL/QK mount points, that first child
             // is skipped. Star shader values then go only to children from index 1 on. Otherwise
             // every renderer under Model is reset and given the values.
-            string firstChildName = transform3.GetChild(0).name;
+            string firstChildName = model.GetChild(0).name;
             if (!firstChildName.Contains("CK") && !firstChildName.Contains("JK") && !firstChildName.Contains("LL") && !firstChildName.Contains("QK"))
             {
-                for (int j = 1; j < transform3.childCount; j++)
+                for (int j = 1; j < model.childCount; j++)
                 {
-                    Transform child = transform3.GetChild(j);
+                    Transform child = model.GetChild(j);
                     if (child != null)
                     {
                         Renderer[] componentsInChildren = child.GetComponentsInChildren<Renderer>(true);
@@ -1607,15 +1607,15 @@ namespace ixlavo.hotfix
                 }
                 return;
             }
-            if (transform3 != null)
+            if (model != null)
             {
-                Renderer[] componentsInChildren3 = transform3.GetComponentsInChildren<Renderer>(true);
+                Renderer[] componentsInChildren3 = model.GetComponentsInChildren<Renderer>(true);
                 for (int l = 0; l < componentsInChildren3.Length; l++)
                 {
                     componentsInChildren3[l].material.SetFloat("_LightPower", 0f);
                     componentsInChildren3[l].material.SetColor("_RimbColor", UIManager.Instance().getColorByString("000000FF"));
                 }
-                Renderer[] componentsInChildren4 = transform3.GetComponentsInChildren<Renderer>(true);
+                Renderer[] componentsInChildren4 = model.GetComponentsInChildren<Renderer>(true);
                 for (int m = 0; m < componentsInChildren4.Length; m++)
                 {
                     if (componentsInChildren3[m].name.IndexOf("chibang") == -1)
@@ -1843,14 +1843,14 @@ namespace ixlavo.hotfix
 
         public static void AddStarSoulEffect(GameObject go, int nId, int nLevel)
         {
-            List<KeyValuePair<int, Tab_StarSoulEffect>> list = (from x in Shark.DataInstance<Tab_StarSoulEffect>.Instance.GetData()
+            List<KeyValuePair<int, Tab_StarSoulEffect>> effectRows = (from x in Shark.DataInstance<Tab_StarSoulEffect>.Instance.GetData()
                                                                 where x.Value.StarSoulId == nId
                                                                 select x).ToList<KeyValuePair<int, Tab_StarSoulEffect>>();
             Tab_StarSoulEffect tab_StarSoulEffect = null;
             int maxLevel = -1;
-            for (int i = 0; i < list.Count; i++)
+            for (int i = 0; i < effectRows.Count; i++)
             {
-                KeyValuePair<int, Tab_StarSoulEffect> keyValuePair = list[i];
+                KeyValuePair<int, Tab_StarSoulEffect> keyValuePair = effectRows[i];
                 // The first pass hides every effect of this star soul and picks the row with the
                 // highest Level not above nLevel. If none qualifies, everything stays hidden and
                 // the method returns.
@@ -1859,13 +1859,13 @@ namespace ixlavo.hotfix
                     maxLevel = keyValuePair.Value.Level;
                     tab_StarSoulEffect = keyValuePair.Value;
                 }
-                Transform transform = go.transform.Find("Model" + keyValuePair.Value.BindPoint);
-                if (!(transform == null))
+                Transform bindPoint = go.transform.Find("Model" + keyValuePair.Value.BindPoint);
+                if (!(bindPoint == null))
                 {
-                    Transform transform2 = transform.Find(keyValuePair.Value.EffectPath);
-                    if (transform2 != null)
+                    Transform effect = bindPoint.Find(keyValuePair.Value.EffectPath);
+                    if (effect != null)
                     {
-                        transform2.gameObject.SetActive(false);
+                        effect.gameObject.SetActive(false);
                     }
                 }
             }
@@ -1873,25 +1873,25 @@ namespace ixlavo.hotfix
             {
                 return;
             }
-            for (int j = 0; j < list.Count; j++)
+            for (int j = 0; j < effectRows.Count; j++)
             {
-                KeyValuePair<int, Tab_StarSoulEffect> keyValuePair2 = list[j];
+                KeyValuePair<int, Tab_StarSoulEffect> keyValuePair2 = effectRows[j];
                 // Every row at the chosen level is shown. A row whose effect node is absent gets
                 // loaded asynchronously instead.
                 bool isMaxLevel = keyValuePair2.Value.Level == maxLevel;
-                Transform transform3 = go.transform.Find("Model" + keyValuePair2.Value.BindPoint);
-                if (!(transform3 == null))
+                Transform bindPoint = go.transform.Find("Model" + keyValuePair2.Value.BindPoint);
+                if (!(bindPoint == null))
                 {
-                    Transform transform4 = transform3.Find(keyValuePair2.Value.EffectPath);
+                    Transform effect = bindPoint.Find(keyValuePair2.Value.EffectPath);
                     if (isMaxLevel)
                     {
-                        if (transform4 == null)
+                        if (effect == null)
                         {
                             Utils.ReloadStarSoulEffect(go, keyValuePair2.Value);
                         }
                         else
                         {
-                            transform4.gameObject.SetActive(true);
+                            effect.gameObject.SetActive(true);
                         }
                     }
                 }
