@@ -495,18 +495,18 @@ public class BloodCultureLogic : ComponentBase {
             this.m_LevelBtn.SetActive(false);
             this.m_LevelUpHui.SetActive(true);
         } else {
-            float num = 0f;
+            float nowRatio = 0f;
             Shark.Tab_BloodBase dataById = Shark.DataInstance<Shark.Tab_BloodBase>.Instance.GetDataById(this.NowLevel);
-            Shark.Tab_BloodBase base3 = Shark.DataInstance<Shark.Tab_BloodBase>.Instance.GetDataById(this.OldLevel);
-            if ((dataById != null) && (base3 != null)) {
-                num = ((float) this.NowExp) / ((float) dataById.Exp);
-                float num2 = ((float) this.OldExp) / ((float) base3.Exp);
+            Shark.Tab_BloodBase oldLevelBase = Shark.DataInstance<Shark.Tab_BloodBase>.Instance.GetDataById(this.OldLevel);
+            if ((dataById != null) && (oldLevelBase != null)) {
+                nowRatio = ((float) this.NowExp) / ((float) dataById.Exp);
+                float oldRatio = ((float) this.OldExp) / ((float) oldLevelBase.Exp);
                 // Here the bar is set only when the displayed value is not behind the real one.
                 // Otherwise it is left for Update to animate upward.
                 if ((this.OldExp >= this.NowExp) && (this.OldLevel >= this.NowLevel)) {
                     this.OldExp = this.NowExp;
                     this.OldLevel = this.NowLevel;
-                    this.UpdateExp(num);
+                    this.UpdateExp(nowRatio);
                 }
             }
         }
@@ -530,36 +530,36 @@ public class BloodCultureLogic : ComponentBase {
             this.m_LevelBtn.SetActive(false);
             this.m_LevelUpHui.SetActive(true);
         } else {
-            float num;
+            float barRatio;
             Shark.Tab_BloodBase dataById = Shark.DataInstance<Shark.Tab_BloodBase>.Instance.GetDataById(this.NowLevel);
-            Shark.Tab_BloodBase base3 = Shark.DataInstance<Shark.Tab_BloodBase>.Instance.GetDataById(this.OldLevel);
-            if ((dataById == null) || (base3 == null)) {
+            Shark.Tab_BloodBase oldLevelBase = Shark.DataInstance<Shark.Tab_BloodBase>.Instance.GetDataById(this.OldLevel);
+            if ((dataById == null) || (oldLevelBase == null)) {
                 return;
             }
-            float num2 = ((float) this.NowExp) / ((float) dataById.Exp);
-            float num3 = ((float) this.OldExp) / ((float) base3.Exp);
+            float nowRatio = ((float) this.NowExp) / ((float) dataById.Exp);
+            float oldRatio = ((float) this.OldExp) / ((float) oldLevelBase.Exp);
             // The display catches up at once if it is already at or past the real value, or if it
             // shows a higher level than the server. This covers a drop in exp or level, so the bar
             // never animates backward.
             if (((this.OldExp >= this.NowExp) && (this.OldLevel >= this.NowLevel)) || (this.OldLevel > this.NowLevel)) {
                 this.OldExp = this.NowExp;
                 this.OldLevel = this.NowLevel;
-                this.UpdateExp(num2);
+                this.UpdateExp(nowRatio);
             } else {
                 // The bar moves up by 1.5 of a full bar per second of frame time until it reaches
                 // the server value. OldExp is then rebuilt from that fraction so the label counts
                 // up together with the bar.
-                num = num3 + (UnityEngine.Time.deltaTime * 1.5f);
-                this.UpdateExp(num);
+                barRatio = oldRatio + (UnityEngine.Time.deltaTime * 1.5f);
+                this.UpdateExp(barRatio);
                 // The bar fraction times the per-level requirement is truncated to an int. A
                 // requirement of 1000 with the bar at 0.4567 gives 456.
-                this.OldExp = (int) (base3.Exp * num);
+                this.OldExp = (int) (oldLevelBase.Exp * barRatio);
                 if (((this.OldExp >= this.NowExp) && (this.OldLevel >= this.NowLevel)) || (this.OldLevel > this.NowLevel)) {
                     this.OldExp = this.NowExp;
                     this.OldLevel = this.NowLevel;
-                    this.UpdateExp(num2);
-                } else if (num >= 1f) {
-                    num = 0f;
+                    this.UpdateExp(nowRatio);
+                } else if (barRatio >= 1f) {
+                    barRatio = 0f;
                     this.OldExp = 0;
                     this.OldLevel++;
                     // After a server level-up, the display stops stepping through levels one by
@@ -575,7 +575,7 @@ public class BloodCultureLogic : ComponentBase {
                 }
             }
             this.m_CurLevel.text = "LV." + this.OldLevel.ToString();
-            this.m_CurExp.text = string.Concat(this.OldExp.ToString(), "/", base3.Exp);
+            this.m_CurExp.text = string.Concat(this.OldExp.ToString(), "/", oldLevelBase.Exp);
         }
     }
 
@@ -729,11 +729,11 @@ public class BloodCultureLogic : ComponentBase {
         if ((this.CurShowId == 0) || this.JugleIsMix(this.CurShowId)) {
             this.m_LockInfo.gameObject.SetActive(false);
         } else {
-            Shark.Tab_BloodMix mix2 = Shark.DataInstance<Shark.Tab_BloodMix>.Instance.GetDataById(nId);
-            if (mix2 == null) {
+            Shark.Tab_BloodMix shownMix = Shark.DataInstance<Shark.Tab_BloodMix>.Instance.GetDataById(nId);
+            if (shownMix == null) {
                 return;
             }
-            this.m_LockInfo.text = ixlavo.hotfix.Utils.GetClientDictionaryString_WithNameSex("#{3439}", mix2.Name);
+            this.m_LockInfo.text = ixlavo.hotfix.Utils.GetClientDictionaryString_WithNameSex("#{3439}", shownMix.Name);
             this.m_LockInfo.gameObject.SetActive(true);
         }
         this.UnLockSprite.SetActive(!this.JugleIsMix(this.CurShowId) && (this.CurShowId != 0));
@@ -965,38 +965,38 @@ public class BloodCultureLogic : ComponentBase {
         Games.Blood.BloodData bloodData = GameManager.gameManager.PlayerDataPool.BloodData;
         Shark.Tab_BloodBase dataById = Shark.DataInstance<Shark.Tab_BloodBase>.Instance.GetDataById(bloodData.Level);
         if (dataById != null) {
-            Shark.Tab_AttrPowerBase base2 = Shark.DataInstance<Shark.Tab_AttrPowerBase>.Instance.GetDataById(0);
-            int num = 0;
-            if (base2 != null) {
+            Shark.Tab_AttrPowerBase powerBase = Shark.DataInstance<Shark.Tab_AttrPowerBase>.Instance.GetDataById(0);
+            int attrPower = 0;
+            if (powerBase != null) {
                 // Combat power is each base stat times its ratio, truncated to int one stat at a
                 // time. If a ratio row is missing, that stat adds nothing.
-                num += (int) (base2.Ratio * dataById.HP);
+                attrPower += (int) (powerBase.Ratio * dataById.HP);
             }
-            base2 = Shark.DataInstance<Shark.Tab_AttrPowerBase>.Instance.GetDataById(30);
-            if (base2 != null) {
-                num += (int) (base2.Ratio * dataById.Attack);
+            powerBase = Shark.DataInstance<Shark.Tab_AttrPowerBase>.Instance.GetDataById(30);
+            if (powerBase != null) {
+                attrPower += (int) (powerBase.Ratio * dataById.Attack);
             }
-            base2 = Shark.DataInstance<Shark.Tab_AttrPowerBase>.Instance.GetDataById(0x1f);
-            if (base2 != null) {
-                num += (int) (base2.Ratio * dataById.Defence);
+            powerBase = Shark.DataInstance<Shark.Tab_AttrPowerBase>.Instance.GetDataById(0x1f);
+            if (powerBase != null) {
+                attrPower += (int) (powerBase.Ratio * dataById.Defence);
             }
-            this.m_AttrPowerByLevel.text = num.ToString();
+            this.m_AttrPowerByLevel.text = attrPower.ToString();
         }
     }
 
     public void InitPowerByMix(int Index) {
         Shark.Tab_BloodMixLevel dataById = Shark.DataInstance<Shark.Tab_BloodMixLevel>.Instance.GetDataById(Index);
         if (dataById != null) {
-            int num = 0;
+            int attrPower = 0;
             for (int i = 0; i < dataById.AttrIdList.Count; i++) {
                 if (dataById.AttrIdList[i] >= 0) {
-                    Shark.Tab_AttrPowerBase base3 = Shark.DataInstance<Shark.Tab_AttrPowerBase>.Instance.GetDataById(dataById.AttrIdList[i]);
-                    if (base3 != null) {
-                        num += (int) (dataById.AttrValueList[i] * base3.Ratio);
+                    Shark.Tab_AttrPowerBase powerBase = Shark.DataInstance<Shark.Tab_AttrPowerBase>.Instance.GetDataById(dataById.AttrIdList[i]);
+                    if (powerBase != null) {
+                        attrPower += (int) (dataById.AttrValueList[i] * powerBase.Ratio);
                     }
                 }
             }
-            this.m_AttrPowerByMixLevel.text = num.ToString();
+            this.m_AttrPowerByMixLevel.text = attrPower.ToString();
         }
     }
 
@@ -1019,14 +1019,14 @@ public class BloodCultureLogic : ComponentBase {
             this.Hp.text = dataById.HP.ToString();
             this.Defense.text = dataById.Defence.ToString();
         }
-        Shark.Tab_BloodBase base3 = Shark.DataInstance<Shark.Tab_BloodBase>.Instance.GetDataById(bloodData.Level + 1);
-        if (base3 != null) {
+        Shark.Tab_BloodBase nextLevelBase = Shark.DataInstance<Shark.Tab_BloodBase>.Instance.GetDataById(bloodData.Level + 1);
+        if (nextLevelBase != null) {
             this.NextLevel.text = (bloodData.Level + 1).ToString();
             // dataById is used here without a check. A row for the next level with no row for the
             // current level throws.
-            this.NextAttack.text = "+" + (base3.Attack - dataById.Attack).ToString();
-            this.NextHp.text = "+" + (base3.HP - dataById.HP).ToString();
-            this.NextDefense.text = "+" + (base3.Defence - dataById.Defence).ToString();
+            this.NextAttack.text = "+" + (nextLevelBase.Attack - dataById.Attack).ToString();
+            this.NextHp.text = "+" + (nextLevelBase.HP - dataById.HP).ToString();
+            this.NextDefense.text = "+" + (nextLevelBase.Defence - dataById.Defence).ToString();
         }
     }
 
@@ -1048,55 +1048,55 @@ public class BloodCultureLogic : ComponentBase {
     }
 
     public void InitAllAtt() {
-        System.Collections.Generic.List<int> list = new System.Collections.Generic.List<int>();
-        System.Collections.Generic.List<int> list2 = new System.Collections.Generic.List<int>();
+        System.Collections.Generic.List<int> attrIds = new System.Collections.Generic.List<int>();
+        System.Collections.Generic.List<int> attrValues = new System.Collections.Generic.List<int>();
         int bloodLevel = GameManager.gameManager.PlayerDataPool.BloodData.Level;
         Shark.Tab_BloodBase dataById = Shark.DataInstance<Shark.Tab_BloodBase>.Instance.GetDataById(bloodLevel);
         if (dataById != null) {
             // The ids 0, 31 and 30 are the attribute ids used for HP, defence and attack, which
             // match the power-ratio lookups in InitPowerByLevel.
             if (dataById.HP != 0) {
-                list.Add(0);
-                list2.Add(dataById.HP);
+                attrIds.Add(0);
+                attrValues.Add(dataById.HP);
             }
             if (dataById.Defence != 0) {
-                list.Add(0x1f);
-                list2.Add(dataById.Defence);
+                attrIds.Add(0x1f);
+                attrValues.Add(dataById.Defence);
             }
             if (dataById.Attack != 0) {
-                list.Add(30);
-                list2.Add(dataById.Attack);
+                attrIds.Add(30);
+                attrValues.Add(dataById.Attack);
             }
         }
         for (int i = 1; i < 8; i++) {
             if (this.JugleIsMix(i)) {
                 // This uses the same tier * 1000 + 1 key. The row is used without a null check, so
                 // every fused tier from 1 to 7 needs its row.
-                Shark.Tab_BloodMixLevel level3 = Shark.DataInstance<Shark.Tab_BloodMixLevel>.Instance.GetDataById((i * 0x3e8) + 1);
-                for (int j = 0; j < level3.AttrIdList.Count; j++) {
+                Shark.Tab_BloodMixLevel mixLevel = Shark.DataInstance<Shark.Tab_BloodMixLevel>.Instance.GetDataById((i * 0x3e8) + 1);
+                for (int j = 0; j < mixLevel.AttrIdList.Count; j++) {
                     // Values for the same attribute id are added together, so the panel shows a
                     // single total line for each attribute across the base level and all fused
                     // tiers.
-                    if (list.Contains(level3.AttrIdList[j])) {
-                        for (int k = 0; k < list.Count; k++) {
-                            if (list[k] == level3.AttrIdList[j]) {
-                                list2[k] += level3.AttrValueList[j];
+                    if (attrIds.Contains(mixLevel.AttrIdList[j])) {
+                        for (int k = 0; k < attrIds.Count; k++) {
+                            if (attrIds[k] == mixLevel.AttrIdList[j]) {
+                                attrValues[k] += mixLevel.AttrValueList[j];
                                 break;
                             }
                         }
                     } else {
-                        list.Add(level3.AttrIdList[j]);
-                        list2.Add(level3.AttrValueList[j]);
+                        attrIds.Add(mixLevel.AttrIdList[j]);
+                        attrValues.Add(mixLevel.AttrValueList[j]);
                     }
                 }
             }
         }
         NGUITools.DestroyChildren(this.m_AttGrid.transform);
-        for (int m = 0; m < list.Count; m++) {
-            Shark.Tab_StrDictionary strDictionary = Shark.DataInstance<Shark.Tab_StrDictionary>.Instance.GetDataById(list[m]);
+        for (int m = 0; m < attrIds.Count; m++) {
+            Shark.Tab_StrDictionary strDictionary = Shark.DataInstance<Shark.Tab_StrDictionary>.Instance.GetDataById(attrIds[m]);
             if (strDictionary != null) {
                 string msg = null;
-                msg = strDictionary.StrDictionary + ":    [00c200ff]+" + UIManager.GetAttrValueTxt(list2[m], (Shark.EPropertyType) list[m], 0);
+                msg = strDictionary.StrDictionary + ":    [00c200ff]+" + UIManager.GetAttrValueTxt(attrValues[m], (Shark.EPropertyType) attrIds[m], 0);
                 UnityEngine.GameObject go = NGUITools.AddChild(this.m_AttGrid.gameObject, this.m_AttObj, true);
                 this.CheckAndAddComp<BloodAttrLogic>(go, true, null).InitInfo(msg);
             }
@@ -1148,16 +1148,16 @@ public class BloodCultureLogic : ComponentBase {
                     // passed is the list position plus one.
                     if (bloodData.GetBloodMixById(bloodMixList[j].ID) == null) {
                         if (bloodMixList[j].PassiveSkillList[k] > 0) {
-                            UnityEngine.GameObject obj3 = NGUITools.AddChild(this.m_AllSkillGrid.gameObject, this.m_AllSkillObj, true);
-                            BloodSkillItem item = this.CheckAndAddComp<BloodSkillItem>(obj3, true, null);
+                            UnityEngine.GameObject skillObj = NGUITools.AddChild(this.m_AllSkillGrid.gameObject, this.m_AllSkillObj, true);
+                            BloodSkillItem item = this.CheckAndAddComp<BloodSkillItem>(skillObj, true, null);
                             item.InitSkillItem(bloodMixList[j].PassiveSkillList[k], true, j + 1);
                             item.InitSkillReEff();
                         }
                     } else if (bloodMixList[j].PassiveSkillList[k] > 0) {
-                        UnityEngine.GameObject obj2 = NGUITools.AddChild(this.m_AllSkillGrid.gameObject, this.m_AllSkillObj, true);
-                        BloodSkillItem item2 = this.CheckAndAddComp<BloodSkillItem>(obj2, true, null);
-                        item2.InitSkillItem(bloodMixList[j].PassiveSkillList[k], false, j + 1);
-                        item2.InitSkillReEff();
+                        UnityEngine.GameObject skillObj = NGUITools.AddChild(this.m_AllSkillGrid.gameObject, this.m_AllSkillObj, true);
+                        BloodSkillItem skillItem = this.CheckAndAddComp<BloodSkillItem>(skillObj, true, null);
+                        skillItem.InitSkillItem(bloodMixList[j].PassiveSkillList[k], false, j + 1);
+                        skillItem.InitSkillReEff();
                     }
                 }
             }
@@ -1216,34 +1216,34 @@ public class BloodCultureLogic : ComponentBase {
         this.FJItem3.m_ShowGetPath = true;
         Shark.Tab_CommonItem dataById = Shark.DataInstance<Shark.Tab_CommonItem>.Instance.GetDataById(this.ItemId[0]);
         Shark.Tab_CommonItem commonItem = Shark.DataInstance<Shark.Tab_CommonItem>.Instance.GetDataById(this.ItemId[1]);
-        Shark.Tab_CommonItem item6 = Shark.DataInstance<Shark.Tab_CommonItem>.Instance.GetDataById(this.ItemId[2]);
-        int num = 0;
-        if ((dataById != null) && ((commonItem != null) && (item6 != null))) {
+        Shark.Tab_CommonItem thirdItemTab = Shark.DataInstance<Shark.Tab_CommonItem>.Instance.GetDataById(this.ItemId[2]);
+        int fenJieMoney = 0;
+        if ((dataById != null) && ((commonItem != null) && (thirdItemTab != null))) {
             // The breakdown total is each held count times that item's UseParam. If any of the
             // three item rows is missing, the total is 0 and the button is disabled.
-            num = ((citem.ItemCount * dataById.UseParam) + (itemData.ItemCount * commonItem.UseParam)) + (item3.ItemCount * item6.UseParam);
+            fenJieMoney = ((citem.ItemCount * dataById.UseParam) + (itemData.ItemCount * commonItem.UseParam)) + (item3.ItemCount * thirdItemTab.UseParam);
         }
-        if (num == 0) {
+        if (fenJieMoney == 0) {
             this.m_NoDeBtn.SetActive(true);
             this.m_DeBtn.SetActive(false);
         } else {
             this.m_NoDeBtn.SetActive(false);
             this.m_DeBtn.SetActive(true);
         }
-        this.m_FenJieMoney.text = num.ToString();
+        this.m_FenJieMoney.text = fenJieMoney.ToString();
     }
 
     private System.Collections.Generic.List<Shark.Tab_BloodMix> GetBloodMixList() {
-        System.Collections.Generic.List<Shark.Tab_BloodMix> list = new System.Collections.Generic.List<Shark.Tab_BloodMix>();
+        System.Collections.Generic.List<Shark.Tab_BloodMix> bloodMixList = new System.Collections.Generic.List<Shark.Tab_BloodMix>();
         // The list follows the table's dictionary enumeration order. The position-based logic in
         // this class assumes that order runs by ascending id from 1.
         using (System.Collections.Generic.Dictionary<int, Shark.Tab_BloodMix>.Enumerator enumerator = Shark.DataInstance<Shark.Tab_BloodMix>.Instance.GetData().GetEnumerator()) {
             while (enumerator.MoveNext()) {
                 Shark.Tab_BloodMix item = enumerator.Current.Value;
-                list.Add(item);
+                bloodMixList.Add(item);
             }
         }
-        return list;
+        return bloodMixList;
     }
 
     public void MixSuc(int MixId) {
@@ -1336,7 +1336,7 @@ public class BloodCultureLogic : ComponentBase {
     public void InitMixAtt() {
         Shark.Tab_BloodMixLevel dataById = Shark.DataInstance<Shark.Tab_BloodMixLevel>.Instance.GetDataById((this.SelectBloodIndex * 0x3e8) + 1);
         Games.Blood.BloodData bloodData = GameManager.gameManager.PlayerDataPool.BloodData;
-        int num = 0;
+        int shownAttrCount = 0;
         for (int i = 0; i < 4; i++) {
             if (this.m_MixAttr[i] != null) {
                 this.m_MixAttr[i].gameObject.SetActive(true);
@@ -1353,13 +1353,13 @@ public class BloodCultureLogic : ComponentBase {
                     // At most four attribute lines are shown, and extra entries are dropped. A
                     // missing dictionary entry stops filling early, and the unfilled labels stay
                     // visible.
-                    if (num < 4) {
-                        this.m_MixAttr[num++].text = str;
+                    if (shownAttrCount < 4) {
+                        this.m_MixAttr[shownAttrCount++].text = str;
                     }
                 }
             }
         }
-        for (int k = num; k < 4; k++) {
+        for (int k = shownAttrCount; k < 4; k++) {
             this.m_MixAttr[k].gameObject.SetActive(false);
         }
         this.m_Level.text = StrDictionary.GetClientDictionaryString("#{1671038}") + "： " + bloodData.Level.ToString();
@@ -1374,19 +1374,19 @@ public class BloodCultureLogic : ComponentBase {
         }
         NGUITools.DestroyChildren(this.m_MixSkillGrid.transform);
         Shark.Tab_BloodMix dataById = Shark.DataInstance<Shark.Tab_BloodMix>.Instance.GetDataById(this.SelectBloodIndex);
-        int num = 0;
+        int skillCount = 0;
         if (dataById != null) {
             for (int i = 0; i < dataById.PassiveSkillList.Count; i++) {
                 if (!this.JugleIsMix(dataById.ID)) {
                     if (dataById.PassiveSkillList[i] > 0) {
                         UnityEngine.GameObject go = NGUITools.AddChild(this.m_MixSkillGrid.gameObject, this.m_MixObj, true);
                         this.CheckAndAddComp<BloodSkillItem>(go, true, null).InitSkillItem(dataById.PassiveSkillList[i], true, this.SelectBloodIndex);
-                        num++;
+                        skillCount++;
                     }
                 } else if (dataById.PassiveSkillList[i] > 0) {
-                    UnityEngine.GameObject obj3 = NGUITools.AddChild(this.m_MixSkillGrid.gameObject, this.m_MixObj, true);
-                    this.CheckAndAddComp<BloodSkillItem>(obj3, true, null).InitSkillItem(dataById.PassiveSkillList[i], false, this.SelectBloodIndex);
-                    num++;
+                    UnityEngine.GameObject skillObj = NGUITools.AddChild(this.m_MixSkillGrid.gameObject, this.m_MixObj, true);
+                    this.CheckAndAddComp<BloodSkillItem>(skillObj, true, null).InitSkillItem(dataById.PassiveSkillList[i], false, this.SelectBloodIndex);
+                    skillCount++;
                 }
             }
         }
@@ -1394,7 +1394,7 @@ public class BloodCultureLogic : ComponentBase {
         // 242. With 2 skills the x position is 242 + 2*36 = 314, and with 4 or more it stays at
         // 242. So a short skill list sits in place of a full one, and more than four skills push
         // it left of 242.
-        this.m_MixSkillGrid.transform.localPosition = new UnityEngine.Vector3((float) (0xf2 + ((4 - num) * 0x24)), -22f, 0f);
+        this.m_MixSkillGrid.transform.localPosition = new UnityEngine.Vector3((float) (0xf2 + ((4 - skillCount) * 0x24)), -22f, 0f);
         this.m_MixSkillGrid.Reposition();
     }
 
@@ -1411,34 +1411,34 @@ public class BloodCultureLogic : ComponentBase {
         int level = GameManager.gameManager.PlayerDataPool.BloodData.Level;
         bool bIsSucc = true;
         if (dataById != null) {
-            string text = null;
-            string text2 = null;
+            string levelLimitText = null;
+            string mixLimitText = null;
             if (level < dataById.LevelUpConditionValueList[0]) {
-                text = "[C51C3C]";
+                levelLimitText = "[C51C3C]";
                 bIsSucc = false;
             } else {
-                text = "[00c200ff]";
+                levelLimitText = "[00c200ff]";
             }
             if (dataById.LevelUpConditionValueList[1] == -1) {
-                text2 = StrDictionary.GetClientDictionaryString("#{1671039}");
+                mixLimitText = StrDictionary.GetClientDictionaryString("#{1671039}");
             } else {
-                Shark.Tab_BloodMix mix2 = Shark.DataInstance<Shark.Tab_BloodMix>.Instance.GetDataById(dataById.LevelUpConditionValueList[1]);
-                if (mix2 == null) {
+                Shark.Tab_BloodMix needMix = Shark.DataInstance<Shark.Tab_BloodMix>.Instance.GetDataById(dataById.LevelUpConditionValueList[1]);
+                if (needMix == null) {
                     return;
                 }
                 // Fusing a tier also needs its prerequisite tier fused. A value of -1 means there
                 // is no prerequisite.
                 if (this.JugleIsMix(dataById.LevelUpConditionValueList[1])) {
-                    text2 = "[00c200ff]";
+                    mixLimitText = "[00c200ff]";
                 } else {
-                    text2 = "[C51C3C]";
+                    mixLimitText = "[C51C3C]";
                     bIsSucc = false;
                 }
-                text2 = text2 + StrDictionary.GetClientDictionaryString("#{1671040}") + mix2.Name;
+                mixLimitText = mixLimitText + StrDictionary.GetClientDictionaryString("#{1671040}") + needMix.Name;
             }
-            text = text + StrDictionary.GetClientDictionaryString("#{1671041}") + ": " + level.ToString() + "/" + dataById.LevelUpConditionValueList[0].ToString();
-            this.m_LevelLimit.text = text;
-            this.m_MixLimit.text = text2;
+            levelLimitText = levelLimitText + StrDictionary.GetClientDictionaryString("#{1671041}") + ": " + level.ToString() + "/" + dataById.LevelUpConditionValueList[0].ToString();
+            this.m_LevelLimit.text = levelLimitText;
+            this.m_MixLimit.text = mixLimitText;
         }
         // A fused tier hides the cost and fuse button. An unfused one shows the cost, and
         // InitCostItem decides whether fusing is allowed.
@@ -1481,7 +1481,7 @@ public class BloodCultureLogic : ComponentBase {
     public bool JudgeMixRedPoint() {
         System.Collections.Generic.List<Shark.Tab_BloodMix> bloodMixList = this.GetBloodMixList();
         int level = GameManager.gameManager.PlayerDataPool.BloodData.Level;
-        bool flag = false;
+        bool canMix = false;
         if (bloodMixList.Count > 0) {
             for (int i = 0; i < bloodMixList.Count; i++) {
                 if (!this.JugleIsMix(bloodMixList[i].ID) && (level >= bloodMixList[i].LevelUpConditionValueList[0])) {
@@ -1490,14 +1490,14 @@ public class BloodCultureLogic : ComponentBase {
                     // items.
                     if (this.JugleIsMix(bloodMixList[i].LevelUpConditionValueList[1]) || (bloodMixList[i].LevelUpConditionValueList[1] == -1)) {
                         if (GameManager.gameManager.PlayerDataPool.BackPack.GetItemCountByDataId(bloodMixList[i].CostItemID) >= bloodMixList[i].CostItemCount) {
-                            flag = true;
+                            canMix = true;
                             break;
                         }
                     }
                 }
             }
         }
-        return flag;
+        return canMix;
     }
 
     public bool JudgeLevelUpRedPoint() {
@@ -1571,9 +1571,9 @@ public class BloodCultureLogic : ComponentBase {
                         // (25-20)/(40-20) = 0.25. The divisor is never zero here, because this
                         // branch needs the requirement of i to be above the level and the
                         // requirement of i-1 to be at or below it.
-                        float num2 = ((float) (level - bloodMixList[i - 1].LevelUpConditionValueList[0])) / ((float) (bloodMixList[i].LevelUpConditionValueList[0] - bloodMixList[i - 1].LevelUpConditionValueList[0]));
+                        float lineFill = ((float) (level - bloodMixList[i - 1].LevelUpConditionValueList[0])) / ((float) (bloodMixList[i].LevelUpConditionValueList[0] - bloodMixList[i - 1].LevelUpConditionValueList[0]));
                         this.m_Line[i - 1].SetActive(true);
-                        this.m_Line[i - 1].transform.localScale = new UnityEngine.Vector3(1f, num2, 1f);
+                        this.m_Line[i - 1].transform.localScale = new UnityEngine.Vector3(1f, lineFill, 1f);
                     } else {
                         this.m_Line[i - 1].SetActive(true);
                         this.m_Line[i - 1].transform.localScale = new UnityEngine.Vector3(1f, 1f, 1f);
