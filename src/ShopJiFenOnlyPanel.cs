@@ -305,24 +305,24 @@ public class ShopJiFenOnlyPanel : ComponentBase
 	/// </summary>
 	private void MoveScrollView(int nIndex)
 	{
-		UIPanel component = m_GridType.transform.parent.GetComponent<UIPanel>();
-		UIScrollView component2 = m_GridType.transform.parent.GetComponent<UIScrollView>();
-		UIGrid component3 = m_GridType.transform.GetComponent<UIGrid>();
+		UIPanel panel = m_GridType.transform.parent.GetComponent<UIPanel>();
+		UIScrollView scrollView = m_GridType.transform.parent.GetComponent<UIScrollView>();
+		UIGrid grid = m_GridType.transform.GetComponent<UIGrid>();
 		int childCount = m_GridType.transform.childCount;
 		// When every row fits in the panel, the list is left where it is.
-		if ((float)childCount * component3.cellHeight <= component.height)
+		if ((float)childCount * grid.cellHeight <= panel.height)
 		{
 			return;
 		}
-		if ((float)(childCount - nIndex) * component3.cellHeight < component.height)
+		if ((float)(childCount - nIndex) * grid.cellHeight < panel.height)
 		{
-			float num = (float)childCount * component3.cellHeight - component.height + component.clipSoftness.y;
-			SpringPanel.Begin(component2.gameObject, new Vector3(0f, num, 0f), 1000f);
+			float springY = (float)childCount * grid.cellHeight - panel.height + panel.clipSoftness.y;
+			SpringPanel.Begin(scrollView.gameObject, new Vector3(0f, springY, 0f), 1000f);
 		}
 		else
 		{
-			component2.transform.localPosition = new Vector3(0f, (float)nIndex * component3.cellHeight, 0f);
-			component.clipOffset = new Vector2(0f, (float)(-nIndex) * component3.cellHeight);
+			scrollView.transform.localPosition = new Vector3(0f, (float)nIndex * grid.cellHeight, 0f);
+			panel.clipOffset = new Vector2(0f, (float)(-nIndex) * grid.cellHeight);
 		}
 	}
 
@@ -446,24 +446,24 @@ public class ShopJiFenOnlyPanel : ComponentBase
 	private void SetNormalItemDetail(GameObject pref, ShopGoodsInfo mshopGoodInfo)
 	{
 		Tab_CommonItem dataById = DataInstance<Tab_CommonItem>.Instance.GetDataById(mshopGoodInfo.ItemId);
-		int num = 0;
-		UISprite component = pref.transform.Find("IconItem/ItemIcon").GetComponent<UISprite>();
+		int atlasIndex = 0;
+		UISprite iconSprite = pref.transform.Find("IconItem/ItemIcon").GetComponent<UISprite>();
 		// IconAtlasName is 1-based, and out-of-range values use the first atlas.
-		num = dataById.IconAtlasName - 1;
-		if (num < 0 || num >= m_Atlas.Length)
+		atlasIndex = dataById.IconAtlasName - 1;
+		if (atlasIndex < 0 || atlasIndex >= m_Atlas.Length)
 		{
-			num = 0;
+			atlasIndex = 0;
 		}
-		UIManager.SetAtlas(component, m_Atlas[num]);
-		UIManager.SetSprite(component, dataById.Icon);
+		UIManager.SetAtlas(iconSprite, m_Atlas[atlasIndex]);
+		UIManager.SetSprite(iconSprite, dataById.Icon);
 		pref.transform.Find("IconItem/UISlicedSprite").GetComponent<UISprite>().spriteName = ShopTabLogic.GetItemQualityContent(dataById.Quality);
 		pref.transform.Find("LabelName").GetComponent<UILabel>().text = dataById.Name;
 		pref.transform.Find("LabelMoney").GetComponent<UILabel>().text = mshopGoodInfo.Price.ToString();
 		pref.transform.Find("MoneySprite").GetComponent<UISprite>().spriteName = GetMoneyIconName(mshopGoodInfo.MoneyType);
 		// GoodsId / 1000000 (SHOP_TYPE_MOD) gives the shop type id, so 37000012 maps to type 37.
 		int key = mshopGoodInfo.GoodsId / 1000000;
-		Tab_ShopType dataById2 = DataInstance<Tab_ShopType>.Instance.GetDataById(key);
-		if (dataById2 != null && (dataById2.IsBinding || dataById.BindType == 1))
+		Tab_ShopType shopTypeTab = DataInstance<Tab_ShopType>.Instance.GetDataById(key);
+		if (shopTypeTab != null && (shopTypeTab.IsBinding || dataById.BindType == 1))
 		{
 			pref.transform.Find("Bind").gameObject.SetActive(value: true);
 		}
@@ -515,23 +515,23 @@ public class ShopJiFenOnlyPanel : ComponentBase
 		// the grid.
 		if (mShopTypeId == 37)
 		{
-			int num = GameManager.gameManager.PlayerDataPool.AttrData.MenPai / 10;
-			for (int num2 = itemList.Count - 1; num2 >= 0; num2--)
+			int menPaiDigit = GameManager.gameManager.PlayerDataPool.AttrData.MenPai / 10;
+			for (int i = itemList.Count - 1; i >= 0; i--)
 			{
-				if (itemList[num2].ItemId / 100 % 10 != num)
+				if (itemList[i].ItemId / 100 % 10 != menPaiDigit)
 				{
-					itemList.Remove(itemList[num2]);
+					itemList.Remove(itemList[i]);
 				}
 			}
 		}
 		mListShopInfo.AddRange(itemList);
 		for (int i = 0; i < itemList.Count; i++)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(m_ShopItem);
-			AddNormalItemPref(gameObject, itemList[i]);
-			SetNormalItemDetail(gameObject, itemList[i]);
-			SetShopItemSoldOutSymble(gameObject, itemList[i].Count);
-			UIEventListener.Get(gameObject).onClick = OnClickNormalItem;
+			GameObject itemObj = UnityEngine.Object.Instantiate(m_ShopItem);
+			AddNormalItemPref(itemObj, itemList[i]);
+			SetNormalItemDetail(itemObj, itemList[i]);
+			SetShopItemSoldOutSymble(itemObj, itemList[i].Count);
+			UIEventListener.Get(itemObj).onClick = OnClickNormalItem;
 		}
 		m_GridItem.GetComponent<UIGrid>().Reposition();
 		m_GridItem.transform.parent.GetComponent<UIScrollView>().ResetPosition();
@@ -544,8 +544,8 @@ public class ShopJiFenOnlyPanel : ComponentBase
 			{
 				if (int.Parse(m_GridItem.transform.GetChild(j).transform.Find("ItemId").GetComponent<UILabel>().text) == ExItemId)
 				{
-					GameObject gameObject2 = m_GridItem.transform.GetChild(j).gameObject;
-					OnClickNormalItem(gameObject2);
+					GameObject itemObj = m_GridItem.transform.GetChild(j).gameObject;
+					OnClickNormalItem(itemObj);
 					MoveScrollViewItem(j);
 					ExHaveStart = false;
 					HaveClickedBuyItem = true;
@@ -569,24 +569,24 @@ public class ShopJiFenOnlyPanel : ComponentBase
 
 	private void MoveScrollViewItem(int nIndex)
 	{
-		UIPanel component = m_GridItem.transform.parent.GetComponent<UIPanel>();
-		UIScrollView component2 = m_GridItem.transform.parent.GetComponent<UIScrollView>();
-		UIGrid component3 = m_GridItem.transform.GetComponent<UIGrid>();
+		UIPanel panel = m_GridItem.transform.parent.GetComponent<UIPanel>();
+		UIScrollView scrollView = m_GridItem.transform.parent.GetComponent<UIScrollView>();
+		UIGrid grid = m_GridItem.transform.GetComponent<UIGrid>();
 		int childCount = m_GridItem.transform.childCount;
-		float num = childCount - nIndex;
-		if (childCount * component3.cellHeight <= component.height)
+		float rowsFromIndex = childCount - nIndex;
+		if (childCount * grid.cellHeight <= panel.height)
 		{
 			return;
 		}
-		if (num * component3.cellHeight < component.height)
+		if (rowsFromIndex * grid.cellHeight < panel.height)
 		{
-			float num2 = (float)childCount * component3.cellHeight - component.height + component.clipSoftness.y;
-			SpringPanel.Begin(component2.gameObject, new Vector3(0f, num2, 0f), 1000f);
+			float springY = (float)childCount * grid.cellHeight - panel.height + panel.clipSoftness.y;
+			SpringPanel.Begin(scrollView.gameObject, new Vector3(0f, springY, 0f), 1000f);
 		}
 		else
 		{
-			component2.transform.localPosition = new Vector3(0f, (float)nIndex * component3.cellHeight, 0f);
-			component.clipOffset = new Vector2(0f, (float)(-nIndex) * component3.cellHeight);
+			scrollView.transform.localPosition = new Vector3(0f, (float)nIndex * grid.cellHeight, 0f);
+			panel.clipOffset = new Vector2(0f, (float)(-nIndex) * grid.cellHeight);
 		}
 	}
 
@@ -639,8 +639,8 @@ public class ShopJiFenOnlyPanel : ComponentBase
 	public void OnClickRefreshBtn()
 	{
 		long bindMoney = GetBuyMoneyByType(GameManager.gameManager.PlayerDataPool.ShopRefreshByHandMoneyType);
-		int num = GameManager.gameManager.PlayerDataPool.ShopRefreshByHandMoneyNum;
-		if (bindMoney < num)
+		int refreshCost = GameManager.gameManager.PlayerDataPool.ShopRefreshByHandMoneyNum;
+		if (bindMoney < refreshCost)
 		{
 			CEventManager.Instance.FireEvent(EEventType.ShowTip, StrDictionary.GetClientDictionaryString("#{3105}"));
 			return;
@@ -836,18 +836,18 @@ public class ShopJiFenOnlyPanel : ComponentBase
 		// server omits it. Integer division truncates: price 250 with discount 8 costs 200, and
 		// price 15 with discount 7 costs 10.
 		OnePayGold = shopInfo.Price * shopInfo.Discount / 10;
-		string text = null;
+		string goldColor = null;
 		if (OnePayGold * PayItemNum > GetBuyMoneyByType(BuyItemMoneyType))
 		{
 			HaveEnoughMoney1 = false;
-			text = ColorManager.UINeedGoldColor[1];
+			goldColor = ColorManager.UINeedGoldColor[1];
 		}
 		else
 		{
 			HaveEnoughMoney1 = true;
-			text = ColorManager.UINeedGoldColor[0];
+			goldColor = ColorManager.UINeedGoldColor[0];
 		}
-		m_Money.transform.Find("NeedGold/GoldNumTxt").GetComponent<UILabel>().text = text + OnePayGold * PayItemNum;
+		m_Money.transform.Find("NeedGold/GoldNumTxt").GetComponent<UILabel>().text = goldColor + OnePayGold * PayItemNum;
 		if (!m_Money.transform.Find("NeedGold/GoldIcon").gameObject.activeSelf)
 		{
 			m_Money.transform.Find("NeedGold/GoldIcon").gameObject.SetActive(value: true);
@@ -863,18 +863,18 @@ public class ShopJiFenOnlyPanel : ComponentBase
 	private void SetMoneyLabelEasy()
 	{
 		m_Money.transform.Find("Amount/UIInput/LabelNum").GetComponent<UILabel>().text = PayItemNum.ToString();
-		string text = null;
+		string goldColor = null;
 		if (OnePayGold * PayItemNum > GetBuyMoneyByType(BuyItemMoneyType))
 		{
-			text = ColorManager.UINeedGoldColor[1];
+			goldColor = ColorManager.UINeedGoldColor[1];
 			HaveEnoughMoney1 = false;
 		}
 		else
 		{
-			text = ColorManager.UINeedGoldColor[0];
+			goldColor = ColorManager.UINeedGoldColor[0];
 			HaveEnoughMoney1 = true;
 		}
-		m_Money.transform.Find("NeedGold/GoldNumTxt").GetComponent<UILabel>().text = text + OnePayGold * PayItemNum;
+		m_Money.transform.Find("NeedGold/GoldNumTxt").GetComponent<UILabel>().text = goldColor + OnePayGold * PayItemNum;
 	}
 
 	/// <summary>
@@ -942,18 +942,18 @@ public class ShopJiFenOnlyPanel : ComponentBase
 		{
 			return;
 		}
-		string text = clickedKeyNum.ToString();
-		string text2 = mbuyNumInput + text;
-		if (int.Parse(text2) == 0)
+		string keyText = clickedKeyNum.ToString();
+		string inputText = mbuyNumInput + keyText;
+		if (int.Parse(inputText) == 0)
 		{
-			text2 = "1";
+			inputText = "1";
 		}
-		int num = int.Parse(text2);
+		int inputNum = int.Parse(inputText);
 		if (LimitCountNum == -1 || LimitCountNum > 900000)
 		{
-			if (num <= 99)
+			if (inputNum <= 99)
 			{
-				PayItemNum = num;
+				PayItemNum = inputNum;
 			}
 			else
 			{
@@ -962,9 +962,9 @@ public class ShopJiFenOnlyPanel : ComponentBase
 		}
 		else if (LimitCountNum >= 0)
 		{
-			if (num <= LimitCountNum)
+			if (inputNum <= LimitCountNum)
 			{
-				PayItemNum = num;
+				PayItemNum = inputNum;
 			}
 			else
 			{
@@ -986,19 +986,19 @@ public class ShopJiFenOnlyPanel : ComponentBase
 		{
 			return;
 		}
-		string text = m_BuyInputNum.transform.Find("LabelNum").GetComponent<UILabel>().text;
-		text = (int.Parse(text) / 10).ToString();
-		if (int.Parse(text) == 0)
+		string inputText = m_BuyInputNum.transform.Find("LabelNum").GetComponent<UILabel>().text;
+		inputText = (int.Parse(inputText) / 10).ToString();
+		if (int.Parse(inputText) == 0)
 		{
-			text = "1";
+			inputText = "1";
 			mbuyNumInput = null;
 		}
-		int num = int.Parse(text);
+		int inputNum = int.Parse(inputText);
 		if (LimitCountNum == -1)
 		{
-			if (num <= 99)
+			if (inputNum <= 99)
 			{
-				PayItemNum = num;
+				PayItemNum = inputNum;
 			}
 			else
 			{
@@ -1007,9 +1007,9 @@ public class ShopJiFenOnlyPanel : ComponentBase
 		}
 		if (LimitCountNum >= 0)
 		{
-			if (num <= LimitCountNum)
+			if (inputNum <= LimitCountNum)
 			{
-				PayItemNum = num;
+				PayItemNum = inputNum;
 			}
 			else
 			{
