@@ -57,78 +57,78 @@ public class JieYuanBaseAttrTip : ComponentBase
 
 	public void SetBaseAttr(Tab_JieYuanBase vData, GC_DispatchEventList.GC_SearchFriend_Ret.SMDJieYuanItemUnit vEquip, bool bIsCompare)
 	{
-		int num = 0;
+		int strengthenLevel = 0;
 		if (vEquip != null)
 		{
 			// The strengthen level is read only for an equipped item. In compare mode it is forced
 			// to 0, so no bonus text shows.
-			num = GameManager.gameManager.PlayerDataPool.JieYuanData.GetJieYuanStrengthenLevel(vData.Component);
+			strengthenLevel = GameManager.gameManager.PlayerDataPool.JieYuanData.GetJieYuanStrengthenLevel(vData.Component);
 		}
 		if (bIsCompare)
 		{
-			num = 0;
+			strengthenLevel = 0;
 		}
 		// The level-up row ID is Component * 1000 + level, e.g. component 3 at level 5 gives 3005.
 		// With no row, nothing is redrawn.
-		Tab_JieYuanLevelUp dataById = DataInstance<Tab_JieYuanLevelUp>.Instance.GetDataById(vData.Component * 1000 + num);
+		Tab_JieYuanLevelUp dataById = DataInstance<Tab_JieYuanLevelUp>.Instance.GetDataById(vData.Component * 1000 + strengthenLevel);
 		if (!(dataById == null))
 		{
-			List<int> list = new List<int>();
-			List<int> list2 = new List<int>();
-			int num2 = 0;
-			// An ID of -1 marks an empty slot. Base attributes come first and num2 counts them, so
-			// index k < num2 tells base rows apart from special ones.
+			List<int> attrIds = new List<int>();
+			List<int> attrValues = new List<int>();
+			int baseAttrCount = 0;
+			// An ID of -1 marks an empty slot. Base attributes come first and baseAttrCount counts them, so
+			// index k < baseAttrCount tells base rows apart from special ones.
 			for (int i = 0; i < vData.BaseAttrIdList.Count; i++)
 			{
 				if (vData.BaseAttrIdList[i] != -1)
 				{
-					list.Add(vData.BaseAttrIdList[i]);
-					list2.Add(vData.BaseAttrValueList[i]);
-					num2++;
+					attrIds.Add(vData.BaseAttrIdList[i]);
+					attrValues.Add(vData.BaseAttrValueList[i]);
+					baseAttrCount++;
 				}
 			}
 			for (int j = 0; j < vData.SpecialAttrIdList.Count; j++)
 			{
 				if (vData.SpecialAttrIdList[j] != -1)
 				{
-					list.Add(vData.SpecialAttrIdList[j]);
-					list2.Add(vData.SpecialAttrValueList[j]);
+					attrIds.Add(vData.SpecialAttrIdList[j]);
+					attrValues.Add(vData.SpecialAttrValueList[j]);
 				}
 			}
 			for (int k = 0; k < m_AttrList.Count; k++)
 			{
-				GameObject gameObject = m_AttrList[k];
-				gameObject.SetActive(true);
-				if (k < list.Count)
+				GameObject attrObj = m_AttrList[k];
+				attrObj.SetActive(true);
+				if (k < attrIds.Count)
 				{
 					BaseAttrHeight += 25;
-					UILabel component = gameObject.transform.Find("AttrName").GetComponent<UILabel>();
-					UILabel component2 = gameObject.transform.Find("AddValue").GetComponent<UILabel>();
-					int num3 = list[k];
-					int myValue = list2[k];
+					UILabel attrNameLabel = attrObj.transform.Find("AttrName").GetComponent<UILabel>();
+					UILabel addValueLabel = attrObj.transform.Find("AddValue").GetComponent<UILabel>();
+					int attrId = attrIds[k];
+					int myValue = attrValues[k];
 					// Only base attributes add to BaseCombatPower and may show a strengthen bonus,
 					// and only when the level-up row has the same attribute at that index.
-					if (k < num2)
+					if (k < baseAttrCount)
 					{
-						int num4 = dataById.AttrIdList[k];
-						int num5 = dataById.AttrValueList[k];
-						component.text = StrDictionary.GetClientDictionaryString("#{" + num3 + "}") + "[10FF00FF]+" + UIManager.GetAttrValueTxt(myValue, (EPropertyType)num3);
-						BaseCombatPower += MyUtility.CalcCombatPowerByAdd(myValue, num3);
-						component2.text = string.Empty;
-						if (num3 == num4 && num > 0)
+						int levelUpAttrId = dataById.AttrIdList[k];
+						int levelUpAttrValue = dataById.AttrValueList[k];
+						attrNameLabel.text = StrDictionary.GetClientDictionaryString("#{" + attrId + "}") + "[10FF00FF]+" + UIManager.GetAttrValueTxt(myValue, (EPropertyType)attrId);
+						BaseCombatPower += MyUtility.CalcCombatPowerByAdd(myValue, attrId);
+						addValueLabel.text = string.Empty;
+						if (attrId == levelUpAttrId && strengthenLevel > 0)
 						{
-							component2.text = StrDictionary.GetSimpleString(1662179) + UIManager.GetAttrValueTxt(num5, (EPropertyType)num4) + ")";
+							addValueLabel.text = StrDictionary.GetSimpleString(1662179) + UIManager.GetAttrValueTxt(levelUpAttrValue, (EPropertyType)levelUpAttrId) + ")";
 						}
 					}
 					else
 					{
-						component.text = StrDictionary.GetClientDictionaryString("#{" + num3 + "}") + "[10FF00FF]+" + UIManager.GetAttrValueTxt(myValue, (EPropertyType)num3);
-						component2.text = string.Empty;
+						attrNameLabel.text = StrDictionary.GetClientDictionaryString("#{" + attrId + "}") + "[10FF00FF]+" + UIManager.GetAttrValueTxt(myValue, (EPropertyType)attrId);
+						addValueLabel.text = string.Empty;
 					}
 				}
 				else
 				{
-					gameObject.SetActive(false);
+					attrObj.SetActive(false);
 				}
 			}
 		}

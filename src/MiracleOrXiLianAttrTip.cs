@@ -217,24 +217,24 @@ public class MiracleOrXiLianAttrTip : ComponentBase
 			return;
 		}
 		int seasonId = vEquipItem.SeasonId;
-		Tab_XingZhangSeasonBase dataById2 = DataInstance<Tab_XingZhangSeasonBase>.Instance.GetDataById(seasonId);
-		if (dataById2 == null)
+		Tab_XingZhangSeasonBase seasonTab = DataInstance<Tab_XingZhangSeasonBase>.Instance.GetDataById(seasonId);
+		if (seasonTab == null)
 		{
 			return;
 		}
-		Tab_XingZhangLegendBase dataById3 = DataInstance<Tab_XingZhangLegendBase>.Instance.GetDataById(vEquipItem.Id);
-		if (dataById3 == null)
+		Tab_XingZhangLegendBase legendTab = DataInstance<Tab_XingZhangLegendBase>.Instance.GetDataById(vEquipItem.Id);
+		if (legendTab == null)
 		{
 			return;
 		}
 		int count = dataById.SpecialAttrIdList.Count;
 		// Both lists are indexed by season id minus one, so the season id must be at least 1 and
 		// within the list length.
-		int num = dataById3.LegendAttrIdList[seasonId - 1];
-		int num2 = dataById3.LegendAttrValueList[seasonId - 1];
+		int legendAttrId = legendTab.LegendAttrIdList[seasonId - 1];
+		int legendAttrValue = legendTab.LegendAttrValueList[seasonId - 1];
 		// A negative legend id means no legend attribute, and the special attributes fill all four
 		// rows.
-		if (num < 0)
+		if (legendAttrId < 0)
 		{
 			for (int i = 0; i < m_AttrList.Count; i++)
 			{
@@ -255,7 +255,7 @@ public class MiracleOrXiLianAttrTip : ComponentBase
 		{
 			// The legend attribute takes row 0 and pushes the special attributes down one row, so
 			// only three of them fit. It is not added to the score.
-			SetAttr(m_AttrList[0], num, num2, true);
+			SetAttr(m_AttrList[0], legendAttrId, legendAttrValue, true);
 			for (int j = 0; j < m_AttrList.Count - 1; j++)
 			{
 				if (j < count)
@@ -655,12 +655,12 @@ public class MiracleOrXiLianAttrTip : ComponentBase
 		{
 			if (i < vAttrList.Count)
 			{
-				int num2 = vAttrList[i] % 1000 / 10;
-				int num3 = vAttrList[i] / 10;
+				int attrId = vAttrList[i] % 1000 / 10;
+				int attrValue = vAttrList[i] / 10;
 				m_AttrList[i].color = Utils.GetColorByString("10FF00");
-				SetAttr(m_AttrList[i], num2, num3, false);
+				SetAttr(m_AttrList[i], attrId, attrValue, false);
 				// Refined attributes go to AddCombatPower, not BaseCombatPower.
-				AddCombatPower += MyUtility.CalcCombatPowerByAdd(num3 / 100, num2);
+				AddCombatPower += MyUtility.CalcCombatPowerByAdd(attrValue / 100, attrId);
 			}
 			else
 			{
@@ -713,23 +713,23 @@ public class MiracleOrXiLianAttrTip : ComponentBase
 			XiLianAttrHeight += 25;
 		}
 		// Attribute names are looked up with a "#{id}" dictionary key.
-		string text = "#{" + nAttrId + "}";
-		string text2 = "";
+		string dictKey = "#{" + nAttrId + "}";
+		string attrText = "";
 		if (bIsRandom)
 		{
-			text2 += StrDictionary.GetSimpleString(1662209);
+			attrText += StrDictionary.GetSimpleString(1662209);
 		}
-		text2 += StrDictionary.GetClientDictionaryString(text);
+		attrText += StrDictionary.GetClientDictionaryString(dictKey);
 		// Attribute 55 is shown with a minus sign. Every other attribute gets a plus sign.
 		if (nAttrId == 55)
 		{
-			text2 = text2 + "-" + UIManager.GetAttrValueTxtByAttrAndValue(nAttrValue);
+			attrText = attrText + "-" + UIManager.GetAttrValueTxtByAttrAndValue(nAttrValue);
 		}
 		else
 		{
-			text2 = text2 + "+" + UIManager.GetAttrValueTxtByAttrAndValue(nAttrValue);
+			attrText = attrText + "+" + UIManager.GetAttrValueTxtByAttrAndValue(nAttrValue);
 		}
-		vLabel.text = text2;
+		vLabel.text = attrText;
 	}
 
 	public void CloseLine()
