@@ -129,10 +129,10 @@ public class EquipSetStoneUILogic : ComponentBase
 		m_HoleList = lstGameObj[3];
 		// The hole list is expected to have at least two children, one per socket; later code
 		// reads child 0 and child 1 directly.
-		GameObject gameObject = m_HoleList.transform.GetChild(0).gameObject;
-		CheckAndAddComp<HoleItem>(gameObject);
-		gameObject = m_HoleList.transform.GetChild(1).gameObject;
-		CheckAndAddComp<HoleItem>(gameObject);
+		GameObject holeObj = m_HoleList.transform.GetChild(0).gameObject;
+		CheckAndAddComp<HoleItem>(holeObj);
+		holeObj = m_HoleList.transform.GetChild(1).gameObject;
+		CheckAndAddComp<HoleItem>(holeObj);
 		m_SelectEquipCtrl = CheckAndAddComp<UIItemCtrl>(lstGameObj[4]);
 		CheckAndAddComp<ItemTitle>(m_SelectEquipCtrl.rootTransform.Find("ItemTitle").gameObject);
 		m_SelectEquipCtrl.SetQualityEffect(lstGameObj[33]);
@@ -247,18 +247,18 @@ public class EquipSetStoneUILogic : ComponentBase
 		{
 			return;
 		}
-		GameObject gameObject = null;
+		GameObject equipObj = null;
 		EquipSetStoneItem equipSetStoneItem = null;
-		int num = 0;
+		int selectIndex = 0;
 		for (int i = 0; i < m_EquipGrid.transform.childCount; i++)
 		{
-			gameObject = m_EquipGrid.transform.GetChild(i).gameObject;
+			equipObj = m_EquipGrid.transform.GetChild(i).gameObject;
 			// Each row is deselected on the way, so only the matched row ends up selected.
-			equipSetStoneItem = (EquipSetStoneItem)CheckAndAddComp(gameObject, typeof(EquipSetStoneItem));
+			equipSetStoneItem = (EquipSetStoneItem)CheckAndAddComp(equipObj, typeof(EquipSetStoneItem));
 			equipSetStoneItem.SetSelectFalse();
 			if (equipSetStoneItem.EquipItem.ItemGuid == lGuid)
 			{
-				num = i;
+				selectIndex = i;
 				break;
 			}
 		}
@@ -317,21 +317,21 @@ public class EquipSetStoneUILogic : ComponentBase
 				UpdateStoneEffect(equipSuitStone[0], true);
 			}
 		}
-		UIPanel component = m_EquipScrollView.GetComponent<UIPanel>();
+		UIPanel panel = m_EquipScrollView.GetComponent<UIPanel>();
 		int childCount = m_EquipGrid.transform.childCount;
 		// Three scroll cases using row height h and panel height H. If the rows from num to the
 		// end fit in H and rows 0..num also fit, the list is simply reset to the top. If only the
 		// tail fits, it springs to the bottom: y = childCount*h - H + softness; e.g. 10 rows of
 		// 100 in a 600 panel with softness 4 gives y = 404.
-		if ((float)(childCount - num) * m_EquipGrid.cellHeight < component.height)
+		if ((float)(childCount - selectIndex) * m_EquipGrid.cellHeight < panel.height)
 		{
-			if ((float)(num + 1) * m_EquipGrid.cellHeight < component.height)
+			if ((float)(selectIndex + 1) * m_EquipGrid.cellHeight < panel.height)
 			{
 				m_EquipGrid.Reposition();
 				m_EquipScrollView.ResetPosition();
 				return;
 			}
-			float y = (float)childCount * m_EquipGrid.cellHeight - component.height + component.clipSoftness.y;
+			float y = (float)childCount * m_EquipGrid.cellHeight - panel.height + panel.clipSoftness.y;
 			SpringPanel.Begin(m_EquipScrollView.gameObject, new Vector3(0f, y, 0f), 1000f);
 		}
 		else
@@ -339,8 +339,8 @@ public class EquipSetStoneUILogic : ComponentBase
 			// Otherwise the panel is moved so row num sits at the top. Position and clipOffset are
 			// shifted by opposite amounts (num*h - 5 and 5 - num*h), which keeps NGUI clipping
 			// aligned with the moved content.
-			m_EquipScrollView.transform.localPosition = new Vector3(0f, (float)num * m_EquipGrid.cellHeight - 5f, 0f);
-			component.clipOffset = new Vector2(0f, 5f - (float)num * m_EquipGrid.cellHeight);
+			m_EquipScrollView.transform.localPosition = new Vector3(0f, (float)selectIndex * m_EquipGrid.cellHeight - 5f, 0f);
+			panel.clipOffset = new Vector2(0f, 5f - (float)selectIndex * m_EquipGrid.cellHeight);
 		}
 	}
 
@@ -361,17 +361,17 @@ public class EquipSetStoneUILogic : ComponentBase
 		{
 			return;
 		}
-		GameObject gameObject = null;
+		GameObject equipObj = null;
 		EquipSetStoneItem equipSetStoneItem = null;
-		int num = 0;
+		int selectIndex = 0;
 		for (int i = 0; i < m_EquipGrid.transform.childCount; i++)
 		{
-			gameObject = m_EquipGrid.transform.GetChild(i).gameObject;
-			equipSetStoneItem = (EquipSetStoneItem)CheckAndAddComp(gameObject, typeof(EquipSetStoneItem));
+			equipObj = m_EquipGrid.transform.GetChild(i).gameObject;
+			equipSetStoneItem = (EquipSetStoneItem)CheckAndAddComp(equipObj, typeof(EquipSetStoneItem));
 			equipSetStoneItem.SetSelectFalse();
 			if (equipSetStoneItem.EquipItem.GetEquipAttrTab.Component == firstComponentByStoneId)
 			{
-				num = i;
+				selectIndex = i;
 				break;
 			}
 		}
@@ -424,23 +424,23 @@ public class EquipSetStoneUILogic : ComponentBase
 				UpdateStoneEffect(equipSuitStone[0], true);
 			}
 		}
-		UIPanel component = m_EquipScrollView.GetComponent<UIPanel>();
+		UIPanel panel = m_EquipScrollView.GetComponent<UIPanel>();
 		int childCount = m_EquipGrid.transform.childCount;
-		if ((float)(childCount - num) * m_EquipGrid.cellHeight < component.height)
+		if ((float)(childCount - selectIndex) * m_EquipGrid.cellHeight < panel.height)
 		{
-			if ((float)(num + 1) * m_EquipGrid.cellHeight < component.height)
+			if ((float)(selectIndex + 1) * m_EquipGrid.cellHeight < panel.height)
 			{
 				m_EquipGrid.Reposition();
 				m_EquipScrollView.ResetPosition();
 				return;
 			}
-			float y = (float)childCount * m_EquipGrid.cellHeight - component.height + component.clipSoftness.y;
+			float y = (float)childCount * m_EquipGrid.cellHeight - panel.height + panel.clipSoftness.y;
 			SpringPanel.Begin(m_EquipScrollView.gameObject, new Vector3(0f, y, 0f), 1000f);
 		}
 		else
 		{
-			m_EquipScrollView.transform.localPosition = new Vector3(0f, (float)num * m_EquipGrid.cellHeight - 5f, 0f);
-			component.clipOffset = new Vector2(0f, 5f - (float)num * m_EquipGrid.cellHeight);
+			m_EquipScrollView.transform.localPosition = new Vector3(0f, (float)selectIndex * m_EquipGrid.cellHeight - 5f, 0f);
+			panel.clipOffset = new Vector2(0f, 5f - (float)selectIndex * m_EquipGrid.cellHeight);
 		}
 	}
 
@@ -455,8 +455,8 @@ public class EquipSetStoneUILogic : ComponentBase
 		{
 			return;
 		}
-		GameObject gameObject = m_EquipGrid.transform.GetChild(0).gameObject;
-		EquipSetStoneItem equipSetStoneItem = CheckAndAddComp<EquipSetStoneItem>(gameObject);
+		GameObject equipObj = m_EquipGrid.transform.GetChild(0).gameObject;
+		EquipSetStoneItem equipSetStoneItem = CheckAndAddComp<EquipSetStoneItem>(equipObj);
 		equipSetStoneItem.SetSelectTrue();
 		int equipComponetByGuId = GameManager.gameManager.PlayerDataPool.EquipPack.GetEquipComponetByGuId(equipSetStoneItem.EquipItem.ItemGuid);
 		List<EquipSetStone> equipSuitStone = GameManager.gameManager.PlayerDataPool.GetEquipSuitStone(equipComponetByGuId);
@@ -563,8 +563,8 @@ public class EquipSetStoneUILogic : ComponentBase
 		{
 			for (int i = 0; i < onEquipList.Count; i++)
 			{
-				GameObject gameObject = NGUITools.AddChild(m_EquipGrid.gameObject, m_EquipItemObj);
-				CheckAndAddComp<EquipSetStoneItem>(gameObject).InitEquipSetStone(onEquipList[i]);
+				GameObject equipObj = NGUITools.AddChild(m_EquipGrid.gameObject, m_EquipItemObj);
+				CheckAndAddComp<EquipSetStoneItem>(equipObj).InitEquipSetStone(onEquipList[i]);
 			}
 		}
 		m_EquipGrid.Reposition();
@@ -614,27 +614,27 @@ public class EquipSetStoneUILogic : ComponentBase
 
 	private List<CItem> GetOnEquipList()
 	{
-		List<CItem> list = new List<CItem>();
-		List<CItem> list2 = GameManager.gameManager.PlayerDataPool.EquipPack.GetList();
-		if (list2 != null && list2.Count != 0)
+		List<CItem> onEquipList = new List<CItem>();
+		List<CItem> equipPackList = GameManager.gameManager.PlayerDataPool.EquipPack.GetList();
+		if (equipPackList != null && equipPackList.Count != 0)
 		{
-			for (int i = 0; i < list2.Count; i++)
+			for (int i = 0; i < equipPackList.Count; i++)
 			{
-				CItem cItem = list2[i];
+				CItem cItem = equipPackList[i];
 				// Equipment with slot component 10 is excluded from the list and never gets socket
 				// slots on this screen.
 				if (cItem.GetEquipAttrTab.Component != 10)
 				{
-					list.Add(cItem);
+					onEquipList.Add(cItem);
 				}
 			}
-			if (list != null && list.Count != 0)
+			if (onEquipList != null && onEquipList.Count != 0)
 			{
 				EquipItemCompare comparer = new EquipItemCompare();
-				list.Sort(comparer);
+				onEquipList.Sort(comparer);
 			}
 		}
-		return list;
+		return onEquipList;
 	}
 
 	/// <summary>
@@ -677,8 +677,8 @@ public class EquipSetStoneUILogic : ComponentBase
 		// The loop reads GetChild(i), so an item with more sockets than hole children would throw.
 		for (int i = 0; i < equipSuitStone.Count; i++)
 		{
-			GameObject gameObject = m_HoleList.transform.GetChild(i).gameObject;
-			CheckAndAddComp<HoleItem>(gameObject).InitHole(equipSuitStone[i], i);
+			GameObject holeObj = m_HoleList.transform.GetChild(i).gameObject;
+			CheckAndAddComp<HoleItem>(holeObj).InitHole(equipSuitStone[i], i);
 		}
 		if (equipSuitStone.Count <= 0)
 		{
@@ -911,17 +911,17 @@ public class EquipSetStoneUILogic : ComponentBase
 			{
 				// The next-level gain is the difference of adjacent level values, e.g. list values
 				// 120 and 150 at levels 1 and 2 show "+30".
-				int num = dataById.LevelAttrList[vHoleData.Level] - dataById.LevelAttrList[vHoleData.Level - 1];
+				int levelUpAdd = dataById.LevelAttrList[vHoleData.Level] - dataById.LevelAttrList[vHoleData.Level - 1];
 				// These attribute ids are stored scaled by 100 and shown as a percentage; integer
 				// division drops the remainder, so a gain of 250 shows "+2%".
 				if (attrID == 22 || attrID == 23 || attrID == 24 || attrID == 25 || attrID == 26 || attrID == 27 || attrID == 28 || attrID == 29 || attrID == 32 || attrID == 33)
 				{
-					num /= 100;
-					m_LonelyStoneNextEffect.text = "+" + num + "%";
+					levelUpAdd /= 100;
+					m_LonelyStoneNextEffect.text = "+" + levelUpAdd + "%";
 				}
 				else
 				{
-					m_LonelyStoneNextEffect.text = "+" + num;
+					m_LonelyStoneNextEffect.text = "+" + levelUpAdd;
 				}
 			}
 			m_LonelyStoneNextEffect.gameObject.SetActive(value: true);
@@ -987,18 +987,18 @@ public class EquipSetStoneUILogic : ComponentBase
 	/// </summary>
 	private void UpdateActiveSuitEffect(Tab_EquipSlotSetAttr vSuitData, int nSuitNum, int nLevel = 1)
 	{
-		bool flag = false;
-		int num = 0;
+		bool found = false;
+		int setIndex = 0;
 		for (int i = 0; i < vSuitData.SetNumList.Count; i++)
 		{
 			if (vSuitData.SetNumList[i] != -1 && vSuitData.SetNumList[i] == nSuitNum)
 			{
-				num = i;
-				flag = true;
+				setIndex = i;
+				found = true;
 				break;
 			}
 		}
-		if (!flag)
+		if (!found)
 		{
 			m_LonelySuitPanel.SetActive(value: false);
 			return;
@@ -1017,23 +1017,23 @@ public class EquipSetStoneUILogic : ComponentBase
 			GameManager.gameManager.EquipSetStoneManager.CacheTipMessage = vSuitData.Name + nSuitNum + StrDictionary.GetSimpleString(1662436);
 		}
 		m_LonolySuitTitle.text = $"{GameManager.gameManager.EquipSetStoneManager.GetQualityColor(nLevel)}【{nSuitNum}{StrDictionary.GetSimpleString(1662437)}";
-		// num 0, 1 and 2 map to the Set1, Set2 and Set3 attribute columns. Each effect-root child
+		// setIndex 0, 1 and 2 map to the Set1, Set2 and Set3 attribute columns. Each effect-root child
 		// uses its own index as the column index, so only the first four children can be filled.
-		switch (num)
+		switch (setIndex)
 		{
 		case 0:
 			for (int k = 0; k < m_LonelySuitEffectRoot.transform.childCount; k++)
 			{
-				Transform child2 = m_LonelySuitEffectRoot.transform.GetChild(k);
-				UILabel component2 = child2.transform.Find("AttrValue").GetComponent<UILabel>();
-				SetSuitStoneAttr_0(component2, vSuitData, k, nLevel);
+				Transform child = m_LonelySuitEffectRoot.transform.GetChild(k);
+				UILabel attrLabel = child.transform.Find("AttrValue").GetComponent<UILabel>();
+				SetSuitStoneAttr_0(attrLabel, vSuitData, k, nLevel);
 				if (nLevel == 1)
 				{
-					child2.Find("Up").gameObject.SetActive(value: false);
+					child.Find("Up").gameObject.SetActive(value: false);
 				}
 				else
 				{
-					child2.Find("Up").gameObject.SetActive(value: true);
+					child.Find("Up").gameObject.SetActive(value: true);
 				}
 			}
 			break;
@@ -1041,8 +1041,8 @@ public class EquipSetStoneUILogic : ComponentBase
 			for (int j = 0; j < m_LonelySuitEffectRoot.transform.childCount; j++)
 			{
 				Transform child = m_LonelySuitEffectRoot.transform.GetChild(j);
-				UILabel component = child.transform.Find("AttrValue").GetComponent<UILabel>();
-				SetSuitStoneAttr_1(component, vSuitData, j, nLevel);
+				UILabel attrLabel = child.transform.Find("AttrValue").GetComponent<UILabel>();
+				SetSuitStoneAttr_1(attrLabel, vSuitData, j, nLevel);
 				if (nLevel == 1)
 				{
 					child.Find("Up").gameObject.SetActive(value: false);
@@ -1056,16 +1056,16 @@ public class EquipSetStoneUILogic : ComponentBase
 		case 2:
 			for (int l = 0; l < m_LonelySuitEffectRoot.transform.childCount; l++)
 			{
-				Transform child3 = m_LonelySuitEffectRoot.transform.GetChild(l);
-				UILabel component3 = child3.transform.Find("AttrValue").GetComponent<UILabel>();
-				SetSuitStoneAttr_2(component3, vSuitData, l, nLevel);
+				Transform child = m_LonelySuitEffectRoot.transform.GetChild(l);
+				UILabel attrLabel = child.transform.Find("AttrValue").GetComponent<UILabel>();
+				SetSuitStoneAttr_2(attrLabel, vSuitData, l, nLevel);
 				if (nLevel == 1)
 				{
-					child3.Find("Up").gameObject.SetActive(value: false);
+					child.Find("Up").gameObject.SetActive(value: false);
 				}
 				else
 				{
-					child3.Find("Up").gameObject.SetActive(value: true);
+					child.Find("Up").gameObject.SetActive(value: true);
 				}
 			}
 			break;
@@ -1302,17 +1302,17 @@ public class EquipSetStoneUILogic : ComponentBase
 	/// </summary>
 	public void ActiveBtnOnClcik()
 	{
-		bool flag = false;
+		bool hasSelectedHole = false;
 		for (int i = 0; i < m_HoleList.transform.childCount; i++)
 		{
 			HoleItem holeItem = CheckAndAddComp<HoleItem>(m_HoleList.transform.GetChild(i).gameObject);
 			if (holeItem.IsSelect)
 			{
-				flag = holeItem.IsSelect;
+				hasSelectedHole = holeItem.IsSelect;
 				break;
 			}
 		}
-		if (!flag)
+		if (!hasSelectedHole)
 		{
 			MessageTipManager.ShowTips(4401);
 		}
