@@ -203,15 +203,15 @@ public class TipBenYuanItem : ComponentBase
                 NGUITools.DestroyChildren(this._PathGrid.transform);
                 for (int i = 0; i < pathIdList.Count; i++)
                 {
-                    Tab_GetPathBase dataById2 = DataInstance<Tab_GetPathBase>.Instance.GetDataById(pathIdList[i]);
+                    Tab_GetPathBase pathTab = DataInstance<Tab_GetPathBase>.Instance.GetDataById(pathIdList[i]);
                     // A missing path row stops the build, leaving earlier entries unpositioned
                     // because Reposition is skipped.
-                    if (dataById2 == null)
+                    if (pathTab == null)
                     {
                         return;
                     }
-                    GameObject gameObject = NGUITools.AddChild(this._PathGrid.gameObject, this._GetPathItemObj, true);
-                    base.CheckAndAddComp<GetPathItem>(gameObject, true, null).InitItem(dataById2, -1, i);
+                    GameObject pathItemObj = NGUITools.AddChild(this._PathGrid.gameObject, this._GetPathItemObj, true);
+                    base.CheckAndAddComp<GetPathItem>(pathItemObj, true, null).InitItem(pathTab, -1, i);
                 }
                 this._PathGrid.Reposition();
                 this._PathScrollView.ResetPosition();
@@ -232,15 +232,15 @@ public class TipBenYuanItem : ComponentBase
     /// </summary>
     private List<int> GetPathIdList(List<int> vDataList)
     {
-        List<int> list = new List<int>();
+        List<int> pathIdList = new List<int>();
         for (int i = 0; i < vDataList.Count; i++)
         {
             if (vDataList[i] != -1)
             {
-                list.Add(vDataList[i]);
+                pathIdList.Add(vDataList[i]);
             }
         }
-        return list;
+        return pathIdList;
     }
 
     /// <summary>
@@ -250,7 +250,7 @@ public class TipBenYuanItem : ComponentBase
     public void UpdateSize(Vector3 pos, bool bIsRight)
     {
         int width = this.m_BgIcon.width;
-        int num = 172;
+        int tipHeight = 172;
         // Over 241 the description scrolls inside a fixed 250 box, e.g. 400 tall gives height 172
         // + 250 = 422.
         if (this.m_ItemScrollView.bounds.size.y > 241f)
@@ -258,30 +258,30 @@ public class TipBenYuanItem : ComponentBase
             this.m_CenterBox.center = Vector3.zero;
             this.m_CenterBox.size = new Vector3(this.m_ItemScrollView.bounds.size.x, 250f, this.m_ItemScrollView.bounds.size.z);
             this.m_ItemScrollView.disableDragIfFits = false;
-            num += 250;
+            tipHeight += 250;
         }
         else
         {
             // Shorter text gets a collider matching its size, raised by half the spare space; 150
             // tall gives offset (250 - 150) / 2 = 50 and height 322.
-            int num2 = 250 - (int)this.m_ItemScrollView.bounds.size.y;
-            this.m_CenterBox.center = new Vector3(0f, (float)(num2 / 2), 0f);
+            int spareHeight = 250 - (int)this.m_ItemScrollView.bounds.size.y;
+            this.m_CenterBox.center = new Vector3(0f, (float)(spareHeight / 2), 0f);
             this.m_CenterBox.size = this.m_ItemScrollView.bounds.size;
             this.m_ItemScrollView.disableDragIfFits = true;
-            num += (int)this.m_ItemScrollView.bounds.size.y;
+            tipHeight += (int)this.m_ItemScrollView.bounds.size.y;
         }
         if (this.m_bIsShowGetPath)
         {
             // The path panel sits just below the description, 10 units up from its bottom edge.
-            this._PopGetPathObj.transform.localPosition = new Vector3(0f, (float)(-(float)num + 10), 0f);
+            this._PopGetPathObj.transform.localPosition = new Vector3(0f, -(float)tipHeight + 10, 0f);
             if (this.m_NoPathLabel.gameObject.activeSelf)
             {
                 // The no-path label needs 90 units, a path list 170.
-                num += 90;
+                tipHeight += 90;
             }
             else
             {
-                num += 170;
+                tipHeight += 170;
             }
         }
         if (bIsRight)
@@ -293,25 +293,25 @@ public class TipBenYuanItem : ComponentBase
         {
             pos.x -= (float)(width / 2);
         }
-        this.m_BgIcon.height = num;
+        this.m_BgIcon.height = tipHeight;
         UIRoot uIRoot = UIRoot.list[0];
         if (uIRoot == null)
         {
             Debug.LogError("UIRoot is null !");
         }
-        float num3 = (float)(uIRoot.manualHeight / 2);
+        float halfScreenHeight = (float)(uIRoot.manualHeight / 2);
         // Keeps the bottom on screen: UI y runs from -manualHeight/2 upward, so the top is pushed
         // up to at least the tip height from the bottom edge.
-        if (pos.y + num3 < (float)this.m_BgIcon.height)
+        if (pos.y + halfScreenHeight < (float)this.m_BgIcon.height)
         {
-            pos.y = (float)this.m_BgIcon.height - num3;
+            pos.y = (float)this.m_BgIcon.height - halfScreenHeight;
         }
-        float num4 = (float)(uIRoot.manualWidth / 2);
+        float halfScreenWidth = (float)(uIRoot.manualWidth / 2);
         // Only right-side tips are clamped against the right screen edge; left-side tips are not
         // checked against the left edge.
-        if (bIsRight && pos.x + (float)(width / 2) > num4)
+        if (bIsRight && pos.x + (float)(width / 2) > halfScreenWidth)
         {
-            pos.x = num4 - (float)(width / 2);
+            pos.x = halfScreenWidth - (float)(width / 2);
         }
         this.rootObj.transform.localPosition = pos;
     }
@@ -324,36 +324,36 @@ public class TipBenYuanItem : ComponentBase
     {
         if (Input.touchCount > 0)
         {
-            bool flag = true;
+            bool shouldClose = true;
             for (int i = 0; i < Input.touchCount; i++)
             {
                 Touch touch = Input.GetTouch(i);
                 if (touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Stationary)
                 {
-                    flag = false;
+                    shouldClose = false;
                     break;
                 }
-                RaycastHit[] array = Physics.RaycastAll(UICamera.mainCamera.ScreenPointToRay(touch.position));
-                for (int j = 0; j < array.Length; j++)
+                RaycastHit[] hits = Physics.RaycastAll(UICamera.mainCamera.ScreenPointToRay(touch.position));
+                for (int j = 0; j < hits.Length; j++)
                 {
-                    RaycastHit raycastHit = array[j];
+                    RaycastHit raycastHit = hits[j];
                     if (raycastHit.collider.gameObject == this.m_BgIcon.gameObject)
                     {
-                        flag = false;
+                        shouldClose = false;
                         break;
                     }
                     if (this.m_ButtonGo != null && raycastHit.collider.gameObject == this.m_ButtonGo)
                     {
-                        flag = false;
+                        shouldClose = false;
                         break;
                     }
                 }
-                if (!flag)
+                if (!shouldClose)
                 {
                     break;
                 }
             }
-            if (flag)
+            if (shouldClose)
             {
                 this.ClosePopItemUI();
             }
