@@ -129,19 +129,19 @@ public class CSEvaluetion : ComponentBase
 		this.m_LeftEffect = objList[7];
 		this.m_BoxEff = objList[8];
 		this.m_BoxReward = objList[9];
-		List<UISprite> list = this.rootTransform.GetComponent<AttributeList>().m_lstSprite;
-		this.m_valueIcon = list[0];
-		this.m_value2Icon = list[1];
-		this.m_value3Icon = list[2];
-		this.m_value4Icon = list[3];
-		this.m_TypeOneSprite = list[4];
-		List<UILabel> list2 = this.rootTransform.GetComponent<AttributeList>().m_lstLabel;
-		this.m_TipLabe = list2[0];
-		this.m_Txt4 = list2[1];
-		this.m_stageLable = list2[2];
-		this.m_TypeOneLabel = list2[3];
-		this.m_PerReward = list2[4];
-		List<UIButton> list3 = this.rootTransform.GetComponent<AttributeList>().m_lstUIButton;
+		List<UISprite> sprites = this.rootTransform.GetComponent<AttributeList>().m_lstSprite;
+		this.m_valueIcon = sprites[0];
+		this.m_value2Icon = sprites[1];
+		this.m_value3Icon = sprites[2];
+		this.m_value4Icon = sprites[3];
+		this.m_TypeOneSprite = sprites[4];
+		List<UILabel> labels = this.rootTransform.GetComponent<AttributeList>().m_lstLabel;
+		this.m_TipLabe = labels[0];
+		this.m_Txt4 = labels[1];
+		this.m_stageLable = labels[2];
+		this.m_TypeOneLabel = labels[3];
+		this.m_PerReward = labels[4];
+		List<UIButton> buttons = this.rootTransform.GetComponent<AttributeList>().m_lstUIButton;
 		// Tweens in group 1 play first. When each one finishes, OnplayPosition1 replays every
 		// other group. Group 2 tweens finishing then hide the tween panel and reveal the main
 		// panel.
@@ -556,44 +556,44 @@ public class CSEvaluetion : ComponentBase
 		}
 		if (RemainTime >= 0)
 		{
-			string text = null;
-			string empty = string.Empty;
+			string timeText = null;
+			string separator = string.Empty;
 			// Splits the remaining seconds into minutes and a two-digit seconds part, so 125 gives
 			// "02:05" and 600 gives "10:00". Minutes of 100 or more still print in full, with no
 			// cap.
-			int num = RemainTime / 60;
+			int minutes = RemainTime / 60;
 			if (RemainTime % 60 < 10)
 			{
-				empty = ":0";
+				separator = ":0";
 			}
 			else
 			{
-				empty = ":";
+				separator = ":";
 			}
-			if (num >= 10)
+			if (minutes >= 10)
 			{
-				text = string.Concat(new object[]
+				timeText = string.Concat(new object[]
 				{
-					text,
-					num,
-					empty,
+					timeText,
+					minutes,
+					separator,
 					RemainTime % 60
 				});
 			}
 			else
 			{
-				text = string.Concat(new object[]
+				timeText = string.Concat(new object[]
 				{
-					text,
+					timeText,
 					"0",
-					num,
-					empty,
+					minutes,
+					separator,
 					RemainTime % 60
 				});
 			}
 			this.m_TipLabe.text = ixlavo.hotfix.Utils.GetClientDictionaryString_WithNameSex("#{24029}", new object[]
 			{
-				text,
+				timeText,
 				copySceneStage
 			});
 			// Logic 1 shows the time on the type-one label and hides the general tip label, which
@@ -601,7 +601,7 @@ public class CSEvaluetion : ComponentBase
 			if (dataById.EvaluationLogic == 1)
 			{
 				this.m_TipLabe.gameObject.SetActive(false);
-				this.m_TypeOneLabel.text = text + StrDictionary.GetClientDictionaryString("#{1671028}");
+				this.m_TypeOneLabel.text = timeText + StrDictionary.GetClientDictionaryString("#{1671028}");
 				if (GameManager.gameManager.PlayerDataPool.CopySceneEvaluetion <= 3)
 				{
 					this.m_TypeOneSprite.spriteName = this.Evalue[GameManager.gameManager.PlayerDataPool.CopySceneEvaluetion + 1];

@@ -107,8 +107,8 @@ public class TipInvite : ComponentBase
                 #region 队伍邀请
                 case 3:
                     //将数据与控件挂钩
-                    var list1 = EventUnit.TeamDataList;
-                    if (list1 != null && list1.Count > 0)
+                    var teamDataList = EventUnit.TeamDataList;
+                    if (teamDataList != null && teamDataList.Count > 0)
                     {
                         // Old rows are destroyed only when the new list is non-empty. An empty or
                         // null list therefore leaves the previous rows on screen.
@@ -117,11 +117,11 @@ public class TipInvite : ComponentBase
                         // Team invitations are added in reverse list order, so the last entry in
                         // the list becomes the first grid child. Guild invitations below keep list
                         // order.
-                        for (int i = list1.Count - 1; i >= 0; --i)
+                        for (int i = teamDataList.Count - 1; i >= 0; --i)
                         {
                             GameObject item = NGUITools.AddChild(this.m_InviteGrid.gameObject, this.m_InviteItemObj, true);
                             var comp = CheckAndAddComp<InviteItem>(item, true, null);
-                            comp.InitItem_Team(EventUnit.EventType, list1[i]);
+                            comp.InitItem_Team(EventUnit.EventType, teamDataList[i]);
                         }
                     }
                     break;
@@ -130,16 +130,16 @@ public class TipInvite : ComponentBase
                 #region 公会邀请
                 case 4:
                     //将数据与控件挂钩
-                    var list2 = EventUnit.GuildDataList;
-                    if (list2 != null && list2.Count > 0)
+                    var guildDataList = EventUnit.GuildDataList;
+                    if (guildDataList != null && guildDataList.Count > 0)
                     {
                         NGUITools.DestroyChildren(this.m_InviteGrid.transform);
 
-                        for (int i = 0; i < list2.Count; ++i)
+                        for (int i = 0; i < guildDataList.Count; ++i)
                         {
                             GameObject item = NGUITools.AddChild(this.m_InviteGrid.gameObject, this.m_InviteItemObj, true);
                             var comp = CheckAndAddComp<InviteItem>(item, true, null);
-                            comp.InitItem_Guild(EventUnit.EventType, list2[i]);
+                            comp.InitItem_Guild(EventUnit.EventType, guildDataList[i]);
                         }
                     }
                     break;
