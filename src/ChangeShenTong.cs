@@ -248,24 +248,24 @@ public class ChangeShenTong : ComponentBase
 	public int len(string str)
 	{
 		byte[] bytes = new ASCIIEncoding().GetBytes(str);
-		int num = 0;
+		int count = 0;
 		for (int i = 0; i <= bytes.Length - 1; i++)
 		{
 			if (bytes[i] == 63)
 			{
-				num++;
+				count++;
 			}
-			num++;
+			count++;
 		}
-		return num;
+		return count;
 	}
 
 	public void OnClickOKChangeName(GameObject vObj)
 	{
-		int num = this.len(this.m_Input.value);
+		int nameLength = this.len(this.m_Input.value);
 		// Names must have a length of 1 to 8 by this count. That allows 8 ASCII characters or 4
 		// wide characters.
-		if (num <= 0 || num > 8)
+		if (nameLength <= 0 || nameLength > 8)
 		{
 			CEventManager.Instance.FireEvent<string>(EEventType.ShowCenterNotice, StrDictionary.GetClientDictionaryString("#{200003}", new object[0]));
 			return;
@@ -295,21 +295,21 @@ public class ChangeShenTong : ComponentBase
 	{
 		for (int i = 0; i < this.vList[this.FangAnNum].ActiveSkill.Count; i++)
 		{
-			bool flag = false;
+			bool ownsRecommended = false;
 			for (int j = 0; j < GameManager.gameManager.PlayerDataPool.OwnSkillInfo.Length; j++)
 			{
 				if (GameManager.gameManager.PlayerDataPool.OwnSkillInfo[j].SkillId == this.vList[this.FangAnNum].ActiveSkill[i] / 100 * 100 + this.FangAnNum + 1)
 				{
 					this.vList[this.FangAnNum].ActiveSkill[i] = this.vList[this.FangAnNum].ActiveSkill[i] / 100 * 100 + this.FangAnNum + 1;
-					flag = true;
+					ownsRecommended = true;
 					break;
 				}
 			}
 			// The recommended variant is not owned, so variants 1 to 3 are tried. The loop does
 			// not stop at a match, so the highest owned one wins.
-			if (!flag)
+			if (!ownsRecommended)
 			{
-				bool flag2 = false;
+				bool ownsVariant = false;
 				for (int k = 1; k <= 3; k++)
 				{
 					for (int j = 0; j < GameManager.gameManager.PlayerDataPool.OwnSkillInfo.Length; j++)
@@ -317,12 +317,12 @@ public class ChangeShenTong : ComponentBase
 						if (GameManager.gameManager.PlayerDataPool.OwnSkillInfo[j].SkillId == this.vList[this.FangAnNum].ActiveSkill[i] / 100 * 100 + k)
 						{
 							this.vList[this.FangAnNum].ActiveSkill[i] = this.vList[this.FangAnNum].ActiveSkill[i] / 100 * 100 + k;
-							flag2 = true;
+							ownsVariant = true;
 							break;
 						}
 					}
 				}
-				if (!flag2)
+				if (!ownsVariant)
 				{
 					// No variant 1 to 3 is owned, so the skill falls back to the base id, family *
 					// 100.
@@ -384,18 +384,18 @@ public class ChangeShenTong : ComponentBase
 		// The last entry of SkillList is not shown in this row.
 		for (int i = 0; i < this.vTab.SkillList.Count - 1; i++)
 		{
-			int num = this.vTab.SkillList[i];
+			int skillId = this.vTab.SkillList[i];
 			List<int> activeSkill = this.vList[this.FangAnNum].ActiveSkill;
 			for (int j = 0; j < activeSkill.Count; j++)
 			{
 				// If the loadout holds a variant of the same family (same id / 100), that
 				// variant's icon replaces the base skill's icon.
-				if (num / 100 == activeSkill[j] / 100)
+				if (skillId / 100 == activeSkill[j] / 100)
 				{
-					num = activeSkill[j];
+					skillId = activeSkill[j];
 				}
 			}
-			Tab_SkillEx dataById = DataInstance<Tab_SkillEx>.Instance.GetDataById(num);
+			Tab_SkillEx dataById = DataInstance<Tab_SkillEx>.Instance.GetDataById(skillId);
 			if (dataById != null)
 			{
 				if (i == 0)
@@ -424,11 +424,11 @@ public class ChangeShenTong : ComponentBase
 	public void OnClickFangAn(GameObject go)
 	{
 		go = go.transform.parent.gameObject;
-		int num = int.Parse(go.name);
+		int fangAnIndex = int.Parse(go.name);
 		// Locked loadouts only show their unlock requirement and keep the current selection.
-		if (!BitOperator.GetBitFlag(GameManager.gameManager.PlayerDataPool.FunctionOpen, 151 + num))
+		if (!BitOperator.GetBitFlag(GameManager.gameManager.PlayerDataPool.FunctionOpen, 151 + fangAnIndex))
 		{
-			int unlockParam = DataInstance<Tab_FunctionBase>.Instance.GetDataById(151 + num).UnlockParam;
+			int unlockParam = DataInstance<Tab_FunctionBase>.Instance.GetDataById(151 + fangAnIndex).UnlockParam;
 			MessageTipManager.ShowTips(StrDictionary.GetClientDictionaryString("#{1738}", new object[]
 			{
 				unlockParam
@@ -460,14 +460,14 @@ public class ChangeShenTong : ComponentBase
 		{
 			return;
 		}
-		int num = int.Parse(go.transform.Find("ID").GetComponent<UILabel>().text);
+		int skillId = int.Parse(go.transform.Find("ID").GetComponent<UILabel>().text);
 		// Each loadout holds at most one variant per family. The clicked one replaces any entry
 		// with the same id / 100.
 		for (int i = 0; i < this.vList[this.FangAnNum].ActiveSkill.Count; i++)
 		{
-			if (this.vList[this.FangAnNum].ActiveSkill[i] / 100 == num / 100)
+			if (this.vList[this.FangAnNum].ActiveSkill[i] / 100 == skillId / 100)
 			{
-				this.vList[this.FangAnNum].ActiveSkill[i] = num;
+				this.vList[this.FangAnNum].ActiveSkill[i] = skillId;
 			}
 		}
 		this.UpdateShenTongPanel(this.SkillToShenTongIndex);
@@ -476,7 +476,7 @@ public class ChangeShenTong : ComponentBase
 		{
 			if (this.m_SkillList.transform.Find("skill_" + j.ToString() + "/Select").gameObject.activeSelf)
 			{
-				this.SetSkillEffect(this.m_SkillList.transform.Find("skill_" + j.ToString()).gameObject, num);
+				this.SetSkillEffect(this.m_SkillList.transform.Find("skill_" + j.ToString()).gameObject, skillId);
 			}
 		}
 	}
@@ -529,35 +529,35 @@ public class ChangeShenTong : ComponentBase
 		}
 		for (int i = 0; i <= 3; i++)
 		{
-			int num = this.vTab.SkillList[SkillIndex] + i;
-			Tab_SkillEx dataById2 = DataInstance<Tab_SkillEx>.Instance.GetDataById(num);
-			if (dataById2 != null)
+			int skillId = this.vTab.SkillList[SkillIndex] + i;
+			Tab_SkillEx skillTab = DataInstance<Tab_SkillEx>.Instance.GetDataById(skillId);
+			if (skillTab != null)
 			{
-				this.m_ShenTongList.transform.Find("ShenTongInfo/ShenTong_" + i.ToString() + "/Icon").GetComponent<UISprite>().spriteName = dataById2.Icon;
-				this.m_ShenTongList.transform.Find("ShenTongInfo/ShenTong_" + i.ToString() + "/Icon").GetComponent<UIButton>().normalSprite = dataById2.Icon;
-				this.m_ShenTongList.transform.Find("ShenTongInfo/ShenTong_" + i.ToString() + "/Icon").GetComponent<UIButton>().hoverSprite = dataById2.Icon;
-				this.m_ShenTongList.transform.Find("ShenTongInfo/ShenTong_" + i.ToString() + "/Icon").GetComponent<UIButton>().pressedSprite = dataById2.Icon;
-				this.m_ShenTongList.transform.Find("ShenTongInfo/ShenTong_" + i.ToString() + "/Icon").GetComponent<UIButton>().disabledSprite = dataById2.Icon;
-				bool flag = false;
-				int num2 = 0;
+				this.m_ShenTongList.transform.Find("ShenTongInfo/ShenTong_" + i.ToString() + "/Icon").GetComponent<UISprite>().spriteName = skillTab.Icon;
+				this.m_ShenTongList.transform.Find("ShenTongInfo/ShenTong_" + i.ToString() + "/Icon").GetComponent<UIButton>().normalSprite = skillTab.Icon;
+				this.m_ShenTongList.transform.Find("ShenTongInfo/ShenTong_" + i.ToString() + "/Icon").GetComponent<UIButton>().hoverSprite = skillTab.Icon;
+				this.m_ShenTongList.transform.Find("ShenTongInfo/ShenTong_" + i.ToString() + "/Icon").GetComponent<UIButton>().pressedSprite = skillTab.Icon;
+				this.m_ShenTongList.transform.Find("ShenTongInfo/ShenTong_" + i.ToString() + "/Icon").GetComponent<UIButton>().disabledSprite = skillTab.Icon;
+				bool owned = false;
+				int skillLevel = 0;
 				for (int j = 0; j < GameManager.gameManager.PlayerDataPool.OwnSkillInfo.Length; j++)
 				{
-					if (GameManager.gameManager.PlayerDataPool.OwnSkillInfo[j].SkillId == num)
+					if (GameManager.gameManager.PlayerDataPool.OwnSkillInfo[j].SkillId == skillId)
 					{
-						flag = true;
-						num2 = GameManager.gameManager.PlayerDataPool.OwnSkillInfo[j].SkillLevel;
+						owned = true;
+						skillLevel = GameManager.gameManager.PlayerDataPool.OwnSkillInfo[j].SkillLevel;
 						break;
 					}
 				}
 				// Unowned variants show level 0 and the lock overlay.
-				this.m_ShenTongList.transform.Find("ShenTongInfo/ShenTong_" + i.ToString() + "/Level/LevelLabel").GetComponent<UILabel>().text = num2.ToString();
-				this.m_ShenTongList.transform.Find("ShenTongInfo/ShenTong_" + i.ToString() + "/Lock").gameObject.SetActive(!flag);
-				this.m_ShenTongList.transform.Find("ShenTongInfo/ShenTong_" + i.ToString() + "/Name/NameLabel").GetComponent<UILabel>().text = dataById2.Name;
-				this.m_ShenTongList.transform.Find("ShenTongInfo/ShenTong_" + i.ToString() + "/ID").GetComponent<UILabel>().text = num.ToString();
+				this.m_ShenTongList.transform.Find("ShenTongInfo/ShenTong_" + i.ToString() + "/Level/LevelLabel").GetComponent<UILabel>().text = skillLevel.ToString();
+				this.m_ShenTongList.transform.Find("ShenTongInfo/ShenTong_" + i.ToString() + "/Lock").gameObject.SetActive(!owned);
+				this.m_ShenTongList.transform.Find("ShenTongInfo/ShenTong_" + i.ToString() + "/Name/NameLabel").GetComponent<UILabel>().text = skillTab.Name;
+				this.m_ShenTongList.transform.Find("ShenTongInfo/ShenTong_" + i.ToString() + "/ID").GetComponent<UILabel>().text = skillId.ToString();
 				this.m_ShenTongList.transform.Find("ShenTongInfo/ShenTong_" + i.ToString() + "/Select").gameObject.SetActive(false);
 				for (int k = 0; k < this.vList[this.FangAnNum].ActiveSkill.Count; k++)
 				{
-					if (this.vList[this.FangAnNum].ActiveSkill[k] == num)
+					if (this.vList[this.FangAnNum].ActiveSkill[k] == skillId)
 					{
 						this.m_ShenTongList.transform.Find("ShenTongInfo/ShenTong_" + i.ToString() + "/Select").gameObject.SetActive(true);
 					}
@@ -565,9 +565,9 @@ public class ChangeShenTong : ComponentBase
 				// The last digit equal to FangAnNum + 1 marks the recommended variant for this
 				// loadout, the same rule OKRestore uses. The badge shows only if the variant is
 				// owned and not already chosen.
-				if (num % 10 == this.FangAnNum + 1)
+				if (skillId % 10 == this.FangAnNum + 1)
 				{
-					if (flag && !this.m_ShenTongList.transform.Find("ShenTongInfo/ShenTong_" + i.ToString() + "/Select").gameObject.activeSelf)
+					if (owned && !this.m_ShenTongList.transform.Find("ShenTongInfo/ShenTong_" + i.ToString() + "/Select").gameObject.activeSelf)
 					{
 						this.m_ShenTongList.transform.Find("ShenTongInfo/ShenTong_" + i.ToString() + "/TuiJian").gameObject.SetActive(true);
 					}
@@ -619,17 +619,17 @@ public class ChangeShenTong : ComponentBase
 	private void SetStarSkyList()
 	{
 		Dictionary<int, Tab_StarSkySkillBase>.Enumerator enumerator = DataInstance<Tab_StarSkySkillBase>.Instance.GetData().GetEnumerator();
-		int num = 0;
+		int childIndex = 0;
 		while (enumerator.MoveNext())
 		{
-			GameObject gameObject;
-			if (num < this.m_StarSkyList.transform.GetChild(0).childCount)
+			GameObject skillObj;
+			if (childIndex < this.m_StarSkyList.transform.GetChild(0).childCount)
 			{
-				gameObject = this.m_StarSkyList.transform.GetChild(0).GetChild(num).gameObject;
+				skillObj = this.m_StarSkyList.transform.GetChild(0).GetChild(childIndex).gameObject;
 			}
 			else
 			{
-				gameObject = UnityEngine.Object.Instantiate<GameObject>(this.m_StarSkySkill, this.m_StarSkyList.transform.GetChild(0));
+				skillObj = UnityEngine.Object.Instantiate<GameObject>(this.m_StarSkySkill, this.m_StarSkyList.transform.GetChild(0));
 			}
 			Tab_SkillEx dataById = DataInstance<Tab_SkillEx>.Instance.GetDataById(enumerator.Current.Value.SkllExId);
 			if (dataById == null)
@@ -638,23 +638,23 @@ public class ChangeShenTong : ComponentBase
 			}
 			// The row name is the table id. OnStarSkySkillClick parses it back, and SetStarSkyIcon
 			// finds rows by it.
-			gameObject.name = enumerator.Current.Value.Id.ToString();
-			gameObject.transform.Find("Select").gameObject.SetActive(false);
-			UIManager.SetSprite(gameObject.transform.Find("Icon").GetComponent<UISprite>(), dataById.Icon, null);
+			skillObj.name = enumerator.Current.Value.Id.ToString();
+			skillObj.transform.Find("Select").gameObject.SetActive(false);
+			UIManager.SetSprite(skillObj.transform.Find("Icon").GetComponent<UISprite>(), dataById.Icon, null);
 			for (int i = 0; i < GameManager.gameManager.PlayerDataPool.OwnSkillInfo.Length; i++)
 			{
 				if (GameManager.gameManager.PlayerDataPool.OwnSkillInfo[i].SkillId == enumerator.Current.Value.SkllExId)
 				{
-					gameObject.transform.Find("Lock").gameObject.SetActive(false);
-					gameObject.transform.Find("Line/Sprite").gameObject.SetActive(true);
+					skillObj.transform.Find("Lock").gameObject.SetActive(false);
+					skillObj.transform.Find("Line/Sprite").gameObject.SetActive(true);
 					break;
 				}
-				gameObject.transform.Find("Lock").gameObject.SetActive(true);
+				skillObj.transform.Find("Lock").gameObject.SetActive(true);
 			}
-			UIEventListener.Get(gameObject).onClick = new UIEventListener.VoidDelegate(this.OnStarSkySkillClick);
-			gameObject.transform.Find("Name/NameLabel").GetComponent<UILabel>().text = dataById.Name;
-			gameObject.transform.Find("Level").gameObject.SetActive(false);
-			num++;
+			UIEventListener.Get(skillObj).onClick = new UIEventListener.VoidDelegate(this.OnStarSkySkillClick);
+			skillObj.transform.Find("Name/NameLabel").GetComponent<UILabel>().text = dataById.Name;
+			skillObj.transform.Find("Level").gameObject.SetActive(false);
+			childIndex++;
 		}
 		enumerator.Dispose();
 		this.m_StarSkyList.transform.GetChild(0).GetComponent<UIGrid>().Reposition();
@@ -717,12 +717,12 @@ public class ChangeShenTong : ComponentBase
 			}
 		}
 		enumerator.Dispose();
-		Tab_SkillEx dataById2 = DataInstance<Tab_SkillEx>.Instance.GetDataById(skllExId);
-		if (dataById2 == null)
+		Tab_SkillEx fallbackSkillTab = DataInstance<Tab_SkillEx>.Instance.GetDataById(skllExId);
+		if (fallbackSkillTab == null)
 		{
 			return;
 		}
-		UIManager.SetSprite(this.m_StarSkySkillBtn.transform.Find("SkillIcon").GetComponent<UISprite>(), dataById2.Icon, null);
+		UIManager.SetSprite(this.m_StarSkySkillBtn.transform.Find("SkillIcon").GetComponent<UISprite>(), fallbackSkillTab.Icon, null);
 		this.m_StarSkyList.transform.GetChild(0).Find(key + "/Select").gameObject.SetActive(true);
 	}
 }
