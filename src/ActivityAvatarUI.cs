@@ -96,9 +96,9 @@ public class ActivityAvatarUI : ComponentBase
     /// </summary>
     private void InitInspector()
     {
-        AttributeList component = this.rootTransform.GetComponent<AttributeList>();
-        List<GameObject> lstGameObj = component.m_lstGameObj;
-        List<UIButton> lstUIButton = component.m_lstUIButton;
+        AttributeList attrList = this.rootTransform.GetComponent<AttributeList>();
+        List<GameObject> lstGameObj = attrList.m_lstGameObj;
+        List<UIButton> lstUIButton = attrList.m_lstUIButton;
         
         m_LeftScrollView = lstGameObj[0].GetComponent<UIScrollView>();
         m_LeftGrid = lstGameObj[1].GetComponent<UIGrid>();
@@ -285,8 +285,8 @@ public class ActivityAvatarUI : ComponentBase
             while (enumerator.MoveNext())
             {
                 Tab_ActivityShowBase data = enumerator.Current.Value;
-                GameObject gameObject = NGUITools.AddChild(this.m_LeftGrid.gameObject, this.m_AvatarItemObj, true);
-                this.CheckAndAddComp<ActivityAvatarItem>(gameObject, true, null).InitItem(data);
+                GameObject avatarItemObj = NGUITools.AddChild(this.m_LeftGrid.gameObject, this.m_AvatarItemObj, true);
+                this.CheckAndAddComp<ActivityAvatarItem>(avatarItemObj, true, null).InitItem(data);
             }
         }
         this.m_LeftGrid.Reposition();
@@ -302,10 +302,10 @@ public class ActivityAvatarUI : ComponentBase
 
     private void ActivityAvatarBtnOnClick(GameObject go)
     {
-        ActivityAvatarItem component = ComponetFactory.Inst.GetComponent<ActivityAvatarItem>(go, null);
-        if (component != null)
+        ActivityAvatarItem avatarItem = ComponetFactory.Inst.GetComponent<ActivityAvatarItem>(go, null);
+        if (avatarItem != null)
         {
-            this.m_CacheAvatarData = component.AvatarData;
+            this.m_CacheAvatarData = avatarItem.AvatarData;
             int iId = this.m_CacheAvatarData.ID;
             this.UpdateFakeObjAvatar(iId);
             this.UpdateBtnState();
@@ -318,10 +318,10 @@ public class ActivityAvatarUI : ComponentBase
     /// </summary>
     public void OnCenterSelect(GameObject go)
     {
-        ActivityAvatarItem component = ComponetFactory.Inst.GetComponent<ActivityAvatarItem>(go, null);
-        if (component != null)
+        ActivityAvatarItem avatarItem = ComponetFactory.Inst.GetComponent<ActivityAvatarItem>(go, null);
+        if (avatarItem != null)
         {
-            this.m_CacheAvatarData = component.AvatarData;
+            this.m_CacheAvatarData = avatarItem.AvatarData;
             int iId = this.m_CacheAvatarData.ID;
             this.UpdateFakeObjAvatar(iId);
             this.UpdateBtnState();
@@ -340,8 +340,8 @@ public class ActivityAvatarUI : ComponentBase
         {
             for (int i = 0; i < this.m_LeftGrid.transform.childCount; i++)
             {
-                ActivityAvatarItem component = ComponetFactory.Inst.GetComponent<ActivityAvatarItem>(this.m_LeftGrid.transform.GetChild(i).gameObject, null);
-                if (component.AvatarData.ID == activityAvatarData.CurActiveActivityAvatarId)
+                ActivityAvatarItem avatarItem = ComponetFactory.Inst.GetComponent<ActivityAvatarItem>(this.m_LeftGrid.transform.GetChild(i).gameObject, null);
+                if (avatarItem.AvatarData.ID == activityAvatarData.CurActiveActivityAvatarId)
                 {
                     if (i <= 4)
                     {
@@ -351,17 +351,17 @@ public class ActivityAvatarUI : ComponentBase
                     {
                         SpringPanel.Begin(this.m_LeftScrollView.gameObject, new Vector3(0f, 306f, 0f), 20f);
                     }
-                    component.SetSelectTrue();
-                    this.m_CacheAvatarData = component.AvatarData;
+                    avatarItem.SetSelectTrue();
+                    this.m_CacheAvatarData = avatarItem.AvatarData;
                 }
             }
             return;
         }
         SpringPanel.Begin(this.m_LeftScrollView.gameObject, new Vector3(0f, 2f, 0f), 20f);
         ComponetFactory.Inst.GetComponent<ActivityAvatarItem>(this.m_LeftGrid.transform.GetChild(0).gameObject, null);
-        ActivityAvatarItem component2 = ComponetFactory.Inst.GetComponent<ActivityAvatarItem>(this.m_LeftGrid.transform.GetChild(0).gameObject, null);
-        component2.SetSelectTrue();
-        this.m_CacheAvatarData = component2.AvatarData;
+        ActivityAvatarItem firstItem = ComponetFactory.Inst.GetComponent<ActivityAvatarItem>(this.m_LeftGrid.transform.GetChild(0).gameObject, null);
+        firstItem.SetSelectTrue();
+        this.m_CacheAvatarData = firstItem.AvatarData;
     }
 
     /// <summary>
@@ -406,13 +406,13 @@ public class ActivityAvatarUI : ComponentBase
         for (int i = 0; i < m_LeftGrid.transform.childCount; i++)
         {
             ComponetFactory.Inst.GetComponent<ActivityAvatarItem>(m_LeftGrid.transform.GetChild(i).gameObject, null);
-            ActivityAvatarItem component = ComponetFactory.Inst.GetComponent<ActivityAvatarItem>(m_LeftGrid.transform.GetChild(i).gameObject, null);
-            if (component.AvatarData.ID == AvatarData.CurActiveActivityAvatarId)
+            ActivityAvatarItem avatarItem = ComponetFactory.Inst.GetComponent<ActivityAvatarItem>(m_LeftGrid.transform.GetChild(i).gameObject, null);
+            if (avatarItem.AvatarData.ID == AvatarData.CurActiveActivityAvatarId)
             {
-                MessageTipManager.ShowTips(StrDictionary.GetSimpleString(1662049) + component.AvatarData.Name);
-                component.ItemBtnOnClick();
+                MessageTipManager.ShowTips(StrDictionary.GetSimpleString(1662049) + avatarItem.AvatarData.Name);
+                avatarItem.ItemBtnOnClick();
             }
-            component.UpdateItem();
+            avatarItem.UpdateItem();
         }
     }
 
@@ -499,18 +499,18 @@ public class ActivityAvatarUI : ComponentBase
             {
                 this.m_LockPanel.SetActive(false);
             }
-            Tab_ActivityShowLevel dataById2 = DataInstance<Tab_ActivityShowLevel>.Instance.GetDataById(this.AvatarData.ActivityAvatarLevel);
-            if (dataById2 != null)
+            Tab_ActivityShowLevel curLevelTab = DataInstance<Tab_ActivityShowLevel>.Instance.GetDataById(this.AvatarData.ActivityAvatarLevel);
+            if (curLevelTab != null)
             {
-                this.m_CurAttrValues[0].text = dataById2.PMAttack.ToString();
-                this.m_CurAttrValues[1].text = dataById2.PMDefence.ToString();
-                this.m_CurAttrValues[2].text = dataById2.HpMax.ToString();
+                this.m_CurAttrValues[0].text = curLevelTab.PMAttack.ToString();
+                this.m_CurAttrValues[1].text = curLevelTab.PMDefence.ToString();
+                this.m_CurAttrValues[2].text = curLevelTab.HpMax.ToString();
             }
             int count = DataInstance<Tab_ActivityShowLevel>.Instance.GetData().Count;
             if (this.AvatarData.ActivityAvatarLevel < count - 1)
             {
-                Tab_ActivityShowLevel dataById3 = DataInstance<Tab_ActivityShowLevel>.Instance.GetDataById(this.AvatarData.ActivityAvatarLevel + 1);
-                if (dataById3 != null)
+                Tab_ActivityShowLevel nextLevelTab = DataInstance<Tab_ActivityShowLevel>.Instance.GetDataById(this.AvatarData.ActivityAvatarLevel + 1);
+                if (nextLevelTab != null)
                 {
                     for (int i = 0; i < this.m_Arrows.Length; i++)
                     {
@@ -520,9 +520,9 @@ public class ActivityAvatarUI : ComponentBase
                     {
                         this.m_NextAttrValue[j].gameObject.SetActive(true);
                     }
-                    this.m_NextAttrValue[0].text = dataById3.PMAttack.ToString();
-                    this.m_NextAttrValue[1].text = dataById3.PMDefence.ToString();
-                    this.m_NextAttrValue[2].text = dataById3.HpMax.ToString();
+                    this.m_NextAttrValue[0].text = nextLevelTab.PMAttack.ToString();
+                    this.m_NextAttrValue[1].text = nextLevelTab.PMDefence.ToString();
+                    this.m_NextAttrValue[2].text = nextLevelTab.HpMax.ToString();
                     return;
                 }
             }
@@ -637,10 +637,10 @@ public class ActivityAvatarUI : ComponentBase
             {
                 this.m_NoOpenBtn.SetActive(true);
             }
-            Tab_ActivityShowLevel dataById2 = DataInstance<Tab_ActivityShowLevel>.Instance.GetDataById(this.AvatarData.ActivityAvatarLevel);
-            if (dataById2 != null)
+            Tab_ActivityShowLevel curLevelTab = DataInstance<Tab_ActivityShowLevel>.Instance.GetDataById(this.AvatarData.ActivityAvatarLevel);
+            if (curLevelTab != null)
             {
-                if (this.AvatarData.ActivityAvatarExp >= dataById2.Exp)
+                if (this.AvatarData.ActivityAvatarExp >= curLevelTab.Exp)
                 {
                     this.m_LevelUpBtn.SetActive(true);
                 }

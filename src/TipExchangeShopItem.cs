@@ -77,8 +77,8 @@ public class TipExchangeShopItem : ComponentBase
 	/// </summary>
 	private void InitInspector()
 	{
-		AttributeList component = base.rootTransform.GetComponent<AttributeList>();
-		List<GameObject> lstGameObj = component.m_lstGameObj;
+		AttributeList attrList = base.rootTransform.GetComponent<AttributeList>();
+		List<GameObject> lstGameObj = attrList.m_lstGameObj;
 		this.m_CostItem = base.CheckAndAddComp<UIItemCtrl>(lstGameObj[0], true, null);
 		// Clearing first keeps a prefab-assigned handler from firing alongside BtnOnClick.
 		this.m_CostItem.rootObj.GetComponent<UIButton>().onClick.Clear();
@@ -90,17 +90,17 @@ public class TipExchangeShopItem : ComponentBase
 		this.m_BuyBtn = lstGameObj[3];
 		this.m_NumBoard = lstGameObj[4];
 		this.m_NoBuyBtn = lstGameObj[5];
-		List<UISprite> lstSprite = component.m_lstSprite;
+		List<UISprite> lstSprite = attrList.m_lstSprite;
 		this.m_BgIcon = lstSprite[0];
 		this.m_QualityBg = lstSprite[1];
 		this.m_MoneyIcon = lstSprite[2];
-		List<UILabel> lstLabel = component.m_lstLabel;
+		List<UILabel> lstLabel = attrList.m_lstLabel;
 		this.m_ItemName = lstLabel[0];
 		this.m_ItemLimit = lstLabel[1];
 		this.m_ItemSummary = lstLabel[2];
 		this.m_CostCount = lstLabel[3];
 		this.m_CostPrice = lstLabel[4];
-		List<UIButton> lstUIButton = component.m_lstUIButton;
+		List<UIButton> lstUIButton = attrList.m_lstUIButton;
 		// Buttons 3 and 5 both close the popup.
 		lstUIButton[0].onClick.Add(new EventDelegate(new EventDelegate.Callback(this.ShowNumBoard)));
 		lstUIButton[1].onClick.Add(new EventDelegate(new EventDelegate.Callback(this.AddBtnOnClick)));
@@ -162,10 +162,10 @@ public class TipExchangeShopItem : ComponentBase
 		{
 			this.m_CostItem.rootObj.SetActive(true);
 			this.m_MoneyIcon.gameObject.SetActive(false);
-			Games.Item.CItem cItem2 = new Games.Item.CItem();
-			cItem2.ItemShowGetPath = true;
-			cItem2.ItemId = this.m_nConsumItemId;
-			this.m_CostItem.ChangeItem(cItem2);
+			Games.Item.CItem costItem = new Games.Item.CItem();
+			costItem.ItemShowGetPath = true;
+			costItem.ItemId = this.m_nConsumItemId;
+			this.m_CostItem.ChangeItem(costItem);
 			this.m_CostItem.m_ShowGetPath = true;
 		}
 		// UpdateSize must run after the summary label is set, because it reads the label's
@@ -180,14 +180,14 @@ public class TipExchangeShopItem : ComponentBase
 	/// </summary>
 	private void UpdateSize()
 	{
-		int num = this.m_ItemSummary.height / 23;
+		int lineCount = this.m_ItemSummary.height / 23;
 		// Only the change from the previously applied offset is added, so repeated calls do not
 		// accumulate.
-		int num2 = (num - 1) * 23 - this.m_nSizeOffset;
-		this.m_nSizeOffset = (num - 1) * 23;
-		this.m_CostObj.transform.localPosition += new Vector3(0f, (float)(-num2), 0f);
-		this.m_BuyBtn.transform.localPosition += new Vector3(0f, (float)(-num2), 0f);
-		this.m_BgIcon.height += num2;
+		int heightChange = (lineCount - 1) * 23 - this.m_nSizeOffset;
+		this.m_nSizeOffset = (lineCount - 1) * 23;
+		this.m_CostObj.transform.localPosition += new Vector3(0f, (float)(-heightChange), 0f);
+		this.m_BuyBtn.transform.localPosition += new Vector3(0f, (float)(-heightChange), 0f);
+		this.m_BgIcon.height += heightChange;
 		// Keeps the background's centre at half its height.
 		this.m_BgIcon.transform.localPosition = new Vector3(0f, (float)(this.m_BgIcon.height / 2), 0f);
 	}
@@ -199,29 +199,29 @@ public class TipExchangeShopItem : ComponentBase
 	{
 		this.m_CostCount.text = this.m_nCount.ToString();
 		this.m_CostPrice.text = (this.m_nPrice * this.m_nCount).ToString();
-		long num = 0L;
+		long ownedAmount = 0L;
 		if (this.m_ConsumMoneyType >= 0)
 		{
 			long moneyByType = GameManager.gameManager.PlayerDataPool.Money.GetMoneyByType(1);
-			num = GameManager.gameManager.PlayerDataPool.Money.GetMoneyByType(this.m_ConsumMoneyType);
+			ownedAmount = GameManager.gameManager.PlayerDataPool.Money.GetMoneyByType(this.m_ConsumMoneyType);
 			// For money type 21, type 1 money also counts toward the balance. Example: 30 of type
 			// 21 plus 50 of type 1 covers a cost of 80.
 			if (this.m_ConsumMoneyType == 21)
 			{
-				num += moneyByType;
+				ownedAmount += moneyByType;
 			}
 		}
 		else if (this.m_ShopType == 3)
 		{
-			num = (long)GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.EMDI_Shop_BattleHonour);
+			ownedAmount = (long)GameManager.gameManager.MissionManager.Missions.GetMissionDataById(EMissionDataId.EMDI_Shop_BattleHonour);
 		}
 		else
 		{
-			num = GameManager.gameManager.PlayerDataPool.BackPack.GetItemCountByDataId(this.m_nConsumItemId);
+			ownedAmount = GameManager.gameManager.PlayerDataPool.BackPack.GetItemCountByDataId(this.m_nConsumItemId);
 		}
 		// The product is computed in int before widening, so a large price × count can overflow
 		// before the comparison.
-		if (num >= (long)(this.m_nPrice * this.m_nCount))
+		if (ownedAmount >= (long)(this.m_nPrice * this.m_nCount))
 		{
 			this.m_NoBuyBtn.SetActive(false);
 			this.m_CostPrice.color = ixlavo.hotfix.Utils.GetColorByString("E3D589");
@@ -239,10 +239,10 @@ public class TipExchangeShopItem : ComponentBase
 	/// </summary>
 	private void GetPopItemUserLimit(Tab_CommonItem select_item, UILabel vLabel)
 	{
-		string text = StrDictionary.GetClientDictionaryString("#{1671031}", new object[0]);
+		string limitText = StrDictionary.GetClientDictionaryString("#{1671031}", new object[0]);
 		if (select_item.MinLevelRequire > 1)
 		{
-			text = ixlavo.hotfix.Utils.GetLvlString(select_item.MinLevelRequire, true) + StrDictionary.GetClientDictionaryString("#{1669144}", new object[0]);
+			limitText = ixlavo.hotfix.Utils.GetLvlString(select_item.MinLevelRequire, true) + StrDictionary.GetClientDictionaryString("#{1669144}", new object[0]);
 			if (GameManager.gameManager.PlayerDataPool.AttrData.Level < select_item.MinLevelRequire)
 			{
 				vLabel.color = Color.red;
@@ -257,7 +257,7 @@ public class TipExchangeShopItem : ComponentBase
 			Tab_AdvancedBase dataById = DataInstance<Tab_AdvancedBase>.Instance.GetDataById(select_item.MinAdvRequire);
 			if (dataById != null)
 			{
-				text = dataById.Name;
+				limitText = dataById.Name;
 			}
 			if (GameManager.gameManager.PlayerDataPool.RealmData.AdvancedData.ID < select_item.MinAdvRequire)
 			{
@@ -268,7 +268,7 @@ public class TipExchangeShopItem : ComponentBase
 				vLabel.color = Color.white;
 			}
 		}
-		vLabel.text = text;
+		vLabel.text = limitText;
 	}
 	private string GetPopItemSummaryContent(Tab_CommonItem select_item)
 	{

@@ -83,10 +83,10 @@ public class VipRenew : ComponentBase
             // Descriptions use consecutive dictionary keys, one per slot: slot 0 uses 590001, slot
             // 2 uses 590003.
             m_ItemList.transform.Find(i + "/LabelInfo").GetComponent<UILabel>().text = StrDictionary.GetClientDictionaryString("#{" + (590001 + i) + "}", new object[0]);
-            Tab_ShopItem dataById2 = DataInstance<Tab_ShopItem>.Instance.GetDataById(ShopItemList[i]);
-            if (dataById2 != null)
+            Tab_ShopItem shopItemTab = DataInstance<Tab_ShopItem>.Instance.GetDataById(ShopItemList[i]);
+            if (shopItemTab != null)
             {
-                m_ItemList.transform.Find(i + "/MoneyLabel").GetComponent<UILabel>().text = dataById2.PayGold.ToString();
+                m_ItemList.transform.Find(i + "/MoneyLabel").GetComponent<UILabel>().text = shopItemTab.PayGold.ToString();
             }
         }
     }
@@ -96,15 +96,15 @@ public class VipRenew : ComponentBase
         // The click lands on the child ("Btn" or "ItemCtrl"); the parent's name carries the slot
         // index.
         go = go.transform.parent.gameObject;
-        GameObject obj2 = go.transform.Find("ItemCtrl/ItemQuality").gameObject;
+        GameObject qualityObj = go.transform.Find("ItemCtrl/ItemQuality").gameObject;
         GameManager.gameManager.SoundManager.PlaySoundEffect(0x55f3, 1f);
         CItem tip = new CItem();
         tip.ItemId = ComItemList[int.Parse(go.name)];
-        Vector3 screenPos = UIRoot.list[0].transform.InverseTransformPoint(obj2.transform.position);
+        Vector3 screenPos = UIRoot.list[0].transform.InverseTransformPoint(qualityObj.transform.position);
         // Offsets move the tip anchor from the icon's centre to its top-right corner, with 3.5
         // extra units upward.
-        screenPos.x += obj2.GetComponent<UISprite>().width / 2;
-        screenPos.y += (obj2.GetComponent<UISprite>().height / 2) + 3.5f;
+        screenPos.x += qualityObj.GetComponent<UISprite>().width / 2;
+        screenPos.y += (qualityObj.GetComponent<UISprite>().height / 2) + 3.5f;
         PopTip.Instance.ToPopItemTips(tip, null, screenPos, true, false, true, -1, -1, false, -1);
     }
 
