@@ -324,9 +324,9 @@ namespace Files.UI
                 GameManager.Instance.PlayerDataPool.OffLineReward;
             int nLeftMin = GameManager.Instance.PlayerDataPool.OCMinutes;
             // Away time is split without zero padding, so 135 minutes gives 2 and 15.
-            m_lblLeftOC.text = ((int)parameter.offMin / 60).ToString()
+            m_lblLeftOC.text = (parameter.offMin / 60).ToString()
                 + StrDictionary.GetClientDictionaryString("#{1663132}")
-                + ((int)parameter.offMin % 60).ToString()
+                + (parameter.offMin % 60).ToString()
                 + StrDictionary.GetClientDictionaryString("#{1663131}");
             m_RemainTime.text = "(" + (nLeftMin / 60).ToString()
                 + StrDictionary.GetClientDictionaryString("#{1663132}")
@@ -334,7 +334,7 @@ namespace Files.UI
                 + StrDictionary.GetClientDictionaryString("#{1663131}") + ")";
 
             //老等级
-            string oldLvl = ixlavo.hotfix.Utils.GetLvlString( (int)parameter.OldLvl,true)
+            string oldLvl = ixlavo.hotfix.Utils.GetLvlString( parameter.OldLvl,true)
                     + StrDictionary.GetClientDictionaryString("#{1669144}");
             // With no time away, the old-level label shows a dictionary string instead of a level.
             if (parameter.offMin == 0)

@@ -171,13 +171,13 @@ namespace Games.Pet
                     nRet = nData.HpMax;
                     break;
                 case 1:
-                    nRet = (int)nData.PMAttack;
+                    nRet = nData.PMAttack;
                     break;
                 case 2:
-                    nRet = (int)nData.PMDefence;
+                    nRet = nData.PMDefence;
                     break;
                 case 3:
-                    nRet = (int)nData.Speed;
+                    nRet = nData.Speed;
                     break;
             }
 
@@ -458,7 +458,7 @@ namespace Games.Pet
                 if (vData.Id > 7)
                 {
                     //ShengLingLevelUp Unit
-                    int baseId = 200000 + (int)(vData.Id) * (1000) + (int)(vData.Step);
+                    int baseId = 200000 + vData.Id * (1000) + vData.Step;
                     Tab_ShengLingLevelUp data = DataInstance<Tab_ShengLingLevelUp>.Instance.GetDataById(baseId);
                     if (null != data)
                     {
@@ -702,8 +702,8 @@ namespace Games.Pet
                 // Strengthen rows are keyed 100000 + Id * 1000 + Level. Example: Id 3 at Level 12
                 // uses 103012, and 103013 must also exist. A missing next row means max level, so
                 // the marker stays off.
-                int baseId = (100000 + (int)(nItemId) * (1000) + (int)(vItem.Level));
-                int nextId = (100000 + (int)(nItemId) * (1000) + (int)(vItem.Level)) + 1;
+                int baseId = (100000 + nItemId * (1000) + vItem.Level);
+                int nextId = (100000 + nItemId * (1000) + vItem.Level) + 1;
                 var com1 = DataInstance<Tab_ShengLingLevelUp>.Instance.GetDataById(baseId);
                 var com2 = DataInstance<Tab_ShengLingLevelUp>.Instance.GetDataById(nextId);
                 if (com1 != null && com2 != null)
@@ -729,8 +729,8 @@ namespace Games.Pet
             {
                 // Rank-up rows use the 200000 range keyed by Step. Example: Id 9 at Step 4 needs
                 // rows 209004 and 209005. A missing next row means no further rank.
-                int baseId = (200000 + (int)(nItemId) * (1000) + (int)(vItem.Step));
-                int nextId = (200000 + (int)(nItemId) * (1000) + (int)(vItem.Step)) + 1;
+                int baseId = (200000 + nItemId * (1000) + vItem.Step);
+                int nextId = (200000 + nItemId * (1000) + vItem.Step) + 1;
                 var com1 = DataInstance<Tab_ShengLingLevelUp>.Instance.GetDataById(baseId);
                 var com2 = DataInstance<Tab_ShengLingLevelUp>.Instance.GetDataById(nextId);
                 if (com1 != null && com2 != null)
