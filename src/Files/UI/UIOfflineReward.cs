@@ -289,23 +289,23 @@ namespace Files.UI
             // Hours and minutes are padded to two digits, so 125 minutes shows 02 and 05. 100
             // hours or more shows three digits. UpdateTime repeats this formatting and must stay
             // the same.
-            int value = nLeftMin / 60;
-            if (value < 10)
+            int hours = nLeftMin / 60;
+            if (hours < 10)
             {
-                m_Hour.text = "0" + value.ToString();
+                m_Hour.text = "0" + hours.ToString();
             }
             else
             {
-                m_Hour.text = value.ToString();
+                m_Hour.text = hours.ToString();
             }
-            int value2 = nLeftMin % 60;
-            if (value2 < 10)
+            int minutes = nLeftMin % 60;
+            if (minutes < 10)
             {
-                m_Min.text = "0" + value2.ToString();
+                m_Min.text = "0" + minutes.ToString();
             }
             else
             {
-                m_Min.text = value2.ToString();
+                m_Min.text = minutes.ToString();
             }
             m_DicInfo.text = StrDictionary.GetClientDictionaryString("#{1600000}");
         }
@@ -493,23 +493,23 @@ namespace Files.UI
         {
             int nLeftMin = GameManager.Instance.PlayerDataPool.OCMinutes;
 
-            int value = nLeftMin / 60;
-            if (value < 10)
+            int hours = nLeftMin / 60;
+            if (hours < 10)
             {
-                m_Hour.text = "0" + value.ToString();
+                m_Hour.text = "0" + hours.ToString();
             }
             else
             {
-                m_Hour.text = value.ToString();
+                m_Hour.text = hours.ToString();
             }
-            int value2 = nLeftMin % 60;
-            if (value2 < 10)
+            int minutes = nLeftMin % 60;
+            if (minutes < 10)
             {
-                m_Min.text = "0" + value2.ToString();
+                m_Min.text = "0" + minutes.ToString();
             }
             else
             {
-                m_Min.text = value2.ToString();
+                m_Min.text = minutes.ToString();
             }
         }
 
