@@ -156,7 +156,7 @@ public class RedPacketMissionItem : ComponentBase{
 
                     UIManager.ShowUI(142, delegate(bool bSync, object[] vParam) 
                     { 
-                        CEventManager.Instance.FireEvent(EEventType.OpenReActivity_Bookkeeping, (int)vInfo.ActivityId);
+                        CEventManager.Instance.FireEvent(EEventType.OpenReActivity_Bookkeeping, vInfo.ActivityId);
                     });
                     // When the activity row is missing, nothing opens and no tip is shown.
                     return;
