@@ -239,7 +239,7 @@ public class EquipSetStoneUILogic : ComponentBase
 	/// <summary>
 	/// Selects the equipment whose guid matches, shows its sockets and then scrolls the list so
 	/// that row is visible. If no row matches, the loop ends on the last row, which is then
-	/// selected, and num stays 0.
+	/// selected, and selectIndex stays 0.
 	/// </summary>
 	private void UsedBtnOpt_QiLing(long lGuid)
 	{
@@ -319,8 +319,8 @@ public class EquipSetStoneUILogic : ComponentBase
 		}
 		UIPanel panel = m_EquipScrollView.GetComponent<UIPanel>();
 		int childCount = m_EquipGrid.transform.childCount;
-		// Three scroll cases using row height h and panel height H. If the rows from num to the
-		// end fit in H and rows 0..num also fit, the list is simply reset to the top. If only the
+		// Three scroll cases using row height h and panel height H. If the rows from selectIndex to the
+		// end fit in H and rows 0..selectIndex also fit, the list is simply reset to the top. If only the
 		// tail fits, it springs to the bottom: y = childCount*h - H + softness; e.g. 10 rows of
 		// 100 in a 600 panel with softness 4 gives y = 404.
 		if ((float)(childCount - selectIndex) * m_EquipGrid.cellHeight < panel.height)
@@ -336,8 +336,8 @@ public class EquipSetStoneUILogic : ComponentBase
 		}
 		else
 		{
-			// Otherwise the panel is moved so row num sits at the top. Position and clipOffset are
-			// shifted by opposite amounts (num*h - 5 and 5 - num*h), which keeps NGUI clipping
+			// Otherwise the panel is moved so row selectIndex sits at the top. Position and clipOffset are
+			// shifted by opposite amounts (selectIndex*h - 5 and 5 - selectIndex*h), which keeps NGUI clipping
 			// aligned with the moved content.
 			m_EquipScrollView.transform.localPosition = new Vector3(0f, (float)selectIndex * m_EquipGrid.cellHeight - 5f, 0f);
 			panel.clipOffset = new Vector2(0f, 5f - (float)selectIndex * m_EquipGrid.cellHeight);
