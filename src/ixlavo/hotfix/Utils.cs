@@ -1332,75 +1332,75 @@ namespace ixlavo.hotfix
             // Shader rim and light values are reset before the new effects are added. If a mount
             // point "zuoqi_guadian_CK" sits under Model, only the four mount-point subtrees are
             // reset. Renderers whose name contains "chibang" are never touched.
-            Transform model = objGo.transform.Find("Model");
-            if (model != null)
+            Transform shaderRoot = objGo.transform.Find("Model");
+            if (shaderRoot != null)
             {
-                if (model.transform.Find("zuoqi_guadian_CK") == null)
+                if (shaderRoot.transform.Find("zuoqi_guadian_CK") == null)
                 {
-                    if (model != null)
+                    if (shaderRoot != null)
                     {
-                        Renderer[] componentsInChildren = model.GetComponentsInChildren<Renderer>(true);
-                        for (int i = 0; i < componentsInChildren.Length; i++)
+                        Renderer[] renderers = shaderRoot.GetComponentsInChildren<Renderer>(true);
+                        for (int i = 0; i < renderers.Length; i++)
                         {
-                            if (componentsInChildren[i].name.IndexOf("chibang") == -1)
+                            if (renderers[i].name.IndexOf("chibang") == -1)
                             {
-                                componentsInChildren[i].material.SetFloat("_LightPower", 0f);
-                                componentsInChildren[i].material.SetColor("_RimbColor", UIManager.Instance().getColorByString("000000FF"));
+                                renderers[i].material.SetFloat("_LightPower", 0f);
+                                renderers[i].material.SetColor("_RimbColor", UIManager.Instance().getColorByString("000000FF"));
                             }
                         }
                     }
                 }
                 else
                 {
-                    model = objGo.transform.Find("Model/zuoqi_guadian_CK");
-                    if (model != null)
+                    shaderRoot = objGo.transform.Find("Model/zuoqi_guadian_CK");
+                    if (shaderRoot != null)
                     {
-                        Renderer[] componentsInChildren2 = model.GetComponentsInChildren<Renderer>(true);
-                        for (int j = 0; j < componentsInChildren2.Length; j++)
+                        Renderer[] renderers = shaderRoot.GetComponentsInChildren<Renderer>(true);
+                        for (int j = 0; j < renderers.Length; j++)
                         {
-                            if (componentsInChildren2[j].name.IndexOf("chibang") == -1)
+                            if (renderers[j].name.IndexOf("chibang") == -1)
                             {
-                                componentsInChildren2[j].material.SetFloat("_LightPower", 0f);
-                                componentsInChildren2[j].material.SetColor("_RimbColor", UIManager.Instance().getColorByString("000000FF"));
+                                renderers[j].material.SetFloat("_LightPower", 0f);
+                                renderers[j].material.SetColor("_RimbColor", UIManager.Instance().getColorByString("000000FF"));
                             }
                         }
                     }
-                    model = objGo.transform.Find("Model/zuoqi_guadian_QK");
-                    if (model != null)
+                    shaderRoot = objGo.transform.Find("Model/zuoqi_guadian_QK");
+                    if (shaderRoot != null)
                     {
-                        Renderer[] componentsInChildren3 = model.GetComponentsInChildren<Renderer>(true);
-                        for (int k = 0; k < componentsInChildren3.Length; k++)
+                        Renderer[] renderers = shaderRoot.GetComponentsInChildren<Renderer>(true);
+                        for (int k = 0; k < renderers.Length; k++)
                         {
-                            if (componentsInChildren3[k].name.IndexOf("chibang") == -1)
+                            if (renderers[k].name.IndexOf("chibang") == -1)
                             {
-                                componentsInChildren3[k].material.SetFloat("_LightPower", 0f);
-                                componentsInChildren3[k].material.SetColor("_RimbColor", UIManager.Instance().getColorByString("000000FF"));
+                                renderers[k].material.SetFloat("_LightPower", 0f);
+                                renderers[k].material.SetColor("_RimbColor", UIManager.Instance().getColorByString("000000FF"));
                             }
                         }
                     }
-                    model = objGo.transform.Find("Model/zuoqi_guadian_JK");
-                    if (model != null)
+                    shaderRoot = objGo.transform.Find("Model/zuoqi_guadian_JK");
+                    if (shaderRoot != null)
                     {
-                        Renderer[] componentsInChildren4 = model.GetComponentsInChildren<Renderer>(true);
-                        for (int l = 0; l < componentsInChildren4.Length; l++)
+                        Renderer[] renderers = shaderRoot.GetComponentsInChildren<Renderer>(true);
+                        for (int l = 0; l < renderers.Length; l++)
                         {
-                            if (componentsInChildren4[l].name.IndexOf("chibang") == -1)
+                            if (renderers[l].name.IndexOf("chibang") == -1)
                             {
-                                componentsInChildren4[l].material.SetFloat("_LightPower", 0f);
-                                componentsInChildren4[l].material.SetColor("_RimbColor", UIManager.Instance().getColorByString("000000FF"));
+                                renderers[l].material.SetFloat("_LightPower", 0f);
+                                renderers[l].material.SetColor("_RimbColor", UIManager.Instance().getColorByString("000000FF"));
                             }
                         }
                     }
-                    model = objGo.transform.Find("Model/zuoqi_guadian_LL");
-                    if (model != null)
+                    shaderRoot = objGo.transform.Find("Model/zuoqi_guadian_LL");
+                    if (shaderRoot != null)
                     {
-                        Renderer[] componentsInChildren5 = model.GetComponentsInChildren<Renderer>(true);
-                        for (int m = 0; m < componentsInChildren5.Length; m++)
+                        Renderer[] renderers = shaderRoot.GetComponentsInChildren<Renderer>(true);
+                        for (int m = 0; m < renderers.Length; m++)
                         {
-                            if (componentsInChildren5[m].name.IndexOf("chibang") == -1)
+                            if (renderers[m].name.IndexOf("chibang") == -1)
                             {
-                                componentsInChildren5[m].material.SetFloat("_LightPower", 0f);
-                                componentsInChildren5[m].material.SetColor("_RimbColor", UIManager.Instance().getColorByString("000000FF"));
+                                renderers[m].material.SetFloat("_LightPower", 0f);
+                                renderers[m].material.SetColor("_RimbColor", UIManager.Instance().getColorByString("000000FF"));
                             }
                         }
                     }
@@ -1580,27 +1580,27 @@ namespace ixlavo.hotfix
                     Transform child = model.GetChild(j);
                     if (child != null)
                     {
-                        Renderer[] componentsInChildren = child.GetComponentsInChildren<Renderer>(true);
-                        for (int i = 0; i < componentsInChildren.Length; i++)
+                        Renderer[] resetRenderers = child.GetComponentsInChildren<Renderer>(true);
+                        for (int i = 0; i < resetRenderers.Length; i++)
                         {
                             // Renderers named with "chibang" keep their own material values in
                             // both branches.
-                            if (componentsInChildren[i].name.IndexOf("chibang") == -1)
+                            if (resetRenderers[i].name.IndexOf("chibang") == -1)
                             {
-                                componentsInChildren[i].material.SetFloat("_LightPower", 0f);
-                                componentsInChildren[i].material.SetColor("_RimbColor", UIManager.Instance().getColorByString("000000FF"));
+                                resetRenderers[i].material.SetFloat("_LightPower", 0f);
+                                resetRenderers[i].material.SetColor("_RimbColor", UIManager.Instance().getColorByString("000000FF"));
                             }
                         }
-                        Renderer[] componentsInChildren2 = child.GetComponentsInChildren<Renderer>(true);
-                        for (int k = 0; k < componentsInChildren2.Length; k++)
+                        Renderer[] starRenderers = child.GetComponentsInChildren<Renderer>(true);
+                        for (int k = 0; k < starRenderers.Length; k++)
                         {
-                            if (componentsInChildren[k].name.IndexOf("chibang") == -1)
+                            if (resetRenderers[k].name.IndexOf("chibang") == -1)
                             {
-                                componentsInChildren2[k].material.SetColor("_LightColor", UIManager.Instance().getColorByString(tab_EquipStarEffect.LightColorList[menPaiIndex]));
-                                componentsInChildren2[k].material.SetFloat("_LightPower", (float)tab_EquipStarEffect.LightPowerList[menPaiIndex]);
-                                componentsInChildren2[k].material.SetColor("_RimbColor", UIManager.Instance().getColorByString(tab_EquipStarEffect.RimbColorList[menPaiIndex]));
-                                componentsInChildren2[k].material.SetFloat("_RimbPower", (float)tab_EquipStarEffect.RimbPowerList[menPaiIndex]);
-                                componentsInChildren2[k].material.SetFloat("_RimbWidth", (float)tab_EquipStarEffect.RimbWidthList[menPaiIndex]);
+                                starRenderers[k].material.SetColor("_LightColor", UIManager.Instance().getColorByString(tab_EquipStarEffect.LightColorList[menPaiIndex]));
+                                starRenderers[k].material.SetFloat("_LightPower", (float)tab_EquipStarEffect.LightPowerList[menPaiIndex]);
+                                starRenderers[k].material.SetColor("_RimbColor", UIManager.Instance().getColorByString(tab_EquipStarEffect.RimbColorList[menPaiIndex]));
+                                starRenderers[k].material.SetFloat("_RimbPower", (float)tab_EquipStarEffect.RimbPowerList[menPaiIndex]);
+                                starRenderers[k].material.SetFloat("_RimbWidth", (float)tab_EquipStarEffect.RimbWidthList[menPaiIndex]);
                             }
                         }
                     }
@@ -1609,22 +1609,22 @@ namespace ixlavo.hotfix
             }
             if (model != null)
             {
-                Renderer[] componentsInChildren3 = model.GetComponentsInChildren<Renderer>(true);
-                for (int l = 0; l < componentsInChildren3.Length; l++)
+                Renderer[] resetRenderers = model.GetComponentsInChildren<Renderer>(true);
+                for (int l = 0; l < resetRenderers.Length; l++)
                 {
-                    componentsInChildren3[l].material.SetFloat("_LightPower", 0f);
-                    componentsInChildren3[l].material.SetColor("_RimbColor", UIManager.Instance().getColorByString("000000FF"));
+                    resetRenderers[l].material.SetFloat("_LightPower", 0f);
+                    resetRenderers[l].material.SetColor("_RimbColor", UIManager.Instance().getColorByString("000000FF"));
                 }
-                Renderer[] componentsInChildren4 = model.GetComponentsInChildren<Renderer>(true);
-                for (int m = 0; m < componentsInChildren4.Length; m++)
+                Renderer[] starRenderers = model.GetComponentsInChildren<Renderer>(true);
+                for (int m = 0; m < starRenderers.Length; m++)
                 {
-                    if (componentsInChildren3[m].name.IndexOf("chibang") == -1)
+                    if (resetRenderers[m].name.IndexOf("chibang") == -1)
                     {
-                        componentsInChildren4[m].material.SetColor("_LightColor", UIManager.Instance().getColorByString(tab_EquipStarEffect.LightColorList[menPaiIndex]));
-                        componentsInChildren4[m].material.SetFloat("_LightPower", (float)tab_EquipStarEffect.LightPowerList[menPaiIndex]);
-                        componentsInChildren4[m].material.SetColor("_RimbColor", UIManager.Instance().getColorByString(tab_EquipStarEffect.RimbColorList[menPaiIndex]));
-                        componentsInChildren4[m].material.SetFloat("_RimbPower", (float)tab_EquipStarEffect.RimbPowerList[menPaiIndex]);
-                        componentsInChildren4[m].material.SetFloat("_RimbWidth", (float)tab_EquipStarEffect.RimbWidthList[menPaiIndex]);
+                        starRenderers[m].material.SetColor("_LightColor", UIManager.Instance().getColorByString(tab_EquipStarEffect.LightColorList[menPaiIndex]));
+                        starRenderers[m].material.SetFloat("_LightPower", (float)tab_EquipStarEffect.LightPowerList[menPaiIndex]);
+                        starRenderers[m].material.SetColor("_RimbColor", UIManager.Instance().getColorByString(tab_EquipStarEffect.RimbColorList[menPaiIndex]));
+                        starRenderers[m].material.SetFloat("_RimbPower", (float)tab_EquipStarEffect.RimbPowerList[menPaiIndex]);
+                        starRenderers[m].material.SetFloat("_RimbWidth", (float)tab_EquipStarEffect.RimbWidthList[menPaiIndex]);
                     }
                 }
             }
@@ -1899,12 +1899,12 @@ namespace ixlavo.hotfix
             // Rim values come from the chosen row and are applied to every renderer under go,
             // including inactive effect renderers only if active, since the call omits
             // includeInactive.
-            Renderer[] componentsInChildren = go.GetComponentsInChildren<Renderer>();
-            for (int k = 0; k < componentsInChildren.Length; k++)
+            Renderer[] renderers = go.GetComponentsInChildren<Renderer>();
+            for (int k = 0; k < renderers.Length; k++)
             {
-                componentsInChildren[k].material.SetColor("_RimbColor", UIManager.Instance().getColorByString(tab_StarSoulEffect.RimbColor));
-                componentsInChildren[k].material.SetFloat("_RimbPower", tab_StarSoulEffect.RimbPower);
-                componentsInChildren[k].material.SetFloat("_RimbWidth", tab_StarSoulEffect.RimbWidth);
+                renderers[k].material.SetColor("_RimbColor", UIManager.Instance().getColorByString(tab_StarSoulEffect.RimbColor));
+                renderers[k].material.SetFloat("_RimbPower", tab_StarSoulEffect.RimbPower);
+                renderers[k].material.SetFloat("_RimbWidth", tab_StarSoulEffect.RimbWidth);
             }
         }
 
