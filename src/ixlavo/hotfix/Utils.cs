@@ -1597,9 +1597,9 @@ namespace ixlavo.hotfix
                             if (resetRenderers[k].name.IndexOf("chibang") == -1)
                             {
                                 starRenderers[k].material.SetColor("_LightColor", UIManager.Instance().getColorByString(tab_EquipStarEffect.LightColorList[menPaiIndex]));
-                                starRenderers[k].material.SetFloat("_LightPower", (float)tab_EquipStarEffect.LightPowerList[menPaiIndex]);
+                                starRenderers[k].material.SetFloat("_LightPower", tab_EquipStarEffect.LightPowerList[menPaiIndex]);
                                 starRenderers[k].material.SetColor("_RimbColor", UIManager.Instance().getColorByString(tab_EquipStarEffect.RimbColorList[menPaiIndex]));
-                                starRenderers[k].material.SetFloat("_RimbPower", (float)tab_EquipStarEffect.RimbPowerList[menPaiIndex]);
+                                starRenderers[k].material.SetFloat("_RimbPower", tab_EquipStarEffect.RimbPowerList[menPaiIndex]);
                                 starRenderers[k].material.SetFloat("_RimbWidth", (float)tab_EquipStarEffect.RimbWidthList[menPaiIndex]);
                             }
                         }
@@ -1621,9 +1621,9 @@ namespace ixlavo.hotfix
                     if (resetRenderers[m].name.IndexOf("chibang") == -1)
                     {
                         starRenderers[m].material.SetColor("_LightColor", UIManager.Instance().getColorByString(tab_EquipStarEffect.LightColorList[menPaiIndex]));
-                        starRenderers[m].material.SetFloat("_LightPower", (float)tab_EquipStarEffect.LightPowerList[menPaiIndex]);
+                        starRenderers[m].material.SetFloat("_LightPower", tab_EquipStarEffect.LightPowerList[menPaiIndex]);
                         starRenderers[m].material.SetColor("_RimbColor", UIManager.Instance().getColorByString(tab_EquipStarEffect.RimbColorList[menPaiIndex]));
-                        starRenderers[m].material.SetFloat("_RimbPower", (float)tab_EquipStarEffect.RimbPowerList[menPaiIndex]);
+                        starRenderers[m].material.SetFloat("_RimbPower", tab_EquipStarEffect.RimbPowerList[menPaiIndex]);
                         starRenderers[m].material.SetFloat("_RimbWidth", (float)tab_EquipStarEffect.RimbWidthList[menPaiIndex]);
                     }
                 }
