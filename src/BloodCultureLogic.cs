@@ -499,8 +499,8 @@ public class BloodCultureLogic : ComponentBase {
             Shark.Tab_BloodBase dataById = Shark.DataInstance<Shark.Tab_BloodBase>.Instance.GetDataById(this.NowLevel);
             Shark.Tab_BloodBase oldLevelBase = Shark.DataInstance<Shark.Tab_BloodBase>.Instance.GetDataById(this.OldLevel);
             if ((dataById != null) && (oldLevelBase != null)) {
-                nowRatio = ((float) this.NowExp) / ((float) dataById.Exp);
-                float oldRatio = ((float) this.OldExp) / ((float) oldLevelBase.Exp);
+                nowRatio = ((float) this.NowExp) / dataById.Exp;
+                float oldRatio = ((float) this.OldExp) / oldLevelBase.Exp;
                 // Here the bar is set only when the displayed value is not behind the real one.
                 // Otherwise it is left for Update to animate upward.
                 if ((this.OldExp >= this.NowExp) && (this.OldLevel >= this.NowLevel)) {
@@ -536,8 +536,8 @@ public class BloodCultureLogic : ComponentBase {
             if ((dataById == null) || (oldLevelBase == null)) {
                 return;
             }
-            float nowRatio = ((float) this.NowExp) / ((float) dataById.Exp);
-            float oldRatio = ((float) this.OldExp) / ((float) oldLevelBase.Exp);
+            float nowRatio = ((float) this.NowExp) / dataById.Exp;
+            float oldRatio = ((float) this.OldExp) / oldLevelBase.Exp;
             // The display catches up at once if it is already at or past the real value, or if it
             // shows a higher level than the server. This covers a drop in exp or level, so the bar
             // never animates backward.
