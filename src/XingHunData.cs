@@ -211,10 +211,10 @@ public class XingHunData
 
     public bool CheckTeZhiRedPoint()
     {
-        bool isEmpty1 = this.CheckTeZhiComponeRedPoint(1);
-        bool isEmpty2 = this.CheckTeZhiComponeRedPoint(2);
-        bool isEmpty3 = this.CheckTeZhiComponeRedPoint(3);
-        bool isEmpty4 = this.CheckTeZhiComponeRedPoint(4);
+        bool canFill1 = this.CheckTeZhiComponeRedPoint(1);
+        bool canFill2 = this.CheckTeZhiComponeRedPoint(2);
+        bool canFill3 = this.CheckTeZhiComponeRedPoint(3);
+        bool canFill4 = this.CheckTeZhiComponeRedPoint(4);
         bool canStrengthen = this.CheckTeZhiStrengthRedPoint();
         bool hasBetter1 = this.CheckTeZhiBetterRedPoint(1);
         bool hasBetter2 = this.CheckTeZhiBetterRedPoint(2);
@@ -224,7 +224,7 @@ public class XingHunData
         bool hasBetterInBag = this.CheckTeZhiBagRedPoint();
         // All checks are evaluated, with no short-circuit, before they are combined. Components
         // are expected to be 1 to 4.
-        return ((((isEmpty1 || isEmpty2) || isEmpty3) || isEmpty4) || canStrengthen) || ((((hasBetter1 || hasBetter2) || hasBetter3) || hasBetter4) || canDecompose) || hasBetterInBag;
+        return ((((canFill1 || canFill2) || canFill3) || canFill4) || canStrengthen) || ((((hasBetter1 || hasBetter2) || hasBetter3) || hasBetter4) || canDecompose) || hasBetterInBag;
     }
 
     public bool CheckTeZhiStrengthRedPoint()
