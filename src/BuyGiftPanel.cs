@@ -111,7 +111,7 @@ public class BuyGiftPanel : ComponentBase
 	public void Init(int nItemId)
 	{
 		Tab_CommonItem commonItem = DataInstance<Tab_CommonItem>.Instance.GetDataById(nItemId);
-		if (!(commonItem == null))
+		if (commonItem != null)
 		{
 			m_TopName.text = commonItem.Name;
 			Tab_BagTreasure bagTreasure = DataInstance<Tab_BagTreasure>.Instance.GetDataById(nItemId);

@@ -220,7 +220,7 @@ public partial class ItemButtonLogic : ComponentBase
 		Obj_MainPlayer mainPlayer = Singleton<ObjManager>.Instance.MainPlayer;
 		// Nothing happens when there is no main player, so a discard clicked during a scene change
 		// is dropped.
-		if (!(mainPlayer == null))
+		if (mainPlayer != null)
 		{
 			if (m_SelectItem.ItemCount > 1)
 			{
@@ -389,7 +389,7 @@ public partial class ItemButtonLogic : ComponentBase
 				UIEventListener.Get(m_BtnObj).onClick = BenYuanSJBtnOnClick;
 				Transform transform = m_BtnObj.transform.Find("RedPoint");
 				// A button with no RedPoint child just gets its label and handler.
-				if (!(transform != null))
+				if (transform == null)
 				{
 					break;
 				}

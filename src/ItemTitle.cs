@@ -11,7 +11,7 @@ public class ItemTitle : ComponentBase
 	public override void Awake()
 	{
 		AttributeList attrList = GetAttrList();
-		if (!(attrList == null))
+		if (attrList != null)
 		{
 			List<UISprite> lstSprite = attrList.m_lstSprite;
 			m_TitleIcon = lstSprite[0];
@@ -21,7 +21,7 @@ public class ItemTitle : ComponentBase
 	public void SetItemTitle(CItem vItem, int nDepth)
 	{
 		// The badge is hidden first, so items that match no rule below end up with no badge.
-		if (!(m_TitleIcon == null))
+		if (m_TitleIcon != null)
 		{
 			m_TitleIcon.depth = nDepth;
 			m_TitleIcon.gameObject.SetActive(false);

@@ -71,7 +71,7 @@ public class JieYuanBaseAttrTip : ComponentBase
 		// The level-up row ID is Component * 1000 + level, e.g. component 3 at level 5 gives 3005.
 		// With no row, nothing is redrawn.
 		Tab_JieYuanLevelUp dataById = DataInstance<Tab_JieYuanLevelUp>.Instance.GetDataById(vData.Component * 1000 + strengthenLevel);
-		if (!(dataById == null))
+		if (dataById != null)
 		{
 			List<int> attrIds = new List<int>();
 			List<int> attrValues = new List<int>();

@@ -312,7 +312,7 @@ internal class JuHunComposeUILogic : ComponentBase
                 // recipe then takes over the row's template child, and later ones clone it. This
                 // relies on recipes of one Type arriving consecutively; if the same Type came back
                 // later, it would overwrite that template child again.
-                ResetJuHunComposeItem(ttrans, _data.Value, (!(type == _data.Value.Type)));
+                ResetJuHunComposeItem(ttrans, _data.Value, type != _data.Value.Type);
             }
 
             type = _data.Value.Type;

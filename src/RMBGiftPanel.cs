@@ -409,7 +409,7 @@ public class RMBGiftPanel : ComponentBase
         for (int i = 0; i < m_TagList.transform.childCount; i++)
         {
             GameObject tagObj = m_TagList.transform.GetChild(i).gameObject;
-            if (!(tagObj == null))
+            if (tagObj != null)
             {
                 Tab_RMB dataById = DataInstance<Tab_RMB>.Instance.GetDataById(int.Parse(tagObj.name));
                 if (dataById != null)

@@ -85,7 +85,7 @@ public class SelectGiftPanel : ComponentBase
 	public void Init(int nItemId)
 	{
 		Tab_CommonItem commonItem = DataInstance<Tab_CommonItem>.Instance.GetDataById(nItemId);
-		if (!(commonItem == null))
+		if (commonItem != null)
 		{
 			m_TopName.text = commonItem.Name;
 			Tab_BagTreasure bagTreasure = DataInstance<Tab_BagTreasure>.Instance.GetDataById(nItemId);

@@ -166,7 +166,7 @@ public class ShopJiFenOnlyPanel : ComponentBase
 	/// </summary>
 	public void OnClickShopTypeBtn(GameObject go)
 	{
-		if (!(mLastClickedBtn == go))
+		if (mLastClickedBtn != go)
 		{
 			SetClickedShopTypeBtn(go);
 			SendRequestShopItemsMsg();

@@ -245,7 +245,7 @@ public class TitleWarePanel : ComponentBase
                 valueLabel = containerChild.transform.Find("ValueLabel").GetComponent<UILabel>();
 
                 // An id of -1 marks an unused slot, and its row is hidden.
-                containerChild.SetActive(!(-1 == num));
+                containerChild.SetActive(-1 != num);
 
                 if(-1 != num)
                 {
@@ -480,7 +480,7 @@ public class TitleWarePanel : ComponentBase
 
         if (m_currentSelectedItem != null)
         {
-           SetWareBtnState(!(m_honorData.CurrentTitleId == m_currentSelectedItem.m_tb.ID));
+           SetWareBtnState(m_honorData.CurrentTitleId != m_currentSelectedItem.m_tb.ID);
         }
     }
 

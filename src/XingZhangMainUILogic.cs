@@ -622,7 +622,7 @@ public class XingZhangMainUILogic : ComponentBase
             UIEventListener.Get(btn).onClick = OnSeasonSiftBtnClick;
         }
         {
-            if (!(currSession == 0))
+            if (currSession != 0)
             {
                 for (int i = 1; i <= currSession; i++)
                 {

@@ -1860,7 +1860,7 @@ namespace ixlavo.hotfix
                     tab_StarSoulEffect = keyValuePair.Value;
                 }
                 Transform bindPoint = go.transform.Find("Model" + keyValuePair.Value.BindPoint);
-                if (!(bindPoint == null))
+                if (bindPoint != null)
                 {
                     Transform effect = bindPoint.Find(keyValuePair.Value.EffectPath);
                     if (effect != null)
@@ -1880,7 +1880,7 @@ namespace ixlavo.hotfix
                 // loaded asynchronously instead.
                 bool isMaxLevel = keyValuePair2.Value.Level == maxLevel;
                 Transform bindPoint = go.transform.Find("Model" + keyValuePair2.Value.BindPoint);
-                if (!(bindPoint == null))
+                if (bindPoint != null)
                 {
                     Transform effect = bindPoint.Find(keyValuePair2.Value.EffectPath);
                     if (isMaxLevel)
