@@ -79,6 +79,8 @@ public class MoneyCopySceneStageUILogic : ComponentBase
 
     private void OnDisable()
     {
+        CEventManager.Instance.UnRegisterEvent<bool>(EEventType.OnLevelUI, RefreshPanel);
+        CEventManager.Instance.UnRegisterEvent(EEventType.InitTianDaoShengYuan, TianDaoShengYuanLvl);
         NGUITools.DestroyChildren(m_Table.transform);
     }
 
