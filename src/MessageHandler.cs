@@ -417,8 +417,8 @@ public class GC_SyncExpCSDataHandler
         GameManager.gameManager.PlayerDataPool.ExpCSData.ExpTeam = gC_SyncExpCSData.ExpTeam;
         GameManager.gameManager.PlayerDataPool.ExpCSData.StageTime = gC_SyncExpCSData.StageTime;
         GameManager.gameManager.PlayerDataPool.ExpCSData.ExpLost = gC_SyncExpCSData.ExpLost;
-        // The stored record is set to the current exp on every sync.
-        GameManager.gameManager.PlayerDataPool.MaxExpCS = gC_SyncExpCSData.Exp;
+        // The stored record rises to the current exp when a sync passes it.
+        GameManager.gameManager.PlayerDataPool.MaxExpCS = Math.Max(GameManager.gameManager.PlayerDataPool.MaxExpCS, gC_SyncExpCSData.Exp);
         // The optional text fields keep their previous values when the reply leaves them out.
         if (gC_SyncExpCSData.StageOneStrSpecified)
         {
@@ -605,8 +605,8 @@ public class GC_ExpCSUIHandler
         {
             return;
         }
-        // Type 0 hands the whole message to the end-of-scene data and stores CurRecord as the
-        // record. Types 1 and 2 toggle their panels with Op.
+        // Type 0 hands the whole message to the end-of-scene data and raises the record to
+        // CurRecord when it passes it. Types 1 and 2 toggle their panels with Op.
         if (gC_ExpCSUI.Type == 1)
         {
             CEventManager.Instance.FireEvent<bool>(EEventType.EVENT_DYNAMIC_COPY_SCENE_SHOW, gC_ExpCSUI.Op);
@@ -618,7 +618,7 @@ public class GC_ExpCSUIHandler
         if (gC_ExpCSUI.Type == 0)
         {
             GameManager.gameManager.PlayerDataPool.CopySceneEndData.PushCopySceneEndMsg(gC_ExpCSUI);
-            GameManager.gameManager.PlayerDataPool.MaxExpCS = gC_ExpCSUI.CurRecord;
+            GameManager.gameManager.PlayerDataPool.MaxExpCS = Math.Max(GameManager.gameManager.PlayerDataPool.MaxExpCS, gC_ExpCSUI.CurRecord);
         }
     }
 }
