@@ -1376,10 +1376,10 @@ public class DisplaySetLogic : ComponentBase
     {
         //默认 里含 屏蔽重置
         EGameQualitySetting eGameQualitySetting = GameSettingManager.GetDefaultGameQualitySetting();
-        // Default applies the default quality first, then clears extreme hiding and un-hides every
-        // effect, player and monster.
-        UpdateQualitySetting(eGameQualitySetting);
+        // Default first clears extreme hiding and un-hides every effect, player and monster, then
+        // applies the default quality, which extreme hiding would otherwise force to Low.
         ResetRoleInfo(false);
+        UpdateQualitySetting(eGameQualitySetting);
 
         HideFrameCheck();
     }

@@ -7,7 +7,8 @@ public class WorldJobTests
     // Job 28 as a player runs it: the portrait's PK button opens the mode window; "all" is sent
     // once and accepted, "force" is sent once and refused, and the portrait keeps All; the music
     // switched off in the settings window is kept in the player's prefs, and reopening the window
-    // keeps the remembered volume (1) for turning it on again.
+    // keeps the remembered volume (1) for turning it on again; the display tab's Default, pressed
+    // while extreme hiding is on, sets the default quality (VeryHigh, 1), not extreme hiding's Low.
     [Fact]
     public void PkModeFollowsTheServersAnswerAndTheMusicSettingIsKept()
     {
@@ -22,6 +23,7 @@ public class WorldJobTests
         Assert.Contains(pk + "\"All\"", run.Screens[2]);
         Assert.Contains("SystemMusic\tstring\t0", run.PlayerPrefs);
         Assert.Contains("BGMVolumeClose\tstring\t1", run.PlayerPrefs);
+        Assert.Contains("GameFrameQuality\tstring\t1", run.PlayerPrefs);
     }
 
     // Job 29 as a player runs it: the server's two tips show; the flee button's box shows and
