@@ -14,7 +14,7 @@ public class AutoFindWayLogic:ComponentBase
         m_AutoFindWayPanel =rootTransform.Find("GameObject/GameObject").gameObject;
 
         // These two stay registered for the whole life of the component, so the chat listener can
-        // be added and removed each time this object is shown or hidden.
+        // be added when this object is shown.
         CEventManager.Instance.RegisterEvent<string>(EEventType.HandleOnEnable, HandleOnEnable);
         CEventManager.Instance.RegisterEvent<string>(EEventType.HandleOnDisable, HandleOnDisable);
     }
@@ -30,14 +30,15 @@ public class AutoFindWayLogic:ComponentBase
     {
         if (false == IsEqualObjName(str))
             return;
-        CEventManager.Instance.UnRegisterEvent<bool, EMainChatBtnOpt>(EEventType.MainChatBtn_Opt, MainChatBtnOpt);
+        // The chat listener stays registered while this object is hidden, so a panel closed then
+        // still takes its 110 off; Dispose removes it.
     }
 
     public override void Dispose()
     {
         // Removes the chat listener before the enable and disable listeners go away; without this
         // step it would stay registered after disposal.
-        HandleOnDisable(rootObj.name);
+        CEventManager.Instance.UnRegisterEvent<bool, EMainChatBtnOpt>(EEventType.MainChatBtn_Opt, MainChatBtnOpt);
 
         CEventManager.Instance.UnRegisterEvent<string>(EEventType.HandleOnEnable, HandleOnEnable);
         CEventManager.Instance.UnRegisterEvent<string>(EEventType.HandleOnDisable, HandleOnDisable);
