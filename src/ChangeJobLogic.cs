@@ -477,19 +477,16 @@ public class ChangeJobLogic : ComponentBase
     public override void Update()
     {
         // Each frame the 5th tier model is grayed by how many of the 12 slots are open: with 6
-        // open, _GrayPow is 0.5. Nothing below runs while that model is absent, including the fake
-        // object updates.
+        // open, _GrayPow is 0.5. While that model or its Model child is absent only the graying is
+        // skipped; the fake object updates below still run.
         GameObject FakeObjRoot = GameManager.gameManager.ActiveScene.FakeObjRoot.transform.Find("TransformOff").gameObject;
         // Model id is MenPai / 10 + 31600 - 1, so MenPai 20 gives 31601.
-        if (FakeObjRoot.transform.Find((GameManager.gameManager.PlayerDataPool.AttrData.MenPai / 10 + ChangeJob5FakeObjId - 1).ToString()) == null)
-            return;
-        GameObject m_Actor = FakeObjRoot.transform.Find((GameManager.gameManager.PlayerDataPool.AttrData.MenPai / 10 + ChangeJob5FakeObjId - 1).ToString()).gameObject;
+        Transform tActor = FakeObjRoot.transform.Find((GameManager.gameManager.PlayerDataPool.AttrData.MenPai / 10 + ChangeJob5FakeObjId - 1).ToString());
+        GameObject m_Actor = tActor == null ? null : tActor.gameObject;
         if (m_Actor != null)
         {
             Transform t = m_Actor.transform.Find("Model");
-            if (t == null)
-                return;
-            SkinnedMeshRenderer[] mesh = t.GetComponentsInChildren<SkinnedMeshRenderer>(true);
+            SkinnedMeshRenderer[] mesh = t == null ? new SkinnedMeshRenderer[0] : t.GetComponentsInChildren<SkinnedMeshRenderer>(true);
 
             for (int i = 0; i < mesh.Length; ++i)
             {
