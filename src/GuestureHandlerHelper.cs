@@ -52,10 +52,8 @@ public class GuestureHandlerHelper : ComponentBase
             if (CameraLogicHelper.Instance != null)
             {
                 CameraLogicHelper.Instance.IsOnDragCamera = true;
+                CameraLogicHelper.Instance.NewSwipe(gesture.DeltaMove);
             }
-            // This call is outside the null check above, so it still runs when
-            // CameraLogicHelper.Instance is null.
-            CameraLogicHelper.Instance.NewSwipe(gesture.DeltaMove);
         }
     }
     private void OnPinch(PinchGesture gesture)
