@@ -131,11 +131,11 @@ public class MarryStageUI : ComponentBase
 		{
 			if(GameManager.gameManager.PlayerDataPool.XinRen_2.MenPai / 10 == 3)
 			{
-				Singleton<StoryManager>.Instance.Play(9030);
+				Singleton<StoryManager>.Instance.Play(9040);
 			}
 			else if(GameManager.gameManager.PlayerDataPool.XinRen_2.MenPai / 10 == 4)
 			{
-				Singleton<StoryManager>.Instance.Play(9040);
+				Singleton<StoryManager>.Instance.Play(9030);
 			}	
 		}
 		else if(GameManager.gameManager.PlayerDataPool.XinRen_1.MenPai / 10 == 3)
