@@ -4,8 +4,8 @@ using Games.GlobeDefine;
 using Shark;
 
 /// <summary>
-/// Shows the latest rare-drop announcements; each refresh reuses grid children in place and only
-/// adds new ones when the list grows.
+/// Shows the latest rare-drop announcements; each refresh reuses grid children in place, only
+/// adds new ones when the list grows, and removes those left over when it shrinks.
 /// </summary>
 public class NoticeUILogic : ComponentBase
 {
@@ -100,6 +100,11 @@ public class NoticeUILogic : ComponentBase
                 CheckAndAddComp<DropNoticeItem>(newChild).InitNotice(vCommonList[i], false, index);
                 index++;
             }
+        }
+        // Rows left over from a longer earlier list are removed, so only this refresh's notices show.
+        for (int i = m_NoticeGrid.transform.childCount - 1; i >= index; i--)
+        {
+            NGUITools.Destroy(m_NoticeGrid.transform.GetChild(i).gameObject);
         }
         // Reposition must run after all rows are set, and ResetPosition after that, so the scroll
         // view sees the final grid bounds.

@@ -43,14 +43,15 @@ public class DungeonJobTests
     // The world boss screen lists the server's two bosses (one dead, with its countdown), and the
     // Demon Cliff tab the entries that VIP 0 allows; following one is answered and marks it; the
     // refresh revives the dead one and the death message kills it again; going to the followed one
-    // moves the player beside it, where the damage list shows.
+    // moves the player beside it, where the damage list shows. Opened again, the notice tab shows
+    // the server's two drop notices, then, shown again, only the one of its next answer.
     [Fact]
     public void WorldBossScreenFollowsTheServerAndGoingShowsTheDamageList()
     {
         JobRun run = JobRun.Start("25-world-boss");
         Assert.Empty(run.Exceptions);
         string[] screens = run.Screens;
-        Assert.Equal(6, screens.Length);
+        Assert.Equal(7, screens.Length);
 
         Assert.Contains(BossList + "1/Alive/Name  text=\"Flame LordLv.25\"", screens[0]);
         Assert.Contains(BossList + "2/Die/Name  text=\"Frost QueenLv.40\"", screens[0]);
@@ -68,6 +69,9 @@ public class DungeonJobTests
         Assert.Contains(damage + "m_lstGameObj_1/Name  text=\"Han\"", screens[5]);
         Assert.Contains(damage + "m_lstGameObj_2/Name  text=\"LiLei\"", screens[5]);
         Assert.DoesNotContain(damage + "m_lstGameObj_3/Name", screens[5]);
+
+        string notices = "WorldBossUI/MainPanel/NoticePanel/List/Scroll View/Grid/m_lstGameObj_0/Label  text=";
+        Assert.Single(screens[6].Split('\n').Where(l => l.Contains(notices)));
     }
 
     // The battle royale's match is sent, and its reward tab shows the rank tiers. The contest
