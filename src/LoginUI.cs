@@ -512,7 +512,7 @@ public partial class LoginUI : ComponentBase
     {
         // Destroys the previous group's items before filling the list again.
         NGUITools.DestroyChildren(m_serverListGrid.transform);//此处要释放内存
-        int nowTime = GetNowTime();
+        long nowTime = GetNowTime();
         GameObject go = null;
         ServerItemProperty item = null;
 
@@ -830,35 +830,35 @@ public partial class LoginUI : ComponentBase
         }
     }
 
-    private int GetNowTime()
+    private long GetNowTime()
     {
         // Server time in milliseconds, times 10000, gives DateTime ticks.
         DateTime dt = new DateTime((long) ServerTimeHelper.CurServerTime * 10000);
-        // Packs the time as yyMMddHHmm into one int, so start times compare as plain integers. For
+        // Packs the time as yyMMddHHmm into one long, so start times compare as plain integers. For
         // example year 25, month 3, day 5, 14:07 packs to 2503051407.
-        return dt.Year % 100 * 100000000 + dt.Month * 1000000 + dt.Day * 10000 + dt.Hour * 100 + dt.Minute; 
+        return dt.Year % 100 * 100000000L + dt.Month * 1000000 + dt.Day * 10000 + dt.Hour * 100 + dt.Minute; 
     }
 
     /// <summary>
     /// Returns an empty string when the start time has already passed, so callers only get text for
     /// servers that are not open yet.
     /// </summary>
-    private string GetOpenTime(int nServerStartTime)
+    private string GetOpenTime(long nServerStartTime)
     {
-        int now = GetNowTime();
+        long now = GetNowTime();
         if (now < nServerStartTime)
         {
-            int year = nServerStartTime % 100000000 / 1000000;
+            long year = nServerStartTime % 100000000 / 1000000;
             string yearStr = (year > 9 ? (string.Empty + year) : ("0" + year));
-            int month = nServerStartTime % 1000000 / 10000;
+            long month = nServerStartTime % 1000000 / 10000;
             string monthStr = (month > 9 ? (string.Empty + month) : ("0" + month));
-            int day = nServerStartTime % 10000 / 100;
+            long day = nServerStartTime % 10000 / 100;
             string dayStr = "";
             if(day == 0)
                 dayStr = "00";
             else
                 dayStr = (day > 9 ? (string.Empty + day) : ("0" + day));            
-            int hour = nServerStartTime % 100;
+            long hour = nServerStartTime % 100;
             string hourStr = "";
             if(hour == 0)
                 hourStr = "00";
@@ -884,8 +884,8 @@ public partial class LoginUI : ComponentBase
             // time, and no connection is made.
             if (server != null && server.ServerStartTime != -1)
             {
-                int serverStartTime = server.ServerStartTime;
-                int serverNowTime = GetNowTime();
+                long serverStartTime = server.ServerStartTime;
+                long serverNowTime = GetNowTime();
                 if ( serverNowTime < serverStartTime)
                 {
                     string openTime = GetOpenTime(serverStartTime);

@@ -6,15 +6,16 @@ using Xunit;
 public class LoginTests
 {
     // Job 2 as a player runs it: the channel SDK's sign-in reaches the login screen, so the server
-    // list and the enter button work; the server not open yet is refused with no connection, and
-    // the open one is logged in to with the signed-in account, queued, and its characters listed.
+    // list and the enter button work; the server not open yet (2099) is refused with no connection,
+    // and the one opened in 2020 is logged in to with the signed-in account, queued, and its
+    // characters listed.
     [Fact]
     public void SignedInAccountLogsInToTheOpenServerOnly()
     {
         JobRun run = JobRun.Start("02-login",
             "1\tLocal Test Server\t127.0.0.1\t17001\t-1\t1\t0\t1\n"
-            + "2\tSecond Server\t127.0.0.1\t17001\t-1\t2\t0\t0\n"
-            + "3\tFuture Server\t127.0.0.1\t17001\t2012312359\t3\t0\t0");
+            + "2\tSecond Server\t127.0.0.1\t17001\t2001010000\t2\t0\t0\n"
+            + "3\tFuture Server\t127.0.0.1\t17001\t9912312359\t3\t0\t0");
 
         string[] logins = run.Received("Msg_CS_Ask_Login");
         Assert.Single(logins);

@@ -10,7 +10,7 @@ namespace Shark
         public string ServerName { get; private set; }
         public string Ip { get; private set; }
         public int Port { get; private set; }
-        public int ServerStartTime { get; private set; }
+        public long ServerStartTime { get; private set; }
         public int WorldId { get; private set; }
         public int ServerState { get; private set; }
         public int IsTuiJian { get; private set; }
@@ -20,7 +20,7 @@ namespace Shark
             ServerName = line.ReadString();
             Ip = line.ReadString();
             Port = line.ReadInt();
-            ServerStartTime = line.ReadInt();
+            ServerStartTime = line.ReadLong();
             WorldId = line.ReadInt();
             ServerState = line.ReadInt();
             IsTuiJian = line.ReadInt();

@@ -37,6 +37,12 @@ namespace Shark
             return value.Length == 0 ? 0 : int.Parse(value, CultureInfo.InvariantCulture);
         }
 
+        public long ReadLong()
+        {
+            string value = ReadString();
+            return value.Length == 0 ? 0 : long.Parse(value, CultureInfo.InvariantCulture);
+        }
+
         public float ReadFloat()
         {
             string value = ReadString();
