@@ -823,9 +823,10 @@ public class ShenShouEquipUILogic : ComponentBase
 			// against YuanBao only in that same case, so a stale value is never read.
 			MoneyCost = Cost;
 			UIManager.SetLabel(DoubleLabel, MoneyCost.ToString());
-			// Each branch enables only the button that is active, so both need the same rule: a
-			// current item below max level and at least one selected feed item.
-			DoubleStrengthenBtn.isEnabled = CurItem != null && ShenShouData.CanStrengthenItem(CurItem) && DecomposeList.Count > 0;
+			// With double on either button may be the one shown (the plain one when no selected
+			// item has a cost), so both get the same rule: a current item below max level and at
+			// least one selected feed item.
+			DoubleStrengthenBtn.isEnabled = StrengthenBtn.isEnabled = CurItem != null && ShenShouData.CanStrengthenItem(CurItem) && DecomposeList.Count > 0;
 		}
 		else
 			StrengthenBtn.isEnabled = CurItem != null && ShenShouData.CanStrengthenItem(CurItem) && DecomposeList.Count > 0;
