@@ -268,16 +268,17 @@ public class ShopTabLogic : ComponentBase
             UnityEngine.Debug.LogError("ShopUI : SwitchShopHuiTab () is error TabType .");
             return;
         }
-        // When the switch came from a link, the tab's own button is invoked once and the flag
-        // cleared, so later normal clicks take the usual path.
+        // When the switch came from a link, the tab's own button is invoked once; the flag is
+        // cleared after the content is set, so that switch skips the refresh and later normal
+        // clicks take the usual path.
         if (ExTab)
         {
             ProUIButton UIInactiveBtn = ShangHuiTab.transform.Find("InactiveBtn").GetComponent<ProUIButton>();
             UIInactiveBtn.onClickObj.Invoke(UIInactiveBtn);
-            ExTab = false;
         }
 
         SetActiveContentTab(GameDefine_Globe.ShopPanelTabType.HuiTab);
+        ExTab = false;
     }
 
     /// <summary>
@@ -306,10 +307,10 @@ public class ShopTabLogic : ComponentBase
         {
             ProUIButton UIInactiveBtn = CeshiTab.transform.Find("InactiveBtn").GetComponent<ProUIButton>();
             UIInactiveBtn.onClickObj.Invoke(UIInactiveBtn);
-            ExTab = false;
         }
 
         SetActiveContentTab(GameDefine_Globe.ShopPanelTabType.CeShiTab);
+        ExTab = false;
     }
 
     /// <summary>

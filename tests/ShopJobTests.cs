@@ -132,4 +132,15 @@ public class ShopJobTests
         Assert.Contains(panel + "m_lstGameObj_1/102/Hover/LabelType  text=\"Battle Royale\"", run.Screens[1]);
         Assert.Contains(panel + "m_lstGameObj_3/102000002/LabelName  text=\"Spirit Gem\"", run.Screens[1]);
     }
+
+    // Job 49: the battle royale's button opens the shop by link (ShopTabLogic.SwitchShopOpenTab),
+    // so its tab is chosen without a refresh: the shop asks for the city tab's first shop as it
+    // opens and then only for the shop the button names, never for its tab's first shop (101).
+    [Fact]
+    public void BattleRoyaleShopButtonAsksOnlyForTheShopItNames()
+    {
+        JobRun run = JobRun.Start("49-shop-tab");
+        Assert.Empty(run.Exceptions);
+        Assert.Equal(new[] { "ShopId=1", "ShopId=102" }, run.Received("CG_RequestShopGoods").Select(l => l.Substring(l.IndexOf("ShopId="))));
+    }
 }
