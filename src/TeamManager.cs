@@ -653,7 +653,7 @@ public class TeamManager
         vMsg.SenderGuid = lSendedGuid;
         vMsg.InviteResult = bAgree;
         NetworkSystem.Instance.SendMessage(vMsg);
-        BitOperator.SetBitFlag(m_Type, (int)TeamMessageType.Invite, false);
+        m_Type = BitOperator.SetBitFlag(m_Type, (int)TeamMessageType.Invite, false);
     }
 
     public void ReturnAcceptInvite(object param)
@@ -670,7 +670,7 @@ public class TeamManager
         if (vMsg.SenderGuidSpecified)
         {
             RequestInvitePlayer(vMsg.UserGuid, vMsg.UserName);
-            BitOperator.SetBitFlag(m_Type, (int)TeamMessageType.Invite, false);
+            m_Type = BitOperator.SetBitFlag(m_Type, (int)TeamMessageType.Invite, false);
             return;
         }
 
@@ -829,7 +829,7 @@ public class TeamManager
             , -1, StrDictionary.GetClientDictionaryString("#{1672012}"), StrDictionary.GetClientDictionaryString("#{1672013}"));
         // The flag records that an invite prompt is open, so CheckTeamMessageType can later close
         // it.
-        BitOperator.SetBitFlag(m_Type, (int)TeamMessageType.Invite, true);
+        m_Type = BitOperator.SetBitFlag(m_Type, (int)TeamMessageType.Invite, true);
 
     }
 
@@ -911,7 +911,7 @@ public class TeamManager
         vMsg.UserGuid = lUserGuid;
         vMsg.Result = bResult;
         NetworkSystem.Instance.SendMessage(vMsg);
-        BitOperator.SetBitFlag(m_Type, (int)TeamMessageType.BecomeLeader, false);
+        m_Type = BitOperator.SetBitFlag(m_Type, (int)TeamMessageType.BecomeLeader, false);
     }
 
     public void RequestSameSceneUserList()
@@ -960,7 +960,7 @@ public class TeamManager
         }
         MessageBoxLogic.OpenOKCancelBox(StrDictionary.GetClientDictionaryString("#{1024}", strUserName), null, ReturnAcceptBecomeLeader, ReturnRefuseBecomeLeader, vMsg, vMsg, NGUIText.Alignment.Center, 30
          , -1, StrDictionary.GetClientDictionaryString("#{1672012}"), StrDictionary.GetClientDictionaryString("#{1672013}"));
-        BitOperator.SetBitFlag(m_Type, (int)TeamMessageType.BecomeLeader, true);
+        m_Type = BitOperator.SetBitFlag(m_Type, (int)TeamMessageType.BecomeLeader, true);
     }
 
     public void RequestTeamInfoList(int nTargetId)
@@ -1018,6 +1018,7 @@ public class TeamManager
         GC_DispatchEventList.GC_SearchFriend_Ret.CG_BoardTeamShip_Ask vMsg = new GC_DispatchEventList.GC_SearchFriend_Ret.CG_BoardTeamShip_Ask();
         vMsg.Result = true;
         NetworkSystem.Instance.SendMessage(vMsg);
+        m_Type = BitOperator.SetBitFlag(m_Type, (int)TeamMessageType.TeamShip, false);
     }
 
     public void RequestRefuseJoinTeamShip(object param)
@@ -1030,7 +1031,7 @@ public class TeamManager
         GC_DispatchEventList.GC_SearchFriend_Ret.CG_BoardTeamShip_Ask vMsg = new GC_DispatchEventList.GC_SearchFriend_Ret.CG_BoardTeamShip_Ask();
         vMsg.Result = false;
         NetworkSystem.Instance.SendMessage(vMsg);
-        BitOperator.SetBitFlag(m_Type, (int)TeamMessageType.TeamShip, false);
+        m_Type = BitOperator.SetBitFlag(m_Type, (int)TeamMessageType.TeamShip, false);
     }
 
     public void ShowJoinTeamShip(GC_DispatchEventList.GC_SearchFriend_Ret.GC_AskBoardTeamShip vMsg)
@@ -1049,7 +1050,7 @@ public class TeamManager
             return;
         }
 
-        BitOperator.SetBitFlag(m_Type, (int)TeamMessageType.TeamShip, true);
+        m_Type = BitOperator.SetBitFlag(m_Type, (int)TeamMessageType.TeamShip, true);
         MessageBoxLogic.OpenOKCancelBox(StrDictionary.GetClientDictionaryString("#{1039}"), null, RequestJoinTeamShip, RequestRefuseJoinTeamShip, vMsg, vMsg, NGUIText.Alignment.Center, 30,
                  -1, StrDictionary.GetClientDictionaryString("#{1672012}"), StrDictionary.GetClientDictionaryString("#{1672013}"));
     }
@@ -1063,7 +1064,7 @@ public class TeamManager
             return;
         }
 
-        BitOperator.SetBitFlag(m_Type, (int)vType, false);
+        m_Type = BitOperator.SetBitFlag(m_Type, (int)vType, false);
         UIManager.CloseUI(88);
     }
 

@@ -87,6 +87,18 @@ public class SocialJobTests
         Assert.DoesNotContain(screens.Last().Split('\n'), l => (l.Contains(MyTeam) || l.Contains(ShortCut)) && l.Contains("/Name  text="));
     }
 
+    // Job 16: ZhangSan's request to lead (GC_UserBecomeLeader) opens LiLei's prompt; LiLei leaves
+    // the team without answering it, and the prompt, for a team he is no longer in, closes.
+    [Fact]
+    public void LeadRequestPromptClosesWhenTheLeaderLeaves()
+    {
+        JobRun run = JobRun.Start("16-team");
+        Assert.Empty(run.Exceptions);
+        string[] screens = run.Screens;
+        Assert.Contains("MessageUIRoot/MessageBox", screens[screens.Length - 3]);
+        Assert.DoesNotContain("MessageUIRoot/MessageBox", screens.Last());
+    }
+
     // The shout channel's limits come in the order of the table row: the level first, then the
     // cooldown that the player's own shout starts, then the horn.
     [Fact]
