@@ -141,7 +141,7 @@ public class TianFuData
             return false;
         }
 
-        if (data.MenPai > 0 && data.MenPai!=data.MenPai)
+        if (data.MenPai > 0 && data.MenPai != GameManager.gameManager.PlayerDataPool.AttrData.MenPai)
         {
             return false;
         }

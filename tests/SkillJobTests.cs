@@ -52,6 +52,18 @@ public class SkillJobTests
         Assert.EndsWith("ShenTongId=1101", run.Received("CG_UpgradeShenTongLevel_Ask").Single());
     }
 
+    // Job 9: LiLei (school 10) has unspent talent points, and the one talent is school 20's, which
+    // he cannot unlock: the skill window's talent red point stays hidden.
+    [Fact]
+    public void TalentRedPointStaysHiddenForAnotherSchoolsTalent()
+    {
+        JobRun run = JobRun.Start("09-skills");
+        Assert.Empty(run.Exceptions);
+        string[] lines = run.Screens[0].Split('\n');
+        Assert.Contains(lines, l => l.StartsWith(SkillWindow + "m_lstGameObj_1/"));
+        Assert.DoesNotContain(lines, l => l.StartsWith(SkillWindow + "m_lstGameObj_10"));
+    }
+
     private const string Achievements = "UI Root/PopUIRoot/MainPlayPropertyRoot/m_lstGameObj_25/Class/Scroll/Grid/m_lstGameObj_7/";
 
     // Job 13 from the start: the character screen's achievement tab lists both achievements of a
