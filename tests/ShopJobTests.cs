@@ -121,26 +121,16 @@ public class ShopJobTests
 
     // Job 49 as a player runs it: the battle royale's shop button opens the shop on its second tab
     // (its shop types from Tab_ShopClass row 4) with the shop it names chosen; that shop's goods
-    // show.
+    // show. The link chooses the tab without a refresh: after the city tab's first shop as the
+    // shop opens, only the shop the button names is asked for, never its tab's first (101).
     [Fact]
     public void BattleRoyaleShopButtonOpensItsShopOnItsTab()
     {
         JobRun run = JobRun.Start("49-shop-tab");
         Assert.Empty(run.Exceptions);
-        Assert.Contains("ShopId=102", run.Received("CG_RequestShopGoods").Last());
+        Assert.Equal(new[] { "ShopId=1", "ShopId=102" }, run.Received("CG_RequestShopGoods").Select(l => l.Substring(l.IndexOf("ShopId="))));
         string panel = "UI Root/PopUIRoot/ShopTabLogic/m_lstGameObj_10/";
         Assert.Contains(panel + "m_lstGameObj_1/102/Hover/LabelType  text=\"Battle Royale\"", run.Screens[1]);
         Assert.Contains(panel + "m_lstGameObj_3/102000002/LabelName  text=\"Spirit Gem\"", run.Screens[1]);
-    }
-
-    // Job 49: the battle royale's button opens the shop by link (ShopTabLogic.SwitchShopOpenTab),
-    // so its tab is chosen without a refresh: the shop asks for the city tab's first shop as it
-    // opens and then only for the shop the button names, never for its tab's first shop (101).
-    [Fact]
-    public void BattleRoyaleShopButtonAsksOnlyForTheShopItNames()
-    {
-        JobRun run = JobRun.Start("49-shop-tab");
-        Assert.Empty(run.Exceptions);
-        Assert.Equal(new[] { "ShopId=1", "ShopId=102" }, run.Received("CG_RequestShopGoods").Select(l => l.Substring(l.IndexOf("ShopId="))));
     }
 }

@@ -26,7 +26,8 @@ public class SkillJobTests
     // skill for auto combat shows it, and the passive tab lists the passive skill; its power tab
     // learns Gale, sent and shown at the server's level, and refuses Storm, whose book the player
     // lacks, with a tip, sending nothing; wearing Storm, not learned, is refused (1702); the star
-    // sky tab's star page describes its first skill.
+    // sky tab's star page describes its first skill. LiLei (school 10) has unspent talent points,
+    // and the one talent is school 20's, which he cannot unlock: the talent red point stays hidden.
     [Fact]
     public void SkillWindowLevelsAndLearnsOnlyWhatThePlayerCanPay()
     {
@@ -36,6 +37,7 @@ public class SkillJobTests
         Assert.Equal(13, screens.Length);
         string swordStrike = SkillWindow + "m_lstGameObj_1/m_SkillList/skill_1/Level  text=";
         Assert.Contains(swordStrike + "\"3 level\"", screens[0]);
+        Assert.DoesNotContain(screens[0].Split('\n'), l => l.StartsWith(SkillWindow + "m_lstGameObj_10"));
         Assert.Contains(swordStrike + "\"4 level\"", screens[1]);
         Assert.Contains("UI Root/TipUIRoot/BuyBox", screens[2]);
         Assert.Contains(Tips + "3  text=\"#{3104}\"", screens[2]);
@@ -50,18 +52,6 @@ public class SkillJobTests
         Assert.Contains(Tips + "1  text=\"#{1702}\"", screens[9]);
         Assert.Contains(SkillWindow + "m_lstGameObj_4/m_lstGameObj_2/m_lstLabel_0  text=\"Hurls a lance of starlight at the target.\"", screens[12]);
         Assert.EndsWith("ShenTongId=1101", run.Received("CG_UpgradeShenTongLevel_Ask").Single());
-    }
-
-    // Job 9: LiLei (school 10) has unspent talent points, and the one talent is school 20's, which
-    // he cannot unlock: the skill window's talent red point stays hidden.
-    [Fact]
-    public void TalentRedPointStaysHiddenForAnotherSchoolsTalent()
-    {
-        JobRun run = JobRun.Start("09-skills");
-        Assert.Empty(run.Exceptions);
-        string[] lines = run.Screens[0].Split('\n');
-        Assert.Contains(lines, l => l.StartsWith(SkillWindow + "m_lstGameObj_1/"));
-        Assert.DoesNotContain(lines, l => l.StartsWith(SkillWindow + "m_lstGameObj_10"));
     }
 
     private const string Achievements = "UI Root/PopUIRoot/MainPlayPropertyRoot/m_lstGameObj_25/Class/Scroll/Grid/m_lstGameObj_7/";

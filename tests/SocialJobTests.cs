@@ -67,7 +67,8 @@ public class SocialJobTests
     }
 
     // A team is built; one invite brings ZhangSan and HanMeimei, whom the team page and the main
-    // screen's team list show; the full team's invite list offers no one; leaving empties both.
+    // screen's team list show; ZhangSan's request to lead opens LiLei's prompt; the full team's
+    // invite list offers no one; leaving empties both and closes the unanswered prompt.
     [Fact]
     public void TeamBuildInviteAndLeave()
     {
@@ -83,19 +84,9 @@ public class SocialJobTests
         Assert.Contains(MyTeam + "m_lstGameObj_10/Name  text=\"HanMeimei\"", full);
         Assert.Contains(ShortCut + "Member1/Name  text=\"ZhangSan\"", full);
         Assert.Contains(ShortCut + "Member2/Name  text=\"HanMeimei\"", full);
+        Assert.Contains("MessageUIRoot/MessageBox", full);
         Assert.DoesNotContain("/InviteBtn", screens[screens.Length - 2]);
         Assert.DoesNotContain(screens.Last().Split('\n'), l => (l.Contains(MyTeam) || l.Contains(ShortCut)) && l.Contains("/Name  text="));
-    }
-
-    // Job 16: ZhangSan's request to lead (GC_UserBecomeLeader) opens LiLei's prompt; LiLei leaves
-    // the team without answering it, and the prompt, for a team he is no longer in, closes.
-    [Fact]
-    public void LeadRequestPromptClosesWhenTheLeaderLeaves()
-    {
-        JobRun run = JobRun.Start("16-team");
-        Assert.Empty(run.Exceptions);
-        string[] screens = run.Screens;
-        Assert.Contains("MessageUIRoot/MessageBox", screens[screens.Length - 3]);
         Assert.DoesNotContain("MessageUIRoot/MessageBox", screens.Last());
     }
 
