@@ -198,7 +198,8 @@ public class OpenFunctionUILogic : ComponentBase
     }
 
     /// <summary>
-    /// Points the flight tween's "to" at the target button, converted into m_FuncObj's local space.
+    /// Points the flight tween's "to" at the target button, converted into the local space of
+    /// m_FuncObj's parent, which the tween's position is in.
     /// Must run before the tween is enabled.
     /// </summary>
     private void InitMove(Tab_FunctionBase vData)
@@ -227,10 +228,10 @@ public class OpenFunctionUILogic : ComponentBase
                 if (targetObj != null)
                 {
                     // The icon's local offset is mapped through the target's transform to world
-                    // space and back into m_FuncObj's space, so the icon lands on the same
+                    // space and back into m_FuncObj's parent's space, so the icon lands on the same
                     // relative spot under the target.
                     Vector3 vAimBefore = targetObj.transform.TransformPoint(m_FuncObj.transform.localPosition);
-                    Vector3 vAimAfter = m_FuncObj.transform.InverseTransformPoint(vAimBefore);
+                    Vector3 vAimAfter = m_FuncObj.transform.parent.InverseTransformPoint(vAimBefore);
                     m_FuncObj.GetComponent<TweenPosition>().to = vAimAfter;
                 }
                 else
@@ -281,7 +282,7 @@ public class OpenFunctionUILogic : ComponentBase
                     if (targetObj != null)
                     {
                         Vector3 vAimBefore = targetObj.transform.TransformPoint(m_FuncObj.transform.localPosition);
-                        Vector3 vAimAfter = m_FuncObj.transform.InverseTransformPoint(vAimBefore);
+                        Vector3 vAimAfter = m_FuncObj.transform.parent.InverseTransformPoint(vAimBefore);
                         m_FuncObj.GetComponent<TweenPosition>().to = vAimAfter;
                     }
                     else
@@ -296,7 +297,7 @@ public class OpenFunctionUILogic : ComponentBase
                     if (targetObj != null)
                     {
                         Vector3 vAimBefore = targetObj.transform.TransformPoint(m_FuncObj.transform.localPosition);
-                        Vector3 vAimAfter = m_FuncObj.transform.InverseTransformPoint(vAimBefore);
+                        Vector3 vAimAfter = m_FuncObj.transform.parent.InverseTransformPoint(vAimBefore);
                         m_FuncObj.GetComponent<TweenPosition>().to = vAimAfter;
                     }
                     else
