@@ -249,6 +249,7 @@ public class PopTipItem : ComponentBase
         // counters are shown, and the lifetime count comes from the item itself.
         if (itemT.UseLimitNumTotal > 0)
         {
+            m_DailyLimitObj.SetActive(true);
             m_HistoryLimitObj.SetActive(true);
 
             int missionData = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)itemT.LimitMDId);
@@ -267,6 +268,7 @@ public class PopTipItem : ComponentBase
         else if (itemT.UseLimitNum > 0)
         {
             m_DailyLimitObj.SetActive(true);
+            m_HistoryLimitObj.SetActive(false);
 
             int missionData = GameManager.gameManager.MissionManager.Missions.GetMissionDataById((EMissionDataId)itemT.LimitMDId);
             int refreshtime = TimeCheckHelp.CheckRefreshTime(missionData, ERefreshType.Day);
@@ -638,8 +640,7 @@ public class PopTipItem : ComponentBase
 
 
             string sRune = "";
-            // The loop starts at index 1, so the first remaining rune is never added to the text.
-            for (int i = 1; i < listRuneAttrID.Count; i++)
+            for (int i = 0; i < listRuneAttrID.Count; i++)
             {
                 Tab_CommonItem tab = DataInstance<Tab_CommonItem>.Instance.GetDataById(listRuneAttrID[i]);
                 if (tab != null)

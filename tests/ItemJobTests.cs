@@ -8,7 +8,8 @@ public class ItemJobTests
     // letter's tip offers no sale; the potion's tip uses one and the server's answer leaves 4; the
     // mana potions go out as one batch of 3; the sale tip sells the sword by its guid; the temp
     // bag's notice (function event 1) opens the temp bag, whose potions are taken by their guid.
-    // The bag's money bar shows the synced bound diamonds and diamonds.
+    // The bag's money bar shows the synced bound diamonds and diamonds. The Rune Box's tip, opened
+    // over the potion's (no use limits), shows its day's and lifetime counts and both unlocked runes.
     [Fact]
     public void BagUsesOneBatchUsesThreeSellsOnlyWhatCanBeSoldAndTakesTheTempBag()
     {
@@ -29,6 +30,8 @@ public class ItemJobTests
         Assert.Contains("UITemBag/m_lstGameObj_2/Item_0/ItemCountTxt  text=\"2\"", run.Screens[5]);
         Assert.Contains("ItemGuid=401 ItemId=120000001", run.Received("CG_ReceiveTmpItem_Ask").Single());
         Assert.DoesNotContain("UITemBag", run.Screens[6]);
+        Assert.Contains("TipItem/m_lstGameObj_4/m_lstGameObj_5/m_lstLabel_8  text=\"0/5\"", run.Screens[7]);
+        Assert.Contains("TipItem/m_lstLabel_3  text=\"Holds one of:Rune of Life、Rune of Might\"", run.Screens[7]);
     }
 
     // Job 7 as a player runs it: the sword's tip shows its open gem socket; worn from the tip it
