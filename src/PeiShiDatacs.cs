@@ -139,8 +139,13 @@ public class PeiShiDatacs
             return;
         }
 
-        // The event fires before the unit is appended, so a listener calling IsContains on a first
-        // add sees false.
+        // Prevents a duplicate entry when the same ID is added again. The unit is appended before
+        // the event fires, so a listener rebuilding its list on a first add finds it.
+        if (!IsContains(nId))
+        {
+            m_PeiShiList.Add(vUnit);
+        }
+
         switch (tab.Type / 100)
         {
             case 1:
@@ -151,12 +156,6 @@ public class PeiShiDatacs
                 m_CurChatPeiShiID = nId;
                 OnChatUpdateEvent();
                 break;
-        }
-
-        // Prevents a duplicate entry when the same ID is added again.
-        if (!IsContains(nId))
-        {
-            m_PeiShiList.Add(vUnit);
         }
     }
     public void OnChangePeiShiUnit(int nId)
