@@ -22,8 +22,7 @@ public class PropTypeBtn : ComponentBase
         m_unSelectedBg = attrList.m_lstGameObj[0].GetComponent<UISprite>();
         m_selectedBg = attrList.m_lstGameObj[1].GetComponent<UISprite>();
         m_unSelectedNameLabel = attrList.m_lstGameObj[2].GetComponent<UILabel>();
-        // Both name fields point at slot 2, so SetNameLabel writes the same label twice.
-        m_selectedNameLabel = attrList.m_lstGameObj[2].GetComponent<UILabel>();
+        m_selectedNameLabel = attrList.m_lstGameObj[3].GetComponent<UILabel>();
     }
 
     public override void Dispose()
