@@ -71,7 +71,7 @@ public class DungeonJobTests
         Assert.DoesNotContain(damage + "m_lstGameObj_3/Name", screens[5]);
 
         string notices = "WorldBossUI/MainPanel/NoticePanel/List/Scroll View/Grid/m_lstGameObj_0/Label  text=";
-        Assert.Single(screens[6].Split('\n').Where(l => l.Contains(notices)));
+        Assert.Contains("[Zhao][/url] got 1 x ", Assert.Single(screens[6].Split('\n').Where(l => l.Contains(notices))));
     }
 
     // The battle royale's match is sent, and its reward tab shows the rank tiers. The contest

@@ -84,7 +84,7 @@ public class SocialJobTests
         Assert.Contains(MyTeam + "m_lstGameObj_10/Name  text=\"HanMeimei\"", full);
         Assert.Contains(ShortCut + "Member1/Name  text=\"ZhangSan\"", full);
         Assert.Contains(ShortCut + "Member2/Name  text=\"HanMeimei\"", full);
-        Assert.Contains("MessageUIRoot/MessageBox", full);
+        Assert.Contains("MsgContentTxt  text=\"ZhangSan asks to become the team leader.\"", full);
         Assert.DoesNotContain("/InviteBtn", screens[screens.Length - 2]);
         Assert.DoesNotContain(screens.Last().Split('\n'), l => (l.Contains(MyTeam) || l.Contains(ShortCut)) && l.Contains("/Name  text="));
         Assert.DoesNotContain("MessageUIRoot/MessageBox", screens.Last());
