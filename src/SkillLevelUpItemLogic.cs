@@ -123,8 +123,9 @@ public class SkillLevelUpItemLogic : MonoBehaviour
     void OnEnable()
     {
         GetLearnedSkillList();
-        // m_OwnLearnSkills is filled first because the state check reads it to decide which
-        // ShenTong icons are usable.
+        GetUsedSkillsList();
+        // m_OwnLearnSkills and m_OwnUsedSkills are filled first because the state check reads them
+        // to decide which ShenTong icons are usable or worn.
         RefreshAllShenTongIcon();
         // Each registration here has a matching removal in OnDisable, so a hidden panel receives
         // no events.
@@ -178,6 +179,28 @@ public class SkillLevelUpItemLogic : MonoBehaviour
             {
                 m_OwnLearnSkills.Add(GameManager.gameManager.PlayerDataPool.OwnSkillInfo[i].SkillId);
             }
+        }
+    }
+
+    //根据当前神通方案获取已装备的神通列表
+    private void GetUsedSkillsList()
+    {
+        // Each class skill stands in the list by the ShenTong of its ID / 100 group that the active
+        // plan wears, or by itself when none is worn.
+        m_OwnUsedSkills.Clear();
+        List<int> shenTongList = GameManager.gameManager.PlayerDataPool.GetShenTongList();
+        for (int i = 0; i < GameManager.gameManager.PlayerDataPool.MenPaiSkills.Count; i++)
+        {
+            int usedId = GameManager.gameManager.PlayerDataPool.MenPaiSkills[i];
+            for (int j = 0; j < shenTongList.Count; j++)
+            {
+                if (shenTongList[j] != -1 && shenTongList[j] / 100 == usedId / 100)
+                {
+                    usedId = shenTongList[j];
+                    break;
+                }
+            }
+            m_OwnUsedSkills.Add(usedId);
         }
     }
 

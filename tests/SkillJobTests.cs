@@ -26,8 +26,9 @@ public class SkillJobTests
     // skill for auto combat shows it, and the passive tab lists the passive skill; its power tab
     // learns Gale, sent and shown at the server's level, and refuses Storm, whose book the player
     // lacks, with a tip, sending nothing; wearing Storm, not learned, is refused (1702); the star
-    // sky tab's star page describes its first skill. LiLei (school 10) has unspent talent points,
-    // and the one talent is school 20's, which he cannot unlock: the talent red point stays hidden.
+    // sky tab's star page describes its first skill. The skill tab's power icons show no power
+    // learned. LiLei (school 10) has unspent talent points, and the one talent is school 20's,
+    // which he cannot unlock: the talent red point stays hidden.
     [Fact]
     public void SkillWindowLevelsAndLearnsOnlyWhatThePlayerCanPay()
     {
@@ -37,6 +38,7 @@ public class SkillJobTests
         Assert.Equal(13, screens.Length);
         string swordStrike = SkillWindow + "m_lstGameObj_1/m_SkillList/skill_1/Level  text=";
         Assert.Contains(swordStrike + "\"3 level\"", screens[0]);
+        Assert.Contains(SkillWindow + "m_lstGameObj_1/m_SkillList/skill_2/ShenTongIcon/Icon  spriteName=\"new_jineng11\"", screens[0]);
         Assert.DoesNotContain(screens[0].Split('\n'), l => l.StartsWith(SkillWindow + "m_lstGameObj_10"));
         Assert.Contains(swordStrike + "\"4 level\"", screens[1]);
         Assert.Contains("UI Root/TipUIRoot/BuyBox", screens[2]);
