@@ -104,6 +104,8 @@ public class StarSkyTunShi : ComponentBase {
         temp.m_lstUIButton[0].onClick.Add(new EventDelegate(OnCloseBtnClick));
         temp.m_lstUIButton[1].onClick.Add(new EventDelegate(OnFenJieBtnClick));
         FenJieBtn = temp.m_lstUIButton[1];
+        m_YangExp = temp.m_lstLabel[0];
+        m_YinExp = temp.m_lstLabel[1];
     }
 
     private void RefreshContent()
@@ -127,22 +129,20 @@ public class StarSkyTunShi : ComponentBase {
             int tempCount = m_CacheSelectList[i].ItemCount;
             if(tempTab != null)
             {
-                // Only UseParam values 0 and 1 add experience, and each multiplies by UseParam
-                // itself. A 0 entry therefore always adds 0 yang experience.
+                // UseParam 0 marks yang experience and 1 yin experience; UseParamSec is the
+                // experience each item gives.
                 if(tempTab.UseParam == 0)
                 {
-                    yangExp = yangExp + tempTab.UseParam * tempCount;
+                    yangExp = yangExp + tempTab.UseParamSec * tempCount;
                 }
                 else if (tempTab.UseParam == 1)
                 {
-                    yinExp = yinExp + tempTab.UseParam * tempCount;
+                    yinExp = yinExp + tempTab.UseParamSec * tempCount;
                 }
             }
         }
         if(yangExp > 0 || yinExp > 0)
         {
-            // m_YangExp and m_YinExp are never assigned in the code shown, so these writes need
-            // them set from elsewhere.
             m_YangExp.text = yangExp.ToString();
             m_YinExp.text = yinExp.ToString();
             FenJieBtn.isEnabled = true;

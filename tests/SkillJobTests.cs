@@ -26,7 +26,8 @@ public class SkillJobTests
     // skill for auto combat shows it, and the passive tab lists the passive skill; its power tab
     // learns Gale, sent and shown at the server's level, and refuses Storm, whose book the player
     // lacks, with a tip, sending nothing; wearing Storm, not learned, is refused (1702); the star
-    // sky tab's star page describes its first skill. The skill tab's power icons show no power
+    // sky tab's star page describes its first skill, and its overview's breakdown window totals the
+    // bag's three Star Shards (20 yang experience each). The skill tab's power icons show no power
     // learned. LiLei (school 10) has unspent talent points, and the one talent is school 20's,
     // which he cannot unlock: the talent red point stays hidden.
     [Fact]
@@ -35,7 +36,7 @@ public class SkillJobTests
         JobRun run = JobRun.Start("09-skills");
         Assert.Empty(run.Exceptions);
         string[] screens = run.Screens;
-        Assert.Equal(13, screens.Length);
+        Assert.Equal(14, screens.Length);
         string swordStrike = SkillWindow + "m_lstGameObj_1/m_SkillList/skill_1/Level  text=";
         Assert.Contains(swordStrike + "\"3 level\"", screens[0]);
         Assert.Contains(SkillWindow + "m_lstGameObj_1/m_SkillList/skill_2/ShenTongIcon/Icon  spriteName=\"new_jineng11\"", screens[0]);
@@ -53,6 +54,7 @@ public class SkillJobTests
         Assert.Contains(SkillWindow + "m_lstGameObj_2/m_lstGameObj_1/ShenTong Item_1/Level  text=\"0\"", screens[8]);
         Assert.Contains(Tips + "1  text=\"#{1702}\"", screens[9]);
         Assert.Contains(SkillWindow + "m_lstGameObj_4/m_lstGameObj_2/m_lstLabel_0  text=\"Hurls a lance of starlight at the target.\"", screens[12]);
+        Assert.Contains("UI Root/PopUIRoot/StarSkyTunShi/m_lstLabel_0  text=\"60\"", screens[13]);
         Assert.EndsWith("ShenTongId=1101", run.Received("CG_UpgradeShenTongLevel_Ask").Single());
     }
 
