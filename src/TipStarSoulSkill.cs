@@ -142,6 +142,7 @@ public class TipStarSoulSkill : ComponentBase
         UIManager.SetSprite(Icon, passiveSkillBase.Icon);
         UIManager.SetLabel(Name, passiveSkillBase.Name);
         CDTime.gameObject.SetActive(true);
+        Level.gameObject.SetActive(false);
         // The cooldown is shown in seconds and never goes below zero. For example, a 1500 ms entry
         // shows "1.5" followed by the unit string.
         UIManager.SetLabel(CDTime, (Mathf.Max(0, GetCoolDownTime(passiveSkillBase.CoolDownTime))) + StrDictionary.GetSimpleString(1662058));
@@ -246,6 +247,7 @@ public class TipStarSoulSkill : ComponentBase
         ReplaceDesc.gameObject.SetActive(false);
 
         CDTime.gameObject.SetActive(true);
+        Level.gameObject.SetActive(false);
         UnLockDesc.gameObject.SetActive(true);
         // 是否未激活
         bool bIsActive = true;
@@ -282,6 +284,7 @@ public class TipStarSoulSkill : ComponentBase
 
         UnLockDesc.gameObject.SetActive(false);
         CDTime.gameObject.SetActive(true);
+        Level.gameObject.SetActive(false);
         //更新坐标
         UpdatePosition(bIsRight, pos);
         m_ButtonGo = go;
@@ -319,6 +322,7 @@ public class TipStarSoulSkill : ComponentBase
         // The CD label is hidden here. The star soul, blood and normal passive paths set its text
         // and turn it back on, so it shows again on a reused panel.
         CDTime.gameObject.SetActive(false);
+        Level.gameObject.SetActive(false);
         //更新坐标
         UpdatePosition(bIsRight, pos);
         m_ButtonGo = go;
