@@ -412,6 +412,12 @@ public class PlacardUI : ComponentBase
 	public void	OnDestroy()
 	{
         m_instance = null;
+        // The panel's event handlers, update timer and rebind listeners go with it; a second call
+        // finds it already recycled.
+        if (rootObj != null)
+        {
+            Dispose();
+        }
 		// Uses the static instance, so this assumes a single notice board exists at a time.
 		GameObject.Destroy( inst.rootObj );
         Recyle();
@@ -420,5 +426,7 @@ public class PlacardUI : ComponentBase
 	public override void	Dispose ()
 	{
         HandleOnDisable(rootObj.name);
+		CEventManager.Instance.UnRegisterEvent<string>(EEventType.EVENT_ACTIVE_HANDLE_REBIND, HandleOnEnable );
+		CEventManager.Instance.UnRegisterEvent<string>(EEventType.EVENT_CLOSE_HANDLE_REBIND, HandleOnDisable );
 	}
 }
