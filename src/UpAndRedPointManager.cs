@@ -352,12 +352,11 @@ public class UpAndRedPointManager
 			DelOtherRedPoint(ETopLeftRedPointType.TopLeftRed_stretch);
 		}
 
-        // Before diamond level-up is open, inlay hints share the stretch mark. This branch can
-        // override the stretch result set just above. After it opens, inlay has its own Stone
-        // mark.
+        // Before diamond level-up is open, inlay hints share the stretch mark with the hints
+        // above. After it opens, inlay has its own Stone mark.
         if (!BitOperator.GetBitFlag(GameManager.gameManager.PlayerDataPool.FunctionOpen, (int)EM_FunctionUnLock.OpenDiamondLvlUp))
         {
-            if(bIsInlayOpen)
+            if(bIsInlayOpen || bIsQH || bIsSuiStone || bIsXiLian || bIsItemGhost || bIsZhuHun)
             {
                 AddOtherRedPoint(ETopLeftRedPointType.TopLeftRed_stretch);
             }else
