@@ -27,8 +27,8 @@ public class WorldServerUILogic : ComponentBase
 
     public void InitIspector()
     {
-        // Icons are picked by position in the sorted world-id list. More than nine servers, or an
-        // unlisted id of 9 or higher, runs past the end of this array.
+        // Icons are picked by position in the sorted world-id list; past the ninth server they
+        // start again from the first. An unlisted id of 9 or higher runs past the end of this array.
         m_ServerIcons = new string[] { "WorldServer_00", 
                                        "WorldServer_01",
                                        "WorldServer_02",
@@ -139,14 +139,15 @@ public class WorldServerUILogic : ComponentBase
     private string GetServerIcon(int nId)
     {
         // A known id maps to its place in the ascending id order. For ids {3,7,12}, id 12 gets
-        // "WorldServer_02". An unknown id is used directly as the array index.
+        // "WorldServer_02"; the tenth id gets "WorldServer_00" again. An unknown id is used
+        // directly as the array index.
         if (m_ServerIdList.Contains(nId))
         {
             for (int i = 0; i < m_ServerIdList.Count;i++ )
             {
                 if (m_ServerIdList[i] == nId)
                 {
-                    return m_ServerIcons[i];
+                    return m_ServerIcons[i % m_ServerIcons.Length];
                 }
             }
             return string.Empty;
