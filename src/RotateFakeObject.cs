@@ -221,10 +221,9 @@ public class RotateFakeObject : ComponentBase
             {
                 var touch = Input.GetTouch(i);
 
-                if(touch.phase == TouchPhase.Moved && m_TouchedFingerId == touch.fingerId)
+                if(m_TouchedFingerId == touch.fingerId)
                 {
-                    // The speed keeps its last value on frames where the tracked finger does not
-                    // move, so rotation goes on while the drag is active.
+                    // A tracked finger held still has no x delta, so the model stops with it.
                     m_Speed = Mathf.Abs(touch.deltaPosition.x) * m_SpeedPercent;                    
                     break;
                 }
