@@ -434,9 +434,15 @@ public class KuaFuChiJiMapPanel : ComponentBase
 
         // 实例化队员点位置组件
         m_arrTeamerPoint = new TeamerPoint[3];
+        for (int i = 0; i < 3; i++)
+        {
+            m_arrTeamerPoint[i] = this.CheckAndAddComp<TeamerPoint>(m_teamerPointContainer.transform.Find("TeamerPoint_" + i).gameObject);
+        }
         HideAllTeamerPoints();
         // Asks the server for teammate positions every 0.5 s. The answer comes back through the
-        // RetTeamerPosits event.
+        // RetTeamerPosits event. This runs on every show, so the timer of an earlier run is
+        // replaced rather than added a second time under the same name.
+        RemoveTimer("CyclingRequestTeamerPosit");
         CreateAndAddTimer(0, REQUEST_TEAMER_POSIT_INTERVAL, -1, false, "CyclingRequestTeamerPosit", CyclingRequestTeamerPosit, null, null, null);
     }
 
@@ -1683,6 +1689,10 @@ public class KuaFuChiJiMapPanel : ComponentBase
     /// </summary>
     private void HideAllTeamerPoints()
     {
+        for (int i = 0; i < m_arrTeamerPoint.Length; ++i)
+        {
+            m_arrTeamerPoint[i].HideAllIcon();
+        }
     }
     
     /// <summary>

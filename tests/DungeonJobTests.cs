@@ -74,16 +74,20 @@ public class DungeonJobTests
         Assert.Contains("[Zhao][/url] got 1 x ", Assert.Single(screens[6].Split('\n').Where(l => l.Contains(notices))));
     }
 
-    // The battle royale's match is sent, and its reward tab shows the rank tiers. The contest
-    // lists the server's top two and LiLei's row; its match button, once matching, reads cancel and
-    // cancels. The ladder shows the server's score under its rank; its match is offered at its
-    // hours only (the code's own time check at the run's time), and a found match is accepted.
+    // In a team, the battle royale's map opens, asks where the members are and takes the server's
+    // places (no exception, no failed handler). The battle royale's match is sent, and its reward
+    // tab shows the rank tiers. The contest lists the server's top two and LiLei's row; its match
+    // button, once matching, reads cancel and cancels. The ladder shows the server's score under
+    // its rank; its match is offered at its hours only (the code's own time check at the run's
+    // time), and a found match is accepted.
     [Fact]
     public void PvpContestMatchesAndCancelsAndTheLadderMatchesAtItsHours()
     {
         bool ladderOpen = ActivityUtils.IsLadderActivityTime();
         JobRun run = JobRun.Start("26-pvp");
         Assert.Empty(run.Exceptions);
+        Assert.NotEmpty(run.Received("CG_RequestTeamerPosits"));
+        Assert.DoesNotContain("NetworkSystem: handler of", run.HostLog);
         string[] screens = run.Screens;
         Assert.Single(run.Received("CG_ChiJiMatch_Ask"));
         Assert.Contains("ChiJiMainUI/m_lstGameObj_1/m_lstLabel_0  text=\"Champion\"", screens[2]);
