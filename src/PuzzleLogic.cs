@@ -32,6 +32,8 @@ public class PuzzleLogic : ComponentBase
     public UILabel m_FinishLabel;
     
     private bool m_bIsNeedDelay = true;
+    // The end screen's coroutine, run on the shared coroutine manager; stopped when the quiz closes.
+    private IEnumerator m_ShowEndCoroutine;
     private bool m_bIsSelected = false;
     public bool IsSelected
     {
@@ -101,7 +103,8 @@ public class PuzzleLogic : ComponentBase
 
     private void ShowEnd(int nMissionRoundConfigId)
     {
-        AddAndProcessCoroutine(ShowEndIEnumerator(nMissionRoundConfigId));
+        m_ShowEndCoroutine = ShowEndIEnumerator(nMissionRoundConfigId);
+        AddAndProcessCoroutine(m_ShowEndCoroutine);
     }
 
     IEnumerator ShowEndIEnumerator(int nMissionRoundConfigId)
@@ -140,8 +143,11 @@ public class PuzzleLogic : ComponentBase
     /// </summary>
     public void OnPuzzleClose()
     {   
-        // Stops every coroutine on the shared manager, not only this panel's.
-        StartCoroutineManager.inst.StopAllCoroutines();
+        // Stops only this panel's coroutine; the shared manager also runs other features' ones.
+        if (m_ShowEndCoroutine != null)
+        {
+            StartCoroutineManager.inst.StopFun(m_ShowEndCoroutine);
+        }
         UIManager.CloseUI(EUIID.Form_Prison_Puzzle);
     }
 
