@@ -98,20 +98,18 @@ public class SlotItemInfo : ComponentBase
 
 	public void SetDiamondInfo(int nDiamondId)
 	{//设置镶嵌属性
-		// tabCommItem is used before its null check, so an id missing from the common item table
-		// throws here.
 		Tab_CommonItem tabCommItem = DataInstance<Tab_CommonItem>.Instance.GetDataById(nDiamondId);
 		Tab_DiamondBase tabDiamondBase = DataInstance<Tab_DiamondBase>.Instance.GetDataById(nDiamondId);
-
-        var _temp = new Games.Item.CItem();
-        _temp.ItemId = tabCommItem.Id;
-		m_itemCtrl.ChangeItem(_temp);
-		m_itemCtrl.SetShowGetWay(false);
 
 		StringBuilder sb = new StringBuilder();
 
 		if(tabCommItem != null)
 		{
+			var _temp = new Games.Item.CItem();
+			_temp.ItemId = tabCommItem.Id;
+			m_itemCtrl.ChangeItem(_temp);
+			m_itemCtrl.SetShowGetWay(false);
+
 			m_nameLabel.text = tabCommItem.Name;
 
 			//属性设置
