@@ -223,9 +223,10 @@ public class PopTipItem : ComponentBase
             m_ButtonGo = null;
         }
 
-        // This is reset on every Init so that a reused tooltip does not keep the button area from
-        // the previous item. ShowButton sets it again only when buttons will actually be shown.
+        // These are reset on every Init so that a reused tooltip does not keep the button area from
+        // the previous item. ShowButton sets them again only when buttons will actually be shown.
         m_IsShowButton = false;
+        _ButtonObj.SetActive(false);
 
         if (m_SelectItem == null)
         {
@@ -288,6 +289,10 @@ public class PopTipItem : ComponentBase
         {
             _PopGetPathObj.SetActive(true);
             InitGetPathList();
+        }
+        else
+        {
+            _PopGetPathObj.SetActive(false);
         }
 
         if ((GameManager.gameManager.PlayerDataPool.IsAuctionTip == false) && bIsShowButton)

@@ -7,7 +7,8 @@ public class GrowthJobTests
     // Job 10 as a player runs it: the menu's mount button opens the pet screen with the server's
     // level and exp; feeding sends one request and shows the answer's exp, feeding with no feed
     // left sends nothing and opens the feed's get-path; the mount tab lists both mounts and picks
-    // the second; a holy spirit is unlocked; the main screen's ride button mounts.
+    // the second; a holy spirit is unlocked; the main screen's ride button mounts. A feed that comes
+    // into the bag then opens its tip over the get-path one without the get-path.
     [Fact]
     public void PetScreenFeedsChoosesAMountUnlocksASpiritAndRides()
     {
@@ -22,9 +23,11 @@ public class GrowthJobTests
         Assert.Contains(train + "m_lstGameObj_25  text=\"30/100\"", run.Screens[0]);
         Assert.Contains(train + "m_lstGameObj_46/m_lstGameObj_3/m_lstGameObj_2(Clone)/200/Name  text=\"Tiger's Roar\"", run.Screens[0]);
         Assert.Contains(train + "m_lstGameObj_25  text=\"80/100\"", run.Screens[1]);
-        Assert.Contains("TipItem/m_lstGameObj_10/m_lstGameObj_1/m_lstLabel_0  text=\"Shop\"", run.Screens[2]);
+        Assert.Contains("TipItem/m_lstGameObj_0/m_lstGameObj_8/m_lstGameObj_10/m_lstGameObj_1/m_lstLabel_0  text=\"Shop\"", run.Screens[2]);
         Assert.Contains("PetUI/m_lstGameObj_1/m_lstGameObj_1/2/Icon  spriteName=\"mount_2\"", run.Screens[3]);
         Assert.Contains("PetUI/m_lstGameObj_1/m_lstGameObj_14  spriteName=\"mount_name_2\"", run.Screens[3]);
+        Assert.Contains("UIBag/m_lstGameObj_5/Item_000/ItemIcon  spriteName=\"pet_feed\"", run.Screens[6]);
+        Assert.DoesNotContain("TipItem/m_lstGameObj_0", run.Screens[6]);
         Assert.Empty(run.Exceptions);
     }
 

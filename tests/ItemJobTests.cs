@@ -9,7 +9,8 @@ public class ItemJobTests
     // mana potions go out as one batch of 3; the sale tip sells the sword by its guid; the temp
     // bag's notice (function event 1) opens the temp bag, whose potions are taken by their guid.
     // The bag's money bar shows the synced bound diamonds and diamonds. The Rune Box's tip, opened
-    // over the potion's (no use limits), shows its day's and lifetime counts and both unlocked runes.
+    // over the potion's (no use limits), shows its day's and lifetime counts and both unlocked runes;
+    // the Iron Ore's tip over it shows none of the Rune Box's buttons.
     [Fact]
     public void BagUsesOneBatchUsesThreeSellsOnlyWhatCanBeSoldAndTakesTheTempBag()
     {
@@ -32,6 +33,8 @@ public class ItemJobTests
         Assert.DoesNotContain("UITemBag", run.Screens[6]);
         Assert.Contains("TipItem/m_lstGameObj_4/m_lstGameObj_5/m_lstLabel_8  text=\"0/5\"", run.Screens[7]);
         Assert.Contains("TipItem/m_lstLabel_3  text=\"Holds one of:Rune of Life、Rune of Might\"", run.Screens[7]);
+        Assert.Contains("TipItem/m_lstLabel_0  text=\"Iron Ore\"", run.Screens[8]);
+        Assert.DoesNotContain("TipItem/m_lstGameObj_3/m_lstGameObj_7", run.Screens[8]);
     }
 
     // Job 7 as a player runs it: the sword's tip shows its open gem socket; worn from the tip it
