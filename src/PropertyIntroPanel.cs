@@ -417,9 +417,10 @@ public class PropertyIntroPanel : ComponentBase
                 strValue = UIManager.GetAttrValueTxt(m_OtherRoleAttrData.HpMax, EPropertyType.HpMax, 0);
                 break;
             case EPropertyType.Attack:
-                // The attack label choice still reads the local main player's role row, not the
-                // inspected player's.
-                Tab_RoleBaseAttr tmpRoleBaseData = DataInstance<Tab_RoleBaseAttr>.Instance.GetDataById(ObjManager.GetInstance().MainPlayer.BaseAttr.RoleBaseID);
+                // The attack label choice reads the inspected player's role row, through the
+                // occupation row of his school (MenPai / 10 * 10), as the details window does.
+                Tab_OccupationBase tmpOccupationData = DataInstance<Tab_OccupationBase>.Instance.GetDataById(m_OtherRoleAttrData.MenPai / 10 * 10);
+                Tab_RoleBaseAttr tmpRoleBaseData = tmpOccupationData == null ? null : DataInstance<Tab_RoleBaseAttr>.Instance.GetDataById(tmpOccupationData.RoleBaseId);
                 if (tmpRoleBaseData != null && tmpRoleBaseData.AttackType == 0)
                 {
                     strValue = UIManager.GetAttrValueTxt(m_OtherRoleAttrData.PMAttack, EPropertyType.Attack, 0);
