@@ -182,7 +182,6 @@ public class SkillLevelUpItemLogic : MonoBehaviour
         }
     }
 
-    //根据当前神通方案获取已装备的神通列表
     private void GetUsedSkillsList()
     {
         // Each class skill stands in the list by the ShenTong of its ID / 100 group that the active
